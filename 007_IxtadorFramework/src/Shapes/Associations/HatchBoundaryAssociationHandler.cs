@@ -1,0 +1,211 @@
+using System.Collections.Generic;
+using Ixtador.Framework.UndoRedo;
+using System.IO;
+using Ixtador.Framework.Util;
+
+namespace Ixtador.Framework.Shapes.Associations
+{
+    /// <summary>
+    /// Handles associations that involve a hatch shape and its boundaries.
+    /// </summary>
+    public class HatchBoundaryAssociationHandler : IShapeAssociationHandler
+    {
+
+        #region IShapeAssociationHandler Members
+
+        /// <summary>
+        /// Handles shape property changed.
+        /// </summary>
+        /// <param name="undoRedoDocumentTargetId">A value from DocumentTargetId.</param>
+        /// <returns>A list of undo/redo commands.</returns>
+        /// <remarks>Always associate, ignore the associativity proeprty as this is a special case.</remarks>
+        public IList<ICommand> ShapePropertyChanged(int undoRedoDocumentTargetId)
+        {
+            ((IxtadorHatch)m_associatedShape).InvalidateLoadedData();
+            List<ICommand> cmdList = new List<ICommand>();
+            ICommand cmd = new HatchAssociationBoundaryShapePropertyChangeCmd(undoRedoDocumentTargetId, m_document, m_associatedShape as IxtadorHatch);
+            cmdList.Add(cmd);
+            return cmdList;
+        }
+
+        /// <summary>
+        /// Handles shape deleted.
+        /// </summary>
+        /// <param name="undoRedoDocumentTargetId">A value from DocumentTargetId.</param>
+        /// <returns>A list of undo/redo commands.</returns>
+        public IList<ICommand> ShapeDeleted(int undoRedoDocumentTargetId)
+        {
+            List<ICommand> cmdList = new List<ICommand>();
+
+            IxtadorHatch hatch = (IxtadorHatch)m_associatedShape;
+
+            hatch.Associativity = false;
+            IEnumerable<IxtadorShape> oldBoundaryShapeList = hatch.BoundaryShapeList;
+            hatch.ClearBoundaryShapes();
+            hatch.AddBoundaryShapes(ShapeUtil.CreateDeepClone(oldBoundaryShapeList));
+
+            foreach (IxtadorShape boundaryShape in oldBoundaryShapeList)
+            {
+                cmdList.AddRange(m_document.ShapeAssociations.UnregisterAssociation(m_associatedShape, boundaryShape,
+                                                                              undoRedoDocumentTargetId));
+            }
+
+            ICommand cmd = new HatchAssociationRemoveCmd(undoRedoDocumentTargetId, m_document, (IxtadorHatch)m_associatedShape,
+                                                         oldBoundaryShapeList, hatch.BoundaryShapeList);
+            cmdList.Add(cmd);
+
+            return cmdList;
+        }
+
+        /// <summary>
+        /// Gets the associated shape.
+        /// </summary>
+        /// <value>The associated shape.</value>
+        /// <remarks>For this class, it is a hatch shape.</remarks>
+        public IxtadorShape AssociatedShape
+        {
+            get { return m_associatedShape; }
+        }
+
+        /// <summary>
+        /// Gets the dependent shape.
+        /// </summary>
+        /// <value>The dependent shape.</value>
+        public IxtadorShape DependentShape
+        {
+            get { return m_dependentShape; }
+        }
+
+        /// <summary>
+        /// Gets or sets the document of associated and dependent shape.
+        /// </summary>
+        /// <value>The document.</value>
+        public ShapeDocument Document
+        {
+            get { return m_document; }
+            set { m_document = value; }
+        }
+
+        /// <summary>
+        /// Initializes this instance with both associated and dependent shape.
+        /// </summary>
+        /// <param name="associatedShape">The associated shape.</param>
+        /// <param name="dependentShape">The dependent shape.</param>
+        public void Initialize(IxtadorShape associatedShape, IxtadorShape dependentShape)
+        {
+            m_associatedShape = associatedShape;
+            m_dependentShape = dependentShape;
+        }
+
+        /// <summary>
+        /// Serializes this instance to writer.
+        /// </summary>
+        /// <param name="shapeDocument">The shape document.</param>
+        /// <param name="writer">The writer.</param>
+        /// <param name="serializeVersion">The serialize version.</param>
+        public void Serialize(ShapeDocument shapeDocument, BinaryWriter writer, float serializeVersion)
+        {
+            if (serializeVersion == 10f)
+            {
+                writer.Write(m_associatedShape.Id);
+                writer.Write(m_dependentShape.Id);
+            }
+            else if (serializeVersion >= 10.01f)
+            {
+                CompositeIndex associatedShapeIndex = shapeDocument.FindShapeIndex(m_associatedShape);
+                CompositeIndex dependentShapeIndex = shapeDocument.FindShapeIndex(m_dependentShape);
+                associatedShapeIndex.Serialize(writer, serializeVersion);
+                dependentShapeIndex.Serialize(writer, serializeVersion);
+            }
+        }
+
+        /// <summary>
+        /// Deserializes the instance and initialize the associated and dependent shape.
+        /// </summary>
+        /// <param name="shapeDocument">The shape document.</param>
+        /// <param name="reader">The reader.</param>
+        /// <param name="deserializeVersion">The deserialize version.</param>
+        public void Deserialize(ShapeDocument shapeDocument, BinaryReader reader, float deserializeVersion)
+        {
+            if (deserializeVersion == 10f)
+            {
+                int associatedShapeId = reader.ReadInt32();
+                int dependentShapeId = reader.ReadInt32();
+
+                m_associatedShape = shapeDocument.FindShape(associatedShapeId);
+                m_dependentShape = shapeDocument.FindShape(dependentShapeId);
+
+                List<IxtadorShape> boundaryShapes = new List<IxtadorShape>(((IxtadorHatch)m_associatedShape).BoundaryShapeList);
+                for (int i = 0; i < boundaryShapes.Count; ++i)
+                {
+                    if (boundaryShapes[i].Id == m_dependentShape.Id)
+                    {
+                        boundaryShapes[i] = m_dependentShape;
+                    }
+                }
+
+                ((IxtadorHatch)m_associatedShape).ClearBoundaryShapes();
+
+                ((IxtadorHatch)m_associatedShape).AddBoundaryShapes(boundaryShapes);
+            }
+            else if (deserializeVersion >= 10.01f)
+            {
+                CompositeIndex associatedShapeIndex = new CompositeIndex();
+                CompositeIndex dependentShapeIndex = new CompositeIndex();
+
+                associatedShapeIndex.Deserialize(reader, deserializeVersion);
+                dependentShapeIndex.Deserialize(reader, deserializeVersion);
+
+                m_associatedShape = shapeDocument.FindShape(associatedShapeIndex);
+                m_dependentShape = shapeDocument.FindShape(dependentShapeIndex);
+
+                List<IxtadorShape> boundaryShapes = new List<IxtadorShape>(((IxtadorHatch)m_associatedShape).BoundaryShapeList);
+                for (int i = 0; i < boundaryShapes.Count; ++i)
+                {
+                    if (boundaryShapes[i].Id == m_dependentShape.Id)
+                    {
+                        boundaryShapes[i] = m_dependentShape;
+                    }
+                }
+
+                ((IxtadorHatch)m_associatedShape).ClearBoundaryShapes();
+                ((IxtadorHatch)m_associatedShape).AddBoundaryShapes(boundaryShapes);
+            }
+        }
+
+        #region Private variables
+
+        /// <summary>
+        /// Contains associated shape.
+        /// </summary>
+        private IxtadorShape m_associatedShape;
+        /// <summary>
+        /// Contains dependent shape.
+        /// </summary>
+        private IxtadorShape m_dependentShape;
+        /// <summary>
+        /// Contains the associated/dependent shape's document reference.
+        /// </summary>
+        private ShapeDocument m_document;
+
+        #endregion
+
+        #region Public properties
+
+        /// <summary>
+        /// Gets the type of the handler.
+        /// </summary>
+        /// <value>The type of the handler.</value>
+        public IxtadorAssociationHandlerType HandlerType
+        {
+            get
+            {
+                return IxtadorAssociationHandlerType.HatchAndShape;
+            }
+        }
+
+        #endregion
+
+        #endregion
+    }
+}

@@ -1,0 +1,4663 @@
+namespace LORDERIA.ObjectLibrary
+{
+    using System;
+    using System.Collections;
+    using System.Globalization;
+    using System.IO;
+    using System.Threading;
+
+    /// <summary>
+    /// Static geometry helpers. They close gaps between shape ends, extend shapes to meet, turn
+    /// splines into cubic Beziers, find polynomial roots and read move/draw/arc outline files.
+    /// Angles are in radians unless a method converts them.
+    /// </summary>
+    public class LORDERIAUtility
+    {
+        /// <summary>
+        /// Squared per-axis distance under which two paired end points count as already joined, so
+        /// no gap line is made. The square root is about 3.2e-8 drawing units.
+        /// </summary>
+        private const double connectedThresholdSquared = 1E-15;
+
+        /// <summary>
+        /// Adds theta only if it is not already in the list and does not match either end of the
+        /// arc span. IndexOf compares boxed doubles exactly, so a value that differs in the last
+        /// bit is added again. The end checks go through AngleEq, so they hold modulo a full turn.
+        /// </summary>
+        public static void AddThetaToThetaList(double theta, ArrayList thetaList, double startAngle, double sweepAngle, float tolerance)
+        {
+            // A candidate that lands on an existing arc end gives no extension, so it is dropped
+            // here.
+            if (((thetaList.IndexOf(theta) < 0) && !AngleEq(theta, startAngle, tolerance)) && !AngleEq(theta, startAngle + sweepAngle, tolerance))
+            {
+                thetaList.Add(theta);
+            }
+        }
+
+        /// <summary>
+        /// Merges one paired gap (firstEty to lastEty, with the optional bridge line ln) into the
+        /// growing chains in closedPolyLines. A chain is only matched by its first or last entity.
+        /// If both ends of the gap touch chains, the two chains are joined into one. The lwp and
+        /// extreme arguments are passed by value, so the caller never sees the changes made to them
+        /// here.
+        /// </summary>
+        private static void AddToClosedPolylinesList(ArrayList closedPolyLines, LORDERIAEntity firstEty, LORDERIAEntity lastEty, NodePoint firstNode, NodePoint lastNode, Extreme extreme, LORDERIAEntity ln, LORDERIAEntity lwp, string layerName)
+        {
+            int index = -1;
+            int num2 = -1;
+            bool appendToStart = false;
+            bool flag2 = false;
+            // Scans every chain and records at most two that end at one of the gap's entities.
+            // index is the first hit and num2 the second. appendToStart is set when the first hit
+            // matched at its tail, and flag2 when the second hit matched at its head.
+            for (int i = 0; i < closedPolyLines.Count; i++)
+            {
+                if (((LORDERIAEntity) closedPolyLines[i]).EntityType == EN_EntityType.LWPOLYLINE)
+                {
+                    ETLLWPolyLine line = (ETLLWPolyLine) closedPolyLines[i];
+                    // Tail match on firstEty: the free end to continue from belongs to lastNode.
+                    if (line.EntityList[line.EntityList.Count - 1] == firstEty)
+                    {
+                        extreme = lastNode.extreme;
+                        if (index == -1)
+                        {
+                            index = i;
+                            appendToStart = true;
+                        }
+                        else
+                        {
+                            num2 = i;
+                        }
+                    }
+                    else if (line.EntityList[line.EntityList.Count - 1] == lastEty)
+                    {
+                        extreme = firstNode.extreme;
+                        if (index == -1)
+                        {
+                            index = i;
+                            appendToStart = true;
+                        }
+                        else
+                        {
+                            num2 = i;
+                        }
+                    }
+                    else if (line.EntityList[0] == firstEty)
+                    {
+                        extreme = lastNode.extreme;
+                        if (index == -1)
+                        {
+                            index = i;
+                        }
+                        else
+                        {
+                            num2 = i;
+                            flag2 = true;
+                        }
+                    }
+                    else if (line.EntityList[0] == lastEty)
+                    {
+                        extreme = firstNode.extreme;
+                        if (index == -1)
+                        {
+                            index = i;
+                        }
+                        else
+                        {
+                            num2 = i;
+                            flag2 = true;
+                        }
+                    }
+                }
+            }
+            // No chain touched the gap, so the else branch starts a new chain.
+            if (index > -1)
+            {
+                // Two chains meet across this gap. The first is turned so its tail is at the join
+                // and the second so its head is at the join. Then the second is appended and
+                // removed from the list.
+                if (num2 > -1)
+                {
+                    ETLLWPolyLine line2 = (ETLLWPolyLine) closedPolyLines[index];
+                    ETLLWPolyLine line3 = (ETLLWPolyLine) closedPolyLines[num2];
+                    if (!appendToStart)
+                    {
+                        ReversePath(line2);
+                    }
+                    if (!flag2)
+                    {
+                        ReversePath(line3);
+                    }
+                    // The bridge line goes between the two chains before the second chain's
+                    // entities are added.
+                    if (ln != null)
+                    {
+                        AppendShapeToLWPolyline(line2, ln, false, Extreme.START);
+                    }
+                    line2.EntityList.AddRange(line3.EntityList);
+                    // Removing by num2 is safe because index was found first in the scan, so index
+                    // < num2 and index still points to the merged chain.
+                    closedPolyLines.RemoveAt(num2);
+                }
+                else
+                {
+                    // Only one chain touches the gap. The bridge line and the far entity are added
+                    // on the side where the match was found, unless the far entity already closes
+                    // the chain at its other end.
+                    ETLLWPolyLine line4 = (ETLLWPolyLine) closedPolyLines[index];
+                    bool flag3 = false;
+                    // Tail match: entities are appended at the end (appendToStart false).
+                    if (line4.EntityList[line4.EntityList.Count - 1] == firstEty)
+                    {
+                        flag3 = false;
+                        if (ln != null)
+                        {
+                            AppendShapeToLWPolyline(line4, ln, flag3, Extreme.START);
+                        }
+                        // If lastEty is already the head, the chain is closing on itself, so
+                        // adding it again would duplicate it.
+                        if (lastEty != line4.EntityList[0])
+                        {
+                            AppendShapeToLWPolyline(line4, lastEty, flag3, extreme);
+                        }
+                    }
+                    else if (line4.EntityList[line4.EntityList.Count - 1] == lastEty)
+                    {
+                        flag3 = false;
+                        if (ln != null)
+                        {
+                            AppendShapeToLWPolyline(line4, ln, flag3, Extreme.END);
+                        }
+                        if (firstEty != line4.EntityList[0])
+                        {
+                            AppendShapeToLWPolyline(line4, firstEty, flag3, extreme);
+                        }
+                    }
+                    else if (line4.EntityList[0] == firstEty)
+                    {
+                        flag3 = true;
+                        if (ln != null)
+                        {
+                            AppendShapeToLWPolyline(line4, ln, flag3, Extreme.START);
+                        }
+                        if (lastEty != line4.EntityList[line4.EntityList.Count - 1])
+                        {
+                            AppendShapeToLWPolyline(line4, lastEty, flag3, extreme);
+                        }
+                    }
+                    else if (line4.EntityList[0] == lastEty)
+                    {
+                        flag3 = true;
+                        if (ln != null)
+                        {
+                            AppendShapeToLWPolyline(line4, ln, flag3, Extreme.END);
+                        }
+                        if (firstEty != line4.EntityList[line4.EntityList.Count - 1])
+                        {
+                            AppendShapeToLWPolyline(line4, firstEty, flag3, extreme);
+                        }
+                    }
+                }
+            }
+            else
+            {
+                // Starts a fresh chain with firstEty. Its orientation picks whether the bridge and
+                // lastEty go in front of it or after it.
+                lwp = new ETLLWPolyLine();
+                ((ETLLWPolyLine) lwp).EntityList.Add(firstEty);
+                if (ln != null)
+                {
+                    // When the gap is at firstEty's start, the bridge and the other entity are put
+                    // in front of it.
+                    if (firstNode.extreme == Extreme.START)
+                    {
+                        AppendShapeToLWPolyline((ETLLWPolyLine) lwp, ln, true, Extreme.START);
+                    }
+                    else
+                    {
+                        AppendShapeToLWPolyline((ETLLWPolyLine) lwp, ln, false, Extreme.START);
+                    }
+                }
+                // The same entity at both ends of the gap (a shape closing on itself) is stored
+                // once.
+                if (firstEty != lastEty)
+                {
+                    if (firstNode.extreme == Extreme.START)
+                    {
+                        AppendShapeToLWPolyline((ETLLWPolyLine) lwp, lastEty, true, lastNode.extreme);
+                    }
+                    else
+                    {
+                        AppendShapeToLWPolyline((ETLLWPolyLine) lwp, lastEty, false, lastNode.extreme);
+                    }
+                }
+                lwp.LayerName = layerName;
+                closedPolyLines.Add(lwp);
+            }
+        }
+
+        /// <summary>
+        /// Keeps only interior line parameters. t values within 1e-6 of 0 or 1 are the line's own
+        /// end points and give no extension. Example: t = 0.0000005 is dropped, t = 1.3 is kept.
+        /// </summary>
+        private static void AddtToTList(double t, ArrayList tList)
+        {
+            float tolerance = 1E-06f;
+            if (((tList.IndexOf(t) < 0) && !FloatEq(t, 0.0, (double) tolerance)) && !FloatEq(t, 1.0, (double) tolerance))
+            {
+                tList.Add(t);
+            }
+        }
+
+        /// <summary>
+        /// Angle equality modulo a full turn. angle1 is stepped by 2*pi toward angle2 and compared
+        /// after each step. The step is the float-rounded value of 2*pi (6.28318548...), so many
+        /// turns pile up a small drift.
+        /// </summary>
+        public static bool AngleEq(double angle1, double angle2, float tolerance)
+        {
+            if (FloatEq(angle1, angle2, (double) tolerance))
+            {
+                return true;
+            }
+            // Stepping stops as soon as angle1 crosses angle2. Only one value on each side of the
+            // crossing is ever tested, which is all that a difference smaller than one turn needs.
+            if (angle1 >= angle2)
+            {
+                while (angle1 > angle2)
+                {
+                    angle1 -= 6.2831854820251465;
+                    if (FloatEq(angle1, angle2, (double) tolerance))
+                    {
+                        return true;
+                    }
+                }
+                return false;
+            }
+            while (angle1 < angle2)
+            {
+                angle1 += 6.2831854820251465;
+                if (FloatEq(angle1, angle2, (double) tolerance))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Returns the parameter angle (not the polar angle) of a point on the ellipse. The point
+        /// is moved into the ellipse's own frame: shifted by the centre, rotated by minus the major
+        /// axis angle, and each axis divided by its semi-axis length. Then atan2 is taken. Example:
+        /// centre (0,0), major end (2,0), ratio 0.5, point (0,1) gives atan2(1/1, 0/2) = pi/2.
+        /// </summary>
+        private static double AngleOfPointOnEllipse(double x, double y, LORDERIAEllipse ellipArc)
+        {
+            // Major axis direction. EndMajorPoint is a vector from the centre, not an absolute
+            // point.
+            double num = Math.Atan2(ellipArc.EndMajorPoint.Y, ellipArc.EndMajorPoint.X);
+            double num2 = Math.Sqrt((ellipArc.EndMajorPoint.X * ellipArc.EndMajorPoint.X) + (ellipArc.EndMajorPoint.Y * ellipArc.EndMajorPoint.Y));
+            double num3 = ellipArc.RatioMinorMajor * num2;
+            double num4 = ellipArc.CenterPoint.X;
+            double num5 = ellipArc.CenterPoint.Y;
+            double num7 = Math.Cos(num);
+            double num8 = Math.Sin(num);
+            // Local x over the major semi-axis, giving cos of the parameter.
+            double num9 = ((((x * num7) + (y * num8)) - (num4 * num7)) - (num5 * num8)) / num2;
+            // Local y over the minor semi-axis, giving sin of the parameter.
+            double num10 = ((((num4 * num8) - (num5 * num7)) - (x * num8)) + (y * num7)) / num3;
+            return Math.Atan2(num10, num9);
+        }
+
+        /// <summary>
+        /// True when theta lies in the span from startAngle through sweepAngle, inclusive within
+        /// the tolerance, after theta is moved by whole turns. A negative sweep runs clockwise from
+        /// startAngle. Example: start 0, sweep pi/2, theta -3*pi/2 becomes pi/2 and returns true.
+        /// </summary>
+        public static bool AngleOnOrInsideRange(double theta, double startAngle, double sweepAngle, float tolerance)
+        {
+            // Float-rounded 2*pi. This stepping does not match the double constant used by the
+            // angle helpers below.
+            float num = 6.283185f;
+            // A zero sweep is a single direction. theta is not wrapped here, so 2*pi away from
+            // startAngle counts as outside.
+            if (sweepAngle == 0.0)
+            {
+                return ((startAngle - tolerance) <= theta) && ((startAngle + tolerance) >= theta);
+            }
+            // Clockwise span: theta is brought into (start+tol-2*pi, start+tol], then checked
+            // against the lower bound.
+            if (sweepAngle <= 0.0)
+            {
+                while (theta < ((startAngle + tolerance) - num))
+                {
+                    theta += num;
+                }
+                while (theta > (startAngle + tolerance))
+                {
+                    theta -= num;
+                }
+                return theta >= ((startAngle + sweepAngle) - tolerance);
+            }
+            // Counter-clockwise span: theta is brought into [start-tol, start-tol+2*pi), then
+            // checked against the upper bound.
+            while (theta > ((startAngle - tolerance) + num))
+            {
+                theta -= num;
+            }
+            while (theta < (startAngle - tolerance))
+            {
+                theta += num;
+            }
+            return theta <= ((startAngle + sweepAngle) + tolerance);
+        }
+
+        /// <summary>
+        /// Adds entity to the front or back of the chain and reverses it first when needed, so its
+        /// ends follow on from the chain. extremeOfEntity is the end of the entity that must touch
+        /// the chain. At the front that end must be its END, so a START is reversed. At the back it
+        /// must be its START, so an END is reversed.
+        /// </summary>
+        private static void AppendShapeToLWPolyline(ETLLWPolyLine sourceLWP, LORDERIAEntity entity, bool appendToStart, Extreme extremeOfEntity)
+        {
+            LORDERIAPointEx lwPointEx = new LORDERIAPointEx();
+            LORDERIAPointEx ln = new LORDERIAPointEx();
+            LORDERIAPointEx lwP = new LORDERIAPointEx();
+            LORDERIAPointEx LN = new LORDERIAPointEx();
+            // These end points are worked out but not read afterwards. Only the entity type
+            // decides what ReversePath does.
+            GetEndPoints(sourceLWP, lwPointEx, ln);
+            GetEndPoints(entity, lwP, LN);
+            if (appendToStart)
+            {
+                if (extremeOfEntity == Extreme.START)
+                {
+                    ReversePath(entity);
+                }
+                sourceLWP.EntityList.Insert(0, entity);
+            }
+            else
+            {
+                if (extremeOfEntity == Extreme.END)
+                {
+                    ReversePath(entity);
+                }
+                sourceLWP.EntityList.Add(entity);
+            }
+        }
+
+        /// <summary>
+        /// Extends two arcs (ellipses, or circles held as ellipses) until they meet. ellipArc1 gets
+        /// the nearest intersection beyond its end being extended. ellipArc2 then gets the matching
+        /// parameter of that point at its own end. Returns false and leaves both arcs unchanged
+        /// when there is no intersection outside both spans.
+        /// </summary>
+        public static bool ArcArcExtension(LORDERIAEllipse ellipArc1, LORDERIAEllipse ellipArc2, Extreme extremeOffistEty, Extreme extremeOfSecondEty)
+        {
+            bool flag = false;
+            ArrayList thetaList = new ArrayList();
+            // Sweep is measured counter-clockwise from StartParam, in [0, 2*pi).
+            double num = CalculateSweepAngle(ellipArc1);
+            double theta = 0.0;
+            ArcArcIntersection(ellipArc1, ellipArc2, thetaList);
+            if (thetaList.Count > 0)
+            {
+                ArrayList list2;
+                if (extremeOffistEty == Extreme.START)
+                {
+                    // To extend backwards, each candidate is moved to the last value at or below
+                    // StartParam. The largest of these is the nearest point behind the start.
+                    list2 = CreateThetaListLessThanGivenValue(thetaList, ellipArc1.StartParam);
+                    list2.Sort();
+                    theta = (double) list2[list2.Count - 1];
+                    ellipArc1.StartParam = theta;
+                }
+                else
+                {
+                    // To extend forwards, each candidate is moved to the first value at or after
+                    // the current end. The smallest is the nearest point ahead.
+                    list2 = CreateThetaListGreaterThanGivenValue(thetaList, ellipArc1.StartParam + num);
+                    list2.Sort();
+                    theta = (double) list2[0];
+                    ellipArc1.EndParam = theta;
+                }
+                flag = true;
+            }
+            if (flag)
+            {
+                LORDERIAPointEx ex = PointOnEllipseOfGivenAngle(theta, ellipArc1);
+                // The meeting point is mapped onto the second arc's own parameter, since the two
+                // ellipses are shaped differently.
+                theta = AngleOfPointOnEllipse(ex.X, ex.Y, ellipArc2);
+                if (extremeOfSecondEty == Extreme.START)
+                {
+                    ellipArc2.StartParam = theta;
+                    return flag;
+                }
+                ellipArc2.EndParam = theta;
+            }
+            return flag;
+        }
+
+        /// <summary>
+        /// Finds parameter angles on ellipArc1 where it crosses ellipArc2 and that lie outside the
+        /// spans of both arcs, so they are places reachable only by extending. Both ellipses are
+        /// copied and rotated so the first one's major axis is along X. The crossing is then
+        /// written as a quartic in u = tan(angle/2), and each real root gives angle = 2*atan(u).
+        /// </summary>
+        private static void ArcArcIntersection(LORDERIAEllipse ellipArc1, LORDERIAEllipse ellipArc2, ArrayList thetaList)
+        {
+            float tolerance = 1E-06f;
+            // Clones are rotated so the caller's arcs are never moved by this search.
+            LORDERIAEllipse ellipArc = (LORDERIAEllipse) ellipArc1.Clone();
+            // Major axis angle of the first arc in degrees, because SetNewAngle is called with
+            // degrees here.
+            double num2 = (Math.Atan2(ellipArc1.EndMajorPoint.Y, ellipArc1.EndMajorPoint.X) * 180.0) / 3.1415926535897931;
+            ellipArc.SetNewAngle(-num2);
+            LORDERIAEllipse ellipse2 = (LORDERIAEllipse) ellipArc2.Clone();
+            ellipse2.SetNewAngle(-num2);
+            double num3 = Math.Sqrt((ellipArc.EndMajorPoint.X * ellipArc.EndMajorPoint.X) + (ellipArc.EndMajorPoint.Y * ellipArc.EndMajorPoint.Y));
+            double num4 = ellipArc.RatioMinorMajor * num3;
+            double num5 = Math.Sqrt((ellipse2.EndMajorPoint.X * ellipse2.EndMajorPoint.X) + (ellipse2.EndMajorPoint.Y * ellipse2.EndMajorPoint.Y));
+            double num6 = ellipse2.RatioMinorMajor * num5;
+            double num7 = Math.Atan2(ellipse2.EndMajorPoint.Y, ellipse2.EndMajorPoint.X);
+            double num8 = Math.Cos(num7);
+            double num9 = Math.Sin(num7);
+            double x = ellipArc.CenterPoint.X;
+            double y = ellipArc.CenterPoint.Y;
+            double num12 = ellipse2.CenterPoint.X;
+            double num13 = ellipse2.CenterPoint.Y;
+            double num14 = 0.0;
+            double num15 = 0.0;
+            double num16 = 0.0;
+            double num17 = 0.0;
+            double num18 = 0.0;
+            double num19 = 0.0;
+            double num20 = 0.0;
+            double num21 = 0.0;
+            double num22 = 0.0;
+            double num23 = 0.0;
+            double num24 = 0.0;
+            double num25 = 0.0;
+            double num26 = 0.0;
+            double num27 = 0.0;
+            double num28 = 0.0;
+            double num29 = 0.0;
+            double num30 = 0.0;
+            // The coefficients come from putting the first ellipse's point (x+a*cos, y+b*sin) into
+            // the second ellipse's implicit equation. num18, num19 and num21 are that equation's
+            // x², y² and xy terms after its rotation by num7.
+            num20 = ((num6 * num6) * num5) * num5 * ((num8 * num8) + (num9 * num9)) * ((num8 * num8) + (num9 * num9));
+            num21 = (2.0 * num8) * num9 * ((num6 * num6) - (num5 * num5));
+            num22 = x - num12;
+            num23 = y - num13;
+            num18 = ((num6 * num6) * num8) * num8 + ((num5 * num5) * num9) * num9;
+            num19 = ((num6 * num6) * num9) * num9 + ((num5 * num5) * num8) * num8;
+            num14 = num18 * (num3 * num3);
+            num24 = num19 * (num4 * num4);
+            num15 = ((2.0 * num22) * num18) * num3 + ((num21 * num23) * num3);
+            num16 = ((2.0 * num23) * num19) * num4 + ((num21 * num22) * num4);
+            num17 = (num21 * num3) * num4;
+            num25 = ((num18 * num22) * num22 + (num19 * num23) * num23) + (num21 * num22) * num23 - num20;
+            num26 = (num14 + num25) - num15;
+            num27 = ((2.0 * num16) - (2.0 * num17));
+            num28 = (((4.0 * num24) + (2.0 * num25)) - (2.0 * num14));
+            num29 = (2.0 * num16) + (2.0 * num17);
+            num30 = (num14 + num25) + num15;
+            // Coefficients are given highest power first: num26 u^4 down to num30.
+            double[] realPart = new double[] { num26, num27, num28, num29, num30 };
+            double[] imaginaryPart = new double[4];
+            double[] numArray3 = new double[4];
+            double num33 = CalculateSweepAngle(ellipArc);
+            double num34 = CalculateSweepAngle(ellipse2);
+            // If every coefficient above the constant is zero, the equation has no unknown left,
+            // so the root search is skipped.
+            if (((num26 != 0.0) || (num27 != 0.0)) || ((num28 != 0.0) || (num29 != 0.0)))
+            {
+                // The out arrays are named the other way round from FindRoot's parameters. Here
+                // imaginaryPart receives the real parts and numArray3 the imaginary parts.
+                FindRoot(realPart, 4, out imaginaryPart, out numArray3);
+                for (int i = 0; i < 4; i++)
+                {
+                    // Only exactly real roots are used. Near-real pairs with a tiny imaginary part
+                    // are dropped.
+                    if (numArray3[i] == 0.0)
+                    {
+                        double angle = 2.0 * Math.Atan(imaginaryPart[i]);
+                        // The tan(angle/2) substitution cannot reach angle = pi. The opposite
+                        // angle is kept as a second candidate for when the first does not land on
+                        // the second ellipse.
+                        double num36 = angle + 3.1415926535897931;
+                        angle = GetAngleInZeroTo2PI(angle);
+                        num36 = GetAngleInZeroTo2PI(num36);
+                        LORDERIAPointEx ex4 = new LORDERIAPointEx();
+                        double num37 = 0.0;
+                        double num38 = 0.0;
+                        LORDERIAPointEx ex5 = new LORDERIAPointEx();
+                        bool flag = false;
+                        bool flag2 = false;
+                        // num37 and num38 are the second ellipse's sin and cos of its own
+                        // parameter at this point, so num39 is that parameter.
+                        num37 = ((((-num5 * num9) * (num22 + (num3 * Math.Cos(angle)))) + ((num5 * num8) * (num23 + (num4 * Math.Sin(angle))))) / ((num6 * num5) * ((num9 * num9) + (num8 * num8))));
+                        num38 = (((num6 * num8) * (num22 + (num3 * Math.Cos(angle)))) + ((num6 * num9) * (num23 + (num4 * Math.Sin(angle))))) / ((num6 * num5) * ((num9 * num9) + (num8 * num8)));
+                        double num39 = Math.Atan2(num37, num38);
+                        ex4.X = x + (num3 * Math.Cos(angle));
+                        ex4.Y = y + (num4 * Math.Sin(angle));
+                        ex5.X = ((num12 + (num5 * num8) * num38) - (num6 * num9) * num37);
+                        ex5.Y = ((num13 + (num5 * num9) * num38) + (num6 * num8) * num37);
+                        // Confirms the root by checking that both ellipses give the same point
+                        // within 1e-6. This rejects roots spoiled by rounding.
+                        flag = FloatEq(ex4.X, ex5.X, tolerance);
+                        flag2 = FloatEq(ex4.Y, ex5.Y, tolerance);
+                        if (flag && flag2)
+                        {
+                            // A point inside either existing span is not an extension target, so
+                            // it is skipped.
+                            if (!(AngleOnOrInsideRange(angle, ellipArc.StartParam, num33, tolerance) || AngleOnOrInsideRange(num39, ellipse2.StartParam, num34, tolerance)))
+                            {
+                                AddThetaToThetaList(angle, thetaList, ellipArc.StartParam, num33, tolerance);
+                            }
+                        }
+                        else if (!(AngleOnOrInsideRange(num36, ellipArc.StartParam, num33, tolerance) || AngleOnOrInsideRange(num39, ellipse2.StartParam, num34, tolerance)))
+                        {
+                            ex4.X = x + (num3 * Math.Cos(num36));
+                            ex4.Y = y + (num4 * Math.Sin(num36));
+                            num37 = ((((num5 * num9) * (num22 + (num3 * Math.Cos(num36)))) + ((num5 * num8) * (num23 + (num4 * Math.Sin(num36))))) / ((num6 * num5) * ((num9 * num9) + (num8 * num8))));
+                            num38 = (((num6 * num8) * (num22 + (num3 * Math.Cos(num36)))) + ((num6 * num9) * (num23 + (num4 * Math.Sin(num36))))) / ((num6 * num5) * ((num9 * num9) + (num8 * num8)));
+                            ex5.X = ((num12 + (num5 * num8) * num38) - (num6 * num9) * num37);
+                            ex5.Y = ((num13 + (num5 * num9) * num38) + (num6 * num8) * num37);
+                            flag = FloatEq(ex4.X, ex5.X, tolerance);
+                            flag2 = FloatEq(ex4.Y, ex5.Y, tolerance);
+                            if (flag && flag2)
+                            {
+                                AddThetaToThetaList(num36, thetaList, ellipArc.StartParam, num33, tolerance);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Classifies the turn from the start vector to the end vector. Both are measured from the
+        /// arc centre. Returns 1 or 2 for the two turning senses, 3 when start and end are the same
+        /// point on that side, and -1 when it cannot be decided. The sense comes from which
+        /// half-plane both points share and how the points move across it. ArcFromCbn and
+        /// ReadEntityArc map 1 to an end parameter not above the start and 2 to one not below it.
+        /// </summary>
+        public static int ArcDirection(double x_s, double y_s, double x_e, double y_e)
+        {
+            // Both points are in the left half-plane, with at most one on the Y axis.
+            if (((x_s <= 0.0) && (x_e < 0.0)) || ((x_s < 0.0) && (x_e <= 0.0)))
+            {
+                if (y_s > y_e)
+                {
+                    return 2;
+                }
+                if (y_s < y_e)
+                {
+                    return 1;
+                }
+                // Equal y with different x: the sign of y tells which way the arc bulges.
+                if (x_s < x_e)
+                {
+                    if (y_s > 0.0)
+                    {
+                        return 1;
+                    }
+                    if (y_s < 0.0)
+                    {
+                        return 2;
+                    }
+                }
+                else if (x_s > x_e)
+                {
+                    if (y_s > 0.0)
+                    {
+                        return 2;
+                    }
+                    if (y_s < 0.0)
+                    {
+                        return 1;
+                    }
+                }
+                else if (x_s == x_e)
+                {
+                    return 3;
+                }
+                return -1;
+            }
+            if (((x_s > 0.0) && (x_e >= 0.0)) || ((x_s >= 0.0) && (x_e > 0.0)))
+            {
+                if (y_s > y_e)
+                {
+                    return 1;
+                }
+                if (y_s < y_e)
+                {
+                    return 2;
+                }
+                if (x_s < x_e)
+                {
+                    if (y_s > 0.0)
+                    {
+                        return 1;
+                    }
+                    if (y_s < 0.0)
+                    {
+                        return 2;
+                    }
+                }
+                else if (x_s > x_e)
+                {
+                    if (y_s > 0.0)
+                    {
+                        return 2;
+                    }
+                    if (y_s < 0.0)
+                    {
+                        return 1;
+                    }
+                }
+                else if (x_s == x_e)
+                {
+                    return 3;
+                }
+                return -1;
+            }
+            // No shared left or right half-plane, so the top half-plane is tested next, with the
+            // roles of x and y swapped.
+            if (((y_s > 0.0) && (y_e >= 0.0)) || ((y_s >= 0.0) && (y_e > 0.0)))
+            {
+                if (x_s > x_e)
+                {
+                    return 2;
+                }
+                if (x_s < x_e)
+                {
+                    return 1;
+                }
+                if (y_s < y_e)
+                {
+                    if (x_s > 0.0)
+                    {
+                        return 2;
+                    }
+                    if (x_s < 0.0)
+                    {
+                        return 1;
+                    }
+                }
+                else if (y_s > y_e)
+                {
+                    if (x_s > 0.0)
+                    {
+                        return 1;
+                    }
+                    if (x_s < 0.0)
+                    {
+                        return 2;
+                    }
+                }
+                else if (y_s == y_e)
+                {
+                    return 3;
+                }
+                return -1;
+            }
+            if (((y_s <= 0.0) && (y_e < 0.0)) || ((y_s < 0.0) && (y_e <= 0.0)))
+            {
+                if (x_s > x_e)
+                {
+                    return 1;
+                }
+                if (x_s < x_e)
+                {
+                    return 2;
+                }
+                if (y_s < y_e)
+                {
+                    if (x_s > 0.0)
+                    {
+                        return 2;
+                    }
+                    if (x_s < 0.0)
+                    {
+                        return 1;
+                    }
+                }
+                else if (y_s > y_e)
+                {
+                    if (x_s > 0.0)
+                    {
+                        return 1;
+                    }
+                    if (x_s < 0.0)
+                    {
+                        return 2;
+                    }
+                }
+                else if (y_s == y_e)
+                {
+                    return 3;
+                }
+                return -1;
+            }
+            // The points are in opposite quadrants. Signs are worked out to spot when they share
+            // an axis side, in which case the sense is ambiguous.
+            int q = 5;
+            int num2 = q;
+            int num3 = q;
+            int num4 = q;
+            int num5 = q;
+            if (x_s < 0.0)
+            {
+                num5 = -1;
+            }
+            else if (x_s > 0.0)
+            {
+                num5 = 1;
+            }
+            else
+            {
+                num5 = 0;
+            }
+            if (x_e < 0.0)
+            {
+                num3 = -1;
+            }
+            else if (x_e > 0.0)
+            {
+                num3 = 1;
+            }
+            else
+            {
+                num3 = 0;
+            }
+            if (y_s < 0.0)
+            {
+                num4 = -1;
+            }
+            else if (y_s > 0.0)
+            {
+                num4 = 1;
+            }
+            else
+            {
+                num4 = 0;
+            }
+            if (y_e < 0.0)
+            {
+                num2 = -1;
+            }
+            else if (y_e > 0.0)
+            {
+                num2 = 1;
+            }
+            else
+            {
+                num2 = 0;
+            }
+            // A shared sign on either axis has already been handled above, or is a case that
+            // cannot be decided.
+            if ((num5 == num3) || (num4 == num2))
+            {
+                return -1;
+            }
+            // The side the midpoint falls on decides the sense.
+            if ((x_s + x_e) > 0.0)
+            {
+                if (y_s < y_e)
+                {
+                    return 2;
+                }
+                if (y_s > y_e)
+                {
+                    return 1;
+                }
+                return -1;
+            }
+            else if ((x_s + x_e) < 0.0)
+            {
+                if (y_s < y_e)
+                {
+                    return 1;
+                }
+                if (y_s > y_e)
+                {
+                    return 2;
+                }
+                return -1;
+            }
+            else if ((y_s + y_e) > 0.0)
+            {
+                if (x_s < x_e)
+                {
+                    return 1;
+                }
+                if (x_s > x_e)
+                {
+                    return 2;
+                }
+                return -1;
+            }
+            else if ((y_s + y_e) >= 0.0)
+            {
+                return -1;
+            }
+            if (x_s < x_e)
+            {
+                return 2;
+            }
+            if (x_s > x_e)
+            {
+                return 1;
+            }
+            return -1;
+        }
+
+        /// <summary>
+        /// Builds a circular arc from one outline arc step. The pen is at (currentX, currentY). The
+        /// end and the centre are given relative to the pen. Example: pen (0,0), end (2,0), centre
+        /// (1,0) gives centre (1,0), radius 1, start vector (-1,0) and end vector (1,0).
+        /// </summary>
+        public static LORDERIAArc ArcFromCbn(double currentX, double currentY, double relativeEndX, double relativeEndY, double relativeCenterX, double relativeCenterY)
+        {
+            LORDERIAArc arc = new LORDERIAArc();
+            // Direction is judged from vectors relative to the centre: the start is minus the
+            // centre offset, the end is the end offset minus the centre offset.
+            int num = ArcDirection(-relativeCenterX, -relativeCenterY, relativeEndX - relativeCenterX, relativeEndY - relativeCenterY);
+            arc.CenterPoint = new LORDERIAPointEx(currentX + relativeCenterX, currentY + relativeCenterY);
+            // Radius is taken from the start side only. An end point off the circle is not
+            // corrected.
+            arc.Radius = (float) Math.Sqrt((relativeCenterX * relativeCenterX) + (relativeCenterY * relativeCenterY));
+            arc.EndMajorPoint.X = arc.Radius;
+            arc.EndMajorPoint.Y = 0.0;
+            arc.RatioMinorMajor = 1.0;
+            // Results other than 1 or 2 leave StartParam and EndParam at whatever the new arc
+            // starts with.
+            switch (num)
+            {
+                case 1:
+                {
+                    arc.StartParam = (float) Math.Atan2(-relativeCenterY, -relativeCenterX);
+                    float num2 = (float) Math.Atan2(relativeEndY - relativeCenterY, relativeEndX - relativeCenterX);
+                    // Case 1: EndParam is moved to the last value not above StartParam, so it runs
+                    // clockwise with a span in (-2*pi, 0].
+                    while (num2 < arc.StartParam)
+                    {
+                        num2 += 6.283185f;
+                    }
+                    while (num2 > arc.StartParam)
+                    {
+                        num2 -= 6.283185f;
+                    }
+                    arc.EndParam = num2;
+                    break;
+                }
+                case 2:
+                {
+                    arc.StartParam = (float) Math.Atan2(-relativeCenterY, -relativeCenterX);
+                    float num3 = (float) Math.Atan2(relativeEndY - relativeCenterY, relativeEndX - relativeCenterX);
+                    // Case 2: EndParam is moved to the first value not below StartParam, a span in
+                    // [0, 2*pi).
+                    while (num3 > arc.StartParam)
+                    {
+                        num3 -= 6.283185f;
+                    }
+                    while (num3 < arc.StartParam)
+                    {
+                        num3 += 6.283185f;
+                    }
+                    arc.EndParam = num3;
+                    break;
+                }
+            }
+            return arc;
+        }
+
+        /// <summary>
+        /// Balances the companion matrix in place by scaling row i and column i by powers of 2
+        /// until row and column norms are similar. This does not change the eigenvalues but makes
+        /// them more accurate. Passes repeat until one pass scales nothing.
+        /// </summary>
+        private static void BalancedMatrix(double[,] hessMatrix, int n)
+        {
+            double num = 2.0;
+            // Scaling by powers of the radix keeps the values exact in binary floating point.
+            double num2 = num * num;
+            int num3 = 0;
+            while (num3 == 0)
+            {
+                num3 = 1;
+                for (int i = 0; i < n; i++)
+                {
+                    double num4 = 0.0;
+                    double num5 = 0.0;
+                    for (int j = 0; j < n; j++)
+                    {
+                        if (j != i)
+                        {
+                            num4 += Math.Abs(hessMatrix[j, i]);
+                            num5 += Math.Abs(hessMatrix[i, j]);
+                        }
+                    }
+                    // A row or column with zero off-diagonal norm cannot be balanced and is
+                    // skipped.
+                    if ((num4 != 0.0) && (num5 != 0.0))
+                    {
+                        double num6 = num5 / num;
+                        double num7 = 1.0;
+                        double num8 = num4 + num5;
+                        while (num4 < num6)
+                        {
+                            num4 *= num2;
+                        }
+                        num6 = num5 * num;
+                        // 0x3e8 (1000) caps the down-scaling steps, so a huge ratio cannot loop
+                        // forever.
+                        for (int k = 0; (num4 > num6) && (k < 0x3e8); k++)
+                        {
+                            num7 /= num;
+                            num4 /= num2;
+                        }
+                        // Scaling is only applied when it cuts the combined norm by at least 5
+                        // percent. This is what lets the outer loop end.
+                        if (((num4 + num5) / num7) < (0.95 * num8))
+                        {
+                            num3 = 0;
+                            num6 = 1.0 / num7;
+                            for (int m = 0; m < n; m++)
+                            {
+                                hessMatrix[i, m] *= num6;
+                            }
+                            for (int num12 = 0; num12 < n; num12++)
+                            {
+                                hessMatrix[num12, i] *= num7;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Evaluates a rational Bezier of degree 1 to 3 at u. Points are weighted by W, summed, and
+        /// divided by the summed weight. Any other degree returns a new, unset point. All W of zero
+        /// makes the division undefined.
+        /// </summary>
+        public static LORDERIAPointEx BezierCurveFunc(LORDERIAPointEx[] P, double u, int degree)
+        {
+            LORDERIAPointEx ex = new LORDERIAPointEx();
+            switch (degree)
+            {
+                case 1:
+                    ex.W = ((1.0 - u) * P[0].W) + (u * P[1].W);
+                    ex.X = (((1.0 - u) * P[0].X) * P[0].W) + (u * P[1].X * P[1].W);
+                    ex.X /= ex.W;
+                    ex.Y = (((1.0 - u) * P[0].Y) * P[0].W) + (u * P[1].Y * P[1].W);
+                    ex.Y /= ex.W;
+                    break;
+
+                case 2:
+                    ex.W = (((((1.0 - u) * (1.0 - u)) * P[0].W) + ((((2.0 * u) * (1.0 - u)) * P[1].W))) + ((u * u) * P[2].W));
+                    ex.X = (((((((1.0 - u) * (1.0 - u)) * P[0].X) * P[0].W) + ((((((2.0 * u) * (1.0 - u)) * P[1].X) * P[1].W))) + (((u * u) * P[2].X) * P[2].W))) / ex.W);
+                    ex.Y = (((((((1.0 - u) * (1.0 - u)) * P[0].Y) * P[0].W) + ((((((2.0 * u) * (1.0 - u)) * P[1].Y) * P[1].W))) + (((u * u) * P[2].Y) * P[2].W))) / ex.W);
+                    break;
+
+                case 3:
+                    ex.W = (((((((((1.0 - u) * (1.0 - u)) * (1.0 - u)) * P[0].W) + ((((((3.0 * u) * (1.0 - u)) * (1.0 - u)) * P[1].W)))) + ((((((3.0 * u) * u) * (1.0 - u)) * P[2].W)))) + ((((((u * u) * u) * P[3].W)))))));
+                    ex.X = (((((((((((1.0 - u) * (1.0 - u)) * (1.0 - u)) * P[0].X) * P[0].W) + ((((((((3.0 * u) * (1.0 - u)) * (1.0 - u)) * P[1].X) * P[1].W)))) + ((((((((3.0 * u) * u) * (1.0 - u)) * P[2].X) * P[2].W)))) + ((((((((u * u) * u) * P[3].X) * P[3].W)))))))))) / ex.W);
+                    ex.Y = (((((((((((1.0 - u) * (1.0 - u)) * (1.0 - u)) * P[0].Y) * P[0].W) + ((((((((3.0 * u) * (1.0 - u)) * (1.0 - u)) * P[1].Y) * P[1].W)))) + ((((((((3.0 * u) * u) * (1.0 - u)) * P[2].Y) * P[2].W)))) + ((((((((u * u) * u) * P[3].Y) * P[3].W)))))))))) / ex.W);
+                    break;
+            }
+            return ex;
+        }
+
+        /// <summary>
+        /// Counter-clockwise span from StartParam to EndParam, in [0, 2*pi). An EndParam equal to
+        /// StartParam gives 0, not a full turn.
+        /// </summary>
+        private static double CalculateSweepAngle(LORDERIAEllipse ellipArc)
+        {
+            return (CreateThetaGreaterThanGivenValue(ellipArc.EndParam, ellipArc.StartParam) - ellipArc.StartParam);
+        }
+
+        /// <summary>
+        /// Intersects segment pt1-pt2 with segment pt3-pt4. The point found is written into pt. The
+        /// parameters along each segment are rounded to 5 decimals, so a hit within 1e-5 of an end
+        /// counts as that end. INNER means strictly inside both segments. ONEND means both
+        /// parameters are exactly 0 or 1 (shared end points). OUTER covers every other crossing of
+        /// the infinite lines. Parallel or collinear lines return NONE and leave pt untouched.
+        /// </summary>
+        public static EN_IntersectionPoint CheckLineIntersection(LORDERIAPointEx pt1, LORDERIAPointEx pt2, LORDERIAPointEx pt3, LORDERIAPointEx pt4, LORDERIAPointEx pt)
+        {
+            EN_IntersectionPoint none = EN_IntersectionPoint.NONE;
+            double x = pt1.X;
+            double num2 = pt2.X;
+            double num3 = pt3.X;
+            double num4 = pt4.X;
+            double y = pt1.Y;
+            double num6 = pt2.Y;
+            double num7 = pt3.Y;
+            double num8 = pt4.Y;
+            double num9 = y - num7;
+            double num10 = x - num3;
+            double num11 = num4 - num3;
+            double num12 = num8 - num7;
+            double num13 = num2 - x;
+            double num14 = num6 - y;
+            double num15 = (num11 * num9) - (num12 * num10);
+            double num16 = (num13 * num9) - (num14 * num10);
+            // Determinant of the two directions. Zero means parallel or collinear.
+            double num17 = (num12 * num13) - (num11 * num14);
+            if (num17 == 0.0)
+            {
+                return none;
+            }
+            // num18 is the parameter along pt1-pt2 and num19 the one along pt3-pt4.
+            double num18 = Math.Round((double) (num15 / num17), 5);
+            double num19 = Math.Round((double) (num16 / num17), 5);
+            if (((num17 == 0.0) && (num15 == 0.0)) && (num16 == 0.0))
+            {
+                none = EN_IntersectionPoint.NONE;
+                num18 = Math.Round((double) (num15 / num17), 5);
+                num19 = Math.Round((double) (num16 / num17), 5);
+                return none;
+            }
+            if (((num18 > 0.0) && (num18 < 1.0)) && ((num19 > 0.0) && (num19 < 1.0)))
+            {
+                // The offset is cast to float before it is added, so pt loses some precision on
+                // large drawings.
+                pt.X = x + ((float) (num18 * num13));
+                pt.Y = y + ((float) (num18 * num14));
+                return EN_IntersectionPoint.INNER;
+            }
+            // The expression is false only when both parameters are in {0,1}, so OUTER also takes
+            // cases where one parameter is 0 or 1 but the other is not.
+            if (((num18 != 0.0) || ((num19 != 0.0) && (num19 != 1.0))) && (((num19 != 0.0) || ((num18 != 0.0) && (num18 != 1.0))) && (((num18 != 1.0) || ((num19 != 0.0) && (num19 != 1.0))) && ((num19 != 1.0) || ((num18 != 0.0) && (num18 != 1.0))))))
+            {
+                pt.X = x + ((float) (num18 * num13));
+                pt.Y = y + ((float) (num18 * num14));
+                return EN_IntersectionPoint.OUTER;
+            }
+            pt.X = x + ((float) (num18 * num13));
+            pt.Y = y + ((float) (num18 * num14));
+            return EN_IntersectionPoint.ONEND;
+        }
+
+        public static IntersectionTypes CheckLineIntersectionEx(LORDERIALine lineA, LORDERIALine lineB, LORDERIAPointEx intersectionPoint)
+        {
+            return CheckLineIntersectionEx(lineA.StartPoint, lineA.EndPoint, lineB.StartPoint, lineB.EndPoint, intersectionPoint);
+        }
+
+        public static IntersectionTypes CheckLineIntersectionEx(LORDERIAPointEx startPointA, LORDERIAPointEx endPointA, LORDERIAPointEx startPointB, LORDERIAPointEx endPointB, LORDERIAPointEx intersectionPoint)
+        {
+            return CheckLineIntersectionEx(startPointA.X, startPointA.Y, endPointA.X, endPointA.Y, startPointB.X, startPointB.Y, endPointB.X, endPointB.Y, intersectionPoint);
+        }
+
+        /// <summary>
+        /// Line-line intersection that reports where the crossing falls on each segment as a
+        /// combined flag: an A part (outside before start, on start, inside, on end, outside past
+        /// end) ORed with a B part. The point is the crossing of the infinite lines. Parallel input
+        /// returns None with the point untouched.
+        /// </summary>
+        public static IntersectionTypes CheckLineIntersectionEx(double aX1, double aY1, double aX2, double aY2, double bX1, double bY1, double bX2, double bY2, LORDERIAPointEx intersectionPoint)
+        {
+            IntersectionTypes none = IntersectionTypes.None;
+            double num = aY1 - bY1;
+            double num2 = aX1 - bX1;
+            double num3 = bX2 - bX1;
+            double num4 = bY2 - bY1;
+            double num5 = aX2 - aX1;
+            double num6 = aY2 - aY1;
+            double num7 = (num3 * num) - (num4 * num2);
+            double num8 = (num5 * num) - (num6 * num2);
+            double num9 = (num4 * num5) - (num3 * num6);
+            if (num9 == 0.0)
+            {
+                return none;
+            }
+            // num10 is the parameter along A, num11 the one along B. Example: A (0,0)-(2,0) and B
+            // (1,-1)-(1,1) give num10 = 0.5 and num11 = 0.5, so InnerA | InnerB at (1,0).
+            double num10 = num7 / num9;
+            double num11 = num8 / num9;
+            intersectionPoint.X = aX1 + (num10 * num5);
+            intersectionPoint.Y = aY1 + (num10 * num6);
+            if (num10 < 0.0)
+            {
+                none = IntersectionTypes.OuterStartA;
+            }
+            else if (num10 == 0.0)
+            {
+                none = IntersectionTypes.OnStartA;
+            }
+            else if ((num10 > 0.0) && (num10 < 1.0))
+            {
+                none = IntersectionTypes.InnerA;
+            }
+            else if (num10 == 1.0)
+            {
+                // Exact end hits copy the stored end point, so the result matches it bit for bit
+                // instead of carrying rounding from the formula.
+                none = IntersectionTypes.OnEndA;
+                intersectionPoint.X = aX2;
+                intersectionPoint.Y = aY2;
+            }
+            else if (num10 > 1.0)
+            {
+                none = IntersectionTypes.OuterEndA;
+            }
+            if (num11 < 0.0)
+            {
+                return none | IntersectionTypes.OuterStartB;
+            }
+            if (num11 == 0.0)
+            {
+                none |= IntersectionTypes.OnStartB;
+                // With num11 exactly 0 this works out to (bX1, bY1), which overrides A's snapped
+                // point.
+                intersectionPoint.X = bX1 + (num11 * num3);
+                intersectionPoint.Y = bY1 + (num11 * num4);
+                return none;
+            }
+            if ((num11 > 0.0) && (num11 < 1.0))
+            {
+                return none | IntersectionTypes.InnerB;
+            }
+            if (num11 == 1.0)
+            {
+                none |= IntersectionTypes.OnEndB;
+                intersectionPoint.X = bX2;
+                intersectionPoint.Y = bY2;
+                return none;
+            }
+            if (num11 > 1.0)
+            {
+                none |= IntersectionTypes.OuterEndB;
+            }
+            return none;
+        }
+
+        /// <summary>
+        /// Closes gaps by adding straight bridge lines. See the overload with closeGapType.
+        /// </summary>
+        public static ArrayList CloseGapsInDocumentEntities(ArrayList entityList, string layerName, double threshold)
+        {
+            bool closeFlag = false;
+            return CloseGapsInDocumentEntities(entityList, layerName, threshold, CloseGapsTypes.ADD_LINE, ref closeFlag);
+        }
+
+        public static ArrayList CloseGapsInDocumentEntities(ArrayList entityList, string layerName, double threshold, CloseGapsTypes closeGapType)
+        {
+            bool closeFlag = false;
+            return CloseGapsInDocumentEntities(entityList, layerName, threshold, closeGapType, ref closeFlag);
+        }
+
+        /// <summary>
+        /// Pairs shape ends that lie within threshold of each other and closes each gap with a line
+        /// or by extending the shapes, depending on closeGapType. The connected shapes are grouped
+        /// into chains (ETLLWPolyLine). The result holds the chains, the shapes with no free ends
+        /// (closed polylines, circles and the like), and the entities that found no partner.
+        /// closeFlag is true when at least one pair was found. Shapes in entityList can be changed
+        /// in place (extended or reversed).
+        /// </summary>
+        public static ArrayList CloseGapsInDocumentEntities(ArrayList entityList, string layerName, double threshold, CloseGapsTypes closeGapType, ref bool closeFlag)
+        {
+            GapsTree lineTree = new GapsTree();
+            lineTree.threasHold = threshold;
+            GapsTree tree = lineTree;
+            // CreateTree returns shapes that have no ends to pair. They are added to the result
+            // untouched at the end.
+            ArrayList list2 = CreateTree(entityList, tree);
+            ArrayList isolatedEtys = new ArrayList();
+            ArrayList list4 = DrawLines(tree, isolatedEtys);
+            ArrayList closedPolyLines = new ArrayList();
+            LORDERIAEntity lwp = new ETLLWPolyLine();
+            closeFlag = false;
+            if (list4.Count > 0)
+            {
+                closeFlag = true;
+            }
+            // DrawLines returns end points two at a time, each pair being one gap. A trailing odd
+            // entry is ignored.
+            for (int i = 0; i < (list4.Count - 1); i += 2)
+            {
+                NodePoint point = (NodePoint) list4[i];
+                NodePoint point2 = (NodePoint) list4[i + 1];
+                double x = point.X;
+                double y = point.Y;
+                int index = point.index;
+                double num5 = point2.X;
+                double num6 = point2.Y;
+                int num7 = point2.index;
+                Extreme start = Extreme.START;
+                LORDERIAEntity firstEty = (LORDERIAEntity) entityList[index];
+                LORDERIAEntity lastEty = (LORDERIAEntity) entityList[num7];
+                // The pair does not say which end of each entity it is, so it is worked out again
+                // by exact comparison with the entity's end points.
+                SetExtreme(firstEty, point);
+                SetExtreme(lastEty, point2);
+                LORDERIAEntity ln = null;
+                double num10 = x - num5;
+                double num11 = y - num6;
+                bool flag = false;
+                bool flag3 = false;
+                // Ends this close are already joined. No line or extension is made, but the
+                // entities are still chained.
+                if (((num10 * num10) > connectedThresholdSquared) || ((num11 * num11) > connectedThresholdSquared))
+                {
+                    switch (closeGapType)
+                    {
+                        case CloseGapsTypes.ADD_LINE:
+                            LORDERIALine line2 = new LORDERIALine(x, y, num5, num6);
+                            line2.LayerName = layerName;
+                            ln = line2;
+                            break;
+
+                        case CloseGapsTypes.EXTENSION:
+                            // The ref arguments let an arc or elliptical arc that closes on itself
+                            // come back as a new full circle or ellipse.
+                            flag = HandleCloseGapExtension(ref firstEty, ref lastEty, point.extreme, point2.extreme);
+                            // A full circle or ellipse has no open ends, so it goes straight into
+                            // the result instead of into a chain.
+                            if ((firstEty.EntityType == EN_EntityType.ELLIPSE) || (firstEty.EntityType == EN_EntityType.CIRCLE))
+                            {
+                                firstEty.LayerName = lastEty.LayerName;
+                                closedPolyLines.Add(firstEty);
+                                flag3 = true;
+                            }
+                            // If the shapes could not be extended to meet, a straight bridge line
+                            // is used instead.
+                            if (!flag)
+                            {
+                                LORDERIALine line = new LORDERIALine(x, y, num5, num6);
+                                line.LayerName = layerName;
+                                ln = line;
+                            }
+                            break;
+                    }
+                }
+                if (!flag3)
+                {
+                    AddToClosedPolylinesList(closedPolyLines, firstEty, lastEty, point, point2, start, ln, lwp, layerName);
+                }
+            }
+            if (list2.Count > 0)
+            {
+                closedPolyLines.AddRange(list2);
+            }
+            if (isolatedEtys.Count > 0)
+            {
+                foreach (int num13 in isolatedEtys)
+                {
+                    LORDERIAEntity isolatedEty = (LORDERIAEntity) entityList[num13];
+                    closedPolyLines.Add(isolatedEty);
+                }
+            }
+            return closedPolyLines;
+        }
+
+        /// <summary>
+        /// Same pairing as CloseGapsInDocumentEntities, but only returns the new bridge lines. The
+        /// entities are not reversed or extended. The chains are kept only so that pairs whose
+        /// entities are already connected are still handled in order.
+        /// </summary>
+        public static ArrayList CloseGapsInDocumentEntitiesEx(ArrayList entityList, string LayerName, double Threshold)
+        {
+            ArrayList list = new ArrayList();
+            GapsTree lineTree = new GapsTree();
+            lineTree.threasHold = Threshold;
+            GapsTree tree = lineTree;
+            CreateTree(entityList, tree);
+            ArrayList isolatedEtys = new ArrayList();
+            list = DrawLines(tree, isolatedEtys);
+            ArrayList list3 = new ArrayList();
+            ArrayList list4 = new ArrayList();
+            LORDERIAEntity lwp = new ETLLWPolyLine();
+            for (int i = 0; i < (list.Count - 1); i += 2)
+            {
+                double x = ((NodePoint) list[i]).X;
+                double num3 = ((NodePoint) list[i]).Y;
+                int index = ((NodePoint) list[i]).index;
+                double num5 = ((NodePoint) list[i + 1]).X;
+                double num6 = ((NodePoint) list[i + 1]).Y;
+                int num7 = ((NodePoint) list[i + 1]).index;
+                LORDERIALine line2 = new LORDERIALine(x, num3, num5, num6);
+                line2.LayerName = LayerName;
+                LORDERIAEntity ln = line2;
+                LORDERIAEntity entity2 = (LORDERIAEntity) entityList[index];
+                LORDERIAEntity entity3 = (LORDERIAEntity) entityList[num7];
+                int num8 = -1;
+                int num9 = -1;
+                bool flag = false;
+                bool flag2 = false;
+                for (int j = 0; j < list3.Count; j++)
+                {
+                    ETLLWPolyLine line3 = (ETLLWPolyLine) list3[j];
+                    if (line3.EntityList[line3.EntityList.Count - 1] == entity2)
+                    {
+                        if (num8 == -1)
+                        {
+                            num8 = j;
+                            flag = true;
+                        }
+                        else
+                        {
+                            num9 = j;
+                        }
+                    }
+                    else if (line3.EntityList[line3.EntityList.Count - 1] == entity3)
+                    {
+                        if (num8 == -1)
+                        {
+                            num8 = j;
+                            flag = true;
+                        }
+                        else
+                        {
+                            num9 = j;
+                        }
+                    }
+                    else if (line3.EntityList[0] == entity2)
+                    {
+                        if (num8 == -1)
+                        {
+                            num8 = j;
+                        }
+                        else
+                        {
+                            num9 = j;
+                            flag2 = true;
+                        }
+                    }
+                    else if (line3.EntityList[0] == entity3)
+                    {
+                        if (num8 == -1)
+                        {
+                            num8 = j;
+                        }
+                        else
+                        {
+                            num9 = j;
+                            flag2 = true;
+                        }
+                    }
+                }
+                if (num8 > -1)
+                {
+                    if (num9 > -1)
+                    {
+                        ETLLWPolyLine line4 = (ETLLWPolyLine) list3[num8];
+                        ETLLWPolyLine line5 = (ETLLWPolyLine) list3[num9];
+                        // Chains are flipped here by reversing only the list order. The entities
+                        // themselves are not reversed, because only the bridge lines are returned.
+                        if (!flag)
+                        {
+                            line4.EntityList.Reverse();
+                        }
+                        if (!flag2)
+                        {
+                            line5.EntityList.Reverse();
+                        }
+                        list4.Add(line2);
+                        line4.EntityList.AddRange(line5.EntityList);
+                        list3.RemoveAt(num9);
+                    }
+                    else
+                    {
+                        ETLLWPolyLine line6 = (ETLLWPolyLine) list3[num8];
+                        if (line6.EntityList[line6.EntityList.Count - 1] == entity2)
+                        {
+                            list4.Add(line2);
+                            if (entity3 != line6.EntityList[0])
+                            {
+                                line6.EntityList.Add(entity3);
+                            }
+                        }
+                        else if (line6.EntityList[line6.EntityList.Count - 1] == entity3)
+                        {
+                            list4.Add(line2);
+                            if (entity2 != line6.EntityList[0])
+                            {
+                                line6.EntityList.Add(entity2);
+                            }
+                        }
+                        else if (line6.EntityList[0] == entity2)
+                        {
+                            list4.Add(line2);
+                            if (entity3 != line6.EntityList[line6.EntityList.Count - 1])
+                            {
+                                line6.EntityList.Insert(0, entity3);
+                            }
+                        }
+                        else if (line6.EntityList[0] == entity3)
+                        {
+                            list4.Add(line2);
+                            if (entity2 != line6.EntityList[line6.EntityList.Count - 1])
+                            {
+                                line6.EntityList.Insert(0, entity2);
+                            }
+                        }
+                    }
+                }
+                else
+                {
+                    lwp = new ETLLWPolyLine();
+                    ((ETLLWPolyLine) lwp).EntityList.Add(entity2);
+                    list4.Add(line2);
+                    if (entity2 != entity3)
+                    {
+                        ((ETLLWPolyLine) lwp).EntityList.Add(entity3);
+                    }
+                    lwp.LayerName = LayerName;
+                    list3.Add(lwp);
+                }
+            }
+            return list4;
+        }
+
+        /// <summary>
+        /// Turns outline records into shapes. A record is a code and a dx, dy step from the current
+        /// pen position. Code 40 moves, 41 draws and 42 makes an arc with two more values (centre
+        /// dx, dy). Draws in a row share one polyline. A move or arc breaks the run. Unknown codes
+        /// are skipped, three floats at a time.
+        /// </summary>
+        public static ArrayList ConvertCbnToShapes(float[] cbnData)
+        {
+            float x = 0f;
+            float y = 0f;
+            ArrayList list = new ArrayList();
+            LORDERIAPolyLine item = null;
+            for (int i = 0; i < cbnData.Length; i += 3)
+            {
+                if (cbnData[i] == 41.0)
+                {
+                    // The first draw of a run puts the current pen position in as the polyline's
+                    // first vertex.
+                    if (item == null)
+                    {
+                        item = new LORDERIAPolyLine();
+                        list.Add(item);
+                        item.VerticesAray.Add(new LORDERIAVertex((double) x, (double) y));
+                    }
+                    x += cbnData[i + 1];
+                    y += cbnData[i + 2];
+                    item.VerticesAray.Add(new LORDERIAVertex((double) x, (double) y));
+                }
+                else if (cbnData[i] == 40.0)
+                {
+                    item = null;
+                    x += cbnData[i + 1];
+                    y += cbnData[i + 2];
+                }
+                else if (cbnData[i] == 42.0)
+                {
+                    item = null;
+                    LORDERIAArc arc = ArcFromCbn(x, y, cbnData[i + 1], cbnData[i + 2], cbnData[i + 3], cbnData[i + 4]);
+                    x += cbnData[i + 1];
+                    y += cbnData[i + 2];
+                    list.Add(arc);
+                    // An arc record is five floats, so two are skipped on top of the loop's three.
+                    i += 2;
+                }
+            }
+            for (int j = 0; j < list.Count; j++)
+            {
+                LORDERIAEntity entity = (LORDERIAEntity) list[j];
+                if (entity.EntityType == EN_EntityType.POLYLINE)
+                {
+                    ArrayList verticesAray = ((LORDERIAPolyLine) entity).VerticesAray;
+                    // A polyline whose last vertex exactly equals its first is marked closed (Flag
+                    // 1). CreateTree then treats it as having no free ends.
+                    if ((((LORDERIAVertex) verticesAray[0]).Vertex.X == ((LORDERIAVertex) verticesAray[verticesAray.Count - 1]).Vertex.X) && (((LORDERIAVertex) verticesAray[0]).Vertex.Y == ((LORDERIAVertex) verticesAray[verticesAray.Count - 1]).Vertex.Y))
+                    {
+                        ((LORDERIAPolyLine) entity).Flag = 1;
+                    }
+                }
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// Raises a quadratic Bezier to a cubic with the same shape. The result is written into
+        /// controlPoint1 and controlPoint2. c1 = p0 + 2/3(q - p0) and c2 = c1 + (p2 - p0)/3, which
+        /// equals p2 + 2/3(q - p2). Example: p0 (0,0), q (3,3), p2 (6,0) give c1 (2,2) and c2
+        /// (4,2).
+        /// </summary>
+        private static void ConvertQuadraticToCubicBezier(LORDERIAPointEx startPoint, LORDERIAPointEx controlPoint, LORDERIAPointEx endPoint, LORDERIAPointEx controlPoint1, LORDERIAPointEx controlPoint2)
+        {
+            controlPoint1.X = startPoint.X + ((2.0 / 3.0) * (controlPoint.X - startPoint.X));
+            controlPoint1.Y = startPoint.Y + ((2.0 / 3.0) * (controlPoint.Y - startPoint.Y));
+            controlPoint2.X = controlPoint1.X + ((endPoint.X - startPoint.X) / 3.0);
+            controlPoint2.Y = controlPoint1.Y + ((endPoint.Y - startPoint.Y) / 3.0);
+        }
+
+        /// <summary>
+        /// Matches case-insensitively on the upper-cased name. Any name not listed gives UNITLESS.
+        /// A null strUnit throws.
+        /// </summary>
+        public static EN_UnitType ConvertStringUnitToEnum(string strUnit)
+        {
+            string str = strUnit.ToUpper();
+            EN_UnitType uNITLESS = EN_UnitType.UNITLESS;
+            switch (str)
+            {
+                case "UNITLESS":
+                    return EN_UnitType.UNITLESS;
+
+                case "INCHES":
+                    return EN_UnitType.INCHES;
+
+                case "FEET":
+                    return EN_UnitType.FEET;
+
+                case "MILES":
+                    return EN_UnitType.MILES;
+
+                case "MILIMETERS":
+                    return EN_UnitType.MILIMETERS;
+
+                case "CENTIMETERS":
+                    return EN_UnitType.CENTIMETERS;
+
+                case "METERS":
+                    return EN_UnitType.METERS;
+
+                case "MICROINCHES":
+                    return EN_UnitType.MICROINCHES;
+
+                case "MILS":
+                    return EN_UnitType.MILS;
+
+                case "YARDS":
+                    return EN_UnitType.YARDS;
+
+                case "ANGSTROMS":
+                    return EN_UnitType.ANGSTROMS;
+
+                case "NANOMETERS":
+                    return EN_UnitType.NANOMETERS;
+
+                case "MICRONS":
+                    return EN_UnitType.MICRONS;
+
+                case "DECIMETERS":
+                    return EN_UnitType.DECAMETERS;
+
+                case "DECAMETERS":
+                    return EN_UnitType.DECAMETERS;
+            }
+            return uNITLESS;
+        }
+
+        /// <summary>
+        /// Full circle (0 to 2*pi) through the arc's centre and radius. It is used when an arc's
+        /// two ends were paired with each other.
+        /// </summary>
+        private static LORDERIACircle CreateCircleFromCircularArc(LORDERIAArc arc)
+        {
+            LORDERIACircle circle = new LORDERIACircle {
+                StartParam = 0.0,
+                EndParam = 6.2831853071795862,
+                Radius = arc.Radius
+            };
+            LORDERIACircle circle2 = circle;
+            circle2.CenterPoint.X = arc.CenterPoint.X;
+            circle2.CenterPoint.Y = arc.CenterPoint.Y;
+            return circle2;
+        }
+
+        private static void CreateDegreeThreeBeziers(LORDERIAPointEx[] cubicBezierCtrlPts, LORDERIASpline spline, ArrayList curves)
+        {
+            LORDERIADeg3Bezier bezier = new LORDERIADeg3Bezier(cubicBezierCtrlPts) {
+                Thickness = spline.Thickness
+            };
+            LORDERIADeg3Bezier item = bezier;
+            item.SetLineCapType(spline.GetLineCapType());
+            item.SetLineJoinType(spline.GetLineJoinType());
+            curves.Add(item);
+        }
+
+        /// <summary>
+        /// Copies a circular arc into an ellipse with ratio 1 and the major axis along +X. The
+        /// ellipse helpers can then work on it. Callers copy StartParam and EndParam back
+        /// afterwards.
+        /// </summary>
+        private static void CreateEllipArcFromCircularArc(LORDERIAArc arc, LORDERIAEllipse ellipArc)
+        {
+            ellipArc.StartParam = arc.StartParam;
+            ellipArc.EndParam = arc.EndParam;
+            ellipArc.RatioMinorMajor = 1.0;
+            ellipArc.EndMajorPoint = new LORDERIAPointEx(arc.Radius, 0.0);
+            ellipArc.Direction = arc.Direction;
+            ellipArc.CenterPoint.X = arc.CenterPoint.X;
+            ellipArc.CenterPoint.Y = arc.CenterPoint.Y;
+        }
+
+        /// <summary>
+        /// Full ellipse with the same axes and centre. It replaces an elliptical arc whose two ends
+        /// were paired with each other.
+        /// </summary>
+        private static LORDERIAEllipse CreateEllipseFromEllipticalArc(LORDERIAEllipse ellipticArc)
+        {
+            LORDERIAEllipse ellipse = new LORDERIAEllipse {
+                StartParam = 0.0,
+                EndParam = 6.2831853071795862,
+                RatioMinorMajor = ellipticArc.RatioMinorMajor
+            };
+            LORDERIAEllipse ellipse2 = ellipse;
+            ellipse2.EndMajorPoint.X = ellipticArc.EndMajorPoint.X;
+            ellipse2.EndMajorPoint.Y = ellipticArc.EndMajorPoint.Y;
+            ellipse2.CenterPoint.X = ellipticArc.CenterPoint.X;
+            ellipse2.CenterPoint.Y = ellipticArc.CenterPoint.Y;
+            ellipse2.EntityType = EN_EntityType.ELLIPSE;
+            return ellipse2;
+        }
+
+        /// <summary>
+        /// Gives fileName the extension ex in lower case. A file with no extension, or with a part
+        /// after the last dot longer than 3 characters, keeps its name and has ".ex" added.
+        /// Example: "plan.txt" with "DXF" becomes "plan.dxf", and "plan.backup" becomes
+        /// "plan.backup.dxf". A matching extension in any case is left as it is.
+        /// </summary>
+        public static string CreateExportFileName(string fileName, string ex)
+        {
+            string str = ex;
+            string fileExtension = GetFileExtension(fileName);
+            int num = fileName.LastIndexOf(".");
+            if (fileExtension == "")
+            {
+                return (fileName + "." + str.ToLower());
+            }
+            if (fileExtension.Length > 3)
+            {
+                return (fileName + "." + str.ToLower());
+            }
+            if (fileExtension.ToLower() != str.ToLower())
+            {
+                fileName = fileName.Remove(num + 1, fileExtension.Length);
+                fileName = fileName + str.ToLower();
+            }
+            return fileName;
+        }
+
+        /// <summary>
+        /// Moves theta by whole turns into [minimumTheta, minimumTheta + 2*pi). Example: theta 7
+        /// with minimum 0 gives about 0.717. The step is float-rounded 2*pi.
+        /// </summary>
+        public static double CreateThetaGreaterThanGivenValue(double theta, double minimumTheta)
+        {
+            while (theta > minimumTheta)
+            {
+                theta -= 6.2831854820251465;
+            }
+            while (theta < minimumTheta)
+            {
+                theta += 6.2831854820251465;
+            }
+            return theta;
+        }
+
+        /// <summary>
+        /// Moves theta by whole turns into (maximumTheta - 2*pi, maximumTheta].
+        /// </summary>
+        public static double CreateThetaLessThanGivenValue(double theta, double maximumTheta)
+        {
+            while (theta < maximumTheta)
+            {
+                theta += 6.2831854820251465;
+            }
+            while (theta > maximumTheta)
+            {
+                theta -= 6.2831854820251465;
+            }
+            return theta;
+        }
+
+        public static ArrayList CreateThetaListGreaterThanGivenValue(ArrayList thetaList, double minimumTheta)
+        {
+            ArrayList list = new ArrayList();
+            for (int i = 0; i < thetaList.Count; i++)
+            {
+                double theta = (double) thetaList[i];
+                while (theta > minimumTheta)
+                {
+                    theta -= 6.2831854820251465;
+                }
+                while (theta < minimumTheta)
+                {
+                    theta += 6.2831854820251465;
+                }
+                list.Add(theta);
+            }
+            return list;
+        }
+
+        public static ArrayList CreateThetaListLessThanGivenValue(ArrayList thetaList, double maximumTheta)
+        {
+            ArrayList list = new ArrayList();
+            for (int i = 0; i < thetaList.Count; i++)
+            {
+                double theta = (double) thetaList[i];
+                while (theta < maximumTheta)
+                {
+                    theta += 6.2831854820251465;
+                }
+                while (theta > maximumTheta)
+                {
+                    theta -= 6.2831854820251465;
+                }
+                list.Add(theta);
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// Puts the two free end points of every open shape into the search tree, tagged with the
+        /// entity's position in entityList and which end it is. Shapes with no free ends (closed
+        /// polylines and types not listed) are returned instead. index is still advanced for them,
+        /// so tree indexes stay equal to list positions.
+        /// </summary>
+        public static ArrayList CreateTree(ArrayList entityList, GapsTree lineTree)
+        {
+            ArrayList list = new ArrayList();
+            int index = 0;
+            foreach (LORDERIAEntity entity in entityList)
+            {
+                bool flag = false;
+                switch (entity.EntityType)
+                {
+                    case EN_EntityType.LINE:
+                        flag = true;
+                        lineTree.AddEntity(((LORDERIALine) entity).StartPoint, index, EN_EntityType.LINE, Extreme.START);
+                        // index++ runs only on the END call, so both ends of an entity share one
+                        // index.
+                        lineTree.AddEntity(((LORDERIALine) entity).EndPoint, index++, EN_EntityType.LINE, Extreme.END);
+                        break;
+
+                    case EN_EntityType.ARC:
+                    {
+                        flag = true;
+                        LORDERIAArc arc = (LORDERIAArc) entity;
+                        double radius = arc.Radius;
+                        double startParam = arc.StartParam;
+                        double x = arc.CenterPoint.X;
+                        double y = arc.CenterPoint.Y;
+                        // Arc ends are put on the circle at StartParam and EndParam. Direction is
+                        // not taken into account.
+                        LORDERIAPointEx pLPointEx = new LORDERIAPointEx((radius * Math.Cos(startParam)) + x, (radius * Math.Sin(startParam)) + y);
+                        lineTree.AddEntity(pLPointEx, index, EN_EntityType.ARC, Extreme.START);
+                        startParam = arc.EndParam;
+                        pLPointEx = new LORDERIAPointEx((radius * Math.Cos(startParam)) + x, (radius * Math.Sin(startParam)) + y);
+                        lineTree.AddEntity(pLPointEx, index++, EN_EntityType.ARC, Extreme.END);
+                        break;
+                    }
+                    case EN_EntityType.ELLIPTICALARC:
+                    {
+                        flag = true;
+                        LORDERIAPointEx startPt = new LORDERIAPointEx();
+                        LORDERIAPointEx endPt = new LORDERIAPointEx();
+                        FindExtreamsOfElipticalArc((LORDERIAEllipse) entity, startPt, endPt);
+                        lineTree.AddEntity(startPt, index, EN_EntityType.ELLIPTICALARC, Extreme.START);
+                        lineTree.AddEntity(endPt, index++, EN_EntityType.ELLIPTICALARC, Extreme.END);
+                        break;
+                    }
+                    case EN_EntityType.POLYLINE:
+                    {
+                        LORDERIAPolyLine line = (LORDERIAPolyLine) entity;
+                        // Flag 0 means the polyline is open. Closed ones fall through to the
+                        // returned list.
+                        if (line.Flag == 0)
+                        {
+                            flag = true;
+                            ArrayList verticesAray = line.VerticesAray;
+                            lineTree.AddEntity(((LORDERIAVertex) verticesAray[0]).Vertex, index, EN_EntityType.POLYLINE, Extreme.START);
+                            lineTree.AddEntity(((LORDERIAVertex) verticesAray[verticesAray.Count - 1]).Vertex, index++, EN_EntityType.POLYLINE, Extreme.END);
+                        }
+                        break;
+                    }
+                    case EN_EntityType.SPLINE:
+                    {
+                        flag = true;
+                        LORDERIASpline spline = (LORDERIASpline) entity;
+                        // Spline ends are taken as the first and last control points.
+                        LORDERIAPointEx pLPointEx = spline.ControlPoints[0];
+                        LORDERIAPointEx ex7 = spline.ControlPoints[spline.NoOfControlPoints - 1];
+                        lineTree.AddEntity(pLPointEx, index, EN_EntityType.SPLINE, Extreme.START);
+                        lineTree.AddEntity(ex7, index++, EN_EntityType.SPLINE, Extreme.END);
+                        break;
+                    }
+                    case EN_EntityType.LWPOLYLINE:
+                    {
+                        flag = true;
+                        ETLLWPolyLine line2 = (ETLLWPolyLine) entity;
+                        ArrayList segmentList = line2.EntityList;
+                        LORDERIAEntity entity2 = (LORDERIAEntity) segmentList[0];
+                        LORDERIAEntity entity3 = (LORDERIAEntity) segmentList[segmentList.Count - 1];
+                        // Only line and arc segments give a chain end. With any other first or
+                        // last segment, that end of the chain is not put in the tree.
+                        if (entity2.EntityType == EN_EntityType.LINE)
+                        {
+                            lineTree.AddEntity(((LORDERIALine) entity2).StartPoint, index, EN_EntityType.LWPOLYLINE, Extreme.START);
+                        }
+                        else if (entity2.EntityType == EN_EntityType.ARC)
+                        {
+                            LORDERIAArc arc2 = (LORDERIAArc) entity2;
+                            double num9 = arc2.Radius;
+                            double startParam = arc2.StartParam;
+                            double num11 = arc2.CenterPoint.X;
+                            double num12 = arc2.CenterPoint.Y;
+                            LORDERIAPointEx pLPointEx = new LORDERIAPointEx((num9 * Math.Cos(startParam)) + num11, (num9 * Math.Sin(startParam)) + num12);
+                            lineTree.AddEntity(pLPointEx, index, EN_EntityType.LWPOLYLINE, Extreme.START);
+                        }
+                        if (entity3.EntityType == EN_EntityType.LINE)
+                        {
+                            lineTree.AddEntity(((LORDERIALine) entity3).EndPoint, index++, EN_EntityType.LWPOLYLINE, Extreme.END);
+                        }
+                        else if (entity3.EntityType == EN_EntityType.ARC)
+                        {
+                            LORDERIAArc arc3 = (LORDERIAArc) entity3;
+                            double radius = arc3.Radius;
+                            double x = arc3.CenterPoint.X;
+                            double y = arc3.CenterPoint.Y;
+                            double endParam = arc3.EndParam;
+                            LORDERIAPointEx pLPointEx = new LORDERIAPointEx((radius * Math.Cos(endParam)) + x, (radius * Math.Sin(endParam)) + y);
+                            lineTree.AddEntity(pLPointEx, index++, EN_EntityType.LWPOLYLINE, Extreme.END);
+                        }
+                        break;
+                    }
+                }
+                if (!flag)
+                {
+                    index++;
+                    list.Add(entity);
+                }
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// z part of (p1 - p2) x (p3 - p2). It is positive when p1 is counter-clockwise of p3 as
+        /// seen from p2. Example: p1 (1,0), p2 (0,0), p3 (0,1) gives -1.
+        /// </summary>
+        public static double CrossProduct(double x1, double y1, double x2, double y2, double x3, double y3)
+        {
+            double num = x1 - x2;
+            double num2 = y1 - y2;
+            double num3 = x3 - x2;
+            double num4 = y3 - y2;
+            return ((num * num4) - (num2 * num3));
+        }
+
+        /// <summary>
+        /// Splits a B-spline of degree p with n+1 control points into Bezier pieces by inserting
+        /// each inner knot until its multiplicity reaches p. Each piece is a new array of p+1
+        /// points added to newControlPoints, and numberOfBeziers counts them. Points are combined
+        /// X, Y and W alike, so callers pass them already weighted.
+        /// </summary>
+        private static void DecomposeSplineIntoBeziers(int n, int p, double[] knots, LORDERIAPointEx[] currentControlPoints, ref int numberOfBeziers, ArrayList newControlPoints)
+        {
+            // num is the last knot index (m = n + p + 1).
+            int num = (n + p) + 1;
+            int num2 = p;
+            int num3 = p + 1;
+            bool flag2 = false;
+            numberOfBeziers = 0;
+            LORDERIAPointEx[] item = new LORDERIAPointEx[p + 1];
+            // Holds the p-1 points that the next piece starts with, filled while the current piece
+            // is being refined.
+            LORDERIAPointEx[] exArray2 = new LORDERIAPointEx[p - 1];
+            for (int i = 0; i <= p; i++)
+            {
+                item[i] = (LORDERIAPointEx) currentControlPoints[i].Clone();
+            }
+            while (num3 < num)
+            {
+                int num4;
+                int num5;
+                int num9;
+                int num10;
+                // Moves num3 past repeated knots. num6 ends up as the multiplicity of the knot at
+                // num3.
+                for (num4 = num3; (num3 < num) && (knots[num3 + 1] == knots[num3]); num3++)
+                {
+                }
+                int num6 = (num3 - num4) + 1;
+                double num7 = knots[num3] - knots[num2];
+                // Only knots with multiplicity below p need inserting. Full multiplicity already
+                // splits the curve.
+                if (num6 < p)
+                {
+                    double[] numArray = new double[p - num6];
+                    for (num10 = p; num10 > num6; num10--)
+                    {
+                        // Blend factors for inserting the knot p - num6 times. numArray is indexed
+                        // from 0 for num10 = num6+1 upward.
+                        numArray[num10 - num6 - 1] = num7 / (knots[num2 + num10] - knots[num2]);
+                    }
+                    int num11 = p - num6;
+                    for (int j = 1; j <= num11; j++)
+                    {
+                        int num12 = num11 - j;
+                        int num8 = num6 + j;
+                        num10 = p;
+                        while (num10 >= num8)
+                        {
+                            LORDERIAPointEx ex = new LORDERIAPointEx();
+                            num5 = num10 - num8;
+                            ex.X = (numArray[num5] * item[num10].X) + ((1.0 - numArray[num5]) * item[num10 - 1].X);
+                            ex.Y = (numArray[num5] * item[num10].Y) + ((1.0 - numArray[num5]) * item[num10 - 1].Y);
+                            ex.W = (numArray[num5] * item[num10].W) + ((1.0 - numArray[num5]) * item[num10 - 1].W);
+                            item[num10] = ex;
+                            num10--;
+                        }
+                        if (num3 < num)
+                        {
+                            // The last point after each insertion step is also the start of the
+                            // next piece, so it is saved into exArray2.
+                            exArray2[num12] = (LORDERIAPointEx) item[p].Clone();
+                        }
+                    }
+                }
+                numberOfBeziers++;
+                newControlPoints.Add(item);
+                item = new LORDERIAPointEx[p + 1];
+                for (num10 = 0; num10 < exArray2.Length; num10++)
+                {
+                    if (exArray2[num10] != null)
+                    {
+                        item[num10] = (LORDERIAPointEx) exArray2[num10].Clone();
+                    }
+                }
+                exArray2 = new LORDERIAPointEx[p - 1];
+                // Refills the tail of the next piece from the original control points, starting
+                // after the points it takes over.
+                if (num3 < num)
+                {
+                    num10 = p - num6;
+                    while (num10 <= p)
+                    {
+                        num9 = (num3 - p) + num10;
+                        if ((num10 >= 0) && (num9 < currentControlPoints.Length))
+                        {
+                            item[num10] = (LORDERIAPointEx) currentControlPoints[(num3 - p) + num10].Clone();
+                        }
+                        // Running out of original control points ends the split, even if knots
+                        // remain.
+                        if (num9 >= currentControlPoints.Length)
+                        {
+                            flag2 = true;
+                            break;
+                        }
+                        num10++;
+                    }
+                    num2 = num3;
+                    num3++;
+                }
+                if (flag2)
+                {
+                    break;
+                }
+            }
+        }
+
+        public static double DotProduct(double x1, double y1, double x2, double y2, double x3, double y3)
+        {
+            double num = x1 - x2;
+            double num2 = y1 - y2;
+            double num3 = x3 - x2;
+            double num4 = y3 - y2;
+            return ((num * num3) + (num2 * num4));
+        }
+
+        /// <summary>
+        /// True when |a - b| &lt;= 1e-10. The product (d - tol)(d + tol) is at or below zero
+        /// exactly then. Example: a - b = 1e-11 gives a negative product.
+        /// </summary>
+        public static bool DoubleEQ(double a, double b)
+        {
+            double num = 1E-10;
+            return (((a - b) - num) * ((a - b) + num)) <= 0.0;
+        }
+
+        public static bool DoubleEQ(double a, double b, double tolerance)
+        {
+            return (((a - b) - tolerance) * ((a - b) + tolerance)) <= 0.0;
+        }
+
+        /// <summary>
+        /// Compares after rounding to float, so values that differ only past float precision are
+        /// not counted as greater.
+        /// </summary>
+        public static bool DoubleIsGreater(double a, double b)
+        {
+            return ((float) a) > ((float) b);
+        }
+
+        /// <summary>
+        /// Pairs each unmatched end point with its nearest unmatched neighbour in a threshold-sized
+        /// square. Pairs are added to the result as (neighbour, point). The index of an entity with
+        /// a point that finds no partner goes into IsolatedEtys, unless it is already listed or
+        /// already paired. An entity that is paired later is taken out of the list again.
+        /// </summary>
+        public static ArrayList DrawLines(GapsTree ltree, ArrayList IsolatedEtys)
+        {
+            ArrayList list = new ArrayList();
+            foreach (NodePoint point in ltree.pointList)
+            {
+                if (!point.added)
+                {
+                    point.added = true;
+                    // The range query reads searchNode and the box bounds from the tree object, so
+                    // they must be set before range is called.
+                    ltree.searchNode = point;
+                    ltree.maxX = point.X + ltree.threasHold;
+                    ltree.minX = point.X - ltree.threasHold;
+                    ltree.maxY = point.Y + ltree.threasHold;
+                    ltree.minY = point.Y - ltree.threasHold;
+                    ltree.range(ltree.root, true);
+                    NodePoint point2 = ltree.nearest();
+                    bool flag = true;
+                    if (point2 != null)
+                    {
+                        double x = point2.X;
+                        double num2 = point.X;
+                        double y = point2.Y;
+                        double num4 = point.Y;
+                        for (int i = 0; i < IsolatedEtys.Count; i++)
+                        {
+                            int num6 = (int) IsolatedEtys[i];
+                            if ((num6 == point2.index) || (num6 == point.index))
+                            {
+                                IsolatedEtys.RemoveAt(i);
+                            }
+                        }
+                        list.Add(point2);
+                        // The order within a pair is neighbour then point.
+                        // CloseGapsInDocumentEntities uses the first as firstEty.
+                        list.Add(point);
+                        point2.added = true;
+                        flag = false;
+                    }
+                    if (flag)
+                    {
+                        // The point is marked free again so it can still be taken as another
+                        // point's nearest neighbour.
+                        point.added = false;
+                        int key = point.index;
+                        bool flag2 = false;
+                        for (int k = 0; k < IsolatedEtys.Count; k++)
+                        {
+                            if (((int) IsolatedEtys[k]) == key)
+                            {
+                                flag2 = true;
+                                break;
+                            }
+                        }
+                        for (int m = 0; m < list.Count; m++)
+                        {
+                            if (((NodePoint) list[m]).index == key)
+                            {
+                                flag2 = true;
+                                break;
+                            }
+                        }
+                        if (!flag2)
+                        {
+                            IsolatedEtys.Add(key);
+                        }
+                    }
+                }
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// Extends the line to the elliptical arc and the arc to the line until they meet. The line
+        /// end named by extremeOfSecondEty is moved to the nearest crossing beyond it. Then the arc
+        /// end named by extremeOffistEty is set to that point's parameter. Returns false and
+        /// changes nothing when no crossing lies beyond the line end.
+        /// </summary>
+        public static bool EllipticalArcLineExtension(LORDERIAEllipse ellipArc, LORDERIALine line, Extreme extremeOffistEty, Extreme extremeOfSecondEty)
+        {
+            bool flag = false;
+            ArrayList thetaList = new ArrayList();
+            double x = 0.0;
+            double y = 0.0;
+            LineEllipticArcIntersection(line, ellipArc, thetaList);
+            if (thetaList.Count > 0)
+            {
+                if (extremeOfSecondEty == Extreme.START)
+                {
+                    // t is measured along the line, 0 at StartPoint and 1 at EndPoint. Extending
+                    // the start looks for the largest t <= 0. The value 1.0 marks that none has
+                    // been found yet.
+                    double num3 = 1.0;
+                    double num4 = 0.0;
+                    for (int i = 0; i < thetaList.Count; i++)
+                    {
+                        num4 = (double) thetaList[i];
+                        if (num4 <= 0.0)
+                        {
+                            if (num3 == 1.0)
+                            {
+                                num3 = num4;
+                            }
+                            else if (num4 > num3)
+                            {
+                                num3 = num4;
+                            }
+                        }
+                    }
+                    if (num3 != 1.0)
+                    {
+                        flag = true;
+                        x = (num3 * (line.EndPoint.X - line.StartPoint.X)) + line.StartPoint.X;
+                        y = (num3 * (line.EndPoint.Y - line.StartPoint.Y)) + line.StartPoint.Y;
+                        line.StartPoint.X = x;
+                        line.StartPoint.Y = y;
+                    }
+                }
+                else
+                {
+                    // Extending the end looks for the smallest t >= 1. The value -1.0 marks that
+                    // none has been found yet.
+                    double num6 = -1.0;
+                    double num7 = 0.0;
+                    for (int j = 0; j < thetaList.Count; j++)
+                    {
+                        num7 = (double) thetaList[j];
+                        if (num7 >= 1.0)
+                        {
+                            if (num6 == -1.0)
+                            {
+                                num6 = num7;
+                            }
+                            else if (num7 < num6)
+                            {
+                                num6 = num7;
+                            }
+                        }
+                    }
+                    if (num6 != -1.0)
+                    {
+                        flag = true;
+                        x = (num6 * (line.EndPoint.X - line.StartPoint.X)) + line.StartPoint.X;
+                        y = (num6 * (line.EndPoint.Y - line.StartPoint.Y)) + line.StartPoint.Y;
+                        line.EndPoint.X = x;
+                        line.EndPoint.Y = y;
+                    }
+                }
+            }
+            if (flag)
+            {
+                double angle = AngleOfPointOnEllipse(x, y, ellipArc);
+                if (extremeOffistEty == Extreme.START)
+                {
+                    ellipArc.StartParam = angle;
+                    return flag;
+                }
+                ellipArc.EndParam = angle;
+            }
+            return flag;
+        }
+
+        /// <summary>
+        /// Finds parameter angles where the segment (0 &lt;= t &lt;= 1) crosses the ellipse outside
+        /// the arc's span. The line and ellipse are rotated so the major axis is along X, and the
+        /// quadratic in t is solved.
+        /// </summary>
+        private static void EllipticalArcLineIntersection(LORDERIAEllipse ellipticalArc, LORDERIALine line, ArrayList thetaList)
+        {
+            double num3 = 0.0;
+            double num4 = 0.0;
+            double num5 = 0.0;
+            double num6 = 0.0;
+            double num7 = 0.0;
+            double num8 = 0.0;
+            double num9 = 0.0;
+            float tolerance = 0f;
+            LORDERIALine line2 = (LORDERIALine) line.Clone();
+            double num10 = Math.Atan2(ellipticalArc.EndMajorPoint.Y, ellipticalArc.EndMajorPoint.X);
+            double sweepAngle = CalculateSweepAngle(ellipticalArc);
+            double num13 = (num10 * 180.0) / 3.1415926535897931;
+            line2.SetNewAngle(-num13);
+            LORDERIAEllipse eArc = (LORDERIAEllipse) ellipticalArc.Clone();
+            eArc.SetNewAngle(-num13);
+            num8 = Math.Sqrt((eArc.EndMajorPoint.X * eArc.EndMajorPoint.X) + (eArc.EndMajorPoint.Y * eArc.EndMajorPoint.Y));
+            num9 = eArc.RatioMinorMajor * num8;
+            num3 = line2.EndPoint.X - line2.StartPoint.X;
+            num4 = line2.EndPoint.Y - line2.StartPoint.Y;
+            num5 = line2.StartPoint.X - eArc.CenterPoint.X;
+            num6 = line2.StartPoint.Y - eArc.CenterPoint.Y;
+            num7 = (num9 * num9) * num3 * num3 + (num8 * num8) * num4 * num4;
+            double num11 = ((num9 * num9) * 2.0 * num3 * num5) + ((num8 * num8) * 2.0 * num4 * num6);
+            double num12 = ((num9 * num9) * num5 * num5) + ((num8 * num8) * num6 * num6) - ((num8 * num8) * num9 * num9);
+            double[] realPart = new double[] { num7, num11, num12 };
+            double[] imaginaryPart = new double[2];
+            double[] numArray3 = new double[2];
+            if ((num7 != 0.0) || (num11 != 0.0))
+            {
+                // FindRoot's real parts go into imaginaryPart and its imaginary parts into
+                // numArray3.
+                FindRoot(realPart, 2, out imaginaryPart, out numArray3);
+                for (int i = 0; i < 2; i++)
+                {
+                    if (numArray3[i] == 0.0)
+                    {
+                        double t = imaginaryPart[i];
+                        if ((t >= 0.0) && (t <= 1.0))
+                        {
+                            double num16 = ((t * num3) + num5) / num8;
+                            double num17 = ((t * num4) + num6) / num9;
+                            double theta = Math.Atan2(num17, num16);
+                            if (!AngleOnOrInsideRange(theta, eArc.StartParam, sweepAngle, 1E-06f))
+                            {
+                                AddThetaToThetaList(theta, thetaList, eArc.StartParam, sweepAngle, tolerance);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Converts a spline to cubic Bezier curves added to curves. Fewer than 4 control points
+        /// make one cubic (a point, a line, or a raised quadratic). Otherwise the spline is split
+        /// by its knots. Line thickness, cap and join come from the spline.
+        /// </summary>
+        public static void ExtractBezierFromSpline(LORDERIASpline spline, ArrayList curves)
+        {
+            int length = spline.ControlPoints.Length;
+            double[] knots = spline.Knots;
+            LORDERIAPointEx[] controlPoints = spline.ControlPoints;
+            if (length < 4)
+            {
+                LORDERIAPointEx endPoint;
+                double x;
+                double y;
+                LORDERIAPointEx startPoint;
+                double num4;
+                double num5;
+                double num8;
+                double num9;
+                LORDERIAPointEx ex5;
+                LORDERIAPointEx ex6;
+                double num10;
+                double num11;
+                double num12;
+                double num13;
+                LORDERIAPointEx ex7;
+                LORDERIAPointEx ex8;
+                LORDERIAPointEx ex9;
+                LORDERIAPointEx[] pointExArray = new LORDERIAPointEx[4];
+                switch (length)
+                {
+                    case 1:
+                        // One control point gives a cubic with all four points the same.
+                        pointExArray[3] = endPoint = controlPoints[0];
+                        pointExArray[2] = startPoint = endPoint;
+                        pointExArray[0] = pointExArray[1] = startPoint;
+                        break;
+
+                    case 2:
+                        // Two points: the inner controls are put at 1/3 and 2/3 along the segment
+                        // so the cubic is a straight line. Example: (0,0)-(3,0) gives (1,0) and
+                        // (2,0).
+                        x = (controlPoints[0].X + controlPoints[1].X) / 2.0;
+                        y = (controlPoints[0].Y + controlPoints[1].Y) / 2.0;
+                        num4 = 0.66666666666666663 * (x - controlPoints[0].X);
+                        num5 = 0.66666666666666663 * (y - controlPoints[0].Y);
+                        num8 = (0.66666666666666663 * (x - controlPoints[0].X)) + (0.33333333333333331 * (controlPoints[1].X - controlPoints[0].X));
+                        num9 = (0.66666666666666663 * (y - controlPoints[0].Y)) + (0.33333333333333331 * (controlPoints[1].Y - controlPoints[0].Y));
+                        ex5 = controlPoints[0];
+                        ex6 = new LORDERIAPointEx(x, y);
+                        ex7 = controlPoints[1];
+                        pointExArray[0] = ex5;
+                        pointExArray[1] = new LORDERIAPointEx(ex5.X + num4, ex5.Y + num5);
+                        pointExArray[2] = new LORDERIAPointEx(ex5.X + num8, ex5.Y + num9);
+                        pointExArray[3] = ex7;
+                        break;
+
+                    case 3:
+                        // Three points are taken as a quadratic and raised: c1 = p0 + 2/3(p1 - p0)
+                        // and c2 = c1 + (p2 - p0)/3.
+                        ex8 = controlPoints[0];
+                        ex9 = controlPoints[1];
+                        endPoint = controlPoints[2];
+                        num10 = 0.66666666666666663 * (ex9.X - ex8.X);
+                        num11 = 0.66666666666666663 * (ex9.Y - ex8.Y);
+                        num12 = (0.66666666666666663 * (ex9.X - ex8.X)) + (0.33333333333333331 * (endPoint.X - ex8.X));
+                        num13 = (0.66666666666666663 * (ex9.Y - ex8.Y)) + (0.33333333333333331 * (endPoint.Y - ex8.Y));
+                        pointExArray[0] = ex8;
+                        pointExArray[1] = new LORDERIAPointEx(ex8.X + num10, ex8.Y + num11);
+                        pointExArray[2] = new LORDERIAPointEx(ex8.X + num12, ex8.Y + num13);
+                        pointExArray[3] = endPoint;
+                        break;
+                }
+                LORDERIADeg3Bezier bezier = new LORDERIADeg3Bezier(pointExArray) {
+                    Thickness = spline.Thickness
+                };
+                LORDERIADeg3Bezier item = bezier;
+                item.SetLineCapType(spline.GetLineCapType());
+                item.SetLineJoinType(spline.GetLineJoinType());
+                curves.Add(item);
+            }
+            else
+            {
+                GenerateDegree3BezierPieces(spline, curves);
+            }
+        }
+
+        /// <summary>
+        /// Splits off the first cubic piece by reading the multiplicity of knot p+1, then calls
+        /// ExtractBezierFromSpline on the spline left over. It works only with degree 3.
+        /// </summary>
+        public static void ExtractBezierFromSplineOld(LORDERIASpline spline, ArrayList curves)
+        {
+            int p = 3;
+            int num2 = p + 1;
+            double num3 = spline.Knots[num2];
+            int num4 = 1;
+            bool flag = false;
+            // num4 counts how many times knots[p+1] repeats. Equal to p+1 means the first piece is
+            // already a Bezier.
+            while ((num2 + num4) < spline.Knots.Length)
+            {
+                if (flag)
+                {
+                    break;
+                }
+                if (spline.Knots[(num2 + num4) - 1] != spline.Knots[num2 + num4])
+                {
+                    flag = true;
+                }
+                else
+                {
+                    num4++;
+                }
+            }
+            if (num4 == num2)
+            {
+                LORDERIAPointEx[] qSplinePts = new LORDERIAPointEx[4];
+                for (int i = 0; i < num2; i++)
+                {
+                    LORDERIAPointEx ex = new LORDERIAPointEx {
+                        X = spline.ControlPoints[i].X,
+                        Y = spline.ControlPoints[i].Y,
+                        W = spline.ControlPoints[i].W
+                    };
+                    LORDERIAPointEx ex2 = ex;
+                    qSplinePts[i] = ex2;
+                }
+                curves.Add(new LORDERIADeg3Bezier(qSplinePts));
+                if (spline.ControlPoints.Length > 5)
+                {
+                    LORDERIASpline spline2 = new LORDERIASpline();
+                    LORDERIAPointEx[] controlPoints = new LORDERIAPointEx[(spline.ControlPoints.Length - p) - 1];
+                    for (int j = p + 1; j < spline.ControlPoints.Length; j++)
+                    {
+                        LORDERIAPointEx ex3 = new LORDERIAPointEx {
+                            X = spline.ControlPoints[j].X,
+                            Y = spline.ControlPoints[j].Y,
+                            W = spline.ControlPoints[j].W
+                        };
+                        LORDERIAPointEx ex4 = ex3;
+                        controlPoints[j - (p + 1)] = ex4;
+                    }
+                    double[] knots = new double[spline.Knots.Length - 4];
+                    for (int k = 0; k < (spline.Knots.Length - 4); k++)
+                    {
+                        knots[k] = spline.Knots[k + 4];
+                    }
+                    spline2.ControlPoints = controlPoints;
+                    spline2.Knots = knots;
+                    ExtractBezierFromSpline(spline2, curves);
+                }
+                else if (spline.ControlPoints.Length == 5)
+                {
+                    LORDERIAPointEx[] pointExArray5 = new LORDERIAPointEx[4];
+                    for (int m = 0; m < (p + 1); m++)
+                    {
+                        LORDERIAPointEx ex5 = new LORDERIAPointEx {
+                            X = spline.ControlPoints[m].X,
+                            Y = spline.ControlPoints[m].Y,
+                            W = spline.ControlPoints[m].W
+                        };
+                        LORDERIAPointEx ex6 = ex5;
+                        pointExArray5[m] = ex6;
+                    }
+                    curves.Add(new LORDERIADeg3Bezier(pointExArray5));
+                }
+            }
+            else if (num4 < num2)
+            {
+                ArrayList list = new ArrayList();
+                ArrayList list2 = new ArrayList();
+                ArrayList list3 = new ArrayList();
+                ArrayList list4 = new ArrayList();
+                // Multiplicity below p+1: the knot is inserted until full, collecting the new left
+                // edge in list2 and the new right edge in list4.
+                for (int n = num2 - p; n <= (num2 - num4); n++)
+                {
+                    LORDERIAPointEx ex7 = new LORDERIAPointEx {
+                        X = spline.ControlPoints[n].X,
+                        Y = spline.ControlPoints[n].Y,
+                        W = spline.ControlPoints[n].W
+                    };
+                    LORDERIAPointEx item = ex7;
+                    list.Add(item);
+                }
+                for (int num7 = 0; num7 < 2; num7++)
+                {
+                    LORDERIAPointEx ex8 = new LORDERIAPointEx {
+                        X = spline.ControlPoints[num7].X,
+                        Y = spline.ControlPoints[num7].Y,
+                        W = spline.ControlPoints[num7].W
+                    };
+                    LORDERIAPointEx ex9 = ex8;
+                    list2.Add(ex9);
+                }
+                for (int num8 = 0; num8 <= num4; num8++)
+                {
+                    LORDERIAPointEx ex10 = new LORDERIAPointEx {
+                        X = spline.ControlPoints[num2 - num8].X,
+                        Y = spline.ControlPoints[num2 - num8].Y,
+                        W = spline.ControlPoints[num2 - num8].W
+                    };
+                    LORDERIAPointEx ex11 = ex10;
+                    list4.Add(ex11);
+                }
+                for (int num9 = 1; num9 < ((p - num4) + 1); num9++)
+                {
+                    list3.Clear();
+                    for (int num10 = (num2 - p) + num9; num10 < ((num2 - num4) + 1); num10++)
+                    {
+                        double num11 = (num3 - spline.Knots[num10]) / (spline.Knots[(num10 + p) - num9 + 1] - spline.Knots[num10]);
+                        LORDERIAPointEx item = new LORDERIAPointEx();
+                        LORDERIAPointEx ex13 = (LORDERIAPointEx) list[num10 - num2 + p - num9];
+                        LORDERIAPointEx ex14 = (LORDERIAPointEx) list[(num10 - num2 + p - num9) + 1];
+                        item.W = ((1.0 - num11) * ex13.W) + (num11 * ex14.W);
+                        item.X = ((1.0 - num11) * ex13.X * ex13.W) + (num11 * ex14.X * ex14.W);
+                        item.X /= item.W;
+                        item.Y = ((1.0 - num11) * ex13.Y * ex13.W) + (num11 * ex14.Y * ex14.W);
+                        item.Y /= item.W;
+                        list3.Add(item);
+                    }
+                    LORDERIAPointEx ex15 = new LORDERIAPointEx();
+                    ex15.W = ((LORDERIAPointEx) list3[0]).W;
+                    ex15.X = ((LORDERIAPointEx) list3[0]).X;
+                    ex15.Y = ((LORDERIAPointEx) list3[0]).Y;
+                    LORDERIAPointEx ex16 = ex15;
+                    list2.Add(ex16);
+                    LORDERIAPointEx ex17 = new LORDERIAPointEx();
+                    ex17.W = ((LORDERIAPointEx) list3[list3.Count - 1]).W;
+                    ex17.X = ((LORDERIAPointEx) list3[list3.Count - 1]).X;
+                    ex17.Y = ((LORDERIAPointEx) list3[list3.Count - 1]).Y;
+                    LORDERIAPointEx ex18 = ex17;
+                    list4.Add(ex18);
+                    list.Clear();
+                    list = (ArrayList) list3.Clone();
+                }
+                LORDERIAPointEx[] pointExArray6 = new LORDERIAPointEx[list2.Count];
+                for (int num12 = 0; num12 <= (list2.Count - 1); num12++)
+                {
+                    LORDERIAPointEx ex19 = new LORDERIAPointEx {
+                        X = ((LORDERIAPointEx) list2[num12]).X,
+                        Y = ((LORDERIAPointEx) list2[num12]).Y,
+                        W = ((LORDERIAPointEx) list2[num12]).W
+                    };
+                    LORDERIAPointEx ex20 = ex19;
+                    pointExArray6[num12] = ex20;
+                }
+                curves.Add(new LORDERIADeg3Bezier(pointExArray6));
+                list4.Reverse();
+                if (spline.ControlPoints.Length > 5)
+                {
+                    LORDERIASpline spline3 = new LORDERIASpline();
+                    LORDERIAPointEx[] controlPoints = new LORDERIAPointEx[spline.ControlPoints.Length - 1];
+                    for (int num13 = 0; num13 < list4.Count; num13++)
+                    {
+                        LORDERIAPointEx ex21 = new LORDERIAPointEx {
+                            X = ((LORDERIAPointEx) list4[num13]).X,
+                            Y = ((LORDERIAPointEx) list4[num13]).Y,
+                            W = ((LORDERIAPointEx) list4[num13]).W
+                        };
+                        LORDERIAPointEx ex22 = ex21;
+                        controlPoints[num13] = ex22;
+                    }
+                    for (int num14 = list4.Count + 1; num14 < spline.ControlPoints.Length; num14++)
+                    {
+                        LORDERIAPointEx ex23 = new LORDERIAPointEx {
+                            X = spline.ControlPoints[num14].X,
+                            Y = spline.ControlPoints[num14].Y,
+                            W = spline.ControlPoints[num14].W
+                        };
+                        LORDERIAPointEx ex24 = ex23;
+                        controlPoints[num14 - 1] = ex24;
+                    }
+                    double[] knots = new double[spline.Knots.Length - 1];
+                    for (int num15 = 0; num15 <= p; num15++)
+                    {
+                        knots[num15] = spline.Knots[num2];
+                    }
+                    for (int num16 = p + 2; num16 < spline.Knots.Length; num16++)
+                    {
+                        knots[num16 - 1] = spline.Knots[num16];
+                    }
+                    spline3.ControlPoints = controlPoints;
+                    spline3.Knots = knots;
+                    ExtractBezierFromSpline(spline3, curves);
+                }
+                else if (spline.ControlPoints.Length == 5)
+                {
+                    LORDERIAPointEx[] pointExArray11 = new LORDERIAPointEx[list4.Count];
+                    for (int num17 = 0; num17 < list4.Count; num17++)
+                    {
+                        LORDERIAPointEx ex25 = new LORDERIAPointEx {
+                            X = ((LORDERIAPointEx) list4[num17]).X,
+                            Y = ((LORDERIAPointEx) list4[num17]).Y,
+                            W = ((LORDERIAPointEx) list4[num17]).W
+                        };
+                        LORDERIAPointEx ex26 = ex25;
+                        pointExArray11[num17] = ex26;
+                    }
+                    curves.Add(new LORDERIADeg3Bezier(pointExArray11));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Finds all eigenvalues of an upper Hessenberg matrix with shifted QR steps. The matrix is
+        /// changed in place. Real parts go into wr and imaginary parts into wi. Complex pairs are
+        /// stored next to each other.
+        /// </summary>
+        private static void FindEigenValues(double[,] hessMatrix, int degreeOfMat, double[] wr, double[] wi)
+        {
+            double num2 = 0.0;
+            double num3 = 0.0;
+            double num4 = 0.0;
+            double num5 = 0.0;
+            // num5 is the matrix norm. It stands in when both diagonal entries next to a
+            // subdiagonal entry are zero, in the test that decides the entry is small enough.
+            for (int i = 0; i < degreeOfMat; i++)
+            {
+                for (int num20 = Math.Max(i - 1, 0); num20 < degreeOfMat; num20++)
+                {
+                    num5 += Math.Abs(hessMatrix[i, num20]);
+                }
+            }
+            int j = degreeOfMat;
+            double num21 = 0.0;
+            while (j >= 1)
+            {
+                int a;
+                int num11 = 0;
+                do
+                {
+                    double num17 = 0.0;
+                    a = j - 1;
+                    while (a >= 1)
+                    {
+                        num17 = Math.Abs(hessMatrix[a - 1, a - 1]) + Math.Abs(hessMatrix[a, a]);
+                        if (num17 == 0.0)
+                        {
+                            num17 = num5;
+                        }
+                        // The subdiagonal entry counts as zero when adding it does not change its
+                        // neighbours' size. The matrix then splits at a.
+                        if ((Math.Abs(hessMatrix[a, a - 1]) + num17) == num17)
+                        {
+                            break;
+                        }
+                        a--;
+                    }
+                    a++;
+                    double num23 = hessMatrix[j - 1, j - 1];
+                    // A 1x1 block gives one real eigenvalue. num21 adds back the shifts taken so
+                    // far.
+                    if (a == j)
+                    {
+                        wr[j - 1] = num23 + num21;
+                        wi[j - 1] = 0.0;
+                        j--;
+                    }
+                    else
+                    {
+                        double num14 = 0.0;
+                        double x = hessMatrix[j - 2, j - 2];
+                        double num13 = hessMatrix[j - 1, j - 2] * hessMatrix[j - 2, j - 1];
+                        // A 2x2 block gives two real roots or a complex pair, from its quadratic.
+                        if (a == (j - 1))
+                        {
+                            num3 = 0.5 * (x - num23);
+                            num4 = (num3 * num3) + num13;
+                            num14 = Math.Sqrt(Math.Abs(num4));
+                            num23 += num21;
+                            if (num4 >= 0.0)
+                            {
+                                double num15 = (num3 >= 0.0) ? Math.Abs(num14) : -Math.Abs(num14);
+                                num14 = num3 + num15;
+                                wr[j - 1] = wr[j - 2] = num23 + num14;
+                                if (num14 != 0.0)
+                                {
+                                    // The second real root comes from the product of roots divided
+                                    // by the first. This avoids cancellation.
+                                    wr[j - 1] = num23 - (num13 / num14);
+                                }
+                                wi[j - 1] = wi[j - 2] = 0.0;
+                            }
+                            else
+                            {
+                                wr[j - 1] = wr[j - 2] = num23 + num3;
+                                wi[j - 1] = num14;
+                                wi[j - 2] = -num14;
+                            }
+                            j -= 2;
+                        }
+                        else
+                        {
+                            switch (num11)
+                            {
+                                // At iterations 10 and 20 a special shift is used to break cycles
+                                // that do not converge.
+                                case 10:
+                                case 20:
+                                    num21 += num23;
+                                    for (int num24 = 0; num24 < j; num24++)
+                                    {
+                                        hessMatrix[num24, num24] -= num23;
+                                    }
+                                    num17 = Math.Abs(hessMatrix[j - 1, j - 2]) + Math.Abs(hessMatrix[j - 2, j - 3]);
+                                    x = num23 = 0.75 * num17;
+                                    num13 = -0.4375 * num17 * num17;
+                                    break;
+                            }
+                            num11++;
+                            int k = j - 3;
+                            // Looks for two small subdiagonal entries in a row, so the
+                            // double-shift step can start lower down.
+                            while (k >= (a - 1))
+                            {
+                                num14 = hessMatrix[k, k];
+                                num2 = num23 - num14;
+                                num17 = x - num14;
+                                num3 = (((num2 * num17) - num13) / hessMatrix[k + 1, k]) + hessMatrix[k, k + 1];
+                                num4 = ((hessMatrix[k + 1, k + 1] - num14) - num2) - num17;
+                                num2 = hessMatrix[k + 2, k + 1];
+                                num17 = (Math.Abs(num3) + Math.Abs(num4)) + Math.Abs(num2);
+                                num3 /= num17;
+                                num4 /= num17;
+                                num2 /= num17;
+                                if (k == (a - 1))
+                                {
+                                    break;
+                                }
+                                double num27 = Math.Abs(hessMatrix[k, k - 1]) * (Math.Abs(num4) + Math.Abs(num2));
+                                double num28 = Math.Abs(num3) * ((Math.Abs(hessMatrix[k - 1, k - 1]) + Math.Abs(num14)) + Math.Abs(hessMatrix[k + 1, k + 1]));
+                                if ((num27 + num28) == num28)
+                                {
+                                    break;
+                                }
+                                k--;
+                            }
+                            for (int m = k + 2; m < j; m++)
+                            {
+                                hessMatrix[m, m - 2] = 0.0;
+                                if (m != (k + 2))
+                                {
+                                    hessMatrix[m, m - 3] = 0.0;
+                                }
+                            }
+                            // Double-shift QR step using Householder reflections on rows and
+                            // columns n to n+2.
+                            for (int n = k; n < (j - 1); n++)
+                            {
+                                if (n != k)
+                                {
+                                    num3 = hessMatrix[n, n - 1];
+                                    num4 = hessMatrix[n + 1, n - 1];
+                                    num2 = 0.0;
+                                    if (n != (j - 2))
+                                    {
+                                        num2 = hessMatrix[n + 2, n - 1];
+                                    }
+                                    num23 = (Math.Abs(num3) + Math.Abs(num4)) + Math.Abs(num2);
+                                    if (num23 != 0.0)
+                                    {
+                                        num3 /= num23;
+                                        num4 /= num23;
+                                        num2 /= num23;
+                                    }
+                                }
+                                num17 = Sign(Math.Sqrt(((num3 * num3) + (num4 * num4)) + (num2 * num2)), num3);
+                                if (num17 != 0.0)
+                                {
+                                    if (n == k)
+                                    {
+                                        if ((a - 1) != k)
+                                        {
+                                            hessMatrix[n, n - 1] = -hessMatrix[n, n - 1];
+                                        }
+                                    }
+                                    else
+                                    {
+                                        hessMatrix[n, n - 1] = -num17 * num23;
+                                    }
+                                    num3 += num17;
+                                    num23 = num3 / num17;
+                                    x = num4 / num17;
+                                    num14 = num2 / num17;
+                                    num4 /= num3;
+                                    num2 /= num3;
+                                    for (int num30 = n; num30 < j; num30++)
+                                    {
+                                        num3 = hessMatrix[n, num30] + (num4 * hessMatrix[n + 1, num30]);
+                                        if (n != (j - 2))
+                                        {
+                                            num3 += num2 * hessMatrix[n + 2, num30];
+                                            hessMatrix[n + 2, num30] -= num3 * num14;
+                                        }
+                                        hessMatrix[n + 1, num30] -= num3 * x;
+                                        hessMatrix[n, num30] -= num3 * num23;
+                                    }
+                                    int num31 = ((j - 1) < (n + 3)) ? (j - 1) : (n + 3);
+                                    for (int num32 = a - 1; num32 <= num31; num32++)
+                                    {
+                                        num3 = (num23 * hessMatrix[num32, n]) + (x * hessMatrix[num32, n + 1]);
+                                        if (n != (j - 2))
+                                        {
+                                            num3 += num14 * hessMatrix[num32, n + 2];
+                                            hessMatrix[num32, n + 2] -= num3 * num2;
+                                        }
+                                        hessMatrix[num32, n + 1] -= num3 * num4;
+                                        hessMatrix[num32, n] -= num3;
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+                while (a < (j - 1));
+            }
+        }
+
+        /// <summary>
+        /// Bounding box of every entity on every layer. Returns false when there are no entities or
+        /// none reported extents. Entities whose FindExtents returns false are left out.
+        /// </summary>
+        public static bool FindExtents(IEntityDocumentAccess docAccess, LORDERIAPointEx lowerLeftPt, LORDERIAPointEx upperRightPt)
+        {
+            LORDERIAPointEx startPt = new LORDERIAPointEx();
+            LORDERIAPointEx endPt = new LORDERIAPointEx();
+            bool flag = true;
+            foreach (LORDERIALayer layer in docAccess.GetObjectList(EN_ListType.LAYER))
+            {
+                foreach (LORDERIAEntity entity in layer.EntityList)
+                {
+                    if (flag)
+                    {
+                        flag = false;
+                        lowerLeftPt.X = double.PositiveInfinity;
+                        lowerLeftPt.Y = double.PositiveInfinity;
+                        upperRightPt.X = double.NegativeInfinity;
+                        upperRightPt.Y = double.NegativeInfinity;
+                    }
+                    if (entity.FindExtents(startPt, endPt))
+                    {
+                        lowerLeftPt.X = Math.Min(lowerLeftPt.X, startPt.X);
+                        lowerLeftPt.Y = Math.Min(lowerLeftPt.Y, startPt.Y);
+                        upperRightPt.X = Math.Max(upperRightPt.X, endPt.X);
+                        upperRightPt.Y = Math.Max(upperRightPt.Y, endPt.Y);
+                    }
+                }
+            }
+            // Infinities remain only when no entity gave extents.
+            if (((flag || double.IsPositiveInfinity(lowerLeftPt.X)) || double.IsPositiveInfinity(lowerLeftPt.Y)) || double.IsNegativeInfinity(upperRightPt.X))
+            {
+                return false;
+            }
+            return !double.IsNegativeInfinity(upperRightPt.Y);
+        }
+
+        public static bool FindExtents(ArrayList entityList, LORDERIAPointEx lowerLeftPt, LORDERIAPointEx upperRightPt)
+        {
+            LORDERIAPointEx startPt = new LORDERIAPointEx();
+            LORDERIAPointEx endPt = new LORDERIAPointEx();
+            bool flag = true;
+            foreach (LORDERIAEntity entity in entityList)
+            {
+                if (flag)
+                {
+                    flag = false;
+                    lowerLeftPt.X = double.PositiveInfinity;
+                    lowerLeftPt.Y = double.PositiveInfinity;
+                    upperRightPt.X = double.NegativeInfinity;
+                    upperRightPt.Y = double.NegativeInfinity;
+                }
+                if (entity.FindExtents(startPt, endPt))
+                {
+                    lowerLeftPt.X = Math.Min(lowerLeftPt.X, startPt.X);
+                    lowerLeftPt.Y = Math.Min(lowerLeftPt.Y, startPt.Y);
+                    upperRightPt.X = Math.Max(upperRightPt.X, endPt.X);
+                    upperRightPt.Y = Math.Max(upperRightPt.Y, endPt.Y);
+                }
+            }
+            if (((flag || double.IsPositiveInfinity(lowerLeftPt.X)) || double.IsPositiveInfinity(lowerLeftPt.Y)) || double.IsNegativeInfinity(upperRightPt.X))
+            {
+                return false;
+            }
+            return !double.IsNegativeInfinity(upperRightPt.Y);
+        }
+
+        /// <summary>
+        /// Same as FindExtents, with Z as well. The success test only looks at X and Y.
+        /// </summary>
+        public static bool FindExtents3D(ArrayList entityList, LORDERIAPointEx lowerLeftPt, LORDERIAPointEx upperRightPt)
+        {
+            LORDERIAPointEx startPt = new LORDERIAPointEx();
+            LORDERIAPointEx endPt = new LORDERIAPointEx();
+            bool flag = true;
+            foreach (LORDERIAEntity entity in entityList)
+            {
+                if (flag)
+                {
+                    flag = false;
+                    lowerLeftPt.X = double.PositiveInfinity;
+                    lowerLeftPt.Y = double.PositiveInfinity;
+                    lowerLeftPt.Z = double.PositiveInfinity;
+                    upperRightPt.X = double.NegativeInfinity;
+                    upperRightPt.Y = double.NegativeInfinity;
+                    upperRightPt.Z = double.NegativeInfinity;
+                }
+                if (entity.FindExtents3D(startPt, endPt))
+                {
+                    lowerLeftPt.X = Math.Min(lowerLeftPt.X, startPt.X);
+                    lowerLeftPt.Y = Math.Min(lowerLeftPt.Y, startPt.Y);
+                    lowerLeftPt.Z = Math.Min(lowerLeftPt.Z, startPt.Z);
+                    upperRightPt.X = Math.Max(upperRightPt.X, endPt.X);
+                    upperRightPt.Y = Math.Max(upperRightPt.Y, endPt.Y);
+                    upperRightPt.Z = Math.Max(upperRightPt.Z, endPt.Z);
+                }
+            }
+            if (((flag || double.IsPositiveInfinity(lowerLeftPt.X)) || double.IsPositiveInfinity(lowerLeftPt.Y)) || double.IsNegativeInfinity(upperRightPt.X))
+            {
+                return false;
+            }
+            return !double.IsNegativeInfinity(upperRightPt.Y);
+        }
+
+        /// <summary>
+        /// End points of an elliptical arc at StartParam and EndParam. The formula works out to
+        /// centre + M*cos(t) + r*M rotated 90 degrees*sin(t), where M is the major axis vector and
+        /// r the ratio. Example: centre (0,0), M (2,0), r 0.5, t pi/2 gives (0,1).
+        /// </summary>
+        public static void FindExtreamsOfElipticalArc(LORDERIAEllipse ellipticalArc, LORDERIAPointEx startPt, LORDERIAPointEx endPt)
+        {
+            double ratioMinorMajor = ellipticalArc.RatioMinorMajor;
+            double x = ellipticalArc.EndMajorPoint.X;
+            double y = ellipticalArc.EndMajorPoint.Y;
+            double num3 = Math.Sqrt((x * x) + (y * y));
+            double num4 = x / num3;
+            double num5 = y / num3;
+            double num6 = Math.Cos(ellipticalArc.StartParam);
+            double num7 = Math.Sin(ellipticalArc.StartParam);
+            double num8 = (num4 * num6) - (num5 * num7);
+            double num9 = (num5 * num6) + (num4 * num7);
+            startPt.X = (ellipticalArc.CenterPoint.X + ((1.0 - ratioMinorMajor) * x * num6)) + (ratioMinorMajor * num3 * num8);
+            startPt.Y = (ellipticalArc.CenterPoint.Y + ((1.0 - ratioMinorMajor) * y * num6)) + (ratioMinorMajor * num3 * num9);
+            num6 = Math.Cos(ellipticalArc.EndParam);
+            num7 = Math.Sin(ellipticalArc.EndParam);
+            num8 = (num4 * num6) - (num5 * num7);
+            num9 = (num5 * num6) + (num4 * num7);
+            endPt.X = (ellipticalArc.CenterPoint.X + ((1.0 - ratioMinorMajor) * x * num6)) + (ratioMinorMajor * num3 * num8);
+            endPt.Y = (ellipticalArc.CenterPoint.Y + ((1.0 - ratioMinorMajor) * y * num6)) + (ratioMinorMajor * num3 * num9);
+        }
+
+        /// <summary>
+        /// End points that found no partner within Threshold. Paired points keep added set, so only
+        /// unpaired ones remain false.
+        /// </summary>
+        public static ArrayList FindIsolatedPointList(ArrayList entityList, double Threshold)
+        {
+            ArrayList list = new ArrayList();
+            ArrayList list2 = new ArrayList();
+            GapsTree lineTree = new GapsTree();
+            lineTree.threasHold = Threshold;
+            GapsTree tree = lineTree;
+            ArrayList list3 = CreateTree(entityList, tree);
+            ArrayList isolatedEtys = new ArrayList();
+            ArrayList list5 = DrawLines(tree, isolatedEtys);
+            foreach (NodePoint point in tree.pointList)
+            {
+                if (!point.added)
+                {
+                    list.Add(new LORDERIAPointEx(point.X, point.Y));
+                }
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// Roots of a polynomial whose coefficients are given highest power first. Real parts go
+        /// into realPart and imaginary parts into imaginaryPart. Degree 2 uses the quadratic
+        /// formula. Higher degrees take the eigenvalues of the companion matrix, sorted by
+        /// ascending real part. coefficientArray is reversed in place on that path, so the caller's
+        /// array is changed.
+        /// </summary>
+        public static void FindRoot(double[] coefficientArray, int degree, out double[] realPart, out double[] imaginaryPart)
+        {
+            realPart = new double[degree];
+            imaginaryPart = new double[degree];
+            if (degree == 2)
+            {
+                FindRootOfDegreeTwo(coefficientArray, degree, out realPart, out imaginaryPart);
+            }
+            else
+            {
+                Array.Reverse(coefficientArray);
+                int num = 50;
+                // A fixed 50x50 buffer, so degree must be at most 50. Only the top-left degree x
+                // degree block is used.
+                double[,] magnitudeArray1 = new double[num, num];
+                for (int i = 0; i < degree; i++)
+                {
+                    // Companion matrix: the first row is minus each coefficient over the leading
+                    // one, with ones on the subdiagonal. After the reverse,
+                    // coefficientArray[degree] is the leading coefficient, so it must not be zero.
+                    magnitudeArray1[0, i] = (-1.0 * coefficientArray[(degree - i) - 1]) / coefficientArray[degree];
+                    for (int j = 1; j < degree; j++)
+                    {
+                        magnitudeArray1[j, i] = 0.0;
+                    }
+                    if (i != (degree - 1))
+                    {
+                        magnitudeArray1[i + 1, i] = 1.0;
+                    }
+                }
+                BalancedMatrix(magnitudeArray1, degree);
+                FindEigenValues(magnitudeArray1, degree, realPart, imaginaryPart);
+                // Insertion sort that moves real and imaginary parts together.
+                for (int k = 1; k < degree; k++)
+                {
+                    double num4 = realPart[k];
+                    double num5 = imaginaryPart[k];
+                    int m = k - 1;
+                    while (m >= 0)
+                    {
+                        if (realPart[m] <= num4)
+                        {
+                            break;
+                        }
+                        realPart[m + 1] = realPart[m];
+                        imaginaryPart[m + 1] = imaginaryPart[m];
+                        m--;
+                    }
+                    realPart[m + 1] = num4;
+                    imaginaryPart[m + 1] = num5;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Quadratic formula for a*x^2 + b*x + c with a not zero. A zero discriminant goes to the
+        /// second branch: two equal real parts with imaginary parts of +0 and -0, which callers
+        /// treat as real.
+        /// </summary>
+        private static void FindRootOfDegreeTwo(double[] coefficientArray, int degree, out double[] realPart, out double[] imaginaryPart)
+        {
+            realPart = new double[degree];
+            imaginaryPart = new double[degree];
+            if (degree == 2)
+            {
+                double num = coefficientArray[0];
+                double num2 = coefficientArray[1];
+                double num3 = coefficientArray[2];
+                double num4 = (num2 * num2) - ((4.0 * num) * num3);
+                if (num4 > 0.0)
+                {
+                    realPart[0] = (-num2 + Math.Sqrt(num4)) / (2.0 * num);
+                    realPart[1] = (-num2 - Math.Sqrt(num4)) / (2.0 * num);
+                    imaginaryPart[0] = 0.0;
+                    imaginaryPart[1] = 0.0;
+                }
+                else
+                {
+                    num4 = -num4;
+                    realPart[0] = (-1.0 * num2) / (2.0 * num);
+                    realPart[1] = (-1.0 * num2) / (2.0 * num);
+                    imaginaryPart[0] = Math.Sqrt(num4) / (2.0 * num);
+                    imaginaryPart[1] = (-1.0 * Math.Sqrt(num4)) / (2.0 * num);
+                }
+            }
+        }
+
+        /// <summary>
+        /// True when |value1 - value2| &lt;= tolerance, by the same product test as DoubleEQ.
+        /// </summary>
+        public static bool FloatEq(double value1, double value2, double tolerance)
+        {
+            return (((value1 - value2) - tolerance) * ((value1 - value2) + tolerance)) <= 0.0;
+        }
+
+        /// <summary>
+        /// Splits a spline into Bezier pieces by its knots and writes each piece out as a cubic.
+        /// Degree 2 pieces are raised and degree above 3 pieces are lowered one step at a time. The
+        /// degree is knots - control points - 1. Example: 8 knots and 4 control points give degree
+        /// 3.
+        /// </summary>
+        private static void GenerateDegree3BezierPieces(LORDERIASpline spline, ArrayList curves)
+        {
+            double[] knots = spline.Knots;
+            LORDERIAPointEx[] controlPoints = spline.ControlPoints;
+            ArrayList newControlPoints = new ArrayList();
+            LORDERIAPointEx[] cubicBezierCtrlPts = new LORDERIAPointEx[4];
+            int num = knots.Length - 1;
+            int n = controlPoints.Length - 1;
+            int p = (num - n) - 1;
+            int numberOfBeziers = 0;
+            // X and Y are multiplied by W so the knot insertion works in weighted coordinates.
+            for (int i = 0; i < controlPoints.Length; i++)
+            {
+                LORDERIAPointEx ex = controlPoints[i];
+                ex.X *= controlPoints[i].W;
+                LORDERIAPointEx ex2 = controlPoints[i];
+                ex2.Y *= controlPoints[i].W;
+            }
+            DecomposeSplineIntoBeziers(n, p, knots, controlPoints, ref numberOfBeziers, newControlPoints);
+            switch (p)
+            {
+                case 2:
+                {
+                    LORDERIAPointEx endPoint = new LORDERIAPointEx();
+                    LORDERIAPointEx startPoint = new LORDERIAPointEx();
+                    for (int j = 0; j < numberOfBeziers; j++)
+                    {
+                        LORDERIAPointEx[] pointExArray2 = (LORDERIAPointEx[]) newControlPoints[j];
+                        ConvertQuadraticToCubicBezier(pointExArray2[0], pointExArray2[1], pointExArray2[2], startPoint, endPoint);
+                        cubicBezierCtrlPts[0] = pointExArray2[0];
+                        cubicBezierCtrlPts[1] = startPoint;
+                        cubicBezierCtrlPts[2] = endPoint;
+                        cubicBezierCtrlPts[3] = pointExArray2[2];
+                        CreateDegreeThreeBeziers(cubicBezierCtrlPts, spline, curves);
+                    }
+                    break;
+                }
+                case 3:
+                {
+                    ArrayList list2 = new ArrayList();
+                    for (int k = 0; k < numberOfBeziers; k++)
+                    {
+                        cubicBezierCtrlPts = (LORDERIAPointEx[]) newControlPoints[k];
+                        LORDERIAPointEx[] pointExArray4 = new LORDERIAPointEx[4];
+                        pointExArray4[0] = new LORDERIAPointEx();
+                        pointExArray4[0].X = cubicBezierCtrlPts[0].X / cubicBezierCtrlPts[0].W;
+                        pointExArray4[0].Y = cubicBezierCtrlPts[0].Y / cubicBezierCtrlPts[0].W;
+                        pointExArray4[1] = new LORDERIAPointEx();
+                        pointExArray4[1].X = cubicBezierCtrlPts[1].X / cubicBezierCtrlPts[1].W;
+                        pointExArray4[1].Y = cubicBezierCtrlPts[1].Y / cubicBezierCtrlPts[1].W;
+                        pointExArray4[2] = new LORDERIAPointEx();
+                        pointExArray4[2].X = cubicBezierCtrlPts[2].X / cubicBezierCtrlPts[2].W;
+                        pointExArray4[2].Y = cubicBezierCtrlPts[2].Y / cubicBezierCtrlPts[2].W;
+                        pointExArray4[3] = new LORDERIAPointEx();
+                        pointExArray4[3].X = cubicBezierCtrlPts[3].X / cubicBezierCtrlPts[3].W;
+                        pointExArray4[3].Y = cubicBezierCtrlPts[3].Y / cubicBezierCtrlPts[3].W;
+                        CreateDegreeThreeBeziers(cubicBezierCtrlPts, spline, curves);
+                    }
+                    break;
+                }
+                default:
+                {
+                    ArrayList beziers = new ArrayList();
+                    // Each pass lowers every piece by one degree until the pieces are cubic.
+                    while (p > 3)
+                    {
+                        ReduceDegreeOfBezier(newControlPoints, p, beziers);
+                        for (int m = 0; m < beziers.Count; m++)
+                        {
+                            newControlPoints[m] = beziers[m];
+                        }
+                        beziers.Clear();
+                        p--;
+                    }
+                    for (int num5 = 0; num5 < numberOfBeziers; num5++)
+                    {
+                        cubicBezierCtrlPts = (LORDERIAPointEx[]) newControlPoints[num5];
+                        CreateDegreeThreeBeziers(cubicBezierCtrlPts, spline, curves);
+                    }
+                    break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Moves the angle into [0, 2*pi) and rounds the result to float. A value just under 2*pi
+        /// can round up to exactly 2*pi.
+        /// </summary>
+        public static double GetAngleInZeroTo2PI(double angle)
+        {
+            while (angle < 0.0)
+            {
+                angle += 6.2831854820251465;
+            }
+            return (float) (angle % 6.2831853071795862);
+        }
+
+        /// <summary>
+        /// Real roots of a*x^3 + b*x^2 + c*x + d, coefficients highest first, written into roots.
+        /// The count is returned. A zero leading term falls back to the quadratic or linear solver.
+        /// Example: 1, -6, 11, -6 gives 3, 1 and 2 (the order follows the cosine terms).
+        /// </summary>
+        public static int GetCubicRoots(double[] coeff, double[] roots)
+        {
+            double num = coeff[0];
+            double num2 = coeff[1];
+            double num3 = coeff[2];
+            double num4 = coeff[3];
+            if (num == 0.0)
+            {
+                if (num2 == 0.0)
+                {
+                    double[] numArray = new double[] { coeff[2], coeff[3] };
+                    return GetLinearRoots(numArray, roots);
+                }
+                double[] numArray2 = new double[] { coeff[1], coeff[2], coeff[3] };
+                return GetQuadraticRoots(numArray2, roots);
+            }
+            double num5 = num2 / num;
+            double num6 = num3 / num;
+            double num7 = num4 / num;
+            // Depressed cubic y^3 + p*y + q' = 0 with x = y - b/(3a). num8 is p and num9 is -q'.
+            double num8 = num6 - ((num5 * num5) / 3.0);
+            double num9 = ((((9.0 * num6) * num5) - (2.0 * ((num5 * num5) * num5))) / 27.0) - num7;
+            double num10 = ((num9 * num9) / 4.0) + (((num8 * num8) * num8) / 27.0);
+            // At or below zero there are three real roots, found with the cosine formula. This
+            // branch needs num8 < 0, or the square root inside Acos is zero.
+            if (num10 <= 0.0)
+            {
+                double num11 = Math.Acos(((num9 / 2.0) / Math.Sqrt(((-1.0 * ((num8 * num8) * num8)) / 27.0))));
+                double num12 = 2.0 * Math.Sqrt((-1.0 * num8) / 3.0);
+                roots[0] = (num12 * Math.Cos(num11 / 3.0)) - (num5 / 3.0);
+                roots[1] = (num12 * Math.Cos((num11 + 6.2831853071795862) / 3.0)) - (num5 / 3.0);
+                roots[2] = (num12 * Math.Cos(((num11 - 3.1415926535897931) - 3.1415926535897931) / 3.0)) - (num5 / 3.0);
+                return 3;
+            }
+            double num13 = (num9 / 2.0) + Math.Sqrt(num10);
+            double num14 = (num9 / 2.0) - Math.Sqrt(num10);
+            // Real cube roots keep their sign, since Math.Pow gives NaN for negative bases.
+            num13 = (num13 < 0.0) ? -Math.Pow(-num13, 0.33333333333333331) : Math.Pow(num13, 0.33333333333333331);
+            num14 = (num14 < 0.0) ? -Math.Pow(-num14, 0.33333333333333331) : Math.Pow(num14, 0.33333333333333331);
+            roots[0] = (((-1.0 * num5) / 3.0) + num13) + num14;
+            return 1;
+        }
+
+        /// <summary>
+        /// Converts a polar angle on a circle into the parameter of an ellipse with the given
+        /// minor/major ratio, using atan(tan(angle)*ratio) and fixing the quadrant. angle must not
+        /// be an odd multiple of pi/2, where tan is infinite.
+        /// </summary>
+        public static double GetEllipticArcAngle(double angle, double ratioMinorMajor)
+        {
+            ratioMinorMajor = 1.0 / ratioMinorMajor;
+            if ((angle >= 0.0) && (angle <= 1.5707963267948966))
+            {
+                return Math.Atan(Math.Tan(angle) / ratioMinorMajor);
+            }
+            if ((angle > 1.5707963267948966) && (angle <= 3.1415926535897931))
+            {
+                return 3.1415926535897931 + Math.Atan(Math.Tan(angle) / ratioMinorMajor);
+            }
+            if (((angle > 3.1415926535897931) && (angle <= 4.7123889803846897)) || ((angle > -3.1415926535897931) && (angle <= -1.5707963267948966)))
+            {
+                return (Math.Atan(Math.Tan(angle) / ratioMinorMajor) + 3.1415926535897931);
+            }
+            return (Math.Atan(Math.Tan(angle) / ratioMinorMajor) + 6.2831853071795862);
+        }
+
+        /// <summary>
+        /// Writes an entity's start and end points into the two given points. A chain uses its
+        /// first segment's start and its last segment's end. Types not listed leave both points
+        /// unchanged.
+        /// </summary>
+        public static void GetEndPoints(LORDERIAEntity entity, LORDERIAPointEx startPoint, LORDERIAPointEx endPoint)
+        {
+            switch (entity.EntityType)
+            {
+                case EN_EntityType.LINE:
+                {
+                    LORDERIALine line = (LORDERIALine) entity;
+                    startPoint.X = line.StartPoint.X;
+                    startPoint.Y = line.StartPoint.Y;
+                    endPoint.X = line.EndPoint.X;
+                    endPoint.Y = line.EndPoint.Y;
+                    return;
+                }
+                case EN_EntityType.ARC:
+                {
+                    LORDERIAArc arc = (LORDERIAArc) entity;
+                    double radius = arc.Radius;
+                    double startParam = arc.StartParam;
+                    double x = arc.CenterPoint.X;
+                    double y = arc.CenterPoint.Y;
+                    startPoint.X = (radius * Math.Cos(startParam)) + x;
+                    startPoint.Y = (radius * Math.Sin(startParam)) + y;
+                    startParam = arc.EndParam;
+                    endPoint.X = (radius * Math.Cos(startParam)) + x;
+                    endPoint.Y = (radius * Math.Sin(startParam)) + y;
+                    return;
+                }
+                case EN_EntityType.ELLIPTICALARC:
+                {
+                    LORDERIAEllipse ellipticArc = (LORDERIAEllipse) entity;
+                    FindExtreamsOfElipticalArc(ellipticArc, startPoint, endPoint);
+                    return;
+                }
+                case EN_EntityType.LWPOLYLINE:
+                {
+                    ETLLWPolyLine line2 = (ETLLWPolyLine) entity;
+                    ArrayList entityList = line2.EntityList;
+                    LORDERIAEntity entity2 = (LORDERIAEntity) entityList[0];
+                    LORDERIAEntity entity3 = (LORDERIAEntity) entityList[entityList.Count - 1];
+                    LORDERIAPointEx startPt = new LORDERIAPointEx();
+                    LORDERIAPointEx endPt = new LORDERIAPointEx();
+                    GetEndPoints(entity2, startPoint, startPt);
+                    GetEndPoints(entity3, endPt, endPoint);
+                    return;
+                }
+                case EN_EntityType.POLYLINE:
+                {
+                    LORDERIAPolyLine line3 = (LORDERIAPolyLine) entity;
+                    ArrayList verticesAray = line3.VerticesAray;
+                    startPoint.X = ((LORDERIAVertex) verticesAray[0]).Vertex.X;
+                    startPoint.Y = ((LORDERIAVertex) verticesAray[0]).Vertex.Y;
+                    endPoint.X = ((LORDERIAVertex) verticesAray[verticesAray.Count - 1]).Vertex.X;
+                    endPoint.Y = ((LORDERIAVertex) verticesAray[verticesAray.Count - 1]).Vertex.Y;
+                    return;
+                }
+                case EN_EntityType.SPLINE:
+                {
+                    LORDERIASpline spline = (LORDERIASpline) entity;
+                    startPoint.X = spline.ControlPoints[0].X;
+                    startPoint.Y = spline.ControlPoints[0].Y;
+                    endPoint.X = spline.ControlPoints[spline.NoOfControlPoints - 1].X;
+                    endPoint.Y = spline.ControlPoints[spline.NoOfControlPoints - 1].Y;
+                    return;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Text after the last dot. A dot at position 0 or no dot gives an empty string.
+        /// </summary>
+        public static string GetFileExtension(string fName)
+        {
+            int length = fName.LastIndexOf(".");
+            string str = "";
+            if (length > 0)
+            {
+                str = fName.Substring(length + 1);
+            }
+            return str;
+        }
+
+        public static int GetLinearRoots(double[] coeff, double[] roots)
+        {
+            double num = coeff[0];
+            double num2 = coeff[1];
+            if (num == 0.0)
+            {
+                return 0;
+            }
+            roots[0] = (-1.0 * num2) / num;
+            return 1;
+        }
+
+        /// <summary>
+        /// Splits one outline line into tokens on commas, spaces and tabs, putting non-empty tokens
+        /// from logoData[0] on. A line starting with '!' or an empty line sets only logoData[0] to
+        /// empty. Entries past the last token keep values from earlier lines. More tokens than the
+        /// array holds throws.
+        /// </summary>
+        private static void GetLogoData(string seg, string[] logoData)
+        {
+            char[] separator = new char[] { ',', ' ', '\t' };
+            int index = 0;
+            if ((seg.Length > 0) && (seg[0] != '!'))
+            {
+                logoData[0] = string.Empty;
+                string[] strArray = seg.Split(separator);
+                for (int i = 0; i < strArray.Length; i++)
+                {
+                    if (strArray[i] != "")
+                    {
+                        logoData[index] = strArray[i];
+                        index++;
+                    }
+                }
+            }
+            else
+            {
+                logoData[0] = string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// Real roots of a*x^2 + b*x + c. A zero a falls back to the linear case. The second root
+        /// comes from the sum of roots (-b/a), so it does not suffer cancellation a second time.
+        /// </summary>
+        public static int GetQuadraticRoots(double[] coeff, double[] roots)
+        {
+            double num = coeff[0];
+            double num2 = coeff[1];
+            double num3 = coeff[2];
+            if (num == 0.0)
+            {
+                double[] numArray = new double[] { coeff[1], coeff[2] };
+                return GetLinearRoots(numArray, roots);
+            }
+            double num4 = num2 / (2.0 * num);
+            double num5 = num3 / num;
+            double num6 = (num4 * num4) - num5;
+            if (num6 < 0.0)
+            {
+                return 0;
+            }
+            if (num6 == 0.0)
+            {
+                roots[0] = -1.0 * num4;
+                return 1;
+            }
+            roots[0] = (-num4 + Math.Sqrt(num6));
+            roots[1] = (-2.0 * num4) - roots[0];
+            return 2;
+        }
+
+        /// <summary>
+        /// Dispatches on degree 1 to 3. Any other degree gives roots null and a count of 0.
+        /// </summary>
+        public static int GetRoots(double[] coeff, out double[] roots, int degree)
+        {
+            switch (degree)
+            {
+                case 1:
+                    roots = new double[1];
+                    return GetLinearRoots(coeff, roots);
+
+                case 2:
+                    roots = new double[2];
+                    return GetQuadraticRoots(coeff, roots);
+
+                case 3:
+                    roots = new double[3];
+                    return GetCubicRoots(coeff, roots);
+            }
+            roots = null;
+            return 0;
+        }
+
+        /// <summary>
+        /// Extends two shapes toward each other at the given ends, choosing the method by their
+        /// type pair. Returns true when they now meet. Circles and ellipses have no ends and always
+        /// return false. When an arc or elliptical arc is paired with itself, firstEntity is
+        /// replaced by the full shape and true is returned. Circular arcs are worked on as ellipse
+        /// copies, and their start and end parameters are copied back.
+        /// </summary>
+        private static bool HandleCloseGapExtension(ref LORDERIAEntity firstEntity, ref LORDERIAEntity secondEntity, Extreme extremeOfFirstEty, Extreme extremeOfSecondEty)
+        {
+            bool flag = false;
+            switch (firstEntity.EntityType)
+            {
+                case EN_EntityType.LINE:
+                    switch (secondEntity.EntityType)
+                    {
+                        case EN_EntityType.LINE:
+                            return LineLineExtension((LORDERIALine) firstEntity, extremeOfFirstEty, (LORDERIALine) secondEntity, extremeOfSecondEty);
+
+                        case EN_EntityType.CIRCLE:
+                        case EN_EntityType.ELLIPSE:
+                            return flag;
+
+                        case EN_EntityType.ARC:
+                        {
+                            LORDERIAEllipse ellipArc = new LORDERIAEllipse();
+                            LORDERIAArc secondArc = (LORDERIAArc) secondEntity;
+                            CreateEllipArcFromCircularArc(secondArc, ellipArc);
+                            // The arguments are swapped so the arc comes first. Each end value
+                            // goes with its own shape.
+                            flag = EllipticalArcLineExtension(ellipArc, (LORDERIALine) firstEntity, extremeOfSecondEty, extremeOfFirstEty);
+                            secondArc.StartParam = ellipArc.StartParam;
+                            secondArc.EndParam = ellipArc.EndParam;
+                            return flag;
+                        }
+                        case EN_EntityType.ELLIPTICALARC:
+                            return EllipticalArcLineExtension((LORDERIAEllipse) secondEntity, (LORDERIALine) firstEntity, extremeOfSecondEty, extremeOfFirstEty);
+
+                        case EN_EntityType.POLYLINE:
+                            return LinePolylineExtension((LORDERIALine) firstEntity, extremeOfFirstEty, (LORDERIAPolyLine) secondEntity, extremeOfSecondEty);
+                    }
+                    return flag;
+
+                case EN_EntityType.CIRCLE:
+                case EN_EntityType.ELLIPSE:
+                    return flag;
+
+                case EN_EntityType.ARC:
+                    switch (secondEntity.EntityType)
+                    {
+                        case EN_EntityType.LINE:
+                        {
+                            LORDERIAEllipse ellipse2 = new LORDERIAEllipse();
+                            LORDERIAArc arc2 = (LORDERIAArc) firstEntity;
+                            CreateEllipArcFromCircularArc(arc2, ellipse2);
+                            flag = EllipticalArcLineExtension(ellipse2, (LORDERIALine) secondEntity, extremeOfFirstEty, extremeOfSecondEty);
+                            arc2.StartParam = ellipse2.StartParam;
+                            arc2.EndParam = ellipse2.EndParam;
+                            return flag;
+                        }
+                        case EN_EntityType.CIRCLE:
+                        case EN_EntityType.ELLIPSE:
+                            return flag;
+
+                        case EN_EntityType.ARC:
+                            if (firstEntity != secondEntity)
+                            {
+                                LORDERIAArc arc = (LORDERIAArc) firstEntity;
+                                LORDERIAEllipse ellipArc = new LORDERIAEllipse();
+                                CreateEllipArcFromCircularArc(arc, ellipArc);
+                                LORDERIAArc arc4 = (LORDERIAArc) secondEntity;
+                                LORDERIAEllipse ellipse5 = new LORDERIAEllipse();
+                                CreateEllipArcFromCircularArc(arc4, ellipse5);
+                                flag = ArcArcExtension(ellipArc, ellipse5, extremeOfFirstEty, extremeOfSecondEty);
+                                arc.StartParam = ellipArc.StartParam;
+                                arc.EndParam = ellipArc.EndParam;
+                                arc4.StartParam = ellipse5.StartParam;
+                                arc4.EndParam = ellipse5.EndParam;
+                                return flag;
+                            }
+                            // Both ends of one arc meet: it becomes a full circle.
+                            firstEntity = CreateCircleFromCircularArc((LORDERIAArc) firstEntity);
+                            return true;
+
+                        case EN_EntityType.ELLIPTICALARC:
+                        {
+                            LORDERIAArc arc5 = (LORDERIAArc) firstEntity;
+                            LORDERIAEllipse ellipse6 = new LORDERIAEllipse();
+                            CreateEllipArcFromCircularArc(arc5, ellipse6);
+                            flag = ArcArcExtension(ellipse6, (LORDERIAEllipse) secondEntity, extremeOfFirstEty, extremeOfSecondEty);
+                            arc5.StartParam = ellipse6.StartParam;
+                            arc5.EndParam = ellipse6.EndParam;
+                            return flag;
+                        }
+                        case EN_EntityType.POLYLINE:
+                            return PolylineArcExtension((LORDERIAPolyLine) secondEntity, extremeOfSecondEty, (LORDERIAArc) firstEntity, extremeOfFirstEty);
+                    }
+                    return flag;
+
+                case EN_EntityType.ELLIPTICALARC:
+                    switch (secondEntity.EntityType)
+                    {
+                        case EN_EntityType.LINE:
+                            return EllipticalArcLineExtension((LORDERIAEllipse) firstEntity, (LORDERIALine) secondEntity, extremeOfFirstEty, extremeOfSecondEty);
+
+                        case EN_EntityType.CIRCLE:
+                        case EN_EntityType.ELLIPSE:
+                            return flag;
+
+                        case EN_EntityType.ARC:
+                        {
+                            LORDERIAArc secondArc = (LORDERIAArc) secondEntity;
+                            LORDERIAEllipse firstEllipArc = new LORDERIAEllipse();
+                            CreateEllipArcFromCircularArc(secondArc, firstEllipArc);
+                            flag = ArcArcExtension((LORDERIAEllipse) firstEntity, firstEllipArc, extremeOfFirstEty, extremeOfSecondEty);
+                            secondArc.StartParam = firstEllipArc.StartParam;
+                            secondArc.EndParam = firstEllipArc.EndParam;
+                            return flag;
+                        }
+                        case EN_EntityType.ELLIPTICALARC:
+                            if (firstEntity != secondEntity)
+                            {
+                                return ArcArcExtension((LORDERIAEllipse) firstEntity, (LORDERIAEllipse) secondEntity, extremeOfFirstEty, extremeOfSecondEty);
+                            }
+                            firstEntity = CreateEllipseFromEllipticalArc((LORDERIAEllipse) firstEntity);
+                            return true;
+
+                        case EN_EntityType.POLYLINE:
+                            return PolylineEllipticalArcExtension((LORDERIAPolyLine) secondEntity, extremeOfSecondEty, (LORDERIAEllipse) firstEntity, extremeOfFirstEty);
+                    }
+                    return flag;
+
+                case EN_EntityType.POLYLINE:
+                    switch (secondEntity.EntityType)
+                    {
+                        case EN_EntityType.LINE:
+                            return PolylineLineExtension((LORDERIAPolyLine) firstEntity, extremeOfFirstEty, (LORDERIALine) secondEntity, extremeOfSecondEty);
+
+                        case EN_EntityType.CIRCLE:
+                        case EN_EntityType.ELLIPSE:
+                            return flag;
+
+                        case EN_EntityType.ARC:
+                            return PolylineArcExtension((LORDERIAPolyLine) firstEntity, extremeOfFirstEty, (LORDERIAArc) secondEntity, extremeOfSecondEty);
+
+                        case EN_EntityType.ELLIPTICALARC:
+                            return PolylineEllipticalArcExtension((LORDERIAPolyLine) firstEntity, extremeOfFirstEty, (LORDERIAEllipse) secondEntity, extremeOfSecondEty);
+
+                        case EN_EntityType.POLYLINE:
+                            return PolylinePolylineExtension((LORDERIAPolyLine) firstEntity, extremeOfFirstEty, (LORDERIAPolyLine) secondEntity, extremeOfSecondEty);
+                    }
+                    return flag;
+            }
+            return flag;
+        }
+
+        /// <summary>
+        /// Solves for line parameters t where the line, rotated into the ellipse's frame, meets the
+        /// ellipse. t values whose point lies outside the arc's span are kept. Roots are rounded to
+        /// float before use.
+        /// </summary>
+        private static void LineEllipticArcIntersection(LORDERIALine line, LORDERIAEllipse ellipticArc, ArrayList tList)
+        {
+            LORDERIALine line2 = (LORDERIALine) line.Clone();
+            double num = (Math.Atan2(ellipticArc.EndMajorPoint.Y, ellipticArc.EndMajorPoint.X) * 180.0) / 3.1415926535897931;
+            line2.SetNewAngle(-num);
+            LORDERIAEllipse eArc = (LORDERIAEllipse) ellipticArc.Clone();
+            eArc.SetNewAngle(-num);
+            double num2 = Math.Sqrt((ellipticArc.EndMajorPoint.X * ellipticArc.EndMajorPoint.X) + (ellipticArc.EndMajorPoint.Y * ellipticArc.EndMajorPoint.Y));
+            double num3 = num2 * eArc.RatioMinorMajor;
+            LORDERIAPointEx centerPoint = (LORDERIAPointEx) eArc.CenterPoint.Clone();
+            double num5 = 0.0;
+            double num6 = 0.0;
+            double num7 = 0.0;
+            double num8 = 0.0;
+            double num9 = 0.0;
+            double num10 = 0.0;
+            double num11 = 0.0;
+            double num12 = 0.0;
+            double num13 = 0.0;
+            double num14 = 0.0;
+            // Coefficients of a²b²-form: b²(x0+t*dx)² + a²(y0+t*dy)² = a²b² with the centre moved
+            // to the origin. They are kept in highest-power-first order.
+            num5 = Math.Pow(num2 * (line2.EndPoint.Y - line2.StartPoint.Y), 2.0);
+            num6 = Math.Pow(num3 * (line2.EndPoint.X - line2.StartPoint.X), 2.0);
+            num7 = ((2.0 * Math.Pow(num2, 2.0)) * (line2.EndPoint.Y - line2.StartPoint.Y)) * (line2.StartPoint.Y - centerPoint.Y);
+            num8 = ((2.0 * Math.Pow(num3, 2.0)) * (line2.EndPoint.X - line2.StartPoint.X)) * (line2.StartPoint.X - centerPoint.X);
+            num9 = Math.Pow(num3, 2.0) * Math.Pow(num2, 2.0);
+            num10 = Math.Pow(num3 * (line2.StartPoint.X - centerPoint.X), 2.0);
+            num11 = Math.Pow(num2 * (line2.StartPoint.Y - centerPoint.Y), 2.0);
+            num12 = num5 + num6;
+            num13 = num7 + num8;
+            num14 = (num10 + num11) - num9;
+            double[] coefficientArray2 = new double[] { num12, num13, num14 };
+            double[] realPart = new double[2];
+            double[] imaginaryPart = new double[2];
+            // With no t or t² term there is nothing to solve, and both imaginary parts stay 0 with
+            // real parts 0. Then t = 0 is tried.
+            if ((num12 != 0.0) || (num13 != 0.0))
+            {
+                FindRoot(coefficientArray2, 2, out realPart, out imaginaryPart);
+            }
+            for (int i = 0; i < 2; i++)
+            {
+                if (imaginaryPart[i] == 0.0)
+                {
+                    float root = (float) realPart[i];
+                    UpdateTListOfLineExtendToByArc(tList, line2, eArc, root);
+                }
+            }
+        }
+
+        private static bool LineLineExtension(LORDERIALine firstLine, Extreme extremeOfFirstEty, LORDERIALine secondLine, Extreme extremeOfSecondEty)
+        {
+            LORDERIAPointEx ln = new LORDERIAPointEx();
+            return LineLineExtension(firstLine.StartPoint, firstLine.EndPoint, secondLine.StartPoint, secondLine.EndPoint, extremeOfFirstEty, extremeOfSecondEty);
+        }
+
+        /// <summary>
+        /// Extends line 1 at one end and line 2 at one end to their crossing. Both chosen end
+        /// points are moved there in place. It only lengthens, never shortens: a start can move
+        /// only to a parameter &lt;= 0 and an end only to one &gt;= 1. Parallel lines, or a
+        /// crossing that is not outward on both, return false with nothing changed. Example:
+        /// (0,0)-(1,0) at END and (3,1)-(3,2) at START meet at (3,0).
+        /// </summary>
+        private static bool LineLineExtension(LORDERIAPointEx startPt1, LORDERIAPointEx endPt1, LORDERIAPointEx startPt2, LORDERIAPointEx endPt2, Extreme extremeOfFirstEty, Extreme extremeOfSecondEty)
+        {
+            bool flag = false;
+            double num = startPt1.X - startPt2.X;
+            double num2 = startPt1.Y - startPt2.Y;
+            double num3 = endPt1.X - startPt1.X;
+            double num4 = endPt1.Y - startPt1.Y;
+            double num5 = endPt2.X - startPt2.X;
+            double num6 = endPt2.Y - startPt2.Y;
+            double num7 = (num5 * num4) - (num3 * num6);
+            if (num7 == 0.0)
+            {
+                return flag;
+            }
+            // num8 is the parameter along line 1 and num9 the one along line 2.
+            double num8 = ((num * num6) - (num2 * num5)) / num7;
+            double num9 = ((num * num4) - (num2 * num3)) / num7;
+            LORDERIAPointEx ex = new LORDERIAPointEx();
+            if (extremeOfFirstEty != Extreme.START)
+            {
+                if (num8 < 1.0)
+                {
+                    return flag;
+                }
+                if (extremeOfSecondEty == Extreme.START)
+                {
+                    if (num9 > 0.0)
+                    {
+                        return flag;
+                    }
+                    // If line 2 is vertical, its exact X is used so the joined point does not pick
+                    // up rounding.
+                    if (num5 == 0.0)
+                    {
+                        ex.X = startPt2.X;
+                    }
+                    else
+                    {
+                        ex.X = startPt1.X + (num8 * num3);
+                    }
+                    ex.Y = startPt1.Y + (num8 * num4);
+                    endPt1.X = ex.X;
+                    startPt2.X = ex.X;
+                    endPt1.Y = ex.Y;
+                    startPt2.Y = ex.Y;
+                    return true;
+                }
+                if (num9 < 1.0)
+                {
+                    return flag;
+                }
+                if (num5 == 0.0)
+                {
+                    ex.X = startPt2.X;
+                }
+                else
+                {
+                    ex.X = startPt1.X + (num8 * num3);
+                }
+                ex.Y = startPt1.Y + (num8 * num4);
+                endPt1.X = ex.X;
+                endPt2.X = ex.X;
+                endPt1.Y = ex.Y;
+                endPt2.Y = ex.Y;
+                return true;
+            }
+            if (num8 > 0.0)
+            {
+                return flag;
+            }
+            if (extremeOfSecondEty == Extreme.START)
+            {
+                if (num9 > 0.0)
+                {
+                    return flag;
+                }
+                if (num5 == 0.0)
+                {
+                    ex.X = startPt2.X;
+                }
+                else
+                {
+                    ex.X = startPt1.X + (num8 * num3);
+                }
+                ex.Y = startPt1.Y + (num8 * num4);
+                startPt1.X = ex.X;
+                startPt2.X = ex.X;
+                startPt1.Y = ex.Y;
+                startPt2.Y = ex.Y;
+                return true;
+            }
+            if (num9 < 1.0)
+            {
+                return flag;
+            }
+            if (num5 == 0.0)
+            {
+                ex.X = startPt2.X;
+            }
+            else
+            {
+                ex.X = startPt1.X + (num8 * num3);
+            }
+            ex.Y = startPt1.Y + (num8 * num4);
+            startPt1.X = ex.X;
+            startPt1.Y = ex.Y;
+            endPt2.X = ex.X;
+            endPt2.Y = ex.Y;
+            return true;
+        }
+
+        /// <summary>
+        /// Extends the line against the polyline's first or last segment. That segment's end vertex
+        /// is moved in place.
+        /// </summary>
+        private static bool LinePolylineExtension(LORDERIALine firstLine, Extreme extremeOfFirstEty, LORDERIAPolyLine secondPoly, Extreme extremeOfSecondEty)
+        {
+            LORDERIAPointEx ln;
+            LORDERIAPointEx tN;
+            if (extremeOfSecondEty == Extreme.START)
+            {
+                ln = ((LORDERIAVertex) secondPoly.VerticesAray[0]).Vertex;
+                tN = ((LORDERIAVertex) secondPoly.VerticesAray[1]).Vertex;
+            }
+            else
+            {
+                ln = ((LORDERIAVertex) secondPoly.VerticesAray[secondPoly.VerticesNo - 2]).Vertex;
+                tN = ((LORDERIAVertex) secondPoly.VerticesAray[secondPoly.VerticesNo - 1]).Vertex;
+            }
+            return LineLineExtension(firstLine.StartPoint, firstLine.EndPoint, ln, tN, extremeOfFirstEty, extremeOfSecondEty);
+        }
+
+        /// <summary>
+        /// Raises a rational quadratic to a cubic in weighted coordinates. The inner points hold
+        /// weighted X and Y (X*W), while the two end points are the original, unweighted objects.
+        /// </summary>
+        public static void MakeBezierFromQBSpline(LORDERIAPointEx[] qSplinePts, LORDERIAPointEx[] bezierPts)
+        {
+            bezierPts[0] = qSplinePts[0];
+            LORDERIAPointEx ex = new LORDERIAPointEx {
+                W = qSplinePts[0].W + ((2.0 * (qSplinePts[1].W - qSplinePts[0].W)) / 3.0),
+                X = qSplinePts[0].X * qSplinePts[0].W + ((2.0 * ((qSplinePts[1].X * qSplinePts[1].W) - (qSplinePts[0].X * qSplinePts[0].W))) / 3.0),
+                Y = qSplinePts[0].Y * qSplinePts[0].W + ((2.0 * ((qSplinePts[1].Y * qSplinePts[1].W) - (qSplinePts[0].Y * qSplinePts[0].W))) / 3.0)
+            };
+            LORDERIAPointEx ex3 = ex;
+            bezierPts[1] = ex3;
+            ex = new LORDERIAPointEx {
+                W = qSplinePts[1].W + ((qSplinePts[2].W - qSplinePts[1].W) / 3.0),
+                X = qSplinePts[1].X * qSplinePts[1].W + (((qSplinePts[2].X * qSplinePts[2].W) - (qSplinePts[1].X * qSplinePts[1].W)) / 3.0),
+                Y = qSplinePts[1].Y * qSplinePts[1].W + (((qSplinePts[2].Y * qSplinePts[2].W) - (qSplinePts[1].Y * qSplinePts[1].W)) / 3.0)
+            };
+            LORDERIAPointEx ex2 = ex;
+            bezierPts[2] = ex2;
+            bezierPts[3] = qSplinePts[2];
+        }
+
+        public static void Move(LORDERIAPointEx point, double dx, double dy)
+        {
+            point.X += dx;
+            point.Y += dy;
+        }
+
+        /// <summary>
+        /// Lomuto partition with a[low] as the pivot. Smaller values go before the returned index
+        /// and others after it.
+        /// </summary>
+        public static int Partition(double[] a, int low, int high)
+        {
+            int i = low;
+            double num2 = a[i];
+            for (int j = low + 1; j <= high; j++)
+            {
+                if (a[j] < num2)
+                {
+                    i++;
+                    Swap(a, i, j);
+                }
+            }
+            Swap(a, low, i);
+            return i;
+        }
+
+        /// <summary>
+        /// Point at parameter angle on the ellipse: centre + a*cos along the major axis + b*sin
+        /// along the minor axis.
+        /// </summary>
+        private static LORDERIAPointEx PointOnEllipseOfGivenAngle(double angle, LORDERIAEllipse ellipArc)
+        {
+            double num = Math.Atan2(ellipArc.EndMajorPoint.Y, ellipArc.EndMajorPoint.X);
+            double num2 = Math.Sqrt((ellipArc.EndMajorPoint.X * ellipArc.EndMajorPoint.X) + (ellipArc.EndMajorPoint.Y * ellipArc.EndMajorPoint.Y));
+            double num3 = ellipArc.RatioMinorMajor * num2;
+            double x = ellipArc.CenterPoint.X;
+            double y = ellipArc.CenterPoint.Y;
+            double num6 = Math.Cos(num);
+            double num7 = Math.Sin(num);
+            double num8 = Math.Cos(angle);
+            double num9 = Math.Sin(angle);
+            double num10 = (x + (num2 * num6 * num8)) - (num3 * num7 * num9);
+            double num11 = (y + (num2 * num7 * num8)) + (num3 * num6 * num9);
+            return new LORDERIAPointEx(num10, num11);
+        }
+
+        /// <summary>
+        /// Extends the polyline's end segment and the arc toward each other. The segment's vertices
+        /// are then overwritten with the line's end points, even when no extension was found.
+        /// </summary>
+        private static bool PolylineArcExtension(LORDERIAPolyLine firstPoly, Extreme extremeOfFirstEty, LORDERIAArc secondArc, Extreme extremeOfSecondEty)
+        {
+            LORDERIAPointEx ln;
+            LORDERIAPointEx tN;
+            bool flag = false;
+            if (extremeOfFirstEty == Extreme.START)
+            {
+                ln = ((LORDERIAVertex) firstPoly.VerticesAray[0]).Vertex;
+                tN = ((LORDERIAVertex) firstPoly.VerticesAray[1]).Vertex;
+            }
+            else
+            {
+                ln = ((LORDERIAVertex) firstPoly.VerticesAray[firstPoly.VerticesNo - 2]).Vertex;
+                tN = ((LORDERIAVertex) firstPoly.VerticesAray[firstPoly.VerticesNo - 1]).Vertex;
+            }
+            LORDERIAEllipse ellipArc = new LORDERIAEllipse();
+            LORDERIALine line = new LORDERIALine(ln.X, ln.Y, tN.X, tN.Y);
+            CreateEllipArcFromCircularArc(secondArc, ellipArc);
+            flag = EllipticalArcLineExtension(ellipArc, line, extremeOfSecondEty, extremeOfFirstEty);
+            ln.X = line.StartPoint.X;
+            ln.Y = line.StartPoint.Y;
+            tN.X = line.EndPoint.X;
+            tN.Y = line.EndPoint.Y;
+            secondArc.StartParam = ellipArc.StartParam;
+            secondArc.EndParam = ellipArc.EndParam;
+            return flag;
+        }
+
+        private static bool PolylineEllipticalArcExtension(LORDERIAPolyLine firstPoly, Extreme extremeOfFirstEty, LORDERIAEllipse secondArc, Extreme extremeOfSecondEty)
+        {
+            LORDERIAPointEx startPoint;
+            LORDERIAPointEx endPoint;
+            bool flag = false;
+            if (extremeOfFirstEty == Extreme.START)
+            {
+                startPoint = ((LORDERIAVertex) firstPoly.VerticesAray[0]).Vertex;
+                endPoint = ((LORDERIAVertex) firstPoly.VerticesAray[1]).Vertex;
+            }
+            else
+            {
+                startPoint = ((LORDERIAVertex) firstPoly.VerticesAray[firstPoly.VerticesNo - 2]).Vertex;
+                endPoint = ((LORDERIAVertex) firstPoly.VerticesAray[firstPoly.VerticesNo - 1]).Vertex;
+            }
+            LORDERIALine line = new LORDERIALine(startPoint.X, startPoint.Y, endPoint.X, endPoint.Y);
+            // The arc comes first so its end and the polyline's end are swapped into
+            // EllipticalArcLineExtension's order.
+            flag = EllipticalArcLineExtension(secondArc, line, extremeOfSecondEty, extremeOfFirstEty);
+            if (flag)
+            {
+                startPoint.X = line.StartPoint.X;
+                startPoint.Y = line.StartPoint.Y;
+                endPoint.X = line.EndPoint.X;
+                endPoint.Y = line.EndPoint.Y;
+            }
+            return flag;
+        }
+
+        private static bool PolylineLineExtension(LORDERIAPolyLine firstPoly, Extreme extremeOfFirstEty, LORDERIALine secondLine, Extreme extremeOfSecondEty)
+        {
+            LORDERIAPointEx pt1;
+            LORDERIAPointEx pt2;
+            if (extremeOfFirstEty == Extreme.START)
+            {
+                pt1 = ((LORDERIAVertex) firstPoly.VerticesAray[0]).Vertex;
+                pt2 = ((LORDERIAVertex) firstPoly.VerticesAray[1]).Vertex;
+            }
+            else
+            {
+                pt1 = ((LORDERIAVertex) firstPoly.VerticesAray[firstPoly.VerticesNo - 2]).Vertex;
+                pt2 = ((LORDERIAVertex) firstPoly.VerticesAray[firstPoly.VerticesNo - 1]).Vertex;
+            }
+            return LineLineExtension(pt1, pt2, secondLine.StartPoint, secondLine.EndPoint, extremeOfFirstEty, extremeOfSecondEty);
+        }
+
+        private static bool PolylinePolylineExtension(LORDERIAPolyLine firstPoly, Extreme extremeOfFirstEty, LORDERIAPolyLine secondPoly, Extreme extremeOfSecondEty)
+        {
+            LORDERIAPointEx pt1;
+            LORDERIAPointEx pt3;
+            LORDERIAPointEx startPt;
+            LORDERIAPointEx endPt;
+            if (extremeOfFirstEty == Extreme.START)
+            {
+                pt1 = ((LORDERIAVertex) firstPoly.VerticesAray[0]).Vertex;
+                pt3 = ((LORDERIAVertex) firstPoly.VerticesAray[1]).Vertex;
+            }
+            else
+            {
+                pt1 = ((LORDERIAVertex) firstPoly.VerticesAray[firstPoly.VerticesNo - 2]).Vertex;
+                pt3 = ((LORDERIAVertex) firstPoly.VerticesAray[firstPoly.VerticesNo - 1]).Vertex;
+            }
+            if (extremeOfSecondEty == Extreme.START)
+            {
+                startPt = ((LORDERIAVertex) secondPoly.VerticesAray[0]).Vertex;
+                endPt = ((LORDERIAVertex) secondPoly.VerticesAray[1]).Vertex;
+            }
+            else
+            {
+                startPt = ((LORDERIAVertex) secondPoly.VerticesAray[secondPoly.VerticesNo - 2]).Vertex;
+                endPt = ((LORDERIAVertex) secondPoly.VerticesAray[secondPoly.VerticesNo - 1]).Vertex;
+            }
+            return LineLineExtension(pt1, pt3, startPt, endPt, extremeOfFirstEty, extremeOfSecondEty);
+        }
+
+        /// <summary>
+        /// Moves the named line end to root and sets the arc end to newAngle, when root lies beyond
+        /// that end along the line. Only the X ratios are used, so a vertical line (equal X)
+        /// divides by zero.
+        /// </summary>
+        private static bool ProcessWithLine(LORDERIAPointEx startPt, LORDERIAPointEx endPt, LORDERIAPointEx root, double newAngle, Extreme extremeOfFirstEty, Extreme extremeOfSecondEty, LORDERIAArc secondArc)
+        {
+            bool flag = false;
+            double num = (root.X - startPt.X) / (root.X - endPt.X);
+            double num2 = (root.X - startPt.X) / (endPt.X - startPt.X);
+            if (extremeOfFirstEty == Extreme.START)
+            {
+                if ((num >= 0.0) && (num2 <= 0.0))
+                {
+                    flag = true;
+                    startPt.X = root.X;
+                    startPt.Y = root.Y;
+                    if (extremeOfSecondEty == Extreme.START)
+                    {
+                        secondArc.StartParam = newAngle;
+                        return flag;
+                    }
+                    secondArc.EndParam = newAngle;
+                }
+                return flag;
+            }
+            if ((num >= 0.0) && (num2 >= 0.0))
+            {
+                flag = true;
+                endPt.X = root.X;
+                endPt.Y = root.Y;
+                if (extremeOfSecondEty == Extreme.START)
+                {
+                    if (secondArc.Direction == EN_EllipseDirection.CCW)
+                    {
+                        secondArc.StartParam = newAngle;
+                        return flag;
+                    }
+                    secondArc.EndParam = newAngle;
+                    return flag;
+                }
+                if (secondArc.Direction == EN_EllipseDirection.CCW)
+                {
+                    secondArc.EndParam = newAngle;
+                    return flag;
+                }
+                secondArc.StartParam = newAngle;
+            }
+            return flag;
+        }
+
+        /// <summary>
+        /// Sorts a from low to high inclusive, in place. Already sorted input recurses to depth n,
+        /// because the first element is the pivot.
+        /// </summary>
+        public static void QuickSort(double[] a, int low, int high)
+        {
+            if (low < high)
+            {
+                int num = Partition(a, low, high);
+                QuickSort(a, low, num - 1);
+                QuickSort(a, num + 1, high);
+            }
+        }
+
+        /// <summary>
+        /// Makes an arc from ARC fields: logoData[1..2] is the end offset and [3..4] the centre
+        /// offset from the pen. Returns null when the direction is undecided (-1) or the ends are
+        /// the same (3). The pen is moved only when an arc is returned.
+        /// </summary>
+        private static LORDERIAArc ReadEntityArc(string[] logoData, LORDERIAPointEx pointLast)
+        {
+            LORDERIAArc arc = new LORDERIAArc();
+            float num = Convert.ToSingle(logoData[1], CultureInfo.CurrentCulture);
+            float num2 = Convert.ToSingle(logoData[2], CultureInfo.CurrentCulture);
+            float num3 = Convert.ToSingle(logoData[3], CultureInfo.CurrentCulture);
+            float num4 = Convert.ToSingle(logoData[4], CultureInfo.CurrentCulture);
+            LORDERIAPointEx ptCenter = new LORDERIAPointEx(pointLast.X + num3, pointLast.Y + num4);
+            double num5 = 0.0;
+            double num6 = 0.0;
+            arc.CenterPoint = ptCenter;
+            arc.Radius = (float) Math.Sqrt(Math.Pow((double) num3, 2.0) + Math.Pow((double) num4, 2.0));
+            arc.EndMajorPoint.X = arc.Radius;
+            arc.EndMajorPoint.Y = 0.0;
+            arc.RatioMinorMajor = 1.0;
+            switch (ArcDirection(-1.0 * num3, -1.0 * num4, num - num3, num2 - num4))
+            {
+                case -1:
+                    return null;
+
+                case 1:
+                    num6 = Math.Atan2((double) (-1f * num4), (double) (-1f * num3));
+                    // The start angle is moved into [0, 2*pi) before the end is placed against it.
+                    while (num6 < 0.0)
+                    {
+                        num6 += 6.2831853071795862;
+                    }
+                    num5 = Math.Atan2((double) (num2 - num4), (double) (num - num3));
+                    // Clockwise case: the end is put at the last value not above the start.
+                    while (num6 > num5)
+                    {
+                        num5 += 6.2831853071795862;
+                    }
+                    while (num6 < num5)
+                    {
+                        num5 -= 6.2831853071795862;
+                    }
+                    arc.StartParam = (float) num6;
+                    arc.EndParam = num5;
+                    break;
+
+                case 2:
+                    num6 = Math.Atan2((double) (-1f * num4), (double) (-1f * num3));
+                    while (num6 < 0.0)
+                    {
+                        num6 += 6.2831853071795862;
+                    }
+                    num5 = Math.Atan2((double) (num2 - num4), (double) (num - num3));
+                    // Counter-clockwise case: the end is put at the first value not below the
+                    // start.
+                    while (num5 < num6)
+                    {
+                        num5 += 6.2831853071795862;
+                    }
+                    arc.StartParam = (float) num6;
+                    arc.EndParam = (float) num5;
+                    break;
+
+                case 3:
+                    return null;
+            }
+            pointLast.X += num;
+            pointLast.Y += num2;
+            return arc;
+        }
+
+        /// <summary>
+        /// Reads two elliptical arcs, seven values each (centre x, y, start, end, major x, y,
+        /// ratio), one value per line. This is the layout WriteEntityList writes. Fewer than 14
+        /// lines throws.
+        /// </summary>
+        private static void ReadEntityList(ArrayList entityList)
+        {
+            ArrayList list = new ArrayList();
+            using (StreamReader reader = new StreamReader("E:\\Entities.txt"))
+            {
+                string str;
+                while ((str = reader.ReadLine()) != null)
+                {
+                    list.Add(Convert.ToDouble(str.Trim()));
+                }
+                LORDERIAEllipse ellipArc = new LORDERIAEllipse();
+                ellipArc.CenterPoint.X = (double) list[0];
+                ellipArc.CenterPoint.Y = (double) list[1];
+                ellipArc.StartParam = (double) list[2];
+                ellipArc.EndParam = (double) list[3];
+                ellipArc.EndMajorPoint.X = (double) list[4];
+                ellipArc.EndMajorPoint.Y = (double) list[5];
+                ellipArc.RatioMinorMajor = (double) list[6];
+                entityList.Add(ellipArc);
+                ellipArc = new LORDERIAEllipse();
+                ellipArc.CenterPoint.X = (double) list[7];
+                ellipArc.CenterPoint.Y = (double) list[8];
+                ellipArc.StartParam = (double) list[9];
+                ellipArc.EndParam = (double) list[10];
+                ellipArc.EndMajorPoint.X = (double) list[11];
+                ellipArc.EndMajorPoint.Y = (double) list[12];
+                ellipArc.RatioMinorMajor = (double) list[13];
+                entityList.Add(ellipArc);
+                reader.Close();
+            }
+        }
+
+        private static string ReadLineFromLogo(StreamReader reader)
+        {
+            string str = string.Empty;
+            str = reader.ReadLine();
+            if (str != null)
+            {
+                str = str.Trim();
+            }
+            return str;
+        }
+
+        /// <summary>
+        /// Turns outline lines into coded floats: 40 dx dy for MOVE, 41 dx dy for DRAW and 42 dx dy
+        /// cx cy for ARC. Unknown commands and comment lines are skipped. boundary becomes min x,
+        /// min y, max x, max y of the points reached by draws. With no draws it stays at plus and
+        /// minus infinity.
+        /// </summary>
+        private static bool ReadLogoFile(StreamReader reader, out float[] cbnData, float[] boundary)
+        {
+            LORDERIAPointEx ex = new LORDERIAPointEx();
+            LORDERIAPointEx ex2 = new LORDERIAPointEx();
+            ex.X = double.PositiveInfinity;
+            ex.Y = double.PositiveInfinity;
+            ex2.X = double.NegativeInfinity;
+            ex2.Y = double.NegativeInfinity;
+            string[] strArray = new string[] { string.Empty, string.Empty, string.Empty, string.Empty, string.Empty };
+            string seg = null;
+            LORDERIAPointEx pointLast = new LORDERIAPointEx();
+            ArrayList list = new ArrayList();
+            while ((seg = ReadLineFromLogo(reader)) != null)
+            {
+                GetLogoData(seg, strArray);
+                switch (strArray[0].ToUpper(CultureInfo.CurrentCulture))
+                {
+                    case "MOV":
+                    case "MOVE":
+                    {
+                        list.Add(40f);
+                        float num = Convert.ToSingle(strArray[1], CultureInfo.CurrentCulture);
+                        float num2 = Convert.ToSingle(strArray[2], CultureInfo.CurrentCulture);
+                        list.Add(num);
+                        list.Add(num2);
+                        // The pen is moved so later draws measure the boundary from the right
+                        // place. Arcs do not move it in this reader.
+                        pointLast.X += num;
+                        pointLast.Y += num2;
+                        continue;
+                    }
+                    case "DW":
+                    case "DRAW":
+                        break;
+
+                    case "A":
+                    case "ARC":
+                    {
+                        list.Add(42f);
+                        float num3 = Convert.ToSingle(strArray[1], CultureInfo.CurrentCulture);
+                        float num4 = Convert.ToSingle(strArray[2], CultureInfo.CurrentCulture);
+                        float num5 = Convert.ToSingle(strArray[3], CultureInfo.CurrentCulture);
+                        float num6 = Convert.ToSingle(strArray[4], CultureInfo.CurrentCulture);
+                        list.Add(num3);
+                        list.Add(num4);
+                        list.Add(num5);
+                        list.Add(num6);
+                        continue;
+                    }
+                    default:
+                    {
+                        continue;
+                    }
+                }
+                // The start and end of each draw are both added to the boundary.
+                SetMaxMin(pointLast, ex, ex2);
+                list.Add(41f);
+                float num7 = Convert.ToSingle(strArray[1], CultureInfo.CurrentCulture);
+                float num8 = Convert.ToSingle(strArray[2], CultureInfo.CurrentCulture);
+                list.Add(num7);
+                list.Add(num8);
+                pointLast.X += num7;
+                pointLast.Y += num8;
+                SetMaxMin(pointLast, ex, ex2);
+            }
+            cbnData = new float[list.Count];
+            for (int i = 0; i < list.Count; i++)
+            {
+                cbnData[i] = (float) list[i];
+            }
+            boundary[0] = (float) ex.X;
+            boundary[1] = (float) ex.Y;
+            boundary[2] = (float) ex2.X;
+            boundary[3] = (float) ex2.Y;
+            return true;
+        }
+
+        /// <summary>
+        /// Reads an outline file. Returns false with empty cbnData when the name is null, the file
+        /// is missing or an IOException happens. Other exceptions, such as a bad number, are not
+        /// caught.
+        /// </summary>
+        public static bool ReadLogoFile(string fileName, out float[] cbnData, float[] boundary)
+        {
+            bool flag = false;
+            StreamReader reader = null;
+            try
+            {
+                if ((fileName != null) && File.Exists(fileName))
+                {
+                    reader = new StreamReader(fileName);
+                    CultureInfo currentCulture = CultureInfo.CurrentCulture;
+                    CultureInfo culture2 = new CultureInfo("en-US");
+                    // Numbers are read with en-US rules, so '.' is the decimal separator whatever
+                    // the user's settings. The earlier culture is put back after reading.
+                    Thread.CurrentThread.CurrentCulture = culture2;
+                    ReadLogoFile(reader, out cbnData, boundary);
+                    Thread.CurrentThread.CurrentCulture = currentCulture;
+                    return true;
+                }
+                cbnData = new float[0];
+            }
+            catch (IOException)
+            {
+                cbnData = new float[0];
+                flag = false;
+            }
+            finally
+            {
+                if (reader != null)
+                {
+                    reader.Close();
+                }
+            }
+            return flag;
+        }
+
+        /// <summary>
+        /// Lowers every Bezier in beziers from degree p to p-1 and adds the results to Qw. Points
+        /// are found from both ends inward. For odd p the two middle guesses are averaged. Only X
+        /// and Y are used, and W is not carried over.
+        /// </summary>
+        private static void ReduceDegreeOfBezier(ArrayList beziers, int p, ArrayList Qw)
+        {
+            bool flag;
+            if ((p % 2) == 0)
+            {
+                flag = true;
+            }
+            else
+            {
+                flag = false;
+            }
+            if (p > 3)
+            {
+                int num4;
+                double num5;
+                double num6;
+                for (int i = 0; i < beziers.Count; i++)
+                {
+                    int num;
+                    int num2;
+                    LORDERIAPointEx[] exArray = (LORDERIAPointEx[]) beziers[i];
+                    LORDERIAPointEx[] exArray2 = new LORDERIAPointEx[p];
+                    int num3 = (p - 1) / 2;
+                    if ((p % 2) == 0)
+                    {
+                        num4 = num3;
+                    }
+                    else
+                    {
+                        num4 = num3 - 1;
+                    }
+                    exArray2[0] = new LORDERIAPointEx();
+                    exArray2[0].X = exArray[0].X;
+                    exArray2[0].Y = exArray[0].Y;
+                    exArray2[p - 1] = new LORDERIAPointEx();
+                    exArray2[p - 1].X = exArray[p].X;
+                    exArray2[p - 1].Y = exArray[p].Y;
+                    for (int j = 1; j <= num4; j++)
+                    {
+                        num5 = ((double) j) / ((double) p);
+                        num6 = 1.0 - num5;
+                        exArray2[j] = new LORDERIAPointEx();
+                        exArray2[j].X = (exArray[j].X - (num5 * exArray2[j - 1].X)) / num6;
+                        exArray2[j].Y = (exArray[j].Y - (num5 * exArray2[j - 1].Y)) / num6;
+                    }
+                    if ((p - 2) <= (num3 + 1))
+                    {
+                        num = p - 2;
+                        num2 = num3 + 1;
+                    }
+                    else
+                    {
+                        num = num3 + 1;
+                        num2 = p - 2;
+                    }
+                    for (int k = num; k <= num2; k++)
+                    {
+                        num5 = ((double) (k + 1)) / ((double) p);
+                        exArray2[k] = new LORDERIAPointEx();
+                        exArray2[k].X = (exArray[k + 1].X - ((1.0 - num5) * exArray2[k + 1].X)) / num5;
+                        exArray2[k].Y = (exArray[k + 1].Y - ((1.0 - num5) * exArray2[k + 1].Y)) / num5;
+                    }
+                    if (!flag)
+                    {
+                        num5 = ((double) num3) / ((double) p);
+                        num6 = 1.0 - num5;
+                        LORDERIAPointEx ex = new LORDERIAPointEx();
+                        ex.X = (exArray[num3].X - (num5 * exArray2[num3 - 1].X)) / num6;
+                        ex.Y = (exArray[num3].Y - (num5 * exArray2[num3 - 1].Y)) / num6;
+                        LORDERIAPointEx ex2 = ex;
+                        num5 = ((double) (num3 + 1)) / ((double) p);
+                        ex = new LORDERIAPointEx();
+                        ex.X = (exArray[num3 + 1].X - ((1.0 - num5) * exArray2[num3 + 1].X)) / num5;
+                        ex.Y = (exArray[num3 + 1].Y - ((1.0 - num5) * exArray2[num3 + 1].Y)) / num5;
+                        LORDERIAPointEx ex3 = ex;
+                        exArray2[num3] = new LORDERIAPointEx();
+                        exArray2[num3].X = 0.5 * (ex2.X + ex3.X);
+                        exArray2[num3].Y = 0.5 * (ex2.Y + ex3.Y);
+                    }
+                    Qw.Add(exArray2);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reverses an entity's running direction in place. Lines swap end points, polylines and
+        /// splines reverse their point order, and chains reverse each part and the part order. Arcs
+        /// only flip Direction: StartParam and EndParam stay the same.
+        /// </summary>
+        private static void ReversePath(LORDERIAEntity entity)
+        {
+            switch (entity.EntityType)
+            {
+                case EN_EntityType.LINE:
+                {
+                    LORDERIALine line = (LORDERIALine) entity;
+                    LORDERIAPointEx startPoint = line.StartPoint;
+                    line.StartPoint = line.EndPoint;
+                    line.EndPoint = startPoint;
+                    return;
+                }
+                case EN_EntityType.ARC:
+                {
+                    LORDERIAArc arc = (LORDERIAArc) entity;
+                    if (arc.Direction != EN_EllipseDirection.CCW)
+                    {
+                        arc.Direction = EN_EllipseDirection.CCW;
+                        return;
+                    }
+                    arc.Direction = EN_EllipseDirection.CW;
+                    return;
+                }
+                case EN_EntityType.ELLIPTICALARC:
+                {
+                    LORDERIAEllipse ellipse = (LORDERIAEllipse) entity;
+                    if (ellipse.Direction != EN_EllipseDirection.CCW)
+                    {
+                        ellipse.Direction = EN_EllipseDirection.CCW;
+                        return;
+                    }
+                    ellipse.Direction = EN_EllipseDirection.CW;
+                    return;
+                }
+                case EN_EntityType.LWPOLYLINE:
+                {
+                    ETLLWPolyLine line2 = (ETLLWPolyLine) entity;
+                    ArrayList entityList = line2.EntityList;
+                    for (int i = 0; i < entityList.Count; i++)
+                    {
+                        ReversePath((LORDERIAEntity) entityList[i]);
+                    }
+                    entityList.Reverse();
+                    return;
+                }
+                case EN_EntityType.POLYLINE:
+                {
+                    LORDERIAPolyLine line3 = (LORDERIAPolyLine) entity;
+                    line3.VerticesAray.Reverse();
+                    return;
+                }
+                case EN_EntityType.SPLINE:
+                {
+                    LORDERIASpline spline = (LORDERIASpline) entity;
+                    int length = spline.ControlPoints.Length;
+                    LORDERIAPointEx[] controlPoints = new LORDERIAPointEx[length];
+                    for (int j = 0; j < length; j++)
+                    {
+                        controlPoints[j] = spline.ControlPoints[length - (j + 1)];
+                    }
+                    spline.ControlPoints = controlPoints;
+                    return;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Rotates point in place by angle radians counter-clockwise about refPoint. Example: (1,0)
+        /// about (0,0) by pi/2 gives (0,1).
+        /// </summary>
+        public static void Rotate(double angle, LORDERIAPointEx point, LORDERIAPointEx refPoint)
+        {
+            double num = Math.Cos(angle);
+            double num2 = Math.Sin(angle);
+            double x = point.X;
+            double y = point.Y;
+            point.X = (((x * num) - (y * num2)) + (refPoint.X * (1.0 - num))) + (refPoint.Y * num2);
+            point.Y = (y * num) + (x * num2);
+            point.Y += (refPoint.Y * (1.0 - num)) - (refPoint.X * num2);
+        }
+
+        /// <summary>
+        /// Scales every entity by scaleX and scaleY about the centre of their combined bounding
+        /// box. Each entity is moved so the centre is at the origin, scaled, and moved back.
+        /// Entities whose FindExtents returns false do not count toward the box.
+        /// </summary>
+        public static void ScaleRelativeToCenterOfDrawing(ArrayList entityList, double scaleX, double scaleY)
+        {
+            LORDERIAPointEx ex = new LORDERIAPointEx();
+            LORDERIAPointEx ex2 = new LORDERIAPointEx();
+            LORDERIAPointEx startPt = new LORDERIAPointEx();
+            LORDERIAPointEx endPt = new LORDERIAPointEx();
+            LORDERIAPointEx ex5 = new LORDERIAPointEx();
+            bool flag = true;
+            foreach (LORDERIAEntity entity in entityList)
+            {
+                if (flag)
+                {
+                    flag = false;
+                    ex.X = double.PositiveInfinity;
+                    ex.Y = double.PositiveInfinity;
+                    ex2.X = double.NegativeInfinity;
+                    ex2.Y = double.NegativeInfinity;
+                }
+                if (entity.FindExtents(startPt, endPt))
+                {
+                    ex.X = Math.Min(ex.X, startPt.X);
+                    ex.Y = Math.Min(ex.Y, startPt.Y);
+                    ex2.X = Math.Max(ex2.X, endPt.X);
+                    ex2.Y = Math.Max(ex2.Y, endPt.Y);
+                }
+            }
+            ex5.X = (ex.X + ex2.X) / 2.0;
+            ex5.Y = (ex.Y + ex2.Y) / 2.0;
+            LORDERIAPointEx ex6 = new LORDERIAPointEx();
+            ex6.X = 0.0;
+            ex6.Y = 0.0;
+            LORDERIAPointEx newScalPt = ex6;
+            double newScalFacX = scaleX;
+            double newScalFacY = scaleY;
+            foreach (LORDERIAEntity entity2 in entityList)
+            {
+                entity2.SetNewPos(ex5, newScalPt);
+                entity2.SetNewScaleFac(newScalFacX, newScalFacY);
+                entity2.SetNewPos(newScalPt, ex5);
+            }
+        }
+
+        /// <summary>
+        /// Raises a plain quadratic Bezier to a cubic: c1 = p0/3 + 2*p1/3 and c2 = 2*p1/3 + p2/3.
+        /// The end points are the source objects, not copies.
+        /// </summary>
+        public static void SecoendBezToThirdBez(LORDERIAPointEx[] sourcePints, LORDERIAPointEx[] resultPoints)
+        {
+            resultPoints[0] = sourcePints[0];
+            resultPoints[3] = sourcePints[2];
+            resultPoints[1] = new LORDERIAPointEx((sourcePints[0].X / 3.0) + ((2.0 * sourcePints[1].X) / 3.0), (sourcePints[0].Y / 3.0) + ((2.0 * sourcePints[1].Y) / 3.0));
+            resultPoints[2] = new LORDERIAPointEx(((2.0 * sourcePints[1].X) / 3.0) + (sourcePints[2].X / 3.0), ((2.0 * sourcePints[1].Y) / 3.0) + (sourcePints[2].Y / 3.0));
+        }
+
+        /// <summary>
+        /// Sets node.extreme by exact comparison with the entity's start point. Any point that does
+        /// not match exactly, even by rounding, is taken as END.
+        /// </summary>
+        private static void SetExtreme(LORDERIAEntity entity, NodePoint node)
+        {
+            LORDERIAPointEx startPoint = new LORDERIAPointEx();
+            LORDERIAPointEx endPoint = new LORDERIAPointEx();
+            GetEndPoints(entity, startPoint, endPoint);
+            if ((node.X == startPoint.X) && (node.Y == startPoint.Y))
+            {
+                node.extreme = Extreme.START;
+            }
+            else
+            {
+                node.extreme = Extreme.END;
+            }
+        }
+
+        private static void SetMaxMin(LORDERIAPointEx pointLast, LORDERIAPointEx minPoint, LORDERIAPointEx maxPoint)
+        {
+            if (pointLast.X > maxPoint.X)
+            {
+                maxPoint.X = pointLast.X;
+            }
+            if (pointLast.X < minPoint.X)
+            {
+                minPoint.X = pointLast.X;
+            }
+            if (pointLast.Y > maxPoint.Y)
+            {
+                maxPoint.Y = pointLast.Y;
+            }
+            if (pointLast.Y < minPoint.Y)
+            {
+                minPoint.Y = pointLast.Y;
+            }
+        }
+
+        /// <summary>
+        /// Returns |a| with the sign of b. Zero b counts as positive.
+        /// </summary>
+        private static double Sign(double a, double b)
+        {
+            if (b >= 0.0)
+            {
+                return Math.Abs(a);
+            }
+            return -Math.Abs(a);
+        }
+
+        public static ArrayList SplineToBeziers(LORDERIASpline spline)
+        {
+            ArrayList curves = new ArrayList();
+            ExtractBezierFromSpline(spline, curves);
+            return curves;
+        }
+
+        /// <summary>
+        /// Splits a cubic rational Bezier at t with de Casteljau steps on weighted points. backPts
+        /// is the part from 0 to t and frontPts the part from t to 1. A t outside [0,1] leaves both
+        /// arrays as four nulls. Only 4-point input works, because fixed indexes are used.
+        /// </summary>
+        public static void SubdivideBezier(LORDERIAPointEx[] orgPts, out LORDERIAPointEx[] frontPts, out LORDERIAPointEx[] backPts, double t)
+        {
+            frontPts = new LORDERIAPointEx[4];
+            backPts = new LORDERIAPointEx[4];
+            if ((t <= 1.0) && (t >= 0.0))
+            {
+                LORDERIAPointEx ex;
+                LORDERIAPointEx ex2;
+                ArrayList list = new ArrayList();
+                ArrayList list2 = new ArrayList();
+                for (int i = 0; i < (orgPts.Length - 1); i++)
+                {
+                    ex = new LORDERIAPointEx();
+                    ex2 = orgPts[i];
+                    LORDERIAPointEx ex3 = orgPts[i + 1];
+                    ex.W = ex2.W + (t * (ex3.W - ex2.W));
+                    ex.X = (ex2.X * ex2.W) + ((t * ((ex3.X * ex3.W) - (ex2.X * ex2.W))));
+                    ex.X /= ex.W;
+                    ex.Y = (ex2.Y * ex2.W) + ((t * ((ex3.Y * ex3.W) - (ex2.Y * ex2.W))));
+                    ex.Y /= ex.W;
+                    list.Add(ex);
+                }
+                for (int j = 0; j < (list.Count - 1); j++)
+                {
+                    LORDERIAPointEx ex4 = new LORDERIAPointEx();
+                    ex = (LORDERIAPointEx) list[j];
+                    ex2 = (LORDERIAPointEx) list[j + 1];
+                    ex4.W = ex.W + (t * (ex2.W - ex.W));
+                    ex4.X = ex.X + (t * ((ex2.X * ex2.W) - (ex.X * ex.W)));
+                    ex4.X /= ex4.W;
+                    ex4.Y = ex.Y + (t * ((ex2.Y * ex2.W) - (ex.Y * ex.W)));
+                    ex4.Y /= ex4.W;
+                    list2.Add(ex4);
+                }
+                LORDERIAPointEx ex5 = new LORDERIAPointEx();
+                ex = (LORDERIAPointEx) list2[0];
+                ex2 = (LORDERIAPointEx) list2[1];
+                ex5.W = ex.W + (t * (ex2.W - ex.W));
+                ex5.X = (ex.X * ex.W) + ((t * ((ex2.X * ex2.W) - (ex.X * ex.W))));
+                ex5.X /= ex5.W;
+                ex5.Y = (ex.Y * ex.W) + ((t * ((ex2.Y * ex2.W) - (ex.Y * ex.W))));
+                ex5.Y /= ex5.W;
+                list2.Add(ex5);
+                backPts[0] = orgPts[0];
+                backPts[1] = (LORDERIAPointEx) list[0];
+                backPts[2] = (LORDERIAPointEx) list2[0];
+                backPts[3] = (LORDERIAPointEx) list2[2];
+                frontPts[0] = (LORDERIAPointEx) list2[2];
+                frontPts[1] = (LORDERIAPointEx) list2[1];
+                frontPts[2] = (LORDERIAPointEx) list[2];
+                frontPts[3] = orgPts[3];
+            }
+        }
+
+        public static void Swap(double[] a, int i, int j)
+        {
+            double num = a[i];
+            a[i] = a[j];
+            a[j] = num;
+        }
+
+        /// <summary>
+        /// Coordinates of pt in a frame with its origin at P[0] and its X axis toward P[1]. Y is
+        /// negative on the left of that direction. Example: P (0,0)-(1,0) and pt (0,1) give (0,-1).
+        /// P[0] equal to P[1] divides by zero.
+        /// </summary>
+        public static LORDERIAPointEx TransformToRS(LORDERIAPointEx pt, LORDERIAPointEx[] P)
+        {
+            LORDERIAPointEx ex = new LORDERIAPointEx();
+            ex.X = (((pt.X - P[0].X) * (P[1].X - P[0].X)) + ((pt.Y - P[0].Y) * (P[1].Y - P[0].Y))) / Math.Sqrt((((P[1].X - P[0].X) * (P[1].X - P[0].X)) + ((P[1].Y - P[0].Y) * (P[1].Y - P[0].Y))));
+            ex.Y = (((pt.X - P[0].X) * (P[1].Y - P[0].Y)) - ((pt.Y - P[0].Y) * (P[1].X - P[0].X))) / Math.Sqrt((((P[1].X - P[0].X) * (P[1].X - P[0].X)) + ((P[1].Y - P[0].Y) * (P[1].Y - P[0].Y))));
+            return ex;
+        }
+
+        /// <summary>
+        /// Keeps t when the line's point at t lies outside the arc's span. Those points can only be
+        /// reached by extending the arc. Points within 1e-6 of the line ends are dropped in
+        /// AddtToTList.
+        /// </summary>
+        private static void UpdateTListOfLineExtendToByArc(ArrayList tList, LORDERIALine extendLine, LORDERIAEllipse boundaryArc, double t)
+        {
+            double num = Math.Sqrt((boundaryArc.EndMajorPoint.X * boundaryArc.EndMajorPoint.X) + (boundaryArc.EndMajorPoint.Y * boundaryArc.EndMajorPoint.Y));
+            double num2 = boundaryArc.RatioMinorMajor * num;
+            LORDERIAPointEx centerPoint = boundaryArc.CenterPoint;
+            double num5 = 0.0;
+            double num6 = 0.0;
+            double num7 = CalculateSweepAngle(boundaryArc);
+            num5 = ((t * (extendLine.EndPoint.X - extendLine.StartPoint.X)) + (extendLine.StartPoint.X - centerPoint.X)) / num;
+            num6 = ((t * (extendLine.EndPoint.Y - extendLine.StartPoint.Y)) + (extendLine.StartPoint.Y - centerPoint.Y)) / num2;
+            if (!AngleOnOrInsideRange(Math.Atan2(num6, num5), boundaryArc.StartParam, num7, 1E-06f))
+            {
+                AddtToTList(t, tList);
+            }
+        }
+
+        /// <summary>
+        /// Writes each elliptical arc's centre, parameters, major axis and ratio, one value per
+        /// line. This is the layout ReadEntityList reads. Other entity types are skipped.
+        /// </summary>
+        private static void WriteEntityList(ArrayList entityList)
+        {
+            StreamWriter writer = new StreamWriter("E:\\Entities.txt");
+            for (int i = 0; i < entityList.Count; i++)
+            {
+                LORDERIAEntity entity = (LORDERIAEntity) entityList[i];
+                if (entity.EntityType == EN_EntityType.ELLIPTICALARC)
+                {
+                    LORDERIAEllipse ellipse = (LORDERIAEllipse) entity;
+                    string line = ellipse.CenterPoint.X.ToString();
+                    writer.WriteLine(line);
+                    line = ellipse.CenterPoint.Y.ToString();
+                    writer.WriteLine(line);
+                    line = ellipse.StartParam.ToString();
+                    writer.WriteLine(line);
+                    line = ellipse.EndParam.ToString();
+                    writer.WriteLine(line);
+                    line = ellipse.EndMajorPoint.X.ToString();
+                    writer.WriteLine(line);
+                    line = ellipse.EndMajorPoint.Y.ToString();
+                    writer.WriteLine(line);
+                    line = ellipse.RatioMinorMajor.ToString();
+                    writer.WriteLine(line);
+                }
+            }
+            writer.Close();
+        }
+    }
+}

@@ -1,0 +1,1069 @@
+namespace LORDERIA.ObjectLibrary
+{
+    using System;
+    using System.Collections;
+    using System.Runtime.InteropServices;
+
+    /// <summary>
+    /// Rewrites every layer of a document so it holds only lines, arcs, circles and polylines.
+    /// </summary>
+    public class PrimitiveConverter
+    {
+        private ArrayList curEntityList;
+        protected IEntityDocumentAccess docAccessInterface;
+        private LORDERIAHeader headerInfo;
+        protected IEntityCreate iEtyCreate;
+        private ArrayList newEntityList;
+        protected ArrayList layerList = new ArrayList();
+
+        [DllImport("gdi32", EntryPoint="CreateDC")]
+        protected static extern IntPtr CreateDC(string lpDriverName, string lpDeviceName, string lpOutput, IntPtr devMode);
+        [DllImport("gdi32", EntryPoint="DeleteDC")]
+        protected static extern IntPtr DeleteDC(IntPtr hDC);
+        [DllImport("gdi32", EntryPoint="DeleteObject")]
+        protected static extern IntPtr DeleteObject(IntPtr hObject);
+        [DllImport("user32.dll", EntryPoint="GetDC")]
+        protected static extern IntPtr GetDC(IntPtr ptr);
+        [DllImport("user32.dll", EntryPoint="GetDesktopWindow")]
+        protected static extern IntPtr GetDesktopWindow();
+        [DllImport("user32", EntryPoint="ReleaseDC")]
+        protected static extern int ReleaseDC(int hwnd, int hdc);
+        [DllImport("gdi32", EntryPoint="SelectObject")]
+        protected static extern IntPtr SelectObject(IntPtr hDC, IntPtr hObject);
+
+        /// <summary>
+        /// Dispatches each entity to its converter, which appends results to newEntityList. Listed
+        /// types with an empty case produce no output.
+        /// </summary>
+        protected virtual void ConvertEntity(LORDERIAEntity entity)
+        {
+            switch (entity.EntityType)
+            {
+                case EN_EntityType.POINT:
+                    this.ConvertEntityPoint(entity);
+                    break;
+
+                case EN_EntityType.LINE:
+                    this.ConvertEntityLine(entity);
+                    break;
+
+                case EN_EntityType.CIRCLE:
+                    this.ConvertEntityCircle(entity);
+                    break;
+
+                case EN_EntityType.ARC:
+                    this.ConvertEntityArc(entity);
+                    break;
+
+                case EN_EntityType.ELLIPSE:
+                case EN_EntityType.ELLIPTICALARC:
+                    this.ConvertEntityEllipticalArc(entity);
+                    break;
+
+                case EN_EntityType.LAYER:
+                case EN_EntityType.BLOCK:
+                case EN_EntityType.VERTEX:
+                case EN_EntityType.IMAGEEX:
+                case EN_EntityType.DUALIMAGE:
+                case EN_EntityType.WIPEOUT:
+                case EN_EntityType.VIEWPORT:
+                case EN_EntityType.HATCH:
+                case EN_EntityType.HATCHEX:
+                case EN_EntityType.OLEFRAME:
+                case EN_EntityType.OLE2FRAME:
+                case EN_EntityType.ATTDEF:
+                case EN_EntityType.ATTRIB:
+                case EN_EntityType.MTEXT:
+                case EN_EntityType.TEXT:
+                case EN_EntityType.GCMTEXT:
+                case EN_EntityType.DIMENSION:
+                case EN_EntityType.TOLERANCE:
+                case EN_EntityType.SEQEND:
+                    break;
+
+                case EN_EntityType.INSERT:
+                    this.ConvertEntityInsert(entity);
+                    break;
+
+                case EN_EntityType.UNKNOWN:
+                    this.ConvertEntityUnKnown(entity);
+                    break;
+
+                case EN_EntityType.LWPOLYLINE:
+                    this.ConvertEntityLWPolyLine(entity);
+                    break;
+
+                case EN_EntityType.POLYLINE:
+                    this.ConvertEntityPolyLine(entity);
+                    break;
+
+                case EN_EntityType.MLINE:
+                    this.ConvertEntityMLine(entity);
+                    break;
+
+                case EN_EntityType.RAY:
+                    this.ConvertEntityRay(entity);
+                    break;
+
+                case EN_EntityType.XLINE:
+                    this.ConvertEntityXLine(entity);
+                    break;
+
+                case EN_EntityType.TRACE:
+                    this.ConvertEntityTrace(entity);
+                    break;
+
+                case EN_EntityType.SPLINE:
+                    this.ConvertEntitySpline(entity);
+                    break;
+
+                case EN_EntityType.SOLID:
+                    this.ConvertEntitySolid(entity);
+                    break;
+
+                case EN_EntityType._3DFACE:
+                    this.ConvertEntity3DFace(entity);
+                    break;
+
+                case EN_EntityType.SHAPE:
+                    this.ConvertEntityShape(entity);
+                    break;
+
+                case EN_EntityType.DEG3BEZIER:
+                    this.ConvertEntityDeg3Bezier(entity);
+                    break;
+
+                case EN_EntityType.POLYDRAW:
+                    this.ConvertEntityPolyDraw(entity);
+                    break;
+
+                case EN_EntityType.COMMENT:
+                    this.ConvertEntityComment(entity);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Each bit of InvisibleEdgeFlag hides one edge. Bit 0 is corner 1→2, bit 1 is 2→3, bit 2
+        /// is 3→4 and bit 3 is 4→1. For example a flag of 5 keeps only the edges 2→3 and 4→1.
+        /// Visible edges become separate lines, not a polyline.
+        /// </summary>
+        protected void ConvertEntity3DFace(LORDERIAEntity entity)
+        {
+            LORDERIA3DFace face = (LORDERIA3DFace) entity;
+            if ((face.InvisibleEdgeFlag % 2) != 1)
+            {
+                LORDERIALine line = new LORDERIALine(face.FirstCorner.X, face.FirstCorner.Y, face.SecondCorner.X, face.SecondCorner.Y);
+                this.newEntityList.Add(line);
+            }
+            if (((face.InvisibleEdgeFlag >> 1) % 2) != 1)
+            {
+                LORDERIALine line2 = new LORDERIALine(face.SecondCorner.X, face.SecondCorner.Y, face.ThirdCorner.X, face.ThirdCorner.Y);
+                this.newEntityList.Add(line2);
+            }
+            if (((face.InvisibleEdgeFlag >> 2) % 2) != 1)
+            {
+                LORDERIALine line3 = new LORDERIALine(face.ThirdCorner.X, face.ThirdCorner.Y, face.FourthCorner.X, face.FourthCorner.Y);
+                this.newEntityList.Add(line3);
+            }
+            if (((face.InvisibleEdgeFlag >> 3) % 2) != 1)
+            {
+                LORDERIALine line4 = new LORDERIALine(face.FourthCorner.X, face.FourthCorner.Y, face.FirstCorner.X, face.FirstCorner.Y);
+                this.newEntityList.Add(line4);
+            }
+        }
+
+        protected void ConvertEntityArc(LORDERIAEntity entity)
+        {
+            this.newEntityList.Add(entity);
+        }
+
+        protected void ConvertEntityCircle(LORDERIAEntity entity)
+        {
+            this.newEntityList.Add(entity);
+        }
+
+        protected void ConvertEntityComment(LORDERIAEntity entity)
+        {
+        }
+
+        /// <summary>
+        /// Samples a cubic Bezier at t = 0, 0.15, …, 0.9, which is 7 points, and then adds control
+        /// point 3 exactly. Floating-point steps never reach t = 1.0.
+        /// </summary>
+        protected void ConvertEntityDeg3Bezier(LORDERIAEntity entity)
+        {
+            LORDERIAPolyLine obj2 = new LORDERIAPolyLine();
+            obj2.Thickness = entity.Thickness;
+            LORDERIAPolyLine poly = obj2;
+            poly.SetLineCapType(entity.GetLineCapType());
+            poly.SetLineJoinType(entity.GetLineJoinType());
+            LORDERIAPointEx[] controlPoints = ((LORDERIADeg3Bezier)entity).ControlPoints;
+            double num3 = 0.15;
+            LORDERIAVertex vertex = new LORDERIAVertex {
+                Vertex = { 
+                    X = controlPoints[0].X,
+                    Y = controlPoints[0].Y
+                }
+            };
+            LORDERIAVertex v = vertex;
+            poly.AddVertex(ref v);
+            // When each end control point coincides with its neighbour, the curve is a straight
+            // segment, so only its two ends are added.
+            if (((controlPoints[0].X == controlPoints[1].X) && (controlPoints[0].Y == controlPoints[1].Y)) && ((controlPoints[2].X == controlPoints[3].X) && (controlPoints[2].Y == controlPoints[3].Y)))
+            {
+                LORDERIAVertex vertex2 = new LORDERIAVertex {
+                    Vertex = { 
+                        X = controlPoints[3].X,
+                        Y = controlPoints[3].Y
+                    }
+                };
+                v = vertex2;
+                poly.AddVertex(ref v);
+            }
+            else
+            {
+                LORDERIAPointEx o = new LORDERIAPointEx();
+                for (double j = 0.0; j <= 1.0; j += num3)
+                {
+                    o = LORDERIAUtility.BezierCurveFunc(controlPoints, j, 3);
+                    LORDERIAVertex vertex3 = new LORDERIAVertex {
+                        Vertex = { 
+                            X = o.X,
+                            Y = o.Y
+                        }
+                    };
+                    v = vertex3;
+                    poly.AddVertex(ref v);
+                }
+                LORDERIAVertex vertex4 = new LORDERIAVertex {
+                    Vertex = { 
+                        X = controlPoints[3].X,
+                        Y = controlPoints[3].Y
+                    }
+                };
+                v = vertex4;
+                poly.AddVertex(ref v);
+            }
+            this.newEntityList.Add(poly);
+        }
+
+        protected void ConvertEntityEllipticalArc(LORDERIAEntity entity)
+        {
+            LORDERIAEllipse ellipse = (LORDERIAEllipse) entity;
+            LORDERIAPolyLine obj2 = new LORDERIAPolyLine();
+            obj2.Thickness = entity.Thickness;
+            LORDERIAPolyLine poly = obj2;
+            poly.SetLineCapType(entity.GetLineCapType());
+            poly.SetLineJoinType(entity.GetLineJoinType());
+            // Major radius is the length of the end-major vector relative to the centre, and the
+            // minor radius is that length times the ratio. For example (0, 3) with ratio 0.5 gives
+            // 3 and 1.5.
+            double num = Math.Abs(Math.Sqrt(Math.Pow(ellipse.EndMajorPoint.X, 2.0) + Math.Pow(ellipse.EndMajorPoint.Y, 2.0)));
+            double num2 = num * ellipse.RatioMinorMajor;
+            // Rotation of the major axis, folded into [0, 2π). Adding 2π before the remainder
+            // turns a negative Atan2 result positive; for example an end-major point of (0, -3)
+            // gives -π/2 + 2π = 3π/2.
+            double num3 = (6.2831853071795862 + Math.Atan2(ellipse.EndMajorPoint.Y, ellipse.EndMajorPoint.X)) % 6.2831853071795862;
+            double a = ellipse.StartParam;
+            double b = ellipse.EndParam;
+            // Start and end offsets from the centre: the parametric point (num·cos t, num2·sin t)
+            // rotated by num3. The end offset is kept so the last vertex lands exactly on the end
+            // point and does not depend on accumulated steps.
+            double x = ((num * Math.Cos(a)) * Math.Cos(num3)) - ((num2 * Math.Sin(a)) * Math.Sin(num3));
+            double num7 = ((num * Math.Cos(a)) * Math.Sin(num3)) + ((num2 * Math.Sin(a)) * Math.Cos(num3));
+            double num8 = ((num * Math.Cos(b)) * Math.Cos(num3)) - ((num2 * Math.Sin(b)) * Math.Sin(num3));
+            double num9 = ((num * Math.Cos(b)) * Math.Sin(num3)) + ((num2 * Math.Sin(b)) * Math.Cos(num3));
+            // A span of a full turn or more is reduced to exactly one turn that starts at the
+            // start parameter normalised to [0, 2π). When the end is ahead, the end point is set
+            // to the start point so the outline closes on itself.
+            if (Math.Abs((double) (ellipse.EndParam - ellipse.StartParam)) >= 6.2831853071795862)
+            {
+                a = ((ellipse.StartParam % 6.2831853071795862) < 0.0) ? (6.2831853071795862 + (ellipse.StartParam % 6.2831853071795862)) : (ellipse.StartParam % 6.2831853071795862);
+                if (ellipse.EndParam > ellipse.StartParam)
+                {
+                    num8 = x;
+                    num9 = num7;
+                    b = a + 6.2831853071795862;
+                }
+                else
+                {
+                    b = ((ellipse.EndParam % 6.2831853071795862) < 0.0) ? (6.2831853071795862 + (ellipse.EndParam % 6.2831853071795862)) : (ellipse.EndParam % 6.2831853071795862);
+                }
+            }
+            // After normalisation the loop only walks forward, so an end below the start is moved
+            // one turn ahead. For example start 5.5 and end 0.5 become 5.5 and 6.78.
+            if (b < a)
+            {
+                b += 6.2831853071795862;
+            }
+            // Angle in degrees used both as the skip zone around parameter 0° and ±180° and as the
+            // probe step for the adaptive increment below.
+            double num11 = 2.0;
+            LORDERIAVertex vertex = new LORDERIAVertex {
+                Vertex = { 
+                    X = ellipse.CenterPoint.X + x,
+                    Y = ellipse.CenterPoint.Y + num7
+                }
+            };
+            LORDERIAVertex v = vertex;
+            poly.AddVertex(ref v);
+            while (a < b)
+            {
+                // Within 2° of 0° or ±180°, sin(a) is near zero and the tangent-based step below
+                // collapses to its minimum. The parameter is pushed 2° forward instead.
+                if ((Math.Abs((double) ((a * 180.0) / 3.1415926535897931)) < num11) || (Math.Abs(Math.Abs((double) ((a * 180.0) / 3.1415926535897931)) - 180.0) < num11))
+                {
+                    a += (num11 * 3.1415926535897931) / 180.0;
+                }
+                // Direction of the tangent at parameter a. The step is sized from how fast tan of
+                // that direction changes over 2°, scaled by the ellipse proportions. It is clamped
+                // to 0.01–0.3 radians, so a full ellipse never has more than about 630 loop steps
+                // nor fewer than about 21.
+                double num12 = Math.Atan2(num2 * Math.Cos(a), -num * Math.Sin(a));
+                double num13 = Math.Min(Math.Max((double) (((Math.Abs((double) (Math.Tan(num12 + ((num11 * 3.1415926535897931) / 180.0)) - Math.Tan(num12))) * num) * Math.Pow(Math.Sin(a), 2.0)) / num2), 0.01), 0.3);
+                // The step never overshoots b, which is what ends the loop.
+                a = ((a + num13) >= b) ? b : (a + num13);
+                double num14 = ((num * Math.Cos(a)) * Math.Cos(num3)) - ((num2 * Math.Sin(a)) * Math.Sin(num3));
+                double num15 = ((num * Math.Cos(a)) * Math.Sin(num3)) + ((num2 * Math.Sin(a)) * Math.Cos(num3));
+                LORDERIAVertex vertex2 = new LORDERIAVertex {
+                    Vertex = { 
+                        X = ellipse.CenterPoint.X + num14,
+                        Y = ellipse.CenterPoint.Y + num15
+                    }
+                };
+                v = vertex2;
+                poly.AddVertex(ref v);
+            }
+            LORDERIAVertex vertex3 = new LORDERIAVertex {
+                Vertex = { 
+                    X = ellipse.CenterPoint.X + num8,
+                    Y = ellipse.CenterPoint.Y + num9
+                }
+            };
+            v = vertex3;
+            poly.AddVertex(ref v);
+            // Only a full ellipse gets Flag 1, the same value set for solids and traces. An
+            // elliptical arc stays open.
+            if (entity.EntityType == EN_EntityType.ELLIPSE)
+            {
+                poly.Flag = 1;
+            }
+            this.newEntityList.Add(poly);
+        }
+
+        /// <summary>
+        /// The flattened copies are passed back through ConvertEntity, so their nested types are
+        /// simplified like top-level entities.
+        /// </summary>
+        protected void ConvertEntityInsert(LORDERIAEntity entity)
+        {
+            ArrayList array = new ArrayList();
+            LORDERIAInsert insert = (LORDERIAInsert) entity;
+            this.ExtractInsertEntities(ref array, ref insert);
+            foreach (LORDERIAEntity entity2 in array)
+            {
+                LORDERIAEntity entity3 = entity2;
+                this.ConvertEntity(entity3);
+            }
+            array.Clear();
+        }
+
+        protected void ConvertEntityLine(LORDERIAEntity entity)
+        {
+            this.newEntityList.Add(entity);
+        }
+
+        /// <summary>
+        /// Each layer's entity list is replaced by a fresh list of converted entities. Types with
+        /// no conversion, including points, text, hatches and dimensions, are dropped. Every result
+        /// takes the layer's name, because entities coming from blocks may carry another layer.
+        /// </summary>
+        private void ConvertEntityList()
+        {
+            foreach (LORDERIALayer layer in this.layerList)
+            {
+                this.curEntityList = layer.EntityList;
+                this.newEntityList = new ArrayList();
+                foreach (LORDERIAEntity entity in this.curEntityList)
+                {
+                    LORDERIAEntity entity2 = entity;
+                    this.ConvertEntity(entity2);
+                }
+                layer.EntityList = this.newEntityList;
+                foreach (LORDERIAEntity entity3 in this.newEntityList)
+                {
+                    entity3.LayerName = layer.Name;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Only the polyline's child entities are converted. The polyline object itself is not
+        /// added.
+        /// </summary>
+        protected void ConvertEntityLWPolyLine(LORDERIAEntity entity)
+        {
+            ETLLWPolyLine line = (ETLLWPolyLine) entity;
+            foreach (LORDERIAEntity entity2 in line.EntityList)
+            {
+                LORDERIAEntity entity3 = entity2;
+                this.ConvertEntity(entity3);
+            }
+        }
+
+        /// <summary>
+        /// Each line element of the multiline becomes its own polyline. Offsets holds two values
+        /// per element. Offsets[i] moves along the vertex's miter direction and Offsets[i + 1]
+        /// moves along the segment direction, so the loop steps i by 2 and NoOfLines elements give
+        /// 2·NoOfLines entries.
+        /// </summary>
+        protected void ConvertEntityMLine(LORDERIAEntity entity)
+        {
+            ETLMLine line = (ETLMLine) entity;
+            int num = 0;
+            num = line.NoOfVertices;
+            int num2 = 0;
+            num2 = 2 * line.NoOfLines;
+            double x = 0.0;
+            double y = 0.0;
+            for (int i = 0; i <= (num2 - 1); i += 2)
+            {
+                LORDERIAPolyLine obj2 = new LORDERIAPolyLine();
+                LORDERIAPolyLine poly = obj2;
+                LORDERIAVertex v;
+                for (int j = 1; j < num; j++)
+                {
+                    double num5 = 0.0;
+                    double num6 = 0.0;
+                    double num7 = 0.0;
+                    double num8 = 0.0;
+                    double num9 = Math.Atan2(line[j - 1].MiterDirectionY, line[j - 1].MiterDirectionX);
+                    double num10 = Math.Atan2(line[j].MiterDirectionY, line[j].MiterDirectionX);
+                    double num11 = Math.Atan2(line[j - 1].SegmentDirectionY, line[j - 1].SegmentDirectionX);
+                    num5 = line[j - 1].BaseX + (line[j - 1].Offsets[i] * Math.Cos(num9));
+                    num6 = line[j - 1].BaseY + (line[j - 1].Offsets[i] * Math.Sin(num9));
+                    num7 = line[j].BaseX + (line[j].Offsets[i] * Math.Cos(num10));
+                    num8 = line[j].BaseY + (line[j].Offsets[i] * Math.Sin(num10));
+                    // The first offset point of each element is remembered so a closed multiline
+                    // can return to it.
+                    if (j == 1)
+                    {
+                        x = num5;
+                        y = num6;
+                    }
+                    // The leading vertex of a segment is emitted only on the first segment or when
+                    // the element has a non-zero along-segment offset there. Otherwise the
+                    // previous segment's end vertex already covers it.
+                    if ((line[j - 1].Offsets[i + 1] != 0.0) || (j == 1))
+                    {
+                        num5 += line[j - 1].Offsets[i + 1] * Math.Cos(num11);
+                        num6 += line[j - 1].Offsets[i + 1] * Math.Sin(num11);
+                        if (num > 0)
+                        {
+                            LORDERIAVertex vertex = new LORDERIAVertex {
+                                Vertex = { 
+                                    X = num5,
+                                    Y = num6
+                                }
+                            };
+                            v = vertex;
+                            poly.AddVertex(ref v);
+                        }
+                    }
+                    LORDERIAVertex vertex2 = new LORDERIAVertex {
+                        Vertex = { 
+                            X = num7,
+                            Y = num8
+                        }
+                    };
+                    v = vertex2;
+                    poly.AddVertex(ref v);
+                }
+                // Bit value 2 of Flags closes each element back to its remembered first point.
+                if ((line.Flags & 2) == 2)
+                {
+                    LORDERIAVertex vertex3 = new LORDERIAVertex {
+                        Vertex = { 
+                            X = x,
+                            Y = y
+                        }
+                    };
+                    v = vertex3;
+                    poly.AddVertex(ref v);
+                }
+                this.newEntityList.Add(poly);
+            }
+        }
+
+        protected void ConvertEntityPoint(LORDERIAEntity entity)
+        {
+        }
+
+        /// <summary>
+        /// Splits a path of move, line and quadratic-spline points into polylines. Each POINT entry
+        /// starts a new polyline. p holds the start of the current sub-path and currentPos holds
+        /// the pen position.
+        /// </summary>
+        protected void ConvertEntityPolyDraw(LORDERIAEntity entity)
+        {
+            LORDERIAPolyDraw draw = (LORDERIAPolyDraw) entity;
+            if (draw.PointList.Count != 0)
+            {
+                LORDERIAVertex v;
+                LORDERIAPointEx p = new LORDERIAPointEx();
+                LORDERIAPolyLine pl = null;
+                int k = 0;
+                LORDERIAPointEx currentPos = new LORDERIAPointEx();
+                while (k < draw.PointList.Count)
+                {
+                    switch (draw[k].PointType)
+                    {
+                        case EN_PointType.POINT:
+                            // Before a new sub-path starts, the previous polyline is closed back
+                            // to its start point. The end of the method does the same for the last
+                            // sub-path. A first entry that is not a POINT would leave pl null.
+                            if (k != 0)
+                            {
+                                LORDERIAVertex vertex2 = new LORDERIAVertex {
+                                    Vertex = { 
+                                        X = p.X,
+                                        Y = p.Y
+                                    }
+                                };
+                                v = vertex2;
+                                pl.AddVertex(ref v);
+                            }
+                            pl = new LORDERIAPolyLine();
+                            this.newEntityList.Add(pl);
+                            LORDERIAVertex vertex3 = new LORDERIAVertex {
+                                Vertex = { 
+                                    X = draw[k].X,
+                                    Y = draw[k].Y
+                                }
+                            };
+                            v = vertex3;
+                            pl.AddVertex(ref v);
+                            currentPos.X = draw[k].X;
+                            currentPos.Y = draw[k].Y;
+                            p.X = draw[k].X;
+                            p.Y = draw[k].Y;
+                            k++;
+                            break;
+
+                        case EN_PointType.LINETO:
+                            this.ExtractPolyDrawLines(draw, ref k, ref currentPos, pl);
+                            break;
+
+                        case EN_PointType.OFFCURVE_QSPLINETO:
+                            this.ExtractPolyDrawBezier(draw, ref k, ref currentPos, pl);
+                            break;
+
+                        // Point types not handled here are skipped one by one so the loop always
+                        // advances.
+                        default:
+                            k++;
+                            break;
+                    }
+                }
+                LORDERIAVertex vertex4 = new LORDERIAVertex {
+                    Vertex = { 
+                        X = p.X,
+                        Y = p.Y
+                    }
+                };
+                v = vertex4;
+                pl.AddVertex(ref v);
+            }
+        }
+
+        protected void ConvertEntityPolyLine(LORDERIAEntity entity)
+        {
+            this.newEntityList.Add(entity);
+        }
+
+        /// <summary>
+        /// Turns a one-sided infinite ray into a line from its start point to where it leaves the
+        /// drawing extents in the header. The result is only as long as those extents allow.
+        /// </summary>
+        protected void ConvertEntityRay(LORDERIAEntity entity)
+        {
+            LORDERIAPointEx entityNode = null;
+            LORDERIARay ray = (LORDERIARay) entity;
+            double xTopLeft = this.headerInfo.ExtMin.X;
+            double xBottomRight = this.headerInfo.ExtMax.X;
+            double yBottomRight = this.headerInfo.ExtMin.Y;
+            double yTopLeft = this.headerInfo.ExtMax.Y;
+            double xStart = ray.StartPoint.X;
+            double yStart = ray.StartPoint.Y;
+            // A vertical ray is handled directly only when the start x lies strictly between the
+            // extent edges. The product of the two differences is negative only in that case.
+            if ((ray.DirectionX == 0.0) && ((xTopLeft - xStart) * (xBottomRight - xStart)) < 0.0)
+            {
+                LORDERIAPointEx ex4 = new LORDERIAPointEx {
+                    X = ray.StartPoint.X,
+                    Y = (ray.DirectionY > 0.0) ? yTopLeft : yBottomRight
+                };
+                entityNode = ex4;
+            }
+            else if ((ray.DirectionY == 0.0) && ((yBottomRight - yStart) * (yTopLeft - yStart)) < 0.0)
+            {
+                LORDERIAPointEx ex5 = new LORDERIAPointEx {
+                    X = (ray.DirectionX > 0.0) ? xBottomRight : xTopLeft,
+                    Y = ray.StartPoint.Y
+                };
+                entityNode = ex5;
+            }
+            else if ((ray.DirectionX > 0.0) && (ray.DirectionY > 0.0))
+            {
+                yStart = ((ray.DirectionY / ray.DirectionX) * (xBottomRight - ray.StartPoint.X)) + ray.StartPoint.Y;
+                if (((yTopLeft - yStart) * (yBottomRight - yStart)) <= 0.0)
+                {
+                    LORDERIAPointEx ex6 = new LORDERIAPointEx {
+                        X = xBottomRight,
+                        Y = yStart
+                    };
+                    entityNode = ex6;
+                }
+                else
+                {
+                    xStart = ((ray.DirectionX / ray.DirectionY) * (yTopLeft - ray.StartPoint.Y)) + ray.StartPoint.X;
+                    LORDERIAPointEx ex7 = new LORDERIAPointEx {
+                        X = xStart,
+                        Y = yTopLeft
+                    };
+                    entityNode = ex7;
+                }
+            }
+            else if ((ray.DirectionX > 0.0) && (ray.DirectionY < 0.0))
+            {
+                yStart = ((ray.DirectionY / ray.DirectionX) * (xBottomRight - ray.StartPoint.X)) + ray.StartPoint.Y;
+                if (((yTopLeft - yStart) * (yBottomRight - yStart)) <= 0.0)
+                {
+                    LORDERIAPointEx ex8 = new LORDERIAPointEx {
+                        X = xBottomRight,
+                        Y = yStart
+                    };
+                    entityNode = ex8;
+                }
+                else
+                {
+                    xStart = ((ray.DirectionX / ray.DirectionY) * (yBottomRight - ray.StartPoint.Y)) + ray.StartPoint.X;
+                    LORDERIAPointEx ex9 = new LORDERIAPointEx {
+                        X = xStart,
+                        Y = yBottomRight
+                    };
+                    entityNode = ex9;
+                }
+            }
+            else if ((ray.DirectionX < 0.0) && (ray.DirectionY > 0.0))
+            {
+                yStart = ((ray.DirectionY / ray.DirectionX) * (xTopLeft - ray.StartPoint.X)) + ray.StartPoint.Y;
+                if (((yTopLeft - yStart) * (yBottomRight - yStart)) <= 0.0)
+                {
+                    LORDERIAPointEx ex10 = new LORDERIAPointEx {
+                        X = xTopLeft,
+                        Y = yStart
+                    };
+                    entityNode = ex10;
+                }
+                else
+                {
+                    xStart = ((ray.DirectionX / ray.DirectionY) * (yTopLeft - ray.StartPoint.Y)) + ray.StartPoint.X;
+                    LORDERIAPointEx ex11 = new LORDERIAPointEx {
+                        X = xStart,
+                        Y = yTopLeft
+                    };
+                    entityNode = ex11;
+                }
+            }
+            else
+            {
+                yStart = ((ray.DirectionY / ray.DirectionX) * (xTopLeft - ray.StartPoint.X)) + ray.StartPoint.Y;
+                if (((yTopLeft - yStart) * (yBottomRight - yStart)) <= 0.0)
+                {
+                    LORDERIAPointEx ex12 = new LORDERIAPointEx {
+                        X = xTopLeft,
+                        Y = yStart
+                    };
+                    entityNode = ex12;
+                }
+                else
+                {
+                    xStart = ((ray.DirectionX / ray.DirectionY) * (yBottomRight - ray.StartPoint.Y)) + ray.StartPoint.X;
+                    LORDERIAPointEx ex13 = new LORDERIAPointEx {
+                        X = xStart,
+                        Y = yBottomRight
+                    };
+                    entityNode = ex13;
+                }
+            }
+            LORDERIALine line = new LORDERIALine(ray.StartPoint.X, ray.StartPoint.Y, entityNode.X, entityNode.Y);
+            this.newEntityList.Add(line);
+        }
+
+        protected void ConvertEntityShape(LORDERIAEntity entity)
+        {
+            LORDERIAShape shape = (LORDERIAShape) entity;
+            foreach (LORDERIAEntity entity2 in shape.ShapeEntityList)
+            {
+                LORDERIAEntity entity3 = entity2;
+                this.ConvertEntity(entity3);
+            }
+        }
+
+        /// <summary>
+        /// The corners are added in the order first, second, fourth, third, and the result is
+        /// closed with Flag 1. Changing this order changes the outline shape.
+        /// </summary>
+        protected void ConvertEntitySolid(LORDERIAEntity entity)
+        {
+            LORDERIASolid solid = (LORDERIASolid) entity;
+            LORDERIAPolyLine pl = new LORDERIAPolyLine();
+            LORDERIAVertex vertex = new LORDERIAVertex {
+                Vertex = (LORDERIAPointEx) solid.FirstCorner.Clone()
+            };
+            LORDERIAVertex v = vertex;
+            pl.AddVertex(ref v);
+            LORDERIAVertex vertex2 = new LORDERIAVertex {
+                Vertex = (LORDERIAPointEx) solid.SecondCorner.Clone()
+            };
+            v = vertex2;
+            pl.AddVertex(ref v);
+            LORDERIAVertex vertex3 = new LORDERIAVertex {
+                Vertex = (LORDERIAPointEx) solid.FourthCorner.Clone()
+            };
+            v = vertex3;
+            pl.AddVertex(ref v);
+            LORDERIAVertex vertex4 = new LORDERIAVertex {
+                Vertex = (LORDERIAPointEx) solid.ThirdCorner.Clone()
+            };
+            v = vertex4;
+            pl.AddVertex(ref v);
+            pl.Flag = 1;
+            this.newEntityList.Add(pl);
+        }
+
+        /// <summary>
+        /// The spline is split into cubic Bezier pieces, and each piece becomes its own polyline.
+        /// </summary>
+        protected void ConvertEntitySpline(LORDERIAEntity entity)
+        {
+            LORDERIASpline spline = (LORDERIASpline) entity;
+            ArrayList list = LORDERIAUtility.SplineToBeziers(spline);
+            for (int i = 0; i < list.Count; i++)
+            {
+                LORDERIAEntity entity2 = (LORDERIAEntity) list[i];
+                this.ConvertEntityDeg3Bezier(entity2);
+            }
+        }
+
+        /// <summary>
+        /// Same corner order and closing as ConvertEntitySolid.
+        /// </summary>
+        protected void ConvertEntityTrace(LORDERIAEntity entity)
+        {
+            LORDERIATrace trace = (LORDERIATrace) entity;
+            LORDERIAPolyLine pl = new LORDERIAPolyLine();
+            LORDERIAVertex vertex = new LORDERIAVertex {
+                Vertex = (LORDERIAPointEx) trace.FirstCorner.Clone()
+            };
+            LORDERIAVertex v = vertex;
+            pl.AddVertex(ref v);
+            LORDERIAVertex vertex2 = new LORDERIAVertex {
+                Vertex = (LORDERIAPointEx) trace.SecondCorner.Clone()
+            };
+            v = vertex2;
+            pl.AddVertex(ref v);
+            LORDERIAVertex vertex3 = new LORDERIAVertex {
+                Vertex = (LORDERIAPointEx) trace.FourthCorner.Clone()
+            };
+            v = vertex3;
+            pl.AddVertex(ref v);
+            LORDERIAVertex vertex4 = new LORDERIAVertex {
+                Vertex = (LORDERIAPointEx) trace.ThirdCorner.Clone()
+            };
+            v = vertex4;
+            pl.AddVertex(ref v);
+            pl.Flag = 1;
+            this.newEntityList.Add(pl);
+        }
+
+        protected void ConvertEntityUnKnown(LORDERIAEntity entity)
+        {
+        }
+
+        /// <summary>
+        /// An infinite line is clipped to the drawing extents in both directions. Up to two
+        /// boundary hits are collected: entityNode takes the first and e the second. A line is
+        /// emitted only when both were found, so a line that misses the extents produces nothing.
+        /// </summary>
+        protected void ConvertEntityXLine(LORDERIAEntity entity)
+        {
+            LORDERIAPointEx e = null;
+            LORDERIAPointEx entityNode = null;
+            ETLXLine line = (ETLXLine) entity;
+            double xMin = this.headerInfo.ExtMin.X;
+            double xMax = this.headerInfo.ExtMax.X;
+            double yMin = this.headerInfo.ExtMin.Y;
+            double yMax = this.headerInfo.ExtMax.Y;
+            double xStart = line.StartPoint.X;
+            double yStart = line.StartPoint.Y;
+            if ((line.DirectionX == 0.0) && ((xMin - xStart) * (xMax - xStart)) < 0.0)
+            {
+                e = new LORDERIAPointEx();
+                entityNode = new LORDERIAPointEx();
+                e.X = xStart;
+                e.Y = yMax;
+                entityNode.X = xStart;
+                entityNode.Y = yMin;
+            }
+            else if ((line.DirectionY == 0.0) && ((yMin - yStart) * (yMax - yStart)) < 0.0)
+            {
+                e = new LORDERIAPointEx();
+                entityNode = new LORDERIAPointEx();
+                e.X = xMax;
+                e.Y = yStart;
+                entityNode.X = xMin;
+                entityNode.Y = yStart;
+            }
+            else
+            {
+                // The four edges are tested in the order right, left, top, bottom. A hit on a
+                // corner can match two edges. The null checks keep the first hit in entityNode and
+                // fill e only once.
+                yStart = ((line.DirectionY / line.DirectionX) * (xMax - line.StartPoint.X)) + line.StartPoint.Y;
+                if (((yMax - yStart) * (yMin - yStart)) <= 0.0)
+                {
+                    LORDERIAPointEx ex3 = new LORDERIAPointEx {
+                        X = xMax,
+                        Y = yStart
+                    };
+                    entityNode = ex3;
+                }
+                yStart = ((line.DirectionY / line.DirectionX) * (xMin - line.StartPoint.X)) + line.StartPoint.Y;
+                if (((yMax - yStart) * (yMin - yStart)) <= 0.0)
+                {
+                    if (entityNode == null)
+                    {
+                        LORDERIAPointEx ex4 = new LORDERIAPointEx {
+                            X = xMin,
+                            Y = yStart
+                        };
+                        entityNode = ex4;
+                    }
+                    else
+                    {
+                        LORDERIAPointEx ex5 = new LORDERIAPointEx {
+                            X = xMin,
+                            Y = yStart
+                        };
+                        e = ex5;
+                    }
+                }
+                xStart = ((line.DirectionX / line.DirectionY) * (yMax - line.StartPoint.Y)) + line.StartPoint.X;
+                if (((xMin - xStart) * (xMax - xStart)) <= 0.0)
+                {
+                    if (entityNode == null)
+                    {
+                        LORDERIAPointEx ex6 = new LORDERIAPointEx {
+                            X = xStart,
+                            Y = yMax
+                        };
+                        entityNode = ex6;
+                    }
+                    else if (e == null)
+                    {
+                        LORDERIAPointEx ex7 = new LORDERIAPointEx {
+                            X = xStart,
+                            Y = yMax
+                        };
+                        e = ex7;
+                    }
+                }
+                xStart = ((line.DirectionX / line.DirectionY) * (yMin - line.StartPoint.Y)) + line.StartPoint.X;
+                if (((xMax - xStart) * (xMin - xStart)) <= 0.0)
+                {
+                    if (e == null)
+                    {
+                        LORDERIAPointEx ex8 = new LORDERIAPointEx {
+                            X = xStart,
+                            Y = yMin
+                        };
+                        e = ex8;
+                    }
+                }
+            }
+            if ((e != null) && (entityNode != null))
+            {
+                LORDERIALine line2 = new LORDERIALine(e.X, e.Y, entityNode.X, entityNode.Y);
+                this.newEntityList.Add(line2);
+            }
+        }
+
+        /// <summary>
+        /// The document must also implement IEntityCreate, or the cast throws. The header extents
+        /// read here are what rays and infinite lines are clipped against.
+        /// </summary>
+        public void ConvertToPrmitives(IEntityDocumentAccess documentAccess)
+        {
+            this.iEtyCreate = (IEntityCreate) documentAccess;
+            this.docAccessInterface = documentAccess;
+            this.headerInfo = this.docAccessInterface.GetHeader();
+            this.layerList = this.docAccessInterface.GetObjectList(EN_ListType.LAYER);
+            this.ConvertEntityList();
+        }
+
+        /// <summary>
+        /// Flattens a block reference into copies of the block's entities, placed by the insert's
+        /// scale, rotation and position in that order. Cloning leaves the block definition
+        /// untouched for other inserts of the same block.
+        /// </summary>
+        private void ExtractInsertEntities(ref ArrayList insArray, ref LORDERIAInsert entity)
+        {
+            try
+            {
+                if (entity != null)
+                {
+                    LORDERIABlock block = entity.BlockEty;
+                    if (block != null)
+                    {
+                        foreach (LORDERIAEntity entity2 in block.EntityList)
+                        {
+                            LORDERIAEntity entity3 = (LORDERIAEntity) entity2.Clone();
+                            if (entity3.EntityType == EN_EntityType.INSERT)
+                            {
+                                // A nested insert is expanded first using its own transform.
+                                // Everything it appended, from count to num2, is then transformed
+                                // again by the outer insert, so deep nesting composes from the
+                                // inside out.
+                                LORDERIAInsert insert = (LORDERIAInsert) entity3;
+                                int count = insArray.Count;
+                                this.ExtractInsertEntities(ref insArray, ref insert);
+                                int num2 = insArray.Count;
+                                for (int i = count; i < num2; i++)
+                                {
+                                    LORDERIAEntity entity4 = (LORDERIAEntity) insArray[i];
+                                    entity4.SetNewScaleFac(entity.ScaleFactorX, entity.ScaleFactorY);
+                                    entity4.SetNewAngle(entity.RotationAngle);
+                                    entity4.SetNewPos(block.BasePoint, entity.InsertionPoint);
+                                }
+                            }
+                            else
+                            {
+                                entity3.SetNewScaleFac(entity.ScaleFactorX, entity.ScaleFactorY);
+                                entity3.SetNewAngle(entity.RotationAngle);
+                                entity3.SetNewPos(block.BasePoint, entity.InsertionPoint);
+                                insArray.Add(entity3);
+                            }
+                        }
+                    }
+                }
+            }
+            catch (Exception exception)
+            {
+                Console.WriteLine("LOGOWriter.ExtractInsertEntities() : " + exception.Message);
+            }
+        }
+
+        /// <summary>
+        /// Consecutive off-curve points of a quadratic spline imply an on-curve point at their
+        /// midpoint. For example off-curve points (0,0) and (4,0) imply (2,0). Each implied piece
+        /// is turned into a cubic Bezier and sampled. The loop reads k + 1, so the run must end
+        /// with an ONCURVE_QSPLINETO point inside the list.
+        /// </summary>
+        private void ExtractPolyDrawBezier(LORDERIAPolyDraw polyEty, ref int k, ref LORDERIAPointEx CurrentPos, LORDERIAPolyLine poly)
+        {
+            LORDERIAPointEx[] ctrlPoints = new LORDERIAPointEx[3];
+            LORDERIAPointEx[] bezierPoints = new LORDERIAPointEx[4];
+            LORDERIAEntity entity = null;
+            while (((LORDERIAPointEx) polyEty.PointList[k + 1]).PointType != EN_PointType.ONCURVE_QSPLINETO)
+            {
+                ctrlPoints[0] = (LORDERIAPointEx) CurrentPos.Clone();
+                ctrlPoints[1] = (LORDERIAPointEx) polyEty.PointList[k];
+                LORDERIAPointEx ex3 = new LORDERIAPointEx {
+                    X = (((LORDERIAPointEx) polyEty.PointList[k]).X + ((LORDERIAPointEx) polyEty.PointList[k + 1]).X) / 2.0,
+                    Y = (((LORDERIAPointEx) polyEty.PointList[k]).Y + ((LORDERIAPointEx) polyEty.PointList[k + 1]).Y) / 2.0
+                };
+                ctrlPoints[2] = ex3;
+                LORDERIAUtility.MakeBezierFromQBSpline(ctrlPoints, bezierPoints);
+                entity = new LORDERIADeg3Bezier(bezierPoints);
+                this.ExtractPolyDrawDeg3Bezier(entity, CurrentPos, poly);
+                k++;
+            }
+            // The final piece uses the last off-curve point and the explicit on-curve point. k is
+            // left just past both points.
+            ctrlPoints[0] = (LORDERIAPointEx) CurrentPos.Clone();
+            ctrlPoints[1] = (LORDERIAPointEx) polyEty.PointList[k++];
+            ctrlPoints[2] = (LORDERIAPointEx) polyEty.PointList[k++];
+            LORDERIAUtility.MakeBezierFromQBSpline(ctrlPoints, bezierPoints);
+            entity = new LORDERIADeg3Bezier(bezierPoints);
+            this.ExtractPolyDrawDeg3Bezier(entity, CurrentPos, poly);
+        }
+
+        /// <summary>
+        /// Same sampling as ConvertEntityDeg3Bezier, except it starts at t = 0.15. The start point
+        /// is already in the polyline as the pen position. The method updates currentPos to the
+        /// curve's end so the next piece continues from there.
+        /// </summary>
+        protected void ExtractPolyDrawDeg3Bezier(LORDERIAEntity entity, LORDERIAPointEx currentPos, LORDERIAPolyLine poly)
+        {
+            LORDERIAVertex vertex;
+            LORDERIAPointEx[] controlPoints = ((LORDERIADeg3Bezier) entity).ControlPoints;
+            double t = 0.15;
+            if (((controlPoints[0].X == controlPoints[1].X) && (controlPoints[0].Y == controlPoints[1].Y)) && ((controlPoints[2].X == controlPoints[3].X) && (controlPoints[2].Y == controlPoints[3].Y)))
+            {
+                LORDERIAVertex vertex2 = new LORDERIAVertex {
+                    Vertex = { 
+                        X = controlPoints[3].X,
+                        Y = controlPoints[3].Y
+                    }
+                };
+                vertex = vertex2;
+                poly.AddVertex(ref vertex);
+            }
+            else
+            {
+                LORDERIAPointEx ex = new LORDERIAPointEx();
+                for (double j = 0.0 + t; j <= 1.0; j += t)
+                {
+                    ex = LORDERIAUtility.BezierCurveFunc(controlPoints, j, 3);
+                    LORDERIAVertex vertex3 = new LORDERIAVertex {
+                        Vertex = { 
+                            X = ex.X,
+                            Y = ex.Y
+                        }
+                    };
+                    vertex = vertex3;
+                    poly.AddVertex(ref vertex);
+                }
+                LORDERIAVertex vertex4 = new LORDERIAVertex {
+                    Vertex = { 
+                        X = controlPoints[3].X,
+                        Y = controlPoints[3].Y
+                    }
+                };
+                vertex = vertex4;
+                poly.AddVertex(ref vertex);
+            }
+            currentPos.X = controlPoints[3].X;
+            currentPos.Y = controlPoints[3].Y;
+        }
+
+        private void ExtractPolyDrawLines(LORDERIAPolyDraw polyEty, ref int k, ref LORDERIAPointEx CurrentPos, LORDERIAPolyLine poly)
+        {
+            LORDERIAVertex vertex;
+            LORDERIAVertex vertex2 = new LORDERIAVertex {
+                Vertex = { 
+                    X = polyEty[k].X,
+                    Y = polyEty[k].Y
+                }
+            };
+            vertex = vertex2;
+            poly.AddVertex(ref vertex);
+            CurrentPos.X = polyEty[k].X;
+            CurrentPos.Y = polyEty[k].Y;
+            k++;
+        }
+    }
+}

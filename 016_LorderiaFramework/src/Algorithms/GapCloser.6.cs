@@ -1,0 +1,392 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Lorderia.Framework.Shapes;
+using Lorderia.Framework.Factory;
+using Lorderia.Framework.Util;
+namespace Lorderia.Framework.Algorithms
+{
+	/// <summary>
+	/// 首尾衔接工具
+	/// </summary>
+	public sealed partial class GapCloser
+	{
+		/// <summary>
+		/// Joins an elliptical arc to a path at the closest pair of end points and returns the
+		/// combined path. It returns null when the path has no subpaths or no option branch builds
+		/// a result. The input path's subpaths are cloned before editing, so the input path itself
+		/// is not changed here.
+		/// </summary>
+		private static LorderiaShape GapFunction24(LorderiaEllipticalArc _lorderiaEllipticalArc, LorderiaPath _lorderiaPath, float _Num, ClosingOption _closeoption)
+		{
+			LorderiaPoint arcStartPoint;
+			LorderiaPoint arcEndPoint;
+			// The arc's two end points are taken at StartAngle and at StartAngle + SweepAngle. All
+			// four pairings below measure distance from these points.
+			arcStartPoint = GapFunction27(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
+			arcEndPoint = GapFunction27(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
+			LorderiaPath lorderiaPath = null;
+			List<LorderiaPoint> list = new List<LorderiaPoint>();
+			// An empty path has neither a start nor an end point, so nothing is joined and null is
+			// returned.
+			if (_lorderiaPath.SubpathList.Count > 0)
+			{
+				var pStart = _lorderiaPath.StartPointOfPath;
+				var pEnd = _lorderiaPath.SubpathList[_lorderiaPath.SubpathList.Count - 1].SubpathEndPoint;
+				// Edits go into clones so that SetShape and Insert never touch the caller's
+				// subpath list.
+				List<Subpath> list3 = new List<Subpath>();
+				for (int i = 0; i < _lorderiaPath.SubpathList.Count; i++)
+				{
+					list3.Add(_lorderiaPath.SubpathList[i].Clone());
+				}
+				float pdist1 = arcStartPoint.DistanceTo(pStart);
+				float pdist2 = arcStartPoint.DistanceTo(pEnd);
+				float p7 = arcEndPoint.DistanceTo(pStart);
+				float p9 = arcEndPoint.DistanceTo(pEnd);
+				// The smallest of the four distances picks the pairing. The checks below run in a
+				// fixed order, so on a tie the earlier pairing wins. For example, with pdist1 = 2
+				// and p9 = 2, the arc-start to path-start case is used.
+				float val = (float)Math.Min(Math.Min(Math.Min(pdist1, pdist2), p7), p9);
+				// In this case the arc start meets the path start, so the arc is placed first. The
+				// new path begins at the arc's end point and runs back along the arc to meet the
+				// path.
+				if (val == pdist1)
+				{
+					// GapFunction36 may yield null. When it does, the checks below fall back to
+					// building the path directly from the same end points.
+					if (_closeoption == ClosingOption.ExtendOrTrim)
+					{
+						lorderiaPath = GapFunction36(_lorderiaEllipticalArc, _lorderiaPath, _Num, Gap_Struct.StartPoint);
+					}
+					if (((_closeoption == ClosingOption.ShiftOneEnd) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim))) && (_lorderiaPath.SubpathList[0].SubpathType == SubpathType.Polyline))
+					{
+						lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
+						LorderiaEllipticalArc shape = GapFunction46(_lorderiaEllipticalArc);
+						EllipticalArcSubpath item = new EllipticalArcSubpath(shape);
+						LorderiaPolyline shape2 = (LorderiaPolyline)GapFunction45(_lorderiaPath, 0);
+						// Replacing the first vertex moves the polyline's end onto the arc point
+						// instead of adding a connecting segment.
+						shape2.Vertices.RemoveAt(0);
+						shape2.Vertices.Insert(0, arcStartPoint.Clone2D());
+						list3[0].SetShape(shape2);
+						list3.Insert(0, item);
+						// The start point must be the arc end opposite the joined end, so the arc
+						// runs into the path.
+						lorderiaPath.StartPointOfPath = (arcEndPoint.Clone2D());
+						lorderiaPath.AddSubpaths(list3);
+					}
+					if ((_closeoption == ClosingOption.JoinWithLine) || (_closeoption == ClosingOption.ShiftOneEnd) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim)))
+					{
+						lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
+						LorderiaEllipticalArc shape = GapFunction46(_lorderiaEllipticalArc);
+						EllipticalArcSubpath item = new EllipticalArcSubpath(shape);
+						if (_lorderiaPath.SubpathList[0].SubpathType == SubpathType.Polyline)
+						{
+							LorderiaPolyline shape2 = (LorderiaPolyline)GapFunction45(_lorderiaPath, 0);
+							shape2.Vertices.Insert(0, arcStartPoint.Clone2D());
+							list3[0].SetShape(shape2);
+							list3.Insert(0, item);
+						}
+						else
+						{
+							// If the first subpath is not a polyline, a two-point polyline bridges
+							// the gap. It is inserted before the existing subpaths, and the arc is
+							// inserted in front of it.
+							list.Add(arcStartPoint.Clone2D());
+							list.Add(pStart.Clone2D());
+							PolylineSubpath polylineSubpath = new PolylineSubpath(list);
+							list3.Insert(0, polylineSubpath);
+							list3.Insert(0, item);
+						}
+						lorderiaPath.StartPointOfPath = (arcEndPoint.Clone2D());
+						lorderiaPath.AddSubpaths(list3);
+					}
+				}
+				else
+				{
+					// In this case the arc start meets the path end, so the path keeps its own
+					// start point and the arc is appended after it.
+					if (val == pdist2)
+					{
+						if (_closeoption == ClosingOption.ExtendOrTrim)
+						{
+							lorderiaPath = GapFunction36(_lorderiaEllipticalArc, _lorderiaPath, _Num, Gap_Struct.EndPoint);
+						}
+						if (((_closeoption == ClosingOption.ShiftOneEnd) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim))) && (_lorderiaPath.SubpathList[_lorderiaPath.SubpathList.Count - 1].SubpathType == SubpathType.Polyline))
+						{
+							lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
+							EllipticalArcSubpath item = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
+							LorderiaPolyline shape2 = (LorderiaPolyline)GapFunction45(_lorderiaPath, _lorderiaPath.SubpathList.Count - 1);
+							// The last polyline vertex is swapped for the arc start, which removes
+							// the gap without adding a segment.
+							shape2.Vertices.RemoveAt(shape2.Vertices.Count - 1);
+							shape2.Vertices.Add(arcStartPoint.Clone2D());
+							list3[list3.Count - 1].SetShape(shape2);
+							list3.Add(item);
+							lorderiaPath.StartPointOfPath = (pStart.Clone2D());
+							lorderiaPath.AddSubpaths(list3);
+						}
+						if ((_closeoption == ClosingOption.JoinWithLine) || (_closeoption == ClosingOption.ShiftOneEnd) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim)))
+						{
+							lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
+							EllipticalArcSubpath item = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
+							if (_lorderiaPath.SubpathList[_lorderiaPath.SubpathList.Count - 1].SubpathType == SubpathType.Polyline)
+							{
+								LorderiaPolyline shape2 = (LorderiaPolyline)GapFunction45(_lorderiaPath, _lorderiaPath.SubpathList.Count - 1);
+								shape2.Vertices.Add(arcStartPoint.Clone2D());
+								list3[list3.Count - 1].SetShape(shape2);
+								list3.Add(item);
+							}
+							else
+							{
+								list.Add(pEnd.Clone2D());
+								list.Add(arcStartPoint.Clone2D());
+								PolylineSubpath polylineSubpath = new PolylineSubpath(list);
+								list3.Add(polylineSubpath);
+								list3.Add(item);
+							}
+							lorderiaPath.StartPointOfPath = (pStart.Clone2D());
+							lorderiaPath.AddSubpaths(list3);
+						}
+					}
+					else
+					{
+						// In this case the arc end meets the path start, so the arc comes first
+						// and runs forward from its start point.
+						if (val == p7)
+						{
+							if (_closeoption == ClosingOption.ExtendOrTrim)
+							{
+								lorderiaPath = GapFunction36(_lorderiaEllipticalArc, _lorderiaPath, _Num, Gap_Struct.ReverseStartPoint);
+							}
+							if (((_closeoption == ClosingOption.ShiftOneEnd) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim))) && (_lorderiaPath.SubpathList[0].SubpathType == SubpathType.Polyline))
+							{
+								lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
+								EllipticalArcSubpath item = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
+								LorderiaPolyline shape2 = (LorderiaPolyline)GapFunction45(_lorderiaPath, 0);
+								shape2.Vertices.RemoveAt(0);
+								shape2.Vertices.Insert(0, arcEndPoint.Clone2D());
+								list3[0].SetShape(shape2);
+								list3.Insert(0, item);
+								// The start point is the arc start because the arc's end is the
+								// one now touching the path.
+								lorderiaPath.StartPointOfPath = (arcStartPoint.Clone2D());
+								lorderiaPath.AddSubpaths(list3);
+							}
+							if ((_closeoption == ClosingOption.JoinWithLine) || (_closeoption == ClosingOption.ShiftOneEnd) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim)))
+							{
+								lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
+								EllipticalArcSubpath item = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
+								if (_lorderiaPath.SubpathList[0].SubpathType == SubpathType.Polyline)
+								{
+									LorderiaPolyline shape2 = (LorderiaPolyline)GapFunction45(_lorderiaPath, 0);
+									shape2.Vertices.Insert(0, arcEndPoint.Clone2D());
+									list3[0].SetShape(shape2);
+									list3.Insert(0, item);
+								}
+								else
+								{
+									list.Add(arcEndPoint.Clone2D());
+									list.Add(pStart.Clone2D());
+									PolylineSubpath polylineSubpath = new PolylineSubpath(list);
+									list3.Insert(0, polylineSubpath);
+									list3.Insert(0, item);
+								}
+								lorderiaPath.StartPointOfPath = (arcStartPoint.Clone2D());
+								lorderiaPath.AddSubpaths(list3);
+							}
+						}
+						else
+						{
+							// In this case the arc end meets the path end, so the arc is appended
+							// after the path, which keeps its original start.
+							if (val == p9)
+							{
+								if (_closeoption == ClosingOption.ExtendOrTrim)
+								{
+									lorderiaPath = GapFunction36(_lorderiaEllipticalArc, _lorderiaPath, _Num, Gap_Struct.ReverseEndPoint);
+								}
+								if (((_closeoption == ClosingOption.ShiftOneEnd) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim))) && (_lorderiaPath.SubpathList[_lorderiaPath.SubpathList.Count - 1].SubpathType == SubpathType.Polyline))
+								{
+									lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
+									LorderiaEllipticalArc shape = GapFunction46(_lorderiaEllipticalArc);
+									EllipticalArcSubpath item = new EllipticalArcSubpath(shape);
+									LorderiaPolyline shape2 = (LorderiaPolyline)GapFunction45(_lorderiaPath, _lorderiaPath.SubpathList.Count - 1);
+									shape2.Vertices.RemoveAt(shape2.Vertices.Count - 1);
+									shape2.Vertices.Add(arcEndPoint.Clone2D());
+									list3[list3.Count - 1].SetShape(shape2);
+									list3.Add(item);
+									lorderiaPath.StartPointOfPath = (pStart.Clone2D());
+									lorderiaPath.AddSubpaths(list3);
+								}
+								if ((_closeoption == ClosingOption.JoinWithLine) || (_closeoption == ClosingOption.ShiftOneEnd) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim)))
+								{
+									lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
+									LorderiaEllipticalArc shape = GapFunction46(_lorderiaEllipticalArc);
+									EllipticalArcSubpath item = new EllipticalArcSubpath(shape);
+									if (_lorderiaPath.SubpathList[_lorderiaPath.SubpathList.Count - 1].SubpathType == SubpathType.Polyline)
+									{
+										LorderiaPolyline shape2 = (LorderiaPolyline)GapFunction45(_lorderiaPath, _lorderiaPath.SubpathList.Count - 1);
+										shape2.Vertices.Add(arcEndPoint.Clone2D());
+										list3[list3.Count - 1].SetShape(shape2);
+										list3.Add(item);
+									}
+									else
+									{
+										list.Add(pEnd.Clone2D());
+										list.Add(arcEndPoint.Clone2D());
+										PolylineSubpath polylineSubpath = new PolylineSubpath(list);
+										list3.Add(polylineSubpath);
+										list3.Add(item);
+									}
+									lorderiaPath.StartPointOfPath = (pStart.Clone2D());
+									lorderiaPath.AddSubpaths(list3);
+								}
+							}
+						}
+					}
+				}
+			}
+			// This stays null if the path was empty or if the option matched none of the branches.
+			return lorderiaPath;
+		}
+
+		/// <summary>
+		/// Joins an elliptical arc to a Bezier path through its nearest end points. Every option,
+		/// including ExtendOrTrim and ShiftOneEnd, produces the same straight connecting line here.
+		/// It returns null when there are no control points.
+		/// </summary>
+		private static LorderiaShape GapFunction25(LorderiaEllipticalArc _lorderiaEllipticalArc, LorderiaBezierPath _lorderiaBezierPath, ClosingOption _closeoption)
+		{
+			LorderiaPath lorderiaPath = null;
+			IList<LorderiaPoint> controlPoints = _lorderiaBezierPath.ControlPoints;
+			LorderiaPoint point = GapFunction27(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
+			LorderiaPoint point2 = GapFunction27(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
+			// With zero control points there are no end points to measure, so the result is null.
+			if (controlPoints.Count > 0)
+			{
+				var val1 = point.DistanceTo(controlPoints[0]);
+				var val2 = point.DistanceTo(controlPoints[controlPoints.Count - 1]);
+				var val3 = point2.DistanceTo(controlPoints[0]);
+				var val4 = point2.DistanceTo(controlPoints[controlPoints.Count - 1]);
+				// Ties resolve in check order, val1 first and val4 last.
+				var val5 = (float)Math.Min(
+					Math.Min(Math.Min(val1, val2), val3), val4);
+				List<LorderiaPoint> list = new List<LorderiaPoint>();
+				if (val5 == val1)
+				{
+					if ((_closeoption == ClosingOption.JoinWithLine) || (_closeoption == ClosingOption.ExtendOrTrim) || 
+						(_closeoption == ClosingOption.ShiftOneEnd))
+					{
+						lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
+						// The control points are cloned so that reversing them does not reorder
+						// the caller's list.
+						var list2 = PointUtil.CreateClone(controlPoints);
+						list2.Reverse();
+						// Control points are read as cubic segments that share end points, taking
+						// four at a time and stepping by three. For example, 7 points give
+						// segments 0-3 and 3-6. With fewer than 4 points no Bezier segment is
+						// added, and trailing points beyond the last full segment are ignored.
+						for (int i = 0; i < list2.Count - 3; i = i + 3)
+						{
+							BezierSubpath bezierSubpath = new BezierSubpath(list2[i], list2[i + 1], list2[i + 2], list2[i + 3]);
+							lorderiaPath.SubpathList.Add(bezierSubpath);
+						}
+						// After the reverse, the path starts at the original last control point
+						// and ends at the original first one, which is the point nearest the arc
+						// start.
+						lorderiaPath.StartPointOfPath = (list2[0].Clone2D());
+						// The index uses controlPoints.Count, which equals list2.Count because
+						// list2 is a clone of the same points.
+						list.Add(list2[controlPoints.Count - 1].Clone2D());
+						list.Add(point.Clone2D());
+						PolylineSubpath polylineSubpath = new PolylineSubpath(list);
+						lorderiaPath.SubpathList.Add(polylineSubpath);
+						EllipticalArcSubpath item = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
+						lorderiaPath.SubpathList.Add(item);
+					}
+				}
+				else
+				{
+					if (val5 == val2)
+					{
+						if ((_closeoption == ClosingOption.JoinWithLine) || (_closeoption == ClosingOption.ExtendOrTrim) || 
+							(_closeoption == ClosingOption.ShiftOneEnd))
+						{
+							lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
+							var list2 = PointUtil.CreateClone(controlPoints);
+							for (int i = 0; i < list2.Count - 3; i = i + 3)
+							{
+								BezierSubpath bezierSubpath = new BezierSubpath(list2[i], list2[i + 1], list2[i + 2], list2[i + 3]);
+								lorderiaPath.SubpathList.Add(bezierSubpath);
+							}
+							lorderiaPath.StartPointOfPath = (list2[0].Clone2D());
+							list.Add(list2[controlPoints.Count - 1].Clone2D());
+							list.Add(point.Clone2D());
+							PolylineSubpath polylineSubpath = new PolylineSubpath(list);
+							lorderiaPath.SubpathList.Add(polylineSubpath);
+							EllipticalArcSubpath item = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
+							lorderiaPath.SubpathList.Add(item);
+						}
+					}
+					else
+					{
+						if (val5 == val3)
+						{
+							if ((_closeoption == ClosingOption.JoinWithLine) || (_closeoption == ClosingOption.ExtendOrTrim) || 
+								(_closeoption == ClosingOption.ShiftOneEnd))
+							{
+								lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
+								// When the arc comes first, the path starts at the arc start. The
+								// arc end is then bridged by a line to the first Bezier point.
+								lorderiaPath.StartPointOfPath = (point.Clone2D());
+								EllipticalArcSubpath item = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
+								lorderiaPath.SubpathList.Add(item);
+								var list2 = PointUtil.CreateClone(controlPoints);
+								list.Add(point2.Clone2D());
+								list.Add(list2[0].Clone2D());
+								PolylineSubpath polylineSubpath = new PolylineSubpath(list);
+								lorderiaPath.SubpathList.Add(polylineSubpath);
+								for (int i = 0; i < list2.Count - 3; i = i + 3)
+								{
+									BezierSubpath bezierSubpath = new BezierSubpath(list2[i], list2[i + 1], list2[i + 2], list2[i + 3]);
+									lorderiaPath.SubpathList.Add(bezierSubpath);
+								}
+							}
+						}
+						else
+						{
+							if (val5 == val4)
+							{
+								if ((_closeoption == ClosingOption.JoinWithLine) || (_closeoption == ClosingOption.ExtendOrTrim) || 
+									(_closeoption == ClosingOption.ShiftOneEnd))
+								{
+									lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
+									lorderiaPath.StartPointOfPath = (point.Clone2D());
+									EllipticalArcSubpath item = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
+									lorderiaPath.SubpathList.Add(item);
+									var list2 = PointUtil.CreateClone(controlPoints);
+									// Reversing here makes the original last control point the
+									// first one, so the line from the arc end meets the Bezier end
+									// that was nearest to it.
+									list2.Reverse();
+									list.Add(point2.Clone2D());
+									list.Add(list2[0].Clone2D());
+									PolylineSubpath polylineSubpath = new PolylineSubpath(list);
+									lorderiaPath.SubpathList.Add(polylineSubpath);
+									for (int i = 0; i < list2.Count - 3; i = i + 3)
+									{
+										BezierSubpath bezierSubpath = new BezierSubpath(list2[i], list2[i + 1], list2[i + 2], list2[i + 3]);
+										lorderiaPath.SubpathList.Add(bezierSubpath);
+									}
+								}
+							}
+						}
+					}
+				}
+			}
+			return lorderiaPath;
+		}
+	}
+}

@@ -1,0 +1,585 @@
+using System;
+using System.Linq;
+using System.Collections.Generic;
+using Lorderia.Framework.Shapes;
+using Lorderia.Framework.Util;
+using Lorderia.Framework.Factory;
+using Lorderia.Framework;
+namespace Lorderia.Framework.Algorithms
+{
+    /// <summary>
+    /// Gap Closer
+    /// </summary>
+    public sealed partial class GapCloser
+    {
+        /// <summary>
+        /// Close Gap with Ellipse Start and End points
+        /// </summary>
+        /// <param name="_lorderiaEllipticalArc">LorderiaEllipticalArc 1</param>
+        /// <param name="_lorderiaEllipticalArc1">LorderiaEllipticalArc 2</param>
+        /// <param name="_Num">Tolerance</param>
+        /// <param name="_closeoption"><see cref="ClosingOption"/></param>
+        /// <returns>LorderiaShape</returns>
+        private static LorderiaShape GapFunction26(LorderiaEllipticalArc _lorderiaEllipticalArc, LorderiaEllipticalArc _lorderiaEllipticalArc1, float _Num, ClosingOption _closeoption)
+        {
+            // Tries to extend or trim the two arcs at their nearest ends. If that fails, or
+            // JoinWithLine is asked for, it returns a path of the form arc, straight segment, arc
+            // that joins those ends.
+            LorderiaShape lorderiaShape = null;
+            LorderiaPath lorderiaPath = null;
+            LorderiaPoint lorderiaPoint = GapFunction27(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
+            LorderiaPoint lorderiaPoint2 = GapFunction27(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
+            LorderiaPoint lorderiaPoint3 = GapFunction27(_lorderiaEllipticalArc1, _lorderiaEllipticalArc1.StartAngle);
+            LorderiaPoint lorderiaPoint4 = GapFunction27(_lorderiaEllipticalArc1, _lorderiaEllipticalArc1.StartAngle + _lorderiaEllipticalArc1.SweepAngle);
+            float num = lorderiaPoint.DistanceTo(lorderiaPoint3);
+            float num2 = lorderiaPoint.DistanceTo(lorderiaPoint4);
+            float num3 = lorderiaPoint2.DistanceTo(lorderiaPoint3);
+            float num4 = lorderiaPoint2.DistanceTo(lorderiaPoint4);
+            // Of the four end pairings, the one with the smallest distance is the one treated as
+            // the gap. On a tie the first match in the order start-start, start-end, end-start,
+            // end-end wins.
+            float num5 = Math.Min(Math.Min(Math.Min(num, num2), num3), num4);
+            List<LorderiaPoint> list = new List<LorderiaPoint>();
+            List<Subpath> list2 = new List<Subpath>();
+            if (num5 == num)
+            {
+                if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd))
+                {
+                    lorderiaShape = GapFunction39(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.Start_Start);
+                }
+                if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd) && lorderiaShape == null)
+                {
+                    lorderiaShape = GapFunction32(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.Start_Start);
+                }
+                // && binds tighter than ||. JoinWithLine therefore always builds the joining path.
+                // ExtendOrTrim and ShiftOneEnd only fall back to it when both attempts above
+                // returned null.
+                if (_closeoption == ClosingOption.JoinWithLine || (_closeoption == ClosingOption.ShiftOneEnd || _closeoption == ClosingOption.ExtendOrTrim) && lorderiaShape == null)
+                {
+                    lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
+                    lorderiaPath.StartPointOfPath = lorderiaPoint2.Clone2D();
+                    LorderiaEllipticalArc lorderiaEllipticalArc = (LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone();
+                    // A copy of the first arc is reversed so that it runs from its end back to its
+                    // start. The path then goes from the far end of arc 1, to its start, across
+                    // the line, and into the start of arc 2.
+                    lorderiaEllipticalArc.StartAngle = _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle;
+                    // Negating the sweep together with the moved start keeps the same set of
+                    // points while reversing the direction of travel.
+                    lorderiaEllipticalArc.SweepAngle = -_lorderiaEllipticalArc.SweepAngle;
+                    EllipticalArcSubpath item = new EllipticalArcSubpath(lorderiaEllipticalArc);
+                    list2.Add(item);
+                    list.Add(lorderiaPoint.Clone2D());
+                    list.Add(lorderiaPoint3.Clone2D());
+                    PolylineSubpath item2 = new PolylineSubpath(list);
+                    list2.Add(item2);
+                    EllipticalArcSubpath item3 = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc1.Clone());
+                    list2.Add(item3);
+                    lorderiaPath.AddSubpaths(list2);
+                }
+            }
+            else if (num5 == num2)
+            {
+                if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd))
+                {
+                    lorderiaShape = GapFunction39(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.Start_End);
+                }
+                if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd) && lorderiaShape == null)
+                {
+                    lorderiaShape = GapFunction32(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.Start_End);
+                }
+                if (_closeoption == ClosingOption.JoinWithLine || (_closeoption == ClosingOption.ShiftOneEnd || _closeoption == ClosingOption.ExtendOrTrim) && lorderiaShape == null)
+                {
+                    lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
+                    // The path starts at the start of arc 2 and runs along it to its end. It then
+                    // crosses to the start of arc 1 and follows arc 1 forward, so neither arc
+                    // needs reversing.
+                    lorderiaPath.StartPointOfPath = lorderiaPoint3.Clone2D();
+                    EllipticalArcSubpath item = new EllipticalArcSubpath(_lorderiaEllipticalArc1);
+                    list2.Add(item);
+                    list.Add(lorderiaPoint4.Clone2D());
+                    list.Add(lorderiaPoint.Clone2D());
+                    PolylineSubpath item2 = new PolylineSubpath(list);
+                    list2.Add(item2);
+                    EllipticalArcSubpath item3 = new EllipticalArcSubpath(_lorderiaEllipticalArc);
+                    list2.Add(item3);
+                    lorderiaPath.AddSubpaths(list2);
+                }
+            }
+            else if (num5 == num3)
+            {
+                if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd))
+                {
+                    lorderiaShape = GapFunction39(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.End_Start);
+                }
+                if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd) && lorderiaShape == null)
+                {
+                    lorderiaShape = GapFunction32(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.End_Start);
+                }
+                if (_closeoption == ClosingOption.JoinWithLine || (_closeoption == ClosingOption.ShiftOneEnd || _closeoption == ClosingOption.ExtendOrTrim) && lorderiaShape == null)
+                {
+                    lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
+                    lorderiaPath.StartPointOfPath = lorderiaPoint.Clone2D();
+                    EllipticalArcSubpath item = new EllipticalArcSubpath(_lorderiaEllipticalArc);
+                    list2.Add(item);
+                    list.Add(lorderiaPoint2.Clone2D());
+                    list.Add(lorderiaPoint3.Clone2D());
+                    PolylineSubpath item2 = new PolylineSubpath(list);
+                    list2.Add(item2);
+                    EllipticalArcSubpath item3 = new EllipticalArcSubpath(_lorderiaEllipticalArc1);
+                    list2.Add(item3);
+                    lorderiaPath.AddSubpaths(list2);
+                }
+            }
+            else if (num5 == num4)
+            {
+                if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd))
+                {
+                    lorderiaShape = GapFunction39(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.End_End);
+                }
+                if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd) && lorderiaShape == null)
+                {
+                    lorderiaShape = GapFunction32(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.End_End);
+                }
+                if (_closeoption == ClosingOption.JoinWithLine || (_closeoption == ClosingOption.ShiftOneEnd || _closeoption == ClosingOption.ExtendOrTrim) && lorderiaShape == null)
+                {
+                    lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
+                    lorderiaPath.StartPointOfPath = lorderiaPoint.Clone2D();
+                    EllipticalArcSubpath item = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
+                    list2.Add(item);
+                    list.Add(lorderiaPoint2.Clone2D());
+                    list.Add(lorderiaPoint4.Clone2D());
+                    PolylineSubpath item2 = new PolylineSubpath(list);
+                    list2.Add(item2);
+                    LorderiaEllipticalArc lorderiaEllipticalArc = (LorderiaEllipticalArc)_lorderiaEllipticalArc1.Clone();
+                    // This reverses the second arc so that it is travelled from the joined end
+                    // back to its start. The path then stays continuous after the connecting line.
+                    lorderiaEllipticalArc.StartAngle = _lorderiaEllipticalArc1.StartAngle + _lorderiaEllipticalArc1.SweepAngle;
+                    lorderiaEllipticalArc.SweepAngle = -_lorderiaEllipticalArc1.SweepAngle;
+                    EllipticalArcSubpath item3 = new EllipticalArcSubpath(lorderiaEllipticalArc);
+                    list2.Add(item3);
+                    lorderiaPath.AddSubpaths(list2);
+                }
+            }
+            // If no extend or trim result was produced, the joining path is returned instead. This
+            // path is null when the option matched none of the branches.
+            if (lorderiaShape == null)
+            {
+                lorderiaShape = lorderiaPath;
+            }
+            return lorderiaShape;
+        }
+        /// <summary>
+        /// Get Ellipse point
+        /// </summary>
+        /// <param name="_lorderiaEllipticalArc">LorderiaEllipticalArc</param>
+        /// <param name="_Num">Angle</param>
+        /// <returns>LorderiaPoint</returns>
+        private static LorderiaPoint GapFunction27(LorderiaEllipticalArc _lorderiaEllipticalArc, float _Num)
+        {
+            LorderiaPoint lorderiaPoint = new LorderiaPoint();
+            float majorLength = _lorderiaEllipticalArc.MajorLength;
+            float num = _lorderiaEllipticalArc.RatioMinorMajor * majorLength;
+            // Point at parameter angle _Num on an ellipse centred at CenterPoint, with semi-axis
+            // MajorLength and the other semi-axis RatioMinorMajor times that, rotated by
+            // AxisAngle. All angles are in radians because they go straight into Math.Cos and
+            // Math.Sin. For example, centre (0,0), MajorLength 10, ratio 0.5 and AxisAngle 0 give
+            // (10,0) at 0 and (0,5) at PI/2.
+            lorderiaPoint.X = (float)((double)_lorderiaEllipticalArc.CenterPoint.X + (double)majorLength * Math.Cos((double)_Num) * Math.Cos((double)_lorderiaEllipticalArc.AxisAngle) - (double)num * Math.Sin((double)_Num) * Math.Sin((double)_lorderiaEllipticalArc.AxisAngle));
+            lorderiaPoint.Y = (float)((double)_lorderiaEllipticalArc.CenterPoint.Y + (double)majorLength * Math.Cos((double)_Num) * Math.Sin((double)_lorderiaEllipticalArc.AxisAngle) + (double)num * Math.Sin((double)_Num) * Math.Cos((double)_lorderiaEllipticalArc.AxisAngle));
+            return lorderiaPoint;
+        }
+        /// <summary>
+        /// Close the gap with line and polyline
+        /// </summary>
+        /// <param name="_lorderiaLine">LorderiaLine</param>
+        /// <param name="_lorderiaPolyline">LorderiaPolyline</param>
+        /// <param name="_Num">Tolerance</param>
+        /// <param name="_gapStruct">Gap_Struct</param>
+        /// <returns>LorderiaPolyline</returns>
+        private static LorderiaPolyline GapFunction28(LorderiaLine _lorderiaLine, LorderiaPolyline _lorderiaPolyline, float _Num, Gap_Struct _gapStruct)
+        {
+            LorderiaPolyline lorderiaPolyline = null;
+            if (_gapStruct == Gap_Struct.Start_Start)
+            {
+                lorderiaPolyline = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
+                lorderiaPolyline.Vertices.Add(_lorderiaLine.EndPoint.Clone2D());
+                List<LorderiaPoint> list = PointUtil.CreateClone(_lorderiaPolyline.Vertices);
+                LorderiaPoint lorderiaPoint = new LorderiaPoint();
+                // Intersects the infinite extensions of the line and of the first polyline
+                // segment. Vertices[1] is read, so the polyline needs at least two vertices.
+                if (PointUtil.CheckLineIntersection(_lorderiaLine.StartPoint, _lorderiaLine.EndPoint, _lorderiaPolyline.Vertices[0], _lorderiaPolyline.Vertices[1], lorderiaPoint) != IntersectionTypes.None)
+                {
+                    // The intersection is only used when it lies within the tolerance of both ends
+                    // being joined. Otherwise the method returns null and the caller can try
+                    // another way.
+                    if (lorderiaPoint.DistanceTo(_lorderiaLine.StartPoint) < _Num && lorderiaPoint.DistanceTo(_lorderiaPolyline.Vertices[0]) < _Num)
+                    {
+                        float num = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaLine.StartPoint, _lorderiaLine.EndPoint);
+                        float num2 = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaPolyline.Vertices[0], _lorderiaPolyline.Vertices[1]);
+                        // This is t along the line from start to end. A value below 1 means the
+                        // intersection does not lie past the line's far end. The same test on the
+                        // polyline segment keeps it short of its second vertex.
+                        if (num < 1f && num2 < 1f)
+                        {
+                            // The intersection replaces the polyline's first vertex, so the result
+                            // is line end, intersection, then the rest of the polyline.
+                            lorderiaPolyline.Vertices.Add(lorderiaPoint);
+                            list.RemoveAt(0);
+                        }
+                        else
+                        {
+                            // When the test fails, both original ends are kept and the full
+                            // polyline follows the line start. The gap is then bridged by a
+                            // straight step.
+                            lorderiaPolyline.Vertices.Add(_lorderiaLine.StartPoint.Clone2D());
+                        }
+                        lorderiaPolyline.Vertices.AddRange(list);
+                    }
+                    else
+                    {
+                        lorderiaPolyline = null;
+                    }
+                }
+                else
+                {
+                    lorderiaPolyline = null;
+                }
+            }
+            else if (_gapStruct == Gap_Struct.Start_End)
+            {
+                lorderiaPolyline = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
+                lorderiaPolyline.Vertices.Add(_lorderiaLine.EndPoint.Clone2D());
+                List<LorderiaPoint> list = PointUtil.CreateClone(_lorderiaPolyline.Vertices);
+                
+                // The polyline is reversed so that its last vertex, the one at the gap, comes
+                // first. RemoveAt(0) below then drops that last vertex.
+                list.Reverse();
+                LorderiaPoint lorderiaPoint = new LorderiaPoint();
+                // This segment runs from the last vertex to the one before it, so t below 1 again
+                // means short of the inner vertex.
+                if (PointUtil.CheckLineIntersection(_lorderiaLine.StartPoint, _lorderiaLine.EndPoint, _lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 1], _lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 2], lorderiaPoint) != IntersectionTypes.None)
+                {
+                    if (lorderiaPoint.DistanceTo(_lorderiaLine.StartPoint) < _Num && lorderiaPoint.DistanceTo(_lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 1]) < _Num)
+                    {
+                        float num = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaLine.StartPoint, _lorderiaLine.EndPoint);
+                        float num2 = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 1], _lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 2]);
+                        if (num < 1f && num2 < 1f)
+                        {
+                            lorderiaPolyline.Vertices.Add(lorderiaPoint);
+                            list.RemoveAt(0);
+                        }
+                        else
+                        {
+                            lorderiaPolyline.Vertices.Add(_lorderiaLine.StartPoint.Clone2D());
+                        }
+                        lorderiaPolyline.Vertices.AddRange(list);
+                    }
+                    else
+                    {
+                        lorderiaPolyline = null;
+                    }
+                }
+                else
+                {
+                    lorderiaPolyline = null;
+                }
+            }
+            else if (_gapStruct == Gap_Struct.End_Start)
+            {
+                lorderiaPolyline = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
+                // For end-joins the line is travelled from its start, so the result begins at
+                // StartPoint and t must be above 0 instead.
+                lorderiaPolyline.Vertices.Add(_lorderiaLine.StartPoint.Clone2D());
+                List<LorderiaPoint> list = PointUtil.CreateClone(_lorderiaPolyline.Vertices);
+                LorderiaPoint lorderiaPoint = new LorderiaPoint();
+                if (PointUtil.CheckLineIntersection(_lorderiaLine.StartPoint, _lorderiaLine.EndPoint, _lorderiaPolyline.Vertices[0], _lorderiaPolyline.Vertices[1], lorderiaPoint) != IntersectionTypes.None)
+                {
+                    if (lorderiaPoint.DistanceTo(_lorderiaLine.EndPoint) < _Num && lorderiaPoint.DistanceTo(_lorderiaPolyline.Vertices[0]) < _Num)
+                    {
+                        float num = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaLine.StartPoint, _lorderiaLine.EndPoint);
+                        float num2 = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaPolyline.Vertices[0], _lorderiaPolyline.Vertices[1]);
+                        if (num > 0f && num2 < 1f)
+                        {
+                            lorderiaPolyline.Vertices.Add(lorderiaPoint);
+                            list.RemoveAt(0);
+                        }
+                        else
+                        {
+                            lorderiaPolyline.Vertices.Add(_lorderiaLine.EndPoint.Clone2D());
+                        }
+                        lorderiaPolyline.Vertices.AddRange(list);
+                    }
+                    else
+                    {
+                        lorderiaPolyline = null;
+                    }
+                }
+                else
+                {
+                    lorderiaPolyline = null;
+                }
+            }
+            else if (_gapStruct == Gap_Struct.End_End)
+            {
+                lorderiaPolyline = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
+                lorderiaPolyline.Vertices.Add(_lorderiaLine.StartPoint.Clone2D());
+                List<LorderiaPoint> list = PointUtil.CreateClone(_lorderiaPolyline.Vertices);
+                
+                list.Reverse();
+                LorderiaPoint lorderiaPoint = new LorderiaPoint();
+                if (PointUtil.CheckLineIntersection(_lorderiaLine.StartPoint, _lorderiaLine.EndPoint, _lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 1], _lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 2], lorderiaPoint) != IntersectionTypes.None)
+                {
+                    if (lorderiaPoint.DistanceTo(_lorderiaLine.EndPoint) < _Num && lorderiaPoint.DistanceTo(_lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 1]) < _Num)
+                    {
+                        float num = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaLine.StartPoint, _lorderiaLine.EndPoint);
+                        float num2 = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 1], _lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 2]);
+                        if (num > 0f && num2 < 1f)
+                        {
+                            lorderiaPolyline.Vertices.Add(lorderiaPoint);
+                            list.RemoveAt(0);
+                        }
+                        else
+                        {
+                            lorderiaPolyline.Vertices.Add(_lorderiaLine.EndPoint.Clone2D());
+                        }
+                        lorderiaPolyline.Vertices.AddRange(list);
+                    }
+                    else
+                    {
+                        lorderiaPolyline = null;
+                    }
+                }
+                else
+                {
+                    lorderiaPolyline = null;
+                }
+            }
+            return lorderiaPolyline;
+        }
+        /// <summary>
+        /// Close the gap with polyline and polyline
+        /// </summary>
+        /// <param name="_lorderiaPolyline">LorderiaPolyline 1</param>
+        /// <param name="_lorderiaPolyline1">LorderiaPolyline 2</param>
+        /// <param name="_Num">Tolerance</param>
+        /// <param name="_gapStruct">Gap_Struct</param>
+        /// <returns>LorderiaPolyline</returns>
+        private static LorderiaPolyline GapFunction29(LorderiaPolyline _lorderiaPolyline, LorderiaPolyline _lorderiaPolyline1, float _Num, Gap_Struct _gapStruct)
+        {
+            LorderiaLine lorderiaLine = (LorderiaLine)ShapeFactory.CreateShape(LorderiaShapeType.Line);
+            LorderiaPolyline lorderiaPolyline = null;
+            List<LorderiaPoint> list = PointUtil.CreateClone(_lorderiaPolyline.Vertices);
+            // Both polylines need at least two vertices, because the segment at the gap is copied
+            // into a temporary line. Otherwise null is returned.
+            if (list.Count > 1 && _lorderiaPolyline1.Vertices.Count > 1)
+            {
+                if (_gapStruct == Gap_Struct.Start_Start)
+                {
+                    // The first segment is taken as the line, running list[0] to list[1].
+                    // GapFunction28 starts its result at list[1], the far end of that segment.
+                    lorderiaLine.StartPoint.Copy(list[0]);
+                    lorderiaLine.EndPoint.Copy(list[1]);
+                    lorderiaPolyline = GapFunction28(lorderiaLine, _lorderiaPolyline1, _Num, Gap_Struct.Start_Start);
+                    if (lorderiaPolyline != null)
+                    {
+                        if (list.Count > 1)
+                        {
+                            // The two vertices held in the line are removed, and the rest is
+                            // reversed and put in front. For vertices A,B,C,D this gives D,C, then
+                            // B from the line, then the corner and polyline 2.
+                            list.RemoveRange(0, 2);
+                            list.Reverse();
+                            lorderiaPolyline.Vertices.InsertRange(0, list);
+                        }
+                    }
+                }
+                else if (_gapStruct == Gap_Struct.Start_End)
+                {
+                    lorderiaLine.StartPoint.Copy(list[0]);
+                    lorderiaLine.EndPoint.Copy(list[1]);
+                    lorderiaPolyline = GapFunction28(lorderiaLine, _lorderiaPolyline1, _Num, Gap_Struct.Start_End);
+                    if (lorderiaPolyline != null && list.Count > 1)
+                    {
+                        list.RemoveRange(0, 2);
+                        list.Reverse();
+                        lorderiaPolyline.Vertices.InsertRange(0, list);
+                    }
+                }
+                else if (_gapStruct == Gap_Struct.End_Start)
+                {
+                    // The last segment is taken as the line, running list[n-2] to list[n-1].
+                    // GapFunction28 starts its result at list[n-2].
+                    lorderiaLine.StartPoint.Copy(list[list.Count - 2]);
+                    lorderiaLine.EndPoint.Copy(list[list.Count - 1]);
+                    lorderiaPolyline = GapFunction28(lorderiaLine, _lorderiaPolyline1, _Num, Gap_Struct.End_Start);
+                    if (lorderiaPolyline != null && list.Count > 1)
+                    {
+                        // The two vertices held in the line are removed and the rest is put in
+                        // front in original order. For A,B,C,D this gives A,B, then C from the
+                        // line, then the corner and polyline 2.
+                        list.RemoveRange(list.Count - 2, 2);
+                        lorderiaPolyline.Vertices.InsertRange(0, list);
+                    }
+                }
+                else if (_gapStruct == Gap_Struct.End_End)
+                {
+                    lorderiaLine.StartPoint.Copy(list[list.Count - 2]);
+                    lorderiaLine.EndPoint.Copy(list[list.Count - 1]);
+                    lorderiaPolyline = GapFunction28(lorderiaLine, _lorderiaPolyline1, _Num, Gap_Struct.End_End);
+                    if (lorderiaPolyline != null && list.Count > 1)
+                    {
+                        list.RemoveRange(list.Count - 2, 2);
+                        lorderiaPolyline.Vertices.InsertRange(0, list);
+                    }
+                }
+            }
+            return lorderiaPolyline;
+        }
+        /// <summary>
+        /// Close the gap with Line and Ellipse Start and End points
+        /// </summary>
+        /// <param name="_lorderiaLine">LorderiaLine</param>
+        /// <param name="_lorderiaEllipticalArc">LorderiaEllipticalArc</param>
+        /// <param name="_Num">Tolerance</param>
+        /// <param name="_gapStruct">Gap_Struct</param>
+        /// <returns>LorderiaPath</returns>
+        private static LorderiaPath GapFunction30(LorderiaLine _lorderiaLine, LorderiaEllipticalArc _lorderiaEllipticalArc, float _Num, Gap_Struct _gapStruct)
+        {
+            List<float> list = new List<float>();
+            // GapFunction42 fills the list with angles. Each is used below as an ellipse parameter
+            // in GapFunction27. An empty list means no candidate, and null is returned.
+            GapFunction42(_lorderiaEllipticalArc, _lorderiaLine, list);
+            List<LorderiaPoint> list2 = new List<LorderiaPoint>();
+            LorderiaPath lorderiaPath = null;
+            // float.MaxValue lets the first accepted candidate always become the best so far.
+            float num = 3.40282347E+38f;
+            for (int i = 0; i < list.Count; i++)
+            {
+                float num2 = list[i];
+                LorderiaPoint p = GapFunction27(_lorderiaEllipticalArc, num2);
+                list2.Clear();
+                if (_gapStruct == Gap_Struct.Start_Start)
+                {
+                    LorderiaPoint lorderiaPoint = GapFunction27(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
+                    float num3 = p.DistanceTo(lorderiaPoint);
+                    float num4 = p.DistanceTo(_lorderiaLine.StartPoint);
+                    // A candidate point counts only when it lies within the tolerance of both the
+                    // chosen line end and the chosen arc end.
+                    if (num4 < _Num && num3 < _Num)
+                    {
+                        LorderiaPath lorderiaPath2 = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
+                        // The segment runs from the line's far end to the candidate point, so the
+                        // joined line end is moved onto the arc.
+                        list2.Add(_lorderiaLine.EndPoint.Clone2D());
+                        list2.Add(p.Clone2D());
+                       
+                        lorderiaPath2.StartPointOfPath = list2[0].Clone2D();
+                        LorderiaPolyline lorderiaPolyline = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
+                        lorderiaPolyline.Vertices.AddRange(list2);
+                        PolylineSubpath item = new PolylineSubpath(lorderiaPolyline);
+                        lorderiaPath2.SubpathList.Add(item);
+                        // The arc is cut or stretched to the candidate angle. The flag is true in
+                        // the cases that join the arc's start and false in those that join its
+                        // end.
+                        LorderiaEllipticalArc lorderiaEllipticalArc = GapFunction40(_lorderiaEllipticalArc, num2, true);
+                        EllipticalArcSubpath item2 = new EllipticalArcSubpath(lorderiaEllipticalArc);
+                        lorderiaPath2.SubpathList.Add(item2);
+                        // Among all accepted candidates, the one with the lowest GapFunction33
+                        // score is kept.
+                        float num5 = GapFunction33(_lorderiaLine, _lorderiaEllipticalArc, lorderiaPolyline, lorderiaEllipticalArc);
+                        if (num5 < num)
+                        {
+                            num = num5;
+                            // The best path is stored as a clone of the candidate built in this
+                            // pass.
+                            lorderiaPath = (LorderiaPath)lorderiaPath2.Clone();
+                        }
+                    }
+                }
+                else if (_gapStruct == Gap_Struct.End_Start)
+                {
+                    LorderiaPoint lorderiaPoint = GapFunction27(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
+                    float num3 = p.DistanceTo(lorderiaPoint);
+                    float num4 = p.DistanceTo(_lorderiaLine.EndPoint);
+                    if (num4 < _Num && num3 < _Num)
+                    {
+                        LorderiaPath lorderiaPath2 = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
+                        list2.Add(_lorderiaLine.StartPoint.Clone2D());
+                        list2.Add(p.Clone2D());
+                      
+                        lorderiaPath2.StartPointOfPath = list2[0].Clone2D();
+                        LorderiaPolyline lorderiaPolyline = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
+                        lorderiaPolyline.Vertices.AddRange(list2);
+                        PolylineSubpath item = new PolylineSubpath(lorderiaPolyline);
+                        lorderiaPath2.SubpathList.Add(item);
+                        LorderiaEllipticalArc lorderiaEllipticalArc = GapFunction40(_lorderiaEllipticalArc, num2, true);
+                        EllipticalArcSubpath item2 = new EllipticalArcSubpath(lorderiaEllipticalArc);
+                        lorderiaPath2.SubpathList.Add(item2);
+                        float num5 = GapFunction33(_lorderiaLine, _lorderiaEllipticalArc, lorderiaPolyline, lorderiaEllipticalArc);
+                        if (num5 < num)
+                        {
+                            num = num5;
+                            lorderiaPath = (LorderiaPath)lorderiaPath2.Clone();
+                        }
+                    }
+                }
+                else if (_gapStruct == Gap_Struct.Start_End)
+                {
+                    // In end-joins the arc end is at StartAngle plus SweepAngle, and the sweep may
+                    // be negative.
+                    LorderiaPoint lorderiaPoint = GapFunction27(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
+                    float num3 = p.DistanceTo(lorderiaPoint);
+                    float num4 = p.DistanceTo(_lorderiaLine.StartPoint);
+                    if (num4 < _Num && num3 < _Num)
+                    {
+                        LorderiaPath lorderiaPath2 = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
+                        list2.Add(_lorderiaLine.EndPoint.Clone2D());
+                        list2.Add(p.Clone2D());
+                     
+                        lorderiaPath2.StartPointOfPath = list2[0].Clone2D();
+                        LorderiaPolyline lorderiaPolyline = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
+                        lorderiaPolyline.Vertices.AddRange(list2);
+                        PolylineSubpath item = new PolylineSubpath(lorderiaPolyline);
+                        lorderiaPath2.SubpathList.Add(item);
+                        LorderiaEllipticalArc lorderiaEllipticalArc = GapFunction40(_lorderiaEllipticalArc, num2, false);
+                        EllipticalArcSubpath item2 = new EllipticalArcSubpath(lorderiaEllipticalArc);
+                        lorderiaPath2.SubpathList.Add(item2);
+                        float num5 = GapFunction33(_lorderiaLine, _lorderiaEllipticalArc, lorderiaPolyline, lorderiaEllipticalArc);
+                        if (num5 < num)
+                        {
+                            num = num5;
+                            lorderiaPath = (LorderiaPath)lorderiaPath2.Clone();
+                        }
+                    }
+                }
+                else if (_gapStruct == Gap_Struct.End_End)
+                {
+                    LorderiaPoint lorderiaPoint = GapFunction27(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
+                    float num3 = p.DistanceTo(lorderiaPoint);
+                    float num4 = p.DistanceTo(_lorderiaLine.EndPoint);
+                    if (num4 < _Num && num3 < _Num)
+                    {
+                        LorderiaPath lorderiaPath2 = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
+                        list2.Add(_lorderiaLine.StartPoint.Clone2D());
+                        list2.Add(p.Clone2D());
+                        lorderiaPath2.StartPointOfPath = list2[0].Clone2D();
+                        LorderiaPolyline lorderiaPolyline = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
+                        lorderiaPolyline.Vertices.AddRange(list2);
+                        PolylineSubpath item = new PolylineSubpath(lorderiaPolyline);
+                        lorderiaPath2.SubpathList.Add(item);
+                        LorderiaEllipticalArc lorderiaEllipticalArc = GapFunction40(_lorderiaEllipticalArc, num2, false);
+                        EllipticalArcSubpath item2 = new EllipticalArcSubpath(lorderiaEllipticalArc);
+                        lorderiaPath2.SubpathList.Add(item2);
+                        float num5 = GapFunction33(_lorderiaLine, _lorderiaEllipticalArc, lorderiaPolyline, lorderiaEllipticalArc);
+                        if (num5 < num)
+                        {
+                            num = num5;
+                            lorderiaPath = (LorderiaPath)lorderiaPath2.Clone();
+                        }
+                    }
+                }
+            }
+            return lorderiaPath;
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+
+namespace Lorderia.Framework.Hatch
+{
+    /// <summary>
+    /// HatchOffsetAlgorithm.
+    /// </summary>
+    [Serializable]
+    public enum HatchOffsetAlgorithm
+    {
+        /// <summary>
+        /// DirectOffset algorithm.
+        /// </summary>
+        DirectOffset = 0,
+        /// <summary>
+        /// InterferenceIndex algorithm.
+        /// </summary>
+        InterferenceIndex = 1
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+
+namespace Lorderia.Framework.Hatch
+{
+    /// <summary>
+    /// HatchOffsetStyle.
+    /// </summary>
+    [Serializable]
+    public enum HatchOffsetStyle
+    {
+        /// <summary>
+        /// Offset toward specified direction.
+        /// </summary>
+        OutToInward = 0,
+        /// <summary>
+        /// Offset toward reversed direction.
+        /// </summary>
+        InwardToOut = 1
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace Lorderia.Framework.Hatch
+{
+    /// <summary>
+    /// Numbered the same as HatchOffsetStyle, with 0 meaning outside to inside.
+    /// </summary>
+    [Serializable]
+    public enum HelixStyle
+    {
+        OutToInward = 0,
+        InwardToOut = 1
+    }
+}

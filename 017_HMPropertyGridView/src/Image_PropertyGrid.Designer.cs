@@ -1,0 +1,418 @@
+namespace HM_PropertyGridView
+{
+    partial class Image_PropertyGrid
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Image_PropertyGrid));
+            this.tabControl1 = new DevComponents.DotNetBar.TabControl();
+            this.tabControlPanel1 = new DevComponents.DotNetBar.TabControlPanel();
+            this.numeric_Width = new NumericTextBox.NumericTextBox();
+            this.numeric_Height = new NumericTextBox.NumericTextBox();
+            this.numeric_Angle = new NumericTextBox.NumericTextBox();
+            this.numeric_Y = new NumericTextBox.NumericTextBox();
+            this.numeric_X = new NumericTextBox.NumericTextBox();
+            this.numeric_PointSpace = new NumericTextBox.NumericTextBox();
+            this.buttonX_SetPosStyle = new DevComponents.DotNetBar.ButtonX();
+            this.buttonX_SetPos = new DevComponents.DotNetBar.ButtonX();
+            this.buttonX_Lock = new DevComponents.DotNetBar.ButtonX();
+            this.labelX1_ImageProperty = new DevComponents.DotNetBar.LabelX();
+            this.labelX2_LocationX = new DevComponents.DotNetBar.LabelX();
+            this.labelX_PointSpace = new DevComponents.DotNetBar.LabelX();
+            this.labelX3_LocationY = new DevComponents.DotNetBar.LabelX();
+            this.labelX5_Angle = new DevComponents.DotNetBar.LabelX();
+            this.labelX8 = new DevComponents.DotNetBar.LabelX();
+            this.labelX6_Height = new DevComponents.DotNetBar.LabelX();
+            this.labelX7_Width = new DevComponents.DotNetBar.LabelX();
+            this.tabItem1 = new DevComponents.DotNetBar.TabItem(this.components);
+            this.tabControlPanel2 = new DevComponents.DotNetBar.TabControlPanel();
+            this.listView_VisionTemplateList = new System.Windows.Forms.ListView();
+            this.tabItem_VisionTemplateProperty = new DevComponents.DotNetBar.TabItem(this.components);
+            this.panelEx1 = new DevComponents.DotNetBar.PanelEx();
+            ((System.ComponentModel.ISupportInitialize)(this.tabControl1)).BeginInit();
+            this.tabControl1.SuspendLayout();
+            this.tabControlPanel1.SuspendLayout();
+            this.tabControlPanel2.SuspendLayout();
+            this.panelEx1.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // tabControl1
+            // 
+            this.tabControl1.BackColor = System.Drawing.Color.Transparent;
+            this.tabControl1.CanReorderTabs = true;
+            this.tabControl1.Controls.Add(this.tabControlPanel1);
+            this.tabControl1.Controls.Add(this.tabControlPanel2);
+            resources.ApplyResources(this.tabControl1, "tabControl1");
+            this.tabControl1.Name = "tabControl1";
+            this.tabControl1.SelectedTabFont = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Bold);
+            this.tabControl1.SelectedTabIndex = 0;
+            this.tabControl1.Style = DevComponents.DotNetBar.eTabStripStyle.SimulatedTheme;
+            this.tabControl1.TabLayoutType = DevComponents.DotNetBar.eTabLayoutType.FixedWithNavigationBox;
+            this.tabControl1.Tabs.Add(this.tabItem1);
+            this.tabControl1.Tabs.Add(this.tabItem_VisionTemplateProperty);
+            // 
+            // tabControlPanel1
+            // 
+            resources.ApplyResources(this.tabControlPanel1, "tabControlPanel1");
+            this.tabControlPanel1.Controls.Add(this.numeric_Width);
+            this.tabControlPanel1.Controls.Add(this.numeric_Height);
+            this.tabControlPanel1.Controls.Add(this.numeric_Angle);
+            this.tabControlPanel1.Controls.Add(this.numeric_Y);
+            this.tabControlPanel1.Controls.Add(this.numeric_X);
+            this.tabControlPanel1.Controls.Add(this.numeric_PointSpace);
+            this.tabControlPanel1.Controls.Add(this.buttonX_SetPosStyle);
+            this.tabControlPanel1.Controls.Add(this.buttonX_SetPos);
+            this.tabControlPanel1.Controls.Add(this.buttonX_Lock);
+            this.tabControlPanel1.Controls.Add(this.labelX1_ImageProperty);
+            this.tabControlPanel1.Controls.Add(this.labelX2_LocationX);
+            this.tabControlPanel1.Controls.Add(this.labelX_PointSpace);
+            this.tabControlPanel1.Controls.Add(this.labelX3_LocationY);
+            this.tabControlPanel1.Controls.Add(this.labelX5_Angle);
+            this.tabControlPanel1.Controls.Add(this.labelX8);
+            this.tabControlPanel1.Controls.Add(this.labelX6_Height);
+            this.tabControlPanel1.Controls.Add(this.labelX7_Width);
+            this.tabControlPanel1.Name = "tabControlPanel1";
+            this.tabControlPanel1.Style.BackColor1.Color = System.Drawing.Color.FromArgb(((int)(((byte)(253)))), ((int)(((byte)(253)))), ((int)(((byte)(254)))));
+            this.tabControlPanel1.Style.BackColor2.Color = System.Drawing.Color.FromArgb(((int)(((byte)(157)))), ((int)(((byte)(188)))), ((int)(((byte)(227)))));
+            this.tabControlPanel1.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
+            this.tabControlPanel1.Style.BorderColor.Color = System.Drawing.Color.FromArgb(((int)(((byte)(146)))), ((int)(((byte)(165)))), ((int)(((byte)(199)))));
+            this.tabControlPanel1.Style.BorderSide = ((DevComponents.DotNetBar.eBorderSide)(((DevComponents.DotNetBar.eBorderSide.Left | DevComponents.DotNetBar.eBorderSide.Right)
+                        | DevComponents.DotNetBar.eBorderSide.Bottom)));
+            this.tabControlPanel1.Style.GradientAngle = 90;
+            this.tabControlPanel1.TabItem = this.tabItem1;
+            // 
+            // numeric_Width
+            // 
+            this.numeric_Width.AllowEmptyText = false;
+            this.numeric_Width.AllowEqualToMaximumLimit = true;
+            this.numeric_Width.AllowEqualToMinimumLimit = true;
+            this.numeric_Width.AllowIntegersOnly = false;
+            this.numeric_Width.BackColor = System.Drawing.SystemColors.Window;
+            this.numeric_Width.ErrorMessageShowingDelay = 500;
+            resources.ApplyResources(this.numeric_Width, "numeric_Width");
+            this.numeric_Width.MaximumAllowed = 3.4028E+38F;
+            this.numeric_Width.MinimumAllowed = -3.4028E+38F;
+            this.numeric_Width.Name = "numeric_Width";
+            this.numeric_Width.NegativeNotAllowed = true;
+            this.numeric_Width.ShowErrorMessageAtTextChange = true;
+            this.numeric_Width.ShowScientificNotations = false;
+            this.numeric_Width.ShowWatermarkText = true;
+            this.numeric_Width.TextBoxBackgroundColor = System.Drawing.SystemColors.Window;
+            this.numeric_Width.TextBoxValue = 0F;
+            this.numeric_Width.TextFormat = "g5";
+            this.numeric_Width.Tooltip = "";
+            this.numeric_Width.WatermarkText = "";
+            this.numeric_Width.ZeroNotAllowed = false;
+            this.numeric_Width.TextChanged += new System.EventHandler(this.numeric_Width_TextChanged);
+            this.numeric_Width.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.numeric_Width_KeyPress);
+            // 
+            // numeric_Height
+            // 
+            this.numeric_Height.AllowEmptyText = false;
+            this.numeric_Height.AllowEqualToMaximumLimit = true;
+            this.numeric_Height.AllowEqualToMinimumLimit = true;
+            this.numeric_Height.AllowIntegersOnly = false;
+            this.numeric_Height.BackColor = System.Drawing.SystemColors.Window;
+            this.numeric_Height.ErrorMessageShowingDelay = 500;
+            resources.ApplyResources(this.numeric_Height, "numeric_Height");
+            this.numeric_Height.MaximumAllowed = 3.4028E+38F;
+            this.numeric_Height.MinimumAllowed = -3.4028E+38F;
+            this.numeric_Height.Name = "numeric_Height";
+            this.numeric_Height.NegativeNotAllowed = true;
+            this.numeric_Height.ShowErrorMessageAtTextChange = true;
+            this.numeric_Height.ShowScientificNotations = false;
+            this.numeric_Height.ShowWatermarkText = true;
+            this.numeric_Height.TextBoxBackgroundColor = System.Drawing.SystemColors.Window;
+            this.numeric_Height.TextBoxValue = 1F;
+            this.numeric_Height.TextFormat = "g5";
+            this.numeric_Height.Tooltip = "";
+            this.numeric_Height.WatermarkText = "";
+            this.numeric_Height.ZeroNotAllowed = true;
+            this.numeric_Height.TextChanged += new System.EventHandler(this.numeric_Height_TextChanged);
+            this.numeric_Height.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.numeric_Height_KeyPress);
+            // 
+            // numeric_Angle
+            // 
+            this.numeric_Angle.AllowEmptyText = false;
+            this.numeric_Angle.AllowEqualToMaximumLimit = true;
+            this.numeric_Angle.AllowEqualToMinimumLimit = true;
+            this.numeric_Angle.AllowIntegersOnly = false;
+            this.numeric_Angle.BackColor = System.Drawing.SystemColors.Window;
+            this.numeric_Angle.ErrorMessageShowingDelay = 500;
+            resources.ApplyResources(this.numeric_Angle, "numeric_Angle");
+            this.numeric_Angle.MaximumAllowed = 3.4028E+38F;
+            this.numeric_Angle.MinimumAllowed = -3.4028E+38F;
+            this.numeric_Angle.Name = "numeric_Angle";
+            this.numeric_Angle.NegativeNotAllowed = false;
+            this.numeric_Angle.ShowErrorMessageAtTextChange = true;
+            this.numeric_Angle.ShowScientificNotations = false;
+            this.numeric_Angle.ShowWatermarkText = true;
+            this.numeric_Angle.TextBoxBackgroundColor = System.Drawing.SystemColors.Window;
+            this.numeric_Angle.TextBoxValue = 0F;
+            this.numeric_Angle.TextFormat = "g5";
+            this.numeric_Angle.Tooltip = "";
+            this.numeric_Angle.WatermarkText = "";
+            this.numeric_Angle.ZeroNotAllowed = false;
+            // 
+            // numeric_Y
+            // 
+            this.numeric_Y.AllowEmptyText = false;
+            this.numeric_Y.AllowEqualToMaximumLimit = true;
+            this.numeric_Y.AllowEqualToMinimumLimit = true;
+            this.numeric_Y.AllowIntegersOnly = false;
+            this.numeric_Y.BackColor = System.Drawing.SystemColors.Window;
+            this.numeric_Y.ErrorMessageShowingDelay = 500;
+            resources.ApplyResources(this.numeric_Y, "numeric_Y");
+            this.numeric_Y.MaximumAllowed = 3.4028E+38F;
+            this.numeric_Y.MinimumAllowed = -3.4028E+38F;
+            this.numeric_Y.Name = "numeric_Y";
+            this.numeric_Y.NegativeNotAllowed = false;
+            this.numeric_Y.ShowErrorMessageAtTextChange = true;
+            this.numeric_Y.ShowScientificNotations = false;
+            this.numeric_Y.ShowWatermarkText = true;
+            this.numeric_Y.TextBoxBackgroundColor = System.Drawing.SystemColors.Window;
+            this.numeric_Y.TextBoxValue = 0F;
+            this.numeric_Y.TextFormat = "g5";
+            this.numeric_Y.Tooltip = "";
+            this.numeric_Y.WatermarkText = "";
+            this.numeric_Y.ZeroNotAllowed = false;
+            // 
+            // numeric_X
+            // 
+            this.numeric_X.AllowEmptyText = false;
+            this.numeric_X.AllowEqualToMaximumLimit = true;
+            this.numeric_X.AllowEqualToMinimumLimit = true;
+            this.numeric_X.AllowIntegersOnly = false;
+            this.numeric_X.BackColor = System.Drawing.SystemColors.Window;
+            this.numeric_X.ErrorMessageShowingDelay = 500;
+            resources.ApplyResources(this.numeric_X, "numeric_X");
+            this.numeric_X.MaximumAllowed = 3.4028E+38F;
+            this.numeric_X.MinimumAllowed = -3.4028E+38F;
+            this.numeric_X.Name = "numeric_X";
+            this.numeric_X.NegativeNotAllowed = false;
+            this.numeric_X.ShowErrorMessageAtTextChange = true;
+            this.numeric_X.ShowScientificNotations = false;
+            this.numeric_X.ShowWatermarkText = true;
+            this.numeric_X.TextBoxBackgroundColor = System.Drawing.SystemColors.Window;
+            this.numeric_X.TextBoxValue = 0F;
+            this.numeric_X.TextFormat = "g5";
+            this.numeric_X.Tooltip = "";
+            this.numeric_X.WatermarkText = "";
+            this.numeric_X.ZeroNotAllowed = false;
+            // 
+            // numeric_PointSpace
+            // 
+            this.numeric_PointSpace.AllowEmptyText = false;
+            this.numeric_PointSpace.AllowEqualToMaximumLimit = true;
+            this.numeric_PointSpace.AllowEqualToMinimumLimit = true;
+            this.numeric_PointSpace.AllowIntegersOnly = false;
+            this.numeric_PointSpace.BackColor = System.Drawing.SystemColors.Window;
+            this.numeric_PointSpace.ErrorMessageShowingDelay = 500;
+            resources.ApplyResources(this.numeric_PointSpace, "numeric_PointSpace");
+            this.numeric_PointSpace.MaximumAllowed = 3.4028E+38F;
+            this.numeric_PointSpace.MinimumAllowed = -3.4028E+38F;
+            this.numeric_PointSpace.Name = "numeric_PointSpace";
+            this.numeric_PointSpace.NegativeNotAllowed = true;
+            this.numeric_PointSpace.ShowErrorMessageAtTextChange = true;
+            this.numeric_PointSpace.ShowScientificNotations = false;
+            this.numeric_PointSpace.ShowWatermarkText = true;
+            this.numeric_PointSpace.TextBoxBackgroundColor = System.Drawing.SystemColors.Window;
+            this.numeric_PointSpace.TextBoxValue = 1F;
+            this.numeric_PointSpace.TextFormat = "g5";
+            this.numeric_PointSpace.Tooltip = "";
+            this.numeric_PointSpace.WatermarkText = "";
+            this.numeric_PointSpace.ZeroNotAllowed = true;
+            // 
+            // buttonX_SetPosStyle
+            // 
+            this.buttonX_SetPosStyle.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            this.buttonX_SetPosStyle.ColorTable = DevComponents.DotNetBar.eButtonColor.Office2007WithBackground;
+            resources.ApplyResources(this.buttonX_SetPosStyle, "buttonX_SetPosStyle");
+            this.buttonX_SetPosStyle.Name = "buttonX_SetPosStyle";
+            this.buttonX_SetPosStyle.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.buttonX_SetPosStyle.Click += new System.EventHandler(this.buttonX_SetPosStyle_Click);
+            // 
+            // buttonX_SetPos
+            // 
+            this.buttonX_SetPos.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            this.buttonX_SetPos.ColorTable = DevComponents.DotNetBar.eButtonColor.Office2007WithBackground;
+            this.buttonX_SetPos.Image = ((System.Drawing.Image)(resources.GetObject("buttonX_SetPos.Image")));
+            resources.ApplyResources(this.buttonX_SetPos, "buttonX_SetPos");
+            this.buttonX_SetPos.Name = "buttonX_SetPos";
+            this.buttonX_SetPos.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.buttonX_SetPos.Click += new System.EventHandler(this.buttonX_SetPos_Click);
+            // 
+            // buttonX_Lock
+            // 
+            this.buttonX_Lock.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            this.buttonX_Lock.ColorTable = DevComponents.DotNetBar.eButtonColor.Office2007WithBackground;
+            this.buttonX_Lock.DisabledImagesGrayScale = false;
+            resources.ApplyResources(this.buttonX_Lock, "buttonX_Lock");
+            this.buttonX_Lock.Name = "buttonX_Lock";
+            this.buttonX_Lock.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.buttonX_Lock.Click += new System.EventHandler(this.buttonX1_Click);
+            // 
+            // labelX1_ImageProperty
+            // 
+            resources.ApplyResources(this.labelX1_ImageProperty, "labelX1_ImageProperty");
+            this.labelX1_ImageProperty.BackColor = System.Drawing.Color.Transparent;
+            this.labelX1_ImageProperty.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.labelX1_ImageProperty.Name = "labelX1_ImageProperty";
+            this.labelX1_ImageProperty.TextAlignment = System.Drawing.StringAlignment.Center;
+            // 
+            // labelX2_LocationX
+            // 
+            resources.ApplyResources(this.labelX2_LocationX, "labelX2_LocationX");
+            this.labelX2_LocationX.BackColor = System.Drawing.Color.Transparent;
+            this.labelX2_LocationX.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.labelX2_LocationX.Name = "labelX2_LocationX";
+            // 
+            // labelX_PointSpace
+            // 
+            resources.ApplyResources(this.labelX_PointSpace, "labelX_PointSpace");
+            this.labelX_PointSpace.BackColor = System.Drawing.Color.Transparent;
+            this.labelX_PointSpace.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.labelX_PointSpace.Name = "labelX_PointSpace";
+            // 
+            // labelX3_LocationY
+            // 
+            resources.ApplyResources(this.labelX3_LocationY, "labelX3_LocationY");
+            this.labelX3_LocationY.BackColor = System.Drawing.Color.Transparent;
+            this.labelX3_LocationY.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.labelX3_LocationY.Name = "labelX3_LocationY";
+            // 
+            // labelX5_Angle
+            // 
+            resources.ApplyResources(this.labelX5_Angle, "labelX5_Angle");
+            this.labelX5_Angle.BackColor = System.Drawing.Color.Transparent;
+            this.labelX5_Angle.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.labelX5_Angle.Name = "labelX5_Angle";
+            // 
+            // labelX8
+            // 
+            this.labelX8.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(128)))), ((int)(((byte)(128)))), ((int)(((byte)(255)))));
+            this.labelX8.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            resources.ApplyResources(this.labelX8, "labelX8");
+            this.labelX8.Name = "labelX8";
+            // 
+            // labelX6_Height
+            // 
+            resources.ApplyResources(this.labelX6_Height, "labelX6_Height");
+            this.labelX6_Height.BackColor = System.Drawing.Color.Transparent;
+            this.labelX6_Height.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.labelX6_Height.Name = "labelX6_Height";
+            // 
+            // labelX7_Width
+            // 
+            resources.ApplyResources(this.labelX7_Width, "labelX7_Width");
+            this.labelX7_Width.BackColor = System.Drawing.Color.Transparent;
+            this.labelX7_Width.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.labelX7_Width.Name = "labelX7_Width";
+            // 
+            // tabItem1
+            // 
+            this.tabItem1.AttachedControl = this.tabControlPanel1;
+            this.tabItem1.Name = "tabItem1";
+            resources.ApplyResources(this.tabItem1, "tabItem1");
+            // 
+            // tabControlPanel2
+            // 
+            this.tabControlPanel2.Controls.Add(this.listView_VisionTemplateList);
+            resources.ApplyResources(this.tabControlPanel2, "tabControlPanel2");
+            this.tabControlPanel2.Name = "tabControlPanel2";
+            this.tabControlPanel2.Style.BackColor1.Color = System.Drawing.Color.FromArgb(((int)(((byte)(253)))), ((int)(((byte)(253)))), ((int)(((byte)(254)))));
+            this.tabControlPanel2.Style.BackColor2.Color = System.Drawing.Color.FromArgb(((int)(((byte)(157)))), ((int)(((byte)(188)))), ((int)(((byte)(227)))));
+            this.tabControlPanel2.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
+            this.tabControlPanel2.Style.BorderColor.Color = System.Drawing.Color.FromArgb(((int)(((byte)(146)))), ((int)(((byte)(165)))), ((int)(((byte)(199)))));
+            this.tabControlPanel2.Style.BorderSide = ((DevComponents.DotNetBar.eBorderSide)(((DevComponents.DotNetBar.eBorderSide.Left | DevComponents.DotNetBar.eBorderSide.Right)
+                        | DevComponents.DotNetBar.eBorderSide.Bottom)));
+            this.tabControlPanel2.Style.GradientAngle = 90;
+            this.tabControlPanel2.TabItem = this.tabItem_VisionTemplateProperty;
+            // 
+            // listView_VisionTemplateList
+            // 
+            this.listView_VisionTemplateList.CheckBoxes = true;
+            resources.ApplyResources(this.listView_VisionTemplateList, "listView_VisionTemplateList");
+            this.listView_VisionTemplateList.MultiSelect = false;
+            this.listView_VisionTemplateList.Name = "listView_VisionTemplateList";
+            this.listView_VisionTemplateList.UseCompatibleStateImageBehavior = false;
+            this.listView_VisionTemplateList.View = System.Windows.Forms.View.List;
+            this.listView_VisionTemplateList.ItemChecked += new System.Windows.Forms.ItemCheckedEventHandler(this.listView_VisionTemplateList_ItemChecked);
+            this.listView_VisionTemplateList.SelectedIndexChanged += new System.EventHandler(this.listView_VisionTemplateList_SelectedIndexChanged);
+            // 
+            // tabItem_VisionTemplateProperty
+            // 
+            this.tabItem_VisionTemplateProperty.AttachedControl = this.tabControlPanel2;
+            this.tabItem_VisionTemplateProperty.Name = "tabItem_VisionTemplateProperty";
+            resources.ApplyResources(this.tabItem_VisionTemplateProperty, "tabItem_VisionTemplateProperty");
+            this.tabItem_VisionTemplateProperty.Visible = false;
+            // 
+            // panelEx1
+            // 
+            this.panelEx1.CanvasColor = System.Drawing.SystemColors.Control;
+            this.panelEx1.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.panelEx1.Controls.Add(this.tabControl1);
+            resources.ApplyResources(this.panelEx1, "panelEx1");
+            this.panelEx1.Name = "panelEx1";
+            this.panelEx1.Style.Alignment = System.Drawing.StringAlignment.Center;
+            this.panelEx1.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
+            this.panelEx1.Style.BackColor2.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground2;
+            this.panelEx1.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
+            this.panelEx1.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
+            this.panelEx1.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
+            this.panelEx1.Style.GradientAngle = 90;
+            // 
+            // Image_PropertyGrid
+            // 
+            resources.ApplyResources(this, "$this");
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.panelEx1);
+            this.Name = "Image_PropertyGrid";
+            ((System.ComponentModel.ISupportInitialize)(this.tabControl1)).EndInit();
+            this.tabControl1.ResumeLayout(false);
+            this.tabControlPanel1.ResumeLayout(false);
+            this.tabControlPanel1.PerformLayout();
+            this.tabControlPanel2.ResumeLayout(false);
+            this.panelEx1.ResumeLayout(false);
+            this.ResumeLayout(false);
+
+        }
+
+        private DevComponents.DotNetBar.LabelX labelX7_Width;
+        private DevComponents.DotNetBar.LabelX labelX6_Height;
+        private DevComponents.DotNetBar.LabelX labelX5_Angle;
+        private DevComponents.DotNetBar.LabelX labelX3_LocationY;
+        private DevComponents.DotNetBar.LabelX labelX2_LocationX;
+        private DevComponents.DotNetBar.LabelX labelX1_ImageProperty;
+        private DevComponents.DotNetBar.LabelX labelX8;
+        private DevComponents.DotNetBar.LabelX labelX_PointSpace;
+        private DevComponents.DotNetBar.ButtonX buttonX_Lock;
+        private DevComponents.DotNetBar.TabControl tabControl1;
+        private DevComponents.DotNetBar.TabControlPanel tabControlPanel1;
+        private DevComponents.DotNetBar.TabItem tabItem1;
+        private DevComponents.DotNetBar.TabControlPanel tabControlPanel2;
+        private DevComponents.DotNetBar.TabItem tabItem_VisionTemplateProperty;
+        private System.Windows.Forms.ListView listView_VisionTemplateList;
+        private DevComponents.DotNetBar.ButtonX buttonX_SetPos;
+        private DevComponents.DotNetBar.PanelEx panelEx1;
+        private DevComponents.DotNetBar.ButtonX buttonX_SetPosStyle;
+        private NumericTextBox.NumericTextBox numeric_Width;
+        private NumericTextBox.NumericTextBox numeric_Height;
+        private NumericTextBox.NumericTextBox numeric_Angle;
+        private NumericTextBox.NumericTextBox numeric_Y;
+        private NumericTextBox.NumericTextBox numeric_X;
+        private NumericTextBox.NumericTextBox numeric_PointSpace;
+    }
+}

@@ -1,0 +1,24 @@
+using Lorderia.Framework.Shapes;
+using CalvaLio.Serialization;
+using Lorderia.Framework.Properties;
+using Lorderia.Framework.Hatch;
+using Lorderia.Framework.Shapes.Manipulator;
+using Lorderia.Framework.Util;
+using CalvaLio.Shapes;
+using System.Windows.Forms;
+using ST_FontLibrary;
+using CalvaLio;
+
+namespace DrataTix
+{
+    /// <summary>
+    /// Holds no state and defines no behaviour beyond construction.
+    /// </summary>
+    class Action_Paste
+    {
+        public Action_Paste()
+        {
+        }
+        
+    }
+}

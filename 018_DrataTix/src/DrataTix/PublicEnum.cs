@@ -1,0 +1,205 @@
+using Lorderia.Framework.Shapes;
+ 
+namespace DrataTix
+{
+    /// <summary>
+    /// Sub-state while in PointEdit mode. The paint code draws the rubber-band box only in Default.
+    /// </summary>
+    public enum PointEditMode
+    {
+        Default = 0,
+        SelectFirstPoint,
+        SelectSecondPoint,
+        Add,
+    }
+    public class PointEdit
+    {
+        public ELorderiaPointType ePointType = new ELorderiaPointType();
+        public LorderiaShape pShape = null;
+        public LorderiaPoint stInserPoint = null;
+        public LorderiaPoint pointdata = null;
+        public int index = 0;
+    }
+
+    public enum EMouseState : uint
+    {
+        Idle = 0,
+        Moving,
+        Rotating,
+        Editing,
+    }
+
+    public enum EMouseMode : uint
+    {
+        Idle = 0,
+        Refrenece_PointTo_Mouse,
+        Location,			// 定位
+        Select,				// 选择
+        Drag,
+        Move,			// 拖动
+        Rotate,				// 旋转
+        Scale,				// 缩放
+        MeasurePointToPoint,       // 点到点的测量
+        MeasurePointToLine,        // 点到线的测量
+        MeasureLineToLine,         // 线到线的测量
+    }
+
+    public enum EEditState : uint
+    {
+        Start = 0,
+        Keyboard,
+        Moving,
+        Done
+    }
+    /// <summary>
+    /// Values are partly explicit. RectModifyPoint takes 2 automatically and so shares its value
+    /// with PointEdit = 2, which means comparisons and switches cannot tell the two apart. Move
+    /// continues from Delete = 8 and is 9.
+    /// </summary>
+    public enum EEditMode : uint
+    {
+        Default = 0,
+        Hand = 1,
+        RectModifyPoint,
+        PointEdit = 2,
+
+        Insert = 5,
+        ZoomArea = 6,
+        Paste = 7,
+        Delete = 8,
+        Move,
+        PolylineMake,
+        EditPolyline,
+        Rotate,
+        ZoomWindow,
+        Measure,
+        GeometryBuilder,
+        ModifyDimension,
+        ModifyDataLine,
+        Scale,
+        SetVisionMode,
+        /// <summary>
+        /// Values from Move onward are implicit. Inserting a member in the middle renumbers
+        /// everything after it, which matters if the numbers are stored or cast to int.
+        /// </summary>
+        Regeninatial,
+    }
+    public enum EditState
+    {
+        Start = 0,
+        Keyboard,
+        MovingInput,
+        MovingMouse,
+        Done
+    }
+
+    /// <summary>
+    /// Keys used by UserControl_ZoomViewLanguageManage. Keys with no table entry, such as
+    /// DrawOnLineSegmentTips* and ModifyPointMode_3, resolve to an empty string.
+    /// </summary>
+    public enum EEditLanguageMessage
+    {
+        UserControl_ZoomView_RotateReference,
+        UserControl_ZoomView_DrawArcTips,
+        UserControl_ZoomView_ModifyDimension,
+        UserControl_ZoomView_ModifyDataLine,
+        UserControl_ZoomView_ZoomInOutAtMouse,
+        UserControl_ZoomView_DefaultMode,
+        UserControl_ZoomView_InsertMode,
+        UserControl_ZoomView_ZoomAreaMode,
+        UserControl_ZoomView_MoveMode,
+        UserControl_ZoomView_ZoomWindowMode,
+        UserControl_ZoomView_MeasureMode,
+        UserControl_ZoomView_DrawOnLineSegmentTipsFirst,
+        UserControl_ZoomView_DrawOnLineSegmentTipsSecond,
+        UserControl_ZoomView_SetVisionSelectRect,
+        UserControl_ZoomView_ClearVisionSelectRect,
+        UserControl_ZoomView_AddShapesToShapeBasePattern,
+        UserControl_ZoomView_DeleteShapesInShapeBasePattern,
+        UserControl_ZoomView_SetVisionMode,
+        UserControl_ZoomView_LineMode_Start,
+        UserControl_ZoomView_CircleMode_Start,
+        UserControl_ZoomView_CircleEx1Mode_Start,
+        UserControl_ZoomView_CircleEx2Mode_Start,
+        UserControl_ZoomView_CircleTanMode_Start,
+        UserControl_ZoomView_CircleTanMode_Then,
+        UserControl_ZoomView_ArcMode_Start,
+        UserControl_ZoomView_ArcMode_Then,
+        UserControl_ZoomView_ArcExMode_Start,
+        UserControl_ZoomView_PolylineMode_Start,
+        UserControl_ZoomView_PolylineMode_Then,
+        UserControl_ZoomView_PolylineMode_Then2,
+        UserControl_ZoomView_PointMode_Start,
+        UserControl_ZoomView_PointMode_X,
+        UserControl_ZoomView_PointMode_XS,
+        UserControl_ZoomView_PointMode_Y,
+        UserControl_ZoomView_DimOrdinateMode_DimDataLine,
+        UserControl_ZoomView_DimOrdinateMode_PressStart,
+        UserControl_ZoomView_DimOrdinateMode_DragStart,
+        UserControl_ZoomView_DimOrdinateMode_DragMove,
+        UserControl_ZoomView_DimOrdinateMode_PressFinished,
+        UserControl_ZoomView_DimLinearMode_1,
+        UserControl_ZoomView_DimLinearMode_2,
+        UserControl_ZoomView_DimLinearMode_3,
+        UserControl_ZoomView_DimAlignedMode_1,
+        UserControl_ZoomView_DimAlignedMode_2,
+        UserControl_ZoomView_DimAlignedMode_3,
+        UserControl_ZoomView_DimAngularMode_1,
+        UserControl_ZoomView_DimAngularMode_2,
+        UserControl_ZoomView_DimAngularMode_3,
+        UserControl_ZoomView_DimRadialMode_1,
+        UserControl_ZoomView_DimRadialMode_2,
+        UserControl_ZoomView_DimDiameticMode_1,
+        UserControl_ZoomView_DimDiameticMode_2,
+        UserControl_ZoomView_DimBaseLineMode_1,
+        UserControl_ZoomView_DimBaseLineMode_2,
+        UserControl_ZoomView_SelectPointMode,
+        UserControl_ZoomView_RotateMode_1,
+        UserControl_ZoomView_RotateMode_2,
+        UserControl_ZoomView_SelectMode,
+        UserControl_ZoomView_DragMode,
+        UserControl_ZoomView_ZoomAreaMode_1,
+        UserControl_ZoomView_ZoomAreaMode_2,
+        UserControl_ZoomView_ZoomWindowMode_1,
+        UserControl_ZoomView_ZoomWindowMode_2,
+        UserControl_ZoomView_MeasureMode_1,
+        UserControl_ZoomView_MeasureMode_2,
+        UserControl_ZoomView_ModifyPointMode_1,
+        UserControl_ZoomView_ModifyPointMode_2,
+        UserControl_ZoomView_ModifyPointMode_3,
+        UserControl_ZoomView_DeletePointMode,
+        UserControl_ZoomView_ExtendedsPolylineMode_1,
+        UserControl_ZoomView_ExtendedsPolylineMode_2,
+        UserControl_ZoomView_TrimPolylineMode_1,
+        UserControl_ZoomView_TrimPolylineMode_2,
+    }
+
+    public enum ShapeType : uint
+    {
+        None = 0,
+        PointShape = 1,
+        LineShape,
+        ArcShape,
+        CircleShape,
+        DropShape,
+        MeasureDataShape,
+        MeterialShape,
+        RectangleShape,
+        AutoMatrixShape,
+        ZShape,
+        GlassShape,
+        Line_ElasticShape,
+        IconTextShape,
+        Line3DShape,
+    }
+
+    /// <summary>
+    /// How a line that is not treated as a fiducial is handled when building a pattern.
+    /// </summary>
+    public enum EHmLineNonFiducualModel
+    {
+        Eliminate,//消除线不当Fiducial
+        Internal,//依然存在图形中，但不计入pattern中，Fiducial数据，不影响产品本身
+        Reroll,//删除原有产品线，将消除线，转成正常产品线绘至图形中
+    }
+}

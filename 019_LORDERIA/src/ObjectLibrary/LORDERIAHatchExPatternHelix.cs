@@ -1,0 +1,48 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace LORDERIA.ObjectLibrary
+{
+	[Serializable]
+	public class LORDERIAHatchExPatternHelix: LORDERIAHatchExPattern
+	{
+		public override HatchPatternType HatchType
+		{
+			get
+			{
+				return HatchPatternType.Helix;
+			}
+		}
+
+		public double OffSetGap
+		{
+			get
+			{
+				return offSetGap;
+			}
+			set
+			{
+				offSetGap = value;
+			}
+		}
+		/// <summary>
+		/// Gap between offsets, 0.01 by default; it is not written by GetObjectData, so it returns
+		/// to 0.01 after deserialising.
+		/// </summary>
+		double offSetGap = 0.01;
+
+		public LORDERIAHatchExPatternHelix()
+		{
+		}
+
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			base.GetObjectData(info, context);		
+		}
+
+		protected LORDERIAHatchExPatternHelix (SerializationInfo info, StreamingContext context) 
+			:base(info,context)
+		{
+		}
+	}
+}

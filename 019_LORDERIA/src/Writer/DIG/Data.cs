@@ -1,0 +1,94 @@
+using System.Runtime.InteropServices;
+namespace LORDERIA.Writer.DIG
+{
+    /// <summary>
+    /// A copy of the shared glyph structures for this writer.
+    /// </summary>
+    public struct POINTFX
+    {
+        [MarshalAs (UnmanagedType.Struct)]
+        public FIXED x;
+        
+        [MarshalAs (UnmanagedType.Struct)]
+        public FIXED y;
+    };        
+
+    public struct GLYPHMETRICS  
+    {
+        /// <summary>
+        /// The size of the glyph's bounding box.
+        /// </summary>
+        public int		gmBlackBoxX;	
+		
+		public int		gmBlackBoxY;	
+		
+        [MarshalAs (UnmanagedType.Struct)]
+        public POINTFX	gmptGlyphOrigin;	
+		
+		public short	gmCellIncX;		
+		
+		public short	gmCellIncY;		
+    };
+    
+    /// <summary>
+    /// The transform passed in when glyph outlines are requested.
+    /// </summary>
+    public struct MAT2 
+    { 
+        [MarshalAs (UnmanagedType.Struct)]
+    	public FIXED	eM11;	
+    	
+    	[MarshalAs (UnmanagedType.Struct)]
+    	public FIXED	eM12;	
+    	
+        [MarshalAs (UnmanagedType.Struct)]
+    	public FIXED	eM21;	
+    	
+        [MarshalAs (UnmanagedType.Struct)]
+    	public FIXED	eM22;	
+    };			
+
+    /// <summary>
+    /// The spacing before the glyph, its width, and the spacing after it.
+    /// </summary>
+    public struct ABC {
+        public int   abcA; 
+        
+        public int   abcB; 
+        
+        public int   abcC; 
+    };
+
+    /// <summary>
+    /// The field order sets the layout, with fraction first and whole part after; {fract 32768,
+    /// value 0} is 0.5.
+    /// </summary>
+    public struct FIXED {
+        public short  fract; 
+        
+        public short  value; 
+    };
+    
+    /// <summary>
+    /// The byte size of this outline, including the curves that follow it.
+    /// </summary>
+    public struct TTPOLYGONHEADER {
+        public int cb;      
+        
+        public int dwType;   
+
+        [MarshalAs (UnmanagedType.Struct)]
+        public POINTFX pfxStart; 
+    }
+    
+    /// <summary>
+    /// The number of points in this curve record.
+    /// </summary>
+    public struct TTPOLYCURVEHEADER {
+        public short wType;  
+        
+        public short cpfx;   
+    }        
+    
+
+}

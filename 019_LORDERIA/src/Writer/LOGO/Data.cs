@@ -1,0 +1,70 @@
+using System.Runtime.InteropServices;
+namespace LORDERIA.Writer.LOGO
+{
+    /// <summary>
+    /// A copy of the shared glyph structures, without the polygon headers.
+    /// </summary>
+    public struct POINTFX
+    {
+        [MarshalAs (UnmanagedType.Struct)]
+        public FIXED x;
+        
+        [MarshalAs (UnmanagedType.Struct)]
+        public FIXED y;
+    };        
+
+    /// <summary>
+    /// The size of the glyph's bounding box and how far the pen moves to the next cell.
+    /// </summary>
+    public struct GLYPHMETRICS  
+    {
+        public int		gmBlackBoxX;	
+		
+		public int		gmBlackBoxY;	
+		
+        [MarshalAs (UnmanagedType.Struct)]
+        public POINTFX	gmptGlyphOrigin;	
+		
+		public short	gmCellIncX;		
+		
+		public short	gmCellIncY;		
+    };
+    
+    /// <summary>
+    /// The transform passed in when glyph outlines are requested.
+    /// </summary>
+    public struct MAT2 
+    { 
+        [MarshalAs (UnmanagedType.Struct)]
+    	public FIXED	eM11;	
+    	
+    	[MarshalAs (UnmanagedType.Struct)]
+    	public FIXED	eM12;	
+    	
+        [MarshalAs (UnmanagedType.Struct)]
+    	public FIXED	eM21;	
+    	
+        [MarshalAs (UnmanagedType.Struct)]
+    	public FIXED	eM22;	
+    };			
+
+    /// <summary>
+    /// The spacing before the glyph, its width, and the spacing after it.
+    /// </summary>
+    public struct ABC {
+        public int   abcA; 
+        
+        public int   abcB; 
+        
+        public int   abcC; 
+    };
+
+    /// <summary>
+    /// fract comes before value, and the number is value + fract/65536.
+    /// </summary>
+    public struct FIXED {
+        public short  fract; 
+        
+        public short  value; 
+    };
+}

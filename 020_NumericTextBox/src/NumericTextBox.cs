@@ -1,0 +1,1648 @@
+#pragma warning restore 1591
+
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Runtime.InteropServices;
+using System.Globalization;
+
+namespace NumericTextBox
+{
+	public partial class NumericTextBox : System.Windows.Forms.TextBox
+	{
+
+		[DllImport("user32.dll")] 
+		public static extern IntPtr SendMessage
+			(IntPtr hWnd,uint Msg,IntPtr wParam,IntPtr lParam);
+
+
+
+		float maximumAllowed = float.MaxValue;
+		float minimumAllowed = float.MinValue;
+
+		bool m_bflag;
+        
+		bool allowIntegersOnly = false,negativeNotAllowed = false,zeroNotAllowed = false;
+		System.ComponentModel.IContainer m_IContainer1;
+		private System.Windows.Forms.ErrorProvider ErrorProvider1;
+			
+		string textFormat = "g5";
+		private System.Windows.Forms.Control controlToFocusOnLeave;
+		bool m_bflag2;
+		private System.Windows.Forms.Timer timer1;
+
+		bool showErrorMessageAtTextChange= true;
+		int errorMessageShowingDelay = 500;
+		enumType m_enumType1 = enumType.noError;
+
+		bool allowEmptyText;
+
+		private EventHandler valueEnteringStarted;
+		private System.ComponentModel.CancelEventHandler valueEnteringFinished;
+		private EventHandler valueEnteringCanceled;
+
+		public event EventHandler ValueEnteringStarted
+		{
+			add
+			{
+				valueEnteringStarted += value;
+			}
+			remove
+			{
+				valueEnteringStarted -= value;
+			}
+		}
+
+		public event System.ComponentModel.CancelEventHandler ValueEnteringFinished
+		{
+			add
+			{
+				valueEnteringFinished += value;
+			}
+			remove
+			{
+				valueEnteringFinished -= value;
+			}
+		}
+
+		public event EventHandler ValueEnteringCanceled
+		{
+			add
+			{
+				valueEnteringCanceled += value;
+			}
+			remove
+			{
+				valueEnteringCanceled -= value;
+			}
+		}
+
+
+		public NumericTextBox()
+		{
+			InitializeComponent1();
+			
+			this.FontChanged+=new EventHandler(fontChange);
+			
+			watermarkText = string.Empty;
+			showWatermarkText = true;
+
+			ErrorProvider1 = new System.Windows.Forms.ErrorProvider ();
+			ErrorProvider1.BlinkStyle = System.Windows.Forms.ErrorBlinkStyle.AlwaysBlink;
+
+
+			minimumAllowed = float.MinValue;
+			maximumAllowed = float.MaxValue;
+			textFormat = "g5";
+			showErrorMessageAtTextChange = true;
+			MaxLength = 8;
+			this.SelectionLength = 0;
+			errorMessageShowingDelay = 500;
+			m_enumType1 = enumType.noError;
+			allowEqualToMinimumLimit = true;
+			AllowEqualToMaximumLimit = true;
+			m_toolTip1 = new System.Windows.Forms.ToolTip();
+			m_font1 = (Font)this.Font.Clone ();
+		}
+
+		/// <summary>
+		/// Same checks as InputOver, but it does not touch m_enumType1 or the watermark. Empty text
+		/// is always invalid here, even when AllowEmptyText is set.
+		/// </summary>
+		private bool jumpErrorNumber(string string1)
+		{
+			bool bool1 = false;
+			if(string.IsNullOrEmpty(string1))
+			{
+				bool1  = false;
+			}
+			else
+			{
+				if(judgeErrorType(string1) == enumType.noError)
+				{
+					bool1 = allowLimitValue(string1);
+				}
+			}
+			return bool1;
+
+		}
+
+		/// <summary>
+		/// Full validation used when entry is over: emptiness, type, sign, zero, then range. It
+		/// leaves the outcome in m_enumType1 for errorMessageInfo, and accepted empty text also
+		/// switches on the watermark.
+		/// </summary>
+		private bool InputOver(string string1)
+		{
+			m_enumType1 = enumType.noError;
+			bool bool1  = false;
+			if(string.IsNullOrEmpty(string1))//judge wether the string1 is empty
+			{
+				if(allowEmptyText)
+				{
+					bool1   = true;
+					if(showWatermarkText)
+					{
+						showWaterMarkText(true);
+					}
+				}
+				else
+				{
+					bool1  = false;
+					m_enumType1 = enumType.emptyText;
+				}
+			}
+			else//when the string1 is not empty
+			{
+				m_enumType1  = judgeErrorType(string1);
+				if(m_enumType1 == enumType.noError)
+				{
+					if(allowLimitValue(string1))
+					{
+						bool1  = true;
+						// Reset so a range failure is the only reason recorded when the limits
+						// fail.
+						m_enumType1 = enumType.noError;
+					}
+					else
+					{
+						bool1 = false;
+						m_enumType1 = enumType.limitalValue;
+					}
+				}
+
+			}
+			return bool1;
+		}
+
+		/// <summary>
+		/// Uses only the first character of the current culture's decimal separator, for example
+		/// "," under a culture that writes 1,5.
+		/// </summary>
+		static char getDotChar()
+		{
+			NumberFormatInfo numberFormatInfo1 = CultureInfo.CurrentCulture.NumberFormat;
+			string string1 = numberFormatInfo1.NumberDecimalSeparator;
+			char char1 = string1.ToCharArray()[0];
+			return char1;
+		}
+
+		private void TextChange(object sender, EventArgs e)
+		{
+			m_bflag2 = false;
+			errorProviderClear();
+			m_enumType1 = enumType.noError;
+			// With delayed messages the error is computed now but shown only when timer1 ticks, so
+			// quick typing restarts the wait instead of flashing errors.
+			if(!showErrorMessageAtTextChange)
+			{
+				jumpErrorNumber(this.Text);
+			}
+			else// ShowErrorMessageAtTextChange
+			{
+				InputOver(this.Text);
+				// A delay of 0 shows the error immediately. Any other value is used as the timer
+				// interval in milliseconds.
+				if(ErrorMessageShowingDelay == 0)
+				{
+					errorMessageInfo(m_enumType1);
+				}
+				else
+				{
+					timer1.Interval = ErrorMessageShowingDelay;
+					timer1.Start();
+				}
+
+			}
+		}
+
+		private void errorMessageInfo(enumType t_enumType)
+		{
+			// m_bflag2 is set by ShowError, so a caller-supplied message is not overwritten by
+			// automatic validation until text changes or ClearError runs.
+			if(!m_bflag2)
+			{
+				if(t_enumType == enumType.noError)
+				{
+					errorProviderClear();
+					return;
+				}
+				if(t_enumType == enumType.notFloat)
+					ErrorProvider1.SetError(this, NumberTextBoxResource.msgTextIsTooLong);
+				if(t_enumType == enumType.emptyText)
+					ErrorProvider1.SetError(this,NumberTextBoxResource.msgTextIsEmpty);
+				if(t_enumType == enumType.notInteger)
+					ErrorProvider1.SetError(this, NumberTextBoxResource.msgMustEnterInteger);
+				if(t_enumType == enumType.negativeInteger)
+					ErrorProvider1.SetError(this,NumberTextBoxResource.msgCanNotEnterNegativeNumber);
+				if(t_enumType == enumType.limitalValue)
+				{
+					string minimumAllowedString = minimumAllowed.ToString();
+					string maximumAllowedString = maximumAllowed.ToString();
+					if(minimumAllowed == 0f)
+					{
+						minimumAllowedString = minimumAllowed.ToString();
+					}
+					else if((minimumAllowed>0f&&minimumAllowed<1f)||(minimumAllowed<0f&&minimumAllowed>-1f))
+					{
+						minimumAllowedString = minimumAllowed.ToString();
+					}
+					if(maximumAllowed == 0f)
+					{
+						maximumAllowedString = maximumAllowed.ToString();
+					}
+					else if((maximumAllowed>0f&&maximumAllowed<1f)||(maximumAllowed<0f&&maximumAllowed>-1f))
+					{
+						maximumAllowedString = maximumAllowed.ToString();
+					}
+					string errorInfoMinimum = string.Empty;
+					string errorInfoMaximum = string.Empty;
+					if(allowEqualToMinimumLimit)
+					{
+						if(minimumAllowed == 0f && zeroNotAllowed)
+						{
+							errorInfoMinimum ="错误524行: "+minimumAllowedString+";";
+						}
+						else
+							errorInfoMinimum = NumberTextBoxResource.msgGreaterThanOrEqualTo+minimumAllowedString+"，";
+					}
+					else
+					{
+						errorInfoMinimum = NumberTextBoxResource.msgGreaterThan+minimumAllowedString+";";
+					}
+					if(allowEqualToMaximumLimit)
+					{
+						if(maximumAllowed == 0 && zeroNotAllowed)
+						{
+							errorInfoMaximum = "错误542行 "+maximumAllowedString;
+						}
+						else
+							errorInfoMaximum = NumberTextBoxResource.msgLessThanOrEqualTo+maximumAllowed+"，";
+					}
+					else
+					{
+						errorInfoMaximum = "错误553行 "+maximumAllowedString+";";
+					}
+					ErrorProvider1.SetError(this, errorInfoMinimum+NumberTextBoxResource.msgAndText+errorInfoMaximum);
+				}
+				if(t_enumType == enumType.zero)
+					ErrorProvider1.SetError(this,NumberTextBoxResource.msgCanNotEnterZero);
+			}
+		}
+		 
+		protected override bool IsInputKey(Keys keyData)
+		{
+			if((keyData & Keys.Alt) == Keys.Alt)
+				return base.IsInputKey(keyData);
+	
+			switch(keyData & Keys.KeyCode)
+			{
+				case Keys.Tab:
+					return ((keyData & Keys.Control) == 0);
+				case Keys.Escape:
+					if(Multiline)
+						return false;
+					return base.IsInputKey(keyData);
+				case Keys.Prior:
+				case  Keys.Next:
+				case Keys.End:
+				case Keys.Home:
+					return true;
+				default:
+					return base.IsInputKey(keyData);
+			}
+		}
+		static private bool charType(char t_char)
+		{
+			bool bool1 = false;
+			if(char.IsNumber(t_char))
+			{
+				bool1 = true;
+			}
+			if(t_char == '-'||t_char == getDotChar())
+			{
+				bool1 = true;
+			}
+			// Backspace (8), Tab (9) and Enter (13) are let through so editing and the
+			// finish-entry logic in keyPress still work.
+			if(t_char == (char)8 || t_char == (char)9 || t_char == (char)13)
+			{
+				bool1 = true;
+			}
+			// Control characters for Ctrl+V (22), Ctrl+C (3), Ctrl+X (24), Ctrl+Z (26) and Esc
+			// (27) must pass this filter, otherwise keyPress never reaches the clipboard and Esc
+			// branches below.
+			if(t_char == (char)22 || t_char == (char)3 || t_char == (char)13 || t_char == (char)24 || t_char == (char)26 || t_char == (char)27)
+			{
+				bool1 = true;
+			}
+			return bool1;
+		}
+
+		private void keyPress(KeyPressEventArgs e)
+		{
+			string str1 = string.Empty;
+			// Every key starts out rejected and is only let through when a branch below clears
+			// Handled. A new branch that forgets to clear it silently swallows its key.
+			e.Handled = true;
+
+
+			if(charType(e.KeyChar))
+			{
+
+				if(e.KeyChar == 26)
+				{
+					e.Handled = false;
+				}
+				else
+					if(e.KeyChar == 3)
+					{
+						e.Handled = false;
+					}
+					else
+						if(e.KeyChar == 24)
+						{
+							e.Handled = false;
+						}
+						else	
+							if(e.KeyChar == 22)
+							{
+								string textToPaste  = Clipboard.GetText();
+								if(allowCharsCountBeforePaste(textToPaste))
+								{
+									// Builds the text as it would look after the paste, with the
+									// clipboard text replacing the current selection, and
+									// validates that before allowing it. For example, text "12",
+									// caret at 1 and clipboard "5" gives "152".
+									str1 = this.Text.Substring(0,this.SelectionStart)+ textToPaste+this.Text.Substring(this.SelectionStart+this.SelectionLength,this.Text.Length-(this.SelectionStart+this.SelectionLength));
+            							
+									bool bool1   = jumpFormatMethod(str1);
+									if(bool1)
+									{
+										e.Handled = false;
+									}
+								}
+							}
+							else
+							{
+								if(e.KeyChar =='-')
+								{
+									if(!negativeNotAllowed)
+									{
+										// The candidate text is checked, not the key alone, so "-"
+										// is accepted only where the whole string still parses or
+										// is the bare sign.
+										str1 = string.Concat(this.Text.Substring(0, this.SelectionStart), e.KeyChar, this.Text.Substring(this.SelectionStart + this.SelectionLength, this.Text.Length - (this.SelectionStart + this.SelectionLength)));
+            							
+										bool bool1   = jumpFormatMethod(str1);
+										if(bool1)
+										{
+											e.Handled = false;
+										}
+              
+									}
+								}
+								else
+									if(e.KeyChar == getDotChar())
+									{
+										str1 = string.Concat(this.Text.Substring(0, this.SelectionStart), e.KeyChar, this.Text.Substring(this.SelectionStart + this.SelectionLength, this.Text.Length - (this.SelectionStart + this.SelectionLength)));
+            							
+										bool bool1 = jumpFormatMethod(str1);
+										if(bool1)
+										{
+											e.Handled = false;
+										}
+									}
+									else
+										if(e.KeyChar==(char)8)
+										{
+											if(this.SelectionLength == 0)
+											{
+                
+												if(this.SelectionStart > 0)
+												{
+													// Backspace is allowed only when there is a
+													// character before the caret. At SelectionStart 0 it
+													// stays handled and does nothing.
+													str1 = this.Text.Substring(0,this.SelectionStart -1);
+													if(!this.Text.Equals(str1))
+													{
+														e.Handled = false;
+													}
+												}
+											}
+											else
+											{
+												e.Handled = false;
+											}
+										}
+										else
+											if(e.KeyChar == System.Convert.ToChar(System.Windows.Forms.Keys.Tab )|| e.KeyChar == System.Convert.ToChar(System.Windows.Forms.Keys.Enter))
+											{
+												bool bool1   = InputOver(this.Text);
+												if(bool1 == false)
+												{
+													errorMessageInfo(m_enumType1);
+												}
+												else 
+												{
+													e.Handled = true;
+													// ValueEnteringFinished fires only if editing
+													// actually started (m_bflag). Setting Cancel in the
+													// handler keeps focus here and leaves m_bflag set,
+													// so the next Enter raises the event again.
+													if(m_bflag &&this.valueEnteringFinished!=null)
+													{
+														System.ComponentModel.CancelEventArgs e1=new System.ComponentModel.CancelEventArgs();
+														m_bflag2 = false;
+														this.valueEnteringFinished(this, e1);
+														if(e1.Cancel) 
+														{
+															this.Focus();
+														} 
+														else
+														{
+															m_bflag =  false;
+															if(this.controlToFocusOnLeave!=null)
+															{
+																this.controlToFocusOnLeave.Focus();
+															}
+														}
+													}
+													else
+													{
+														if(this.controlToFocusOnLeave!=null)
+														{
+															this.controlToFocusOnLeave.Focus();;												
+														}
+													}
+												}
+											}
+											else
+												if(e.KeyChar == (char)27)//Esc
+												{
+													e.Handled = false;
+												}
+												else
+												{
+													e.Handled = false;
+												}
+											
+
+							}
+		
+			}
+			// ValueEnteringStarted is raised once per editing session, on the first accepted
+			// character that is not Tab, Enter or Esc. m_bflag stays set until the entry is
+			// finished, cancelled or the control is left.
+			if((!m_bflag)&&(e.KeyChar != System.Convert.ToChar(System.Windows.Forms.Keys.Tab) && e.KeyChar != System.Convert.ToChar(System.Windows.Forms.Keys.Enter) && e.KeyChar != (char)27)&&(!e.Handled))
+			{
+				m_bflag  = true;
+				if(valueEnteringStarted!=null)
+				{
+					valueEnteringStarted (this, new EventArgs ());
+				}
+			}
+		}
+		private static string getPatternString(int Val)
+		{
+			return "";
+		}
+		private bool jumpFormatMethod(string t_string)
+		{
+			string string1 = getDotChar().ToString();
+			string minusString = "-";
+			bool bool1 = false;
+			// Validates partially typed text, so intermediate states such as a lone decimal
+			// separator or a lone "-" must be accepted even though they do not parse yet.
+			if(string.IsNullOrEmpty(t_string)) 
+			{
+				bool1 = false;
+			}
+			else if(t_string == string1)
+			{
+				bool1 = !allowIntegersOnly;
+			}
+			else if(t_string == minusString)
+			{
+				bool1 = ! negativeNotAllowed;
+			}
+			else if(t_string == getPatternString(11))
+			{
+				bool1 = true;
+			}
+			else
+				if(t_string == getPatternString(3)+string1)
+			{
+				if(negativeNotAllowed || allowIntegersOnly)
+				{
+					if(negativeNotAllowed)
+					{
+						bool1 =  false;;
+					}
+					else
+						if(allowIntegersOnly)
+					{
+						bool1 =  false;
+					}
+				}
+				else
+				{
+					bool1 = true;
+				}
+			}
+			else
+				if(t_string == getPatternString(11)+string1)
+			{
+				bool1 =  !allowIntegersOnly;
+			}
+			else
+			{
+				// Unlike judgeErrorType, zero and range are not checked here, so "0" or an
+				// out-of-range value can be typed and is reported only when input is over.
+				if(judgeCharError(t_string) == enumType.noError)
+				{
+					bool1 = true;
+				}
+			}
+
+			return bool1;
+		}
+		/// <summary>
+		/// //////////////////Textbox性质
+		/// </summary>
+		/// 
+		[System.ComponentModel.Category("Numeric Formating")]
+
+
+		public string TextFormat
+		{
+			get
+			{
+				return textFormat;
+			}
+			set
+			{
+				textFormat = value;
+				float t_float;
+				// Reformats the current text with the new format if it parses. Text that is not a
+				// number is left unchanged.
+				if(float.TryParse(this.Text,out t_float))
+				{
+					this.Text = t_float.ToString(textFormat,CultureInfo.CurrentCulture);
+				}
+			}
+		}
+
+		[System.ComponentModel.Category("Numeric Formating")]
+
+
+		public Color TextBoxBackgroundColor
+		{
+			get
+			{
+				return  BackColor;
+			}
+			set
+			{
+				this.BackColor = value;
+			}
+		}
+
+
+		[System.ComponentModel.Category("Numeric Formating")]
+
+
+		public float MaximumAllowed
+		{
+			get
+			{
+				return maximumAllowed;
+			}
+			set
+			{
+				// The bound is rounded through textFormat before being stored. With "g5", 123456.7
+				// becomes 123460, so comparisons use the rounded limit.
+				maximumAllowed = float.Parse(value.ToString(textFormat));
+			}
+		}
+		[System.ComponentModel.Category("Numeric Formating")]
+		public float MinimumAllowed
+		{
+			get
+			{
+				return minimumAllowed;
+			}
+			set
+			{
+				minimumAllowed = float.Parse(value.ToString(textFormat));
+			}
+		}
+		[System.ComponentModel.Category("Numeric Formating")]
+		public bool AllowIntegersOnly
+		{
+			get
+			{
+				return allowIntegersOnly;
+			}
+			set
+			{
+				allowIntegersOnly = value;
+			}
+		}
+		[System.ComponentModel.Category("Numeric Formating")]
+		public bool NegativeNotAllowed
+		{
+			get
+			{
+				return negativeNotAllowed;
+			}
+			set
+			{
+				negativeNotAllowed = value;
+			}
+		}
+		[System.ComponentModel.Category("Numeric Formating")]
+		public bool ZeroNotAllowed
+		{
+			get
+			{
+				return zeroNotAllowed;
+			}
+			set
+			{
+				zeroNotAllowed = value;
+			}
+		}
+
+
+		bool showScientificNotations;
+		[System.ComponentModel.Category("Numeric Formating")]
+		public bool ShowScientificNotations
+		{
+			get
+			{
+				return showScientificNotations;
+			}
+			set
+			{
+				showScientificNotations = value;
+			}
+		}
+
+
+
+		[System.ComponentModel.Category("Numeric Formating")]
+		public float TextBoxValue
+		{
+			get
+			{
+				float lo;
+				// Text that does not parse reads as 0, so callers cannot tell an empty or invalid
+				// box from a real zero without ValueIsValid.
+				if(float.TryParse(this.Text,out lo))
+				{
+					return lo; 
+				}
+				else
+				{
+					return 0;
+				}
+			}
+			set
+			{
+				showWaterMarkText(false);
+				string valueString = string.Empty;
+				if(allowIntegersOnly)
+				{
+					// The cast truncates toward zero, so 2.9 is shown as 2 and -2.9 as -2.
+					valueString = ((int)value).ToString(CultureInfo.CurrentCulture);
+				}
+				else
+				{
+					valueString = getFullValueString(value);
+				}
+				// Text is only rewritten when it differs, which avoids raising TextChanged and
+				// restarting error display for an unchanged value.
+				if(this.Text != valueString)
+				{
+					this.Text = valueString;
+					this.Refresh();
+					if(this.Focused)
+					{
+						Selectall();
+					}
+					errorProviderClear();
+				}
+			}
+		}
+	
+
+		public bool ShowErrorMessageAtTextChange
+		{ 
+			get
+			{
+				return showErrorMessageAtTextChange;
+			}
+			set
+			{
+				showErrorMessageAtTextChange=value;
+			}
+		}
+        
+		public int ErrorMessageShowingDelay
+		{ 
+			get
+			{
+				return errorMessageShowingDelay;
+			}
+			set
+			{
+				errorMessageShowingDelay=value;
+			}
+		}
+
+		[System.ComponentModel.Category("Numeric Formating")]
+		public bool ValueIsValidAndSetError
+		{
+			get
+			{
+				
+				bool	bool1 = InputOver(this.Text);
+				errorMessageInfo(m_enumType1);
+				return bool1;
+			}
+		}
+		[System.ComponentModel.Category("Numeric Formating")]
+		public bool ValueIsValid
+		{
+			get
+			{
+				errorProviderClear();
+				return  jumpErrorNumber(this.Text);
+			}
+		}
+
+		public bool AllowEmptyText
+		{
+			get
+			{
+				return allowEmptyText;
+			}
+			set
+			{
+				allowEmptyText = value;
+			}
+		}
+		private System.Windows.Forms.ToolTip m_toolTip1;
+
+		public System.Windows.Forms.Control ControlToFocusOnLeave
+		{
+			set
+			{
+				controlToFocusOnLeave = value;
+			}
+		}
+		bool allowEqualToMinimumLimit;
+
+		public bool AllowEqualToMinimumLimit
+		{ 
+			get
+			{
+				return allowEqualToMinimumLimit;
+			}
+			set
+			{
+				allowEqualToMinimumLimit=value;
+			}
+		}
+
+		bool allowEqualToMaximumLimit;
+        
+		public bool AllowEqualToMaximumLimit
+		{ 
+			get
+			{
+				return allowEqualToMaximumLimit;
+			}
+			set
+			{
+				allowEqualToMaximumLimit=value;
+			}
+		}
+		public string Tooltip
+		{ 
+			get
+			{
+				return m_toolTip1.GetToolTip(this);
+			}
+			set
+			{
+				m_toolTip1.SetToolTip(this,value);
+			}
+		}
+		
+		bool showWatermarkText;
+
+		public bool ShowWatermarkText
+		{ 
+			get
+			{
+				return showWatermarkText;
+			}
+			set
+			{
+				showWatermarkText=value;
+			}
+		}
+		string watermarkText;
+
+		public string WatermarkText
+		{ 
+			get
+			{
+				return watermarkText;
+			}
+			set
+			{
+				// Assigning while a watermark is already set clears it to empty instead of
+				// replacing it. A second assignment is needed to set a new text.
+				if(string.IsNullOrEmpty(watermarkText))
+				{
+					watermarkText=value;
+				}
+				else
+					watermarkText=string.Empty;
+			}
+		}
+
+		public override int MaxLength
+		{ 
+			get
+			{
+				return base.MaxLength;
+			}
+			set
+			{
+				// Values above 15 are clamped to 15. The constructor sets 8.
+				if(value>15)
+				{
+					base.MaxLength=15;
+				}
+				else
+					base.MaxLength = value;
+			}
+		}
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if( this.components != null )
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+
+
+
+		private System.ComponentModel.Container components = null;
+		#region Component Designer generated code
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.components = new System.ComponentModel.Container();
+		}
+		#endregion
+
+		protected override void OnContextMenuChanged(EventArgs e)
+		{
+					
+		}
+
+		protected override void OnContextMenuStripChanged(EventArgs e)
+		{
+		
+		}
+		private void delete(object sender, EventArgs e)
+		{
+			if(this.SelectionLength>0)
+			{
+				this.Paste(string.Empty);
+				
+				if(m_bflag == false)
+				{
+					m_bflag = true;
+					if(this.valueEnteringStarted!=null)
+					{
+						this.valueEnteringStarted(this, new EventArgs());
+					}
+				}
+			}
+		}
+
+		private void Cut(object sender, EventArgs e)
+		{
+			if(this.SelectionLength>0)
+			{
+				int iSelStar = this.SelectionStart;
+				base.Cut();
+				this.SelectionStart = iSelStar;
+				if(m_bflag==false)
+				{
+					m_bflag=true;
+					if(this.valueEnteringStarted!=null)
+					{
+						this.valueEnteringStarted(this, new EventArgs());
+					}
+				}
+			}
+		}
+
+		private void paste(object sender, EventArgs e)
+		{
+			string text  = Clipboard.GetText();
+			if(allowCharsCountBeforePaste(text))
+			{
+				float d;
+				bool bool1 = float.TryParse(text,out d);
+				if(bool1)
+				{
+					// The parsed float, not the raw clipboard text, is spliced in for validation,
+					// but base.Paste still inserts the raw clipboard text.
+					string str = this.Text.Substring(0,this.SelectionStart)+d+this.Text.Substring(this.SelectionStart+this.SelectionLength,this.Text.Length-(this.SelectionStart+this.SelectionLength));
+            							
+					bool bool2   = jumpFormatMethod(str);
+					if(bool2)
+					{
+						base.Paste();
+						if(m_bflag==false)
+						{
+							m_bflag=true;
+							if(this.valueEnteringStarted!=null)
+							{
+								this.valueEnteringStarted(this, new EventArgs());
+							}
+						}
+					}
+				}
+			}
+		}
+		/// <summary>
+		/// Rejects empty clipboard text and any "+". A "-" is allowed only when negatives are
+		/// permitted and the paste starts at position 0.
+		/// </summary>
+		private bool allowCharsCountBeforePaste(string t_string)
+		{
+			bool bool1 = false;
+			if(t_string.Length >0)
+			{
+				bool1 = true;
+			}
+			for(int int1 = 0;int1<t_string.Length;int1++)
+			{
+				if(t_string[int1] == '+')
+				{
+					bool1 = false;
+					break;
+				}
+				else if(t_string[int1] =='-')
+				{
+					if(negativeNotAllowed)
+					{
+						bool1 = false;
+						break;
+					}
+					if(this.SelectionStart != 0)
+					{
+						bool1 = false;
+						break;
+					}
+				}
+			}
+			return bool1;
+		}
+		private void copy(object sender, EventArgs e)
+		{
+			if(this.SelectionLength>0)
+			{
+				int iSelStar = this.SelectionStart;
+				this.Copy();
+				this.SelectionStart = iSelStar;
+			}
+		}
+
+		private void selectAllText(object sender, EventArgs e)
+		{
+			Selectall();
+		}
+
+		private void undo(object sender, EventArgs e)
+		{
+			this.Undo();
+		}
+		protected override void OnMouseDown(System.Windows.Forms.MouseEventArgs e)
+		{
+			showWaterMarkText(false);
+			if(e.Button == System.Windows.Forms.MouseButtons.Right)
+			{
+				this.Focus();
+				System.Windows.Forms.ContextMenu contextMenu1 = new System.Windows.Forms.ContextMenu();
+				System.Windows.Forms.MenuItem menu1=new System.Windows.Forms.MenuItem(NumberTextBoxResource.Cut,new EventHandler(Cut));
+				System.Windows.Forms.MenuItem menu2=new System.Windows.Forms.MenuItem(NumberTextBoxResource.Copy,new EventHandler(copy));
+				System.Windows.Forms.MenuItem menu3=new System.Windows.Forms.MenuItem(NumberTextBoxResource.Paste,new EventHandler(paste));
+				System.Windows.Forms.MenuItem menu4=new System.Windows.Forms.MenuItem(NumberTextBoxResource.Delete,new EventHandler(delete));
+				System.Windows.Forms.MenuItem menu5=new System.Windows.Forms.MenuItem(NumberTextBoxResource.SelectAllText,new EventHandler(selectAllText));
+				System.Windows.Forms.MenuItem menu6=new System.Windows.Forms.MenuItem(NumberTextBoxResource.Undo,new EventHandler(undo));
+				contextMenu1.MenuItems.Add(menu6);
+				contextMenu1.MenuItems.Add(menu1);
+				contextMenu1.MenuItems.Add(menu2);
+				contextMenu1.MenuItems.Add(menu3);
+				contextMenu1.MenuItems.Add(menu4);
+				contextMenu1.MenuItems.Add(menu5);
+				menu3.Enabled = true;
+				if(m_bflag)
+				{ 
+					menu6.Enabled = true;
+				}
+				else
+				{
+					menu6.Enabled = false;
+				}
+				if(this.SelectionLength>0)
+				{
+					menu1.Enabled = true;
+					menu2.Enabled = true;
+					menu4.Enabled = true;
+				}
+				else
+				{
+					menu1.Enabled = false;
+					menu2.Enabled = false;
+					menu4.Enabled = false;
+				}
+				if(this.SelectionLength<this.Text.Length)
+				{
+					menu5.Enabled = true;
+				}
+				else
+				{
+					menu5.Enabled = false;
+				}
+				this.ContextMenu = contextMenu1;
+			}
+			else
+			{
+				if(e.Clicks==2)
+				{
+					this.Selectall();
+				}
+				base.OnMouseDown(e);
+			}
+		}
+
+
+		protected override void OnKeyPress(KeyPressEventArgs e)
+		{
+			keyPress(e);
+			if (!e.Handled )
+			{
+				base.OnKeyPress(e);
+			}
+		}
+		private void InitializeComponent1()
+		{
+			this.m_IContainer1 = new System.ComponentModel.Container();
+			this.ErrorProvider1 = new System.Windows.Forms.ErrorProvider(m_IContainer1);
+			this.timer1 = new System.Windows.Forms.Timer(m_IContainer1);   
+			((System.ComponentModel.ISupportInitialize)(this.ErrorProvider1)).BeginInit();
+			this.SuspendLayout();
+        
+			this.timer1.Interval = 60;
+			this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
+			this.TextChanged += new System.EventHandler(this.TextChange);
+			((System.ComponentModel.ISupportInitialize)(this.ErrorProvider1)).EndInit();
+			this.ResumeLayout(false);
+
+		}
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			showWaterMarkText(false);
+			if(e.KeyData ==  Keys.Delete )
+			{
+				if(this.SelectionLength == 0)
+				{
+					if(this.SelectionStart < this.Text.Length)
+					{
+						e.Handled = false;
+						m_bflag = true;
+						if(this.valueEnteringStarted!=null)
+						{
+							this.valueEnteringStarted(this, new EventArgs());
+						}
+					}
+				}
+				else
+				{
+					e.Handled = false;
+					m_bflag = true;
+					if(this.valueEnteringStarted!=null)
+					{
+						this.valueEnteringStarted(this, new EventArgs());
+					}
+				}
+			}
+			else if(e.KeyData == Keys.Escape )
+			{
+				// Esc with no edit in progress goes to the base handler. With an edit in progress
+				// it ends the session and raises ValueEnteringCanceled.
+				if(!m_bflag)
+				{
+					System.Windows.Forms.KeyEventArgs ke = new KeyEventArgs(e.KeyData);
+					base.OnKeyDown(ke);
+					return;
+				}
+				m_bflag = false;
+				if(this.valueEnteringCanceled!=null)
+				{
+					this.valueEnteringCanceled(this, new EventArgs());
+				}
+			}
+			else
+			{
+
+				if((e.KeyCode ==System.Windows.Forms.Keys.Left)||(e.KeyCode ==System.Windows.Forms.Keys.Right)||(e.KeyCode ==System.Windows.Forms.Keys.Up)||(e.KeyCode ==System.Windows.Forms.Keys.Down)||(e.KeyCode ==System.Windows.Forms.Keys.Home)||(e.KeyCode ==System.Windows.Forms.Keys.End))
+				{
+					e.Handled = false;
+				}
+			}
+		}
+		protected override void OnKeyUp(KeyEventArgs e)
+		{
+			
+		}
+		private enumType judgeErrorType(string t_string)
+		{
+			enumType enumType1 = enumType.noError;
+			if(allowIntegersOnly)
+			{
+				int int1;
+				if(!int.TryParse(t_string,out int1))
+				{
+					enumType1 = enumType.notInteger;
+				}
+				else
+				{
+					if(negativeNotAllowed&&int1<0)
+					{
+						enumType1 = enumType.negativeInteger;
+					}
+					else if(zeroNotAllowed&&int1==0)
+					{
+						enumType1 = enumType.zero;
+					}
+				}
+			}
+			else
+			{
+				float float1;
+				if(!float.TryParse(t_string,out float1))
+				{
+					enumType1 = enumType.notFloat;
+				}
+				else
+				{
+					if(negativeNotAllowed&&(float1<0f))
+					{
+						enumType1 = enumType.negativeInteger;
+					}
+					else if(zeroNotAllowed&&(float1==0f))
+					{
+						enumType1 = enumType.zero;
+					}
+				}
+			}
+			return enumType1;
+		}
+		private enumType judgeCharError(string t_string)
+		{
+			enumType enumType1 = enumType.noError;
+			if(allowIntegersOnly)
+			{
+				int int1;
+				if(!int.TryParse(t_string,out int1))
+				{
+					enumType1 = enumType.notInteger;
+				}
+				else
+				{
+					if(negativeNotAllowed&&int1<0)
+					{
+						enumType1 = enumType.negativeInteger;
+					}
+
+				}
+			}
+			else
+			{
+				float float1;
+				if(!float.TryParse(t_string,out float1))
+				{
+					enumType1 = enumType.notFloat;
+				}
+				else
+				{
+					if(negativeNotAllowed&&(float1<0f))
+					{
+						enumType1 = enumType.negativeInteger;
+					}
+
+				}
+			}
+			return enumType1;
+		}
+		private bool allowLimitValue(string t_string)
+		{
+			bool bool1 = false;
+			if(allowIntegersOnly)
+			{
+				int int1;
+				// Each limit is inclusive or exclusive depending on its AllowEqualTo flag. The int
+				// is compared against float bounds, so large integers are widened to float before
+				// the comparison.
+				if(int.TryParse(t_string,out int1)
+					&&((allowEqualToMinimumLimit&&int1>=minimumAllowed)
+					|| (!allowEqualToMinimumLimit&&int1>minimumAllowed))&&((allowEqualToMaximumLimit&&int1<=maximumAllowed)
+					|| (!allowEqualToMaximumLimit&&int1<maximumAllowed)))
+				{
+					bool1 = true;
+				}
+			}
+			else
+			{
+				float float1;
+				if(float.TryParse(t_string,out float1)&&((allowEqualToMinimumLimit&&float1>=minimumAllowed)||(!allowEqualToMinimumLimit&&float1>minimumAllowed))&&((allowEqualToMaximumLimit&&float1<=maximumAllowed)|| (!allowEqualToMaximumLimit&&float1<maximumAllowed)))
+				{
+					bool1 = true;
+				}
+			}
+			return bool1;
+		}
+		private void errorProviderClear()
+		{
+			ErrorProvider1.Clear();
+		}
+		/// <summary>
+		/// Finishes a pending entry as if it were confirmed. Valid text raises
+		/// ValueEnteringFinished, invalid text raises ValueEnteringCanceled, and nothing happens if
+		/// no edit was started.
+		/// </summary>
+		private void saveInput()
+		{
+			if(m_bflag)
+			{
+				// Cleared before the events are raised, so a handler that cancels does not
+				// re-enter the session here.
+				m_bflag=false;
+				bool bool1   = InputOver(this.Text);
+				if(bool1)
+				{
+					if(this.valueEnteringFinished!=null)
+					{
+						System.ComponentModel.CancelEventArgs e1=new System.ComponentModel.CancelEventArgs();
+						m_bflag2 = false;
+						this.valueEnteringFinished(this, e1);
+						if(e1.Cancel) 
+						{
+							this.Focus();
+						} 
+						else
+						{
+							if(this.controlToFocusOnLeave!=null)
+							{
+								this.controlToFocusOnLeave.Focus();
+							}
+						}
+					}
+					else
+					{
+						if(this.controlToFocusOnLeave!=null)
+						{
+							this.controlToFocusOnLeave.Focus();;												
+						}
+					}
+				}
+				else
+				{
+					if(valueEnteringCanceled!=null)
+					{
+						valueEnteringCanceled(this,new EventArgs());
+					}
+				}
+			}
+		}
+		string getFullValueString(float t_float)
+		{
+			string str = t_float.ToString(textFormat,CultureInfo.CurrentCulture);
+			// Only "g" formats are expanded, because only they switch to exponent notation. Any
+			// other format, or ShowScientificNotations, keeps the plain ToString result.
+			if(showScientificNotations||string.IsNullOrEmpty(textFormat)||textFormat.Length<=0||textFormat[0]!='g')
+			{
+				return str;
+			}
+			return getFullValueStringWithoutScientificNotations(t_float);
+		}
+		static int getSubscriptOfEorE(string t_string)
+		{
+			int index = -1;
+			if(t_string.Contains("e"))
+			{
+				index = t_string.IndexOf('e');
+			}
+			else if(t_string.Contains("E"))
+			{
+				index = t_string.IndexOf('E');
+			}
+			return index;
+		}
+		string fullValueStringAfterScientificString(string t_string,int t_int, float t_float)
+		{
+			string str = string.Empty;
+			if(zeroNotAllowed)
+			{
+				str = fullValueStringAfterScientificString1(t_string, t_int);
+				string str1 = t_string.Remove(t_int);
+				float float1;
+				if(float.TryParse(str1,out float1))
+				{
+					string result = float1.ToString("0.00000",CultureInfo.CurrentCulture);
+					if(result =="0.00000")
+					{
+						str = str.Remove(str.Length-1,1);
+					}
+					else
+					{
+						str+=result;
+					}
+				}
+			}
+			else
+			{
+				string TextFormatAfterE = textFormat.Substring(1);
+				int TextFormatFloat  = 0;
+				if(int.TryParse(TextFormatAfterE,out TextFormatFloat) && TextFormatFloat>0)
+				{
+					// Rounds to precision minus one decimals. With "g5" and 0.0000123, rounding to
+					// 4 places gives 0, shown as "0".
+					float float1 = (float) System.Math.Round(t_float, TextFormatFloat-1);
+					if(float1==0)
+					{
+						str = "0";
+					}
+					else
+					{
+						str = float1.ToString("0."+(TextFormatFloat-1),CultureInfo.CurrentCulture);
+					}
+				}
+			}
+			return str;
+		}
+		static string fullValueStringAfterScientificString1(string t_string,int t_int)
+		{
+			string str = string.Empty;
+			// Skips the letter and sign after the exponent index. For "1.2E-05", t_int is 3, the
+			// digits are "05", and the result is "0" plus the separator plus four zeros.
+			if(t_int+2<t_string.Length)
+			{
+				string TextFormatAfterE = t_string.Substring(t_int+2);
+				int TextFormatFloat = 0;
+				if(int.TryParse(TextFormatAfterE,out TextFormatFloat))
+				{
+					str = "0"+getDotChar();
+					for(int indexNumberK = 0;indexNumberK<TextFormatFloat-1;indexNumberK++)
+					{
+						str+="0";
+					}
+				}
+			}
+			return str;
+		}
+		/// <summary>
+		/// With "g5", 1E-07 has a negative exponent and goes to the fractional rebuild. A positive
+		/// exponent such as 1E+10 is written with six fixed decimals instead.
+		/// </summary>
+		string getFullValueStringWithoutScientificNotations(float t_float)
+		{
+			string str = t_float.ToString(textFormat,CultureInfo.CurrentCulture);
+			int index= getSubscriptOfEorE(str);
+			string str1 = str;
+			if(index>=0&&(index+1<str.Length))
+			{
+				if(str[index+1]=='-')
+				{
+					str1= fullValueStringAfterScientificString(str,index,t_float);
+				}
+				else
+				{
+					str1 = t_float.ToString("0.000000",CultureInfo.CurrentCulture);
+				}
+			}
+			return str1;
+		}
+
+
+		Font m_font1;
+        
+		/// <summary>
+		/// Switches only when the requested state differs from the current one, so repeated calls
+		/// do not clear Text or reset the font again.
+		/// </summary>
+		private void showWaterMarkText(bool t_bool)
+		{
+			if(t_bool!=m_bflag3)
+			{
+				if(t_bool)
+				{
+					showWaterMarkText();
+				}
+				else
+				{
+					ShowNormalText();
+				}
+			}
+		}
+		protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
+		{
+			// Under UserPaint this draws the watermark, or the text, in half-transparent gray at
+			// the top-left when the control is unfocused.
+			if(!this.Focused && ShowWatermarkText)
+			{
+				Font font = new Font(this.Font.FontFamily, this.Font.Size, this.Font.Style, this.Font.Unit);
+				int alpha = 127;
+				SolidBrush brush = new SolidBrush(Color.FromArgb(alpha, Color.Gray));//设置半透明
+				e.Graphics.DrawString(m_bflag3?WatermarkText:this.Text, font, brush, new PointF(0, 0));
+                
+				base.OnPaint(e);
+			}
+		}
+		bool m_bflag3;
+        
+		private void showWaterMarkText()
+		{
+			if(showWatermarkText)
+			{
+				// Showing the watermark empties Text. The watermark is drawn by OnPaint, and only
+				// while the control is unfocused.
+				this.Text = string.Empty;
+
+				this.SetStyle(ControlStyles.UserPaint, true);
+				m_bflag3 = true;
+				this.Refresh();
+			}
+		}
+		private void ShowNormalText()
+		{
+			m_bflag3 = false;
+			this.SetStyle(ControlStyles.UserPaint, false);
+			if(m_font1 != null)
+			{
+				// Restores the font saved by fontChange, because user painting may have left a
+				// different font in use.
+				this.Font = new Font(m_font1.FontFamily,m_font1.Size,m_font1.Style,m_font1.Unit,0);
+			}
+		}
+		
+
+		protected override void OnLeave(EventArgs e)
+		{
+			m_bflag = false;
+			bool bool1 = this.InputOver(this.Text);
+			if(!bool1)
+			{
+				errorMessageInfo(m_enumType1);
+				// ValueIsValidAndSetError validates the same text again, so this undo runs
+				// whenever the first check failed.
+				if(!ValueIsValidAndSetError)
+				{
+					undo(null,e);
+				}
+			}
+			base.OnLeave(e);
+		}
+		public bool InputOver()
+		{
+			return InputOver(this.Text);
+		}
+
+
+
+		private void sendMessage1()
+		{
+			// lParam packs the x and y coordinates, so a negated width gives a coordinate outside
+			// the text area.
+			SendMessage(this.Handle,514,IntPtr.Zero,(IntPtr)(-this.Size.Width));
+		}
+		private void sendMessage2()
+		{
+			SendMessage(this.Handle,514,IntPtr.Zero,(IntPtr)this.Size.Width);
+		}
+		private void sendMessage3()
+		{
+			SendMessage(this.Handle,513,IntPtr.Zero,(IntPtr)this.Size.Width);
+		}
+		private void sendMessage4()
+		{
+			SendMessage(this.Handle,512,(IntPtr)this.Size.Width,(IntPtr)(-this.Size.Width));
+		}
+        
+		/// <summary>
+		/// Selects the whole text by sending raw mouse messages (512, 513, 514) whose coordinates
+		/// are built from the control width. The order of the calls is the gesture, so reordering
+		/// them changes what ends up selected.
+		/// </summary>
+		private void Selectall()
+		{
+			sendMessage3();
+			sendMessage2();
+			sendMessage3();
+			sendMessage4();
+			sendMessage1();
+		}
+
+		private void timer1_Tick(object sender, EventArgs e)
+		{
+			errorMessageInfo(m_enumType1);
+			timer1.Stop();
+		}
+		private void fontChange(object sender,EventArgs e)
+		{
+			m_font1 = (Font)this.Font.Clone ();
+		}
+
+		/************************************************************************/
+		/* 静态方法 ValidateTextBoxes                                           */
+		/************************************************************************/
+
+		public static bool ValidateTextBoxes(params NumericTextBox[] textBoxes)
+		{
+			// Every box is checked and cleared, with no early exit on the first failure, so all
+			// boxes are validated in one call.
+			bool bool1 = true;
+			for(int index = 0; index < textBoxes.Length; index++)
+			{
+				textBoxes[index].errorProviderClear();
+				if(!(textBoxes[index].ValueIsValid))
+				{
+					bool1 = false;
+				}
+			}
+			return bool1;
+		}
+
+
+		/************************************************************************/
+		/* 静态方法 ValidateTextBoxesAndShowError                               */
+		/************************************************************************/
+
+		public static bool ValidateTextBoxesAndShowError(params NumericTextBox[]textBoxes)
+		{
+			bool bool1 = true;
+			for(int index = 0; index < textBoxes.Length; index++)
+			{
+				if(!(textBoxes[index].ValueIsValidAndSetError))
+				{
+					bool1 = false;
+				}
+			}
+			return bool1;
+		}
+		public void ClearError()
+		{
+			m_bflag2 = false;
+			errorProviderClear();
+		}
+		public void ShowError(string errorMessage)
+		{
+			m_bflag2 = true;
+			this.ErrorProvider1.SetError(this, errorMessage);
+		}
+
+		/************************************************************************/
+		/* 静态方法 PerformValueEnteringFinishOnTextBoxes                       */
+		/************************************************************************/
+
+		public static void  PerformValueEnteringFinishOnTextBoxes(params NumericTextBox[]textBoxes)
+		{
+			for(int index = 0; index < textBoxes.Length; index++)
+			{
+				textBoxes[index].saveInput();
+			}
+		}
+
+	}
+
+}
