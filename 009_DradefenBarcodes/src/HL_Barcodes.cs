@@ -1,13 +1,8 @@
 using System;
 
-using DevComponents.DotNetBar;
 
-using Dradefen.EvdeVio_Library;
 
-using DRADEFEN;
-using Dradefen.BMP;
 
-using DRADEFEN.HANSL;
 using System.Drawing.Drawing2D;
 
 

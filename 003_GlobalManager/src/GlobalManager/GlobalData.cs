@@ -9,7 +9,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Threading;
 
-using GlobalUtils;
 
 namespace GlobalManager
 {
