@@ -40,6 +40,15 @@ namespace LORDERIA.ObjectLibrary
         DEBUG_VALUE_4VAL
     }
 
+    /// <summary>
+    /// Values of HM_GlobalData.workmode: 1 marks with the laser (UDMGenBin_DefaultParameter enables it),
+    /// the red-pointer modes take the guide scale and offset.
+    /// </summary>
+    public enum WORKMODE
+    {
+        EDIT = 1
+    }
+
     public enum EN_Events
     {
         UPDATEPROGESS

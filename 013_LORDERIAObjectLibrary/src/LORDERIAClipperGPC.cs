@@ -210,8 +210,8 @@ namespace LORDERIA.ObjectLibrary
                     (LORDERIAClipperGPC.gpc_vertex_list)System.Runtime.InteropServices.Marshal.PtrToStructure(gpc_contour,
                     typeof(LORDERIAClipperGPC.gpc_vertex_list));
                 System.Runtime.InteropServices.Marshal.FreeCoTaskMem(gpc_contour_vertivces.vertex);
-                // Steps to the next contour; the cast to int assumes 32-bit pointers.
-                gpc_contour = (IntPtr)((int)gpc_contour + System.Runtime.InteropServices.Marshal.SizeOf(gpc_contour_vertivces));
+                // Steps to the next contour.
+                gpc_contour = (IntPtr)((long)gpc_contour + System.Runtime.InteropServices.Marshal.SizeOf(gpc_contour_vertivces));
             }
         }
 
@@ -241,10 +241,10 @@ namespace LORDERIA.ObjectLibrary
                     vertex.Vertex.X = gpc_contour_vertex.x;
                     vertex.Vertex.Y = gpc_contour_vertex.y;
                     // Advances by one vertex, 16 bytes for two doubles.
-                    gpc_vertex = (IntPtr)((int)gpc_vertex + System.Runtime.InteropServices.Marshal.SizeOf(gpc_contour_vertex));
+                    gpc_vertex = (IntPtr)((long)gpc_vertex + System.Runtime.InteropServices.Marshal.SizeOf(gpc_contour_vertex));
                     polyLine.AddVertex(ref vertex);
                 }
-                gpc_contour = (IntPtr)((int)gpc_contour + System.Runtime.InteropServices.Marshal.SizeOf(gpc_contour_vertivces));
+                gpc_contour = (IntPtr)((long)gpc_contour + System.Runtime.InteropServices.Marshal.SizeOf(gpc_contour_vertivces));
                 // Flag 1 is set on every polyline produced here.
                 polyLine.Flag = 1;
                 output[i] = polyLine;
@@ -289,7 +289,7 @@ namespace LORDERIA.ObjectLibrary
 
                 System.Runtime.InteropServices.Marshal.StructureToPtr(
                     vertex, gpc_vertex, false);
-                gpc_vertex = (IntPtr)((int)gpc_vertex + System.Runtime.InteropServices.Marshal.SizeOf(vertex));
+                gpc_vertex = (IntPtr)((long)gpc_vertex + System.Runtime.InteropServices.Marshal.SizeOf(vertex));
 
             }
             // The vertex list is written after its vertex block is filled, so the stored pointer
@@ -297,7 +297,7 @@ namespace LORDERIA.ObjectLibrary
             System.Runtime.InteropServices.Marshal.StructureToPtr(
                 gpc_contour_vertices, gpc_contour, false);
             gpc_contour =
-                (IntPtr)((int)gpc_contour + System.Runtime.InteropServices.Marshal.SizeOf(gpc_contour_vertices));
+                (IntPtr)((long)gpc_contour + System.Runtime.InteropServices.Marshal.SizeOf(gpc_contour_vertices));
 
             return gpc_pol;
         }
@@ -329,33 +329,33 @@ namespace LORDERIA.ObjectLibrary
             vertex1.y = p1.Y;
 
             System.Runtime.InteropServices.Marshal.StructureToPtr(vertex1, gpc_vertex, false);
-            gpc_vertex = (IntPtr)((int)gpc_vertex + System.Runtime.InteropServices.Marshal.SizeOf(vertex1));
+            gpc_vertex = (IntPtr)((long)gpc_vertex + System.Runtime.InteropServices.Marshal.SizeOf(vertex1));
 
             LORDERIAClipperGPC.gpc_vertex vertex2 = new gpc_vertex();
             vertex2.x = p2.X;
             vertex2.y = p2.Y;
 
             System.Runtime.InteropServices.Marshal.StructureToPtr(vertex2, gpc_vertex, false);
-            gpc_vertex = (IntPtr)((int)gpc_vertex + System.Runtime.InteropServices.Marshal.SizeOf(vertex2));
+            gpc_vertex = (IntPtr)((long)gpc_vertex + System.Runtime.InteropServices.Marshal.SizeOf(vertex2));
 
             LORDERIAClipperGPC.gpc_vertex vertex3 = new gpc_vertex();
             vertex3.x = p3.X;
             vertex3.y = p3.Y;
 
             System.Runtime.InteropServices.Marshal.StructureToPtr(vertex3, gpc_vertex, false);
-            gpc_vertex = (IntPtr)((int)gpc_vertex + System.Runtime.InteropServices.Marshal.SizeOf(vertex3));
+            gpc_vertex = (IntPtr)((long)gpc_vertex + System.Runtime.InteropServices.Marshal.SizeOf(vertex3));
 
             LORDERIAClipperGPC.gpc_vertex vertex4 = new gpc_vertex();
             vertex4.x = p4.X;
             vertex4.y = p4.Y;
 
             System.Runtime.InteropServices.Marshal.StructureToPtr(vertex4, gpc_vertex, false);
-            gpc_vertex = (IntPtr)((int)gpc_vertex + System.Runtime.InteropServices.Marshal.SizeOf(vertex4));
+            gpc_vertex = (IntPtr)((long)gpc_vertex + System.Runtime.InteropServices.Marshal.SizeOf(vertex4));
 
             System.Runtime.InteropServices.Marshal.StructureToPtr(
                 gpc_contour_vertices, gpc_contour, false);
             gpc_contour =
-                (IntPtr)((int)gpc_contour + System.Runtime.InteropServices.Marshal.SizeOf(gpc_contour_vertices));
+                (IntPtr)((long)gpc_contour + System.Runtime.InteropServices.Marshal.SizeOf(gpc_contour_vertices));
 
             return gpc_pol;
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using LORDERIA.Shared;
 
 
 namespace LORDERIA.ObjectLibrary
@@ -48,7 +47,7 @@ namespace LORDERIA.ObjectLibrary
 		/// </summary>
 		public LORDERIADimension() 
 		{
-            entityType = LORDERIAEntity.EN_EntityType.DIMENSION;
+            entityType = EN_EntityType.DIMENSION;
 
             defPt0 = new LORDERIAPointEx();
             txtMidPt = new LORDERIAPointEx();

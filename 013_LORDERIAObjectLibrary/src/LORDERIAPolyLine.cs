@@ -219,7 +219,7 @@ namespace LORDERIA.ObjectLibrary
 		private LORDERIAPolyLine CalculateOffsetPolyLine(LORDERIAPolyLine polEty, double offsetVal)
 		{
 			LORDERIAPolyLine retPoly = new LORDERIAPolyLine();
-			retPoly.Flag = (int)EN_PolylineFlag.CLOSED;
+			retPoly.Flag = (int)EN_PolyLineFlag.CLOSED;
 			LORDERIALine line1 = null;
 			LORDERIALine line2 = null;
 			ArrayList offsetLineList = new ArrayList();
@@ -609,7 +609,7 @@ namespace LORDERIA.ObjectLibrary
 				line.EndPoint = (LORDERIAPointEx)(((LORDERIAVertex)h[i + 1]).Vertex.Clone());
 				lineList.Add(line);
 			}
-			if ((int)EN_PolylineFlag.CLOSED == Flag)
+			if ((int)EN_PolyLineFlag.CLOSED == Flag)
 			{
 				line = new PolyLineEdge();
 				line.StartPoint = (LORDERIAPointEx)(((LORDERIAVertex)h[VerticesNo - 1]).Vertex.Clone());
@@ -702,9 +702,9 @@ namespace LORDERIA.ObjectLibrary
 			}
 
 			// The polyline always ends up CLOSED after this call.
-			if (plFlag != (int)EN_PolylineFlag.CLOSED)
+			if (plFlag != (int)EN_PolyLineFlag.CLOSED)
 			{
-				plFlag = (int)EN_PolylineFlag.CLOSED;
+				plFlag = (int)EN_PolyLineFlag.CLOSED;
 			}
 		}
 
@@ -895,7 +895,7 @@ namespace LORDERIA.ObjectLibrary
 				}
 				edgeList.Add(edge);
 			}
-			if ((int)EN_PolylineFlag.CLOSED == Flag)
+			if ((int)EN_PolyLineFlag.CLOSED == Flag)
 			{
 				tmpEdge = new PolyLineEdge();
 				tmpEdge.StartPoint = (LORDERIAPointEx)(((LORDERIAVertex)h[VerticesNo - 1]).Vertex.Clone());

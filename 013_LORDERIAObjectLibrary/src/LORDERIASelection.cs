@@ -2,33 +2,10 @@ using System;
 using System.Collections;
 using System.Xml.Serialization;
 using System.IO;
-using LORDERIAGlobalDataManager;
 
 
 namespace LORDERIA.ObjectLibrary
 {
-	public enum ErrorSeverityLevel { SUCCESS, INFORMATION, WARNING, ERROR } ;
-	/// <summary>
-	/// Latest error message structure
-	/// </summary>
-	[Serializable]
-	public class ErrorMessageItem
-	{
-		/// <summary>
-		/// Error message
-		/// </summary>
-		public string ErrorMessage { get; set; }
-
-        /// <summary>
-        /// Severity level: Success;Information;Warning;Error;
-        /// </summary>
-        public ErrorSeverityLevel SeverityLevel { get; set; }
-
-        /// <summary>
-        /// Full error message
-        /// </summary>
-        public string FullErrorMessage { get; set; }
-	}
 	/// <summary>
 	/// Errors database contains the latest error messages
 	/// </summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
-using LORDERIA.Shared;
 
 
 
@@ -26,7 +25,7 @@ namespace LORDERIA.ObjectLibrary
 		/// </summary>
 		public LORDERIASolid()
         {
-            entityType = LORDERIAEntity.EN_EntityType.SOLID;
+            entityType = EN_EntityType.SOLID;
             frstCornerPt = new LORDERIAPointEx();
             scndCornerPt = new LORDERIAPointEx();            
             thrdCornerPt = new LORDERIAPointEx();

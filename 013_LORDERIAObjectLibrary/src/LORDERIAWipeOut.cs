@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 
-using LORDERIA.Shared;
 using LORDERIA.ObjectLibrary.Algorithm;
 
 
@@ -16,7 +15,7 @@ namespace LORDERIA.ObjectLibrary
 	{
 		public LORDERIAWipeOut()
         {
-            entityType = LORDERIAEntity.EN_EntityType.WIPEOUT;
+            entityType = EN_EntityType.WIPEOUT;
 		}
 
 		#region Deserialization Constructor

@@ -2,10 +2,6 @@ using System;
 
 namespace LORDERIA.ObjectLibrary
 {
-	public enum EN_Events
-	{
-		EN_OBJ_LIB_REDRAW
-	}
 	/// <summary>
 	/// Summary description for LORDERIAEventArgs.
 	/// </summary>

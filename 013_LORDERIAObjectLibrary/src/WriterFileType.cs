@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using LORDERIA.Shared;
 
 namespace LORDERIA.ObjectLibrary
 {

@@ -1,9 +1,5 @@
-using LORDERIA.ObjectLibrary.LORDERIAStructure;
-using LORDERIA.ObjectLibrary.Exceptions;
 using System.ComponentModel;
-using LORDERIA.ObjectLibrary.Extensions;
 using LORDERIA.ObjectLibrary.Dialog;
-using LORDERIA.ObjectLibrary.Settings;
 
 namespace LORDERIA.ObjectLibrary.Dialog
 {

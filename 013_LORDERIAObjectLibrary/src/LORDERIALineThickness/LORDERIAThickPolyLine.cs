@@ -1,4 +1,3 @@
-using LORDERIA.ObjectLibrary.Hatching;
 using LORDERIA.ObjectLibrary.DataStructures;
 
 namespace LORDERIA.ObjectLibrary.LORDERIALineThickness

@@ -2,9 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using LORDERIA.ObjectLibrary.LORDERIAStructure;
-using LORDERIA.ObjectLibrary.Actions;
-using LORDERIA.ObjectLibrary.Settings;
 
 namespace LORDERIA.ObjectLibrary.LORDERIALineThickness
 {

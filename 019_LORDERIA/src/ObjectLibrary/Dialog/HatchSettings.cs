@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using LORDERIA.TemplateLib;
-using LORDERIA.MotifDesign;
 namespace LORDERIA.ObjectLibrary.Dialog
 {
 	/// <summary>
