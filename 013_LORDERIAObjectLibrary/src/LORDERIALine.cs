@@ -23,22 +23,18 @@ namespace LORDERIA.ObjectLibrary
             this.endPt = new LORDERIAPointEx();
         }
 
-        /// <summary>
-        /// Only the base entity state is read here, so the endpoints keep whatever the base
-        /// deserialization leaves them; nothing in this constructor assigns them.
-        /// </summary>
         protected LORDERIALine(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
+            this.startPt = (LORDERIAPointEx)info.GetValue("linestartpoint", typeof(LORDERIAPointEx));
+            this.endPt = (LORDERIAPointEx)info.GetValue("lineendpoint", typeof(LORDERIAPointEx));
         }
 
-        /// <summary>
-        /// Writes only the base entity fields; the start and end points are not added to the stream
-        /// by this override.
-        /// </summary>
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
+            info.AddValue("linestartpoint", startPt);
+            info.AddValue("lineendpoint", endPt);
         }
         /// <summary>
         /// LORDERIALine构造函数

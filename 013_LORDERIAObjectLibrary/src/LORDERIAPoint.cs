@@ -25,7 +25,7 @@ namespace LORDERIA.ObjectLibrary
         protected LORDERIAPoint(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-
+            locationPt = (LORDERIAPointEx)info.GetValue("locationPoint", typeof(LORDERIAPointEx));
         }
 
         /// <summary>
@@ -48,12 +48,10 @@ namespace LORDERIA.ObjectLibrary
             return newPoint;
         }
 
-        /// <summary>
-        /// Only base fields are written; the location is not stored by this override.
-        /// </summary>
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
+            info.AddValue("locationPoint", this.locationPt);
         }
         /// <summary>
         /// 设置新的角度

@@ -1,0 +1,127 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Text;
+using LORDERIA.ObjectLibrary;
+using LORDERIA.Text.Shx2Fnt;
+using Xunit;
+
+namespace Tests.Part013
+{
+    public class ObjectLibraryTests
+    {
+        class Near : System.Collections.Generic.IEqualityComparer<double>
+        {
+            public bool Equals(double a, double b) { return Math.Abs(a - b) < 1e-9; }
+            public int GetHashCode(double a) { return 0; }
+        }
+
+        static string TempFile(string name)
+        {
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name);
+        }
+
+        // The marking job as frmMain builds it: Main, the shapes, End_Main, SaveToFile.
+        [Fact]
+        public void UdmJobOfALineAndACircleIsWrittenAsHeaderInstructionsAndData()
+        {
+            string path = TempFile("part013_udm.bin");
+            // no sky-writing extension, so the line goes out as one line instruction
+            float jumpExtend = GlobalManager.HM_GlobalData._SystemParam.JumpExtendLen;
+            GlobalManager.HM_GlobalData._SystemParam.JumpExtendLen = 0;
+            HM_DAL_UdmGenerator gen = new HM_DAL_UdmGenerator(path);
+            try
+            {
+                gen.Gen_Main();
+                gen.Gen_Line2D(new PointVal_t(1, 2), new PointVal_t(3, 4));
+                gen.Gen_Circle2D(new PointVal_t(5, 6), 0f, 7f, 1);
+                gen.End_Main();
+                Assert.Equal(0, gen.SaveToFile());
+            }
+            finally
+            {
+                GlobalManager.HM_GlobalData._SystemParam.JumpExtendLen = jumpExtend;
+            }
+
+            byte[] job = File.ReadAllBytes(path);
+            Assert.Equal(0x5A5AA5A5u, BitConverter.ToUInt32(job, 0));
+            Assert.Equal(job.Length, BitConverter.ToInt32(job, 4));
+            int ins = (int)BitConverter.ToUInt32(job, 16), insLen = (int)BitConverter.ToUInt32(job, 20);
+            int data = (int)BitConverter.ToUInt32(job, 24);
+            Assert.Equal(256, ins);
+            Assert.Equal(ins + insLen, data);
+
+            // instruction 1: the line (opcode 0x70) with its 8 floats at data offset 0
+            Assert.Equal(0x70, job[ins + 9]);
+            Assert.Equal(0, BitConverter.ToInt32(job, ins + 12));
+            float[] line = new float[8];
+            for (int i = 0; i < 8; i++) line[i] = BitConverter.ToSingle(job, data + 4 * i);
+            Assert.Equal(new float[] { 1, 2, 0, 0, 3, 4, 0, 0 }, line);
+
+            // instruction 2: the circle (opcode 0x72): centre, radius and direction after the line's data
+            Assert.Equal(0x72, job[ins + 17]);
+            int circle = data + BitConverter.ToInt32(job, ins + 20);
+            Assert.Equal(32, circle - data);
+            Assert.Equal(5f, BitConverter.ToSingle(job, circle));
+            Assert.Equal(6f, BitConverter.ToSingle(job, circle + 4));
+            Assert.Equal(7f, BitConverter.ToSingle(job, circle + 20));
+            Assert.Equal(1, BitConverter.ToInt32(job, circle + 24));
+        }
+
+        [Fact]
+        public void LayerOfEntitiesIsSavedAndLoadedThroughBinarySerialization()
+        {
+            LORDERIALayer layer = new LORDERIALayer();
+            LORDERIAEntity line = new LORDERIALine(1, 2, 3, 4);
+            line.Color = 5;
+            LORDERIACircle circle = new LORDERIACircle();
+            circle.CenterPoint.X = 10;
+            circle.Radius = 2.5;
+            LORDERIAEntity circleEntity = circle;
+            layer.Add(ref line);
+            layer.Add(ref circleEntity);
+
+            MemoryStream stream = new MemoryStream();
+            new BinaryFormatter().Serialize(stream, layer);
+            stream.Position = 0;
+            LORDERIALayer loaded = (LORDERIALayer)new BinaryFormatter().Deserialize(stream);
+
+            LORDERIALine loadedLine = (LORDERIALine)loaded.EntityList[0];
+            Assert.Equal(EN_EntityType.LINE, loadedLine.EntityType);
+            Assert.Equal(5, loadedLine.Color);
+            Assert.Equal(new[] { 1.0, 2.0, 3.0, 4.0 },
+                new[] { loadedLine.StartPoint.X, loadedLine.StartPoint.Y, loadedLine.EndPoint.X, loadedLine.EndPoint.Y });
+            LORDERIACircle loadedCircle = (LORDERIACircle)loaded.EntityList[1];
+            Assert.Equal(10, loadedCircle.CenterPoint.X);
+            Assert.Equal(2.5, loadedCircle.Radius);
+        }
+
+        // A normal SHX font: header, shape index (font info shape 0 and 'L'), then the shape definitions.
+        [Fact]
+        public void ShxFontIsReadAndItsShapeDrawnAsLines()
+        {
+            string path = TempFile("part013_font.shx");
+            MemoryStream shx = new MemoryStream();
+            byte[] header = Encoding.ASCII.GetBytes("AutoCAD-86 shapes 1.0\r\n\x1A");
+            shx.Write(header, 0, header.Length);
+            shx.Write(new byte[] { 76, 0, 76, 0, 2, 0 }, 0, 6);           // first, last, count
+            shx.Write(new byte[] { 0, 0, 7, 0, 76, 0, 8, 0 }, 0, 8);        // index: number, length
+            shx.Write(new byte[] { (byte)'T', 0, 10, 2, 0, 0 }, 0, 6);      // font: name, above, below, modes
+            // 'L': pen up, 10 north, pen down, 10 south, 6 east
+            shx.Write(new byte[] { (byte)'L', 0, 2, 0xA4, 1, 0xAC, 0x60, 0 }, 0, 8);
+            File.WriteAllBytes(path, shx.ToArray());
+
+            Shx2FNTConverter converter = new Shx2FNTConverter();
+            Assert.True(converter.ReadSHXFile(path));
+            LORDERIAShape shape = converter.GetShape('L', 10, 1);
+
+            Assert.Equal(2, shape.ShapeEntityList.Count);
+            LORDERIALine down = (LORDERIALine)shape.ShapeEntityList[0], across = (LORDERIALine)shape.ShapeEntityList[1];
+            Assert.Equal(new[] { 0.0, 10.0, 0.0, 0.0 },
+                new[] { down.StartPoint.X, down.StartPoint.Y, down.EndPoint.X, down.EndPoint.Y }, new Near());
+            Assert.Equal(6.0, Math.Round(across.EndPoint.X, 9));
+            Assert.Equal(6.0, Math.Round(shape.BoundWidth, 9));
+        }
+    }
+}
