@@ -20,9 +20,6 @@ namespace AxisControlLibrary
 
             internal AxisAPIView()
             {
-                // The presenter receives this view before any event has a subscriber. A callback
-                // made during the presenter's construction finds no handlers and is dropped.
-                axisPresenter = new AxisPresenter(this);
             }
 
             public event EventHandler<AxisMessageEventArgs> AxisMessages;
@@ -60,11 +57,15 @@ namespace AxisControlLibrary
                 }
             }
 
+            /// <summary>
+            /// The presenter, which sets up the axes, is made on the first call, once the host has
+            /// subscribed to the events, so that set-up messages reach it.
+            /// </summary>
             internal AxisPresenter AxisPresenter
             {
                 get
                 {
-                    return axisPresenter;
+                    return axisPresenter ?? (axisPresenter = new AxisPresenter(this));
                 }
             }
 
