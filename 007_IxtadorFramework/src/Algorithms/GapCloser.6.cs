@@ -857,51 +857,6 @@ namespace Ixtador.Framework.Algorithms
     }
 
     /// <summary>
-    /// <see cref="GapCloser.JoinShapes(IEnumerable&lt;IxtadorShape&gt;, float, ClosingOption)"/> function
-    /// returns an instance of this class.
-    /// An instance of this class contains information about the results of the gap closing
-    /// operation. This class contains three lists "Result Shapes"
-    /// "Joined Shapes" and "Non Joined Shapes"
-    /// </summary>
-    public class GapCloseResult
-    {
-        private List<IxtadorShape> result;
-        private List<IxtadorShape> join;
-        private List<IxtadorShape> open;
-
-        internal GapCloseResult()
-        {
-            result = new List<IxtadorShape>();
-            join = new List<IxtadorShape>();
-            open = new List<IxtadorShape>();
-        }
-        /// <summary>
-        /// Contains the result of the joining operation. These shapes are the results of unification 
-        /// of the joined counterparts of the shapes, or are the results of unclosed but joinalbe shapes 
-        /// them selves. Generally these shapes in this list are closed after the joining operation.
-        /// </summary>
-        public IList<IxtadorShape> ResultShapes
-        {
-            get { return result; }
-        }
-        /// <summary>
-        /// Contains the shapes which were attempted to close and succeeded in any way and join as a result of the join operation. 
-        /// These shapes are included in <see cref="ResultShapes"/> list as a single shape.
-        /// </summary>
-        public IList<IxtadorShape> JoinedShapes
-        {
-            get { return join; }
-        }
-        /// <summary>
-        /// Contains a list of unjoined shapes which are either closed or not closed and yet can not be closed. 
-        /// </summary>
-        public IList<IxtadorShape> NonJoinedShapes
-        {
-            get { return open; }
-        }
-    }
-
-    /// <summary>
     /// Describes the reasons for change between shape before and after editing. 
     /// </summary>
     public class LayerIndexChangeDetail : SequenceChangeDetail

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Lorderia.Framework.Factory;
-using Lorderia.Framework.Interfaces;
 using Lorderia.Framework.Shapes;
 using Lorderia.Framework.Shapes.Manipulator;
 using System.Collections;

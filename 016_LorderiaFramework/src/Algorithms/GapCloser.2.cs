@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Lorderia.Framework.Util;
 using Lorderia.Framework.Shapes;
 using Lorderia.Framework.Factory;
-using Lorderia.Framework.Interface;
 
 namespace Lorderia.Framework.Algorithms
 {

@@ -5,13 +5,28 @@ using Lorderia.Framework.Shapes;
 using Lorderia.Framework.Factory;
 using Lorderia.Framework.Util;
 
-using zalvivel.LorderiaSoftLock;
 
 namespace Lorderia.Framework.Algorithms {
     /// <summary>
     /// GapCloser provides serveral methods to close the gap between shapes.
     /// </summary>
     public sealed partial class GapCloser {
+        /// <summary>
+        /// Which ends of two shapes a gap function joins, trims or extends, and in what order.
+        /// </summary>
+        public enum Gap_Struct {
+            Head_Head_Combine, Head_End_Combine, End_Head_Combine, End_End_Combine,
+            EndPoint_Trim, StartPoint_Trim,
+            Line_ConnectingStartofDstructure_to_EndofElip_Trim, Line_ConnectingEndofDstructure_to_StartofElip_Trim,
+            Start2Start, Start2End, End2Start, End2End,
+            FirstDis_ToStart_ToStart, FirstDis_ToEnd_ToEnd, FirstDis_ToStart_ToEnd, FirstDis_ToEnd_ToStart,
+            StartPoint, EndPoint, ReverseStartPoint, ReverseEndPoint,
+            Start_To_Start, Start_To_End, End_To_End, End_To_Start,
+            _startSt, _enSt, _inSt, _outSt,
+            ExtendBoth,
+            Start_Start, Start_End, End_Start, End_End
+        }
+
         /// <summary>
         /// The constructor is private, so the class is only used through its static members.
         /// </summary>

@@ -344,6 +344,14 @@ namespace Lorderia.Framework.Algorithms
 			}
 		}
 
+		// Which end of a shape (Enum2), the two ends a connection joins (Enum3), and the direction a
+		// path runs through its shape (Enum1): start to end or end to start.
+		private enum Enum1 { SE, ES }
+
+		private enum Enum2 { Start, End }
+
+		private enum Enum3 { SS, SE, ES, EE }
+
 		/// <summary>
 		/// One end of a shape, stored in the 2D tree. Its visited flag is shared in meaning with
 		/// the other end through SetOtherEnd.

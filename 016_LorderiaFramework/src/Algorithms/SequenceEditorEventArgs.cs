@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Lorderia.Framework.Shapes;
-using Lorderia.Framework.Properties;
 
 namespace Lorderia.Framework.Algorithms {
     /// <summary>

@@ -8,9 +8,7 @@ using System.Drawing;
 
 using Lorderia.Framework.Shapes;
 using Lorderia.Framework.Barcode;
-using Lorderia.Framework.Data;
 using Lorderia.Framework.Util;
-using Lorderia.Framework.Layers;
 using Lorderia.Framework.Factory;
 using Lorderia.Framework.Native;
 

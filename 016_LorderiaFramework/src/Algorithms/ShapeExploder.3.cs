@@ -4,14 +4,11 @@ using System.Drawing.Drawing2D;
 using System.Collections;
 
 using LORDERIA.ObjectLibrary;
-using LORDERIA.ObjectLibrary.Geometry;
-using LORDERIA.ObjectLibrary.Lorderia;
 
 using Lorderia.Framework;
 using Lorderia.Framework.Shapes;
 using Lorderia.Framework.Util;
 using Lorderia.Framework.Factory;
-using Lorderia.Framework.Set;
 using Lorderia.Framework.Algorithms;
 namespace Lorderia.Framework.Algorithms
 {

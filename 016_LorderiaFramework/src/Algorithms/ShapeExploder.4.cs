@@ -7,11 +7,7 @@ using System.Windows.Forms;
 using System.Linq;
 
 using System.Drawing.Drawing2D;
-using Lorderia.Framework.Algorithms.Text;
-using Lorderia.Framework.Algorithms.Measurement;
 using Lorderia.Framework.Barcode;
-using Lorderia.Framework.Math;
-using Lorderia.Framework.Math.Idlsoft;
 using Lorderia.Framework.Native;
 using Lorderia.Framework.Factory;
 using Lorderia.Framework.Shapes;

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Drawing.Drawing2D;
 using Lorderia.Framework.Native;
 using Lorderia.Framework.Factory;
-using CalvaLio.Geometry;
 using Lorderia.Framework.Util;
 using LORDERIA.ObjectLibrary;
 namespace Lorderia.Framework.Algorithms
@@ -388,42 +387,6 @@ namespace Lorderia.Framework.Algorithms
         #endregion
 
         #region ExplodeLogo
-        /// <summary>
-        /// 解析逻辑信息类型的图元
-        /// </summary>
-        /// <param name="logoShape"></param>
-        /// <param name="ShapeExplode_q3r"></param>
-        /// <param name="fValue_qQV"></param>
-        /// <returns></returns>
-        private static bool ExplodeLogo(LorderiaLogo logoShape, ShapeExplodeResult ShapeExplode_q3r, float fValue_qQV)
-        {
-            try
-            {
-                // Each boundary list becomes one line or polyline. Null lists and lists with fewer
-                // than 2 points are skipped. Any exception, for example while loading boundary
-                // points, makes the logo count as not exploded.
-                List<List<LorderiaPoint>> dataArray_qsI = logoShape.GetBoundaryPoints();
-                if (dataArray_qsI != null && dataArray_qsI.Count > 0)
-                {
-                    foreach (List<LorderiaPoint> ps in dataArray_qsI)
-                    {
-                        if (ps != null && ps.Count > 1)
-                        {
-                            // The point list is handed over as-is, so the resulting polyline keeps
-                            // a reference to the logo's own list.
-                            function_qISzLDC(ps, ShapeExplode_q3r);
-                        }
-                    }
-
-                }
-            }
-            catch (Exception)
-            {
-                return false;
-            }
-            return true;
-
-        }
         /// <summary>
         /// Snaps coordinates that CfloatNum treats as equal to one shared value: the first value
         /// seen for each X and for each Y. Nearly equal coordinates therefore become exactly equal.

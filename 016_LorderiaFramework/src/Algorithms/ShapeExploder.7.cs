@@ -6,7 +6,6 @@ using System.Linq;
 using Lorderia.Framework;
 using Lorderia.Framework.Native;
 using Lorderia.Framework.Shapes;
-using Lorderia.Framework.Service;
 using Lorderia.Framework.Util;
 
 namespace Lorderia.Framework.Algorithms

@@ -7,7 +7,6 @@ using Lorderia.Framework.Shapes;
 using Lorderia.Framework.Util;
 using Lorderia.Framework.Algorithms;
 using Lorderia.Framework.Shapes.Manipulator;
-using Lorderia.Framework.Logging;
 
 namespace Lorderia.Framework.Algorithms
 {

@@ -1,4 +1,3 @@
-using Lorderia.Framework.Drawing.Exploders;
 using Lorderia.Framework.Factory;
 using Lorderia.Framework.Shapes;
 using Lorderia.Framework.Util;

@@ -1,6 +1,5 @@
 using System.IO;
 using Lorderia.Framework.Serialize;
-using Lorderia.Framework.Graphics;
 
 namespace Lorderia.Framework.Barcode
 {

@@ -1,4 +1,3 @@
-using Lorderia.Framework.Graphics;
 using Lorderia.Framework.Native;
 using Lorderia.Framework.Serialize;
 using System;

@@ -1,11 +1,8 @@
 using System;
 using System.IO;
-using HM_BLL_Entity;
 using System.Collections.Generic;
 using System.Drawing;
-using Lorderia.CGlobalDataManager;
 using Lorderia.Framework.Serialize;
-using Lorderia.Framework.Texts;
 using Lorderia.Framework;
 
 namespace Lorderia.Framework.Shapes

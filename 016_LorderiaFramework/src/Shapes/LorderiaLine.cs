@@ -7,7 +7,6 @@ using System.IO;
 using System.Runtime.Serialization;
 
 using Lorderia.Framework.Serialize;
-using Lorderia.Framework.Shapes.Converter;
 using Lorderia.Framework.Util;
 using Lorderia.Framework.Shapes.Manipulator;
 //450文件引入

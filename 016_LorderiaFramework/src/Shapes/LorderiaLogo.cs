@@ -2,12 +2,9 @@ namespace Lorderia.Framework.Shapes
 {
     using LORDERIA.ObjectLibrary;
     using Lorderia.Framework;
-    using Lorderia.Framework.CommonDialog;
-    using Lorderia.Framework.Configuration;
     using Lorderia.Framework.Serialize;
     using Lorderia.Framework.Shapes.Manipulator;
     using Lorderia.Framework.Util;
-    using RalneRix;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

@@ -3,10 +3,7 @@ using System.IO;
 
 using System.Collections.Generic;
 
-using Lorderia.Framework.Service;
 using Lorderia.Framework.Serialize;
-using Lorderia.Framework.Exception;
-using Lorderia.Framework.Algorithms.ClipperLib;
 using Lorderia.Framework.Native;
 
 namespace Lorderia.Framework.Shapes

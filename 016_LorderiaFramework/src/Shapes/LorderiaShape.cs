@@ -14,7 +14,6 @@ using Lorderia.Framework.Shapes.Manipulator;
 using Lorderia.Framework.Factory;
 using Lorderia.Framework.Serialize;
 using LORDERIA.ObjectLibrary;
-using Lorderia.Framework.Exceptions;
 using Lorderia.Framework.Hatch;
 using AlviRia.Shapes;
 using ClipperLib;

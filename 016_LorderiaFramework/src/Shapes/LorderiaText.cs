@@ -4,7 +4,6 @@ using System.Runtime.Serialization;
 
 using Lorderia.Framework.Util;
 
-using LORDERIA.XMLSerialization;
 using LORDERIA.ObjectLibrary;
 using Lorderia.Framework.Serialize;
 

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Collections.ObjectModel;
 
-using LORDERIA.Entity;
 using LORDERIA.ObjectLibrary;
 using CalvaLio.Shapes;
 

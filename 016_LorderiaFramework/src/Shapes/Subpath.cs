@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lorderia.Framework.Factory;
-using Lorderia.Framework.IO;
 using Lorderia.Framework.Util;
 
 

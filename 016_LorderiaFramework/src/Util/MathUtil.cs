@@ -1,5 +1,4 @@
 using System;
-using Lorderia.Framework.Interfaces;
 using Lorderia.Framework.Shapes;
 
 namespace Lorderia.Framework.Util

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using HalconDotNet;
-using HM_BLL_Entity;
-using myProceDataCore;
 
 namespace CalvaLio.Hatch
 

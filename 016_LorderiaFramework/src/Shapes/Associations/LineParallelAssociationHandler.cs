@@ -1,4 +1,3 @@
-using Lorderia.Framework.Shape2D;
 using Lorderia.Framework.Util;
 using LORDERIA.ObjectLibrary;
 

@@ -4,9 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lorderia.Framework;
-using Lorderia.Framework.Geometry;
 using Lorderia.Framework.Util;
-using Lorderia.Framework.Contour;
 
 #endregion
 

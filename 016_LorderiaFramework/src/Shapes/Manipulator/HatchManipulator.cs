@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Lorderia.Framework;
 using Lorderia.Framework.Util;
-using Lorderia.Framework.Misc;
 using Lorderia.Framework.Shapes;
 using Lorderia.Framework.Factory;
 using Lorderia.Framework.Shapes.Manipulator;
