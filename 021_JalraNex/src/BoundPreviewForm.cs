@@ -105,7 +105,7 @@ namespace JalraNex
             // n stays 0 when the manager is null or not connected. The timers start either way.
             if (m_clsDeviceManager != null)
             {
-                if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.result_ok)
+                if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.HM_OK)
                 {
                     n = StartMark();
                 }

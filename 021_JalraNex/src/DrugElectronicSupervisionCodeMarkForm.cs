@@ -349,7 +349,7 @@ namespace JalraNex
                 // Bit 0x2 of this register is polled as the trigger input. m_bMarkStatue is set
                 // after StartMark, so later ticks skip polling until the 6035 message clears it
                 // again.
-                if (enumResult.OK == m_clsDeviceManager.HM_RegRead_AsUInt(0x7C620008, 1, out uRegVal))
+                if (enumResult.HM_OK == m_clsDeviceManager.HM_RegRead_AsUInt(0x7C620008, 1, out uRegVal))
                 {
                     if ((uRegVal & 0x2) == 0x2)
                     {
@@ -358,7 +358,7 @@ namespace JalraNex
                     }
                 }
                 //等待触发信号释放
-                while (enumResult.OK == m_clsDeviceManager.HM_RegRead_AsUInt(0x7C620008, 1, out uRegVal))
+                while (enumResult.HM_OK == m_clsDeviceManager.HM_RegRead_AsUInt(0x7C620008, 1, out uRegVal))
                 {
                     // The wait ends when bit 0x2 drops or when a read fails. One held trigger
                     // therefore starts only one mark, and the UI thread stays in this loop until
@@ -403,7 +403,7 @@ namespace JalraNex
             timer_WorkStatue.Enabled = true;
             WorkStatue ws = new WorkStatue();
             ws.e_Action = Action.Connect;
-            if (enumResult.OK == m_clsDeviceManager._CheckConnectionState())
+            if (enumResult.HM_OK == m_clsDeviceManager._CheckConnectionState())
             {
                 ws.e_Statue = Statue.normal;
             }
@@ -642,7 +642,7 @@ namespace JalraNex
             // If bit 0x1 of this register is set, the error path runs: reset, red mark indicator
             // and a full stop. If the bit is clear, the 200 ms status poll keeps running. If the
             // read fails, the timer is left as it was.
-            if (enumResult.OK == m_clsDeviceManager.HM_RegRead_AsUInt(0x7C600064, 6, out uRegVal))
+            if (enumResult.HM_OK == m_clsDeviceManager.HM_RegRead_AsUInt(0x7C600064, 6, out uRegVal))
             {
                 timer_WorkStatue.Enabled = true;
                 if ((uRegVal & 0x1) != 0x1)
@@ -675,7 +675,7 @@ namespace JalraNex
             // Application.DoEvents in the wait above lets timer ticks and key input run before
             // this point. Without a connection, execution mode is not entered and the indicators
             // are left unchanged.
-            if (enumResult.OK != ret)
+            if (enumResult.HM_OK != ret)
             {
                 return;
             }
@@ -867,7 +867,7 @@ namespace JalraNex
         private void StopSafeDoorCheck()
         {
             enumResult ret;
-            if (enumResult.OK != (ret = m_clsDeviceManager._CheckConnectionState()))
+            if (enumResult.HM_OK != (ret = m_clsDeviceManager._CheckConnectionState()))
             {
                 return;
             }
@@ -1006,7 +1006,7 @@ namespace JalraNex
         {
             UInt32 uRegVal = 0;
             enumResult ret;
-            if (enumResult.OK != (ret = m_clsDeviceManager._CheckConnectionState()))
+            if (enumResult.HM_OK != (ret = m_clsDeviceManager._CheckConnectionState()))
             {
                 return;
             }

@@ -149,7 +149,7 @@ namespace JalraNex
         /// </summary> 
         private void _processStreamEndMsg()
         {
-            if (HM_Common.enumResult.RET_SUCCESS != this.m_clsDeviceManager._CheckConnectionState())
+            if (HM_Common.enumResult.HM_OK != this.m_clsDeviceManager._CheckConnectionState())
             {
                 
             }
@@ -310,7 +310,7 @@ namespace JalraNex
         {
             // Nothing is sent when the card is not connected. Mark keeps the state the caller left
             // it in; button_Mark_Click has already disabled it.
-            if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.RET_SUCCESS)
+            if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.HM_OK)
             {
                 if (m_workMode == 1)
                 {

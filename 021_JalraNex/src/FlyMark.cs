@@ -280,7 +280,7 @@ namespace JalraNex
             // counted in the per-mark time.
             starkMarkTime = DateTime.Now;
             statusInfo = EvdeVioResource._98;
-            if (HM_Common.enumResult.SUCCESS == m_clsDeviceManager._CheckConnectionState())
+            if (HM_Common.enumResult.HM_OK == m_clsDeviceManager._CheckConnectionState())
             {
                 m_clsDeviceManager.HM_DebugEnterExecMode();
             }
@@ -365,7 +365,7 @@ namespace JalraNex
 
         private void button_Mark_Click(object sender, EventArgs e)
         {
-            if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.SUCCESS)
+            if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.HM_OK)
             {
                 // With trigger marking on, the button only arms input polling, and the job then
                 // starts from timer_Trigger_Tick.
@@ -556,7 +556,7 @@ namespace JalraNex
         #region 保险措施二
         private void buttonX_ReSet_Click(object sender, EventArgs e)
         {
-            if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.SUCCESS)
+            if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.HM_OK)
             {
                 UInt32 ret_TCL = 0;
                 this.m_clsDeviceManager.HM_DebugReset();

@@ -116,7 +116,7 @@ namespace JalraNex
             // per-mark time therefore includes that pause but not the download.
             starkMarkTime = System.DateTime.Now;
             statusInfo = EvdeVioResource._98;
-            if (HM_Common.enumResult.L_ERROR_SUCCESS != m_clsDeviceManager._CheckConnectionState())
+            if (HM_Common.enumResult.HM_OK != m_clsDeviceManager._CheckConnectionState())
             {
                 return;
             }
@@ -244,7 +244,7 @@ namespace JalraNex
         /// <param name="e"></param>
         private void button_Mark_Click(object sender, System.EventArgs e)
         {
-            if (m_clsDeviceManager._CheckConnectionState() != HM_Common.enumResult.L_ERROR_SUCCESS)
+            if (m_clsDeviceManager._CheckConnectionState() != HM_Common.enumResult.HM_OK)
             {
                 return;
             }
@@ -273,7 +273,7 @@ namespace JalraNex
             // The repeat flag is cleared before the connection check, so repeating stops even when
             // the device is unreachable.
             m_isRecycleMark = false;
-            if (HM_Common.enumResult.L_ERROR_SUCCESS != m_clsDeviceManager._CheckConnectionState())
+            if (HM_Common.enumResult.HM_OK != m_clsDeviceManager._CheckConnectionState())
             {
                 return;
             }
@@ -474,7 +474,7 @@ namespace JalraNex
 
         private void buttonX_ReSet_Click(object sender, EventArgs e)
         {
-            if (m_clsDeviceManager._CheckConnectionState() != HM_Common.enumResult.L_ERROR_SUCCESS)
+            if (m_clsDeviceManager._CheckConnectionState() != HM_Common.enumResult.HM_OK)
             {
                 return;
             }

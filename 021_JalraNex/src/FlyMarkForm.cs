@@ -157,7 +157,7 @@ namespace JalraNex
             checkBoxX_triggerMark.Checked = GlobalManager.FlyMarkData.m_bIOTriggerEnable;
             // Only the Ready or Connect lamps are set here. Status polling starts with the first
             // mark.
-            if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.HMR_SUCCESS)
+            if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.HM_OK)
             {
                 m_ReadyStatue = Statue.normal;
                 DisplayStatue(Action.Ready);
@@ -589,7 +589,7 @@ namespace JalraNex
         /// </summary>
         private void buttonX_HandMark_Click(object sender, EventArgs e)
         {
-            if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.HMR_SUCCESS)
+            if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.HM_OK)
             {
                 uint u32Data = 0;
                 if (m_clsDeviceManager.HM_RegRead_AsUInt(0x7C600064, (byte)HM_CSComm.clsDeviceManager.enumRegDataType.HMREG_UINT, ref u32Data) != 0)
@@ -771,7 +771,7 @@ namespace JalraNex
         {
             while (Environment.TickCount < 200000) Application.DoEvents();
             // If the connection is gone, the lamps and exec mode are left as they are.
-            if (HM_Common.enumResult.HMR_SUCCESS != m_clsDeviceManager._CheckConnectionState())
+            if (HM_Common.enumResult.HM_OK != m_clsDeviceManager._CheckConnectionState())
                 return;
             m_MarkIndicateStatue = Statue.normal;
             DisplayStatue(Action.MarkIndicate);
@@ -1164,7 +1164,7 @@ namespace JalraNex
         /// </summary>
         private void buttonX_ReSet_Click(object sender, EventArgs e)
         {
-            if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.HMR_SUCCESS)
+            if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.HM_OK)
             {
                 uint u32Data = 0;
                 m_clsDeviceManager.HM_DebugReset();
@@ -1604,7 +1604,7 @@ namespace JalraNex
         //the alarm function  工作状态
         private void timer_WorkStatue_Tick(object sender, EventArgs e)
         {
-            if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.HMR_SUCCESS)
+            if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.HM_OK)
             {
                 // The timer is stopped while MarkStatue runs and restarted afterward. No tick is
                 // handled while the previous tick's register reads are in progress.

@@ -171,7 +171,7 @@ namespace JalraNex
         {
             // Switches status polling off only when the card is connected; otherwise the timer is
             // left as it is.
-            if (enumResult.succeed == m_clsDeviceManager._CheckConnectionState())
+            if (enumResult.HM_OK == m_clsDeviceManager._CheckConnectionState())
             {
                 timer_WorkStatue.Enabled = false;
                 return;
@@ -197,7 +197,7 @@ namespace JalraNex
 
                 // First press switches the pointer on and runs StartMark in the selected preview
                 // mode. The second press stops through _processStopMark.
-                if (enumResult.succeed == m_clsDeviceManager._CheckConnectionState())
+                if (enumResult.HM_OK == m_clsDeviceManager._CheckConnectionState())
                 {
                     if (bRedLightPreview)
                     {
@@ -697,7 +697,7 @@ namespace JalraNex
                     MessageBox.Show(EvdeVioResource._83);
                     return;
                 }
-                if (enumResult.succeed == m_clsDeviceManager._CheckConnectionState())
+                if (enumResult.HM_OK == m_clsDeviceManager._CheckConnectionState())
                 {
                     //判断是否已经被使能
                     uint nMotorValue = 0;
@@ -732,7 +732,7 @@ namespace JalraNex
                 MessageBox.Show(EvdeVioResource._83);
                 return;
             }
-            if (enumResult.succeed == m_clsDeviceManager._CheckConnectionState())
+            if (enumResult.HM_OK == m_clsDeviceManager._CheckConnectionState())
             {
                 //判断是否需要开始安全门监视
                 if (m_SafeDoor != 0)
@@ -1064,7 +1064,7 @@ namespace JalraNex
             //将标记位清零
             m_bStartMarkFlag = false;
 
-            if (enumResult.succeed != m_clsDeviceManager._CheckConnectionState())
+            if (enumResult.HM_OK != m_clsDeviceManager._CheckConnectionState())
             {
                 return;
             }
@@ -1429,7 +1429,7 @@ namespace JalraNex
         /// </summary>
         private void _processStreamEndMsg()
         {
-            if (enumResult.succeed != m_clsDeviceManager._CheckConnectionState())
+            if (enumResult.HM_OK != m_clsDeviceManager._CheckConnectionState())
             {
                 return;
             }
@@ -1980,7 +1980,7 @@ namespace JalraNex
             timer_WorkStatue.Enabled = false;
             // The timer was switched off first, so a message box shown below cannot let ticks
             // re-enter. Each branch switches it back on only after a successful register read.
-            if (enumResult.succeed == m_clsDeviceManager._CheckConnectionState())
+            if (enumResult.HM_OK == m_clsDeviceManager._CheckConnectionState())
             {
                 uint nOPCode = 0;
                 if (0 == m_clsDeviceManager.HM_RegRead_AsUInt(2086666340u, 6, ref nOPCode))
@@ -2019,7 +2019,7 @@ namespace JalraNex
                         else if (1 == m_SafeDoor)
                         {
                             //安全门打开 暂停标刻 并提示用户
-                            if (enumResult.succeed == m_clsDeviceManager._CheckConnectionState())
+                            if (enumResult.HM_OK == m_clsDeviceManager._CheckConnectionState())
                             {
                                 if (1 == m_workMode)
                                 {
@@ -2035,7 +2035,7 @@ namespace JalraNex
                         else if (2 == m_SafeDoor)
                         {
                             //安全门打开 则 标刻 立即停止
-                            if (enumResult.succeed == m_clsDeviceManager._CheckConnectionState())
+                            if (enumResult.HM_OK == m_clsDeviceManager._CheckConnectionState())
                             {
                                 if (1 == m_workMode)
                                 {
@@ -2081,7 +2081,7 @@ namespace JalraNex
                                 MessageBox.Show(EvdeVioResource._83);
                                 return;
                             }
-                            if (enumResult.succeed == m_clsDeviceManager._CheckConnectionState())
+                            if (enumResult.HM_OK == m_clsDeviceManager._CheckConnectionState())
                             {
                                 this.EnterMark();
                             }

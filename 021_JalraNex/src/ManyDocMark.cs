@@ -87,7 +87,7 @@ namespace JalraNex
         private void _processStreamEndMsg()
         {
             // If the device is not connected, neither the poll timer nor execution is started.
-            if (HM_Common.enumResult.ENUM_SUCCESS != this.m_clsDeviceManager._CheckConnectionState())
+            if (HM_Common.enumResult.HM_OK != this.m_clsDeviceManager._CheckConnectionState())
             {
                 return;
             }
@@ -223,7 +223,7 @@ namespace JalraNex
 
         private void StartMark()
         {
-            if (HM_Common.enumResult.ENUM_SUCCESS == this.m_clsDeviceManager._CheckConnectionState())
+            if (HM_Common.enumResult.HM_OK == this.m_clsDeviceManager._CheckConnectionState())
             {
                 //清除加工完成标志
                 m_clsDeviceManager.HM_RegWrite_AsInt(534840916u, (byte)0, 4);

@@ -152,7 +152,7 @@ namespace JalraNex
         private void _processStreamEndMsg()
         {
             // If the connection is lost, the form closes without storing anything.
-            if (m_clsDeviceManager._CheckConnectionState() != HM_Common.enumResult.succeed)
+            if (m_clsDeviceManager._CheckConnectionState() != HM_Common.enumResult.HM_OK)
             {
                 this.Close();
 
@@ -262,7 +262,7 @@ namespace JalraNex
         public int StartMark()
         {
             // Nothing is sent when the controller is not connected. The method always returns 0.
-            if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.succeed)
+            if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.HM_OK)
             {
                 if (m_DocList.Count == 0) return 0;
                 // The task flag is reset before a new batch.
@@ -406,7 +406,7 @@ namespace JalraNex
         {
             int result = 0;
             m_clsDeviceManager = _clsDeviceManager;
-            if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.succeed)
+            if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.HM_OK)
             {
                 result = 0;
             }

@@ -112,7 +112,7 @@ namespace JalraNex
         {
             // If the connection check fails, the start message is dropped and neither the timer
             // nor exec mode is started.
-            if (HM_Common.enumResult._OK != m_clsDeviceManager._CheckConnectionState())
+            if (HM_Common.enumResult.HM_OK != m_clsDeviceManager._CheckConnectionState())
             {
                 return;
             }
@@ -323,7 +323,7 @@ namespace JalraNex
 
         private void StartMark()
         {
-            if (HM_Common.enumResult._OK == m_clsDeviceManager._CheckConnectionState())
+            if (HM_Common.enumResult.HM_OK == m_clsDeviceManager._CheckConnectionState())
             {
                 button_Mark.Enabled = false;
                 for (int i = 0; i < m_lstDeviceInfo.Count; i++)

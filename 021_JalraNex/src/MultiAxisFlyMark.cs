@@ -240,7 +240,7 @@ namespace JalraNex
         {
             // Returns quietly when the device is not connected, so the UI stays in its
             // pre-download state.
-            if (m_clsDeviceManager._CheckConnectionState() != HM_Common.enumResult.Success) return;
+            if (m_clsDeviceManager._CheckConnectionState() != HM_Common.enumResult.HM_OK) return;
             m_clsDeviceManager.HM_DebugEnterExecMode();
 
             starkMarkTime = DateTime.Now;
@@ -425,7 +425,7 @@ namespace JalraNex
             // Set before the alarm check so that markOver's repeat test sees the loop as active
             // for this run.
             isRecycleMark = true;
-            if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.Success)
+            if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.HM_OK)
             {
                 UInt32 EMIOEnableSignal = 0;
                 m_clsDeviceManager.HM_RegRead_AsUInt(2086666340u, (byte)6, ref EMIOEnableSignal);
@@ -2317,7 +2317,7 @@ namespace JalraNex
 
         private void buttonX_ReSet_Click(object sender, EventArgs e)
         {
-            if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.Success)
+            if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.HM_OK)
             {
                 UInt32 regValue = 0;
                 // Order matters: reset, let pending UI messages run, re-enable the motors, and

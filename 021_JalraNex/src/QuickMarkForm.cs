@@ -293,7 +293,7 @@ namespace JalraNex
                 }
 
                 // 检测是否已经连接
-                if (m_clsDeviceManager._CheckConnectionState() == enumResult.SUCCESS)
+                if (m_clsDeviceManager._CheckConnectionState() == enumResult.HM_OK)
                 {
                     // 下传udm
                     retVal = StartMark();
@@ -343,7 +343,7 @@ namespace JalraNex
         void StopSafeDoorCheck()
         {
             // The polling timer is turned off only while the device is connected.
-            if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.SUCCESS)
+            if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.HM_OK)
             {
                 // 关闭安全门状态检测定时器
                 timer_WorkStatue.Enabled = false;
@@ -459,7 +459,7 @@ namespace JalraNex
         private void _processStreamEndMsg()
         {
             //判断设置是否已经连接
-            if (m_clsDeviceManager._CheckConnectionState() != enumResult.SUCCESS)
+            if (m_clsDeviceManager._CheckConnectionState() != enumResult.HM_OK)
             {
                 return;
             }
@@ -767,7 +767,7 @@ namespace JalraNex
             // 关闭定时器
             timer_WorkStatue.Enabled = false;
 
-            if (m_clsDeviceManager._CheckConnectionState() == enumResult.SUCCESS)
+            if (m_clsDeviceManager._CheckConnectionState() == enumResult.HM_OK)
             {
                 uint statueValue = 0;
                 if (m_clsDeviceManager.HM_RegRead_AsUInt(0x7C620008, 6, ref statueValue) == 0)
@@ -789,7 +789,7 @@ namespace JalraNex
                         else if (m_SafeDoor == 1)
                         {
                             // 判断是否连接成功
-                            if (m_clsDeviceManager._CheckConnectionState() == enumResult.SUCCESS)
+                            if (m_clsDeviceManager._CheckConnectionState() == enumResult.HM_OK)
                             {
                                 // 停止状态检测
                                 StopSafeDoorCheck();
@@ -804,7 +804,7 @@ namespace JalraNex
                         else if (m_SafeDoor == 2)
                         {
                             // 判断是否连接成功
-                            if (m_clsDeviceManager._CheckConnectionState() == enumResult.SUCCESS)
+                            if (m_clsDeviceManager._CheckConnectionState() == enumResult.HM_OK)
                             {
                                 // 停止状态检测
                                 StopSafeDoorCheck();

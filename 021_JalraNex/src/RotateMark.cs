@@ -88,7 +88,7 @@ namespace JalraNex
         //下载完成
         private void downLoadOver()
         {
-            if (enumResult.E_OK != m_clsDeviceManager._CheckConnectionState())
+            if (enumResult.HM_OK != m_clsDeviceManager._CheckConnectionState())
             {
                 return;
             }
@@ -879,7 +879,7 @@ namespace JalraNex
         //复位
         private void buttonX_ReSet_Click(object sender, EventArgs e)
         {
-            if (m_clsDeviceManager._CheckConnectionState() == enumResult.E_OK)
+            if (m_clsDeviceManager._CheckConnectionState() == enumResult.HM_OK)
             {
                 UInt32 val = 0;
                 // After the card reset and motor re-enable, the same status bit is read again. A

@@ -71,7 +71,7 @@ namespace JalraNex
         {
             int nRes = 0;
             m_clsDeviceManager = _clsDeviceManager;
-            if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.c_OK)
+            if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.HM_OK)
             {
                 nRes = 0;
             }
@@ -107,7 +107,7 @@ namespace JalraNex
                 nRes = m_clsDeviceManager.HM_StreamDownloadStart_DDR_UDM(binFileNameStr, 0, Handle, m_nCreateMarkPackerCount);
             }));
 
-            if (nRes != (int)HM_Common.enumResult.c_OK)
+            if (nRes != (int)HM_Common.enumResult.HM_OK)
             {
                 MessageBox.Show(EvdeVioResource._9);
                 value = -1;
@@ -149,7 +149,7 @@ namespace JalraNex
         {
             // If the connection is down, the end of stream is ignored and nothing more is
             // generated or stored.
-            if (HM_Common.enumResult.c_OK != m_clsDeviceManager._CheckConnectionState())
+            if (HM_Common.enumResult.HM_OK != m_clsDeviceManager._CheckConnectionState())
             {
                 return;
             }

@@ -211,7 +211,7 @@ namespace JalraNex
         }
         private void downLoadOver()
         {
-            if (HM_Common.enumResult.RESULT_OK != m_clsDeviceManager._CheckConnectionState())
+            if (HM_Common.enumResult.HM_OK != m_clsDeviceManager._CheckConnectionState())
             {
                 return;
             }

@@ -395,7 +395,7 @@ namespace JalraNex
             }
             else
             {
-                if ((int)m_clsDeviceManager._CheckConnectionState() == (int)enumResult.Success)
+                if ((int)m_clsDeviceManager._CheckConnectionState() == (int)enumResult.HM_OK)
                 {
                     // 1 or 2 names the X or Y axis flagged by IsMotorEnable, and the run is not
                     // started.
@@ -646,7 +646,7 @@ namespace JalraNex
             m_bStartMarkFlag = false;
 
             // Card commands are sent only while connected, but the controls are reset either way.
-            if ((int)enumResult.Success == (int)m_clsDeviceManager._CheckConnectionState())
+            if ((int)enumResult.HM_OK == (int)m_clsDeviceManager._CheckConnectionState())
             {
 
                 m_doc.stopMark();
@@ -889,7 +889,7 @@ namespace JalraNex
         /// </summary>
         private void _processStreamEndMsg()
         {
-            if ((int)enumResult.Success != (int)m_clsDeviceManager._CheckConnectionState())
+            if ((int)enumResult.HM_OK != (int)m_clsDeviceManager._CheckConnectionState())
             {
                 return;
             }
@@ -1098,7 +1098,7 @@ namespace JalraNex
                 // The form's window handle and the packet number go with the download.
                 lresult = m_clsDeviceManager.HM_StreamDownloadStart_DDR_UDM(binFileNameStr, 0, this.Handle, m_nCreateMarkPackerCount);
 
-                if (lresult != (int)enumResult.Success)
+                if (lresult != (int)enumResult.HM_OK)
                 {
                     if (GlobalManager.UDM_BinSet.UDM_PacketIndex != 0)
                     {
@@ -1184,7 +1184,7 @@ namespace JalraNex
                                     return;
                                 }
 
-                                if ((int)m_clsDeviceManager._CheckConnectionState() == (int)enumResult.Success)
+                                if ((int)m_clsDeviceManager._CheckConnectionState() == (int)enumResult.HM_OK)
                                 {
                                     EnterMark();
                                 }
@@ -1303,7 +1303,7 @@ namespace JalraNex
                     return;
                 }
 
-                if ((int)m_clsDeviceManager._CheckConnectionState() == (int)enumResult.Success)
+                if ((int)m_clsDeviceManager._CheckConnectionState() == (int)enumResult.HM_OK)
                 {
                     // A second press ends the preview with a full stop. A first press lights the
                     // pointer and starts, or arms the foot switch in trigger mode.
@@ -1349,7 +1349,7 @@ namespace JalraNex
                     return;
                 }
 
-                if ((int)m_clsDeviceManager._CheckConnectionState() == (int)enumResult.Success)
+                if ((int)m_clsDeviceManager._CheckConnectionState() == (int)enumResult.HM_OK)
                 {
                     switch (IsMotorEnable())
                     {

@@ -208,7 +208,7 @@ namespace JalraNex
 
         private void downLoadOver()
         {
-            if (enumResult.Success != m_clsDeviceManager._CheckConnectionState())
+            if (enumResult.HM_OK != m_clsDeviceManager._CheckConnectionState())
                 return;
 
             this.starkMarkTime = DateTime.Now;

@@ -802,7 +802,7 @@ namespace JalraNex
         {
             // If the connection check does not return Ok, the register write, the reset and the
             // download cancel are all skipped without any report.
-            if (HM_Common.enumResult.Ok != m_clsDeviceManager._CheckConnectionState())
+            if (HM_Common.enumResult.HM_OK != m_clsDeviceManager._CheckConnectionState())
             {
                 return;
             }
@@ -813,7 +813,7 @@ namespace JalraNex
         }
         public void PauseMark()
         {
-            if (HM_Common.enumResult.Ok != m_clsDeviceManager._CheckConnectionState())
+            if (HM_Common.enumResult.HM_OK != m_clsDeviceManager._CheckConnectionState())
             {
                 return;
             }
@@ -821,7 +821,7 @@ namespace JalraNex
         }
         public void ContinueMark()
         {
-            if (HM_Common.enumResult.Ok != m_clsDeviceManager._CheckConnectionState())
+            if (HM_Common.enumResult.HM_OK != m_clsDeviceManager._CheckConnectionState())
             {
                 return;
             }

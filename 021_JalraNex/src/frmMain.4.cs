@@ -445,7 +445,7 @@ namespace JalraNex
             try
             {
                 // A bound preview needs a live device connection and at least one mark entity.
-                if (m_clsDeviceManager._CheckConnectionState() == enumResult.result_Success)
+                if (m_clsDeviceManager._CheckConnectionState() == enumResult.HM_OK)
                 {
                     if (GetCurrentDoc().GetMarkEntityCount() > 0)
                     {
@@ -513,7 +513,7 @@ namespace JalraNex
         {
             try
             {
-                if (m_clsDeviceManager._CheckConnectionState() == enumResult.result_Success)
+                if (m_clsDeviceManager._CheckConnectionState() == enumResult.HM_OK)
                 {
 
                     #region 20130919

@@ -42,7 +42,7 @@ namespace JalraNex
 
             // Returns silently unless the controller is connected and a document is open; no
             // message is shown.
-            if (m_clsDeviceManager._CheckConnectionState() !=  enumResult.ResNoErr || null== GetCurrentDoc())//没有连接 或 没打开文件
+            if (m_clsDeviceManager._CheckConnectionState() !=  enumResult.HM_OK || null== GetCurrentDoc())//没有连接 或 没打开文件
 
 
             {
@@ -184,7 +184,7 @@ namespace JalraNex
         private void buttonItem14_IO_Click(object sender, EventArgs e)
         {
             // The IO dialog opens only with a live connection; otherwise the click does nothing.
-            if (m_clsDeviceManager._CheckConnectionState() == enumResult.ResNoErr)
+            if (m_clsDeviceManager._CheckConnectionState() == enumResult.HM_OK)
             {
 
                 OblaTia.form.IO_Test IOForm = new OblaTia.form.IO_Test();

@@ -6,6 +6,26 @@ namespace HM_CSComm
 {
     public class clsDeviceManager
     {
+        /// <summary>
+        /// 设备发给窗口的消息号，与 HM_Common.clsEnumMessageDef 相同
+        /// </summary>
+        public enum HM_CSCOMM_MSGID_ENUM
+        {
+            HM_CSMSG_ENUM_CONNECTED_CHANGED = HM_Common.clsEnumMessageDef.HM_MSG_DeviceStatusUpdate,
+            HM_CSMSG_ENUM_STREAM_PROGRESS = HM_Common.clsEnumMessageDef.HM_MSG_StreamProgress,
+            HM_CSMSG_ENUM_STREAM_END = HM_Common.clsEnumMessageDef.HM_MSG_StreamEnd,
+            HM_CSMSG_ENUM_DEBUG_HALT = HM_Common.clsEnumMessageDef.HM_MSG_DebugHalt
+        }
+
+        /// <summary>
+        /// 寄存器读写的数据类型代号（0：int32，1：uint32）
+        /// </summary>
+        public enum enumRegDataType
+        {
+            HMREG_INT = 0,
+            HMREG_UINT = 1
+        }
+
         private int m_nActiveIndex = 0;
 
         private bool m_bConnectionState = false;//设备链接状态

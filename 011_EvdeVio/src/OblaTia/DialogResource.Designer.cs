@@ -625,5 +625,41 @@ namespace OblaTia {
                 return ResourceManager.GetString("Trapezoidal_Y", resourceCulture);
             }
         }
+        
+        internal static string Abnormal {
+            get {
+                return ResourceManager.GetString("Abnormal", resourceCulture);
+            }
+        }
+        
+        internal static string AbnormalFullLight {
+            get {
+                return ResourceManager.GetString("AbnormalFullLight", resourceCulture);
+            }
+        }
+        
+        internal static string CanNotDeleteTheLaser {
+            get {
+                return ResourceManager.GetString("CanNotDeleteTheLaser", resourceCulture);
+            }
+        }
+        
+        internal static string LowCurrrent {
+            get {
+                return ResourceManager.GetString("LowCurrrent", resourceCulture);
+            }
+        }
+        
+        internal static string Normal {
+            get {
+                return ResourceManager.GetString("Normal", resourceCulture);
+            }
+        }
+        
+        internal static string PleaseSelectLaserToDelete {
+            get {
+                return ResourceManager.GetString("PleaseSelectLaserToDelete", resourceCulture);
+            }
+        }
     }
 }

@@ -4,11 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using Lorderia.Framework.Shapes;
 using Lorderia.Framework.Util;
-using Lorderia.Framework.Typography;
 using CalvaLio;
-using HM_BLL_Entity;
 using HM_BLL_Action;
-using LORDERIA.HmUtilities;
 using HM_Common;
 
 using System.Collections;
@@ -17,22 +14,15 @@ using System.Runtime.Serialization;
 using System.Security.Permissions;
 
 using LORDERIA.ObjectLibrary;
-using LORDERIA.Utilities;
-using LORDERIA.FileLibrary;
-using LORDERIA.SystemLibrary;
 
-using FileKits;
 
 using DrataTix.RasterImageEnergyProfileEditor;
 
 using System.Web;
 using System.Security;
-using CalvaLio.Parameters;
 using OblaTia.form;
 using HM_CSComm;
-using halcon.ZoomCtrl;
 
-using GlobalDataManager;
 
 namespace DrataTix
 {
@@ -663,7 +653,7 @@ namespace DrataTix
                 }
                 // The table is sent only while the marker connection reports Success. Otherwise
                 // the edited profile is dropped without a message.
-                if (CConnectionManager.MarkerConnectionState() == enumResult.Success)
+                if (CConnectionManager.MarkerConnectionState() == enumResult.HM_OK)
                 {
                     m_clsDeviceManager.HM_SetGrayEnergyTable(m_selecedPowerCoefficient);
                 }
@@ -908,7 +898,7 @@ namespace DrataTix
                 ActionEventArgs eAction1 = new ActionEventArgs(list, EActionType.DeleteShape);//第一个发送参数
                 // Listeners are told about the deletion before the shapes are taken off the
                 // layers.
-                n.Invoke(this, eAction1);//删除原来的图形
+                m_ObjectAction.Invoke(this, eAction1);//删除原来的图形
 
 
 
@@ -950,18 +940,18 @@ namespace DrataTix
                 action.SetView(this);
                 GetActionManager().AddAction(ref action);
                 ActionEventArgs eAction2 = new ActionEventArgs(lstShapeAfterExplode, EActionType.AddShape);//第一个发送参数
-                n.Invoke(this, eAction2);//增加
+                m_ObjectAction.Invoke(this, eAction2);//增加
 
                 PropertyEventArgs eAction3 = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
 
-                l.Invoke(this, eAction3);//选择但是左侧无变化。
+                objectSelected.Invoke(this, eAction3);//选择但是左侧无变化。
 
                 // The per-shape select notification is skipped for 10000 or more shapes, so the
                 // device connection is not lost.
                 if (lstShapeAfterExplode.Count < 10000)//这是为了防止删除时候设备掉线，因为阵列、块不重启只掉线
                 {
                     ActionEventArgs eAction4 = new ActionEventArgs(m_SelectionManager.GetSelectedEntityList(), EActionType.SelectShape);//第一个发送参数
-                    n.Invoke(this, eAction4);//选择、增加信息。但是数目太多删除时候会导致掉线。
+                    m_ObjectAction.Invoke(this, eAction4);//选择、增加信息。但是数目太多删除时候会导致掉线。
 
                 }
 
@@ -1155,7 +1145,7 @@ namespace DrataTix
                     // shapelist holds its own copy of the shapes, so it survives the clear and is
                     // used to re-add them.
                     ActionEventArgs eAction1 = new ActionEventArgs(m_lstEntities, EActionType.DeleteShape);//第一个发送参数
-                    n.Invoke(this, eAction1);//删除原来的图形
+                    m_ObjectAction.Invoke(this, eAction1);//删除原来的图形
                     m_SelectionManager.SelectedEntityListClear();
                     m_SelectionManager.SelectedEntityListClear();
                     m_SelectionManager.ClearCopyEntityList();
@@ -1191,7 +1181,7 @@ namespace DrataTix
                                 m_SelectionManager.AddSelectedEntity(ref _curEntity);
                             }
                             ActionEventArgs eAction = new ActionEventArgs(shapelist, EActionType.AddShape);
-                            n.Invoke(this, eAction);
+                            m_ObjectAction.Invoke(this, eAction);
                         }
                     }
 
@@ -1206,7 +1196,7 @@ namespace DrataTix
                     bool m_bUndoEnable = m_ActionManager.IsAbleToRedo();
                     bool m_bRedoEnable = m_ActionManager.IsAbleToUndo();
                     RedoUndoDisplayStateEventArgs eState = new RedoUndoDisplayStateEventArgs(m_bUndoEnable, m_bRedoEnable);
-                    ad.Invoke(this, eState);
+                    m_ChangeRedoUndoDisplayState.Invoke(this, eState);
                 }
 
             }

@@ -1,5 +1,4 @@
 using System;
-using HM;
 
 namespace OblaTia.Interface
 {

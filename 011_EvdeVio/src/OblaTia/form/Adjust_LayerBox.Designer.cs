@@ -6,8 +6,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using com.EvdeVio.ObjectDll;
-using GlobalDataManagerDll;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar;
 using DevComponents.Editors;

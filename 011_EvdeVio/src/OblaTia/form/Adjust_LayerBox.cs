@@ -8,7 +8,6 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
-using com.EvdeVio.ObjectDll;
 using System.Threading;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar;

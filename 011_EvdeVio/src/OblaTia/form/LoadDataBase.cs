@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using System.IO;
 using System.Data.SQLite;
-using CNetDataBaseHandler;
 
 namespace OblaTia.form
 {

@@ -9,6 +9,26 @@ namespace EvdeVio.Object.Dialog
     public struct AdjustParameterStruct
     {
         /// <summary>
+        /// 参数在校正表中的行号，与参数名称数组顺序一致
+        /// </summary>
+        public enum EnumParaIndex
+        {
+            CalibrationArea = 0,
+            FactorX,
+            FactorY,
+            ConcaveX,
+            ConcaveY,
+            TrapeziumX,
+            TrapeziumY,
+            PolarX,
+            PolarY,
+            PositiveScaleX,
+            NegativeScaleX,
+            PositiveScaleY,
+            NegativeScaleY
+        }
+
+        /// <summary>
         /// Apart from m_GradeNum and m_boxArea, every factor comes as an X and Y pair, with one
         /// value per axis.
         /// </summary>
@@ -32,5 +52,7 @@ namespace EvdeVio.Object.Dialog
         //负圆补偿
         public float m_NegativeScaleX;
         public float m_NegativeScaleY;
+        //校正方向
+        internal AdjustSetForm.PositionEnum m_Adjust_Pos;
     };
 }

@@ -10,7 +10,6 @@ using DevComponents.DotNetBar;
 using System.Runtime.InteropServices;
 using System.IO;
 using HM_Common;
-using NumericTextBoxSpace;
 using OblaTia.Interface;
 using CGlobalDataManager;
 using HM_CSComm;
@@ -131,15 +130,15 @@ namespace EvdeVio.Object.Dialog
             {
                 double nGraphicSize=0.0f;
                 AdjustParameterStruct sturct;
-                // Grid columns are zero-based while m_selectNo counts from 1, so column 0 selects
-                // the entry with m_selectNo 1.
+                // Grid columns are zero-based while m_GradeNum counts from 1, so column 0 selects
+                // the entry with m_GradeNum 1.
                 int j=((DataGridView)dataGridViewX1).SelectedCells[0].ColumnIndex+1;
                 for (int i = 0; i < m_adjustList.Count; i++)
                 {
                     // Find searches the whole list and returns the first match, so the loop stops
-                    // after its first pass. If nothing matches, nGraphicSize stays 0.
-                    sturct = m_adjustList.Find(am => am.m_selectNo == j);
-                    if (sturct != null)
+                    // after its first pass on a match. If nothing matches, nGraphicSize stays 0.
+                    sturct = m_adjustList.Find(am => am.m_GradeNum == j);
+                    if (sturct.m_GradeNum == j)
                     {
                         nGraphicSize = sturct.m_boxArea;
                         break;

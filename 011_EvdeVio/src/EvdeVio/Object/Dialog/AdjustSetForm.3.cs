@@ -1,6 +1,3 @@
-using EvdeVio.Class;
-using HM.BurnFramework;
-using HM.BurnFramework.core;
 using DevComponents.DotNetBar;
 using Newtonsoft.Json;
 using System;

@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
 using System.Xml.Serialization;
-using NewJFormLibrary.NewJObject;
-using NewJFormLibrary.NewJWork;
 using DevComponents.DotNetBar;
 using HM_Common;
 using Newtonsoft.Json;
-using EzCommonZhConvert;
 using OblaTia;
 namespace EvdeVio.Object.Dialog
 {

@@ -17,7 +17,7 @@ namespace EvdeVio.Object.Dialog
         private SerializableDictionary<string, AdjustParameterStruct> dicAdjustParam = new SerializableDictionary<string, AdjustParameterStruct>();
         private SerializableDictionary<string, AdjustParameterStruct> dicMergeAdjustParam = new SerializableDictionary<string, AdjustParameterStruct>();
 
-        private enum PositionEnum
+        internal enum PositionEnum
         {
             X_P_Y_P = 0,
             X_P_Y_N = 1,
@@ -27,11 +27,6 @@ namespace EvdeVio.Object.Dialog
             Y_P_X_N = 5,
             Y_N_X_P = 6,
             Y_N_X_N = 7
-        }
-
-        public AdjustSetForm()
-        {
-            InitializeComponent();            
         }
 
         public void SetDictionary(SerializableDictionary<string, AdjustParameterStruct> dic)

@@ -2,15 +2,8 @@ using System;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using GlobalManager;
-using DataBaseManager;
-using HashTableOperator;
-using CommandManager;
-using HM_CodeLibrary;
-using LaserController;
 using System.Media;
 using Newtonsoft.Json.Linq;
-using CameraLibrary;
-using halcondotnet;
 using System.Drawing;
 using OblaTia;
 

@@ -4,7 +4,6 @@ namespace EvdeVio.Object.Dialog
     using DevComponents.DotNetBar.Controls;
     using DevComponents.Editors;
     using GlobalManager;
-    using EvdeVio.Object.TreatyClass;
     using OblaTia;
     using OblaTia.Interface;
     using System;

@@ -2,10 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using EvdeVio.Object;
-using EvdeVio.Object.Base;
-using EvdeVio.Object.Entities;
-using HM_FunctionClass;
-using HM_FunctionClass.Helper;
 using GlobalManager;
 using DevComponents.DotNetBar;
 

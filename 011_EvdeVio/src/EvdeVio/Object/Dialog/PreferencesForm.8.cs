@@ -1,11 +1,8 @@
 using DevComponents.DotNetBar;
 using GlobalManager;
-using DradefenHM_Doc;
 using System;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using EvdeVio.EntGeoZip;
-using EvdeVio.Object.Entity.ObjectEntity;
 using OblaTia;
 
 namespace EvdeVio.Object.Dialog

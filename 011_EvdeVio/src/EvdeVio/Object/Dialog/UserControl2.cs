@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using EvdeVio.CObject;
 using Lorderia.Framework.Hatch;
 
 namespace EvdeVio.Object.Dialog

@@ -1,7 +1,6 @@
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using OblaTia.Interface;
-using MakingDeviceSettings;
 using System;
 using System.Drawing;
 using System.Threading;
