@@ -1,12 +1,9 @@
 using Lorderia.Framework.Shapes;
-using CalvaLio.Serialization;
-using Lorderia.Framework.Properties;
 using Lorderia.Framework.Hatch;
 using Lorderia.Framework.Shapes.Manipulator;
 using Lorderia.Framework.Util;
 using CalvaLio.Shapes;
 using System.Windows.Forms;
-using ST_FontLibrary;
 using CalvaLio;
 
 namespace DrataTix

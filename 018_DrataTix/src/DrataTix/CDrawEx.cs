@@ -6,7 +6,6 @@ using System.Drawing.Imaging;
 using LORDERIA.ObjectLibrary;
 using System.Drawing.Drawing2D;
 using Lorderia.Framework.Shapes;
-using Lorderia.Framework.Layer;
 using Lorderia.Framework.Hatch;
 using System.Windows.Forms;
 

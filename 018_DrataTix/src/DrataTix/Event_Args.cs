@@ -175,4 +175,17 @@ namespace DrataTix
             m_bEnable = bEnable;
         }
     }
+    public delegate void OptionChanged(object sender, OptionEventArgs e);
+    public delegate void ObjectSelected(object sender, PropertyEventArgs e);
+    public delegate void ObjectAction(object sender, ActionEventArgs e);
+    public delegate void LayerObjectAction(object sender, LayerActionEventArgs e);
+    public delegate void LayerPropertyChanged(object sender, LayerPropertyEventArgs e);
+    public delegate void LayerSetAction(object sender, LayerSetEventArgs e);
+    public delegate void CapturePicture(object sender, CaptureEventArgs e);
+    public delegate void DisPlay_MousePos(object sender, PositionEventArgs e);
+    public delegate void ChangeFrmMainDisplayStatue(object sender, FrmMainDisplayStatueEventArgs e);
+    public delegate void ChangeRedoUndoDisplayState(object sender, RedoUndoDisplayStateEventArgs e);
+    public delegate void SelectNode(object sender, SelectNodeEventArgs e);
+    public delegate void TimerCollectEnable(object sender, EnableEventArgs e);
+    public delegate void AddVisionTemplateManager(DevComponents.AdvTree.Node aNode);
 }

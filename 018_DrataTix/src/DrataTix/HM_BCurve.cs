@@ -94,7 +94,7 @@ namespace DrataTix
                 }
                 else
                 {
-                    if (m_view.EditMode == EEditMode.Pan)
+                    if (m_view.EditMode == EEditMode.Move)
                     {
                         if (0 == nMouseClickCounter)
                         {
@@ -155,7 +155,7 @@ namespace DrataTix
                     return m_bPlotFinished;
                 }
             }
-            else if (m_view.EditMode == EEditMode.Pan) 
+            else if (m_view.EditMode == EEditMode.Move) 
             {
                 if (nMouseClickCounter > 0) 
                 {
@@ -174,7 +174,7 @@ namespace DrataTix
             else if (m_view.EditMode == EEditMode.Insert)
             {
             }
-            else if (m_view.EditMode == EEditMode.Pan)
+            else if (m_view.EditMode == EEditMode.Move)
             {
                 if (1 == nMouseClickCounter)
                 {

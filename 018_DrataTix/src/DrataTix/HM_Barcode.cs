@@ -11,15 +11,10 @@ using System.Text;
 using System.Windows.Forms;
 using LORDERIA.ObjectLibrary;
 using Lorderia.Framework.Shapes;
-using Lorderia.HM_Extensions;
-using Lorderia.HM_Extensions.Barcodes;
-using DrataTix.DataType.Enum;
 using EvdeVio.Object.Dialog;
 using OblaTia.Interface;
 using Dradefen.Barcodes;
 using Lorderia.Framework.Hatch;
-using Lorderia.Framework.Shared;
-using HM_D456_ZoomCtrl.DataType.Enum;
 using FileRead;
 #endregion
 
@@ -814,7 +809,7 @@ namespace DrataTix
 
                 return m_bPlotFinished;
             }
-            else if (m_view.EditMode == EEditMode.Pan)//移动元素状态
+            else if (m_view.EditMode == EEditMode.Move)//移动元素状态
             {
 
             }
@@ -1228,7 +1223,7 @@ namespace DrataTix
                     return m_bPlotFinished;
                 }
             }
-            else if (m_view.EditMode == EEditMode.Pan)//移动元素状态
+            else if (m_view.EditMode == EEditMode.Move)//移动元素状态
             {
                 if (nMouseClickCounter > 0)
                 {

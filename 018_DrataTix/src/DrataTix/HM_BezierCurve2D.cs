@@ -118,7 +118,7 @@ namespace DrataTix
 
         public override bool OnLButtonUp(int nMouseClickCounter, PointVal_t ptVal)
         {
-            if (m_view.EditMode == EEditMode.Pan) //平移画图模式时
+            if (m_view.EditMode == EEditMode.Move) //平移画图模式时
             {
                 if (1 == nMouseClickCounter)
                     m_bPlotFinished = true;

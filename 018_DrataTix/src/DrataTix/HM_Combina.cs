@@ -14,8 +14,6 @@ using System.Runtime.Serialization;
 using LORDERIA.ObjectLibrary;
 using Lorderia.Framework.Serialize;
 using Lorderia.Framework.Shapes;
-using LORDERIA.ObjectLibrary.WpfCommon;
-using HM_ZoomControl.Framework;
 
 namespace DrataTix
 {

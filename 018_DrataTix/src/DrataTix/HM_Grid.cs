@@ -7,7 +7,6 @@ using Lorderia.Framework.Shapes;
 using LORDERIA.ObjectLibrary;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using Lorderia.Framework.Shapes.Hatching;
 using CalvaLio;
 using FileRead;
 using System.IO;
@@ -211,7 +210,7 @@ namespace DrataTix
             else if (m_view.EditMode == EEditMode.Insert)
             {
             }
-            else if (m_view.EditMode == EEditMode.Pan)
+            else if (m_view.EditMode == EEditMode.Move)
             {
             }
             else if (m_view.EditMode == EEditMode.Zoom)

@@ -6,10 +6,7 @@ using System.Drawing;
 using System.Text;
 using System.Runtime.Serialization;
 using System.ComponentModel;
-using Lorderia.Framework.Core;
-using Lorderia.Framework.Editing;
 using Lorderia.Framework.Hatch;
-using Lorderia.Framework.Properties;
 using Lorderia.Framework.Shapes;
 using Lorderia.Framework.Shapes.Manipulator;
 using Lorderia.Framework.Util;
@@ -19,9 +16,7 @@ using LORDERIA.ObjectLibrary;
 using CalvaLio;
 using CalvaLio.Shapes;
 using System.Windows.Forms;
-using CalvaLio.Serialization;
 using System.IO;
-using ST_FontLibrary;
 
 namespace DrataTix
 {

@@ -7,10 +7,7 @@ using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using Lorderia.Controls;
-using Lorderia.Controls.ExTreeView;
 using Lorderia.Framework.Shapes;
-using Lorderia.UI.Controls;
 
 namespace DrataTix
 {

@@ -5,11 +5,9 @@ using LORDERIA.ObjectLibrary;
 using Lorderia.Framework;
 using Lorderia.Framework.Shapes;
 using System.Drawing;
-using Hans.Plt;
 using GlobalManager;
 using System.Runtime.Serialization;
 using System.Drawing.Drawing2D;
-using HM_BLL_Entity;
 
 namespace DrataTix
 {

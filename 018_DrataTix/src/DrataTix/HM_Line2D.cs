@@ -5,9 +5,6 @@ using System.Text;
 using System.Runtime.Serialization;
 using System.Drawing;
 using System.IO;
-using DrataTix.BLL.Entity;
-using HM_BLL_Entity;
-using DrataTix.BLL.Interface;
 
 using LORDERIAZoomCtrl = Lorderia.Framework.Shapes;
 using PointVal_t = LORDERIA.ObjectLibrary.PointVal_t;
@@ -170,7 +167,7 @@ namespace DrataTix
 						}
 					}
 					return false;
-				case EEditMode.Pan://图元平移
+				case EEditMode.Move://图元平移
                     return false;
 				case EEditMode.Zoom://图元缩放
                     return false;
@@ -185,7 +182,7 @@ namespace DrataTix
 					break;
 				case EEditMode.Insert://图元插入模式
 					break;
-				case EEditMode.Pan://图元平移
+				case EEditMode.Move://图元平移
 					if(1 == nMouseClickCounter)
 					{
 						m_bPlotFinished = true;
@@ -256,7 +253,7 @@ namespace DrataTix
                         return m_bPlotFinished;
 					}
 					break;
-				case EEditMode.Pan://图元平移
+				case EEditMode.Move://图元平移
 					if(nMouseClickCounter>0)
 					{
 					}

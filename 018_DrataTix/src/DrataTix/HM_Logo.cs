@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Drawing;
 using System.Runtime.Serialization;
-using LORDERIA.MsgLibrary;
 using LORDERIA.ObjectLibrary;
-using ELBELIA.Framework; 
 
 using System.Drawing.Drawing2D;
 

@@ -3,7 +3,6 @@ namespace DrataTix
     using Lorderia.Framework.Shapes;
     using Lorderia.Framework.Shapes.Manipulator;
     using LORDERIA.ObjectLibrary;
-    using HM.ObjectLibrary;
     using System;
     using System.Collections;
     using System.Collections.Generic;
@@ -175,7 +174,7 @@ namespace DrataTix
             else if (m_view.EditMode == EEditMode.Insert)
             {
             }
-            else if (m_view.EditMode == EEditMode.Pan)
+            else if (m_view.EditMode == EEditMode.Move)
             {
                 if (nMouseClickCounter == 1)
                 {

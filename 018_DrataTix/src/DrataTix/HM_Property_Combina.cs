@@ -1,6 +1,4 @@
 using System;
-using Hans.ZoomCtl;
-using Hans.ZoomCtl.Shapes;
 using LORDERIA.ObjectLibrary;
 using Lorderia.Framework.Shapes;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using HM_BLL_Entity;
 using Lorderia.Framework.Shapes;
 
 namespace DrataTix

@@ -1,5 +1,4 @@
 using System;
-using ST_FontLibrary;
 using System.Collections;
 using System.Collections.Generic;
 using CalvaLio.Shapes;

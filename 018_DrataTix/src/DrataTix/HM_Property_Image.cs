@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Runtime.Serialization;
 using Lorderia.Framework.Shapes;
-using Lorderia.Framework.Tools;
 
 namespace DrataTix
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Lorderia.Framework;
 using Lorderia.Framework.Shapes;
-using Lorderia.Framework.Property;
 using DevComponents.DotNetBar;
 using AlviRia.Shapes;
 namespace DrataTix

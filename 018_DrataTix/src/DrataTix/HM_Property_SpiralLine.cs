@@ -1,5 +1,4 @@
 using System;
-using CalvaLio.BaseView;
 namespace DrataTix
 { 
     /// <summary>

@@ -7,10 +7,6 @@ using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using LORDERIA.ObjectLibrary;
 using Lorderia.Framework.Shapes;
-using Lorderia.Management;
-using EvdeVio_SysInterface;
-using EvdeVio_SysInterface.SysCAD;
-using Dradefen.Barcodes.Data;
 using System.Runtime.Serialization;
 using HM_BLL_Action;
 

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Linq;
 using Lorderia.Framework.Shapes;
 using LORDERIA.ObjectLibrary;
-using LORDERIA.DocumentLibrary.Rasters.Planes;
 using System.Windows.Forms;
 using Lorderia.Framework.Shapes.Manipulator;
 using System.Runtime.Serialization;

@@ -2,17 +2,10 @@ using System;
 using System.Text;
 using LORDERIA.ObjectLibrary;
 using Lorderia.Framework.Shapes;
-using LORDERIA.ObjectLibrary.Imaging;
 using AForge.Imaging.Filters;
 using AForge.Imaging;
-using LORDERIA.ObjectLibrary.Imaging.Operations;
-using LORDERIA.ObjectLibrary.Imaging.Gerber;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
-using LORDERIA.Properties;
-using LORDERIA.ObjectLibrary.Imaging.Excellon;
-using LORDERIA.ObjectLibrary.Imaging.Header;
-using LORDERIA.ObjectLibrary.Imaging.Rs274x;
 using CalvaLio;
 
 namespace DrataTix

@@ -6,7 +6,6 @@ using System.Runtime.Serialization;
 using LORDERIA.ObjectLibrary;
 using Lorderia.Framework.Shapes;
 using AlviRia.Shapes;
-using AlviRia.Shapes.Utility;
 
 namespace DrataTix
 {

@@ -1,3 +1,4 @@
+using System;
 using Lorderia.Framework.Shapes;
  
 namespace DrataTix
@@ -50,39 +51,6 @@ namespace DrataTix
         Keyboard,
         Moving,
         Done
-    }
-    /// <summary>
-    /// Values are partly explicit. RectModifyPoint takes 2 automatically and so shares its value
-    /// with PointEdit = 2, which means comparisons and switches cannot tell the two apart. Move
-    /// continues from Delete = 8 and is 9.
-    /// </summary>
-    public enum EEditMode : uint
-    {
-        Default = 0,
-        Hand = 1,
-        RectModifyPoint,
-        PointEdit = 2,
-
-        Insert = 5,
-        ZoomArea = 6,
-        Paste = 7,
-        Delete = 8,
-        Move,
-        PolylineMake,
-        EditPolyline,
-        Rotate,
-        ZoomWindow,
-        Measure,
-        GeometryBuilder,
-        ModifyDimension,
-        ModifyDataLine,
-        Scale,
-        SetVisionMode,
-        /// <summary>
-        /// Values from Move onward are implicit. Inserting a member in the middle renumbers
-        /// everything after it, which matters if the numbers are stored or cast to int.
-        /// </summary>
-        Regeninatial,
     }
     public enum EditState
     {
@@ -201,5 +169,132 @@ namespace DrataTix
         Eliminate,//消除线不当Fiducial
         Internal,//依然存在图形中，但不计入pattern中，Fiducial数据，不影响产品本身
         Reroll,//删除原有产品线，将消除线，转成正常产品线绘至图形中
+    }
+    /// <summary>
+    /// 镜像（以选择框中线为轴）与翻转（以选择中心为轴）
+    /// </summary>
+    public enum ENUM_HM_EntityMirrorType
+    {
+        ENUM_HM_EntityMirrorType_Hor,
+        ENUM_HM_EntityMirrorType_Ver,
+        ENUM_HM_EntityTurnType_Hor,
+        ENUM_HM_EntityTurnType_Ver,
+    }
+
+    /// <summary>
+    /// 画布与主窗体之间通报的图形/图层动作
+    /// </summary>
+    public enum EActionType
+    {
+        AddShape,
+        InsertShape,
+        DeleteShape,
+        DeleteSelectShape,
+        SelectShape,
+        DeSelectShape,
+        UnGroupShape,
+        AddLayer,
+        InsertLayer,
+        DeleteLayer,
+    }
+
+    /// <summary>
+    /// HM_SelectionManager.Edit_Start 的模式号：5 平移，11 旋转
+    /// </summary>
+    public enum ENUM_SelectionEditMode
+    {
+        ENUM_SelectionEditMode_Move = 5,
+        ENUM_SelectionEditMode_Rotate = 11,
+    }
+
+    /// <summary>
+    /// 画布网格
+    /// </summary>
+    public enum ENUM_CanvasGridType
+    {
+        ENUM_CanvasGridType_None,
+        ENUM_CanvasGridType_Dot,
+        ENUM_CanvasGridType_HorLine,
+        ENUM_CanvasGridType_VerLine,
+        ENUM_CanvasGridType_VHLine,
+    }
+
+    public enum ArrayDir
+    {
+        LeftToRight,
+    }
+
+    /// <summary>
+    /// 摆动焊接轨迹，顺序与 WobbelSetting 的下拉项一致
+    /// </summary>
+    public enum WeldingTrailType
+    {
+        SinTrail,
+        SpiralTrail,
+        BernoulliLemniscateTrial,
+        EightTrail,
+        EllispeTrail,
+        LineTrail,
+        RectTrail,
+        SawToothTrail,
+    }
+
+    /// <summary>
+    /// PointEdit 记下的点类型，没有代码用到哪一个成员
+    /// </summary>
+    public enum ELorderiaPointType
+    {
+    }
+
+    public enum EMirror
+    {
+        None = 0,
+        X = 1,
+        Y = 2
+    }
+
+    public enum ETextDirection
+    {
+        Horizontal = 0,
+        Vertical = 1
+    }
+
+    [Serializable]
+    public struct SizeF_t
+    {
+        public float cx;
+        public float cy;
+    }
+
+    [Serializable]
+    public struct Point_t
+    {
+        public int x;
+        public int y;
+    }
+
+    /// <summary>
+    /// 平面向量，CDrawEx 求点到线段距离用
+    /// </summary>
+    public struct Vector
+    {
+        public float X;
+        public float Y;
+
+        public Vector(System.Drawing.PointF pt)
+        {
+            X = pt.X;
+            Y = pt.Y;
+        }
+
+        public static Vector operator -(Vector u, Vector v)
+        {
+            return new Vector(new System.Drawing.PointF(u.X - v.X, u.Y - v.Y));
+        }
+
+        public static System.Drawing.PointF operator +(System.Drawing.PointF pt, Vector v)
+        {
+            return new System.Drawing.PointF(pt.X + v.X, pt.Y + v.Y);
+        }
     }
 }

@@ -1,4 +1,3 @@
-using LORDERIA.RunObject.BLL;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -3,17 +3,11 @@ using System.Collections.Generic;
 using System.Resources;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
-using EDIT_FRAME_WORK;
 using LORDERIA.ObjectLibrary;
 using Lorderia.Framework.Shapes;
 using Dradefen.Barcodes;
-using HansBarcode;
 using OblaTia;
 using HM_BLL_Action;
-using HM_SelectionToolCollection;
-using HM_XmlSR;
-using Numeric;
-using zoomLib;
 
 namespace DrataTix
 {
@@ -72,11 +66,11 @@ namespace DrataTix
                         ActionEventArgs e = new ActionEventArgs(lstAdd, EActionType.AddShape);
                         // Notifies listeners of the added shape, then pushes the new shape to the
                         // property display.
-                        n.Invoke(this, e);
+                        m_ObjectAction.Invoke(this, e);
                         List<LorderiaShape> l1 = new List<LorderiaShape>();
                         l1.Add(m_curEntity);
                         PropertyEventArgs args = new PropertyEventArgs(l1, true, true);
-                        l.Invoke(this, args);
+                        objectSelected.Invoke(this, args);
 
                         // The new state is taken only after the group has been inserted, so the
                         // undo entry covers the whole change. The redo and undo flags are then
@@ -89,7 +83,7 @@ namespace DrataTix
                         bool CV = m_ActionManager.IsAbleToUndo();
 
                         RedoUndoDisplayStateEventArgs args1 = new RedoUndoDisplayStateEventArgs(OK, CV);
-                        ad.Invoke(this, args1);
+                        m_ChangeRedoUndoDisplayState.Invoke(this, args1);
                     }
                     this.m_curEntity = null;
                     m_operate_mode = Operater_Mode.Group;
@@ -160,11 +154,11 @@ namespace DrataTix
                         ActionEventArgs args4 = new ActionEventArgs(labc, EActionType.DeleteShape);
                         // The group is reported as deleted before its children are reported as
                         // added, so that listeners keep no duplicate record of it.
-                        n.Invoke(this, args4);
+                        m_ObjectAction.Invoke(this, args4);
 
                         ExplodeGroup(bgroup, lExplodeGroup, lExplodeGroupForSelect);
                         ActionEventArgs args2 = new ActionEventArgs(lExplodeGroup, EActionType.AddShape);
-                        n.Invoke(this, args2);
+                        m_ObjectAction.Invoke(this, args2);
 
                         board.SetNewState(m_core.Get_Layers());
                         Action_Base ab = board;
@@ -175,7 +169,7 @@ namespace DrataTix
 
                         //对撤销组的解组。清空对钩 
                         ActionEventArgs args3 = new ActionEventArgs(null, EActionType.DeSelectShape);
-                        n.Invoke(this, args3);
+                        m_ObjectAction.Invoke(this, args3);
                         //清空组
                         m_SelectionManager.SelectedEntityListClear();
                     }
@@ -244,7 +238,7 @@ namespace DrataTix
 
                             //记录组shape A，以便ExplodeGroup后删除相应的shape，否则数据库会重复增加 
                             ActionEventArgs args4 = new ActionEventArgs(labc, EActionType.DeleteSelectShape);
-                            n.Invoke(this, args4);
+                            m_ObjectAction.Invoke(this, args4);
 
                             //begin 操作数据
                             ExplodeGroup(bgroup, lGroupItems, lGroupSelect);
@@ -291,7 +285,7 @@ namespace DrataTix
                     // Listeners get the freed children as an ungroup event rather than as separate
                     // adds.
                     ActionEventArgs args2 = new ActionEventArgs(lForUnGroup, EActionType.UnGroupShape);
-                    n.Invoke(this, args2);
+                    m_ObjectAction.Invoke(this, args2);
 
                     this.Invalidate(true);
                 }
@@ -619,7 +613,7 @@ namespace DrataTix
 
                     //制作UNDO
                     ActionEventArgs args1 = new ActionEventArgs(lShapeSelected, EActionType.DeleteShape);
-                    n.Invoke(this, args1);
+                    m_ObjectAction.Invoke(this, args1);
 
                     //去掉选中状态
                     m_SelectionManager.SelectedEntityListClear();
@@ -637,11 +631,11 @@ namespace DrataTix
                         List<LorderiaShape> lstAdd = new List<LorderiaShape>();
                         lstAdd.Add(ee);
                         ActionEventArgs e = new ActionEventArgs(lstAdd, EActionType.AddShape);
-                        n.Invoke(this, e);
+                        m_ObjectAction.Invoke(this, e);
                         List<LorderiaShape> l1 = new List<LorderiaShape>();
                         l1.Add(ee);
                         PropertyEventArgs args = new PropertyEventArgs(l1, true, true);
-                        l.Invoke(this, args);
+                        objectSelected.Invoke(this, args);
 
                         board.SetNewState(m_core.Get_Layers());
                         Action_Base ab = board;
@@ -651,7 +645,7 @@ namespace DrataTix
                         bool CV = m_ActionManager.IsAbleToUndo();
 
                         RedoUndoDisplayStateEventArgs args2 = new RedoUndoDisplayStateEventArgs(OK, CV);
-                        ad.Invoke(this, args2);
+                        m_ChangeRedoUndoDisplayState.Invoke(this, args2);
                     }
                     m_nMouseClickCounter = 0;
                 }
@@ -708,11 +702,11 @@ namespace DrataTix
                         List<LorderiaShape> lstAdd = new List<LorderiaShape>();
                         lstAdd.Add(m_curEntity);
                         ActionEventArgs e = new ActionEventArgs(lstAdd, EActionType.AddShape);
-                        n.Invoke(this, e);
+                        m_ObjectAction.Invoke(this, e);
                         List<LorderiaShape> l1 = new List<LorderiaShape>();
                         l1.Add(m_curEntity);
                         PropertyEventArgs args = new PropertyEventArgs(l1, true, true);
-                        l.Invoke(this, args);
+                        objectSelected.Invoke(this, args);
 
                         board.SetNewState(m_core.Get_Layers());
                         Action_Base ab = board;
@@ -722,7 +716,7 @@ namespace DrataTix
                         bool CV = m_ActionManager.IsAbleToUndo();
 
                         RedoUndoDisplayStateEventArgs args1 = new RedoUndoDisplayStateEventArgs(OK, CV);
-                        ad.Invoke(this, args1);
+                        m_ChangeRedoUndoDisplayState.Invoke(this, args1);
                     }
                     this.m_curEntity = null;
                     m_nMouseClickCounter = 0;
@@ -824,10 +818,10 @@ namespace DrataTix
                 bool CV = m_ActionManager.IsAbleToUndo();
 
                 RedoUndoDisplayStateEventArgs args = new RedoUndoDisplayStateEventArgs(OK, CV);
-                ad.Invoke(this, args);
+                m_ChangeRedoUndoDisplayState.Invoke(this, args);
 
                 PropertyEventArgs args1 = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
-                l.Invoke(this, args1);
+                objectSelected.Invoke(this, args1);
                 m_operate_mode = Operater_Mode.RunTo_Origin;
                 Context_MenuDisPlay_Judge(m_operate_mode);
             }

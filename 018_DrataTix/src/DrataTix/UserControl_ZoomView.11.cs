@@ -7,7 +7,6 @@ using System.Collections;
 using System.Runtime.Serialization;
 using System.IO;
 
-using HM_BLL_Entity;
 using EvdeVio.Object.Dialog;
 using Dradefen.Barcodes;
 using Lorderia.Framework.Shapes;
@@ -15,9 +14,6 @@ using DrataTix.FuncForm;
 using GlobalManager;
 using LORDERIA.ObjectLibrary;
 using HM_BLL_Action;
-using HM_MyDraw;
-using HM_ActionFramework.FuncForm;
-using HM_EventArgsLibrary;
 using CalvaLio;
 
 namespace DrataTix
@@ -55,7 +51,7 @@ namespace DrataTix
                 bool m_een = this.m_ActionManager.IsAbleToRedo();
                 bool m_enn = this.m_ActionManager.IsAbleToUndo();
                 RedoUndoDisplayStateEventArgs e = new RedoUndoDisplayStateEventArgs(m_een, m_enn);
-                ad(this, e);
+                m_ChangeRedoUndoDisplayState(this, e);
             }
         }
         #endregion
@@ -93,7 +89,7 @@ namespace DrataTix
             bool m_een = this.m_ActionManager.IsAbleToRedo();
             bool m_enn = this.m_ActionManager.IsAbleToUndo();
             RedoUndoDisplayStateEventArgs e = new RedoUndoDisplayStateEventArgs(m_een, m_enn);
-            ad(this, e);
+            m_ChangeRedoUndoDisplayState(this, e);
         }
         #endregion
 
@@ -123,7 +119,7 @@ namespace DrataTix
                 bool m_een = this.m_ActionManager.IsAbleToRedo();
                 bool m_enn = this.m_ActionManager.IsAbleToUndo();
                 RedoUndoDisplayStateEventArgs e = new RedoUndoDisplayStateEventArgs(m_een, m_enn);
-                ad(this, e);
+                m_ChangeRedoUndoDisplayState(this, e);
             }
         }
         #endregion
@@ -150,7 +146,7 @@ namespace DrataTix
                 bool m_een = this.m_ActionManager.IsAbleToRedo();
                 bool m_enn = this.m_ActionManager.IsAbleToUndo();
                 RedoUndoDisplayStateEventArgs e = new RedoUndoDisplayStateEventArgs(m_een, m_enn);
-                ad(this, e);
+                m_ChangeRedoUndoDisplayState(this, e);
             }
         }
         #endregion
@@ -517,19 +513,19 @@ namespace DrataTix
             //产生一个Addshape的消息对象
             ActionEventArgs action = new ActionEventArgs(lstEntities, EActionType.AddShape);
             //将消息发射出去
-            n(this, action);
+            m_ObjectAction(this, action);
 
             //清空选中图元，更新图元属性
             this.m_SelectionManager.SelectedEntityListClear();
             //产生一个DeSelectShape的消息对象
             ActionEventArgs e1 = new ActionEventArgs(null, EActionType.DeSelectShape);
             //将消息发射出去
-            n(this, e1);
+            m_ObjectAction(this, e1);
 
             // The selection has already been cleared, so the property panel receives an empty
             // list.
             PropertyEventArgs propertyeventarg = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
-            l(this, propertyeventarg);
+            objectSelected(this, propertyeventarg);
 
             // The new-state snapshot is taken after all additions, so one undo removes the whole
             // array.
@@ -541,7 +537,7 @@ namespace DrataTix
             bool m_een = this.m_ActionManager.IsAbleToRedo();
             bool m_enn = this.m_ActionManager.IsAbleToUndo();
             RedoUndoDisplayStateEventArgs redoorundo = new RedoUndoDisplayStateEventArgs(m_een, m_enn);
-            ad(this, redoorundo); 
+            m_ChangeRedoUndoDisplayState(this, redoorundo); 
         }
         #endregion
 
@@ -574,7 +570,7 @@ namespace DrataTix
 
                 ActionEventArgs action = new ActionEventArgs(m_CopyEntity, EActionType.AddShape);
                 //将消息发射出去
-                n(this, action);
+                m_ObjectAction(this, action);
             }
         }
         #endregion
@@ -610,10 +606,10 @@ namespace DrataTix
                 bool m_een = m_ActionManager.IsAbleToRedo();
                 bool m_enn = m_ActionManager.IsAbleToUndo();
                 RedoUndoDisplayStateEventArgs redoorundo = new RedoUndoDisplayStateEventArgs(m_een, m_enn);
-                ad(this, redoorundo);
+                m_ChangeRedoUndoDisplayState(this, redoorundo);
                 //在图元属性窗口，刷新选中图元的属性
                 PropertyEventArgs propertyarg = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
-                l(this, propertyarg);
+                objectSelected(this, propertyarg);
             }
         }
         #endregion
@@ -683,17 +679,17 @@ namespace DrataTix
             //产生一个Addshape的消息对象
             ActionEventArgs action = new ActionEventArgs(lstEntities, EActionType.AddShape);
             //将消息发射出去
-            n(this, action);
+            m_ObjectAction(this, action);
 
             //清空选中图元，更新图元属性
             this.m_SelectionManager.SelectedEntityListClear();
             //产生一个DeSelectShape的消息对象
             ActionEventArgs e1 = new ActionEventArgs(null, EActionType.DeSelectShape);
             //将消息发射出去
-            n(this, e1);
+            m_ObjectAction(this, e1);
 
             PropertyEventArgs propertyeventarg = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
-            l(this, propertyeventarg);
+            objectSelected(this, propertyeventarg);
 
             shapeAction.SetNewState(m_core.Get_Layers());
             Action_Base ActionShape = shapeAction;
@@ -703,7 +699,7 @@ namespace DrataTix
             bool m_een = this.m_ActionManager.IsAbleToRedo();
             bool m_enn = this.m_ActionManager.IsAbleToUndo();
             RedoUndoDisplayStateEventArgs redoorundo = new RedoUndoDisplayStateEventArgs(m_een, m_enn);
-            ad(this, redoorundo);
+            m_ChangeRedoUndoDisplayState(this, redoorundo);
         }
         #endregion
 
@@ -868,7 +864,7 @@ namespace DrataTix
                 List<LorderiaShape> lstEntity = new List<LorderiaShape>();
                 lstEntity.Add(textEntity);
                 PropertyEventArgs propertyarg = new PropertyEventArgs(lstEntity, true, true);
-                l(this, propertyarg);
+                objectSelected(this, propertyarg);
                 /*修改点列表*/
                 ActionShape.SetNewState(m_SelectionManager.GetSelectedEntityList());
                 Action_Base ActionShapePtr = ActionShape;

@@ -12,19 +12,12 @@ using DevComponents.DotNetBar;
 using System.Drawing.Imaging;
 using DrataTix.FileDialog;
 using DrataTix;
-using ELFArrayFilterManager;
-using HM_DXFPLTAIManager;
-using TypeLibrary;
-using HM_DFP;
 using HM_BLL_Action;
-using HM_BLL_Entity;
 using WindowsFormsApplication1;
 using GlobalManager;
 using OblaTia.Interface;
-using ST_FontLibrary;
 using Dradefen.Barcodes;
 using AForge.Imaging.Filters;
-using ZoomCtrlResource;
 
 namespace DrataTix
 {
@@ -330,13 +323,13 @@ namespace DrataTix
         /// </summary>
         private void SwitchUnit()
         {
-            if (m_eUnit == RalriDor.MM)
+            if (m_eUnit == RalriDor.mm)
             {
                 SwitchUnit(RalriDor.Inch);
             }
             else
             {
-                SwitchUnit(RalriDor.MM);
+                SwitchUnit(RalriDor.mm);
             }
         }
 
@@ -399,20 +392,20 @@ namespace DrataTix
                 {
                     this.buttonItem_Hantch.Enabled = false;
                     FrmMainDisplayStatueEventArgs e = new FrmMainDisplayStatueEventArgs(true);
-                    ac(this, e);
+                    m_FrmMainDisplayStatue(this, e);
                 }
                 else
                 {
                     this.buttonItem_Hantch.Enabled = true;
                     FrmMainDisplayStatueEventArgs e = new FrmMainDisplayStatueEventArgs(false);
-                    ac(this, e);
+                    m_FrmMainDisplayStatue(this, e);
                 }
             }
             else
             {
                 this.buttonItem_Hantch.Enabled = true;
                 FrmMainDisplayStatueEventArgs e = new FrmMainDisplayStatueEventArgs(false);
-                ac(this, e);
+                m_FrmMainDisplayStatue(this, e);
             }
         }
         private float GetPictureBoxCenterX()
@@ -508,7 +501,7 @@ namespace DrataTix
                         m_core.AddNewLayer();
                         //激发添加图层的动作，同步图层的里面enable属性
                         LayerActionEventArgs LayerActionEventArgs_ = new LayerActionEventArgs(m_core.GetCurrentLayer(), newShapes, EActionType.AddLayer);
-                        q(this, LayerActionEventArgs_);
+                        m_LayerObjectAction(this, LayerActionEventArgs_);
                     }
                     for (int i = 0; i < newShapes.Count; i++)
                     {
@@ -529,10 +522,10 @@ namespace DrataTix
                     this.GetActionManager().AddAction(ref action);
 
                     ActionEventArgs e = new ActionEventArgs(newShapes, EActionType.AddShape);
-                    n(this, e);
+                    m_ObjectAction(this, e);
                     this.m_SelectionManager.RefreshBounds();
                     PropertyEventArgs e1 = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
-                    l(this, e1);
+                    objectSelected(this, e1);
                     UnlockCurrectImage();
                 }
             }

@@ -8,7 +8,6 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 using System.Reflection;
 using CGlobalDataManager;
-using FontMaker;         //tff字体转刀路事件
 
 namespace DrataTix
 {

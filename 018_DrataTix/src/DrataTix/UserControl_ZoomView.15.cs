@@ -6,26 +6,12 @@ using System.Drawing.Imaging;
 using System.Text.RegularExpressions;
 using System.Drawing.Drawing2D;
 using CalvaLio;
-using HM_BLL_Entity;
-using EVDEVIO;
-using MD_Char;
-using PropertyGrid_Describe;
-using Polygon;
 
-using Prject_New_Layers;
-using Layer;
-using ST_FontLibrary;
-using Work_Paint_DG;
 
 using OblaTia;
-using HM_Mesasuring;
-using Generating_Proc;
 
-using Work_Bench;
-using Single;
 using Dradefen.Barcodes;
 using CGlobalDataManager;
-using HM_EntityPublic;
 
 namespace DrataTix
 {
@@ -131,7 +117,7 @@ namespace DrataTix
             Option = s;
             OptionEventArgs e = new OptionEventArgs(this.Option);
             // With no subscribers this does nothing, so changing the option never throws here.
-            OptionChanged?.Invoke(this, e);
+            optionChanged?.Invoke(this, e);
         }
         #endregion
 

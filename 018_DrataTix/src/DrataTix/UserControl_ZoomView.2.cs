@@ -1,17 +1,12 @@
 using LORDERIA.ObjectLibrary;
-using Lorderia.Framework.Scene;
 using Lorderia.Framework.Shapes;
 using HM_BLL_Action;
 using Dradefen.Barcodes;
 using EvdeVio.Object.Dialog;
 using OblaTia.Interface;
-using OblaTia.Object.Dialog;
 using CalvaLio;
 using MakingDeviceSettings;
 using Excel = Microsoft.Office.Interop.Excel;
-using ResizeEntity;
-using SelectionArea;
-using ST_FontLibrary;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -46,7 +41,6 @@ namespace DrataTix
           get {return GlobalManager.HM_GlobalData._SystemParam.m_fError;}
         }
 
-        private System.ComponentModel.IContainer components = null;
 
 	    int m_nHatchType = 1;
         
@@ -97,7 +91,7 @@ namespace DrataTix
         private int m_nZoomFactor = 3;
         private double m_fAutoZoomFactor = 5;
         private bool m_bBarcodeOk = false;
-        private RalriDor m_eUnit = RalriDor.ENUM_Units_MM;
+        private RalriDor m_eUnit = RalriDor.mm;
         private string m_strUnitString = "mm";
         private Font m_fontRuler = null;
         private StringFormat m_formatRuler = null;
@@ -173,9 +167,9 @@ namespace DrataTix
             m_fDrawBoxArea = info.GetDouble("DrawBoxArea");
             m_fZoomFactor = info.GetDouble("ZoomFactor");
             m_ActionManager = ((ActionManager)(info.GetValue("ActionManager", typeof(ActionManager))));
-            n = ((ObjectAction)(info.GetValue("ObjectAction", typeof(ObjectAction))));
-            k = ((OptionChanged)(info.GetValue("OptionChanged", typeof(OptionChanged))));
-            l = ((ObjectSelected)(info.GetValue("ObjectSelected", typeof(ObjectSelected))));
+            m_ObjectAction = ((ObjectAction)(info.GetValue("ObjectAction", typeof(ObjectAction))));
+            optionChanged = ((OptionChanged)(info.GetValue("OptionChanged", typeof(OptionChanged))));
+            objectSelected = ((ObjectSelected)(info.GetValue("ObjectSelected", typeof(ObjectSelected))));
         }
 
         public virtual void GetObjectData(SerializationInfo info, StreamingContext context) {
@@ -190,9 +184,9 @@ namespace DrataTix
             info.AddValue("DrawBoxArea", m_fDrawBoxArea);
             info.AddValue("ZoomFactor", m_fZoomFactor);
             info.AddValue("ActionManager", m_ActionManager);
-            info.AddValue("ObjectAction", n);
-            info.AddValue("OptionChanged", k);
-            info.AddValue("ObjectSelected", l);
+            info.AddValue("ObjectAction", m_ObjectAction);
+            info.AddValue("OptionChanged", optionChanged);
+            info.AddValue("ObjectSelected", objectSelected);
         }
 
         #endregion
@@ -290,7 +284,7 @@ namespace DrataTix
         private void _InitCanvas()
         {
             _InitFront();
-            SwitchUnit(RalriDor.ENUM_Units_MM);
+            SwitchUnit(RalriDor.mm);
             SetZoomFactor(5);            
             m_fDrawBoxArea = GlobalManager.HM_GlobalData.m_fDrawBoxArea;
             SetPlotArea((float)m_fDrawBoxArea, (float)m_fDrawBoxArea);
@@ -789,7 +783,7 @@ namespace DrataTix
             // smaller value times 0.6 is 3.12, and that is then divided by dots per mm or per
             // inch.
             minRatio *= 0.6;
-            if (m_eUnit == RalriDor.ENUM_Units_Inch)
+            if (m_eUnit == RalriDor.Inch)
             {
                 m_fZoomFactor = (double)minRatio / m_dDpiX;
             }

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 using Lorderia.Framework.Shapes;
 using OblaTia;
-using ST_FontLibrary;
 using CGlobalDataManager;
 using System.Windows.Forms.VisualStyles;
 using CalvaLio;

@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Dradefen.Barcodes;
-using ST_FontLibrary;
 using CGlobalDataManager;
 using HM_BLL_Action;
 using CalvaLio;
 using System.Security.Permissions;
 using Lorderia.Framework.Shapes;
-using halcondotnet;
-using HM_BLL_Entity;
 using FileRead;
 using OblaTia;
 
@@ -307,12 +304,12 @@ namespace DrataTix
                                     List<LorderiaShape> Hm_LorderiaShapeList = new List<LorderiaShape>();
                                     Hm_LorderiaShapeList.Add(oHM_LorderiaShapes);
                                     PropertyEventArgs propertyArgs = new PropertyEventArgs(Hm_LorderiaShapeList, true, true);
-                                    l(this, propertyArgs);
+                                    objectSelected(this, propertyArgs);
 
                                     List<LorderiaShape> tempList = new List<LorderiaShape>();
                                     tempList.Add(oHM_LorderiaShapes);
                                     ActionEventArgs pActionEventArgs = new ActionEventArgs(tempList, EActionType.SelectShape);                                    
-                                    n(this, pActionEventArgs);
+                                    m_ObjectAction(this, pActionEventArgs);
                                 }
                                 else
                                 {
@@ -322,9 +319,9 @@ namespace DrataTix
                                     {
                                         m_SelectionManager.SelectedEntityListClear();
                                         ActionEventArgs pActionEventArgs = new ActionEventArgs(null, EActionType.DeSelectShape);
-                                        n(this, pActionEventArgs);
+                                        m_ObjectAction(this, pActionEventArgs);
                                         PropertyEventArgs propertyArgs = new PropertyEventArgs(null, true, true);
-                                        l(this, propertyArgs);
+                                        objectSelected(this, propertyArgs);
                                     }
                                 }
                             }
@@ -387,9 +384,9 @@ namespace DrataTix
                                             m_SelectionManager.AddSelectedEntity(ref shape2);
                                             //将该形状添加到属性网格中
                                             PropertyEventArgs propertyArgs = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
-                                            l(this, propertyArgs);
+                                            objectSelected(this, propertyArgs);
                                             ActionEventArgs pActionEventArgs = new ActionEventArgs(m_SelectionManager.GetSelectedEntityList(), EActionType.SelectShape);
-                                            n(this, pActionEventArgs);
+                                            m_ObjectAction(this, pActionEventArgs);
                                             return;
                                         }
 
@@ -413,10 +410,10 @@ namespace DrataTix
                                                 //将该形状添加到属性网格中
                                                 PropertyEventArgs propertyArgs = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
 
-                                                l(this, propertyArgs);
+                                                objectSelected(this, propertyArgs);
 
                                                 ActionEventArgs pActionEventArgs = new ActionEventArgs(m_SelectionManager.GetSelectedEntityList(), EActionType.SelectShape);
-                                                n(this, pActionEventArgs);
+                                                m_ObjectAction(this, pActionEventArgs);
                                             }
                                             else
                                             {
@@ -425,9 +422,9 @@ namespace DrataTix
                                                     m_SelectionManager.SelectedEntityListClear();
 
                                                     ActionEventArgs pActionEventArgs = new ActionEventArgs(null, EActionType.DeSelectShape);
-                                                    n(this, pActionEventArgs);
+                                                    m_ObjectAction(this, pActionEventArgs);
                                                     PropertyEventArgs propertyArgs = new PropertyEventArgs(null, true, true);
-                                                    l(this, propertyArgs);
+                                                    objectSelected(this, propertyArgs);
                                                 }
                                             }
                                         }
@@ -471,12 +468,12 @@ namespace DrataTix
                                             List<LorderiaShape> Hm_LorderiaShapeList = new List<LorderiaShape>();
                                             Hm_LorderiaShapeList.Add(shape2);
                                             PropertyEventArgs propertyArgs = new PropertyEventArgs(Hm_LorderiaShapeList, true, true);
-                                            l(this, propertyArgs);
+                                            objectSelected(this, propertyArgs);
 
                                             List<LorderiaShape> tempList = new List<LorderiaShape>();
                                             tempList.Add(shape2);
                                             ActionEventArgs pActionEventArgs = new ActionEventArgs(tempList, EActionType.SelectShape);
-                                            n(this, pActionEventArgs);
+                                            m_ObjectAction(this, pActionEventArgs);
                                         }
                                         else
                                         {
@@ -485,9 +482,9 @@ namespace DrataTix
                                                 m_SelectionManager.SelectedEntityListClear();
 
                                                 ActionEventArgs pActionEventArgs = new ActionEventArgs(null, EActionType.DeSelectShape);
-                                                n(this, pActionEventArgs);
+                                                m_ObjectAction(this, pActionEventArgs);
                                                 PropertyEventArgs propertyArgs = new PropertyEventArgs(null, true, true);
-                                                l(this, propertyArgs);
+                                                objectSelected(this, propertyArgs);
                                             }
                                         }
                                     }
@@ -515,7 +512,7 @@ namespace DrataTix
                         else if (EEditMode.ZoomArea == m_eEditMode)
                         {
                         }
-                        else if (EEditMode.Pan == m_eEditMode)//移动状态
+                        else if (EEditMode.Move == m_eEditMode)//移动状态
                         {
                             // In Pan mode a press starts a move of the selection; with nothing
                             // selected it does nothing.
@@ -583,16 +580,16 @@ namespace DrataTix
                             m_bRedoFlagTemp = m_ActionManager.IsAbleToRedo();
                             m_bUndoFlagTemp = m_ActionManager.IsAbleToUndo();
                             RedoUndoDisplayStateEventArgs redoundoArgs = new RedoUndoDisplayStateEventArgs(m_bRedoFlagTemp, m_bUndoFlagTemp);
-                            ad(this, redoundoArgs);
+                            m_ChangeRedoUndoDisplayState(this, redoundoArgs);
                             PropertyEventArgs propertyArgs = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
-                            l(this, propertyArgs);
+                            objectSelected(this, propertyArgs);
                             // The select event is sent only for fewer than 10000 pasted shapes, so
                             // large pastes do not flood listeners with that event; the property
                             // event above is still sent.
                             if (m_SelectionManager.GetSelectedEntityList().Count < 10000)
                             {
                                 ActionEventArgs pActionEventArgs = new ActionEventArgs(m_SelectionManager.GetSelectedEntityList(), EActionType.SelectShape);
-                                n(this, pActionEventArgs);
+                                m_ObjectAction(this, pActionEventArgs);
                             }
                             return;
                         }
@@ -743,7 +740,7 @@ namespace DrataTix
                     m_curEntity.OnMouseMove(m_nMouseClickCounter, GetPointExFromCursor(m_ptMouseCurrent));
                 }
             }
-            else if (EEditMode.Pan == m_eEditMode)
+            else if (EEditMode.Move == m_eEditMode)
             {
                 m_SelectionManager.Edit_Proc(GetPointExFromCursor(m_ptMouseCurrent));
             }
@@ -756,7 +753,7 @@ namespace DrataTix
                 int iSelectedEntityCount = m_SelectionManager.GetSelectedEntityCount();
                 // In Default mode, listeners get the world position of the cursor on every move.
                 PositionEventArgs e2 = new PositionEventArgs(GetPointFromCursor(m_ptMouseCurrent));
-                ab(this, e2);
+                m_DisPlayPos(this, e2);
                 // Cursor shapes change only while no button is held, so a drag keeps the cursor it
                 // started with.
                 if (!m_bIsMouseDown)

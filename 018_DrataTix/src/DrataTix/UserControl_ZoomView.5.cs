@@ -1,4 +1,3 @@
-using DrataTix.ZoomCtrlRes;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -10,11 +9,8 @@ using CalvaLio;
 using LORDERIA.ObjectLibrary;
 using Lorderia.Framework.Shapes;
 using AlviRia.Shapes;
-using BaseData.Data.Table;
 using HM_BLL_Action;
-using HM_ToolBarDlg;
 using DevComponents.AdvTree;
-using HM_ExtDirectCtrl;
 
 namespace DrataTix
 {
@@ -58,7 +54,7 @@ namespace DrataTix
                 }
 
                 FrmMainDisplayStatueEventArgs e = new FrmMainDisplayStatueEventArgs(bHasHatch);
-                FrmMain_MainDisplayStatueEvent(this, e);
+                m_FrmMainDisplayStatue(this, e);
                 return;//Normal pickup
             }
             float fX = Math.Min(m_ptMouseCurrent.x, m_ptMouseDown.x);
@@ -212,11 +208,11 @@ namespace DrataTix
             if (m_SelectionManager.GetSelectedEntityList().Count < 1000*100)
             {
                 ActionEventArgs e1 = new ActionEventArgs(m_SelectionManager.GetSelectedEntityList(), EActionType.SelectShape);
-                FrmMain_ActionChangedEvent(this, e1);
+                m_ObjectAction(this, e1);
             }
             
             PropertyEventArgs e2 = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
-            FrmMain_PropertyChangedEvent(this, e2);
+            objectSelected(this, e2);
 
             //是否选中的图形包含填充图形
             bool bHatch = false;
@@ -234,7 +230,7 @@ namespace DrataTix
             }
 
             FrmMainDisplayStatueEventArgs e3 = new FrmMainDisplayStatueEventArgs(bHatch);
-            FrmMain_MainDisplayStatueEvent(this, e3);
+            m_FrmMainDisplayStatue(this, e3);
             #endregion
             listTemp.Clear();
         }
@@ -307,7 +303,7 @@ namespace DrataTix
                 else if (EEditMode.Insert == m_eEditMode)
                 {
                 }
-                else if (EEditMode.Pan == m_eEditMode)
+                else if (EEditMode.Move == m_eEditMode)
                 {
                     m_SelectionManager.DoExtent_End(GetPointExFromCursor(m_ptMouseCurrent));
                     SetTool_PanFinished(true, m_SelectionManager.GetDeltaX(), m_SelectionManager.GetDeltaY());
@@ -333,10 +329,10 @@ namespace DrataTix
                         bool bAbleToRedo = m_ActionManager.IsAbleToRedo();
                         bool bAbleToUndo = m_ActionManager.IsAbleToUndo();
                         RedoUndoDisplayStateEventArgs e2 = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
-                        RedoUndoDisplayStateEvent(this, e2);
+                        m_ChangeRedoUndoDisplayState(this, e2);
 
                         PropertyEventArgs e1 = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
-                        FrmMain_PropertyChangedEvent(this, e1);
+                        objectSelected(this, e1);
                     }
                     else if (ENUM_SelectionEditMode.ENUM_SelectionEditMode_Rotate == m_SelectionManager.GetEditMode())
                     {
@@ -346,10 +342,10 @@ namespace DrataTix
                         bool bAbleToRedo = m_ActionManager.IsAbleToRedo();
                         bool bAbleToUndo = m_ActionManager.IsAbleToUndo();
                         RedoUndoDisplayStateEventArgs e2 = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
-                        RedoUndoDisplayStateEvent(this, e2);
+                        m_ChangeRedoUndoDisplayState(this, e2);
 
                         PropertyEventArgs e1 = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
-                        FrmMain_PropertyChangedEvent(this, e1);
+                        objectSelected(this, e1);
                     }
                     else
                     {
@@ -359,10 +355,10 @@ namespace DrataTix
                         bool bAbleToRedo = m_ActionManager.IsAbleToRedo();
                         bool bAbleToUndo = m_ActionManager.IsAbleToUndo();
                         RedoUndoDisplayStateEventArgs e2 = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
-                        RedoUndoDisplayStateEvent(this, e2);
+                        m_ChangeRedoUndoDisplayState(this, e2);
 
                         PropertyEventArgs e1 = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
-                        FrmMain_PropertyChangedEvent(this, e1);
+                        objectSelected(this, e1);
                     }
                 }
                 else if (EEditMode.SetVisionMode == m_eEditMode)
@@ -460,7 +456,7 @@ namespace DrataTix
                 {
                     this.SetTool_InsertFinished(true);
                 }
-                else if (EEditMode.Pan == m_eEditMode)
+                else if (EEditMode.Move == m_eEditMode)
                 {
                     this.SetTool_PanFinished(false, m_SelectionManager.GetDeltaX(), m_SelectionManager.GetDeltaY());
                 }
@@ -611,7 +607,7 @@ namespace DrataTix
                                     if (listTemp.Count == 1)//只选中一个图形
                                     {
                                         PropertyEventArgs p = new PropertyEventArgs(listTemp, true, true);
-                                        FrmMain_PropertyChangedEvent(this, p);
+                                        objectSelected(this, p);
                                     }
                                 }
                                 templateBmp.Dispose();
@@ -728,7 +724,7 @@ namespace DrataTix
             double dImgBottom = 0;
 
             dImgBottom = GetPixelFromValueY(-dImgHeight_MicroFt / 2);
-            if (m_eUnit == Lorderia.Framework.Shapes.RalriDor.RalriDor_English)
+            if (m_eUnit == Lorderia.Framework.Shapes.RalriDor.Inch)
             {
                 dImgLeft = GetCanvasCenterX() + (-dImgWidth_MicroFt / 2 * m_dDpiX * m_fZoomFactor);
             }
@@ -880,7 +876,7 @@ namespace DrataTix
             bool bAbleToRedo = m_ActionManager.IsAbleToRedo();
             bool bAbleToUndo = m_ActionManager.IsAbleToUndo();
             RedoUndoDisplayStateEventArgs e2 = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
-            RedoUndoDisplayStateEvent(this, e2);
+            m_ChangeRedoUndoDisplayState(this, e2);
 
             //清空选中结果集合
             List<LorderiaShape> list = new List<LorderiaShape>();
@@ -899,10 +895,10 @@ namespace DrataTix
             m_SelectionManager.UnReDo_RefreshState();
 
             ActionEventArgs e1 = new ActionEventArgs(null, EActionType.DeSelectShape);
-            FrmMain_ActionChangedEvent(this, e1);
+            m_ObjectAction(this, e1);
 
             PropertyEventArgs e3 = new PropertyEventArgs(null, true, true);
-            FrmMain_PropertyChangedEvent(this, e3);
+            objectSelected(this, e3);
 
             // The bound-select entries added above are needed only for UnReDo_RefreshState and are
             // cleared afterwards.
@@ -922,7 +918,7 @@ namespace DrataTix
             bool bAbleToRedo = m_ActionManager.IsAbleToRedo();
             bool bAbleToUndo = m_ActionManager.IsAbleToUndo();
             RedoUndoDisplayStateEventArgs e2 = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
-            RedoUndoDisplayStateEvent(this, e2);
+            m_ChangeRedoUndoDisplayState(this, e2);
             //清空选中结果集合
             List<LorderiaShape> list = new List<LorderiaShape>();
             this.GetCore().GetAllEntities(ref list);
@@ -938,10 +934,10 @@ namespace DrataTix
             m_SelectionManager.UnReDo_RefreshState();
 
             ActionEventArgs e1 = new ActionEventArgs(null, EActionType.DeSelectShape);
-            FrmMain_ActionChangedEvent(this, e1);
+            m_ObjectAction(this, e1);
 
             PropertyEventArgs e3 = new PropertyEventArgs(null, true, true);
-            FrmMain_PropertyChangedEvent(this, e3);
+            objectSelected(this, e3);
 
             m_SelectionManager.SelectedEntityListClear();
             pictureBox_Canvas.Refresh();
@@ -955,14 +951,14 @@ namespace DrataTix
         public void ProcessActionCreateRedo(List<LorderiaShape> shapeList)
         {
             ActionEventArgs e = new ActionEventArgs(shapeList, EActionType.InsertShape);
-            FrmMain_ActionChangedEvent(this, e);
+            m_ObjectAction(this, e);
             GetSelectionManager().SelectedEntityListClear();
             foreach (var item in shapeList)
             {
                 GetSelectionManager().GetSelectedEntityList().Add(item);
             }
             PropertyEventArgs e3 = new PropertyEventArgs(shapeList, true, true);
-            FrmMain_PropertyChangedEvent(this, e3);
+            objectSelected(this, e3);
         }
 
         /// <summary>
@@ -971,10 +967,10 @@ namespace DrataTix
         public void ProcessActionCreateUndo(List<LorderiaShape> shapeList)
         {
             ActionEventArgs e0 = new ActionEventArgs(shapeList, EActionType.DeleteShape);
-            FrmMain_ActionChangedEvent(this, e0);
+            m_ObjectAction(this, e0);
             GetSelectionManager().SelectedEntityListClear();
             PropertyEventArgs e3 = new PropertyEventArgs(null, true, true);
-            FrmMain_PropertyChangedEvent(this, e3);
+            objectSelected(this, e3);
         }
 
         /// <summary>
@@ -984,9 +980,9 @@ namespace DrataTix
         public void ProcessActionDeleteRedo(List<LorderiaShape> shapeList)
         {
             ActionEventArgs e = new ActionEventArgs(shapeList, EActionType.DeleteShape);
-            FrmMain_ActionChangedEvent(this, e);
+            m_ObjectAction(this, e);
             PropertyEventArgs e3 = new PropertyEventArgs(null, true, true);
-            FrmMain_PropertyChangedEvent(this, e3);
+            objectSelected(this, e3);
             m_SelectionManager.SelectedEntityListClear();
         }
         #endregion		

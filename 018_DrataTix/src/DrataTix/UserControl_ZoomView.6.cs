@@ -1,31 +1,8 @@
-using LORDERIA.Graphics;
 using LORDERIA.ObjectLibrary;
-using LORDERIA.OpenGLCore;
-using LORDERIA.OpenGLCore.CurveLib;
-using LORDERIA.OpenGLCore.InteractiveModeLib;
-using LORDERIA.OpenGLCore.ShapeLib;
-using LORDERIA.OSNLib;
 using Lorderia.Framework.Shapes;
 using HM_BLL_Action;
-using HM_BLL_Entity;
 using CalvaLio;
-using CalvaLio.ShapeLib;
-using DrataTix.Dlg;
-using DrataTix.GeoOPTool;
-using DrataTix.INTtoINTString;
 using DrataTix.Properties;
-using DrataTix.Shapes;
-using DrataTix.ShapeView;
-using DrataTix.Tools;
-using DrataTix.Tools.Text;
-using DrataTix.ToolStrip;
-using DrataTix.ToolStrip.Zoom;
-using DrataTix.UnDoRedo;
-using DrataTix.Xml_Save_Load;
-using DrataTix.XMLData;
-using DrataTix.XMLData.Action.Edit;
-using DrataTix.XMLData.XMLAction;
-using MakingDeviceSettings.Dialog;
 using NumericTextBox;
 using System;
 using System.Collections.Generic;
@@ -35,13 +12,8 @@ using System.Drawing.Imaging;
 using System.Runtime.Serialization;
 using System.Timers;
 using System.Windows.Forms;
-using DrataTix.ToolStrip.Draw;
 using TextShape = Lorderia.Framework.Shapes.TextShape;
-using HM_Combina = DrataTix.Shapes.HM_Combina;
 using OblaTia.Interface;
-using ST_FontLibrary.XML;
-using ST_FontLibrary.Font;
-using HM_Primitive3557Lib;
 using System.Diagnostics.CodeAnalysis;
 using GetStyleAndHgtOfBaiKe1 = Lorderia.Framework.Shapes.GetStyleAndHgtOfBaiKe;
 using strVisionTemplateData = Lorderia.Framework.Shapes.LorderiaShape.strVisionTemplateData;
@@ -55,19 +27,19 @@ namespace DrataTix
         {
             // Undoing a delete brings the shapes back as an Insert notice rather than an Add.
             ActionEventArgs args = new ActionEventArgs(shapeList, EActionType.InsertShape);
-            n(this, args);
+            m_ObjectAction(this, args);
         }
 
         public void ProcessActionEditRedo(List<LorderiaShape> shapeList)
         {
             PropertyEventArgs args = new PropertyEventArgs(shapeList, true, true);
-            l(this, args);
+            objectSelected(this, args);
         }
 
         public void ProcessActionEditUndo(List<LorderiaShape> shapeList)
         {
             PropertyEventArgs args = new PropertyEventArgs(shapeList, true, true);
-            l(this, args);
+            objectSelected(this, args);
         }
 
         public void ProcessActionGroupRedo(HM_Group theGroup, List<LorderiaShape> shapeList)
@@ -75,18 +47,18 @@ namespace DrataTix
             // Group redo removes the members first and then adds the group, so listeners never
             // hold a shape both alone and inside the group.
             ActionEventArgs deleteArgs = new ActionEventArgs(shapeList, EActionType.DeleteShape);
-            n(this, deleteArgs);
+            m_ObjectAction(this, deleteArgs);
             // A null property list clears the property view between the delete and the add
             // notices.
             PropertyEventArgs propertyDeleteArgs = new PropertyEventArgs(null, true, true);
-            l(this, propertyDeleteArgs);
+            objectSelected(this, propertyDeleteArgs);
 
             List<LorderiaShape> newshapeList = new List<LorderiaShape>();
             newshapeList.Add(theGroup);
             ActionEventArgs addArgs = new ActionEventArgs(newshapeList, EActionType.AddShape);
-            n(this, addArgs);
+            m_ObjectAction(this, addArgs);
             PropertyEventArgs propertyAddArgs = new PropertyEventArgs(newshapeList, true, true);
-            l(this, propertyAddArgs);
+            objectSelected(this, propertyAddArgs);
         }
 
         public void ProcessActionGroupUndo(HM_Group theGroup, List<LorderiaShape> shapeList)
@@ -96,14 +68,14 @@ namespace DrataTix
             List<LorderiaShape> newshapeList = new List<LorderiaShape>();
             newshapeList.Add(theGroup);
             ActionEventArgs deleteArgs = new ActionEventArgs(newshapeList, EActionType.DeleteShape);
-            n(this, deleteArgs);
+            m_ObjectAction(this, deleteArgs);
             PropertyEventArgs propertyDeleteArgs = new PropertyEventArgs(null, true, true);
-            l(this, propertyDeleteArgs);
+            objectSelected(this, propertyDeleteArgs);
 
             ActionEventArgs addArgs = new ActionEventArgs(shapeList, EActionType.AddShape);
-            n(this, addArgs);
+            m_ObjectAction(this, addArgs);
             PropertyEventArgs propertyAddArgs = new PropertyEventArgs(shapeList, true, true);
-            l(this, propertyAddArgs);
+            objectSelected(this, propertyAddArgs);
         }
 
         /// <summary>
@@ -114,29 +86,29 @@ namespace DrataTix
             List<LorderiaShape> newshapeList = new List<LorderiaShape>();
             newshapeList.Add(theGroup);
             ActionEventArgs deleteArgs = new ActionEventArgs(newshapeList, EActionType.DeleteShape);
-            n(this, deleteArgs);
+            m_ObjectAction(this, deleteArgs);
             PropertyEventArgs propertyDeleteArgs = new PropertyEventArgs(null, true, true);
-            l(this, propertyDeleteArgs);
+            objectSelected(this, propertyDeleteArgs);
 
             ActionEventArgs addArgs = new ActionEventArgs(shapeList, EActionType.AddShape);
-            n(this, addArgs);
+            m_ObjectAction(this, addArgs);
             PropertyEventArgs propertyAddArgs = new PropertyEventArgs(shapeList, true, true);
-            l(this, propertyAddArgs);
+            objectSelected(this, propertyAddArgs);
         }
 
         public void ProcessActionUnGroupUndo(HM_Group theGroup, List<LorderiaShape> shapeList)
         {
             ActionEventArgs deleteArgs = new ActionEventArgs(shapeList, EActionType.DeleteShape);
-            n(this, deleteArgs);
+            m_ObjectAction(this, deleteArgs);
             PropertyEventArgs propertyDeleteArgs = new PropertyEventArgs(null, true, true);
-            l(this, propertyDeleteArgs);
+            objectSelected(this, propertyDeleteArgs);
 
             List<LorderiaShape> newshapeList = new List<LorderiaShape>();
             newshapeList.Add(theGroup);
             ActionEventArgs addArgs = new ActionEventArgs(newshapeList, EActionType.AddShape);
-            n(this, addArgs);
+            m_ObjectAction(this, addArgs);
             PropertyEventArgs propertyAddArgs = new PropertyEventArgs(newshapeList, true, true);
-            l(this, propertyAddArgs);
+            objectSelected(this, propertyAddArgs);
         }
 
         public void ProcessActionArrayRedo(List<LorderiaShape> oldshapeList, List<LorderiaShape> shapeList, bool bNeedDeleteOldShapes)
@@ -144,16 +116,16 @@ namespace DrataTix
             // New shapes are announced before the originals are removed, so the view is never left
             // empty when the originals are replaced.
             ActionEventArgs addArgs = new ActionEventArgs(shapeList, EActionType.AddShape);
-            n(this, addArgs);
+            m_ObjectAction(this, addArgs);
             PropertyEventArgs propertyAddArgs = new PropertyEventArgs(shapeList, true, true);
-            l(this, propertyAddArgs);
+            objectSelected(this, propertyAddArgs);
 
             // Originals are only deleted when the array operation consumed them; otherwise they
             // remain and undo only removes the copies.
             if (bNeedDeleteOldShapes == true)
             {
                 ActionEventArgs deleteArgs = new ActionEventArgs(oldshapeList, EActionType.DeleteShape);
-                n(this, deleteArgs);
+                m_ObjectAction(this, deleteArgs);
             }
         }
 
@@ -164,42 +136,42 @@ namespace DrataTix
         public void ProcessActionArrayUndo(List<LorderiaShape> oldshapeList, List<LorderiaShape> shapeList, bool bNeedDeleteOldShapes)
         {
             ActionEventArgs deleteArgs = new ActionEventArgs(shapeList, EActionType.DeleteShape);
-            n(this, deleteArgs);
+            m_ObjectAction(this, deleteArgs);
 
             if (bNeedDeleteOldShapes == true)
             {
                 ActionEventArgs addArgs = new ActionEventArgs(oldshapeList, EActionType.AddShape);
-                n(this, addArgs);
+                m_ObjectAction(this, addArgs);
                 PropertyEventArgs propertyAddArgs = new PropertyEventArgs(oldshapeList, true, true);
-                l(this, propertyAddArgs);
+                objectSelected(this, propertyAddArgs);
             }
         }
 
         public void ProcessActionExplodeShapeRedo(List<LorderiaShape> oldshapeList, List<LorderiaShape> shapeList, bool bNeedDeleteOldShapes)
         {
             ActionEventArgs addArgs = new ActionEventArgs(shapeList, EActionType.AddShape);
-            n(this, addArgs);
+            m_ObjectAction(this, addArgs);
             PropertyEventArgs propertyAddArgs = new PropertyEventArgs(shapeList, true, true);
-            l(this, propertyAddArgs);
+            objectSelected(this, propertyAddArgs);
 
             if (bNeedDeleteOldShapes == true)
             {
                 ActionEventArgs deleteArgs = new ActionEventArgs(oldshapeList, EActionType.DeleteShape);
-                n(this, deleteArgs);
+                m_ObjectAction(this, deleteArgs);
             }
         }
 
         public void ProcessActionExplodeShapeUndo(List<LorderiaShape> oldshapeList, List<LorderiaShape> shapeList, bool bNeedDeleteOldShapes)
         {
             ActionEventArgs deleteArgs = new ActionEventArgs(shapeList, EActionType.DeleteShape);
-            n(this, deleteArgs);
+            m_ObjectAction(this, deleteArgs);
 
             if (bNeedDeleteOldShapes == true)
             {
                 ActionEventArgs addArgs = new ActionEventArgs(oldshapeList, EActionType.AddShape);
-                n(this, addArgs);
+                m_ObjectAction(this, addArgs);
                 PropertyEventArgs propertyAddArgs = new PropertyEventArgs(oldshapeList, true, true);
-                l(this, propertyAddArgs);
+                objectSelected(this, propertyAddArgs);
             }
         }
         #endregion
@@ -211,7 +183,7 @@ namespace DrataTix
             // index must still be within the layer list's current count.
             GetCore().Get_Layers().Insert(alyer.m_layerIndexWithinObjectList, alyer);
             LayerActionEventArgs args = new LayerActionEventArgs(alyer, shapeList, EActionType.InsertLayer);
-            q(this, args);
+            m_LayerObjectAction(this, args);
         } // End Function
 
         public void processAddLayerActionUndo(LorderiaLayer alyer, List<LorderiaShape> shapeList)
@@ -220,7 +192,7 @@ namespace DrataTix
             // Remove does nothing and the notice is still sent.
             GetCore().Get_Layers().Remove(alyer);
             LayerActionEventArgs args = new LayerActionEventArgs(alyer, shapeList, EActionType.DeleteLayer);
-            q(this, args);
+            m_LayerObjectAction(this, args);
         } // End Function
 
         public void ProcessActionDeleteLayerRedo(LorderiaLayer alyer, List<LorderiaShape> shapeList)
@@ -228,32 +200,32 @@ namespace DrataTix
             GetCore().Get_Layers().Remove(alyer);
             // The delete notice carries the layer's own shape list, not the list passed in.
             LayerActionEventArgs args = new LayerActionEventArgs(alyer, alyer.shapeList, EActionType.DeleteLayer);
-            q(this, args);
+            m_LayerObjectAction(this, args);
         }
 
         public void ProcessActionDeleteLayerUndo(LorderiaLayer alyer, List<LorderiaShape> shapeList)
         {
             GetCore().Get_Layers().Insert(alyer.m_layerIndexWithinObjectList, alyer);
             LayerActionEventArgs args = new LayerActionEventArgs(alyer, shapeList, EActionType.InsertLayer);
-            q(this, args);
+            m_LayerObjectAction(this, args);
         }
 
         public void ProcessActionEditLayerRedo(List<LorderiaLayer> layerList)
         {
             LayerPropertyEventArgs args = new LayerPropertyEventArgs(layerList);
-            t(this, args);
+            m_LayerPropertyChanged(this, args);
         }
 
         public void ProcessActionEditLayerUndo(List<LorderiaLayer> layerList)
         {
             LayerPropertyEventArgs args = new LayerPropertyEventArgs(layerList);
-            t(this, args);
+            m_LayerPropertyChanged(this, args);
         }
 
         public void ProcessActionLayerSetRedo(List<LorderiaLayer> layerList)
         {
             LayerSetEventArgs args = new LayerSetEventArgs(layerList);
-            w(this, args);
+            m_LayerSetAction(this, args);
 
             // Layer settings can change what is visible or selectable, so the selection bounds are
             // recomputed after listeners have applied them.
@@ -263,7 +235,7 @@ namespace DrataTix
         public void ProcessActionLayerSetUndo(List<LorderiaLayer> layerList)
         {
             LayerSetEventArgs args = new LayerSetEventArgs(layerList);
-            w(this, args);
+            m_LayerSetAction(this, args);
 
             m_SelectionManager.RefreshBounds();
         }
@@ -272,16 +244,16 @@ namespace DrataTix
         {
             // Combine follows the same member-then-group order as grouping.
             ActionEventArgs deleteArgs = new ActionEventArgs(shapeList, EActionType.DeleteShape);
-            n(this, deleteArgs);
+            m_ObjectAction(this, deleteArgs);
             PropertyEventArgs propertyDeleteArgs = new PropertyEventArgs(null, true, true);
-            l(this, propertyDeleteArgs);
+            objectSelected(this, propertyDeleteArgs);
 
             List<LorderiaShape> newshapeList = new List<LorderiaShape>();
             newshapeList.Add(theGroup);
             ActionEventArgs addArgs = new ActionEventArgs(newshapeList, EActionType.AddShape);
-            n(this, addArgs);
+            m_ObjectAction(this, addArgs);
             PropertyEventArgs propertyAddArgs = new PropertyEventArgs(newshapeList, true, true);
-            l(this, propertyAddArgs);
+            objectSelected(this, propertyAddArgs);
         }
 
         public void ProcessActionCombinaUndo(HM_Combina theGroup, List<LorderiaShape> shapeList)
@@ -289,14 +261,14 @@ namespace DrataTix
             List<LorderiaShape> newshapeList = new List<LorderiaShape>();
             newshapeList.Add(theGroup);
             ActionEventArgs deleteArgs = new ActionEventArgs(newshapeList, EActionType.DeleteShape);
-            n(this, deleteArgs);
+            m_ObjectAction(this, deleteArgs);
             PropertyEventArgs propertyDeleteArgs = new PropertyEventArgs(null, true, true);
-            l(this, propertyDeleteArgs);
+            objectSelected(this, propertyDeleteArgs);
 
             ActionEventArgs addArgs = new ActionEventArgs(shapeList, EActionType.AddShape);
-            n(this, addArgs);
+            m_ObjectAction(this, addArgs);
             PropertyEventArgs propertyAddArgs = new PropertyEventArgs(shapeList, true, true);
-            l(this, propertyAddArgs);
+            objectSelected(this, propertyAddArgs);
         }
 
         public void ProcessActionJumpNumArrayRedo(LorderiaShape _oldShape, List<LorderiaShape> _shapeList)
@@ -306,29 +278,29 @@ namespace DrataTix
             List<LorderiaShape> newshapeList = new List<LorderiaShape>();
             newshapeList.Add(_oldShape);
             ActionEventArgs deleteArgs = new ActionEventArgs(newshapeList, EActionType.DeleteShape);
-            n(this, deleteArgs);
+            m_ObjectAction(this, deleteArgs);
             PropertyEventArgs propertyDeleteArgs = new PropertyEventArgs(null, true, true);
-            l(this, propertyDeleteArgs);
+            objectSelected(this, propertyDeleteArgs);
 
             ActionEventArgs addArgs = new ActionEventArgs(_shapeList, EActionType.AddShape);
-            n(this, addArgs);
+            m_ObjectAction(this, addArgs);
             PropertyEventArgs propertyAddArgs = new PropertyEventArgs(_shapeList, true, true);
-            l(this, propertyAddArgs);
+            objectSelected(this, propertyAddArgs);
         }
 
         public void ProcessActionJumpNumArrayUndo(LorderiaShape _oldShape, List<LorderiaShape> _shapeList)
         {
             ActionEventArgs deleteArgs = new ActionEventArgs(_shapeList, EActionType.DeleteShape);
-            n(this, deleteArgs);
+            m_ObjectAction(this, deleteArgs);
             PropertyEventArgs propertyDeleteArgs = new PropertyEventArgs(null, true, true);
-            l(this, propertyDeleteArgs);
+            objectSelected(this, propertyDeleteArgs);
 
             List<LorderiaShape> newshapeList = new List<LorderiaShape>();
             newshapeList.Add(_oldShape);
             ActionEventArgs addArgs = new ActionEventArgs(newshapeList, EActionType.AddShape);
-            n(this, addArgs);
+            m_ObjectAction(this, addArgs);
             PropertyEventArgs propertyAddArgs = new PropertyEventArgs(newshapeList, true, true);
-            l(this, propertyAddArgs);
+            objectSelected(this, propertyAddArgs);
         }
         #endregion
 
@@ -364,14 +336,14 @@ namespace DrataTix
             this.m_SelectionManager.RefreshBounds();
 
             PropertyEventArgs args = new PropertyEventArgs(newalllist, true, true);
-            l(this, args);
+            objectSelected(this, args);
 
             // Select notifications are skipped for 10000 shapes or more; listeners still get the
             // property notice above.
             if (newalllist.Count < 10000)
             {
                 ActionEventArgs args0 = new ActionEventArgs(newalllist, EActionType.SelectShape);
-                n(this, args0);
+                m_ObjectAction(this, args0);
             }
             Judge_ContextMenu_Mode();
 
@@ -469,7 +441,7 @@ namespace DrataTix
         private void SetTool_Pan()
         {
             m_nMouseClickCounter = 0;
-            m_eEditMode = EEditMode.Pan;
+            m_eEditMode = EEditMode.Move;
             m_eLEType = LorderiaShapeType.Empty;
         }
 
@@ -527,12 +499,12 @@ namespace DrataTix
             List<LorderiaShape> newlist = new List<LorderiaShape>();
             // An empty AddShape notice tells listeners that no shapes are selected any more.
             ActionEventArgs args = new ActionEventArgs(newlist, EActionType.AddShape);
-            n(this, args);
+            m_ObjectAction(this, args);
 
             this.m_SelectionManager.ClearEditingEntityList();
 
             SelectNodeEventArgs args_SelectNode = new SelectNodeEventArgs();
-            ae(this, args_SelectNode);
+            m_SelectNodeStatue(this, args_SelectNode);
 
             // The current image is locked while drawing; SetTool_InsertFinished unlocks it on
             // every path that ends the insert.
@@ -616,16 +588,16 @@ namespace DrataTix
                         bool bIsAbleToRedo = this.m_ActionManager.IsAbleToRedo();
                         bool bIsAbleToUndo = this.m_ActionManager.IsAbleToUndo();
                         RedoUndoDisplayStateEventArgs args = new RedoUndoDisplayStateEventArgs(bIsAbleToRedo, bIsAbleToUndo);
-                        ad(this, args);
+                        m_ChangeRedoUndoDisplayState(this, args);
                         #endregion
 
                         #region 通知新增图形
                         ActionEventArgs args0 = new ActionEventArgs(newlist, EActionType.AddShape);
-                        n(this, args0);
+                        m_ObjectAction(this, args0);
                         List<LorderiaShape> newShapeList = new List<LorderiaShape>();
                         newShapeList.Add(this.m_curEntity);
                         PropertyEventArgs args1 = new PropertyEventArgs(newShapeList, true, true);
-                        l(this, args1);
+                        objectSelected(this, args1);
                         if (m_curEntity.ShapeType == LorderiaShapeType.Tagline
                         && m_curEntity.ShapeType == LorderiaShapeType.TxtTagline
                           && m_curEntity.ShapeType == LorderiaShapeType.TagAngle)

@@ -12,16 +12,11 @@ using System.ComponentModel.Design;
 using AForge.Imaging; 
 using AForge.Imaging.Filters;
 
-using HM_BLL_Entity;
 using HM_BLL_Action;
 using OblaTia.Interface;
 using OblaTia;
-using ST_FontLibrary;
 using NumericTextBox;
 using Dradefen.Barcodes;
-using Dradefen.Components;
-using T_ToolKit;
-using T_Platform;
 
 namespace DrataTix
 {
@@ -216,7 +211,7 @@ namespace DrataTix
                     bool bIsAbleToRedo = m_ActionManager.IsAbleToRedo();
                     bool bIsAbleToUndo = m_ActionManager.IsAbleToUndo();
                     RedoUndoDisplayStateEventArgs args = new RedoUndoDisplayStateEventArgs(bIsAbleToRedo, bIsAbleToUndo);
-                    ad.Invoke(this, args);
+                    m_ChangeRedoUndoDisplayState.Invoke(this, args);
                     break;
                 // Grouping moves the selected shapes out of every layer and into the group. The
                 // host is told they were deleted, and the group is returned so it can be added
@@ -245,7 +240,7 @@ namespace DrataTix
                     HM_Group hm_newGroupEty = (HM_Group)newGroupEty;
                     hm_newGroupEty.separateShape();
                     ActionEventArgs temp_args = new ActionEventArgs(groupShapeList, EActionType.DeleteShape);
-                    n.Invoke(this, temp_args);
+                    m_ObjectAction.Invoke(this, temp_args);
                     m_SelectionManager.SelectedEntityListClear();
                     pNewShape = newGroupEty;    // for drawing when mouse up 
                     break;
@@ -277,7 +272,7 @@ namespace DrataTix
                     HM_Combina hm_newCombinaEty = (HM_Combina)newCombinaEty;
                     hm_newCombinaEty.separateShape();
                     ActionEventArgs tempcombina_args = new ActionEventArgs(combinaShapeList, EActionType.DeleteShape);
-                    n.Invoke(this, tempcombina_args);
+                    m_ObjectAction.Invoke(this, tempcombina_args);
                     m_SelectionManager.SelectedEntityListClear();
                     pNewShape = newCombinaEty;    // for drawing when mouse up 
                     break;
@@ -349,12 +344,12 @@ namespace DrataTix
                     bool IsAbleToRedo = m_ActionManager.IsAbleToRedo();
                     bool IsAbleToUndo = m_ActionManager.IsAbleToUndo();
                     RedoUndoDisplayStateEventArgs args = new RedoUndoDisplayStateEventArgs(IsAbleToRedo, IsAbleToUndo);
-                    ad.Invoke(this, args);
+                    m_ChangeRedoUndoDisplayState.Invoke(this, args);
 
                     ActionEventArgs args2 = new ActionEventArgs(etyList, EActionType.DeleteShape);
-                    n.Invoke(this, args2);
+                    m_ObjectAction.Invoke(this, args2);
                     PropertyEventArgs args3 = new PropertyEventArgs(null, true, true);
-                    l.Invoke(this, args3);
+                    objectSelected.Invoke(this, args3);
 
                     //修改40层相关bug,处理在删除对象后,对象的层数未更新引起的一系列问题
                     for (int n = 0; n < etyList.Count; n++)
@@ -396,9 +391,9 @@ namespace DrataTix
                     return;
 
                 ActionEventArgs args2 = new ActionEventArgs(etyList, EActionType.DeleteShape);
-                n.Invoke(this, args2);
+                m_ObjectAction.Invoke(this, args2);
                 PropertyEventArgs args3 = new PropertyEventArgs(null, true, true);
-                l.Invoke(this, args3);
+                objectSelected.Invoke(this, args3);
 
                 foreach (Lorderia.Framework.Shapes.LorderiaShape currentEty in etyList)
                 {
@@ -418,7 +413,7 @@ namespace DrataTix
                 bool IsAbleToRedo = m_ActionManager.IsAbleToRedo();
                 bool IsAbleToUndo = m_ActionManager.IsAbleToUndo();
                 RedoUndoDisplayStateEventArgs args = new RedoUndoDisplayStateEventArgs(IsAbleToRedo, IsAbleToUndo);
-                ad.Invoke(this, args);
+                m_ChangeRedoUndoDisplayState.Invoke(this, args);
 
                 // Removal leaves gaps in the per-layer indices, so they are renumbered.
                 RefreshIndex();                 // 更新图层中的今后排序
@@ -541,7 +536,7 @@ namespace DrataTix
                 act.SetView(this);
                 m_ActionManager.AddAction(ref act);
                 ActionEventArgs args = new ActionEventArgs(copyShapeList, EActionType.AddShape);
-                n.Invoke(this, args);
+                m_ObjectAction.Invoke(this, args);
                 m_SelectionManager.SelectedEntityListClear();
                 foreach (Lorderia.Framework.Shapes.LorderiaShape shape in copyShapeList)
                 {
@@ -601,14 +596,14 @@ namespace DrataTix
                 m_ActionManager.AddAction(ref he);
 
                 ActionEventArgs args = new ActionEventArgs(lst, EActionType.DeleteShape);
-                n.Invoke(this, args);
+                m_ObjectAction.Invoke(this, args);
 
                 bool IsAbleToRedo = m_ActionManager.IsAbleToRedo();
                 bool IsAbleToUndo = m_ActionManager.IsAbleToUndo();
                 RedoUndoDisplayStateEventArgs args2 = new RedoUndoDisplayStateEventArgs(IsAbleToRedo, IsAbleToUndo);
-                ad.Invoke(this, args2);
+                m_ChangeRedoUndoDisplayState.Invoke(this, args2);
                 PropertyEventArgs args3 = new PropertyEventArgs(null, true, true);
-                l.Invoke(this, args3);
+                objectSelected.Invoke(this, args3);
                 m_SelectionManager.GetSelectedEntityList().Clear();
                 m_SelectionManager.GetCopyEntitiesList().Clear();
                 m_SelectionManager.GetEditingEntityList().Clear();
@@ -690,7 +685,7 @@ namespace DrataTix
                     m_core.AddNewEntity(ref etyShape);
                 }
                 ActionEventArgs args = new ActionEventArgs(lst, EActionType.AddShape);
-                n.Invoke(this, args);
+                m_ObjectAction.Invoke(this, args);
                 m_SelectionManager.ClearEditingEntityList();
             }
             m_SelectionManager.GetEditingEntityList().Clear();  // 清除编辑列表
@@ -742,17 +737,17 @@ namespace DrataTix
             GetActionManager().AddAction(ref action_group);
 
             ActionEventArgs args = new ActionEventArgs(groupShapeList, EActionType.AddShape);
-            n.Invoke(this, args);
+            m_ObjectAction.Invoke(this, args);
 
             m_SelectionManager.RefreshBounds();
 
             PropertyEventArgs args2 = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
-            l.Invoke(this, args2);
+            objectSelected.Invoke(this, args2);
             // Above 10000 shapes, the selection event is skipped to keep generation fast.
             if (groupShapeList.Count < 10000)    // 修正在开启图形及工具条选择选项时，图形出现生成缓慢的问题
             {
                 ActionEventArgs args3 = new ActionEventArgs(m_SelectionManager.GetSelectedEntityList(), EActionType.SelectShape);
-                n.Invoke(this, args3);
+                m_ObjectAction.Invoke(this, args3);
             }
             bExplodeEnd = true;
             UnlockCurrectImage();
@@ -893,7 +888,7 @@ namespace DrataTix
                     bool IsAbleToRedo = m_ActionManager.IsAbleToRedo();
                     bool IsAbleToUndo = m_ActionManager.IsAbleToUndo();
                     RedoUndoDisplayStateEventArgs args = new RedoUndoDisplayStateEventArgs(IsAbleToRedo, IsAbleToUndo);
-                    ad.Invoke(this, args);
+                    m_ChangeRedoUndoDisplayState.Invoke(this, args);
                 }
             }
         }

@@ -9,7 +9,6 @@ using System.Drawing.Drawing2D;
 using System.Security.Cryptography;
 using LORDERIA.ObjectLibrary;
 using Lorderia.Framework.Shapes;
-using ZoomViewLayerManager;
 
 
 namespace DrataTix
@@ -552,7 +551,7 @@ namespace DrataTix
                         bool bIfRedo = m_ActionManager.IsAbleToRedo();
                         bool bIfUndo = m_ActionManager.IsAbleToUndo();
                         RedoUndoDisplayStateEventArgs ev = new RedoUndoDisplayStateEventArgs(bIfRedo, bIfUndo);
-                        this.ad(this, ev);
+                        this.m_ChangeRedoUndoDisplayState(this, ev);
                     }
                 }
             }
@@ -762,7 +761,7 @@ namespace DrataTix
                 bool bIfRedo = m_ActionManager.IsAbleToRedo();
                 bool bIfUndo = m_ActionManager.IsAbleToUndo();
                 RedoUndoDisplayStateEventArgs ev = new RedoUndoDisplayStateEventArgs(bIfRedo, bIfUndo);
-                this.ad(this, ev);
+                this.m_ChangeRedoUndoDisplayState(this, ev);
             }
         }
 
@@ -799,7 +798,7 @@ namespace DrataTix
                     m_etyTmp1.Add(ety);
                     PropertyEventArgs ev = new PropertyEventArgs(m_etyTmp1, true, true);
                     // One property event per shape, each carrying a single-shape list.
-                    this.l(this, ev);
+                    this.objectSelected(this, ev);
                     m_SelectionManager.AddEditingEntity(ref ety);
                 }
             }
@@ -902,7 +901,7 @@ namespace DrataTix
 
                     ActionEventArgs evRemove = new ActionEventArgs(m_etyTmp, EActionType.DeleteShape);
                     // Listeners are told about the removal before the mirrored copies are added.
-                    this.n(this, evRemove);
+                    this.m_ObjectAction(this, evRemove);
 
 
                     #endregion
@@ -949,9 +948,9 @@ namespace DrataTix
 
 
                     ActionEventArgs ev = new ActionEventArgs(m_FinalShapeList, EActionType.AddShape);
-                    this.n(this, ev);
+                    this.m_ObjectAction(this, ev);
                     PropertyEventArgs pp = new PropertyEventArgs(m_FinalShapeList, true, true);
-                    this.l(this, pp);
+                    this.objectSelected(this, pp);
 
                 }//--
                 m_SelectionManager.GetEditingEntityList().Clear();
@@ -1010,7 +1009,7 @@ namespace DrataTix
 
 
                     ActionEventArgs evRemove = new ActionEventArgs(m_etyTmp, EActionType.DeleteShape);
-                    this.n(this, evRemove);
+                    this.m_ObjectAction(this, evRemove);
 
 
                     #endregion
@@ -1051,9 +1050,9 @@ namespace DrataTix
 
 
                     ActionEventArgs ev = new ActionEventArgs(m_FinalShapeList, EActionType.AddShape);
-                    this.n(this, ev);
+                    this.m_ObjectAction(this, ev);
                     PropertyEventArgs pp = new PropertyEventArgs(m_FinalShapeList, true, true);
-                    this.l(this, pp);
+                    this.objectSelected(this, pp);
                 }
                 m_SelectionManager.GetEditingEntityList().Clear();
                 Console.WriteLine("mirror Finished...");
@@ -1095,7 +1094,7 @@ namespace DrataTix
                 }
                 PropertyEventArgs ev = new PropertyEventArgs(ShapeList, true, true);
                 // A single property event covers all the clones.
-                this.l(this, ev);
+                this.objectSelected(this, ev);
             }
             Console.WriteLine("Copy Start...");
         }//--

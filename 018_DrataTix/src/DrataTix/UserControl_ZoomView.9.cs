@@ -7,10 +7,6 @@ using System.Runtime.Serialization;
 using CalvaLio;
 using CGlobalDataManager;
 using DevComponents.DotNetBar;
-using Lorderia.Core;
-using Lorderia.Framework.Attributes;
-using Lorderia.Framework.Interfaces;
-using Lorderia.Framework.Properties;
 using Lorderia.Framework.Shapes;
 
 namespace DrataTix
@@ -61,10 +57,10 @@ namespace DrataTix
                     m_ActionManager.AddAction(ref tempAction);
                     PropertyEventArgs ePropArgs;
                     ePropArgs = new PropertyEventArgs(shapes, true, true);
-                    PropertyChanged_Event(this, ePropArgs);
+                    objectSelected(this, ePropArgs);
                     ActionEventArgs eActionArgs;
                     eActionArgs = new ActionEventArgs(shapes, EActionType.AddShape);
-                    ActionEvent_Event(this, eActionArgs);
+                    m_ObjectAction(this, eActionArgs);
                     m_SelectionManager.ClearEditingEntityList();
                 }
                 // The editing list is cleared even when nothing was selected, and the mode always
@@ -97,10 +93,10 @@ namespace DrataTix
                     m_ActionManager.AddAction(ref tempAction);
                     PropertyEventArgs ePropArgs;
                     ePropArgs = new PropertyEventArgs(shapes, true, true);
-                    PropertyChanged_Event(this, ePropArgs);
+                    objectSelected(this, ePropArgs);
                     ActionEventArgs eActionArgs;
                     eActionArgs = new ActionEventArgs(shapes, EActionType.AddShape);
-                    ActionEvent_Event(this, eActionArgs);
+                    m_ObjectAction(this, eActionArgs);
                     m_SelectionManager.ClearEditingEntityList();
                 }
                 m_SelectionManager.GetEditingEntityList().Clear();
@@ -720,10 +716,10 @@ namespace DrataTix
                 }
                 ActionEventArgs eActionArgs;
                 eActionArgs = new ActionEventArgs(totalJumpShape, EActionType.AddShape);
-                ActionEvent_Event(this, eActionArgs);
+                m_ObjectAction(this, eActionArgs);
                 PropertyEventArgs ePropArgs;
                 ePropArgs = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
-                PropertyChanged_Event(this, ePropArgs);
+                objectSelected(this, ePropArgs);
                 UnlockCurrectImage();
                 Refresh();
                 m_SelectionManager.RefreshBounds();
@@ -752,7 +748,7 @@ namespace DrataTix
             m_SelectionManager.SelectedEntityListClear();
             PropertyEventArgs ePropArgs;
             ePropArgs = new PropertyEventArgs(null, true, true);
-            PropertyChanged_Event(this, ePropArgs);
+            objectSelected(this, ePropArgs);
             buttonItem_PointEdit.ColorTable = DevComponents.DotNetBar.eButtonColor.Orange;
 
             toolStrip_NodeEdit.Visible = true;
@@ -832,12 +828,12 @@ namespace DrataTix
                         m_ActionManager.AddAction(ref tempAction);
                         ActionEventArgs eActionArgs;
                         eActionArgs = new ActionEventArgs(tmp_shapes, EActionType.AddShape);
-                        ActionEvent_Event(this, eActionArgs);
+                        m_ObjectAction(this, eActionArgs);
                         List<LorderiaShape> tmp_sel = new List<LorderiaShape>();
                         tmp_sel.Add(m_curEntity);
                         PropertyEventArgs ePropArgs;
                         ePropArgs = new PropertyEventArgs(tmp_sel, true, true);
-                        PropertyChanged_Event(this, ePropArgs);
+                        objectSelected(this, ePropArgs);
                         m_eEditMode = EEditMode.Default;
                         UnlockCurrectImage();
                         m_curEntity = null;

@@ -9,26 +9,9 @@ using System.Runtime.Serialization.Formatters;
 using System.Runtime.Serialization;
 using AlviRia;
 using AlviRia.Shapes;
-using Dradefen.Barcodes.Encoder;
-using Dradefen.Barcodes.Barcodes;
-using Dradefen.Barcodes.Compat;
-using Dradefen.Barcodes.Common;
-using HM_PLC;
-using HM_UtilityLib;
-using Dradefen.Barcodes.BarcodeProduction;
-using Dradefen.Barcodes.Qrcodes.Encoder;
-using Dradefen.Barcodes.Datamatrix.Encoder;
-using ST_FontLibrary;
 using CGlobalDataManager;
 using System.Threading;
-using Dradefen.Barcodes.QrcodeProduction;
-using HM_GiveOut;
-using HM_InfoMessage;
 using System.Runtime.InteropServices;
-using HM_GevICApi;
-using HM_MarkingDevice.CameraDevice;
-using AlviRia.PluginTools;
-using SerialPort;
 using Microsoft.Office.Interop.Excel;
 
 namespace DrataTix

@@ -8,12 +8,7 @@ using System.Windows.Forms;
 using Lorderia.Framework.Shapes;
 using LORDERIA.ObjectLibrary;
 using System.Runtime.Serialization;
-using LORDERIA.Document;
-using Hans.EvdeVio.Diallg;
-using GlobalData;
 using DevComponents.DotNetBar;
-using CalvaLio.UI.Dialogs;
-using HM_BLL;
 
 //Canny
 using System.Diagnostics;
@@ -22,61 +17,30 @@ using AForge.Imaging.Filters;
 
 using Dradefen.Barcodes;
 
-using HM_Tracking_Library;
-using GlobalVisionData;
-
-using VisionModule_DllEntry;
-using ZedGraph;
 
 
-using HM_PadMaker.Drawer;
-using HM_BLL_Entity;
+
 
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Runtime.Serialization.Json;
-using HM_BLL.Common;
 
-using Socket_CP;
-using AutoMark_DLL;
-using Newtonsoft.Json;
-using VisionDataManager;
-using Hmi_DataManager;
-using DataManager;
 
-using HM_PadMaker.Engine;
-using HM_PadMaker;
 using System.Runtime.Remoting.Messaging;
 using PointFList = System.Collections.Generic.List<System.Drawing.PointF>;
 using ArrayListEx = System.Collections.Generic.List<System.Collections.ArrayList>;
-using GpcLibraryEx;
-using HM_General;
-using HM_PadMaker.Utility;
 using System.Runtime.Remoting.Contexts;
 using System.Net.Sockets;
 using System.Security.Authentication;
 using System.Security;
 using System.Security.Cryptography;
 using CalvaLio;
-using DrataTix.UI.Entity;
-using DrataTix.Interface;
-using DrataTix.UI.EventHandler;
-using TPGlobalData;
-using Hans.HMPlugIn;
-using Hans.HMPlugIn.Interface;
 
-using HM_Cognex_Vision_Dll.Interface;
-using ST_TextFontLibrary;
 
-using Hans;
 using HalconDotNet;
-using VisionModule_DllEntry.ConvertEntityToVs;
 
-using AutoSize;
-using RaserControl2017;
 
 namespace DrataTix
 {
-    [Serializable]
     public partial class UserControl_ZoomView : UserControl, ISerializable
     {
         /// <summary>
@@ -91,7 +55,7 @@ namespace DrataTix
             else if (m_fZoomFactor >= m_fZoomFactor_Max)
                 m_fZoomFactor = m_fZoomFactor_Max;
 
-            if (m_eUnit == RalriDor.RALRIDOR_INCH)
+            if (m_eUnit == RalriDor.Inch)
             {
                 // The argument is how many units 160 screen pixels span at this zoom, so the grade
                 // follows the visible span of a fixed pixel length. For example, with a DPI of 96
@@ -355,61 +319,61 @@ namespace DrataTix
         {
             // In inch mode the scale is dots per inch; otherwise it is dots per millimetre.
             // Whatever the method name says, the input is in the current unit.
-            return m_eUnit == RalriDor.RALRIDOR_INCH ? Convert.ToSingle(fValueMM * (m_dDpiX * m_fZoomFactor)) : Convert.ToSingle(fValueMM * (m_dDpMMX * m_fZoomFactor));
+            return m_eUnit == RalriDor.Inch ? Convert.ToSingle(fValueMM * (m_dDpiX * m_fZoomFactor)) : Convert.ToSingle(fValueMM * (m_dDpMMX * m_fZoomFactor));
         }
 
         public double Unit_pixel_to_mm(float nPixel)
         {
-            return m_eUnit == RalriDor.RALRIDOR_INCH ? nPixel / (m_dDpiX * m_fZoomFactor) : nPixel / (m_dDpMMX * m_fZoomFactor);
+            return m_eUnit == RalriDor.Inch ? nPixel / (m_dDpiX * m_fZoomFactor) : nPixel / (m_dDpMMX * m_fZoomFactor);
         }
 
         public float Unit_mm_to_pixel(float fValueMM)
         {
-            return m_eUnit == RalriDor.RALRIDOR_INCH ? Convert.ToSingle(fValueMM * (m_dDpiX * m_fZoomFactor)) : Convert.ToSingle(fValueMM * (m_dDpMMX * m_fZoomFactor));
+            return m_eUnit == RalriDor.Inch ? Convert.ToSingle(fValueMM * (m_dDpiX * m_fZoomFactor)) : Convert.ToSingle(fValueMM * (m_dDpMMX * m_fZoomFactor));
         }
 
         public double Unit_pixel_to_mm(double nPixel)
         {
-            return m_eUnit == RalriDor.RALRIDOR_INCH ? nPixel / (m_dDpiX * m_fZoomFactor) : nPixel / (m_dDpMMX * m_fZoomFactor);
+            return m_eUnit == RalriDor.Inch ? nPixel / (m_dDpiX * m_fZoomFactor) : nPixel / (m_dDpMMX * m_fZoomFactor);
         }
 
         public double LogoPreview_Unit_pixel_to_mm(float nPixel)
         {
             // Uses a fixed zoom of 144 instead of m_fZoomFactor, independent of the canvas zoom.
-            return m_eUnit == RalriDor.RALRIDOR_INCH ? nPixel / (m_dDpiX * 144) : nPixel / (m_dDpMMX * 144);
+            return m_eUnit == RalriDor.Inch ? nPixel / (m_dDpiX * 144) : nPixel / (m_dDpMMX * 144);
         }
 
         public double GetValueFromPixelX(float nPixel)
         {
             // Screen X grows to the right, as model X does, so only the centre and the scale are
             // removed.
-            return m_eUnit == RalriDor.RALRIDOR_INCH ? ((double)nPixel - GetCanvasCenterX()) / (m_dDpiX * m_fZoomFactor) : ((double)nPixel - GetCanvasCenterX()) / (m_dDpMMX * m_fZoomFactor);
+            return m_eUnit == RalriDor.Inch ? ((double)nPixel - GetCanvasCenterX()) / (m_dDpiX * m_fZoomFactor) : ((double)nPixel - GetCanvasCenterX()) / (m_dDpMMX * m_fZoomFactor);
         }
 
         public double GetValueFromPixelY(float nPixel)
         {
             // Negated because screen Y grows downward while model Y grows upward.
-            return m_eUnit == RalriDor.RALRIDOR_INCH ? (-(((double)nPixel - GetCanvasCenterY()) / (m_dDpiX * m_fZoomFactor))) : (-(((double)nPixel - GetCanvasCenterY()) / (m_dDpMMX * m_fZoomFactor)));
+            return m_eUnit == RalriDor.Inch ? (-(((double)nPixel - GetCanvasCenterY()) / (m_dDpiX * m_fZoomFactor))) : (-(((double)nPixel - GetCanvasCenterY()) / (m_dDpMMX * m_fZoomFactor)));
         }
 
         public double GetValueFromPixelX(int nPixel)
         {
-            return m_eUnit == RalriDor.RALRIDOR_INCH ? ((double)nPixel - GetCanvasCenterX()) / (m_dDpiX * m_fZoomFactor) : ((double)nPixel - GetCanvasCenterX()) / (m_dDpMMX * m_fZoomFactor);
+            return m_eUnit == RalriDor.Inch ? ((double)nPixel - GetCanvasCenterX()) / (m_dDpiX * m_fZoomFactor) : ((double)nPixel - GetCanvasCenterX()) / (m_dDpMMX * m_fZoomFactor);
         }
 
         public double GetValueFromPixelY(int nPixel)
         {
-            return m_eUnit == RalriDor.RALRIDOR_INCH ? (-(((double)nPixel - GetCanvasCenterY()) / (m_dDpiX * m_fZoomFactor))) : -(((double)nPixel - GetCanvasCenterY()) / (m_dDpMMX * m_fZoomFactor));
+            return m_eUnit == RalriDor.Inch ? (-(((double)nPixel - GetCanvasCenterY()) / (m_dDpiX * m_fZoomFactor))) : -(((double)nPixel - GetCanvasCenterY()) / (m_dDpMMX * m_fZoomFactor));
         }
 
         public float GetValueFromPixelX(double nPixel)
         {
-            return (float)(m_eUnit == RalriDor.RALRIDOR_INCH ? (nPixel - GetCanvasCenterX()) / (m_dDpiX * m_fZoomFactor) : (nPixel - GetCanvasCenterX()) / (m_dDpMMX * m_fZoomFactor));
+            return (float)(m_eUnit == RalriDor.Inch ? (nPixel - GetCanvasCenterX()) / (m_dDpiX * m_fZoomFactor) : (nPixel - GetCanvasCenterX()) / (m_dDpMMX * m_fZoomFactor));
         }
 
         public float GetValueFromPixelY(double nPixel)
         {
-            return (float)(m_eUnit == RalriDor.RALRIDOR_INCH ? (-((nPixel - GetCanvasCenterY()) / (m_dDpiX * m_fZoomFactor))) : -((nPixel - GetCanvasCenterY()) / (m_dDpMMX * m_fZoomFactor)));
+            return (float)(m_eUnit == RalriDor.Inch ? (-((nPixel - GetCanvasCenterY()) / (m_dDpiX * m_fZoomFactor))) : -((nPixel - GetCanvasCenterY()) / (m_dDpMMX * m_fZoomFactor)));
         }
 
         public PointVal_t GetPointExFromCursor(Point_t ptCursor)
@@ -436,23 +400,23 @@ namespace DrataTix
         {
             // This is the inverse of GetValueFromPixelX: centre plus value × scale. For example,
             // at 3.78 px/mm and zoom 2, a value of 10 mm lies 75.6 px right of the centre.
-            return m_eUnit == RalriDor.RALRIDOR_INCH ? (float)(GetCanvasCenterX() + ((fValue * m_dDpiX) * m_fZoomFactor)) : (float)(GetCanvasCenterX() + (fValue * (m_dDpMMX * m_fZoomFactor)));
+            return m_eUnit == RalriDor.Inch ? (float)(GetCanvasCenterX() + ((fValue * m_dDpiX) * m_fZoomFactor)) : (float)(GetCanvasCenterX() + (fValue * (m_dDpMMX * m_fZoomFactor)));
         }
 
         public float GetPixelFromValueY(float fValue)
         {
             // Subtracted because model Y points up on screen.
-            return m_eUnit == RalriDor.RALRIDOR_INCH ? (float)(GetCanvasCenterY() - (fValue * m_dDpiX * m_fZoomFactor)) : (float)(GetCanvasCenterY() - (fValue * (m_dDpMMX * m_fZoomFactor)));
+            return m_eUnit == RalriDor.Inch ? (float)(GetCanvasCenterY() - (fValue * m_dDpiX * m_fZoomFactor)) : (float)(GetCanvasCenterY() - (fValue * (m_dDpMMX * m_fZoomFactor)));
         }
 
         public float GetPixelFromValueX(double fValue)
         {
-            return m_eUnit == RalriDor.RALRIDOR_INCH ? (float)(GetCanvasCenterX() + ((fValue * m_dDpiX) * m_fZoomFactor)) : (float)(GetCanvasCenterX() + (fValue * (m_dDpMMX * m_fZoomFactor)));
+            return m_eUnit == RalriDor.Inch ? (float)(GetCanvasCenterX() + ((fValue * m_dDpiX) * m_fZoomFactor)) : (float)(GetCanvasCenterX() + (fValue * (m_dDpMMX * m_fZoomFactor)));
         }
 
         public float GetPixelFromValueY(double fValue)
         {
-            return m_eUnit == RalriDor.RALRIDOR_INCH ? (float)(GetCanvasCenterY() - (fValue * m_dDpiX * m_fZoomFactor)) : (float)(GetCanvasCenterY() - (fValue * (m_dDpMMX * m_fZoomFactor)));
+            return m_eUnit == RalriDor.Inch ? (float)(GetCanvasCenterY() - (fValue * m_dDpiX * m_fZoomFactor)) : (float)(GetCanvasCenterY() - (fValue * (m_dDpMMX * m_fZoomFactor)));
         }
 
         public PointF_t GetPixelFromValue(LORDERIAPointEx ptVal)
@@ -524,7 +488,7 @@ namespace DrataTix
 
         public void SwitchUnit(RalriDor eNewUnit)
         {
-            if (RalriDor.RALRIDOR_INCH == eNewUnit)
+            if (RalriDor.Inch == eNewUnit)
             {
                 m_strUnitString = "inch";
             }
@@ -537,7 +501,7 @@ namespace DrataTix
             // unit.
             double dbZoomFactor = m_fZoomFactor;
             double fDrawBoxArea = m_fDrawBoxArea;
-            if (m_eUnit == RalriDor.RALRIDOR_INCH && eNewUnit == RalriDor.RALRIDOR_MM)
+            if (m_eUnit == RalriDor.Inch && eNewUnit == RalriDor.mm)
             {
                 // The draw area is rescaled by m_dConvFactor so it covers the same physical extent
                 // in the new unit. Shapes are converted only when the unit actually changes.
@@ -546,7 +510,7 @@ namespace DrataTix
                 m_core.SwitchShapeUnit_All(eNewUnit);
                 m_SelectionManager.RefreshBounds();
             }
-            else if (m_eUnit == RalriDor.RALRIDOR_MM && eNewUnit == RalriDor.RALRIDOR_INCH)
+            else if (m_eUnit == RalriDor.mm && eNewUnit == RalriDor.Inch)
             {
                 fDrawBoxArea /= m_dConvFactor;
 
@@ -784,7 +748,7 @@ namespace DrataTix
             float height = y1 - x1;
 
             // The grid spacing is stored in millimetres and converted to inches in inch mode.
-            double dAngle = m_eUnit == RalriDor.RALRIDOR_MM ? (double)GlobalManager.HM_GlobalData._SystemParam.m_GridSpace : (double)GlobalManager.HM_GlobalData._SystemParam.m_GridSpace / m_dConvFactor;
+            double dAngle = m_eUnit == RalriDor.mm ? (double)GlobalManager.HM_GlobalData._SystemParam.m_GridSpace : (double)GlobalManager.HM_GlobalData._SystemParam.m_GridSpace / m_dConvFactor;
 
             double STD = dAngle;
             // A floor on the grid step. Without it, a step of 0 would stop the grid loops from

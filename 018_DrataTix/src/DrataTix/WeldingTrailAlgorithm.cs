@@ -1,15 +1,5 @@
 using Lorderia.Framework.Shapes;
-using LORDERIA_BusinessLogic_Common_Library;
-using HM.FL.FLProtocol;
-using HM.FL.MemCalc;
-using HM.FL.WPConfig;
-using HM_BLL_Entity;
-using HM_BLL_Entity.HM_FL_VideoSave_Entity;
 using CalvaLio;
-using CalvaLio.Config;
-using HM_SYSML_BusinessLogic;
-using DrataTix.FLProtocol;
-using DrataTix.UIRendering;
 using System;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;

@@ -18,7 +18,7 @@ namespace DrataTix
         public frmUnit(Lorderia.Framework.Shapes.RalriDor eUnit)
         {
             InitializeComponent();
-            if (eUnit == Lorderia.Framework.Shapes.RalriDor.HMUNIT_INCH)
+            if (eUnit == Lorderia.Framework.Shapes.RalriDor.Inch)
             {
                 radioButton_inch.Checked = true;
             }
@@ -36,11 +36,11 @@ namespace DrataTix
         {
             if (radioButton_inch.Checked)
             {
-                return Lorderia.Framework.Shapes.RalriDor.HMUNIT_INCH;
+                return Lorderia.Framework.Shapes.RalriDor.Inch;
             }
             else
             {
-                return Lorderia.Framework.Shapes.RalriDor.HMUNIT_MM;
+                return Lorderia.Framework.Shapes.RalriDor.mm;
             }
         }
 

@@ -4,14 +4,9 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar;
 using Lorderia.Framework;
-using Lorderia.Core;
-using Lorderia.Collections;
 using Lorderia.Framework.Shapes;
 using DrataTix.FileDialog;
-using DrataTix.Common;
-using DrataTix.Common.SoftParaDlg;
 using CGlobalDataManager;
-using HM_BLL_Entity;
 
 namespace HM_BLL_Action
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Lorderia.Framework.Shapes;
 using LORDERIA.ObjectLibrary;
 using Lorderia.Framework;
-using LORDERIA.GemetryLibrary;
 
 namespace HM_BLL_Action
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Lorderia.Framework.Shapes;
-using LORDERIA.GemetryLibrary;
 
 namespace HM_BLL_Action
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Lorderia.Framework.Shapes;
-using Lorderia.Framework.Core;
 
 namespace HM_BLL_Action
 {

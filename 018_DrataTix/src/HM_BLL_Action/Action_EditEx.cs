@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Lorderia.Framework;
 using System.Drawing;
-using Hans;
 using Lorderia.Framework.Shapes;
 using DrataTix;
 using System.Drawing.Printing;
@@ -41,8 +40,8 @@ namespace HM_BLL_Action
         /// Ecode_OldData. Every field the restore reads is overwritten on each call, including
         /// LayerId, ShapeId, position and angle.
         /// </summary>
-        private Barcodes.EncodeData m_oldData = new Barcodes.EncodeData();
-        private Barcodes.EncodeData m_newData = new Barcodes.EncodeData();
+        private Dradefen.Barcodes.EncodeData m_oldData = new Dradefen.Barcodes.EncodeData();
+        private Dradefen.Barcodes.EncodeData m_newData = new Dradefen.Barcodes.EncodeData();
         /// <summary>
         /// Reused buffer for text snapshots. Its fields are overwritten on every m_oldDataTextClone
         /// call before it is added to old_ttfInfoList.
@@ -59,12 +58,12 @@ namespace HM_BLL_Action
         /// Barcode snapshots for the old state. Entries are found again by layer id, barcode type
         /// and shape id together, and the first entry matching all three wins.
         /// </summary>
-        private List<Barcodes.EncodeData> Ecode_OldData = new List<Barcodes.EncodeData>();
+        private List<Dradefen.Barcodes.EncodeData> Ecode_OldData = new List<Dradefen.Barcodes.EncodeData>();
         /// <summary>
         /// Barcode snapshots for the new state. Nested barcodes use the same three-key match as the
         /// old state. ReDo matches top-level barcodes by barcode type alone.
         /// </summary>
-        private List<Barcodes.EncodeData> Ecode_NewData = new List<Barcodes.EncodeData>();
+        private List<Dradefen.Barcodes.EncodeData> Ecode_NewData = new List<Dradefen.Barcodes.EncodeData>();
         /// <summary>
         /// Every XxxData type below is a private struct, so List.Add stores a copy of the buffer.
         /// Reusing one buffer field is therefore fine for value fields. A List-typed field,
@@ -749,7 +748,7 @@ namespace HM_BLL_Action
                     // Top-level barcodes are matched only by barcode type, and the first entry of
                     // that type wins. With two top-level barcodes of the same type, both get the
                     // first one's data.
-                    foreach (Barcodes.EncodeData ed in Ecode_NewData)
+                    foreach (Dradefen.Barcodes.EncodeData ed in Ecode_NewData)
                     {
                         if (ed.bcType == tempBarcode.GetEncodeData().bcType)
                         {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DrataTix;
-using HM_BLL_Entity;
 using Lorderia.Framework.Shapes;
 namespace HM_BLL_Action
 {

@@ -8,8 +8,6 @@ using DevComponents.DotNetBar;
 using Lorderia.Framework;
 using Lorderia.Framework.Shapes;
 using Lorderia.Framework.Hatch;
-using Lorderia.Core;
-using Lorderia.Collections;
 
 using OblaTia.Interface;
 
@@ -18,13 +16,9 @@ using HM_BLL_Action;
 using DrataTix;
 using DrataTix.FileDialog;
 
-using DrataTix.Common;
-using DrataTix.Common.SoftParaDlg;
 
 using CGlobalDataManager;
-using HM_BLL_Entity;
 
-using halcondotnet;
 
 
 namespace HM_BLL_Action

@@ -1,13 +1,10 @@
 using System;
 using System.Windows.Forms;
 using Lorderia.Framework.Shapes;
-using HM_BLL_Entity;
 using System.Xml.Serialization;
-using BarcodeLib;
 using System.Collections.Generic;
 using DrataTix;
 using Dradefen.Barcodes;
-using HM_BarcodeCompoundDlgs;
 using CGlobalDataManager;
 
 namespace HM_BLL_Action

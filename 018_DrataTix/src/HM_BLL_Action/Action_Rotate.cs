@@ -6,11 +6,8 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using DevComponents.DotNetBar;
 using CalvaLio;
-using Lorderia.Framework.Entities;
 using Lorderia.Framework.Shapes;
-using Lorderia.Framework.Log;
 using DrataTix;
-using HM_BLL_Entity;
 using System.IO;
 using Dradefen.Barcodes;
 namespace HM_BLL_Action

@@ -2,7 +2,6 @@ using Lorderia.Framework.Shapes;
 using LORDERIA.ObjectLibrary;
 using CalvaLio;
 using DrataTix;
-using LibraryGlobal;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

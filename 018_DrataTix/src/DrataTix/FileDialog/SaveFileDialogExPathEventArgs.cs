@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 #region | 添加的引用 |
 
-using Lorderia.Core;
 using Lorderia.Framework;
 using Lorderia.Framework.Shapes;
 
