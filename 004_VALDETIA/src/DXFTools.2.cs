@@ -353,9 +353,7 @@ namespace VALDETIA
                         // POINTFX values.
                         while (offset < nSize)
                         {
-                            // ToInt32 truncates the pointer, so this arithmetic assumes a 32-bit
-                            // process.
-                            TTPOLYGONHEADER polyGonHeader = (TTPOLYGONHEADER)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt32() + offset), typeof(TTPOLYGONHEADER));
+                            TTPOLYGONHEADER polyGonHeader = (TTPOLYGONHEADER)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt64() + offset), typeof(TTPOLYGONHEADER));
                             // Only the integer part of each fixed-point coordinate is used; the
                             // fract part is dropped.
                             double xpos = polyGonHeader.pfxStart.x.val;
@@ -371,7 +369,7 @@ namespace VALDETIA
 
                             while (offset < iEndPoly)
                             {
-                                TTPOLYCURVEHEADER polyCurveHeader = (TTPOLYCURVEHEADER)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt32() + offset), typeof(TTPOLYCURVEHEADER));
+                                TTPOLYCURVEHEADER polyCurveHeader = (TTPOLYCURVEHEADER)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt64() + offset), typeof(TTPOLYCURVEHEADER));
                                 offset += structSize2;
 
                                 switch (polyCurveHeader.wType)
@@ -380,7 +378,7 @@ namespace VALDETIA
                                         for (int j = 0; j < polyCurveHeader.cpfx; j++)
                                         {
                                             LORDERIAPointEx ptTemp2 = new LORDERIAPointEx();
-                                            POINTFX pntFx = (POINTFX)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt32() + offset), typeof(POINTFX));
+                                            POINTFX pntFx = (POINTFX)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt64() + offset), typeof(POINTFX));
                                             ptTemp2.X = (-1) * (xShift + scale * pntFx.x.val);
                                             ptTemp2.Y = (double)(scale * pntFx.y.val) - yShift;
                                             ptTemp2.PointType = EN_PointType.LINETO;
@@ -392,7 +390,7 @@ namespace VALDETIA
                                         for (int j = 0; j < polyCurveHeader.cpfx; j++)
                                         {
                                             LORDERIAPointEx ptTemp2 = new LORDERIAPointEx();
-                                            POINTFX pntFx = (POINTFX)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt32() + offset), typeof(POINTFX));
+                                            POINTFX pntFx = (POINTFX)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt64() + offset), typeof(POINTFX));
                                             ptTemp2.X = (-1) * (xShift + scale * pntFx.x.val);
                                             ptTemp2.Y = (double)(scale * pntFx.y.val) - yShift;
                                             ptTemp2.PointType = EN_PointType.OFFCURVE_QSPLINETO;
@@ -531,7 +529,7 @@ namespace VALDETIA
 
                         while (offset < nSize)
                         {
-                            TTPOLYGONHEADER polyGonHeader = (TTPOLYGONHEADER)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt32() + offset), typeof(TTPOLYGONHEADER));
+                            TTPOLYGONHEADER polyGonHeader = (TTPOLYGONHEADER)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt64() + offset), typeof(TTPOLYGONHEADER));
                             double xpos = polyGonHeader.pfxStart.x.val;
                             double ypos = polyGonHeader.pfxStart.y.val;
                             LORDERIAPointEx ptTemp = new LORDERIAPointEx();
@@ -554,7 +552,7 @@ namespace VALDETIA
 
                             while (offset < iEndPoly)
                             {
-                                TTPOLYCURVEHEADER polyCurveHeader = (TTPOLYCURVEHEADER)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt32() + offset), typeof(TTPOLYCURVEHEADER));
+                                TTPOLYCURVEHEADER polyCurveHeader = (TTPOLYCURVEHEADER)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt64() + offset), typeof(TTPOLYCURVEHEADER));
                                 offset += structSize2;
 
                                 switch (polyCurveHeader.wType)
@@ -563,7 +561,7 @@ namespace VALDETIA
                                         for (int j = 0; j < polyCurveHeader.cpfx; j++)
                                         {
                                             LORDERIAPointEx ptTemp2 = new LORDERIAPointEx();
-                                            POINTFX pntFx = (POINTFX)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt32() + offset), typeof(POINTFX));
+                                            POINTFX pntFx = (POINTFX)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt64() + offset), typeof(POINTFX));
                                             ptTemp2.X = (double)(scale * pntFx.x.val + xShift);
                                             ptTemp2.Y = (double)(scale * pntFx.y.val - yShift);
                                             ptTemp2.PointType = EN_PointType.LINETO;
@@ -575,7 +573,7 @@ namespace VALDETIA
                                         for (int j = 0; j < polyCurveHeader.cpfx; j++)
                                         {
                                             LORDERIAPointEx ptTemp2 = new LORDERIAPointEx();
-                                            POINTFX pntFx = (POINTFX)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt32() + offset), typeof(POINTFX));
+                                            POINTFX pntFx = (POINTFX)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt64() + offset), typeof(POINTFX));
                                             ptTemp2.X = (double)(scale * pntFx.x.val + xShift);
                                             ptTemp2.Y = (double)(scale * pntFx.y.val - yShift);
                                             ptTemp2.PointType = EN_PointType.OFFCURVE_QSPLINETO;
@@ -728,7 +726,7 @@ namespace VALDETIA
                         int offset = 0;
                         while (offset < nSize)
                         {
-                            TTPOLYGONHEADER polyGonHeader = (TTPOLYGONHEADER)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt32() + offset), typeof(TTPOLYGONHEADER));
+                            TTPOLYGONHEADER polyGonHeader = (TTPOLYGONHEADER)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt64() + offset), typeof(TTPOLYGONHEADER));
                             double xpos = polyGonHeader.pfxStart.x.val;
                             double ypos = polyGonHeader.pfxStart.y.val;
                             LORDERIAPointEx ptTemp = new LORDERIAPointEx();
@@ -742,7 +740,7 @@ namespace VALDETIA
 
                             while (offset < iEndPoly)
                             {
-                                TTPOLYCURVEHEADER polyCurveHeader = (TTPOLYCURVEHEADER)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt32() + offset), typeof(TTPOLYCURVEHEADER));
+                                TTPOLYCURVEHEADER polyCurveHeader = (TTPOLYCURVEHEADER)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt64() + offset), typeof(TTPOLYCURVEHEADER));
                                 offset += structSize2;
 
                                 switch (polyCurveHeader.wType)
@@ -751,7 +749,7 @@ namespace VALDETIA
                                         for (int j = 0; j < polyCurveHeader.cpfx; j++)
                                         {
                                             LORDERIAPointEx ptTemp2 = new LORDERIAPointEx();
-                                            POINTFX pntFx = (POINTFX)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt32() + offset), typeof(POINTFX));
+                                            POINTFX pntFx = (POINTFX)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt64() + offset), typeof(POINTFX));
                                             ptTemp2.X = (double)(xShift + scale * pntFx.x.val);
                                             ptTemp2.Y = (double)(scale * pntFx.y.val);
                                             ptTemp2.PointType = EN_PointType.LINETO;
@@ -764,7 +762,7 @@ namespace VALDETIA
                                         for (int j = 0; j < polyCurveHeader.cpfx; j++)
                                         {
                                             LORDERIAPointEx ptTemp2 = new LORDERIAPointEx();
-                                            POINTFX pntFx = (POINTFX)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt32() + offset), typeof(POINTFX));
+                                            POINTFX pntFx = (POINTFX)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt64() + offset), typeof(POINTFX));
                                             ptTemp2.X = (double)(xShift + scale * pntFx.x.val);
                                             ptTemp2.Y = (double)(scale * pntFx.y.val);
                                             ptTemp2.PointType = EN_PointType.OFFCURVE_QSPLINETO;

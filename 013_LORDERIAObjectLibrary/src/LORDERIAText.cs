@@ -227,6 +227,12 @@ namespace LORDERIA.ObjectLibrary
 			set{horzTxtJustification=value;}
 		}
 
+		/// <summary>
+		/// Set by the AI reader for text whose last rotation angle was negative.
+		/// </summary>
+		[Browsable(false)]
+		public bool UsePascalTextConvention { get; set; }
+
 		[Browsable(false)]
 		public double ObliqAngle
 		{

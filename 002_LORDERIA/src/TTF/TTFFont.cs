@@ -92,7 +92,7 @@ namespace LORDERIA.TTF
             IntPtr sh = TTFUtil.SelectObject(dc, hfont);
             // A buffer size of 0 with no buffer makes the call fill only the glyph metrics, not
             // the outline.
-            TTFUtil.GetGlyphOutline(dc, (uint)'A', (uint)TTFDataStructures.OutlineFormat.GGO_NATIVE, out gm, 0, IntPtr.Zero, ref mat2);
+            TTFUtil.GetGlyphOutline(dc, (uint)'A', (uint)TTFUtil.GGO_NATIVE, out gm, 0, IntPtr.Zero, ref mat2);
             // The ratio scales by the black-box height of 'A'. For example, height 2.5 over a
             // 500-unit box gives 0.005.
             double _ratio = height / (double)gm.gmBlackBoxY;

@@ -240,7 +240,7 @@ namespace LORDERIA.TTF
 						TTPOLYGONHEADER polyheader;
 
 						polyheader = (TTPOLYGONHEADER)Marshal.PtrToStructure(
-							new IntPtr( ptr.ToInt32() + j ), typeof(TTPOLYGONHEADER));	
+							new IntPtr( ptr.ToInt64() + j ), typeof(TTPOLYGONHEADER));	
 
 						double x, y;
 					
@@ -252,7 +252,7 @@ namespace LORDERIA.TTF
 						LORDERIAPointEx pt1 = new LORDERIAPointEx();
 						pt1.X = (double)tempLeft+ (float)x * scaleFactor;
 						pt1.Y = (float)y * scaleFactor;
-						pt1.PointType = EN_PointType.PolyDrawMOVETO; 
+						pt1.PointType = EN_PointType.POINT; 
 						
 						currList.Add(pt1);
 						
@@ -266,7 +266,7 @@ namespace LORDERIA.TTF
 						{
 							TTPOLYCURVEHEADER pcurveheader;
 							pcurveheader = (TTPOLYCURVEHEADER)Marshal.PtrToStructure(
-												   new IntPtr( ptr.ToInt32() + j ), 
+												   new IntPtr( ptr.ToInt64() + j ), 
 												   typeof(TTPOLYCURVEHEADER));
 	
 							// Skips the curve header; the next cpfx POINTFX records belong to this
@@ -285,11 +285,11 @@ namespace LORDERIA.TTF
 									{
 										LORDERIAPointEx pt2 = new LORDERIAPointEx();
 										POINTFX fx2 = (POINTFX) Marshal.PtrToStructure (
-											new IntPtr( ptr.ToInt32() + j), typeof(POINTFX));
+											new IntPtr( ptr.ToInt64() + j), typeof(POINTFX));
                                    
 										pt2.X = tempLeft+ scaleFactor * fx2.x.val;
 										pt2.Y = scaleFactor * fx2.y.val;
-										pt2.PointType = EN_PointType.PolyDrawLINETO;
+										pt2.PointType = EN_PointType.LINETO;
                                       
 										currList.Add(pt2);
 
@@ -303,11 +303,11 @@ namespace LORDERIA.TTF
 									{
 										LORDERIAPointEx pt2 = new LORDERIAPointEx();
 										POINTFX fx2 = (POINTFX) Marshal.PtrToStructure
-											(new IntPtr( ptr.ToInt32() + j), typeof(POINTFX));
+											(new IntPtr( ptr.ToInt64() + j), typeof(POINTFX));
                                    
 										pt2.X = tempLeft + scaleFactor * fx2.x.val;
                                         pt2.Y = scaleFactor * fx2.y.val;
-										pt2.PointType = EN_PointType.PolyDrawBEZIERTO;
+										pt2.PointType = EN_PointType.OFFCURVE_QSPLINETO;
                                       
 										currList.Add(pt2);
 
@@ -315,7 +315,7 @@ namespace LORDERIA.TTF
 									}
 
 									((LORDERIAPointEx)currList[currList.Count-1]).PointType = 
-										EN_PointType.PolyDrawCLOSEFIGURE;
+										EN_PointType.ONCURVE_QSPLINETO;
 								}
 									break;
 								default :
@@ -498,7 +498,7 @@ namespace LORDERIA.TTF
                         TTPOLYGONHEADER polyheader;
 
                         polyheader = (TTPOLYGONHEADER)Marshal.PtrToStructure(
-                          new IntPtr(ptr.ToInt32() + j), typeof(TTPOLYGONHEADER));
+                          new IntPtr(ptr.ToInt64() + j), typeof(TTPOLYGONHEADER));
 
                         double x, y;
 
@@ -508,7 +508,7 @@ namespace LORDERIA.TTF
                         LORDERIAPointEx pt1 = new LORDERIAPointEx();
                         pt1.X = tempLeft + ((float)x * scaleFactor);
                         pt1.Y = tempBottom + ((float)y) * scaleFactor;
-                        pt1.PointType = EN_PointType.PolyDrawMOVETO;
+                        pt1.PointType = EN_PointType.POINT;
 
                         currList.Add(pt1);
 
@@ -520,7 +520,7 @@ namespace LORDERIA.TTF
                         {
                             TTPOLYCURVEHEADER pcurveheader;
                             pcurveheader = (TTPOLYCURVEHEADER)Marshal.PtrToStructure(
-                                                   new IntPtr(ptr.ToInt32() + j),
+                                                   new IntPtr(ptr.ToInt64() + j),
                                                    typeof(TTPOLYCURVEHEADER));
 
                             j += pch_size;
@@ -534,11 +534,11 @@ namespace LORDERIA.TTF
                                         {
                                             LORDERIAPointEx pt2 = new LORDERIAPointEx();
                                             POINTFX fx2 = (POINTFX)Marshal.PtrToStructure(
-                                                new IntPtr(ptr.ToInt32() + j), typeof(POINTFX));
+                                                new IntPtr(ptr.ToInt64() + j), typeof(POINTFX));
 
                                             pt2.X = tempLeft + scaleFactor * fx2.x.val;
                                             pt2.Y = tempBottom + scaleFactor * fx2.y.val;
-                                            pt2.PointType = EN_PointType.PolyDrawLINETO;
+                                            pt2.PointType = EN_PointType.LINETO;
 
                                             currList.Add(pt2);
 
@@ -552,11 +552,11 @@ namespace LORDERIA.TTF
                                         {
                                             LORDERIAPointEx pt2 = new LORDERIAPointEx();
                                             POINTFX fx2 = (POINTFX)Marshal.PtrToStructure
-                                                (new IntPtr(ptr.ToInt32() + j), typeof(POINTFX));
+                                                (new IntPtr(ptr.ToInt64() + j), typeof(POINTFX));
 
                                             pt2.X = tempLeft + scaleFactor * fx2.x.val;
                                             pt2.Y = tempBottom + scaleFactor * fx2.y.val;
-                                            pt2.PointType = EN_PointType.PolyDrawBEZIERTO;
+                                            pt2.PointType = EN_PointType.OFFCURVE_QSPLINETO;
 
                                             currList.Add(pt2);
 
@@ -564,7 +564,7 @@ namespace LORDERIA.TTF
                                         }
 
                                         ((LORDERIAPointEx)currList[currList.Count - 1]).PointType =
-                                            EN_PointType.PolyDrawCLOSEFIGURE;
+                                            EN_PointType.ONCURVE_QSPLINETO;
                                     }
                                     break;
                                 default:
@@ -575,7 +575,7 @@ namespace LORDERIA.TTF
                                         for (int u = 0; u < pcurveheader.cpfx; u++)
                                         {
                                             POINTFX fx2 = (POINTFX)Marshal.PtrToStructure
-                                                (new IntPtr(ptr.ToInt32() + j), typeof(POINTFX));
+                                                (new IntPtr(ptr.ToInt64() + j), typeof(POINTFX));
                                             j += point_size;
                                         }
                                         //Unidentified curve
@@ -743,7 +743,7 @@ namespace LORDERIA.TTF
                         TTPOLYGONHEADER polyheader;
 
                         polyheader = (TTPOLYGONHEADER)Marshal.PtrToStructure(
-                            new IntPtr(ptr.ToInt32() + j), typeof(TTPOLYGONHEADER));
+                            new IntPtr(ptr.ToInt64() + j), typeof(TTPOLYGONHEADER));
 
                         double x, y;
 
@@ -763,7 +763,7 @@ namespace LORDERIA.TTF
                             pt1.X = (float)x * scaleFactor + tempLeft;
                             pt1.Y = (float)y * scaleFactor;
                         }
-                        pt1.PointType = EN_PointType.PolyDrawMOVETO;
+                        pt1.PointType = EN_PointType.POINT;
 
                         currList.Add(pt1);
 
@@ -775,7 +775,7 @@ namespace LORDERIA.TTF
                         {
                             TTPOLYCURVEHEADER pcurveheader;
                             pcurveheader = (TTPOLYCURVEHEADER)Marshal.PtrToStructure(
-                                                   new IntPtr(ptr.ToInt32() + j),
+                                                   new IntPtr(ptr.ToInt64() + j),
                                                    typeof(TTPOLYCURVEHEADER));
 
                             j += pch_size;
@@ -789,11 +789,11 @@ namespace LORDERIA.TTF
                                         {
                                             LORDERIAPointEx pt2 = new LORDERIAPointEx();
                                             POINTFX fx2 = (POINTFX)Marshal.PtrToStructure(
-                                                new IntPtr(ptr.ToInt32() + j), typeof(POINTFX));
+                                                new IntPtr(ptr.ToInt64() + j), typeof(POINTFX));
 
                                             pt2.X = tempLeft + scaleFactor * fx2.x.val;
                                             pt2.Y = scaleFactor * fx2.y.val - tempBottom;
-                                            pt2.PointType = EN_PointType.PolyDrawLINETO;
+                                            pt2.PointType = EN_PointType.LINETO;
 
                                             currList.Add(pt2);
 
@@ -807,11 +807,11 @@ namespace LORDERIA.TTF
                                         {
                                             LORDERIAPointEx pt2 = new LORDERIAPointEx();
                                             POINTFX fx2 = (POINTFX)Marshal.PtrToStructure
-                                                (new IntPtr(ptr.ToInt32() + j), typeof(POINTFX));
+                                                (new IntPtr(ptr.ToInt64() + j), typeof(POINTFX));
 
                                             pt2.X = tempLeft + scaleFactor * fx2.x.val;
                                             pt2.Y = scaleFactor * fx2.y.val - tempBottom;
-                                            pt2.PointType = EN_PointType.PolyDrawBEZIERTO;
+                                            pt2.PointType = EN_PointType.OFFCURVE_QSPLINETO;
 
                                             currList.Add(pt2);
 
@@ -819,7 +819,7 @@ namespace LORDERIA.TTF
                                         }
 
                                         ((LORDERIAPointEx)currList[currList.Count - 1]).PointType =
-                                            EN_PointType.PolyDrawCLOSEFIGURE;
+                                            EN_PointType.ONCURVE_QSPLINETO;
                                     }
                                     break;
                                 default:
@@ -961,7 +961,7 @@ namespace LORDERIA.TTF
 						TTPOLYGONHEADER polyheader;
 
 						polyheader = (TTPOLYGONHEADER)Marshal.PtrToStructure(
-							new IntPtr( ptr.ToInt32() + j ), typeof(TTPOLYGONHEADER));	
+							new IntPtr( ptr.ToInt64() + j ), typeof(TTPOLYGONHEADER));	
 
 						double x, y;
 					
@@ -973,7 +973,7 @@ namespace LORDERIA.TTF
 						// line, not each glyph in place.
 						pt1.X = -((float)x * scaleFactor + tempLeft);
 						pt1.Y = (float)y * scaleFactor - tempBottom;
-						pt1.PointType = EN_PointType.PolyDrawMOVETO; 
+						pt1.PointType = EN_PointType.POINT; 
 						
 						currList.Add(pt1);
 						
@@ -985,7 +985,7 @@ namespace LORDERIA.TTF
 						{
 							TTPOLYCURVEHEADER pcurveheader;
 							pcurveheader = (TTPOLYCURVEHEADER)Marshal.PtrToStructure(
-								new IntPtr( ptr.ToInt32() + j ), 
+								new IntPtr( ptr.ToInt64() + j ), 
 								typeof(TTPOLYCURVEHEADER));
 	
 							j += pch_size;
@@ -999,11 +999,11 @@ namespace LORDERIA.TTF
 									{
 										LORDERIAPointEx pt2 = new LORDERIAPointEx();
 										POINTFX fx2 = (POINTFX) Marshal.PtrToStructure (
-											new IntPtr( ptr.ToInt32() + j), typeof(POINTFX));
+											new IntPtr( ptr.ToInt64() + j), typeof(POINTFX));
                                    
 										pt2.X = -(tempLeft + scaleFactor * fx2.x.val);
 										pt2.Y = scaleFactor * fx2.y.val - tempBottom;						
-										pt2.PointType = EN_PointType.PolyDrawLINETO;
+										pt2.PointType = EN_PointType.LINETO;
                                       
 										currList.Add(pt2);
 
@@ -1017,11 +1017,11 @@ namespace LORDERIA.TTF
 									{
 										LORDERIAPointEx pt2 = new LORDERIAPointEx();
 										POINTFX fx2 = (POINTFX) Marshal.PtrToStructure
-											(new IntPtr( ptr.ToInt32() + j), typeof(POINTFX));
+											(new IntPtr( ptr.ToInt64() + j), typeof(POINTFX));
                                    
 										pt2.X = -(tempLeft + scaleFactor * fx2.x.val);
 										pt2.Y = scaleFactor * fx2.y.val - tempBottom;
-										pt2.PointType = EN_PointType.PolyDrawBEZIERTO;
+										pt2.PointType = EN_PointType.OFFCURVE_QSPLINETO;
                                       
 										currList.Add(pt2);
 
@@ -1029,7 +1029,7 @@ namespace LORDERIA.TTF
 									}
 
 									((LORDERIAPointEx)currList[currList.Count-1]).PointType = 
-										EN_PointType.PolyDrawCLOSEFIGURE;
+										EN_PointType.ONCURVE_QSPLINETO;
 								}
 									break;
 								default :

@@ -445,7 +445,7 @@ namespace LORDERIA.Conversion.Primitive
 
 					xDist = -((TextInfo)textList[startPos]).startOffset;
 
-					if ( txt.SpacingStyle == (int) EN_SpacingStyleType.AT_LEAST )
+					if ( txt.SpacingStyle == 1 )
 					{
 						CmpPoint.X = txt.InsertPoint.X;
 						CmpPoint.Y = txt.InsertPoint.Y - lineOffset - maxHeight;
@@ -1528,7 +1528,7 @@ namespace LORDERIA.Conversion.Primitive
 
 					while ( offset < bufferSize )
 					{
-						TTPOLYGONHEADER pfh = (TTPOLYGONHEADER) Marshal.PtrToStructure( (IntPtr) ( glyph.ToInt32()+offset), typeof(TTPOLYGONHEADER) );
+						TTPOLYGONHEADER pfh = (TTPOLYGONHEADER) Marshal.PtrToStructure( (IntPtr) ( glyph.ToInt64()+offset), typeof(TTPOLYGONHEADER) );
 				
 						double x  = pfh.pfxStart.x.val;
 						double y  = pfh.pfxStart.y.val;
@@ -1549,7 +1549,7 @@ namespace LORDERIA.Conversion.Primitive
 
 						while ( offset < outlinesSize )
 						{
-							TTPOLYCURVEHEADER pfh2 =	(TTPOLYCURVEHEADER) Marshal.PtrToStructure( new IntPtr( glyph.ToInt32()+offset ), typeof(TTPOLYCURVEHEADER) );
+							TTPOLYCURVEHEADER pfh2 =	(TTPOLYCURVEHEADER) Marshal.PtrToStructure( new IntPtr( glyph.ToInt64()+offset ), typeof(TTPOLYCURVEHEADER) );
 
 							offset					=	offset + pf2HeadLength;
 
@@ -1560,8 +1560,8 @@ namespace LORDERIA.Conversion.Primitive
 									{
 										ArrayList parray	=	ary1;
 										LORDERIAPointEx temp1		=	new LORDERIAPointEx();
-										temp1.X					=	initX + ((POINTFX) Marshal.PtrToStructure( new IntPtr( glyph.ToInt32()+offset ), typeof(POINTFX) )).x.val * factor;
-										temp1.Y					=	((POINTFX) Marshal.PtrToStructure( new IntPtr( glyph.ToInt32()+offset ), typeof(POINTFX) )).y.val * factor;
+										temp1.X					=	initX + ((POINTFX) Marshal.PtrToStructure( new IntPtr( glyph.ToInt64()+offset ), typeof(POINTFX) )).x.val * factor;
+										temp1.Y					=	((POINTFX) Marshal.PtrToStructure( new IntPtr( glyph.ToInt64()+offset ), typeof(POINTFX) )).y.val * factor;
 										temp1.PointType			=	EN_PointType.LINETO;
 										parray.Add( temp1 );
 										offset += pointLength;
@@ -1573,8 +1573,8 @@ namespace LORDERIA.Conversion.Primitive
 									{
 										ArrayList parray	=	ary1;
 										LORDERIAPointEx temp1		=	new LORDERIAPointEx();
-										temp1.X					=	initX + ((POINTFX) Marshal.PtrToStructure( new IntPtr( glyph.ToInt32()+offset ), typeof(POINTFX) )).x.val * factor;
-										temp1.Y					=	((POINTFX) Marshal.PtrToStructure( new IntPtr( glyph.ToInt32()+offset ), typeof(POINTFX) )).y.val * factor;
+										temp1.X					=	initX + ((POINTFX) Marshal.PtrToStructure( new IntPtr( glyph.ToInt64()+offset ), typeof(POINTFX) )).x.val * factor;
+										temp1.Y					=	((POINTFX) Marshal.PtrToStructure( new IntPtr( glyph.ToInt64()+offset ), typeof(POINTFX) )).y.val * factor;
 										temp1.PointType			=	EN_PointType.OFFCURVE_QSPLINETO;
 										parray.Add( temp1 );
 										offset += pointLength;

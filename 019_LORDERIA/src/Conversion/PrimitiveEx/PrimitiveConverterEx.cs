@@ -11,6 +11,7 @@ using LORDERIA.Hatching;
 using LORDERIA.TTF;
 using LORDERIA.Writer;
 using LORDERIA.Text.Shx2Fnt;
+using TTFDataStructures = LORDERIA.TTF.TTFDataStructures;
 
 
 namespace LORDERIA.Conversion.PrimitiveEx
@@ -803,7 +804,7 @@ namespace LORDERIA.Conversion.PrimitiveEx
                     {
                         //得到轮廓头
                         TTFDataStructures.TTPOLYGONHEADER hdr = (TTFDataStructures.TTPOLYGONHEADER)
-                            Marshal.PtrToStructure(new IntPtr(pBuffer.ToInt32() + index), typeof(TTFDataStructures.TTPOLYGONHEADER));
+                            Marshal.PtrToStructure(new IntPtr(pBuffer.ToInt64() + index), typeof(TTFDataStructures.TTPOLYGONHEADER));
 
                         // Glyph coordinates use only the integer part of each FIXED value (.val);
                         // the fraction is dropped, so outline points snap to whole font units
@@ -825,7 +826,7 @@ namespace LORDERIA.Conversion.PrimitiveEx
                         while (index < epos)
                         {
                             TTFDataStructures.TTPOLYCURVEHEADER curve = (TTFDataStructures.TTPOLYCURVEHEADER)
-                                Marshal.PtrToStructure(new IntPtr(pBuffer.ToInt32() + index), typeof(TTFDataStructures.TTPOLYCURVEHEADER));
+                                Marshal.PtrToStructure(new IntPtr(pBuffer.ToInt64() + index), typeof(TTFDataStructures.TTPOLYCURVEHEADER));
 
                             index += iCurveSize;
                             switch (curve.wType) //类型：1 直线；2 二次bazier 曲线
@@ -835,10 +836,10 @@ namespace LORDERIA.Conversion.PrimitiveEx
                                     {
                                         LORDERIAPointEx pt = new LORDERIAPointEx();
                                         pt.X = beginPosX + ((TTFDataStructures.POINTFX)
-                                            Marshal.PtrToStructure(new IntPtr(pBuffer.ToInt32() + index), typeof(TTFDataStructures.POINTFX))).x.val
+                                            Marshal.PtrToStructure(new IntPtr(pBuffer.ToInt64() + index), typeof(TTFDataStructures.POINTFX))).x.val
                                             * stretchfac;
                                         pt.Y = ((TTFDataStructures.POINTFX)Marshal.PtrToStructure(
-                                            new IntPtr(pBuffer.ToInt32() + index), typeof(TTFDataStructures.POINTFX))).y.val * stretchfac;
+                                            new IntPtr(pBuffer.ToInt64() + index), typeof(TTFDataStructures.POINTFX))).y.val * stretchfac;
                                         pt.PointType = EN_PointType.LINETO;
                                         //增加收益点座标
                                         pts.Add(pt);
@@ -851,10 +852,10 @@ namespace LORDERIA.Conversion.PrimitiveEx
                                     {
                                         LORDERIAPointEx pt = new LORDERIAPointEx();
                                         pt.X = beginPosX + ((TTFDataStructures.POINTFX)
-                                            Marshal.PtrToStructure(new IntPtr(pBuffer.ToInt32() + index), typeof(TTFDataStructures.POINTFX))).x.val
+                                            Marshal.PtrToStructure(new IntPtr(pBuffer.ToInt64() + index), typeof(TTFDataStructures.POINTFX))).x.val
                                             * stretchfac;
                                         pt.Y = ((TTFDataStructures.POINTFX)Marshal.PtrToStructure(
-                                            new IntPtr(pBuffer.ToInt32() + index), typeof(TTFDataStructures.POINTFX))).y.val * stretchfac;
+                                            new IntPtr(pBuffer.ToInt64() + index), typeof(TTFDataStructures.POINTFX))).y.val * stretchfac;
 
                                         //!!判断是控制点还是收敛点
                                         pt.PointType = EN_PointType.OFFCURVE_QSPLINETO;

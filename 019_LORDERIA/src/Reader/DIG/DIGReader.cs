@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Runtime.InteropServices;
 using LORDERIA.ObjectLibrary;
+using LORDERIA.Writer.DIG;
 
 namespace LORDERIA.Reader.DIG
 {
@@ -51,7 +52,7 @@ namespace LORDERIA.Reader.DIG
 
                 // The record layout comes from the tagDig struct found by name; if that lookup
                 // returns null, SizeOf throws and is caught below.
-                Type type = Type.GetType("LORDERIA.Reader.DIG.tagDig");
+                Type type = Type.GetType("LORDERIA.Writer.DIG.tagDig");
                 int iStructSize = Marshal.SizeOf(type);
                 while (fileIndex < fileLength)
                 {

@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using LORDERIA.ObjectLibrary;
-using LORDERIA.MathEx;
-using LORDERIA.Parsers;
 using LORDERIA.ObjectDocument;
 using LORDERIA.TTF;
 using LORDERIA.Conversion.PrimitiveEx;

@@ -15,21 +15,4 @@ namespace LORDERIA.Reader.EMF
         
         Unknown
     }
-    
-    public enum WindowOrg
-    {
-        /// <summary>
-        /// Which corner the window origin sits at, which sets the direction of the y axis.
-        /// </summary>
-        UpeerLeft,
-        
-        LowerLeft
-    }
-
-    public enum YAxis 
-    {
-        TopToBottom,
-        
-        BottomToTop
-    }
 }

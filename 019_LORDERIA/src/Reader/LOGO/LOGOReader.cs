@@ -101,7 +101,7 @@ namespace LORDERIA.Reader.LOGO
 									if (LORDERIAUtility.DoubleEQ(v1.Vertex.Y, v2.Vertex.Y, fTOLR))
 								{
 									linePloy.VerticesAray.Remove(v2);
-									linePloy.Flag = (int)LORDERIAPolyLine.HeaderDB.Flag.FLAG_CLOSED;
+									linePloy.Flag = (int)EN_PolyLineFlag.CLOSED;
 								}
 							}
 							entity = null;
@@ -230,7 +230,7 @@ namespace LORDERIA.Reader.LOGO
 									if (LORDERIAUtility.DoubleEQ(v1.Vertex.Y, v2.Vertex.Y, fTOLR))
 								{
 									linePloy.VerticesAray.Remove(v2);
-									linePloy.Flag = (int)LORDERIAPolyLine.HeaderDB.Flag.FLAG_CLOSED;
+									linePloy.Flag = (int)EN_PolyLineFlag.CLOSED;
 								}
 							}
 							
@@ -258,7 +258,7 @@ namespace LORDERIA.Reader.LOGO
 						if (LORDERIAUtility.DoubleEQ(v1.Vertex.Y, v2.Vertex.Y, fTOLR))
 					{
 						linePloy.VerticesAray.Remove(v2);
-						linePloy.Flag = (int)LORDERIAPolyLine.HeaderDB.Flag.FLAG_CLOSED;
+						linePloy.Flag = (int)EN_PolyLineFlag.CLOSED;
 					}
 				}
 

@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using LORDERIA.ObjectLibrary;
-using LORDERIA.Utility;
-using LORDERIA.Diagnostics;
 
 namespace LORDERIA.Reader.TORRIDOR
 {

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using LORDERIA.ObjectDocument;
 using LORDERIA.Reader.LOGO;
 using LORDERIA.ObjectLibrary;
-using LORDERIA.Common;
 using System.Text;
 
 namespace LORDERIA.Reader.TORRIDOR
@@ -1093,7 +1092,7 @@ namespace LORDERIA.Reader.TORRIDOR
 				EntityDocument dummyDoc	= new EntityDocument();
 				IEntityCreate dummyDocInterface	= dummyDoc;
 				IEntityDocumentAccess dummyDocAccess = dummyDoc;
-				logoReader.SetDocumentInterface(ref dummyDocInterface);
+				logoReader.SetDocumentInterface(dummyDocInterface);
 
 				bool readVal	= logoReader.Read(logFileName);
 				ArrayList totalEntities	= new ArrayList();
@@ -1594,7 +1593,7 @@ namespace LORDERIA.Reader.TORRIDOR
 			ety.VerticesAray.Add(new LORDERIAVertex(tmpPt.X + height * CurrentSettings.ScaleX, tmpPt.Y - height * CurrentSettings.ScaleY));
 			ety.VerticesAray.Add(new LORDERIAVertex(tmpPt.X + height * CurrentSettings.ScaleX, tmpPt.Y + height * CurrentSettings.ScaleY));
 			ety.VerticesAray.Add(new LORDERIAVertex(tmpPt.X - height * CurrentSettings.ScaleX, tmpPt.Y + height * CurrentSettings.ScaleY));
-			ety.Flag		= (int)EN_FlagValue.CLOSED;
+			ety.Flag		= (int)EN_PolyLineFlag.CLOSED;
 			return ety;
 		}
 

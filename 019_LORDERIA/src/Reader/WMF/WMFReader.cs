@@ -9,7 +9,6 @@ namespace LORDERIA.Reader.WMF
 
 
     using LORDERIA.ObjectLibrary;
-    using LORDERIA.Writer.DXF;
     using LORDERIA.TTF;
 
     public class WMFReader : FileReader

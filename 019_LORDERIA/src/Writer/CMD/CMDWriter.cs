@@ -7,11 +7,9 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 using LORDERIA.ObjectLibrary;
-using LORDERIA.Distance;
 using LORDERIA.Text.Shx2Fnt;
 using LORDERIA.TTF;
 using LORDERIA.TTF.TTFDataStructures;
-using LORDERIA.TTF.TTFDataInfo;
 using LORDERIA.Hatching;
 
 namespace LORDERIA.Writer.CMD
@@ -1728,7 +1726,7 @@ namespace LORDERIA.Writer.CMD
 						// header followed by curve records of cpfx points. Type 1 records are
 						// lines and type 2 are quadratic splines. Only the integer part of each
 						// fixed-point coordinate is used.
-						TTPOLYGONHEADER tp = (TTPOLYGONHEADER)Marshal.PtrToStructure(new System.IntPtr(buffer.ToInt32() +offset), typeof(TTPOLYGONHEADER));
+						TTPOLYGONHEADER tp = (TTPOLYGONHEADER)Marshal.PtrToStructure(new System.IntPtr(buffer.ToInt64() +offset), typeof(TTPOLYGONHEADER));
 						double startX = tp.pfxStart.x.value;
 						double startY = tp.pfxStart.y.value;
 						pointList.Add(new LORDERIAPointEx() { X = preWidth + startX * scale, Y = startY * scale, PointType = EN_PointType.POINT });
@@ -1737,7 +1735,7 @@ namespace LORDERIA.Writer.CMD
 
 						while (offset < temp) 
 						{
-							TTPOLYCURVEHEADER tpc = (TTPOLYCURVEHEADER)Marshal.PtrToStructure(new System.IntPtr(buffer.ToInt32() +offset), typeof(TTPOLYCURVEHEADER));
+							TTPOLYCURVEHEADER tpc = (TTPOLYCURVEHEADER)Marshal.PtrToStructure(new System.IntPtr(buffer.ToInt64() +offset), typeof(TTPOLYCURVEHEADER));
 							offset += curveHeaderSize;
 							switch (tpc.wType) 
 							{
@@ -1745,8 +1743,8 @@ namespace LORDERIA.Writer.CMD
 									for (int j = 0; j < tpc.cpfx; j++)
 									{
 										pointList.Add(new LORDERIAPointEx() {
-											X = preWidth + ((POINTFX)Marshal.PtrToStructure(new System.IntPtr(buffer.ToInt32() +offset), typeof(POINTFX))).x.value*scale,
-											Y = ((POINTFX)Marshal.PtrToStructure(new System.IntPtr(buffer.ToInt32() + offset), typeof(POINTFX))).y.value*scale, 
+											X = preWidth + ((POINTFX)Marshal.PtrToStructure(new System.IntPtr(buffer.ToInt64() +offset), typeof(POINTFX))).x.value*scale,
+											Y = ((POINTFX)Marshal.PtrToStructure(new System.IntPtr(buffer.ToInt64() + offset), typeof(POINTFX))).y.value*scale, 
 											PointType = EN_PointType.LINETO });
 										offset += pointFxSize;
 									}
@@ -1755,8 +1753,8 @@ namespace LORDERIA.Writer.CMD
 									for (int j = 0; j < tpc.cpfx; j++)
 									{
 										pointList.Add(new LORDERIAPointEx() {
-											X = preWidth + ((POINTFX)Marshal.PtrToStructure(new System.IntPtr(buffer.ToInt32() +offset), typeof(POINTFX))).x.value*scale,
-											Y = ((POINTFX)Marshal.PtrToStructure(new System.IntPtr(buffer.ToInt32() + offset), typeof(POINTFX))).y.value*scale, 
+											X = preWidth + ((POINTFX)Marshal.PtrToStructure(new System.IntPtr(buffer.ToInt64() +offset), typeof(POINTFX))).x.value*scale,
+											Y = ((POINTFX)Marshal.PtrToStructure(new System.IntPtr(buffer.ToInt64() + offset), typeof(POINTFX))).y.value*scale, 
 											PointType = EN_PointType.OFFCURVE_QSPLINETO });
 										offset += pointFxSize;
 									}

@@ -1824,7 +1824,7 @@ namespace LORDERIA.Writer.DIG
                     while (j < gmSize)
                     {
                         TTPOLYGONHEADER ph;
-                        ph = (TTPOLYGONHEADER)Marshal.PtrToStructure(new IntPtr(buffer.ToInt32() + j), typeof(TTPOLYGONHEADER));
+                        ph = (TTPOLYGONHEADER)Marshal.PtrToStructure(new IntPtr(buffer.ToInt64() + j), typeof(TTPOLYGONHEADER));
                         double firstX = ph.pfxStart.x.value;
                         double firstY = ph.pfxStart.y.value;
                         pointList.Add(new LORDERIAPointEx { X = offsetWidth + firstX * fitHeight, Y = firstY * fitHeight, PointType = EN_PointType.POINT });
@@ -1836,7 +1836,7 @@ namespace LORDERIA.Writer.DIG
                         while (j < headerEnd)
                         {
                             TTPOLYCURVEHEADER ch;
-                            ch = (TTPOLYCURVEHEADER)Marshal.PtrToStructure(new IntPtr(buffer.ToInt32() + j), typeof(TTPOLYCURVEHEADER));
+                            ch = (TTPOLYCURVEHEADER)Marshal.PtrToStructure(new IntPtr(buffer.ToInt64() + j), typeof(TTPOLYCURVEHEADER));
                             j += curveSize;
 
                             switch (ch.wType)
@@ -1846,9 +1846,9 @@ namespace LORDERIA.Writer.DIG
                                     {
                                         pointList.Add(new LORDERIAPointEx
                                         {
-                                            X = offsetWidth + ((POINTFX)Marshal.PtrToStructure(new IntPtr(buffer.ToInt32() + j),
+                                            X = offsetWidth + ((POINTFX)Marshal.PtrToStructure(new IntPtr(buffer.ToInt64() + j),
                                                 typeof(POINTFX))).x.value * fitHeight,
-                                            Y = ((POINTFX)Marshal.PtrToStructure(new IntPtr(buffer.ToInt32() + j),
+                                            Y = ((POINTFX)Marshal.PtrToStructure(new IntPtr(buffer.ToInt64() + j),
                                                 typeof(POINTFX))).y.value * fitHeight,
                                             PointType = EN_PointType.LINETO
                                         });
@@ -1861,9 +1861,9 @@ namespace LORDERIA.Writer.DIG
                                     {
                                         pointList.Add(new LORDERIAPointEx
                                         {
-                                            X = offsetWidth + ((POINTFX)Marshal.PtrToStructure(new IntPtr(buffer.ToInt32() + j),
+                                            X = offsetWidth + ((POINTFX)Marshal.PtrToStructure(new IntPtr(buffer.ToInt64() + j),
                                                 typeof(POINTFX))).x.value * fitHeight,
-                                            Y = ((POINTFX)Marshal.PtrToStructure(new IntPtr(buffer.ToInt32() + j),
+                                            Y = ((POINTFX)Marshal.PtrToStructure(new IntPtr(buffer.ToInt64() + j),
                                                 typeof(POINTFX))).y.value * fitHeight,
                                             PointType = EN_PointType.OFFCURVE_QSPLINETO
                                         });

@@ -432,7 +432,7 @@ namespace LORDERIA.Writer.GCODE
 				CurrentPos = currentPos;
 				// The closing segment uses the last vertex's bulge, the same way as the segments
 				// above.
-				if( (polyLine.Flag & EN_PolyLineType.CLOSED) == EN_PolyLineType.CLOSED)
+				if( (polyLine.Flag & (int)EN_PolyLineFlag.CLOSED) == (int)EN_PolyLineFlag.CLOSED)
 				{
 					if(polyLine[noPts-1].Vertex.Buldge != 0)
 					{
@@ -2176,7 +2176,7 @@ namespace LORDERIA.Writer.GCODE
 					
 					for(int AA = 0; AA<size;)
 					{						
-						TTPOLYGONHEADER fxd1Ty = (TTPOLYGONHEADER)Marshal.PtrToStructure(new IntPtr(pt.ToInt32()+AA),typeof(TTPOLYGONHEADER));
+						TTPOLYGONHEADER fxd1Ty = (TTPOLYGONHEADER)Marshal.PtrToStructure(new IntPtr(pt.ToInt64()+AA),typeof(TTPOLYGONHEADER));
 						double fxd_x = (double)fxd1Ty.pfxStart.x.value;
 						double fxd_y = (double)fxd1Ty.pfxStart.y.value;
 
@@ -2194,7 +2194,7 @@ namespace LORDERIA.Writer.GCODE
 
 						while(AA < end)
 						{
-							TTPOLYCURVEHEADER fxdCurve = (TTPOLYCURVEHEADER)Marshal.PtrToStructure(new IntPtr(pt.ToInt32()+AA),typeof(TTPOLYCURVEHEADER));
+							TTPOLYCURVEHEADER fxdCurve = (TTPOLYCURVEHEADER)Marshal.PtrToStructure(new IntPtr(pt.ToInt64()+AA),typeof(TTPOLYCURVEHEADER));
 							AA += curveStructSize;
 							switch(fxdCurve.wType)
 							{
@@ -2203,7 +2203,7 @@ namespace LORDERIA.Writer.GCODE
 									for(int j=0;j<fxdCurve.cpfx;j++)
 									{
 										ArrayList arrTemp1= pointerList;
-										POINTFX curvePointFx = (POINTFX)Marshal.PtrToStructure(new IntPtr(pt.ToInt32()+AA),typeof(POINTFX));
+										POINTFX curvePointFx = (POINTFX)Marshal.PtrToStructure(new IntPtr(pt.ToInt64()+AA),typeof(POINTFX));
 										LORDERIAPointEx tmps1 = new LORDERIAPointEx();
 										tmps1.X = prevTotalWidth+ curvePointFx.x.value*scale;
 										tmps1.Y = curvePointFx.y.value*scale;
@@ -2218,7 +2218,7 @@ namespace LORDERIA.Writer.GCODE
 									for(int j=0;j<fxdCurve.cpfx;j++)
 									{
 										ArrayList arrTemp1 = pointerList;
-										POINTFX curvePointFx =(POINTFX)Marshal.PtrToStructure(new IntPtr(pt.ToInt32()+AA),typeof(POINTFX));
+										POINTFX curvePointFx =(POINTFX)Marshal.PtrToStructure(new IntPtr(pt.ToInt64()+AA),typeof(POINTFX));
 										LORDERIAPointEx tmps1 = new LORDERIAPointEx();
 										tmps1.X = prevTotalWidth+curvePointFx.x.value*scale;
 										tmps1.Y = curvePointFx.y.value*scale;

@@ -2,7 +2,7 @@ using System.Runtime.InteropServices;
 namespace LORDERIA.Writer.LOGO
 {
     /// <summary>
-    /// A copy of the shared glyph structures, without the polygon headers.
+    /// A copy of the shared glyph structures for this writer.
     /// </summary>
     public struct POINTFX
     {
@@ -67,4 +67,25 @@ namespace LORDERIA.Writer.LOGO
         
         public short  value; 
     };
+    
+    /// <summary>
+    /// The byte size of this outline, including the curves that follow it.
+    /// </summary>
+    public struct TTPOLYGONHEADER {
+        public int cb;      
+        
+        public int dwType;   
+
+        [MarshalAs (UnmanagedType.Struct)]
+        public POINTFX pfxStart; 
+    }
+    
+    /// <summary>
+    /// The number of points in this curve record.
+    /// </summary>
+    public struct TTPOLYCURVEHEADER {
+        public ushort wType;  
+        
+        public short cpfx;   
+    }
 }

@@ -2575,7 +2575,7 @@ namespace LORDERIA.Writer.LOGO
 			try
 			{
 				//Computing the height of string "M"
-				GetGlyphOutline(hdc, Convert.ToUInt32('M'), GLYPH_FORMATS.GGO_NATIVE, out gm, 
+				GetGlyphOutline(hdc, Convert.ToUInt32('M'), TTFUtil.GGO_NATIVE, out gm, 
 					(uint)0, currentPtr, ref mat2);
 				
 				// Outline units are scaled so that the black-box height of "M" equals the
@@ -2605,12 +2605,12 @@ namespace LORDERIA.Writer.LOGO
 					currentPtr = IntPtr.Zero;
 
 					// Get the size of the outline data
-					int outlineSize= (int)GetGlyphOutline(hdc, (uint)UChar, GLYPH_FORMATS.GGO_NATIVE,
+					int outlineSize= (int)GetGlyphOutline(hdc, (uint)UChar, TTFUtil.GGO_NATIVE,
 						out gm, (uint)0, currentPtr, ref mat2); 
 					// allocate a buffer to store the outline data.
                     currentPtr = Marshal.AllocHGlobal(outlineSize);
 					// Grab the outline data now.
-					outlineSize= (int)GetGlyphOutline(hdc, (uint)UChar, GLYPH_FORMATS.GGO_NATIVE,
+					outlineSize= (int)GetGlyphOutline(hdc, (uint)UChar, TTFUtil.GGO_NATIVE,
 						out gm, (uint)outlineSize, currentPtr, ref mat2); 
 
 					int headerSize=Marshal.SizeOf(typeof(TTPOLYGONHEADER));
@@ -2644,7 +2644,7 @@ namespace LORDERIA.Writer.LOGO
 					while(curByte < outlineSize)
 					{
 						TTPOLYGONHEADER header=(TTPOLYGONHEADER)Marshal.PtrToStructure(
-							new IntPtr(currentPtr.ToInt32() + curByte), typeof(TTPOLYGONHEADER));
+							new IntPtr(currentPtr.ToInt64() + curByte), typeof(TTPOLYGONHEADER));
 						
 						double headerFirstX=header.pfxStart.x.value;
 						double headerFirstY=header.pfxStart.y.value;
@@ -2666,7 +2666,7 @@ namespace LORDERIA.Writer.LOGO
 						while(curByte < polygonEnd)
 						{
 							TTPOLYCURVEHEADER curveHeader=(TTPOLYCURVEHEADER)Marshal.PtrToStructure(
-								new IntPtr(currentPtr.ToInt32() + curByte), typeof(TTPOLYCURVEHEADER));
+								new IntPtr(currentPtr.ToInt64() + curByte), typeof(TTPOLYCURVEHEADER));
 
 							// Get to the first point
 							curByte += curveHeaderSize;
@@ -2678,9 +2678,9 @@ namespace LORDERIA.Writer.LOGO
 									{
 										LORDERIAPointEx point=new LORDERIAPointEx();
 										point.X=LeftTrim+(((POINTFX)Marshal.PtrToStructure(
-											new IntPtr(currentPtr.ToInt32() + curByte), typeof(POINTFX))).x.value * ttfHeightScaleFac);
+											new IntPtr(currentPtr.ToInt64() + curByte), typeof(POINTFX))).x.value * ttfHeightScaleFac);
 										point.Y=(((POINTFX)Marshal.PtrToStructure(
-											new IntPtr(currentPtr.ToInt32() + curByte), typeof(POINTFX))).y.value * ttfHeightScaleFac);
+											new IntPtr(currentPtr.ToInt64() + curByte), typeof(POINTFX))).y.value * ttfHeightScaleFac);
 										
 										point.PointType=EN_PointType.LINETO;
 										pointListAt.Add(point);
@@ -2695,9 +2695,9 @@ namespace LORDERIA.Writer.LOGO
 									{
 										LORDERIAPointEx point=new LORDERIAPointEx();
 										point.X=LeftTrim+(((POINTFX)Marshal.PtrToStructure(
-											new IntPtr(currentPtr.ToInt32() + curByte), typeof(POINTFX))).x.value * ttfHeightScaleFac);
+											new IntPtr(currentPtr.ToInt64() + curByte), typeof(POINTFX))).x.value * ttfHeightScaleFac);
 										point.Y=(((POINTFX)Marshal.PtrToStructure(
-											new IntPtr(currentPtr.ToInt32() + curByte), typeof(POINTFX))).y.value * ttfHeightScaleFac);
+											new IntPtr(currentPtr.ToInt64() + curByte), typeof(POINTFX))).y.value * ttfHeightScaleFac);
 										point.PointType=EN_PointType.OFFCURVE_QSPLINETO;
 										pointListAt.Add(point);
 										// Move to next point...

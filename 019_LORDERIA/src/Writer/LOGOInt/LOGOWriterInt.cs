@@ -3,6 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using LORDERIA.ObjectLibrary;
 using LORDERIA.TTF;
+using LORDERIA.Writer.GCODE;
+using TEXTMETRIC = LORDERIA.TTF.TTFDataStructures.TEXTMETRIC;
 using LORDERIA.Text.Shx2Fnt;
 using LORDERIA.Writer;
 using System.Drawing;
@@ -1585,7 +1587,7 @@ namespace LORDERIA.Writer.LOGOInt
 					// bounds the curve records that follow it.
 					while(i < iRetSize)
 					{
-                        TTPOLYGONHEADER PPH = (TTPOLYGONHEADER)Marshal.PtrToStructure(new IntPtr(pBuf.ToInt32() + i), typeof(TTPOLYGONHEADER));
+                        TTPOLYGONHEADER PPH = (TTPOLYGONHEADER)Marshal.PtrToStructure(new IntPtr(pBuf.ToInt64() + i), typeof(TTPOLYGONHEADER));
 						//This is to be repeated for all -----------  Polygon Header Starts
 
 						double ccpfx = (byResh * (PPH.pfxStart.x.value));
@@ -1603,21 +1605,21 @@ namespace LORDERIA.Writer.LOGOInt
 						i += tPOLYGONHEADERIncrValue;
 						while(i < totalSizeOFPolyCurveHeaderAndPOINTFX)
 						{
-							TTPOLYCURVEHEADER PHC = (TTPOLYCURVEHEADER)Marshal.PtrToStructure(new IntPtr(pBuf.ToInt32() + i), 
+							TTPOLYCURVEHEADER PHC = (TTPOLYCURVEHEADER)Marshal.PtrToStructure(new IntPtr(pBuf.ToInt64() + i), 
 								typeof(TTPOLYCURVEHEADER));
 							i += tPOLYCURVEHEADERIncrValue;
 							switch(PHC.wType)
 							{
-								case (short)DataTypes.TT_PRIM_LINE:
+								case (short)GLYPH_CURVETYPES.TT_PRIM_LINE:
 								{
 									for(int j=0; j<PHC.cpfx; j++)
 									{
 										System.Collections.ArrayList ptList_Outer = polyInCurArray;
 										LORDERIAPointEx p = new LORDERIAPointEx();
 										p.X = netXIncr + 
-											((POINTFX)Marshal.PtrToStructure(new IntPtr(pBuf.ToInt32() + i), 
+											((POINTFX)Marshal.PtrToStructure(new IntPtr(pBuf.ToInt64() + i), 
 											typeof(POINTFX))).x.value*byResh;
-										p.Y = (((POINTFX)Marshal.PtrToStructure(new IntPtr(pBuf.ToInt32() + i), 
+										p.Y = (((POINTFX)Marshal.PtrToStructure(new IntPtr(pBuf.ToInt64() + i), 
 											typeof(POINTFX))).y.value)*byResh;
 										p.PointType =  EN_PointType.LINETO;
 										ptList_Outer.Add(p);
@@ -1628,7 +1630,7 @@ namespace LORDERIA.Writer.LOGOInt
 
 									break;
 								}
-								case (short)DataTypes.TT_PRIM_QSPLINE:
+								case (short)GLYPH_CURVETYPES.TT_PRIM_QSPLINE:
 								{
 									for(int j=0; j<PHC.cpfx; j++)
 									{
@@ -1636,9 +1638,9 @@ namespace LORDERIA.Writer.LOGOInt
 
 										LORDERIAPointEx p = new LORDERIAPointEx();
 										p.X = netXIncr +
-											((POINTFX)Marshal.PtrToStructure(new IntPtr(pBuf.ToInt32() + i), 
+											((POINTFX)Marshal.PtrToStructure(new IntPtr(pBuf.ToInt64() + i), 
 											typeof(POINTFX))).x.value*byResh;
-										p.Y = ((POINTFX)Marshal.PtrToStructure(new IntPtr(pBuf.ToInt32() + i), 
+										p.Y = ((POINTFX)Marshal.PtrToStructure(new IntPtr(pBuf.ToInt64() + i), 
 											typeof(POINTFX))).y.value*byResh;
 										p.PointType =  EN_PointType.OFFCURVE_QSPLINETO;
 										ptList_Outer.Add(p);
