@@ -2,7 +2,6 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using DevComponents.Editors.DateTimeAdv;
 
 namespace OblaTia.form {
   /// <summary>

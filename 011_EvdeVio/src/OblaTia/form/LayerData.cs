@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Windows.Forms;
-using DevComponents.Editors.DateTimeAdv;
 using System.Xml.Serialization;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar;

@@ -52,7 +52,5 @@ namespace EvdeVio.Object.Dialog
         //负圆补偿
         public float m_NegativeScaleX;
         public float m_NegativeScaleY;
-        //校正方向
-        internal AdjustSetForm.PositionEnum m_Adjust_Pos;
     };
 }

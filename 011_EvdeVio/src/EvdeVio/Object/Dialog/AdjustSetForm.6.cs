@@ -17,16 +17,9 @@ namespace EvdeVio.Object.Dialog
         private SerializableDictionary<string, AdjustParameterStruct> dicAdjustParam = new SerializableDictionary<string, AdjustParameterStruct>();
         private SerializableDictionary<string, AdjustParameterStruct> dicMergeAdjustParam = new SerializableDictionary<string, AdjustParameterStruct>();
 
-        internal enum PositionEnum
+        public AdjustSetForm()
         {
-            X_P_Y_P = 0,
-            X_P_Y_N = 1,
-            X_N_Y_P = 2,
-            X_N_Y_N = 3,
-            Y_P_X_P = 4,
-            Y_P_X_N = 5,
-            Y_N_X_P = 6,
-            Y_N_X_N = 7
+            InitializeComponent();            
         }
 
         public void SetDictionary(SerializableDictionary<string, AdjustParameterStruct> dic)

@@ -15,6 +15,18 @@ namespace EvdeVio.Object.Dialog
 
     public partial class AdjustSetForm : Office2007Form
     {
+        private enum PositionEnum
+        {
+            X_P_Y_P = 0,
+            X_P_Y_N = 1,
+            X_N_Y_P = 2,
+            X_N_Y_N = 3,
+            Y_P_X_P = 4,
+            Y_P_X_N = 5,
+            Y_N_X_P = 6,
+            Y_N_X_N = 7
+        }
+
         /// <summary>
         /// Number of correction parameters per level. It must match the row count, the length of
         /// m_CurrentGradeStrArr and the row switches.
