@@ -101,7 +101,7 @@ namespace OblaTia.Interface
                                 fillForm.PatternList.Add(temp_HatchPatternLine);
                             }
                             break;
-                        case HatchingStyle.Offset:
+                        case HatchingStyle.OffsetFill:
                             {
                                 temp_OffsetHatchPattern = fillForm.SetOffsetHatchPattern((HatchPatternOffset)m_HatchPatternList[i]);
                                 temp_OffsetHatchPattern.TagID = m_HatchPatternList[i].TagID;
@@ -160,7 +160,7 @@ namespace OblaTia.Interface
                                 m_HatchPatternList.Add(temp_HatchPatternLine);
                             }
                             break;
-                        case HatchingStyle.Offset:
+                        case HatchingStyle.OffsetFill:
                             {
                                 temp_OffsetHatchPattern = fillForm.SetOffsetHatchPattern((HatchPatternOffset)fillForm.PatternList[i]);
                                 temp_OffsetHatchPattern.TagID = fillForm.PatternList[i].TagID;

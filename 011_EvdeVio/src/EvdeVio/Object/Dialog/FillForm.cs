@@ -667,16 +667,16 @@ namespace EvdeVio.Object.Dialog
 		{
 			switch (aHatchPattern.Style)
 			{
-				case HatchingStyle.hsLine:
+				case HatchingStyle.Line:
 					userControl11.Hide();
 					break;
-				case HatchingStyle.hsOffset:
+				case HatchingStyle.OffsetFill:
 					userControl21.Hide();
 					break;
-				case HatchingStyle.hsOffsetInOut:
+				case HatchingStyle.OffsetInOut:
 					userControl31.Hide();
 					break;
-				case HatchingStyle.hsHelix:
+				case HatchingStyle.Helix:
 					userControl41.Hide();
 					break;
 			}
@@ -798,16 +798,16 @@ namespace EvdeVio.Object.Dialog
 			// InvalidCastException.
 			switch(aPattern.Style)
 			{
-				case HatchingStyle.hsLine:
+				case HatchingStyle.Line:
 					userControl11.TransPatternLine((HatchPatternLine)aPattern);
 					break;
-				case HatchingStyle.hsOffset:
+				case HatchingStyle.OffsetFill:
 					userControl21.TransOffsetPattern((HatchPatternOffset)aPattern);
 					break;
-				case HatchingStyle.hsOffsetInOut:
+				case HatchingStyle.OffsetInOut:
 					userControl31.TransOffsetInOutPattern((HatchPatternOffsetInOut)aPattern);
 					break;
-				case HatchingStyle.hsHelix:
+				case HatchingStyle.Helix:
 					userControl41.TransHelixPattern((HatchPatternHelix)aPattern);
 					break;
 			}
@@ -821,25 +821,25 @@ namespace EvdeVio.Object.Dialog
 		{
             switch (apatten.Style)
             {
-                case HatchingStyle.hsLine:						
+                case HatchingStyle.Line:						
 					Lorderia.Framework.Hatch.HatchPatternLine cPatternline = (Lorderia.Framework.Hatch.HatchPatternLine)apatten;
 					userControl11.RefreshUI(cPatternline);
 					m_nType = 1;
 					ShowUC();
                     break;
-                case HatchingStyle.hsOffset:
+                case HatchingStyle.OffsetFill:
 					Lorderia.Framework.Hatch.HatchPatternOffset cPatternOffset = (Lorderia.Framework.Hatch.HatchPatternOffset)apatten;
 					userControl21.RefreshUI(cPatternOffset);
 					m_nType = 2;
 					ShowUC();
                     break;
-                case HatchingStyle.hsOffsetInOut:
+                case HatchingStyle.OffsetInOut:
 					Lorderia.Framework.Hatch.HatchPatternOffsetInOut cPatternOffseIO = (Lorderia.Framework.Hatch.HatchPatternOffsetInOut)apatten;
 					userControl31.RefreshUI(cPatternOffseIO);
 					m_nType = 3;
 					ShowUC();
                     break;
-                case HatchingStyle.hsHelix:
+                case HatchingStyle.Helix:
 					Lorderia.Framework.Hatch.HatchPatternHelix cPatternHelix = (Lorderia.Framework.Hatch.HatchPatternHelix)apatten;
 					userControl41.RefreshUI(cPatternHelix);
 					m_nType = 4;
@@ -859,7 +859,7 @@ namespace EvdeVio.Object.Dialog
 				ListViewItem tmpItem;
 				switch (PatternList[i].Style)
 				{
-					case HatchingStyle.hsLine:
+					case HatchingStyle.Line:
 						tmpItem = new ListViewItem();
 						listViewEx1.BeginUpdate();
 						tmpItem.Text = OblaTia.DialogResource._70;// "线填充";
@@ -872,7 +872,7 @@ namespace EvdeVio.Object.Dialog
 						// order.
 						index = PatternList[i].TagID + 1;
 						break;
-					case HatchingStyle.hsOffset:
+					case HatchingStyle.OffsetFill:
 						tmpItem = new ListViewItem();
 						listViewEx1.BeginUpdate();
 						tmpItem.Text = OblaTia.DialogResource._71;// "偏移填充";
@@ -882,7 +882,7 @@ namespace EvdeVio.Object.Dialog
 						listViewEx1.EndUpdate();
 						index = PatternList[i].TagID + 1;
 						break;
-					case HatchingStyle.hsOffsetInOut:
+					case HatchingStyle.OffsetInOut:
 						tmpItem = new ListViewItem();
 						listViewEx1.BeginUpdate();
 						tmpItem.Text = OblaTia.DialogResource._72;// "内外偏填充";
@@ -892,7 +892,7 @@ namespace EvdeVio.Object.Dialog
 						listViewEx1.EndUpdate();
 						index = PatternList[i].TagID + 1;
 						break;
-					case HatchingStyle.hsHelix:
+					case HatchingStyle.Helix:
 						tmpItem = new ListViewItem();
 						listViewEx1.BeginUpdate();
 						tmpItem.Text = OblaTia.DialogResource._73;// "螺旋填充";
