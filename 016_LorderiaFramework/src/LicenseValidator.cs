@@ -51,6 +51,14 @@ namespace Lorderia.Framework
         ValidateDesignTimeLicense();
     }
 
+    /// <summary>
+    /// This library has no trial mode, so the layout check is never skipped.
+    /// </summary>
+    internal bool bIsTrial()
+    {
+      return false;
+    }
+
     internal bool IsLicenseValid()
     {
       if (Debugger.IsAttached)

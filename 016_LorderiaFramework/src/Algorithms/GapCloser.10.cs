@@ -4,6 +4,7 @@ using Lorderia.Framework.Util;
 using Lorderia.Framework.Shapes;
 using Lorderia.Framework.DataStructures;
 using Lorderia.Framework.Factory;
+using Manipulator = Lorderia.Framework.Shapes.Manipulator;
 
 namespace Lorderia.Framework.Algorithms
 {
@@ -44,7 +45,7 @@ namespace Lorderia.Framework.Algorithms
                                     lastPolyline.Vertices[lastPolyline.Vertices.Count - 1], lastPolyline.Vertices[lastPolyline.Vertices.Count - 2],
                                     intersection);
 
-                    if (intersectionType != IntersectionTypes.NoIntersection)
+                    if (intersectionType != IntersectionTypes.None)
                     {
                         // Both ends must lie within the tolerance of the meeting point. A crossing
                         // far from the gap would otherwise rebuild the outline around a distant

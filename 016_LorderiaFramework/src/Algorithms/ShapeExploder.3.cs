@@ -518,7 +518,7 @@ namespace Lorderia.Framework.Algorithms
             if (Math.Abs(sweepAngle - (float)Math.PI * 2) < .00001f || Math.Abs(sweepAngle + (float)Math.PI * 2) < .00001f)
                 bIsClose = true;
 
-            PolylineSmoother.SmoothPolyline(listPoints2D, fValue_qe);
+            PolylineSimplifier.SimplifyPolyline(listPoints2D, fValue_qe);
             if (listPoints2D.Count >= 1)
             {
                 LorderiaPolyline comLibPoly2D = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);

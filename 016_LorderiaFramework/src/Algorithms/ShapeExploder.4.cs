@@ -214,7 +214,7 @@ namespace Lorderia.Framework.Algorithms
                 PointUtil.TransformPoints(aMaxtrix, aLorderiaPoints);
                 List<Shapes.LorderiaPoint> listTransformed = new List<Shapes.LorderiaPoint>();
                 listTransformed.AddRange(aLorderiaPoints);
-                PolylineSmoother.SmoothPolyline(listTransformed, fValue);
+                PolylineSimplifier.SimplifyPolyline(listTransformed, fValue);
                 aLorderiaPolyline.Vertices.Add((listTransformed[0]));
                 for(int i = 1; i < listTransformed.Count; ++ i)
                 {
@@ -608,40 +608,40 @@ namespace Lorderia.Framework.Algorithms
                 case Shapes.LorderiaShapeType.Line:
                     return false;
                 case Shapes.LorderiaShapeType.Polyline:
-                    return function_qtJfp((Shapes.LorderiaPolyline)lorderiaShape,shapeExplode.ResultShapes);
+                    return ExplodeShapePolyline((Shapes.LorderiaPolyline)lorderiaShape,shapeExplode.ResultShapes);
                 case Shapes.LorderiaShapeType.EllipticalArc:
                     Shapes.LorderiaEllipticalArc anLorderiaEllipticalArc = (Shapes.LorderiaEllipticalArc)lorderiaShape;
                     // Only non-circular elliptical arcs are exploded. Circular arcs (ratio 1) are
                     // left as they are.
                     if(anLorderiaEllipticalArc.RatioMinorMajor != 1.0f)
                     {
-                        return function_qMv6E((Shapes.LorderiaEllipticalArc)lorderiaShape,shapeExplode.ResultShapes,fValue);
+                        return ExplodeShapeEllipticalArc((Shapes.LorderiaEllipticalArc)lorderiaShape,shapeExplode.ResultShapes,fValue);
                     }
                     return false;
                 case Shapes.LorderiaShapeType.Path:
-                    return function_qBx((Shapes.LorderiaPath)lorderiaShape,shapeExplode,fValue, bIncludeNotMatching);
+                    return function_q3((Shapes.LorderiaPath)lorderiaShape,shapeExplode,fValue, bIncludeNotMatching);
                 case Shapes.LorderiaShapeType.BezierPath:
                     return function_qj2((Shapes.LorderiaBezierPath)lorderiaShape,shapeExplode.ResultShapes,fValue);
                 case Shapes.LorderiaShapeType.Group:
-                    return function_qZK((Shapes.LorderiaGroup)lorderiaShape,shapeExplode,fValue, bIncludeNotMatching);
+                    return function_q6sj((Shapes.LorderiaGroup)lorderiaShape,shapeExplode,fValue, bIncludeNotMatching);
                 case Shapes.LorderiaShapeType.Text:
-                    return function_qvSX((Shapes.LorderiaText)lorderiaShape,shapeExplode, bIncludeNotMatching);    
+                    return ExplodeText((Shapes.LorderiaText)lorderiaShape,shapeExplode, bIncludeNotMatching);    
                 case Shapes.LorderiaShapeType.PathText:
-                    return function_q4D((Shapes.LorderiaPathText)lorderiaShape,shapeExplode, bIncludeNotMatching);
+                    return ExplodePathText((Shapes.LorderiaPathText)lorderiaShape,shapeExplode, bIncludeNotMatching);
                 case Shapes.LorderiaShapeType.Spiral:
-                    return function_qLZx((Shapes.LorderiaSpiral)lorderiaShape,shapeExplode,fValue);
+                    return function_qFJ((Shapes.LorderiaSpiral)lorderiaShape,shapeExplode,fValue);
                 case Shapes.LorderiaShapeType.Logo:
-                    return function_q6N((Shapes.LorderiaLogo)lorderiaShape,shapeExplode,fValue);
+                    return ExplodeLogo((Shapes.LorderiaLogo)lorderiaShape,shapeExplode,fValue);
                 case Shapes.LorderiaShapeType.Barcode:
-                    return function_qX((Shapes.LorderiaBarcode)lorderiaShape,shapeExplode, bIncludeNotMatching);
+                    return function_qKww((Shapes.LorderiaBarcode)lorderiaShape,shapeExplode, bIncludeNotMatching);
                 case Shapes.LorderiaShapeType.Hatch:
-                    return bool_q38((Shapes.LorderiaHatch)lorderiaShape,shapeExplode,fValue);
+                    return ExplodeHatch((Shapes.LorderiaHatch)lorderiaShape,shapeExplode,fValue);
                 case Shapes.LorderiaShapeType.RectangularArray:
-                    return function_qMH((Shapes.LorderiaRectangularArray)lorderiaShape,shapeExplode,fValue, bIncludeNotMatching);
+                    return function_qmomq((Shapes.LorderiaRectangularArray)lorderiaShape,shapeExplode,fValue, bIncludeNotMatching);
                 case Shapes.LorderiaShapeType.PolarArray:
-                    return function_qrr((Shapes.LorderiaPolarArray)lorderiaShape,shapeExplode,fValue, bIncludeNotMatching);     
+                    return function_qLfRD((Shapes.LorderiaPolarArray)lorderiaShape,shapeExplode,fValue, bIncludeNotMatching);     
                 case Shapes.LorderiaShapeType.SimpleText:
-                    return function_bool((Shapes.LorderiaSimpleText)lorderiaShape,shapeExplode, bIncludeNotMatching);
+                    return ExplodeSimpleText((Shapes.LorderiaSimpleText)lorderiaShape,shapeExplode, bIncludeNotMatching);
             }
             return false;
         }

@@ -38,7 +38,7 @@ namespace Lorderia.Framework.Algorithms
 					result.ResultShapes.Add(shape.Clone());
 					return true;
 				case LorderiaShapeType.Polyline:
-					function_qtJfp(shape as LorderiaPolyline, result.ResultShapes);
+					ExplodeShapePolyline(shape as LorderiaPolyline, result.ResultShapes);
 					return true;
 				case LorderiaShapeType.EllipticalArc:
 					LorderiaEllipticalArc lorderiaEllipticalArc = shape as LorderiaEllipticalArc;
@@ -52,7 +52,7 @@ namespace Lorderia.Framework.Algorithms
 						return true;
 					}
 
-					return function_qMv6E(lorderiaEllipticalArc, result.ResultShapes, tolerance);
+					return ExplodeShapeEllipticalArc(lorderiaEllipticalArc, result.ResultShapes, tolerance);
 				case LorderiaShapeType.Path:
 					return ExplodePath(shape as LorderiaPath, result, tolerance, keepUnmatchedShapes);
 				case LorderiaShapeType.BezierPath:
@@ -64,11 +64,11 @@ namespace Lorderia.Framework.Algorithms
 				case LorderiaShapeType.PathText:
 					return ExplodePathText(shape as LorderiaPathText, result, keepUnmatchedShapes);
 				case LorderiaShapeType.Spiral:
-					return function_qLZx(shape as LorderiaSpiral, result, tolerance);
+					return function_qFJ(shape as LorderiaSpiral, result, tolerance);
 				case LorderiaShapeType.Logo:
 					return ExplodeLogo(shape as LorderiaLogo, result, tolerance);
 				case LorderiaShapeType.Barcode:
-					return function_qX(shape as LorderiaBarcode, result, keepUnmatchedShapes);
+					return function_qKww(shape as LorderiaBarcode, result, keepUnmatchedShapes);
 				case LorderiaShapeType.Hatch:
 					return ExplodeHatch(shape as LorderiaHatch, result, tolerance);
 				case LorderiaShapeType.RectangularArray:
@@ -415,7 +415,7 @@ namespace Lorderia.Framework.Algorithms
 						smoooPoint.AddRange(arrayPt);
 						// The circle fit runs on a smoothed copy, while the line fallback below
 						// uses the unsmoothed transformed points.
-						PolylineSmoother.SmoothPolyline(smoooPoint, tolerance);
+						PolylineSimplifier.SimplifyPolyline(smoooPoint, tolerance);
 
 						LorderiaEllipticalArc lorderiaArc = DrawToolPointsToShape(smoooPoint);
 						if (lorderiaArc != null)
@@ -655,7 +655,7 @@ namespace Lorderia.Framework.Algorithms
 						break;
 					case LorderiaShapeType.Polyline:
 						function_qiGh((LorderiaPolyline)LorderiaShapeListList[count], z);
-						function_qtJfp((LorderiaPolyline)LorderiaShapeListList[count], result.ResultShapes);
+						ExplodeShapePolyline((LorderiaPolyline)LorderiaShapeListList[count], result.ResultShapes);
 						break;
 					case LorderiaShapeType.EllipticalArc:
 						((LorderiaEllipticalArc)LorderiaShapeListList[count]).CenterPoint.Z = z;
@@ -706,7 +706,7 @@ namespace Lorderia.Framework.Algorithms
 						break;
 					case LorderiaShapeType.Polyline:
 						function_qiGh((LorderiaPolyline)LorderiaShapeListList[count], z);
-						function_qtJfp((LorderiaPolyline)LorderiaShapeListList[count], result.ResultShapes);
+						ExplodeShapePolyline((LorderiaPolyline)LorderiaShapeListList[count], result.ResultShapes);
 						break;
 					case LorderiaShapeType.EllipticalArc:
 						((LorderiaEllipticalArc)LorderiaShapeListList[count]).CenterPoint.Z = z;
@@ -756,7 +756,7 @@ namespace Lorderia.Framework.Algorithms
 						break;
 					case LorderiaShapeType.Polyline:
 						function_qiGh((LorderiaPolyline)LorderiaShapeListList[count], z);
-						function_qtJfp((LorderiaPolyline)LorderiaShapeListList[count], result.ResultShapes);
+						ExplodeShapePolyline((LorderiaPolyline)LorderiaShapeListList[count], result.ResultShapes);
 						break;
 					case LorderiaShapeType.EllipticalArc:
 						((LorderiaEllipticalArc)LorderiaShapeListList[count]).CenterPoint.Z = z;

@@ -55,7 +55,7 @@ namespace Lorderia.Framework.Algorithms
                 case LorderiaShapeType.Text:
                     return function_qX((LorderiaSimpleText)lorderiaShape_qiF, ShapeExplode_qd, bool_qJL);
                 case LorderiaShapeType.PathText:            //同时支持组图元的分解          
-                    return function_qyS((LorderiaPathText)lorderiaShape_qiF, ShapeExplode_qd, bool_qJL);
+                    return ExplodePathText((LorderiaPathText)lorderiaShape_qiF, ShapeExplode_qd, bool_qJL);
                 // Unlike function_qoED, a top-level spiral is not exploded here.
                 case LorderiaShapeType.Spiral:
                     return false;
@@ -64,7 +64,7 @@ namespace Lorderia.Framework.Algorithms
                 case LorderiaShapeType.Logo:
                     return ExplodeLogo((LorderiaLogo)lorderiaShape_qiF, ShapeExplode_qd, fValue_qF);
                 case LorderiaShapeType.Barcode:
-                    return function_qt((LorderiaBarcode)lorderiaShape_qiF, ShapeExplode_qd);
+                    return ExplodeDotBarCode((LorderiaBarcode)lorderiaShape_qiF, ShapeExplode_qd);
                 case LorderiaShapeType.Hatch:
                     return function_qjT((LorderiaHatch)lorderiaShape_qiF, ShapeExplode_qd, fValue_qF);
                 case LorderiaShapeType.RectangularArray:
@@ -77,7 +77,7 @@ namespace Lorderia.Framework.Algorithms
                     return function_qX((LorderiaSimpleText)lorderiaShape_qiF, ShapeExplode_qd, bool_qJL);
                 // Grid shapes are only handled at the top level. function_qoED has no case for
                 // them, so a grid nested in a group falls to false.
-                case LorderiaShapeType.HM_EntityType_GridShape:
+                case LorderiaShapeType.TalsaRa_GridShape:
                     return ExplodeGrid(lorderiaShape_qiF, ShapeExplode_qd, fValue_qF);
             }
             // Any type not listed is treated as not explodable.
@@ -127,13 +127,13 @@ namespace Lorderia.Framework.Algorithms
                 case LorderiaShapeType.Text:
                     return function_qJe((LorderiaText)(Etlshape_qHy), shapeExplodeqQk, bool_qY);
                 case LorderiaShapeType.PathText:    //同时支持组图元的分解          
-                    return function_qyS((LorderiaPathText)(Etlshape_qHy), shapeExplodeqQk, bool_qY);
+                    return ExplodePathText((LorderiaPathText)(Etlshape_qHy), shapeExplodeqQk, bool_qY);
                 case LorderiaShapeType.Spiral:
                     return function_qFJ((LorderiaSpiral)(Etlshape_qHy), shapeExplodeqQk, fValue_qf);
                 case LorderiaShapeType.Logo:
-                    return function_q6N((LorderiaLogo)(Etlshape_qHy), shapeExplodeqQk, fValue_qf);
+                    return ExplodeLogo((LorderiaLogo)(Etlshape_qHy), shapeExplodeqQk, fValue_qf);
                 case LorderiaShapeType.Barcode:
-                    return function_qt((LorderiaBarcode)(Etlshape_qHy), shapeExplodeqQk);
+                    return ExplodeDotBarCode((LorderiaBarcode)(Etlshape_qHy), shapeExplodeqQk);
                 case LorderiaShapeType.Hatch:
                     return function_qjT((LorderiaHatch)(Etlshape_qHy), shapeExplodeqQk, fValue_qf);
                 case LorderiaShapeType.RectangularArray:
@@ -333,7 +333,7 @@ namespace Lorderia.Framework.Algorithms
                                 ListEtlpoint_qM.Add(new LorderiaPoint((float)x_qz, (float)y_qC));
                                 // The samples are first fitted back to a single arc. Only if that
                                 // fit returns null is the 51-point polyline emitted instead.
-                                LorderiaEllipticalArc LorderiaArc1 = function_Lorderia(ListEtlpoint_qM);
+                                LorderiaEllipticalArc LorderiaArc1 = DrawToolPointsToShape(ListEtlpoint_qM);
                                 if (LorderiaArc1 != null)
                                 {
                                     ListLorderiaShape_qNt.Add(LorderiaArc1);
@@ -558,11 +558,11 @@ namespace Lorderia.Framework.Algorithms
                                     LorderiaArc_qf.SweepAngle = (float)(LorderiaArc_qf.SweepAngle * 180.0 / Math.PI);
                                     if (LorderiaArc_qf.SweepAngle < 0)
                                     {
-                                        LorderiaArc_qf.Direction = EN_EllipseDirection.Clockwise;  //圆弧填充方向
+                                        LorderiaArc_qf.Direction = EN_EllipseDirection.CW;  //圆弧填充方向
                                         LorderiaArc_qf.SweepAngle = -LorderiaArc_qf.SweepAngle;
                                     }
                                     else
-                                        LorderiaArc_qf.Direction = EN_EllipseDirection.CounterClockwise;  //圆弧填充方向
+                                        LorderiaArc_qf.Direction = EN_EllipseDirection.CCW;  //圆弧填充方向
                                     ProcessArcAboutPLT(LorderiaArc_qf, ShapeExplode_q3r.ResultShapes, fValue_qQV);
                                     fValue_qH = fValue_qH + fValue_qXR[i_q3 + 1];
                                     fValue_qy = fValue_qy + fValue_qXR[i_q3 + 2];

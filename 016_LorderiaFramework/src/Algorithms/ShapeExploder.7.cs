@@ -34,7 +34,7 @@ namespace Lorderia.Framework.Algorithms
                         if (isDestinationPathText) des.ResultShapes.Add(dot.Clone());
                         break;
                     case LorderiaShapeType.Polyline:
-                        Explode((Shapes.LorderiaPolyline)shapeCollection[i], z);
+                        function_qiGh((Shapes.LorderiaPolyline)shapeCollection[i], z);
                         des.ResultShapes.Add((Shapes.LorderiaPolyline)shapeCollection[i]);
                         break;
                     case LorderiaShapeType.EllipticalArc:
@@ -42,7 +42,7 @@ namespace Lorderia.Framework.Algorithms
                         des.ResultShapes.Add((Shapes.LorderiaEllipticalArc)shapeCollection[i]);
                         break;
                     case LorderiaShapeType.Line:
-                        Explode((Shapes.LorderiaLine)shapeCollection[i], z);
+                        function_qmSyQ((Shapes.LorderiaLine)shapeCollection[i], z);
                         des.ResultShapes.Add((Shapes.LorderiaLine)shapeCollection[i]);
                         break;
                 }
@@ -71,13 +71,13 @@ namespace Lorderia.Framework.Algorithms
                     else
                     {
                         list_pt.Add(new LorderiaPoint(x1, y1, 0.0f));
-                        ExplodeBarCode(list_pt, des);
+                        function_qISzLDC(list_pt, des);
                         list_pt = new List<LorderiaPoint>();
                         list_pt.Add(new LorderiaPoint(x2, y2, 0.0f));
                     }
                 }
                 list_pt.Add(new LorderiaPoint(listPoint[listPoint.Count - 1].X, listPoint[listPoint.Count - 1].Y, 0.0f)); //最后一个移动坐标
-                ExplodeBarCode(list_pt, des);
+                function_qISzLDC(list_pt, des);
             }
             catch (System.Exception)
             {
@@ -94,19 +94,19 @@ namespace Lorderia.Framework.Algorithms
                     return false;
 
                 case LorderiaShapeType.Polyline:
-                    return Explode((Shapes.LorderiaPolyline)lorderiaShape, des.ResultShapes);
+                    return ExplodeShapePolyline((Shapes.LorderiaPolyline)lorderiaShape, des.ResultShapes);
 
                 case LorderiaShapeType.EllipticalArc:
-                    return explode((Shapes.LorderiaEllipticalArc)lorderiaShape, des.ResultShapes, fValue);
+                    return ExplodeShapeEllipticalArc((Shapes.LorderiaEllipticalArc)lorderiaShape, des.ResultShapes, fValue);
 
                 case LorderiaShapeType.Path:
                     return Explode((Shapes.LorderiaPath)lorderiaShape, des.ResultShapes);
 
                 case LorderiaShapeType.BezierPath:
-                    return Explode((Shapes.LorderiaBezierPath)lorderiaShape, des.ResultShapes, fValue);
+                    return ExplodeShapeBezierPath((Shapes.LorderiaBezierPath)lorderiaShape, des.ResultShapes, fValue);
 
                 case LorderiaShapeType.BCurvePath:
-                    return explodeBCurvePath((CalvaLio.Shapes.LorderiaBCurvePath)lorderiaShape, des.ResultShapes, fValue);
+                    return function_qj3BCurve((CalvaLio.Shapes.LorderiaBCurvePath)lorderiaShape, des.ResultShapes, fValue);
 
                 case LorderiaShapeType.Group:
                     return Explode((LorderiaGroup)lorderiaShape, des.ResultShapes, fValue);
@@ -116,13 +116,13 @@ namespace Lorderia.Framework.Algorithms
 
                 case LorderiaShapeType.Text:
                 case LorderiaShapeType.SimpleText:
-                    return Explode((Shapes.LorderiaSimpleText)lorderiaShape, des, isDestinationPathText);
+                    return ExplodeSimpleText((Shapes.LorderiaSimpleText)lorderiaShape, des, isDestinationPathText);
 
                 case LorderiaShapeType.PathText:
                     return Explode((LorderiaPathText)lorderiaShape, des, isDestinationPathText);
 
                 case LorderiaShapeType.Spiral:
-                    return Explode((LorderiaSpiral)lorderiaShape, des, fValue);
+                    return function_qFJ((LorderiaSpiral)lorderiaShape, des, fValue);
 
                 case LorderiaShapeType.Barcode:
                     return ExplodeDotBarCode((Lorderia.Framework.Shapes.LorderiaBarcode)lorderiaShape, des);
@@ -135,8 +135,8 @@ namespace Lorderia.Framework.Algorithms
 
                 case LorderiaShapeType.PolarArray:
                     return Explode((Shapes.LorderiaPolarArray)lorderiaShape, des.ResultShapes, fValue);
-                case LorderiaShapeType.HM_EntityType_GridShape:
-                    return Explode((Shapes.LorderiaPolyline)lorderiaShape, des.ResultShapes);
+                case LorderiaShapeType.TalsaRa_GridShape:
+                    return ExplodeShapePolyline((Shapes.LorderiaPolyline)lorderiaShape, des.ResultShapes);
             }
             return false;
         }
@@ -144,33 +144,33 @@ namespace Lorderia.Framework.Algorithms
         //分解组
         private static bool Explode(LorderiaGroup LorderiaGroup, IList<Shapes.LorderiaShape> ShapeCollection, float fValue)
         {
-            Explode(Util.ShapeUtil.CreateDeepClone(LorderiaGroup.ShapeList), ShapeCollection);
+            function_qSXA(Util.ShapeUtil.CreateDeepClone(LorderiaGroup.ShapeList), ShapeCollection);
             return true;
         }
         //分解阵列
         private static bool Explode(Shapes.LorderiaRectangularArray RectArray, IList<Shapes.LorderiaShape> listLorderiaShape, float fValue)
         {
-            Explode(RectArray.ExplodedArrayShapes, listLorderiaShape);
+            function_qSXA(RectArray.ExplodedArrayShapes, listLorderiaShape);
             return true;
         }
 
         private static bool Explode(Shapes.LorderiaPolarArray PolarArray, IList<Shapes.LorderiaShape> ListLorderiaShape, float fValue)
         {
-            Explode(PolarArray.ExplodedArrayShapes, ListLorderiaShape);
+            function_qSXA(PolarArray.ExplodedArrayShapes, ListLorderiaShape);
             return true;
         }
 
         private static bool Explode(Shapes.LorderiaHatch etlhatch, ShapeExplodeResult des, float fValue)
         {
             float[] data = etlhatch.GetLoadedData();
-            explode(data, des.ResultShapes, fValue);
+            function_qW4x(data, des.ResultShapes, fValue);
             return true;
         }
 
         private static bool Explode(Shapes.LorderiaPath lorderiaPath, IList<Shapes.LorderiaShape> ListShape)
         {
-            List<Shapes.LorderiaShape> ShapeCollection = GetShapeListFromLorderiaPath(lorderiaPath);
-            Explode(Util.ShapeUtil.CreateDeepClone(ShapeCollection), ListShape);
+            List<Shapes.LorderiaShape> ShapeCollection = function_qBR(lorderiaPath);
+            function_qSXA(Util.ShapeUtil.CreateDeepClone(ShapeCollection), ListShape);
             return true;
         }
 

@@ -53,7 +53,7 @@ namespace Lorderia.Framework.Algorithms
 
             // Smoothing runs over the whole output list, including any points the caller put there
             // before this call, not only the points added here.
-            PolylineSmoother.SmoothPolyline(listLorderiaPoint, segmentSize);
+            PolylineSimplifier.SimplifyPolyline(listLorderiaPoint, segmentSize);
         }
 
 
@@ -173,7 +173,7 @@ namespace Lorderia.Framework.Algorithms
                 listLorderiaPoint.Add(Pt.Clone());
             }
 
-            PolylineSmoother.SmoothPolyline(listLorderiaPoint, segmentSize);
+            PolylineSimplifier.SimplifyPolyline(listLorderiaPoint, segmentSize);
         }
 
         /// <summary>
@@ -701,7 +701,7 @@ namespace Lorderia.Framework.Algorithms
 
             foreach (LorderiaShape lorderiaShape in EnumLorderiaShape)
             {
-                if (function_qBZ(lorderiaShape, explodeResult, minimumSegmentSize, forceToExplode))
+                if (Explode(lorderiaShape, explodeResult, minimumSegmentSize, forceToExplode))
                 {
                     //if the shape got exploded.
                     explodeResult.ExplodedShapes.Add(lorderiaShape);
@@ -742,10 +742,10 @@ namespace Lorderia.Framework.Algorithms
             switch (lorderiaShape.ShapeType)
             {
                 case LorderiaShapeType.Polyline:
-                    return function_qtJfp((LorderiaPolyline)lorderiaShape, resultShapes);
+                    return ExplodeShapePolyline((LorderiaPolyline)lorderiaShape, resultShapes);
                 case LorderiaShapeType.EllipticalArc:
 
-                    return function_qMv6E((LorderiaEllipticalArc)lorderiaShape,
+                    return ExplodeShapeEllipticalArc((LorderiaEllipticalArc)lorderiaShape,
                       resultShapes, minimumSegmentSize);
                 case LorderiaShapeType.Line:
                     // At the top level a line is reported as not exploded, so the caller lists it
@@ -754,33 +754,33 @@ namespace Lorderia.Framework.Algorithms
                     return false; //the line should only be added from upwards in the tree
                 case LorderiaShapeType.Path:
 
-                    return function_qbSCK((LorderiaPath)lorderiaShape,
+                    return function_q3((LorderiaPath)lorderiaShape,
                       explodeResult, minimumSegmentSize, forceToExplode);
                 case LorderiaShapeType.BezierPath:
-                    return function_qZwt((LorderiaBezierPath)lorderiaShape,
+                    return ExplodeShapeBezierPath((LorderiaBezierPath)lorderiaShape,
                       resultShapes, minimumSegmentSize);
                 case LorderiaShapeType.Group:
                     return function_q6sj((LorderiaGroup)lorderiaShape, explodeResult,
                      minimumSegmentSize, forceToExplode);
                 case LorderiaShapeType.Text:
-                    return function_qFZIe((LorderiaText)lorderiaShape, explodeResult,
+                    return function_qR6((LorderiaText)lorderiaShape, explodeResult,
                       minimumSegmentSize, forceToExplode);
                 case LorderiaShapeType.PathText:
-                    return fuction_qno((LorderiaPathText)lorderiaShape, explodeResult,
+                    return function_ql8((LorderiaPathText)lorderiaShape, explodeResult,
                       minimumSegmentSize, forceToExplode);
                 case LorderiaShapeType.Spiral:
-                    return function_qLZx((LorderiaSpiral)lorderiaShape, explodeResult,
+                    return function_qFJ((LorderiaSpiral)lorderiaShape, explodeResult,
                      minimumSegmentSize);
 
                 case LorderiaShapeType.Logo:
-                    return function_qfx((LorderiaLogo)lorderiaShape, explodeResult,
+                    return ExplodeLogo((LorderiaLogo)lorderiaShape, explodeResult,
                       minimumSegmentSize);
 
                 case LorderiaShapeType.Barcode:
-                    return function_qX((LorderiaBarcode)lorderiaShape, explodeResult, forceToExplode);
+                    return function_qKww((LorderiaBarcode)lorderiaShape, explodeResult, forceToExplode);
 
                 case LorderiaShapeType.Hatch:
-                    return function_qIMOD((LorderiaHatch)lorderiaShape, explodeResult,
+                    return ExplodeHatch((LorderiaHatch)lorderiaShape, explodeResult,
                      minimumSegmentSize);
                 case LorderiaShapeType.RectangularArray:
                     return function_qmomq((LorderiaRectangularArray)lorderiaShape, explodeResult,
@@ -789,7 +789,7 @@ namespace Lorderia.Framework.Algorithms
                     return function_qLfRD((LorderiaPolarArray)lorderiaShape, explodeResult,
                       minimumSegmentSize, forceToExplode);
                 case LorderiaShapeType.SimpleText:
-                    return function_qiin((LorderiaSimpleText)lorderiaShape, explodeResult, minimumSegmentSize, forceToExplode);
+                    return function_qYl((LorderiaSimpleText)lorderiaShape, explodeResult, minimumSegmentSize, forceToExplode);
                 default:
                     return false;
             }
@@ -807,44 +807,44 @@ namespace Lorderia.Framework.Algorithms
             switch (lorderiaShape.ShapeType)
             {
                 case LorderiaShapeType.Polyline:
-                    return function_qtJfp((LorderiaPolyline)lorderiaShape, resultShapes);
+                    return ExplodeShapePolyline((LorderiaPolyline)lorderiaShape, resultShapes);
                 case LorderiaShapeType.EllipticalArc:
 
-                    return function_qMv6E((LorderiaEllipticalArc)lorderiaShape,
+                    return ExplodeShapeEllipticalArc((LorderiaEllipticalArc)lorderiaShape,
                       resultShapes, minimumSegmentSize);
                 case LorderiaShapeType.Line:
                     resultShapes.Add(lorderiaShape.Clone());
                     return true;
                 case LorderiaShapeType.Path:
 
-                    return function_qbSCK((LorderiaPath)lorderiaShape, explodeResult,
+                    return function_q3((LorderiaPath)lorderiaShape, explodeResult,
                       minimumSegmentSize, forceToExplode);
                 case LorderiaShapeType.BezierPath:
-                    return function_qZwt((LorderiaBezierPath)lorderiaShape,
+                    return ExplodeShapeBezierPath((LorderiaBezierPath)lorderiaShape,
                      resultShapes, minimumSegmentSize);
                 case LorderiaShapeType.Group:
                     return function_q6sj((LorderiaGroup)lorderiaShape, explodeResult,
                       minimumSegmentSize, forceToExplode);
                 case LorderiaShapeType.Text:
-                    return function_qFZIe((LorderiaText)lorderiaShape, explodeResult,
+                    return function_qR6((LorderiaText)lorderiaShape, explodeResult,
                      minimumSegmentSize, forceToExplode);
                 case LorderiaShapeType.PathText:
-                    return fuction_qno((LorderiaPathText)lorderiaShape, explodeResult,
+                    return function_ql8((LorderiaPathText)lorderiaShape, explodeResult,
                       minimumSegmentSize, forceToExplode);
                 case LorderiaShapeType.Spiral:
-                    return function_qLZx((LorderiaSpiral)lorderiaShape, explodeResult,
+                    return function_qFJ((LorderiaSpiral)lorderiaShape, explodeResult,
                       minimumSegmentSize);
 
                 case LorderiaShapeType.Logo:
-                    return function_qfx((LorderiaLogo)lorderiaShape, explodeResult,
+                    return ExplodeLogo((LorderiaLogo)lorderiaShape, explodeResult,
                       minimumSegmentSize);
 
                 case LorderiaShapeType.Barcode:
-                    return function_qX((LorderiaBarcode)lorderiaShape, explodeResult,
+                    return function_qKww((LorderiaBarcode)lorderiaShape, explodeResult,
                       forceToExplode);
 
                 case LorderiaShapeType.Hatch:
-                    return function_qIMOD((LorderiaHatch)lorderiaShape, explodeResult,
+                    return ExplodeHatch((LorderiaHatch)lorderiaShape, explodeResult,
                       minimumSegmentSize);
 
                 case LorderiaShapeType.RectangularArray:
@@ -854,7 +854,7 @@ namespace Lorderia.Framework.Algorithms
                     return function_qLfRD((LorderiaPolarArray)lorderiaShape, explodeResult,
                       minimumSegmentSize, forceToExplode);
                 case LorderiaShapeType.SimpleText:
-                    return function_qiin((LorderiaSimpleText)lorderiaShape, explodeResult, minimumSegmentSize, forceToExplode);
+                    return function_qYl((LorderiaSimpleText)lorderiaShape, explodeResult, minimumSegmentSize, forceToExplode);
                 default:
                     return false;
             }

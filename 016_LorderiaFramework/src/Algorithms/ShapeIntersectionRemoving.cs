@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Runtime.InteropServices;
+using Manipulator = Lorderia.Framework.Shapes.Manipulator;
 
 namespace Lorderia.Framework.Algorithms
 {
@@ -212,7 +213,7 @@ namespace Lorderia.Framework.Algorithms
 		/// </summary>
 		private static void SplitArcByShapes(LorderiaEllipticalArc arc, List<LorderiaShape> referenceShapes, float beamWidth, List<LorderiaShape> overlapShapes, List<LorderiaShape> remainingShapes)
 		{
-			double startAngle = arc.StartAngle.GetAngleInZeroTo2PI();
+			double startAngle = MathUtil.GetAngleInZeroTo2PI(arc.StartAngle);
 			double endAngle = startAngle + (double)arc.SweepAngle;
 			List<double> angles = new List<double>();
 			if (arc.SweepAngle > 0f)
@@ -842,9 +843,9 @@ namespace Lorderia.Framework.Algorithms
 			}
 			else
 			{
-				double startAngle = arc.StartAngle.GetAngleInZeroTo2PI();
+				double startAngle = MathUtil.GetAngleInZeroTo2PI(arc.StartAngle);
 				ShapeIntersectionRemoving.AddNormalizedAngle(angles, startAngle, arc);
-				double endAngle = (arc.StartAngle + arc.SweepAngle).GetAngleInZeroTo2PI();
+				double endAngle = MathUtil.GetAngleInZeroTo2PI((arc.StartAngle + arc.SweepAngle));
 				ShapeIntersectionRemoving.AddNormalizedAngle(angles, endAngle, arc);
 			}
 		}
@@ -898,7 +899,7 @@ namespace Lorderia.Framework.Algorithms
 								bool inRange = MathUtil.AngleOnOrInsideRange(angle, rotatedArc.StartAngle, rotatedArc.SweepAngle, tolerance);
 								if (inRange)
 								{
-									angle = angle.GetAngleInZeroTo2PI();
+									angle = MathUtil.GetAngleInZeroTo2PI(angle);
 									ShapeIntersectionRemoving.AddNormalizedAngle(angles, (double)angle, rotatedArc);
 								}
 							}
@@ -973,8 +974,8 @@ namespace Lorderia.Framework.Algorithms
 							// direct angle misses, the angle π away is tried, because the
 							// back-substitution can pick the wrong branch.
 							double oppositeAngle = angle + 3.1415926535897931;
-							angle = ((float)angle).GetAngleInZeroTo2PI();
-							oppositeAngle = ((float)oppositeAngle).GetAngleInZeroTo2PI();
+							angle = MathUtil.GetAngleInZeroTo2PI(((float)angle));
+							oppositeAngle = MathUtil.GetAngleInZeroTo2PI(((float)oppositeAngle));
 							LorderiaPoint arcPoint = new LorderiaPoint();
 							LorderiaPoint otherPoint = new LorderiaPoint();
 							double otherSin = ((double)(-(double)otherMajor) * sinAxis * (deltaX + (double)majorAxis * Math.Cos(angle)) + (double)otherMajor * cosAxis * (deltaY + (double)minorAxis * Math.Sin(angle))) / ((double)(otherMinor * otherMajor) * (sinAxis * sinAxis + cosAxis * cosAxis));
@@ -996,7 +997,7 @@ namespace Lorderia.Framework.Algorithms
 									bool onOtherArc = MathUtil.AngleOnOrInsideRange((float)otherAngle, rotatedOther.StartAngle, rotatedOther.SweepAngle, tolerance);
 									if (onOtherArc)
 									{
-										float normalizedAngle = (float)angle.GetAngleInZeroTo2PI();
+										float normalizedAngle = (float)MathUtil.GetAngleInZeroTo2PI(angle);
 										ShapeIntersectionRemoving.AddNormalizedAngle(angles, (double)normalizedAngle, rotatedArc);
 									}
 								}
@@ -1019,7 +1020,7 @@ namespace Lorderia.Framework.Algorithms
 										sameY = MathUtil.FloatEq(arcPoint.Y, otherPoint.Y, tolerance);
 										if (sameX && sameY)
 										{
-											float normalizedOpposite = (float)oppositeAngle.GetAngleInZeroTo2PI();
+											float normalizedOpposite = (float)MathUtil.GetAngleInZeroTo2PI(oppositeAngle);
 											ShapeIntersectionRemoving.AddNormalizedAngle(angles, (double)normalizedOpposite, rotatedArc);
 										}
 									}
@@ -1965,7 +1966,7 @@ namespace Lorderia.Framework.Algorithms
 		/// </summary>
 		private static void AddNormalizedAngle(List<double> angles, double angle, LorderiaEllipticalArc arc)
 		{
-			double normalized = ((float)angle).GetAngleInZeroTo2PI();
+			double normalized = MathUtil.GetAngleInZeroTo2PI(((float)angle));
 			if (arc.SweepAngle >= 0f)
 			{
 				while (normalized < angles[0])

@@ -55,7 +55,7 @@ namespace Lorderia.Framework.Barcode
         /// Gets a value indicating whether the pattern has changed or not.
         /// </summary>
         /// <returns>The dirty flag</returns>
-        internal bool GetDirty()
+        internal bool GetBarcodeIsHatch()
         {
             return this.isDirty;
         }

@@ -144,6 +144,37 @@ namespace Lorderia.Framework.Hatch
         set { m_OffsetAlgorithm = value; }
       }
 
+    /// <summary>Joins the ends of neighbouring hatch lines along the outline.</summary>
+    public bool ConnectFrame { get; set; }
+
+    /// <summary>Spreads the lines evenly over the filled width.</summary>
+    public bool UniformLine { get; set; }
+
+    /// <summary>Places the lines over all outlines together rather than each on its own.</summary>
+    public bool GlobalCal { get; set; }
+
+    /// <summary>How many times the fill is made; each time turns by OffsetAngle and moves in by InwardScale.</summary>
+    public int FillTimes { get; set; }
+
+    public float OffsetAngle { get; set; }
+
+    /// <summary>Repeats the fill for 3D marking, FillTimes times.</summary>
+    public bool Mark3DStyle { get; set; }
+
+    public float InwardScale { get; set; }
+
+    /// <summary>How far the first and the last hatch line are moved in.</summary>
+    public float FirstLineOffset { get; set; }
+
+    public float EndLineOffset { get; set; }
+
+    /// <summary>How far each hatch line starts later and ends earlier.</summary>
+    public float StartOffset { get; set; }
+
+    public float EndOffset { get; set; }
+
+    public float LineReduction { get; set; }
+
     /// <summary>
     /// Clones a HatchPattern object
     /// </summary>
@@ -164,6 +195,19 @@ namespace Lorderia.Framework.Hatch
         cloneObj.WithOffset = WithOffset;
         cloneObj.OffsetAlgorithm = OffsetAlgorithm;
         cloneObj.ApplySmoothing = ApplySmoothing;
+        cloneObj.ConnectFrame = ConnectFrame;
+        cloneObj.UniformLine = UniformLine;
+        cloneObj.GlobalCal = GlobalCal;
+        cloneObj.FillTimes = FillTimes;
+        cloneObj.OffsetAngle = OffsetAngle;
+        cloneObj.Mark3DStyle = Mark3DStyle;
+        cloneObj.InwardScale = InwardScale;
+        cloneObj.FirstLineOffset = FirstLineOffset;
+        cloneObj.EndLineOffset = EndLineOffset;
+        cloneObj.StartOffset = StartOffset;
+        cloneObj.EndOffset = EndOffset;
+        cloneObj.LineReduction = LineReduction;
+        cloneObj.TagID = TagID;
 
         return cloneObj;
       }

@@ -93,6 +93,23 @@ namespace Lorderia.Framework.Hatch
         }
 
 
+        /// <summary>
+        /// Turns each contour into its segments, as start and end point pairs.
+        /// </summary>
+        private List<PointF> polylineToLines(List<List<PointF>> polylines)
+        {
+            List<PointF> lines = new List<PointF>();
+            foreach (List<PointF> polyline in polylines)
+            {
+                for (int i = 1; i < polyline.Count; i++)
+                {
+                    lines.Add(polyline[i - 1]);
+                    lines.Add(polyline[i]);
+                }
+            }
+            return lines;
+        }
+
         private List<List<PointF>> offsetFast(List<List<LorderiaPoint>> outlinePolys)
         {
             List<List<PointF>> pathHatch = new List<List<PointF>>();

@@ -215,5 +215,13 @@ namespace Lorderia.Framework.Native
         /// <returns>Returns a pointer to the float array.</returns>
         [DllImport("LorderiaHatching.dll", CharSet = CharSet.Ansi)]
         public static extern System.IntPtr DoHatchInFloats(ref int length);
+
+		/// <summary>
+		/// Function to start the hatch algorithm without smoothing the boundary polylines first.
+		/// </summary>
+		/// <param name="length">Length of the returning value.</param>
+        /// <returns>Returns a pointer to the float array.</returns>
+        [DllImport("LorderiaHatching.dll", CharSet = CharSet.Ansi)]
+        public static extern System.IntPtr DoHatchInFloatsWithoutPolylineSmoothing(ref int length);
 	}
 }

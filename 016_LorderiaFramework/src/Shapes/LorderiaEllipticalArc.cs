@@ -600,7 +600,7 @@ namespace Lorderia.Framework.Shapes
             // Clockwise walks the angle up from StartAngle to StartAngle + SweepAngle; the other
             // branch walks down to StartAngle − SweepAngle. A negative SweepAngle adds no points
             // in either branch.
-            if (Direction == EN_EllipseDirection.Clockwise)//顺时针
+            if (Direction == EN_EllipseDirection.CW)//顺时针
             {
                 float theta = (StartAngle + SweepAngle) * (float)Math.PI / 180;
                 // The bound is strict, so the end angle itself is never added; the last point is

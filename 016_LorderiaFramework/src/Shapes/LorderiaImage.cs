@@ -40,6 +40,16 @@ namespace Lorderia.Framework.Shapes
             get { return imageAngle; }
             set { imageAngle = value; }
         }
+
+        /// <summary>
+        /// Gets or sets the slant of the image's left edge from the vertical, in radians.
+        /// </summary>
+        public float ItalicAngle
+        {
+            get { return italicAngle; }
+            set { italicAngle = value; }
+        }
+        protected float italicAngle;
         protected bool m_EqualFlag;
         public float newLocationX;
         private float newX;

@@ -895,7 +895,7 @@ namespace Lorderia.Framework.Shapes
 
                     
                 }
-                if (MarkParameters.m_laserType == LaserType.Q2)
+                if (MarkParameters.m_laserType == LaserType.IPG)
                 {
                     if (MarkParameters.m_LaserPropritesStruct.m_nBump == lastMarkParameter.m_LaserPropritesStruct.m_nBump)
                     {
@@ -1332,7 +1332,7 @@ namespace Lorderia.Framework.Shapes
                 {
                     Temp4 = 1 << 13;
                 }
-                if (MarkParameters.m_laserType == LaserType.PVCARD_BINGO)
+                if (MarkParameters.m_laserType == LaserType.MOPA)
                 {
                     // For this laser type only, the waveform times 4 is placed from bit 14 upward.
                     Temp5 = ((int)MarkParameters.m_LaserPropritesStruct.m_Waveform) * 4 << 14;

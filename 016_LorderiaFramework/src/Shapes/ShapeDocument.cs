@@ -96,7 +96,7 @@ namespace Lorderia.Framework.Shapes
             // Only OD_LAYER is handled; any other type returns null.
             switch (objType)
             {
-                case EN_OtherObjectType.OD_LAYER:
+                case EN_OtherObjectType.LAYER:
                     return new LorderiaLayer();
             }
 
@@ -127,7 +127,7 @@ namespace Lorderia.Framework.Shapes
             else
             {
                 //Create a new layer...
-                lyr = (LorderiaLayer)CreateEntity(EN_OtherObjectType.OD_LAYER);
+                lyr = (LorderiaLayer)CreateEntity(EN_OtherObjectType.LAYER);
                 lyr.LayerName = ety.LayerName;
                 // A new layer inherits the enabled state from its first shape instead.
                 lyr.Enabled = ety.Enable;
@@ -185,7 +185,7 @@ namespace Lorderia.Framework.Shapes
         {
             switch (listType)
             {
-                case EN_ListType.LY_ENTITYLIST:
+                case EN_ListType.LAYER:
                     // This is the live internal list, not a copy; changes affect the document.
                     return layerList;
             }

@@ -197,7 +197,7 @@ namespace Lorderia.Framework.Util
                     IntPtr polylineData = Marshal.AllocCoTaskMem(lstPoints.Count * 8);
                     Marshal.Copy(boundaryData, 0, polylineData, lstPoints.Count * 2);
                     HatchPolylineFlag flag = polyline.Closed ?
-                        HatchPolylineFlag.Closed : HatchPolylineFlag.Normal;
+                        HatchPolylineFlag.Closed : HatchPolylineFlag.Open;
                     HatchNativeMethods.AddPolyLine(flag, polylineData, lstPoints.Count * 2);
                     Marshal.FreeCoTaskMem(polylineData);
                     #endregion

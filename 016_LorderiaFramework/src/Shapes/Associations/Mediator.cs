@@ -166,26 +166,6 @@ namespace Lorderia.Framework.Shapes.Associations
             return commands;
         }
 
-        /// <summary>
-        /// 주어진 Shape으로부터 Associated 또는 Dependent Association된 Shape List를 검색한다.
-        /// </summary>
-        /// <param name="shape"></param>
-        public IList<ICommand> ShapePropertyChanged(LorderiaShape shape, int undoRedoDocumentTargetId)
-        {
-            List<ICommand> commands = new List<ICommand>();
-            List<IShapeAssociationHandler> traceList = new List<IShapeAssociationHandler>();
-            // Collects handlers transitively: shapes linked to the changed shape are followed in
-            // turn, so chains of associations are all updated in one call.
-            trace(shape, traceList);
-
-            foreach (IShapeAssociationHandler handler in traceList)
-            {
-                commands.AddRange(handler.ShapePropertyChanged(undoRedoDocumentTargetId));
-            }
-
-            return commands;
-        }
-
         private void trace(LorderiaShape associatedShape, List<IShapeAssociationHandler> traceList)
         {
             IEnumerable<IShapeAssociationHandler> handlers = this.GetHandlers(associatedShape);
@@ -212,107 +192,6 @@ namespace Lorderia.Framework.Shapes.Associations
                     trace(handler.AssociatedShape, traceList);
                 }
             }
-        }
-
-        /// <summary>
-        /// 형상 리스트의 일부 형상들 중에서  Associated 또는 Dependent Association된 Shape 리스트를 검색한다.
-        /// </summary>
-        /// <param name="shapeList"></param>
-        /// <returns></returns>
-        public IList<ICommand> ShapePropertyChanged(IEnumerable<LorderiaShape> shapeList, int undoRedoDocumentTargetId)
-        {
-            List<ICommand> commands = new List<ICommand>();
-            foreach (LorderiaShape shape in shapeList)
-            {
-                // Each shape gets its own trace list, so a handler reachable from two changed
-                // shapes runs once per shape.
-                List<IShapeAssociationHandler> traceList = new List<IShapeAssociationHandler>();
-                trace(shape, traceList);
-
-                foreach (IShapeAssociationHandler handler in traceList)
-                {
-                    commands.AddRange(handler.ShapePropertyChanged(undoRedoDocumentTargetId));
-                }
-            }
-
-            return commands;
-        }
-
-        /// <summary>
-        /// 인수로 받은 Shape에 대한 Association을 제거한다.
-        /// </summary>
-        /// <param name="shape"></param>
-        public IList<ICommand> ShapeDeleted(LorderiaShape shape, int undoRedoDocumentTargetId)
-        {
-            List<ICommand> commands = new List<ICommand>();
-
-            int index = keys.IndexOf(shape);
-            List<IShapeAssociationHandler> handarList;
-
-            if (index >= 0)
-            {
-                handarList = table[index];
-            }
-            else
-            {
-                handarList = new List<IShapeAssociationHandler>();
-            }
-
-            for (int i = 0; i < handarList.Count; i++)
-            {
-                IShapeAssociationHandler handler = handarList[i];
-                // The handler may unregister itself from this list while running, so the index is
-                // looked up again afterwards rather than trusting i.
-                commands.AddRange(handler.ShapeDeleted(undoRedoDocumentTargetId));
-
-                int index2 = handarList.IndexOf(handler);
-
-                if (index2 >= 0)
-                {
-                    ICommand deleteCommand = new ShapeAssociationDeletionCmd(undoRedoDocumentTargetId, handler);
-                    commands.Add(deleteCommand);
-                    handarList.RemoveAt(index2);
-                }
-
-                // i steps back every pass on the assumption the list shrank by one; if a handler
-                // stays in the list, the loop repeats it.
-                i--; //리스트가 하나 줄었으니 roll back시킨다.
-            }
-
-            // The index is read again because handler callbacks may have changed keys and table
-            // during the loop.
-            index = keys.IndexOf(shape);
-
-            if (index >= 0)
-            {
-                table.RemoveAt(index);
-                keys.RemoveAt(index);
-            }
-
-            return commands;
-        }
-
-        /// <summary>
-        /// 인수로 받은 Shape 리스트들에 대한 association을 제거한다
-        /// </summary>
-        /// <param name="shapeList"></param>
-        public IList<ICommand> ShapeDeleted(IEnumerable<LorderiaShape> shapeList, int undoRedoDocumentTargetId)
-        {
-            List<ICommand> commands = new List<ICommand>();
-
-            foreach (LorderiaShape shape in shapeList)
-            {
-                // Unlike the single-shape overload, this only notifies handlers; associations stay
-                // registered and no deletion commands are added.
-                IEnumerable<IShapeAssociationHandler> associationHandlers = this.GetHandlers(shape);
-
-                foreach (IShapeAssociationHandler handler in associationHandlers)
-                {
-                    commands.AddRange(handler.ShapeDeleted(undoRedoDocumentTargetId));
-                }
-            }
-
-            return commands;
         }
 
         /// <summary>

@@ -1,9 +1,9 @@
 using System;
 using System.Linq;
-using Ixtador.Framework.Shapes;
-using Ixtador.Framework.Util;
+using Lorderia.Framework.Shapes;
+using Lorderia.Framework.Util;
 
-namespace Ixtador.Framework.DataStructures
+namespace Lorderia.Framework.DataStructures
 {
     /// <summary>
     /// A class representing the Equation of a Line.
@@ -39,6 +39,18 @@ namespace Ixtador.Framework.DataStructures
         /// <param name="a">Co-efficient of x</param>
         /// <param name="b">Co-efficient of y</param>
         /// <param name="c">Co-efficient of the constant</param>
+        public LineEquation()
+        {
+        }
+
+        /// <summary>
+        /// The equation of the line through the start and end point of a line shape.
+        /// </summary>
+        public LineEquation(LorderiaLine line)
+            : this(line.StartPoint, line.EndPoint)
+        {
+        }
+
         public LineEquation(double a, double b, double c)
         {
             aCoefficient = a;
@@ -52,7 +64,7 @@ namespace Ixtador.Framework.DataStructures
         /// </summary>
         /// <param name="startPoint">Start Point On Line</param>
         /// <param name="endPoint">End Point On Line</param>
-        public LineEquation(IxtadorPoint startPoint, IxtadorPoint endPoint)
+        public LineEquation(LorderiaPoint startPoint, LorderiaPoint endPoint)
         {
             // Line formed by the equation X(Y0-Y1) + Y(X1-X0) + Y0(X0-X1) - X0(Y0-Y1) = 0
 
@@ -149,7 +161,7 @@ namespace Ixtador.Framework.DataStructures
         /// </summary>
         /// <param name="point">Point with X & Y values</param>
         /// <returns>result of ax+by+c</returns>
-        public double SubstitutePoint(IxtadorPoint point)
+        public double SubstitutePoint(LorderiaPoint point)
         {
             // The sign of the result tells which side of the line the point lies on, and zero
             // means on the line; its size is a distance only when A squared plus B squared is 1.
@@ -170,10 +182,10 @@ namespace Ixtador.Framework.DataStructures
         /// <summary>
         /// To substitute values of x & y from a line in the equation of a line
         /// </summary>
-        /// <param name="line">IxtadorLine</param>
-        /// <param name="point">IxtadorPoint</param>
+        /// <param name="line">LorderiaLine</param>
+        /// <param name="point">LorderiaPoint</param>
         /// <returns>result of ax+by+c</returns>
-        public static double SubstitutePoint(IxtadorLine line, IxtadorPoint point)
+        public static double SubstitutePoint(LorderiaLine line, LorderiaPoint point)
         {
             LineEquation equation = new LineEquation(line);
             return equation.SubstitutePoint(point);
@@ -200,8 +212,8 @@ namespace Ixtador.Framework.DataStructures
                 // Rotate The New Point of X and Y By And Angle 'angle' with respect to a center being the standard x,y origin.
                 // Construct Another Rotated Line in a similar manner by Changing X
                 // New Line Equation Can then be formed by Two Rotated Points.
-                IxtadorPoint PointFoundX1 = new IxtadorPoint();
-                IxtadorPoint PointFoundX2 = new IxtadorPoint();
+                LorderiaPoint PointFoundX1 = new LorderiaPoint();
+                LorderiaPoint PointFoundX2 = new LorderiaPoint();
 
                 if (A != 0 || B != 0)
                 {
@@ -251,9 +263,9 @@ namespace Ixtador.Framework.DataStructures
         /// </summary>
         /// <param name="lineEquation">LineEquation to find intersection point with</param>
         /// <returns>Point of Intersction, Null if No Point Of Intersection</returns>
-        public IxtadorPoint Intersection(LineEquation lineEquation)
+        public LorderiaPoint Intersection(LineEquation lineEquation)
         {
-            IxtadorPoint pointOfIntersection = new IxtadorPoint();
+            LorderiaPoint pointOfIntersection = new LorderiaPoint();
 
             // Both A zero means both lines are horizontal, and both B zero means both are
             // vertical; parallel lines have no single crossing, so null is returned.
@@ -310,9 +322,9 @@ namespace Ixtador.Framework.DataStructures
         /// </summary>
         /// <param name="line">Line to find intersection point with</param>
         /// <returns>Point of Intersction, Null if No Point Of Intersection</returns>
-        public IxtadorPoint Intersection(IxtadorLine line)
+        public LorderiaPoint Intersection(LorderiaLine line)
         {
-            IxtadorPoint pointOfIntersection = new IxtadorPoint();
+            LorderiaPoint pointOfIntersection = new LorderiaPoint();
 
             pointOfIntersection = null;
             pointOfIntersection = Intersection(new LineEquation(line));
@@ -326,9 +338,9 @@ namespace Ixtador.Framework.DataStructures
         /// <param name="startPoint">Start point of the segment</param>
         /// <param name="endPoint">End point of the segment</param>
         /// <returns>Point of Intersction, Null if No Point Of Intersection</returns>
-        public IxtadorPoint Intersection(IxtadorPoint startPoint, IxtadorPoint endPoint)
+        public LorderiaPoint Intersection(LorderiaPoint startPoint, LorderiaPoint endPoint)
         {
-            IxtadorPoint pointOfIntersection = new IxtadorPoint();
+            LorderiaPoint pointOfIntersection = new LorderiaPoint();
 
             pointOfIntersection = null;
             pointOfIntersection = Intersection(new LineEquation(startPoint, endPoint));
@@ -352,12 +364,12 @@ namespace Ixtador.Framework.DataStructures
         /// To Compute the intersection Point Of two Lines.
         /// NOTE : Both lines are treated as infinite lines.
         /// </summary>
-        /// <param name="line1">First Line Of type IxtadorLine</param>
-        /// <param name="line2">Second Line Of type IxtadorLine</param>
+        /// <param name="line1">First Line Of type LorderiaLine</param>
+        /// <param name="line2">Second Line Of type LorderiaLine</param>
         /// <returns>Point of Intersection, Null if No Point Of Intersection</returns>
-        public static IxtadorPoint Intersection(IxtadorLine line1, IxtadorLine line2)
+        public static LorderiaPoint Intersection(LorderiaLine line1, LorderiaLine line2)
         {
-            IxtadorPoint pointOfIntersection = new IxtadorPoint();
+            LorderiaPoint pointOfIntersection = new LorderiaPoint();
             pointOfIntersection = null;
             pointOfIntersection = new LineEquation(line1).Intersection(new LineEquation(line2));
             return pointOfIntersection;
@@ -372,10 +384,10 @@ namespace Ixtador.Framework.DataStructures
         /// <param name="startPointOfLine2">Start Point On Second Line</param>
         /// <param name="endPointOfLine2">End Point On Second Line</param>
         /// <returns>Point of Intersection, Null if No Point Of Intersection</returns>
-        public static IxtadorPoint Intersection(IxtadorPoint startPointOfLine1, IxtadorPoint endPointOfLine1,
-                                            IxtadorPoint startPointOfLine2, IxtadorPoint endPointOfLine2)
+        public static LorderiaPoint Intersection(LorderiaPoint startPointOfLine1, LorderiaPoint endPointOfLine1,
+                                            LorderiaPoint startPointOfLine2, LorderiaPoint endPointOfLine2)
         {
-            IxtadorPoint pointOfIntersection = new IxtadorPoint();
+            LorderiaPoint pointOfIntersection = new LorderiaPoint();
             pointOfIntersection = null;
             pointOfIntersection = new LineEquation(startPointOfLine1, endPointOfLine1).
                 Intersection(new LineEquation(startPointOfLine2, endPointOfLine2));
@@ -427,7 +439,7 @@ namespace Ixtador.Framework.DataStructures
         /// <param name="line1">Angular Line 1</param>
         /// <param name="line2">Angular Line 2</param>
         /// <returns>Line Equation</returns>
-        public static LineEquation[] CreateBisector(IxtadorLine line1, IxtadorLine line2)
+        public static LineEquation[] CreateBisector(LorderiaLine line1, LorderiaLine line2)
         {
             LineEquation[] lineEquation = new LineEquation[2];
 
@@ -447,10 +459,10 @@ namespace Ixtador.Framework.DataStructures
         /// </summary>
         /// <param name="line">Given line</param>
         /// <returns>Perpendicular bisector line equation</returns>
-        public static LineEquation FindPerpendicularBisectorLineEquation(IxtadorLine line)
+        public static LineEquation FindPerpendicularBisectorLineEquation(LorderiaLine line)
         {
             LineEquation lineEquation = new LineEquation(line);
-            IxtadorPoint mediateBisectorPoint = PointUtil.MidPoint(line.StartPoint, line.EndPoint);
+            LorderiaPoint mediateBisectorPoint = PointUtil.MidPoint(line.StartPoint, line.EndPoint);
 
             LineEquation perpendicularBisectorLineEquation = new LineEquation();
             // The normal is swapped to (B, -A), and C is chosen so that the midpoint satisfies the
@@ -468,10 +480,10 @@ namespace Ixtador.Framework.DataStructures
         /// <param name="startPoint">Start point</param>
         /// <param name="endPoint">End Point</param>
         /// <returns>Perpendicular bisector line equation</returns>
-        public static LineEquation FindPerpendicularBisectorLineEquation(IxtadorPoint startPoint, IxtadorPoint endPoint)
+        public static LineEquation FindPerpendicularBisectorLineEquation(LorderiaPoint startPoint, LorderiaPoint endPoint)
         {
             LineEquation lineEquation = new LineEquation(startPoint, endPoint);
-            IxtadorPoint mediateBisectorPoint = PointUtil.MidPoint(startPoint, endPoint);
+            LorderiaPoint mediateBisectorPoint = PointUtil.MidPoint(startPoint, endPoint);
 
             LineEquation perpendicularBisectorLineEquation = new LineEquation();
             perpendicularBisectorLineEquation.A = lineEquation.B;
@@ -486,7 +498,7 @@ namespace Ixtador.Framework.DataStructures
         /// </summary>
         /// <param name="pointAtPerpendicular">Point at Perpendicular</param>
         /// <returns>PerpendicularLine Equation</returns>
-        public LineEquation FindPerpendicularLineEquation(IxtadorPoint pointAtPerpendicular)
+        public LineEquation FindPerpendicularLineEquation(LorderiaPoint pointAtPerpendicular)
         {
             LineEquation perpendicularLineEquation = new LineEquation();
             perpendicularLineEquation.A = this.B;
@@ -503,7 +515,7 @@ namespace Ixtador.Framework.DataStructures
         /// <param name="lineToGetPerpendicular">Line to get perpendicular</param>
         /// <param name="pointAtPerpendicular">Point at Perpendicular</param>
         /// <returns>PerpendicularLine Equation</returns>
-        public static LineEquation FindPerpendicularLineEquation(IxtadorLine lineToGetPerpendicular, IxtadorPoint pointAtPerpendicular)
+        public static LineEquation FindPerpendicularLineEquation(LorderiaLine lineToGetPerpendicular, LorderiaPoint pointAtPerpendicular)
         {
             LineEquation perpendicularLineEquation;
 
@@ -520,7 +532,7 @@ namespace Ixtador.Framework.DataStructures
         /// <param name="endPointOfLine">End point of line to get perpendicular</param>
         /// <param name="pointAtPerpendicular">Point at Perpendicular</param>
         /// <returns>PerpendicularLine Equation</returns>
-        public static LineEquation FindPerpendicularLineEquation(IxtadorPoint startPointOfLine, IxtadorPoint endPointOfLine, IxtadorPoint pointAtPerpendicular)
+        public static LineEquation FindPerpendicularLineEquation(LorderiaPoint startPointOfLine, LorderiaPoint endPointOfLine, LorderiaPoint pointAtPerpendicular)
         {
             LineEquation perpendicularLineEquation;
 
@@ -537,7 +549,7 @@ namespace Ixtador.Framework.DataStructures
         /// <param name="endPointOfLine">End point of line to get parallel</param>
         /// <param name="offset">Offset amount</param>
         /// <returns>ParallelLine Equation</returns>
-        public static LineEquation FindParallelLineEquation(IxtadorPoint startPointOfLine, IxtadorPoint endPointOfLine, double offset)
+        public static LineEquation FindParallelLineEquation(LorderiaPoint startPointOfLine, LorderiaPoint endPointOfLine, double offset)
         {
             LineEquation parallelLineEquation;
             LineEquation lineEquation = new LineEquation (startPointOfLine, endPointOfLine);
@@ -551,7 +563,7 @@ namespace Ixtador.Framework.DataStructures
         /// <param name="lineToGetParallel">Line to get parallel</param>
         /// <param name="offset">Offset amount</param>
         /// <returns>ParallelLine Equation</returns>
-        public static LineEquation FindParallelLineEquation(IxtadorLine lineToGetParallel, double offset)
+        public static LineEquation FindParallelLineEquation(LorderiaLine lineToGetParallel, double offset)
         {
             LineEquation parallelLineEquation;
             LineEquation lineEquation = new LineEquation(lineToGetParallel);

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Ixtador.Framework.Shapes;
+using Lorderia.Framework.Shapes;
 
-namespace Ixtador.Framework.Algorithms
+namespace Lorderia.Framework.Algorithms
 {
     /// <summary>
     /// Thins a vertex list in place, keeping only the points needed to stay within the tolerance.
@@ -14,7 +14,7 @@ namespace Ixtador.Framework.Algorithms
         /// </summary>
         /// <param name="ptList"></param>
         /// <param name="tol"></param>
-        private static void DouglasPeuckerSimplifier(IList<IxtadorPoint> ptList, float tol)
+        private static void DouglasPeuckerSimplifier(IList<LorderiaPoint> ptList, float tol)
         {
            
                 // Lists with fewer than three points have nothing to remove.
@@ -51,7 +51,7 @@ namespace Ixtador.Framework.Algorithms
         /// <param name="ptEnd"></param>
         /// <param name="point"></param>
         /// <returns></returns>
-        private static float CalculatePerpendicularDist(IxtadorPoint ptStart, IxtadorPoint ptEnd, IxtadorPoint point)
+        private static float CalculatePerpendicularDist(LorderiaPoint ptStart, LorderiaPoint ptEnd, LorderiaPoint point)
         {
             // Twice the triangle area divided by the base length gives the height, e.g. start
             // (0,0), end (4,0), point (2,3): area 6, base 4, height 3. A zero-length base gives a
@@ -70,7 +70,7 @@ namespace Ixtador.Framework.Algorithms
         /// <param name="lastIndex"></param>
         /// <param name="tol"></param>
         /// <param name="pivots"></param>
-        private static void SimplifyPath(IList<IxtadorPoint> ptList, int firstIndex, int lastIndex, float tol, List<int> pivots)
+        private static void SimplifyPath(IList<LorderiaPoint> ptList, int firstIndex, int lastIndex, float tol, List<int> pivots)
         {
             float maxDist = 0;
             int maxIndex = 0;
@@ -104,12 +104,12 @@ namespace Ixtador.Framework.Algorithms
         /// </summary>
         /// <param name="polyline"></param>
         /// <param name="simplifyTolerance"></param>
-        public static void SimplifyPolyline(IxtadorPolyline polyline, float simplifyTolerance)
+        public static void SimplifyPolyline(LorderiaPolyline polyline, float simplifyTolerance)
         {
             DouglasPeuckerSimplifier(polyline.Vertices, simplifyTolerance);
         }
 
-        public static void SimplifyPolyline(IList<IxtadorPoint> vertices, float simplifyTolerance)
+        public static void SimplifyPolyline(IList<LorderiaPoint> vertices, float simplifyTolerance)
         {
             DouglasPeuckerSimplifier(vertices, simplifyTolerance);
         }

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
-using Ixtador.Framework.UndoRedo;
+using Lorderia.Framework.UndoRedo;
 using System.IO;
-using Ixtador.Framework.Util;
+using Lorderia.Framework.Util;
 
-namespace Ixtador.Framework.Shapes.Associations
+namespace Lorderia.Framework.Shapes.Associations
 {
     /// <summary>
     /// Handles associations that involve a hatch shape and its boundaries.
@@ -14,55 +14,11 @@ namespace Ixtador.Framework.Shapes.Associations
         #region IShapeAssociationHandler Members
 
         /// <summary>
-        /// Handles shape property changed.
-        /// </summary>
-        /// <param name="undoRedoDocumentTargetId">A value from DocumentTargetId.</param>
-        /// <returns>A list of undo/redo commands.</returns>
-        /// <remarks>Always associate, ignore the associativity proeprty as this is a special case.</remarks>
-        public IList<ICommand> ShapePropertyChanged(int undoRedoDocumentTargetId)
-        {
-            ((IxtadorHatch)m_associatedShape).InvalidateLoadedData();
-            List<ICommand> cmdList = new List<ICommand>();
-            ICommand cmd = new HatchAssociationBoundaryShapePropertyChangeCmd(undoRedoDocumentTargetId, m_document, m_associatedShape as IxtadorHatch);
-            cmdList.Add(cmd);
-            return cmdList;
-        }
-
-        /// <summary>
-        /// Handles shape deleted.
-        /// </summary>
-        /// <param name="undoRedoDocumentTargetId">A value from DocumentTargetId.</param>
-        /// <returns>A list of undo/redo commands.</returns>
-        public IList<ICommand> ShapeDeleted(int undoRedoDocumentTargetId)
-        {
-            List<ICommand> cmdList = new List<ICommand>();
-
-            IxtadorHatch hatch = (IxtadorHatch)m_associatedShape;
-
-            hatch.Associativity = false;
-            IEnumerable<IxtadorShape> oldBoundaryShapeList = hatch.BoundaryShapeList;
-            hatch.ClearBoundaryShapes();
-            hatch.AddBoundaryShapes(ShapeUtil.CreateDeepClone(oldBoundaryShapeList));
-
-            foreach (IxtadorShape boundaryShape in oldBoundaryShapeList)
-            {
-                cmdList.AddRange(m_document.ShapeAssociations.UnregisterAssociation(m_associatedShape, boundaryShape,
-                                                                              undoRedoDocumentTargetId));
-            }
-
-            ICommand cmd = new HatchAssociationRemoveCmd(undoRedoDocumentTargetId, m_document, (IxtadorHatch)m_associatedShape,
-                                                         oldBoundaryShapeList, hatch.BoundaryShapeList);
-            cmdList.Add(cmd);
-
-            return cmdList;
-        }
-
-        /// <summary>
         /// Gets the associated shape.
         /// </summary>
         /// <value>The associated shape.</value>
         /// <remarks>For this class, it is a hatch shape.</remarks>
-        public IxtadorShape AssociatedShape
+        public LorderiaShape AssociatedShape
         {
             get { return m_associatedShape; }
         }
@@ -71,7 +27,7 @@ namespace Ixtador.Framework.Shapes.Associations
         /// Gets the dependent shape.
         /// </summary>
         /// <value>The dependent shape.</value>
-        public IxtadorShape DependentShape
+        public LorderiaShape DependentShape
         {
             get { return m_dependentShape; }
         }
@@ -91,7 +47,7 @@ namespace Ixtador.Framework.Shapes.Associations
         /// </summary>
         /// <param name="associatedShape">The associated shape.</param>
         /// <param name="dependentShape">The dependent shape.</param>
-        public void Initialize(IxtadorShape associatedShape, IxtadorShape dependentShape)
+        public void Initialize(LorderiaShape associatedShape, LorderiaShape dependentShape)
         {
             m_associatedShape = associatedShape;
             m_dependentShape = dependentShape;
@@ -135,7 +91,7 @@ namespace Ixtador.Framework.Shapes.Associations
                 m_associatedShape = shapeDocument.FindShape(associatedShapeId);
                 m_dependentShape = shapeDocument.FindShape(dependentShapeId);
 
-                List<IxtadorShape> boundaryShapes = new List<IxtadorShape>(((IxtadorHatch)m_associatedShape).BoundaryShapeList);
+                List<LorderiaShape> boundaryShapes = new List<LorderiaShape>(((LorderiaHatch)m_associatedShape).BoundaryShapeList);
                 for (int i = 0; i < boundaryShapes.Count; ++i)
                 {
                     if (boundaryShapes[i].Id == m_dependentShape.Id)
@@ -144,9 +100,9 @@ namespace Ixtador.Framework.Shapes.Associations
                     }
                 }
 
-                ((IxtadorHatch)m_associatedShape).ClearBoundaryShapes();
+                ((LorderiaHatch)m_associatedShape).ClearBoundaryShapes();
 
-                ((IxtadorHatch)m_associatedShape).AddBoundaryShapes(boundaryShapes);
+                ((LorderiaHatch)m_associatedShape).AddBoundaryShapes(boundaryShapes);
             }
             else if (deserializeVersion >= 10.01f)
             {
@@ -159,7 +115,7 @@ namespace Ixtador.Framework.Shapes.Associations
                 m_associatedShape = shapeDocument.FindShape(associatedShapeIndex);
                 m_dependentShape = shapeDocument.FindShape(dependentShapeIndex);
 
-                List<IxtadorShape> boundaryShapes = new List<IxtadorShape>(((IxtadorHatch)m_associatedShape).BoundaryShapeList);
+                List<LorderiaShape> boundaryShapes = new List<LorderiaShape>(((LorderiaHatch)m_associatedShape).BoundaryShapeList);
                 for (int i = 0; i < boundaryShapes.Count; ++i)
                 {
                     if (boundaryShapes[i].Id == m_dependentShape.Id)
@@ -168,8 +124,8 @@ namespace Ixtador.Framework.Shapes.Associations
                     }
                 }
 
-                ((IxtadorHatch)m_associatedShape).ClearBoundaryShapes();
-                ((IxtadorHatch)m_associatedShape).AddBoundaryShapes(boundaryShapes);
+                ((LorderiaHatch)m_associatedShape).ClearBoundaryShapes();
+                ((LorderiaHatch)m_associatedShape).AddBoundaryShapes(boundaryShapes);
             }
         }
 
@@ -178,11 +134,11 @@ namespace Ixtador.Framework.Shapes.Associations
         /// <summary>
         /// Contains associated shape.
         /// </summary>
-        private IxtadorShape m_associatedShape;
+        private LorderiaShape m_associatedShape;
         /// <summary>
         /// Contains dependent shape.
         /// </summary>
-        private IxtadorShape m_dependentShape;
+        private LorderiaShape m_dependentShape;
         /// <summary>
         /// Contains the associated/dependent shape's document reference.
         /// </summary>
@@ -196,11 +152,11 @@ namespace Ixtador.Framework.Shapes.Associations
         /// Gets the type of the handler.
         /// </summary>
         /// <value>The type of the handler.</value>
-        public IxtadorAssociationHandlerType HandlerType
+        public LorderiaAssociationHandlerType HandlerType
         {
             get
             {
-                return IxtadorAssociationHandlerType.HatchAndShape;
+                return LorderiaAssociationHandlerType.HatchAndShape;
             }
         }
 
