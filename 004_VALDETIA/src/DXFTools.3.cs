@@ -150,7 +150,7 @@ namespace VALDETIA
 							// length of the whole contour, header included, so offset + cb marks
 							// where this contour ends.
 							polyHeader = (TTPOLYGONHEADER)Marshal.PtrToStructure(
-								new IntPtr(pTTPolyCurveHeader.ToInt32() + offset), 
+								new IntPtr(pTTPolyCurveHeader.ToInt64() + offset), 
 								typeof(TTPOLYGONHEADER));
 
 							LORDERIAPointEx rt = new LORDERIAPointEx();
@@ -173,7 +173,7 @@ namespace VALDETIA
 								TTPOLYCURVEHEADER polyCurveHeader ;
 
 								polyCurveHeader = (TTPOLYCURVEHEADER)Marshal.PtrToStructure(
-									new IntPtr(pTTPolyCurveHeader.ToInt32() + offset), 
+									new IntPtr(pTTPolyCurveHeader.ToInt64() + offset), 
 									typeof(TTPOLYCURVEHEADER));
 
 								//skip past polyCurveHeader
@@ -190,7 +190,7 @@ namespace VALDETIA
 											LORDERIAPointEx tmPt = new LORDERIAPointEx();
 
 											POINTFX pt = (POINTFX)Marshal.PtrToStructure(
-												new IntPtr(pTTPolyCurveHeader.ToInt32() + offset), 
+												new IntPtr(pTTPolyCurveHeader.ToInt64() + offset), 
 												typeof(POINTFX));
 
 											tmPt.X = charX + mult * pt.x.val;
@@ -212,7 +212,7 @@ namespace VALDETIA
 										{
 											LORDERIAPointEx tmPt = new LORDERIAPointEx();
 											POINTFX pt = (POINTFX)Marshal.PtrToStructure(
-												new IntPtr(pTTPolyCurveHeader.ToInt32() + offset), 
+												new IntPtr(pTTPolyCurveHeader.ToInt64() + offset), 
 												typeof(POINTFX));
 
 											tmPt.X = charX + mult * pt.x.val;
@@ -235,7 +235,7 @@ namespace VALDETIA
 										for (int i = 0; i < polyCurveHeader.cpfx; i++)
 										{
 											POINTFX point = (POINTFX)Marshal.PtrToStructure(
-												new IntPtr(pTTPolyCurveHeader.ToInt32() + offset), 
+												new IntPtr(pTTPolyCurveHeader.ToInt64() + offset), 
 												typeof(POINTFX));
 											offset += PointFXSize;
 										}

@@ -1,11 +1,7 @@
-using ACIS60;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Telleza.Generic;
-using Telleza.Geometry;
-using Telleza.Geometry.Nurbs;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
