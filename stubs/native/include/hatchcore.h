@@ -221,8 +221,9 @@ private:
             }
         }
         if (polys.empty()) return;
-        double base = p.baseX * n.x + p.baseY * n.y, gap = p.lineGap;
-        long long k0 = (long long)std::ceil((lo - base) / gap), k1 = (long long)std::floor((hi - base) / gap);
+        double base = p.baseX * n.x + p.baseY * n.y, gap = p.lineGap, eps = (hi - lo) * 1e-6;
+        /* a line along the boundary itself marks nothing */
+        long long k0 = (long long)std::ceil((lo + eps - base) / gap), k1 = (long long)std::floor((hi - eps - base) / gap);
         if (k1 - k0 > 2000000) return;
         bool reverse = false, connect = p.lineStyle == SERPENTINE_CONNECTED;
         bool serp = connect || p.lineStyle == SERPENTINE;
