@@ -720,7 +720,7 @@ namespace DrataTix
             foreach (HatchPattern hatchPara in m_HatchPatternList)
             {
                 // Non-line patterns produce their own data straight from the boundary.
-                if (hatchPara.Style != HatchingStyle.LineStyle)//点状线型
+                if (hatchPara.Style != HatchingStyle.Line)//点状线型
                 {
                     List<PointF> point = hatchPara.GenerateHatchData(boundaryPointArray);
                     listPointF.AddRange(point);
@@ -808,13 +808,13 @@ namespace DrataTix
             // Any other style stays 0.
             switch (para.LineStyle)
             {
-                case HatchLineStyle.Uniform:
+                case HatchLineStyle.Unidirectional:
                     style = 0;
                     break;
-                case HatchLineStyle.Flexural:
+                case HatchLineStyle.SerpentineConnected:
                     style = 1;
                     break;
-                case HatchLineStyle.Alternative:
+                case HatchLineStyle.Serpentine:
                     style = 2;
                     break;
             }
@@ -848,7 +848,7 @@ namespace DrataTix
             }
             foreach (HatchPattern hatchPara in m_HatchPatternList)
             {
-                if (hatchPara.Style != HatchingStyle.LineStyle)//根据点拼句图案才移动
+                if (hatchPara.Style != HatchingStyle.Line)//根据点拼句图案才移动
                 {
                     List<PointF> pointfs = hatchPara.GenerateHatchData(boundaryPointArray);
                     listPointF.AddRange(pointfs);
@@ -949,7 +949,7 @@ namespace DrataTix
             foreach (HatchPattern hatchPara in m_HatchPatternList)
             {
 
-                if (hatchPara.Style != HatchingStyle.LineStyle)//点状线型
+                if (hatchPara.Style != HatchingStyle.Line)//点状线型
                 {
                     List<HatchPattern> hatchThreadParas = new List<HatchPattern>();
                     hatchThreadParas.Add(hatchPara);
@@ -1031,7 +1031,7 @@ namespace DrataTix
             foreach (HatchPattern hatchPara in m_HatchPatternList)
             {
 
-                if (hatchPara.Style != HatchingStyle.LineStyle)//点状线型
+                if (hatchPara.Style != HatchingStyle.Line)//点状线型
                 {
                     List<HatchPattern> hatchThreadParas = new List<HatchPattern>();
                     hatchThreadParas.Add(hatchPara);
@@ -1154,7 +1154,7 @@ namespace DrataTix
             // last line comes first and each pair's end point comes before its start. Other
             // directions append them in stream order. Arc records are ignored here and index stays
             // 3, so a 5-value arc would break the stride.
-            if (text2d.bMarkDirection == LorderiaShapeMarkDirection.Forward)
+            if (text2d.bMarkDirection == LorderiaShapeMarkDirection.LeftToRight)
             {
                 List<PointF> oData = new List<PointF>();
                 // 让只要遇到Line,他一定出现成对点,所以要从大到小的添加,添加4次就够了
@@ -1272,19 +1272,19 @@ namespace DrataTix
                         }
                     }
                     break;
-                case LorderiaShapeType.Arc:
+                case LorderiaShapeType.ARC:
                     retVertices = GetPolyPoints(((LorderiaEllipticalArc)ety).ArcToPolyLine());
                     break;
-                case LorderiaShapeType.Text2D:
+                case LorderiaShapeType.Text:
                     // Text and barcode points are taken as they are rather than paired, so their
                     // vertex lists must already be in pair form.
                     retVertices = GetLogoPoints(((LorderiaSimpleText)ety).Vertices);
                     break;
 
-                case LorderiaShapeType.BCurve:
+                case LorderiaShapeType.BCurvePath:
                     retVertices = GetPolyPoints(PointfToLorderia(((CalvaLio.Shapes.LorderiaBCurvePath)ety).bezierConventToPoints()));
                     break;
-                case LorderiaShapeType.BezierCurve:
+                case LorderiaShapeType.BezierPath:
                     retVertices = GetPolyPoints(PointfToLorderia(((HM_BezierCurve2D)ety).bezierConventToPoints()));
                     break;
                 case LorderiaShapeType.Barcode:

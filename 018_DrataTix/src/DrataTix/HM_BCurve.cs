@@ -35,7 +35,7 @@ namespace DrataTix
         public HM_BCurve(UserControl_ZoomView _view)
         {
             m_view = _view;
-            this.entityType = LorderiaShapeType.ST_BCurve;
+            this.entityType = LorderiaShapeType.BCurvePath;
             this.Manipulator = (IShapeManipulator)new BCurvePathManipulator();
         }
         public void SetView(ref UserControl_ZoomView _view)
@@ -692,7 +692,7 @@ namespace DrataTix
             // The controller receives the vertices in stored order for CW. For any other direction
             // it receives them reversed, so the pass starts at the last vertex.
             // GetFlyMarkFirstOnePenPosition depends on this same rule.
-            if (bMarkDirection == LorderiaShapeMarkDirection.CW)
+            if (bMarkDirection == LorderiaShapeMarkDirection.LeftToRight)
                 theUDM.Gen_BSpline2D(tvertex);
             else
             {
@@ -1178,7 +1178,7 @@ namespace DrataTix
         {
             // This must agree with changeMarkDirection: CW starts at the first vertex, otherwise
             // at the last. It indexes Vertices directly, so an empty vertex list throws.
-            if (bMarkDirection == LorderiaShapeMarkDirection.CW)
+            if (bMarkDirection == LorderiaShapeMarkDirection.LeftToRight)
                 return new LorderiaPoint(Vertices[0].X, Vertices[0].Y, 0);
             else
                 return new LorderiaPoint(Vertices[Vertices.Count - 1].X, Vertices[Vertices.Count - 1].Y, 0);

@@ -395,7 +395,7 @@ namespace DrataTix
 
 
             string[] array = new string[0];
-            barcodeGenerator.Initialize(encodeData, eBarcodeUnits.Millimeters, array);
+            barcodeGenerator.Initialize(encodeData, eBarcodeUnits.BCD_METRIC, array);
             bool isExcute = false;
             isExcute = barcodeGenerator.GetBarcodeData(ref bcData, ref nCodeLen, ref dCodeWidth, ref dCodeHeight);
 
@@ -916,7 +916,7 @@ namespace DrataTix
             // QR and MicroQR are forced to a uniform scale. If either axis shrinks, the smaller
             // factor wins. Otherwise the larger one wins. For example, 0.8 and 1.2 give 0.8 on
             // both axes.
-            if (this.encodeData.bcType == eBarcodeType.QR || this.encodeData.bcType == eBarcodeType.MicroQR)
+            if (this.encodeData.bcType == eBarcodeType.BCD_QRCODE || this.encodeData.bcType == eBarcodeType.BCD_MICROQRCODE)
             {
                 if (fScaleX < 1 || fScaleY < 1)
                 {
@@ -1627,7 +1627,7 @@ namespace DrataTix
                 List<PointF> PointfList = m_PointFList;
                 // The shared point list is reversed in place for inverse marking and reversed back
                 // at the end. If an exception skips the second reversal, the list stays reversed.
-                if (bMarkDirection == LorderiaShapeMarkDirection.Inverse)
+                if (bMarkDirection == LorderiaShapeMarkDirection.RightToLeft)
                 {
                     PointfList.Reverse();
                 }
@@ -1685,7 +1685,7 @@ namespace DrataTix
                 WriteBarcodeTextUDM(ref theUDM);
                 nUDMIndex = -1;
 
-                if (bMarkDirection == LorderiaShapeMarkDirection.Inverse)
+                if (bMarkDirection == LorderiaShapeMarkDirection.RightToLeft)
                 {
                     PointfList.Reverse();
                 }
@@ -2290,7 +2290,7 @@ namespace DrataTix
             List<PointF> PointfList = m_PointFList;
             // The first pen position follows the marking direction. It needs a non-empty point
             // list.
-            if (bMarkDirection == LorderiaShapeMarkDirection.Positive)
+            if (bMarkDirection == LorderiaShapeMarkDirection.LeftToRight)
             {
                 return new LorderiaPoint(PointfList[0].X, PointfList[0].Y, 0);
             }
@@ -2596,7 +2596,7 @@ namespace DrataTix
             #endregion
             try
             {
-                if (encodeData.bcType == eBarcodeType.QR || encodeData.bcType == eBarcodeType.MicroQR)//二维码(QR Code)
+                if (encodeData.bcType == eBarcodeType.BCD_QRCODE || encodeData.bcType == eBarcodeType.BCD_MICROQRCODE)//二维码(QR Code)
                 {
                 }
                 else

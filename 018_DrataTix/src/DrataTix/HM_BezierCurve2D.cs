@@ -30,7 +30,7 @@ namespace DrataTix
         {
            
             m_view = _view;
-            entityType = LorderiaShapeType.HM_STYPE_BEZIER_CURVE;
+            entityType = LorderiaShapeType.BezierPath;
             Manipulator = new BezierPathManipulator();
            
         }
@@ -765,7 +765,7 @@ namespace DrataTix
             }
             // For the reverse direction, the control point order is flipped before sending. The
             // same curve is then marked from its last point to its first.
-            if (bMarkDirection == LorderiaShapeMarkDirection.forward)
+            if (bMarkDirection == LorderiaShapeMarkDirection.LeftToRight)
             {
                 theUDM.Gen_Bezier2D(pArr);
             }
@@ -1291,7 +1291,7 @@ namespace DrataTix
         {
             // Forward marking starts at the first clicked vertex and reverse marking at the last.
             // This matches the order changeMarkDirection sends.
-            if (bMarkDirection == LorderiaShapeMarkDirection.forward)
+            if (bMarkDirection == LorderiaShapeMarkDirection.LeftToRight)
             {
                 return new LorderiaPoint(Vertices[0].X, Vertices[0].Y, 0);
             }

@@ -401,7 +401,7 @@ namespace DrataTix
             foreach (LorderiaShape shape in OtherList)
             {
                 member = shape;
-                if (member.ShapeType == LorderiaShapeType.LorderiaGroupType)//元素若是Group类型
+                if (member.ShapeType == LorderiaShapeType.Group)//元素若是Group类型
                 {
                     member.m_bPlotFinished = true;
                     member.ColorRGB = this.ColorRGB;
@@ -409,7 +409,7 @@ namespace DrataTix
                     //用作保存当前图形路径，避免多层循环操作路径容器中数据
                     ((HM_Group)member).ProcessGroupShape(g, ref totalShape);
                 }
-                else if (member.ShapeType == LorderiaShapeType.LorderiaCombineType)//元素若是Combine类型
+                else if (member.ShapeType == LorderiaShapeType.Combina)//元素若是Combine类型
                 {
                     member.m_bPlotFinished = true;
                     member.ColorRGB = this.ColorRGB;
@@ -424,7 +424,7 @@ namespace DrataTix
                     member.IsCalHatchDate = IsCalHatchDate;
                     member.Draw_Final(g);
                     //用作保存当前图形路径，避免多层循环操作路径容器中数据
-                    if (member.ShapeType != LorderiaShapeType.LorderiaNodeType)
+                    if (member.ShapeType != LorderiaShapeType.UNKNOWN)
                     {
                         totalShape.Add(member);
                     }
@@ -448,17 +448,17 @@ namespace DrataTix
             foreach (LorderiaShape shape in OtherList)
             {
                 member = shape;
-                if (member.ShapeType == LorderiaShapeType.LorderiaGroupType)//元素若是Group类型
+                if (member.ShapeType == LorderiaShapeType.Group)//元素若是Group类型
                 {
                     ((HM_Group)member).AddGroupShape(ref totalShape);
                 }
-                else if (member.ShapeType == LorderiaShapeType.LorderiaCombineType)//元素若是Combine类型
+                else if (member.ShapeType == LorderiaShapeType.Combina)//元素若是Combine类型
                 {
                     ((HM_Combina)member).AddCombineShape(ref totalShape);
                 }
                 else
                 {
-                    if (member.ShapeType != LorderiaShapeType.LorderiaNodeType)
+                    if (member.ShapeType != LorderiaShapeType.UNKNOWN)
                     {
                         totalShape.Add(member);
                     }
@@ -1274,11 +1274,11 @@ namespace DrataTix
             foreach (LorderiaShape s in otherList)
             {
                 shape = s;
-                if (shape.ShapeType == LorderiaShapeType.LorderiaGroupType)
+                if (shape.ShapeType == LorderiaShapeType.Group)
                 {
                     ((HM_Group)shape).ReBackIndex();
                 }      //LorderiaGroup嵌套
-                else if (shape.ShapeType == LorderiaShapeType.LorderiaCombineType)
+                else if (shape.ShapeType == LorderiaShapeType.Combina)
                 {
                     ((HM_Combina)shape).ReBackIndex();
                 }      //LorderiaCombine嵌套
@@ -2092,7 +2092,7 @@ namespace DrataTix
         {
             get
             {
-                return LorderiaShapeType.LorderiaCombineType;
+                return LorderiaShapeType.Combina;
             }
             set
             {
@@ -2300,17 +2300,17 @@ namespace DrataTix
             {
                 member = shape;
                 member.RefreshDataFor3D();
-                if (member.ShapeType == LorderiaShapeType.LorderiaGroupType)//元素若是Group类型
+                if (member.ShapeType == LorderiaShapeType.Group)//元素若是Group类型
                 {
                     ((HM_Group)member).AddGroupShape(ref _totalShape);
                 }
-                else if (member.ShapeType == LorderiaShapeType.LorderiaCombineType)//元素若是Combine类型
+                else if (member.ShapeType == LorderiaShapeType.Combina)//元素若是Combine类型
                 {
                     ((HM_Combina)member).AddCombineShape(ref _totalShape);
                 }
                 else
                 {
-                    if (member.ShapeType != LorderiaShapeType.LorderiaNodeType)
+                    if (member.ShapeType != LorderiaShapeType.UNKNOWN)
                     {
                         _totalShape.Add(member);
                     }

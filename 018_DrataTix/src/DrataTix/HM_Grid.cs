@@ -54,7 +54,7 @@ namespace DrataTix
         public HM_Grid(UserControl_ZoomView _view)
         {
             m_view = _view;
-            this.entityType = (Lorderia.Framework.Shapes.LorderiaShapeType)DrataTix.LorderiaShapeType.HM_GRID;
+            this.entityType = (Lorderia.Framework.Shapes.LorderiaShapeType)Lorderia.Framework.Shapes.LorderiaShapeType.TalsaRa_GridShape;
             this.Manipulator = new PolylineManipulator();
         }
 
@@ -682,7 +682,7 @@ namespace DrataTix
             // Reverse marking reverses the copied list. The count is always even, so pairs stay
             // aligned and each segment is also marked end to start. The stored vertices are
             // untouched.
-            if (this.bMarkDirection == LorderiaShapeMarkDirection.Reverse)
+            if (this.bMarkDirection == LorderiaShapeMarkDirection.RightToLeft)
             {
                 tempVertices.Reverse();
             }
@@ -1001,7 +1001,7 @@ namespace DrataTix
 
         public override Lorderia.Framework.Shapes.LorderiaShapeType ShapeType
         {
-            get { return (Lorderia.Framework.Shapes.LorderiaShapeType)DrataTix.LorderiaShapeType.HM_GRID; }
+            get { return (Lorderia.Framework.Shapes.LorderiaShapeType)Lorderia.Framework.Shapes.LorderiaShapeType.TalsaRa_GridShape; }
             set { this.entityType = value; }
         }
 
@@ -1067,7 +1067,7 @@ namespace DrataTix
         {
             // Returns the first point, or the last point when marking is reversed. This matches
             // the order writeUDMBin uses. The list must not be empty.
-            if (bMarkDirection == LorderiaShapeMarkDirection.Normal)
+            if (bMarkDirection == LorderiaShapeMarkDirection.LeftToRight)
                 return new LorderiaPoint(this.Vertices[0].X, this.Vertices[0].Y, 0);
             else
                 return new LorderiaPoint(this.Vertices[this.Vertices.Count - 1].X, this.Vertices[this.Vertices.Count - 1].Y, 0);

@@ -1605,7 +1605,7 @@ namespace DrataTix
                     shape.IsCalHatchDate = this.IsCalHatchDate;
                     shape.Draw_Final(g);
                     // Barcodes are drawn but left out of the collected list.
-                    if (!(shape.ShapeType == LorderiaShapeType.BarCode))
+                    if (!(shape.ShapeType == LorderiaShapeType.Barcode))
                     {
                         totalShape.Add(shape);
                     }
@@ -1639,7 +1639,7 @@ namespace DrataTix
                 }
                 else
                 {
-                    if (!(shape.ShapeType == LorderiaShapeType.BarCode))
+                    if (!(shape.ShapeType == LorderiaShapeType.Barcode))
                     {
                         totalShape.Add(shape);
                     }

@@ -24,7 +24,7 @@ namespace DrataTix
             m_view = _view;
             // Stamps the shape type at creation; the ShapeType getter returns the same constant
             // regardless of entityType.
-            this.entityType = LorderiaShapeType.HM_IO_InPut;
+            this.entityType = LorderiaShapeType.TalsaRa_IO_Input;
         }
 
         public void SetView(ref UserControl_ZoomView _view)
@@ -207,7 +207,7 @@ namespace DrataTix
         {
             get
             {
-                return LorderiaShapeType.HM_IO_InPut;
+                return LorderiaShapeType.TalsaRa_IO_Input;
             }
             set
             {

@@ -34,7 +34,7 @@ namespace DrataTix
         public HM_Image(UserControl_ZoomView _view)
         {
             m_view = _view;
-            entityType = LorderiaShapeType.IMAGE;
+            entityType = LorderiaShapeType.Image;
             MarkParameter.m_LaserPropritesStruct.m_nMarkStyle = 1;
             initImagePara();
         }

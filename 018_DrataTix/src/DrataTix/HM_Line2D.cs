@@ -741,7 +741,7 @@ namespace DrataTix
             end.y = EndPoint.Y;
 
             // The mark direction decides which end the laser starts from; geometry is not altered.
-            if (this.bMarkDirection == LORDERIAZoomCtrl.LorderiaShapeMarkDirection.StarttoEnd)
+            if (this.bMarkDirection == LORDERIAZoomCtrl.LorderiaShapeMarkDirection.LeftToRight)
             {
                 theUDM.Gen_Line2D(start, end);
             }
@@ -1032,7 +1032,7 @@ namespace DrataTix
         public override void ConventToPlt(StreamWriter sw)
         {
             string Info;
-            if (this.bMarkDirection == LORDERIAZoomCtrl.LorderiaShapeMarkDirection.StarttoEnd)
+            if (this.bMarkDirection == LORDERIAZoomCtrl.LorderiaShapeMarkDirection.LeftToRight)
             {
                 Info = "";
                 // PLT coordinates are model values times 40, e.g. 2.5 becomes 100. The pen goes up
@@ -1058,7 +1058,7 @@ namespace DrataTix
         public override System.Collections.Generic.List<PointF>Get2DdataTo3DModel()
         {
             List<PointF> pointlist = new List<PointF>();
-            if (this.bMarkDirection == LORDERIAZoomCtrl.LorderiaShapeMarkDirection.StarttoEnd)
+            if (this.bMarkDirection == LORDERIAZoomCtrl.LorderiaShapeMarkDirection.LeftToRight)
             {
                 pointlist.Add(new PointF(this.StartPoint.X, this.StartPoint.Y));
                 pointlist.Add(new PointF(this.EndPoint.X, this.EndPoint.Y));
@@ -1074,7 +1074,7 @@ namespace DrataTix
         /// </summary>
         public override LorderiaPoint GetFlyMarkFirstOnePenPosition()
         {
-            if (this.bMarkDirection == LORDERIAZoomCtrl.LorderiaShapeMarkDirection.StarttoEnd)
+            if (this.bMarkDirection == LORDERIAZoomCtrl.LorderiaShapeMarkDirection.LeftToRight)
             {
                 return StartPoint;
             }

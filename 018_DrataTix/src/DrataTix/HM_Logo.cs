@@ -55,7 +55,7 @@ namespace DrataTix
         /// <param name="_view"></param>
         public HM_Logo(UserControl_ZoomView _view)
         {
-            this.entityType = LorderiaShapeType.HM_MG_SHAPE_TYPE_LOGO;
+            this.entityType = LorderiaShapeType.Logo;
 
             m_LocalPoint = new LorderiaPoint();
             m_LowerLeftPoint = new LorderiaPoint();

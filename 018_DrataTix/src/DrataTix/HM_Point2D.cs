@@ -34,7 +34,7 @@ namespace DrataTix
         {
             vertices = new List<LorderiaPoint>();
             m_view = _view;
-            entityType = LorderiaShapeType.POINT2D;
+            entityType = LorderiaShapeType.Dot;
         }
         public void SetView(ref UserControl_ZoomView _view)
         {
@@ -371,7 +371,7 @@ namespace DrataTix
         {
             get
             {
-                return LorderiaShapeType.POINT2D;
+                return LorderiaShapeType.Dot;
             }
             set
             {

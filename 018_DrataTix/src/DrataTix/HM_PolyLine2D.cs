@@ -33,7 +33,7 @@ namespace DrataTix
         {
             this.m_view = _view;
 
-            entityType = LorderiaShapeType.PolyLine;
+            entityType = LorderiaShapeType.Polyline;
 
             this.Manipulator = new PolylineManipulator();
             this.Closed = false;
@@ -235,7 +235,7 @@ namespace DrataTix
                             outLinePointList.Add(p2);
                             g.DrawLines(Pens.Blue, outLinePointList.ToArray());
                         }
-                        else if (node.bStyle == AlviRia.Shapes.LineStyle.Arc3Pt)
+                        else if (node.bStyle == AlviRia.Shapes.LineStyle.Curve)
                         {
                             p1 = new PointF(0, 0);
                             p2 = new PointF(0, 0);
@@ -659,7 +659,7 @@ namespace DrataTix
                         return node;
                     }
                 }
-                else if (node.bStyle == AlviRia.Shapes.LineStyle.Arc3Pt)
+                else if (node.bStyle == AlviRia.Shapes.LineStyle.Curve)
                 {
                     ptList = new List<LorderiaPoint>();
                     ptList.Add(node.bStart);
@@ -734,7 +734,7 @@ namespace DrataTix
                 // Only arc nodes need a saved through point. Other entries stay empty but keep the
                 // indices aligned with LineNodes.
                 newNode = new AlviRia.Shapes.LorderiaLineNode();
-                if (node.bStyle == AlviRia.Shapes.LineStyle.Arc3Pt)
+                if (node.bStyle == AlviRia.Shapes.LineStyle.Curve)
                 {
                     newNode.bTemp = new LorderiaPoint(node.bTemp.X, node.bTemp.Y);
                 }
@@ -756,7 +756,7 @@ namespace DrataTix
             i = 0;
             for (; i < this.LineNodes.Count; i++)
             {
-                if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Arc3Pt)
+                if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Curve)
                 {
                     this.LineNodes[i].bTemp.X = this.tempLineNodes[i].bTemp.X + (float)fDeltaX;
                     this.LineNodes[i].bTemp.Y = this.tempLineNodes[i].bTemp.Y + (float)fDeltaY;
@@ -781,7 +781,7 @@ namespace DrataTix
             i = 0;
             for (; i < this.LineNodes.Count; i++)
             {
-                if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Arc3Pt)
+                if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Curve)
                 {
                     this.LineNodes[i].bTemp.X = (float)ptRefrence.x + (float)((this.tempLineNodes[i].bTemp.X - ptRefrence.x) * fScaleX);
                     this.LineNodes[i].bTemp.Y = (float)ptRefrence.y + (float)((this.tempLineNodes[i].bTemp.Y - ptRefrence.y) * fScaleY);
@@ -807,7 +807,7 @@ namespace DrataTix
             i = 0;
             for (; i < this.LineNodes.Count; i++)
             {
-                if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Arc3Pt)
+                if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Curve)
                 {
                     this.Edit_DoRotate_LorderiaPoint(this.LineNodes[i].bTemp, this.tempLineNodes[i].bTemp, ptReference, fAngle);
                 }
@@ -863,7 +863,7 @@ namespace DrataTix
             i = 0;
             for (; i < this.LineNodes.Count; i++)
             {
-                if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Arc3Pt)
+                if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Curve)
                 {
                     this.LineNodes[i].bTemp.Y = -1 * this.LineNodes[i].bTemp.Y;
                 }
@@ -884,7 +884,7 @@ namespace DrataTix
             i = 0;
             for (; i < this.LineNodes.Count; i++)
             {
-                if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Arc3Pt)
+                if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Curve)
                 {
                     this.LineNodes[i].bTemp.X = -1 * this.LineNodes[i].bTemp.X;
                 }
@@ -909,7 +909,7 @@ namespace DrataTix
             i = 0;
             for (; i < this.LineNodes.Count; i++)
             {
-                if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Arc3Pt)
+                if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Curve)
                 {
                     this.LineNodes[i].bTemp.X = -1 * this.LineNodes[i].bTemp.X + (float)(2 * point.x);
                 }
@@ -931,7 +931,7 @@ namespace DrataTix
             i = 0;
             for (; i < this.LineNodes.Count; i++)
             {
-                if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Arc3Pt)
+                if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Curve)
                 {
                     this.LineNodes[i].bTemp.Y = -1 * this.LineNodes[i].bTemp.Y + (float)(2 * point.y);
                 }
@@ -1618,7 +1618,7 @@ namespace DrataTix
 
                 // The mark direction is applied to a cloned list, so reversing it never changes
                 // the shape's own vertex order.
-                if (this.bMarkDirection == LorderiaShapeMarkDirection.Reverse)
+                if (this.bMarkDirection == LorderiaShapeMarkDirection.RightToLeft)
                 {
                     vertexList.Reverse();
                 }
@@ -2121,7 +2121,7 @@ namespace DrataTix
                     i = 0;
                     for (; i < this.LineNodes.Count; i++)
                     {
-                        if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Arc3Pt)
+                        if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Curve)
                         {
                             this.LineNodes[i].bTemp.X = (float)(locationX + (this.LineNodes[i].bTemp.X - locationX) * widthScale);
                         }
@@ -2157,7 +2157,7 @@ namespace DrataTix
                     i = 0;
                     for (; i < this.LineNodes.Count; i++)
                     {
-                        if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Arc3Pt)
+                        if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Curve)
                         {
                             this.LineNodes[i].bTemp.Y = (float)(locationY + (this.LineNodes[i].bTemp.Y - LocationY) * heightScale);
                         }
@@ -2205,7 +2205,7 @@ namespace DrataTix
                 // For reverse marking the group is reversed in place before writing and reversed
                 // back afterwards. Both reversals must stay paired, or the shape's stored geometry
                 // is left reversed.
-                if (this.bMarkDirection == LorderiaShapeMarkDirection.Reverse)
+                if (this.bMarkDirection == LorderiaShapeMarkDirection.RightToLeft)
                 {
                     vertexs.Reverse();
                 }
@@ -2219,7 +2219,7 @@ namespace DrataTix
                     strInfo = strInfo + "PD" + (vertexs[i].X * 40f).ToString() + "," + (vertexs[i].Y * 40f).ToString() + ";";
                 }
                 sw.WriteLine(strInfo);
-                if (this.bMarkDirection == LorderiaShapeMarkDirection.Reverse)
+                if (this.bMarkDirection == LorderiaShapeMarkDirection.RightToLeft)
                 {
                     vertexs.Reverse();
                 }
@@ -2280,7 +2280,7 @@ namespace DrataTix
         /// </summary>
         public override LorderiaPoint GetFlyMarkFirstOnePenPosition()
         {
-            if (this.bMarkDirection == LorderiaShapeMarkDirection.Positive)
+            if (this.bMarkDirection == LorderiaShapeMarkDirection.LeftToRight)
             {
                 return new LorderiaPoint(this.Vertices[0].X, this.Vertices[0].Y, 0);
             }
@@ -2368,7 +2368,7 @@ namespace DrataTix
             i = 0;
             for (; i < this.LineNodes.Count; i++)
             {
-                if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Arc3Pt)
+                if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Curve)
                 {
                     this.LineNodes[i].bTemp.X += (float)(locationX - ptLocation.X);
                     this.LineNodes[i].bTemp.Y += (float)(locationY - ptLocation.Y);
@@ -2610,7 +2610,7 @@ namespace DrataTix
                     {
                         vertices.Add(LineNodes[i].bStart);
                     }
-                    else if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Arc3Pt)
+                    else if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Curve)
                     {
                         tSampleList = new List<LorderiaPoint>();
                         tSampleList.Add(LineNodes[i].bStart);
@@ -2641,7 +2641,7 @@ namespace DrataTix
                     {
                         vertices.Add(LineNodes[i].bStart);
                     }
-                    else if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Arc3Pt)
+                    else if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Curve)
                     {
                         tSampleList = new List<LorderiaPoint>();
                         tSampleList.Add(LineNodes[i].bStart);

@@ -1300,11 +1300,11 @@ namespace DrataTix
                 }
                 if (Math.Abs(ety.ShapeAngle - 0) > 1.0E-08 &&
                     (
-                    ety.ShapeType == LorderiaShapeType.ENUM_LorderiaShape_ELLIPSE ||
-                    ety.ShapeType == LorderiaShapeType.ENUM_LorderiaShape_IMAGE ||
-                    ety.ShapeType == LorderiaShapeType.ENUM_LorderiaShape_TEXT ||
-                    ety.ShapeType == LorderiaShapeType.ENUM_LorderiaShape_TEXTAT ||
-                    ety.ShapeType == LorderiaShapeType.ENUM_LorderiaShape_INSERT
+                    ety.ShapeType == LorderiaShapeType.ELLIPSE ||
+                    ety.ShapeType == LorderiaShapeType.Image ||
+                    ety.ShapeType == LorderiaShapeType.Text ||
+                    ety.ShapeType == LorderiaShapeType.Text ||
+                    ety.ShapeType == LorderiaShapeType.Block
                     )
                   )
                 {
@@ -1319,9 +1319,9 @@ namespace DrataTix
                     DrawSelection_X.RotateAt((-1) * (float)fAngle, temp_Center, MatrixOrder.Append);
                     g.Transform = DrawSelection_X;
                     //
-                    if (ety.ShapeType != LorderiaShapeType.ENUM_LorderiaShape_Attribute 
-                        && ety.ShapeType != LorderiaShapeType.ENUM_LorderiaShape_KNIFE 
-                        && ety.ShapeType != LorderiaShapeType.ENUM_LorderiaShape_DOT
+                    if (ety.ShapeType != LorderiaShapeType.UNKNOWN 
+                        && ety.ShapeType != LorderiaShapeType.UNKNOWN 
+                        && ety.ShapeType != LorderiaShapeType.Dot
                         ) 
                     {
                         DrawExtents(g);
@@ -1332,9 +1332,9 @@ namespace DrataTix
                 else
                 {
                     //过滤实体类型
-                if (ety.ShapeType != LorderiaShapeType.ENUM_LorderiaShape_Attribute
-                    && ety.ShapeType != LorderiaShapeType.ENUM_LorderiaShape_KNIFE
-                    && ety.ShapeType != LorderiaShapeType.ENUM_LorderiaShape_DOT
+                if (ety.ShapeType != LorderiaShapeType.UNKNOWN
+                    && ety.ShapeType != LorderiaShapeType.UNKNOWN
+                    && ety.ShapeType != LorderiaShapeType.Dot
                     )
                     {
                         DrawExtents(g);
@@ -1350,9 +1350,9 @@ namespace DrataTix
                 {
                     ety = m_lstEntities[i];
                     //过滤实体类型
-                    if (ety.ShapeType != LorderiaShapeType.ENUM_LorderiaShape_Attribute
-                        && ety.ShapeType != LorderiaShapeType.ENUM_LorderiaShape_KNIFE
-                        && ety.ShapeType != LorderiaShapeType.ENUM_LorderiaShape_DOT
+                    if (ety.ShapeType != LorderiaShapeType.UNKNOWN
+                        && ety.ShapeType != LorderiaShapeType.UNKNOWN
+                        && ety.ShapeType != LorderiaShapeType.Dot
                         )
                     {
                         bEnableDrawExtents = true;

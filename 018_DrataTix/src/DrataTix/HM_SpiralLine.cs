@@ -57,7 +57,7 @@ namespace DrataTix
             : base()
         {
             this.m_view = _view;
-            entityType = LorderiaShapeType.lorderiaShapeSpiral;
+            entityType = LorderiaShapeType.Spiral;
 
             Manipulator = new CircleManipulator();
         }
@@ -1022,7 +1022,7 @@ namespace DrataTix
 
             foreach (List<LorderiaPoint> polyline in vertices)
             {
-                if (bMarkDirection == LorderiaShapeMarkDirection.nReverseMarkDirecion)
+                if (bMarkDirection == LorderiaShapeMarkDirection.RightToLeft)
                 {
                     polyline.Reverse();
                 }
@@ -1046,7 +1046,7 @@ namespace DrataTix
                     }
                 }
                 theUDM.Gen_Polyline2D(pointList);
-                if (bMarkDirection == LorderiaShapeMarkDirection.nReverseMarkDirecion)
+                if (bMarkDirection == LorderiaShapeMarkDirection.RightToLeft)
                 {
                     polyline.Reverse();
                 }
@@ -1192,7 +1192,7 @@ namespace DrataTix
 
         public override LorderiaShapeType ShapeType
         {
-            get { return LorderiaShapeType.lorderiaShapeSpiral; }
+            get { return LorderiaShapeType.Spiral; }
             set { this.entityType = value; }
         }
 
@@ -1272,7 +1272,7 @@ namespace DrataTix
         /// </summary>
         public override LorderiaPoint GetFlyMarkFirstOnePenPosition()
         {
-            if (this.bMarkDirection == LorderiaShapeMarkDirection.nSameMarkDirecion)
+            if (this.bMarkDirection == LorderiaShapeMarkDirection.LeftToRight)
             {
                 return this.vertices[0][0];
             }

@@ -65,7 +65,7 @@ namespace DrataTix
 
             // The font style picks the outline source. If the style matches none of the three
             // branches, the list stays empty and the method returns false below.
-            if (theText2D.getTTFInfo().selectFontStyle == SelectFontStyle.TrueType)
+            if (theText2D.getTTFInfo().selectFontStyle == SelectFontStyle.TTF)
             {
                 if (theText2D.getTTFInfo().m_alignType == AlignTextType.Liner)
                 {
@@ -78,7 +78,7 @@ namespace DrataTix
                     ttfFontArc(ref theText2D, ref listPointF);
                 }
             }
-            else if (theText2D.getTTFInfo().selectFontStyle == SelectFontStyle.AutoCAD)
+            else if (theText2D.getTTFInfo().selectFontStyle == SelectFontStyle.SHX)
             {
                 if (theText2D.getTTFInfo().m_alignType == AlignTextType.Liner)
                 {
@@ -97,7 +97,7 @@ namespace DrataTix
                     }
                 }
             }
-            else if (theText2D.getTTFInfo().selectFontStyle == SelectFontStyle.Comparison)
+            else if (theText2D.getTTFInfo().selectFontStyle == SelectFontStyle.DotMatrix)
             {
 
                 // Comparison mode takes the SHX strokes and densifies each segment into evenly
@@ -281,7 +281,7 @@ namespace DrataTix
             listPointF = new List<LorderiaPoint>();
             
 
-            if (theText2D.getTTFInfo().selectFontStyle == SelectFontStyle.TrueType)
+            if (theText2D.getTTFInfo().selectFontStyle == SelectFontStyle.TTF)
             {
                 if (theText2D.getTTFInfo().m_alignType == AlignTextType.Liner)
                 {
@@ -292,7 +292,7 @@ namespace DrataTix
                     ttfFontArc(ref theText2D, ref listPointF);
                 }
             }
-            else if (theText2D.getTTFInfo().selectFontStyle == SelectFontStyle.AutoCAD)
+            else if (theText2D.getTTFInfo().selectFontStyle == SelectFontStyle.SHX)
             {
                 if (theText2D.getTTFInfo().m_alignType == AlignTextType.Liner)
                 {
@@ -309,7 +309,7 @@ namespace DrataTix
                     }
                 }
             }
-            else if (theText2D.getTTFInfo().selectFontStyle == SelectFontStyle.Comparison)
+            else if (theText2D.getTTFInfo().selectFontStyle == SelectFontStyle.DotMatrix)
             {
 
                 if (theText2D.getTTFInfo().m_alignType == AlignTextType.Liner)
@@ -442,7 +442,7 @@ namespace DrataTix
             theText2D.setScaleXY(scaleX, scaleY);
             listPointF = new List<LorderiaPoint>();
 
-            if (theText2D.getTTFInfo().selectFontStyle == SelectFontStyle.TrueType)
+            if (theText2D.getTTFInfo().selectFontStyle == SelectFontStyle.TTF)
             {
                 if (theText2D.getTTFInfo().m_alignType == AlignTextType.Liner)
                 {
@@ -453,7 +453,7 @@ namespace DrataTix
                     ttfFontArc(ref theText2D, ref listPointF);
                 }
             }
-            else if (theText2D.getTTFInfo().selectFontStyle == SelectFontStyle.AutoCAD)
+            else if (theText2D.getTTFInfo().selectFontStyle == SelectFontStyle.SHX)
             {
                 if (theText2D.getTTFInfo().m_alignType == AlignTextType.Liner)
                 {
@@ -470,7 +470,7 @@ namespace DrataTix
                     }
                 }
             }
-            else if (theText2D.getTTFInfo().selectFontStyle == SelectFontStyle.Comparison)
+            else if (theText2D.getTTFInfo().selectFontStyle == SelectFontStyle.DotMatrix)
             {
 
                 if (theText2D.getTTFInfo().m_alignType == AlignTextType.Liner)
@@ -695,7 +695,7 @@ namespace DrataTix
                 {
                     // Only line entities are collected. Other entity types in the shape contribute
                     // no points.
-                    if (m_shape.ShapeEntityList[j].EntityType == LORDERIA.ObjectLibrary.EN_EntityType.ET_LINE)
+                    if (m_shape.ShapeEntityList[j].EntityType == LORDERIA.ObjectLibrary.EN_EntityType.LINE)
                     {
                         newPoint.X = (float)((LORDERIA.ObjectLibrary.LORDERIALine)(m_shape.ShapeEntityList[j])).StartPoint.X;
                         newPoint.Y = (float)((LORDERIA.ObjectLibrary.LORDERIALine)(m_shape.ShapeEntityList[j])).StartPoint.Y;
@@ -902,7 +902,7 @@ namespace DrataTix
         {
             // Copies the font settings from TTF info onto the text shape before asking it for
             // outline points. The line pitch is fontSize plus lineSpace.
-            theText2D.LineSpacingStyle = TextLineSpaceStyle.AtLeast;
+            theText2D.LineSpacingStyle = TextLineSpaceStyle.Exactly;
             theText2D.LineSpace = theText2D.getTTFInfo().lineSpace + theText2D.getTTFInfo().fontSize;
             theText2D.FontFaceName = theText2D.getTTFInfo().fontType;
             theText2D.FontStyle = theText2D.getTTFInfo().font_Style;
@@ -947,7 +947,7 @@ namespace DrataTix
         /// <returns></returns>
         private void ttfFontArc(ref HM_Text2D theText2D, ref List<LorderiaPoint> outLinePointList)
         {
-            theText2D.LineSpacingStyle = TextLineSpaceStyle.AtLeast;
+            theText2D.LineSpacingStyle = TextLineSpaceStyle.Exactly;
             theText2D.LineSpace = theText2D.getTTFInfo().lineSpace + theText2D.getTTFInfo().fontSize;
             theText2D.FontFaceName = theText2D.getTTFInfo().fontType;
             theText2D.FontStyle = theText2D.getTTFInfo().font_Style;

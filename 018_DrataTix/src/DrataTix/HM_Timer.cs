@@ -22,7 +22,7 @@ namespace DrataTix
         public HM_Timer(UserControl_ZoomView _view)
         {
             m_view = _view;
-            entityType = LorderiaShapeType.TIMER;
+            entityType = LorderiaShapeType.TalsaRa_Timer;
 
         }
         public void SetView(ref UserControl_ZoomView _view)
@@ -140,7 +140,7 @@ namespace DrataTix
         {
             get
             {
-                return LorderiaShapeType.DELAY;
+                return LorderiaShapeType.TalsaRa_Timer;
             }
             set
             {

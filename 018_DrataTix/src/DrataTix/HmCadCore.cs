@@ -94,7 +94,7 @@ namespace DrataTix
         public bool AddNewEntity(ref LorderiaShape ety, uint uLayerID)
         {
             LorderiaLayer pLayer = null;
-            foreach (LorderiaLayer layer in this.m_doc.GetObjectList(EN_ListType.ltLayers))
+            foreach (LorderiaLayer layer in this.m_doc.GetObjectList(EN_ListType.LAYER))
             {
                 if (layer.LayerID == uLayerID)
                 {
@@ -126,7 +126,7 @@ namespace DrataTix
         public bool AddNewLayer()
         {
             LorderiaLayer newLayer = null;
-            newLayer = (LorderiaLayer)m_doc.CreateEntity(EN_OtherObjectType.otLorderiaLayer);//创建layer对象
+            newLayer = (LorderiaLayer)m_doc.CreateEntity(EN_OtherObjectType.LAYER);//创建layer对象
             newLayer.LayerName = ZoomCtrlResource._40;//layer name的后缀
 
 
@@ -167,7 +167,7 @@ namespace DrataTix
         public void SetCurrentLayer(int nIndex)
         {
             // Indexes by list position, not by LayerID. An index outside the layer list throws.
-            m_CurrentLayer = m_doc.GetObjectList(EN_ListType.ltLayers)[nIndex];
+            m_CurrentLayer = m_doc.GetObjectList(EN_ListType.LAYER)[nIndex];
         }
 
 
@@ -178,7 +178,7 @@ namespace DrataTix
         public void SetCurrentLayer(uint uLayerID)
         {
             //更新当前的层
-            foreach (LorderiaLayer layer in this.m_doc.GetObjectList(EN_ListType.ltLayers))
+            foreach (LorderiaLayer layer in this.m_doc.GetObjectList(EN_ListType.LAYER))
             {
                 if (layer.LayerID == uLayerID)
                 {
@@ -196,7 +196,7 @@ namespace DrataTix
             lstEntity.Clear();
      
             //获取各个层上的entities
-            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.ltLayers);
+            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.LAYER);
             foreach (LorderiaLayer layer in lstLayer)
             {
                 IList<LorderiaShape> lstShape = layer.ShapeList;
@@ -215,7 +215,7 @@ namespace DrataTix
         public void SwitchShapeUnit_All(RalriDor eNewUnit)
         {
             //获取各个层上的entities
-            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.ltLayers);
+            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.LAYER);
             foreach (LorderiaLayer layer in lstLayer)
             {
                 IList<LorderiaShape> lstShape = layer.ShapeList;
@@ -237,7 +237,7 @@ namespace DrataTix
             int count = 0;
             //获取各个层上的entities
             
-            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.ltLayers);
+            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.LAYER);
 
             foreach (LorderiaLayer layer in lstLayer)
             {
@@ -271,7 +271,7 @@ namespace DrataTix
         /// <returns>鼠标所在的对象，不在任何对象上时为null</returns>
         public LorderiaShape IsCursorOnEntity(PointVal_t ptVal)
         {
-            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.ltLayers);
+            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.LAYER);
             // Walks backwards, from the last layer and the last shape, so the shape drawn last,
             // which appears on top, is hit first. Shapes with marking disabled cannot be picked.
             for (int i = lstLayer.Count - 1; i >= 0; --i)
@@ -296,7 +296,7 @@ namespace DrataTix
         /// </summary>
         public void ClearControlPointEdit()
         {
-            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.ltLayers);
+            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.LAYER);
 
             foreach (LorderiaLayer layer in lstLayer)
             {
@@ -313,7 +313,7 @@ namespace DrataTix
         /// <param name="mousePos">添加图形顶点的位置</param>
         public void AddPointEdit(PointF mousePos)
         {
-            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.ltLayers);
+            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.LAYER);
 
             foreach (LorderiaLayer layer in lstLayer)
             {
@@ -334,7 +334,7 @@ namespace DrataTix
         /// </summary>
         public void DeleteControlPointEdit()
         {
-            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.ltLayers);
+            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.LAYER);
 
             foreach (LorderiaLayer layer in lstLayer)
             {
@@ -354,7 +354,7 @@ namespace DrataTix
         public bool SelectEditControlPoints(PointF leftUp, PointF rightDown)
         {
             bool bSelected = false;
-            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.ltLayers);
+            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.LAYER);
 
             foreach (LorderiaLayer layer in lstLayer)
             {
@@ -373,7 +373,7 @@ namespace DrataTix
         /// </summary>
         public LorderiaLineNode SetEditControlLineNode(PointF mouseUp)
         {
-            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.ltLayers);
+            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.LAYER);
             foreach (LorderiaLayer layer in lstLayer)
             {
                 foreach (LorderiaShape shape in layer.ShapeList)
@@ -398,7 +398,7 @@ namespace DrataTix
         /// </summary>
         public void SetDonotDrawControlPoint()
         {
-            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.ltLayers);
+            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.LAYER);
 
 
             foreach (LorderiaLayer layer in lstLayer)
@@ -415,7 +415,7 @@ namespace DrataTix
         /// <returns>bool</returns>
         public bool MouseOnControlPoint(PointF mouseDownPos)
         {
-            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.ltLayers);
+            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.LAYER);
 
             foreach (LorderiaLayer layer in lstLayer)
             {
@@ -436,7 +436,7 @@ namespace DrataTix
         /// <returns>线段</returns>
         public LorderiaLineNode MouseOnControlLine(PointF mouseDownPos)
         {
-            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.ltLayers);
+            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.LAYER);
             foreach (LorderiaLayer layer in lstLayer)
             {
                 foreach (LorderiaShape shape in layer.ShapeList)
@@ -458,7 +458,7 @@ namespace DrataTix
         /// </summary>
         public void PointEditStepMove(double fStepX, double fStepY)
         {
-            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.ltLayers);
+            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.LAYER);
 
             foreach (LorderiaLayer layer in lstLayer)
             {
@@ -473,7 +473,7 @@ namespace DrataTix
         //参见EtlShape中相应的函数
         public void PointEditStart()
         {
-            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.ltLayers);
+            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.LAYER);
 
             foreach (LorderiaLayer layer in lstLayer)
             {
@@ -486,7 +486,7 @@ namespace DrataTix
 
         public void PointEditPan(float fDeltaX, float fDeltaY)
         {
-            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.ltLayers);
+            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.LAYER);
 
             foreach (LorderiaLayer layer in lstLayer)
             {
@@ -498,7 +498,7 @@ namespace DrataTix
         }
         public void PointEditEnd()
         {
-            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.ltLayers);
+            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.LAYER);
 
             foreach (LorderiaLayer layer in lstLayer)
             {
@@ -510,7 +510,7 @@ namespace DrataTix
         }
         public void PointEditClosed()
         {
-            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.ltLayers);
+            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.LAYER);
 
             foreach (LorderiaLayer layer in lstLayer)
             {
@@ -524,7 +524,7 @@ namespace DrataTix
 
         public void PointEditConnectTwoNodes()
         {
-            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.ltLayers);
+            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.LAYER);
 
             foreach (LorderiaLayer layer in lstLayer)
             {
@@ -537,7 +537,7 @@ namespace DrataTix
         }
         public void PointEditSplit()
         {
-            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.ltLayers);
+            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.LAYER);
 
             foreach (LorderiaLayer layer in lstLayer)
             {
@@ -550,7 +550,7 @@ namespace DrataTix
         }
         public void SetFirstPoint()
         {
-            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.ltLayers);
+            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.LAYER);
 
             foreach (LorderiaLayer layer in lstLayer)
             {
@@ -575,7 +575,7 @@ namespace DrataTix
             List<int> lstEditPointType = new List<int>();
 
 
-            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.ltLayers);
+            IList<LorderiaLayer> lstLayer = m_doc.GetObjectList(EN_ListType.LAYER);
 
             foreach (LorderiaLayer layer in lstLayer)
             {

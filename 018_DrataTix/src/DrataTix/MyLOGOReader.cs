@@ -215,7 +215,7 @@ namespace DrataTix
         /// </summary>
         private LORDERIAArc ReadEntityArc(string[] logoData, LORDERIAPointEx ptLast)
         {
-            LORDERIAEntity lorderiaArc = iEtyCreate.CreateEntity(EN_EntityType.ARCArc);
+            LORDERIAEntity lorderiaArc = iEtyCreate.CreateEntity(EN_EntityType.ARC);
             lorderiaArc.LayerName = layerName;
             LORDERIAPointEx ptStart = new LORDERIAPointEx();
             LORDERIAPointEx ptEnd = new LORDERIAPointEx();
@@ -289,7 +289,7 @@ namespace DrataTix
         /// </summary>
         private LORDERIALine ReadEntityLine(string[] logoData, LORDERIAPointEx ptLast)
         {
-            LORDERIALine lorderiaLine = (LORDERIALine)iEtyCreate.CreateEntity(EN_EntityType.LINELine);
+            LORDERIALine lorderiaLine = (LORDERIALine)iEtyCreate.CreateEntity(EN_EntityType.LINE);
             lorderiaLine.LayerName = layerName;
             lorderiaLine.StartPoint.X = (ptLast.X);
             lorderiaLine.StartPoint.Y = (ptLast.Y);
@@ -305,7 +305,7 @@ namespace DrataTix
         /// </summary>
         private LORDERIAPoint ReadEntityPoint(string[] logoData, LORDERIAPointEx ptLast)
         {
-            LORDERIAPoint lorderiaPoint = (LORDERIAPoint)iEtyCreate.CreateEntity(EN_EntityType.POINTAbsolute);
+            LORDERIAPoint lorderiaPoint = (LORDERIAPoint)iEtyCreate.CreateEntity(EN_EntityType.POINT);
             lorderiaPoint.LayerName = layerName;
             ptLast.X += Double.Parse(logoData[1]);
             ptLast.Y += Double.Parse(logoData[2]);
@@ -419,7 +419,7 @@ namespace DrataTix
             LORDERIAVertex v;
             LORDERIAVertex lastV;
             bool bRes = true;
-            LORDERIALayer lorderiaLayer = (LORDERIALayer)iEtyCreate.CreateEntity(EN_OtherObjectType.LAYERLayer_Document);
+            LORDERIALayer lorderiaLayer = (LORDERIALayer)iEtyCreate.CreateEntity(EN_OtherObjectType.LAYER);
             lorderiaLayer.Name = layerName;
             lorderiaLayer.Enabled = true;
             LORDERIAEntity entity = null;
@@ -465,7 +465,7 @@ namespace DrataTix
                             // A polyline whose last vertex equals its first drops that duplicate
                             // and gets Flag 1. This adjustment happens after AddToList, so it
                             // changes the stored object.
-                            if (entity.EntityType == EN_EntityType.LWPolyline)
+                            if (entity.EntityType == EN_EntityType.LWPOLYLINE)
                             {
                                 LORDERIAPolyLine lorderiaPolyline01 = entity as LORDERIAPolyLine;
                                 v = (LORDERIAVertex)(lorderiaPolyline01.VerticesAray[0]);
@@ -494,7 +494,7 @@ namespace DrataTix
 
                         }
                         // check for lastline
-                        if (entity.EntityType == EN_EntityType.LINELine)
+                        if (entity.EntityType == EN_EntityType.LINE)
                         {
                             LORDERIALine lastLine = (LORDERIALine)entity;
                             // A line whose end meets the current pen position is upgraded to a
@@ -524,7 +524,7 @@ namespace DrataTix
                             entity = ReadEntityLine(lData, ptLast);
                             break;
                         }
-                        if (entity.EntityType == EN_EntityType.LWPolyline)
+                        if (entity.EntityType == EN_EntityType.LWPOLYLINE)
                         {
                             LORDERIAPolyLine polyLine = (LORDERIAPolyLine)entity;
                             LORDERIAVertex vertex = new LORDERIAVertex();
@@ -534,7 +534,7 @@ namespace DrataTix
                             break;
                         }
                         // store the prevouse entity
-                        if (entity.EntityType == EN_EntityType.CIRCLECircle || entity.EntityType == EN_EntityType.ARCArc)
+                        if (entity.EntityType == EN_EntityType.CIRCLE || entity.EntityType == EN_EntityType.ARC)
                         {
                             iEtyCreate.AddToList(ref entity);
                             entity = ReadEntityLine(lData, ptLast);
@@ -547,7 +547,7 @@ namespace DrataTix
                             entity = ReadEntityArc(lData, ptLast);
                             break;
                         }
-                        if (entity.EntityType == EN_EntityType.ARCArc)
+                        if (entity.EntityType == EN_EntityType.ARC)
                         {
                             LORDERIAArc lorderiaArc = (LORDERIAArc)entity;
                             LORDERIAPointEx centerTemp = new LORDERIAPointEx();
@@ -567,9 +567,9 @@ namespace DrataTix
                             break;
                         }
                         // A pending entity of any other type makes this ARC command do nothing.
-                        if (entity.EntityType == EN_EntityType.LINELine ||
-                            entity.EntityType == EN_EntityType.LWPolyline ||
-                            entity.EntityType == EN_EntityType.CIRCLECircle)
+                        if (entity.EntityType == EN_EntityType.LINE ||
+                            entity.EntityType == EN_EntityType.LWPOLYLINE ||
+                            entity.EntityType == EN_EntityType.CIRCLE)
                         {
                             // store the prevouse entity
                             iEtyCreate.AddToList(ref entity);
@@ -580,7 +580,7 @@ namespace DrataTix
                         if (entity != null)
                         {
                             iEtyCreate.AddToList(ref entity);
-                            if (entity.EntityType == EN_EntityType.LWPolyline)
+                            if (entity.EntityType == EN_EntityType.LWPOLYLINE)
                             {
                                 LORDERIAPolyLine lorderiaPolyline01 = entity as LORDERIAPolyLine;
                                 v = (LORDERIAVertex)(lorderiaPolyline01.VerticesAray[0]);
@@ -607,7 +607,7 @@ namespace DrataTix
             if (entity != null)
             {
                 iEtyCreate.AddToList(ref entity);
-                if (entity.EntityType == EN_EntityType.LWPolyline)
+                if (entity.EntityType == EN_EntityType.LWPOLYLINE)
                 {
                     LORDERIAPolyLine lorderiaPolyline01 = entity as LORDERIAPolyLine;
                     v = (LORDERIAVertex)(lorderiaPolyline01.VerticesAray[0]);

@@ -331,7 +331,7 @@ namespace DrataTix
                     {
                         // Any point shape in the selection forces separate copies, because the
                         // combined outline path drops point lists that have fewer than 2 vertices.
-                        if (shape.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.Point)
+                        if (shape.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.Dot)
                         {
                             checkBox_Combina.Checked = false;
                         }
@@ -688,7 +688,7 @@ namespace DrataTix
         {
            foreach (Lorderia.Framework.Shapes.LorderiaShape shape in selectList)
            {
-               if (shape.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.Point)
+               if (shape.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.Dot)
                {
                    return true;
                }

@@ -26,9 +26,9 @@ namespace DrataTix
                     {
                         // Marks, QR codes and grid codes cannot be grouped. One of them anywhere
                         // in the selection cancels the whole operation without a message.
-                        if (item.ShapeType == LorderiaShapeType.cstMark
-                            || item.ShapeType == LorderiaShapeType.cstCodeQR
-                            || item.ShapeType == LorderiaShapeType.cstCodeGrid)
+                        if (item.ShapeType == LorderiaShapeType.UNKNOWN
+                            || item.ShapeType == LorderiaShapeType.UNKNOWN
+                            || item.ShapeType == LorderiaShapeType.UNKNOWN)
                         {
                             return;
                         }
@@ -39,17 +39,17 @@ namespace DrataTix
                     board.SetOldState(m_core.Get_Layers());
                     // The undo record's old state is captured before the group entity is created,
                     // so that undo restores the ungrouped layers.
-                    m_curEntity = CreateHMObject(LorderiaShapeType.cstGroup);
+                    m_curEntity = CreateHMObject(LorderiaShapeType.Group);
                     m_curEntity.PlotFinished = true;
                     // Setting this tool mode before AddNewEntity and InsertTemplate decides how
                     // the selected shapes are taken into the new group.
-                    this.SetTool_InsertEntity(LorderiaShapeType.cstGroupItem);
+                    this.SetTool_InsertEntity(LorderiaShapeType.Group);
                     if (m_curEntity != null && m_core.AddNewEntity(ref m_curEntity))
                     {
                         this.InsertTemplate(true);
-                        if (m_curEntity.ShapeType != LorderiaShapeType.cstCodeGrid
-                            && m_curEntity.ShapeType != LorderiaShapeType.cstCodeQR
-                            && m_curEntity.ShapeType != LorderiaShapeType.cstMark)
+                        if (m_curEntity.ShapeType != LorderiaShapeType.UNKNOWN
+                            && m_curEntity.ShapeType != LorderiaShapeType.UNKNOWN
+                            && m_curEntity.ShapeType != LorderiaShapeType.UNKNOWN)
                         {
                             this.m_SelectionManager.SelectedEntityListClear();
                             this.m_SelectionManager.AddSelectedEntity(ref m_curEntity);
@@ -60,7 +60,7 @@ namespace DrataTix
                         }
                         //选中组合后的组合对象。这里是清除鼠标操作记录。当循环第二次创建组合时，也就清除了一些某些标志变量位。
                         this.m_eEditMode = EEditMode.Default;
-                        this.m_eLEType = LorderiaShapeType.cstUnknown;
+                        this.m_eLEType = LorderiaShapeType.None;
                         List<LorderiaShape> lstAdd = new List<LorderiaShape>();
                         lstAdd.Add(m_curEntity);
                         ActionEventArgs e = new ActionEventArgs(lstAdd, EActionType.AddShape);
@@ -94,7 +94,7 @@ namespace DrataTix
                     m_curEntity = null;
                     m_SelectionManager.SelectedEntityListClear();
                     this.m_eEditMode = EEditMode.Default;
-                    this.m_eLEType = LorderiaShapeType.cstUnknown;
+                    this.m_eLEType = LorderiaShapeType.None;
                 }
                 // The click counter is reset whether or not anything was grouped.
                 m_nMouseClickCounter = 0;
@@ -120,11 +120,11 @@ namespace DrataTix
                     List<LorderiaShape> labc = new List<LorderiaShape>();
                     labc.Add(lstUnGroup[0]);
                     if (lstUnGroup.Count == 0) return;
-                    if (lstUnGroup.Count == 1 && lstUnGroup[0].ShapeType == LorderiaShapeType.cstGroup)
+                    if (lstUnGroup.Count == 1 && lstUnGroup[0].ShapeType == LorderiaShapeType.Group)
                     {
                         HM_Group agroup = (HM_Group)(lstUnGroup[0]);
                         HM_Group bgroup = agroup;
-                        IList<LorderiaLayer> aLayer = this.m_core.GetEntityDocument().GetObjectList(EN_ListType.I_TYPE_LIST);
+                        IList<LorderiaLayer> aLayer = this.m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
                         List<LorderiaShape> lExplodeGroup = new List<LorderiaShape>();
                         List<LorderiaShape> lExplodeGroupForSelect = new List<LorderiaShape>();
 
@@ -202,14 +202,14 @@ namespace DrataTix
                     {
                         return;
                     }
-                    IList<LorderiaLayer> aLayer = this.m_core.GetEntityDocument().GetObjectList(EN_ListType.I_TYPE_LIST);
+                    IList<LorderiaLayer> aLayer = this.m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
                     // A single undo snapshot wraps the splitting of all the selected groups.
                     Action_Array board = new Action_Array(m_SelectionManager.GetSelectedEntityList());
                     board.SetView(this);
                     board.SetOldState(m_core.Get_Layers());
                     for (int iii = 0; iii < lstUnGroup.Count; iii++)
                     {
-                        if (lstUnGroup[iii].ShapeType == LorderiaShapeType.cstGroup)
+                        if (lstUnGroup[iii].ShapeType == LorderiaShapeType.Group)
                         {
                             //撤销组合 
                             List<LorderiaShape> labc = new List<LorderiaShape>();
@@ -554,20 +554,20 @@ namespace DrataTix
                         ety = item;
                         // Text, marks and code shapes cannot be merged, and neither can groups
                         // that hold text. Any such shape stops the whole operation with a message.
-                        if (ety.ShapeType == LorderiaShapeType.cstMark
-                            || ety.ShapeType == LorderiaShapeType.cstCodeQR
-                            || ety.ShapeType == LorderiaShapeType.cstCodeGrid
-                            || ety.ShapeType == LorderiaShapeType.cstText)
+                        if (ety.ShapeType == LorderiaShapeType.UNKNOWN
+                            || ety.ShapeType == LorderiaShapeType.UNKNOWN
+                            || ety.ShapeType == LorderiaShapeType.UNKNOWN
+                            || ety.ShapeType == LorderiaShapeType.Text)
                         {
                             MessageBox.Show("选中的图形不支持组合");
                             return;
                         }
-                        if (ety.ShapeType == LorderiaShapeType.cstGroup)
+                        if (ety.ShapeType == LorderiaShapeType.Group)
                         {
                             agroup = (HM_Group)ety;
                             foreach (var vv in agroup.OtherList)
                             {
-                                if (vv.ShapeType == LorderiaShapeType.cstText)
+                                if (vv.ShapeType == LorderiaShapeType.Text)
                                 {
                                     MessageBox.Show("选中的图形不支持组合", "操作提示", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
                                     return;
@@ -595,7 +595,7 @@ namespace DrataTix
                     ee.PlotFinished = true;
 
                     //删除相应的节点 
-                    IList<LorderiaLayer> aLayer = this.m_core.GetEntityDocument().GetObjectList(EN_ListType.I_TYPE_LIST);
+                    IList<LorderiaLayer> aLayer = this.m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
                     //删除shape
                     foreach (LorderiaShape ett in lShapeSelected)
                     {
@@ -621,13 +621,13 @@ namespace DrataTix
 
                     // The logo tool mode must be set before AddNewEntity so that the new shape is
                     // inserted as a logo.
-                    SetTool_InsertEntity(LorderiaShapeType.cstLogo);
+                    SetTool_InsertEntity(LorderiaShapeType.Logo);
                     if (ee != null && m_core.AddNewEntity(ref ee))
                     {
                         m_SelectionManager.SelectedEntityListClear();
                         m_SelectionManager.AddSelectedEntity(ref ee);
                         this.m_eEditMode = EEditMode.Default;
-                        this.m_eLEType = LorderiaShapeType.cstUnknown;
+                        this.m_eLEType = LorderiaShapeType.None;
                         List<LorderiaShape> lstAdd = new List<LorderiaShape>();
                         lstAdd.Add(ee);
                         ActionEventArgs e = new ActionEventArgs(lstAdd, EActionType.AddShape);
@@ -668,9 +668,9 @@ namespace DrataTix
                     foreach (LorderiaShape item in m_SelectionManager.GetSelectedEntityList())
                     {
                         LorderiaShape ety = item;
-                        if (ety.ShapeType == LorderiaShapeType.cstMark
-                            || ety.ShapeType == LorderiaShapeType.cstCodeQR
-                            || ety.ShapeType == LorderiaShapeType.cstCodeGrid)
+                        if (ety.ShapeType == LorderiaShapeType.UNKNOWN
+                            || ety.ShapeType == LorderiaShapeType.UNKNOWN
+                            || ety.ShapeType == LorderiaShapeType.UNKNOWN)
                         {
                             return;
                         }
@@ -679,15 +679,15 @@ namespace DrataTix
                     Action_Array board = new Action_Array(m_SelectionManager.GetSelectedEntityList());
                     board.SetView(this);
                     board.SetOldState(m_core.Get_Layers());
-                    m_curEntity = CreateHMObject(LorderiaShapeType.cstMarge);
+                    m_curEntity = CreateHMObject(LorderiaShapeType.Combina);
                     m_curEntity.PlotFinished = true;
-                    this.SetTool_InsertEntity(LorderiaShapeType.cstMargeItem);
+                    this.SetTool_InsertEntity(LorderiaShapeType.Combina);
                     if (m_curEntity != null && m_core.AddNewEntity(ref m_curEntity))
                     {
                         this.InsertTemplate(true);
-                        if (m_curEntity.ShapeType != LorderiaShapeType.cstCodeGrid
-                            && m_curEntity.ShapeType != LorderiaShapeType.cstCodeQR
-                            && m_curEntity.ShapeType != LorderiaShapeType.cstMark)
+                        if (m_curEntity.ShapeType != LorderiaShapeType.UNKNOWN
+                            && m_curEntity.ShapeType != LorderiaShapeType.UNKNOWN
+                            && m_curEntity.ShapeType != LorderiaShapeType.UNKNOWN)
                         {
                             this.m_SelectionManager.SelectedEntityListClear();
                             this.m_SelectionManager.AddSelectedEntity(ref m_curEntity);
@@ -698,7 +698,7 @@ namespace DrataTix
                         }
                         //选中组合后的组合对象。这里是清除鼠标操作记录。当循环第二次创建组合时，也就清除了一些某些标志变量位。
                         this.m_eEditMode = EEditMode.Default;
-                        this.m_eLEType = LorderiaShapeType.cstUnknown;
+                        this.m_eLEType = LorderiaShapeType.None;
                         List<LorderiaShape> lstAdd = new List<LorderiaShape>();
                         lstAdd.Add(m_curEntity);
                         ActionEventArgs e = new ActionEventArgs(lstAdd, EActionType.AddShape);
@@ -735,7 +735,7 @@ namespace DrataTix
                 List<LorderiaShape> lstUnGroup = m_SelectionManager.GetSelectedEntityList();
                 foreach (LorderiaShape ety in lstUnGroup)
                 {
-                    if (ety.ShapeType == LorderiaShapeType.cstLogo)
+                    if (ety.ShapeType == LorderiaShapeType.Logo)
                     {
                         ((HM_Logo)ety).RemoveOverlaps();
                     }
@@ -756,7 +756,7 @@ namespace DrataTix
                 List<LorderiaShape> lstUnGroup = m_SelectionManager.GetSelectedEntityList();
                 foreach (LorderiaShape ety in lstUnGroup)
                 {
-                    if (ety.ShapeType == LorderiaShapeType.cstLogo)
+                    if (ety.ShapeType == LorderiaShapeType.Logo)
                     {
                         ((HM_Logo)ety).CloseAllPoly();
                     }

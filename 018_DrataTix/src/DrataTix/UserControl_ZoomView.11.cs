@@ -379,7 +379,7 @@ namespace DrataTix
                 {
                     LorderiaShape tmpShape = tmpEntityList[i].Clone();
                     tmpEntityArrayList.Add(tmpShape);
-                    if (tmpEntityList[i].entityType == LorderiaShapeType.ENT_TEXT2D)
+                    if (tmpEntityList[i].entityType == LorderiaShapeType.Text)
                     {
                         RefreshTextJumpNum((HM_Text2D)tmpEntityList[i]);
                     }
@@ -409,7 +409,7 @@ namespace DrataTix
                 for (int i = 0; i < tmpEntityList.Count; i++)
                 {
                     LorderiaShape tmpShape = tmpEntityList[i].Clone();
-                    if (tmpEntityList[i].entityType == LorderiaShapeType.ENT_TEXT2D)
+                    if (tmpEntityList[i].entityType == LorderiaShapeType.Text)
                     {
                         RefreshTextJumpNum((HM_Text2D)tmpShape, index);
                         ((HM_Text2D)tmpShape).GetArrayRectData();
@@ -737,11 +737,11 @@ namespace DrataTix
             {
                 switch (m_SelectionManager.GetSelectedEntityList()[0].ShapeType)
                 {
-                    case LorderiaShapeType.ENT_TEXT2D://文本
+                    case LorderiaShapeType.Text://文本
                         _processTextReset();
                         m_eEditMode = EEditMode.Insert;
                         break;
-                    case LorderiaShapeType.ENT_BARCODE:
+                    case LorderiaShapeType.Barcode:
                         _processBarcoeReset();
                         m_eEditMode = EEditMode.Insert;
                         break;
@@ -793,7 +793,7 @@ namespace DrataTix
                 dlgBarcodeUI.ResetVariable();
             }
             EncodeData param = barcode.GetEncodeData();
-            dlgBarcodeUI.Initialize(param, eBarcodeUnits.Inch);
+            dlgBarcodeUI.Initialize(param, eBarcodeUnits.BCD_ENGLISH);
             dlgBarcodeUI.InitializeTextInfo(barcode.barcodeTextInfo);
             if (dlgBarcodeUI.ShowDialog(this) == DialogResult.OK)
             {

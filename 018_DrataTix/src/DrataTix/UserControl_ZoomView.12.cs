@@ -516,21 +516,21 @@ namespace DrataTix
 
         public void SetTool_Timer()
         {
-            m_curEntity = CreateHMObject(LorderiaShapeType.Timer);
+            m_curEntity = CreateHMObject(LorderiaShapeType.TalsaRa_Timer);
             SetTool_InsertFinished(true);
             buttonItem_Timer.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
         }
 
         public void SetTool_IO_Output()
         {
-            m_curEntity = CreateHMObject(LorderiaShapeType.IO_Output);
+            m_curEntity = CreateHMObject(LorderiaShapeType.TalsaRa_IO_Output);
             SetTool_InsertFinished(true);
             buttonItem_IO_Output.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
         }
 
         public void SetTool_IO_Input()
         {
-            m_curEntity = CreateHMObject(LorderiaShapeType.IO_Input);
+            m_curEntity = CreateHMObject(LorderiaShapeType.TalsaRa_IO_Input);
             SetTool_InsertFinished(true);
             buttonItem_IO_Input.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
         }
@@ -684,7 +684,7 @@ namespace DrataTix
             foreach (LorderiaShape iItem in ei.ResultShapes)
             {
                 //折线分解：将折线转换为线段节点
-                if (iItem.entityType == LorderiaShapeType.Polyline2D)
+                if (iItem.entityType == LorderiaShapeType.Polyline)
                 {
                     HM_PolyLine2D o = new HM_PolyLine2D(this);
                     o.Vertices = ((LorderiaPolyline)iItem).Vertices;
@@ -696,7 +696,7 @@ namespace DrataTix
                     iEntityList.Add(o);
                 }
                 //线段分解：复制为新的线段
-                if (iItem.entityType == LorderiaShapeType.Line2D)
+                if (iItem.entityType == LorderiaShapeType.Line)
                 {
                     LorderiaLine he = (LorderiaLine)iItem;
                     HM_Line2D er = new HM_Line2D(this);
@@ -736,7 +736,7 @@ namespace DrataTix
             foreach (LorderiaShape cItem in lstShapeDontExplode)
             {
                 c = cItem;
-                if (c.ShapeType == LorderiaShapeType.Combine)
+                if (c.ShapeType == LorderiaShapeType.Combina)
                 {
                     // Large combines are split into chunks of 5000 so that no single inserted
                     // combine holds more than that. Circle members are always added one by one.
@@ -825,9 +825,9 @@ namespace DrataTix
                 {
                     Shapetype = (int)element.ShapeType;
                     //IO块、定时器块不允许爆炸
-                    if (Shapetype == (int)LorderiaShapeType.IO_Output ||
-                      Shapetype == (int)LorderiaShapeType.IO_Input ||
-                      Shapetype == (int)LorderiaShapeType.Timer)
+                    if (Shapetype == (int)LorderiaShapeType.TalsaRa_IO_Output ||
+                      Shapetype == (int)LorderiaShapeType.TalsaRa_IO_Input ||
+                      Shapetype == (int)LorderiaShapeType.TalsaRa_Timer)
                     {
                         return;
                     }
@@ -844,7 +844,7 @@ namespace DrataTix
 
 
                 List<LorderiaShape> m_lstEntities = m_SelectionManager.GetSelectedEntityList();//要爆炸的实体
-                IList<LorderiaLayer> _layer = m_core.GetEntityDocument().GetObjectList(EN_ListType.LayerList);//窗口操作响应群
+                IList<LorderiaLayer> _layer = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);//窗口操作响应群
 
                 List<LorderiaShape> eShapeList = new List<LorderiaShape>();
 
@@ -998,15 +998,15 @@ namespace DrataTix
                 else
                 {
                     //矢量图、边框可爆炸
-                    if (eShape.ShapeType == LorderiaShapeType.Vector)
+                    if (eShape.ShapeType == LorderiaShapeType.Logo)
                     {
                         explodeShapeList.Add(eShape);
                     }
-                    else if (eShape.ShapeType == LorderiaShapeType.Frame)
+                    else if (eShape.ShapeType == LorderiaShapeType.UNKNOWN)
                     {
                         explodeShapeList.Add(eShape);
                     }
-                    else if (eShape.ShapeType == LorderiaShapeType.Combine)
+                    else if (eShape.ShapeType == LorderiaShapeType.Combina)
                     {
                         explodeShapeList.Add(eShape);
                         lstShapeDontExplode.Add(eShape);
@@ -1102,7 +1102,7 @@ namespace DrataTix
         public void LayersettingFuntion()
         {
             LayerSetting lsForm = new LayerSetting(m_core.Get_Layers());
-            lsForm.layerlist = m_core.GetEntityDocument().GetObjectList(EN_ListType.LayerList);
+            lsForm.layerlist = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
             List<LorderiaShape> m_lstEntities = m_SelectionManager.m_lstEntities;
             List<LorderiaShape> shapelist = new List<LorderiaShape>();
             foreach (LorderiaShape eShape in m_lstEntities)

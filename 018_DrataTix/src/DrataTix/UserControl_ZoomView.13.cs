@@ -286,20 +286,20 @@ namespace DrataTix
         {
             foreach (LorderiaShape shape in SelectionManager.GetSelectedEntityList())
             {
-                shape.bMarkDirection = LorderiaShapeMarkDirection.LEFT_TO_RIGHT;
+                shape.bMarkDirection = LorderiaShapeMarkDirection.LeftToRight;
             }
 
-            bMarkDirection = LorderiaShapeMarkDirection.LEFT_TO_RIGHT;
+            bMarkDirection = LorderiaShapeMarkDirection.LeftToRight;
         }
 
         private void RightToLeftMark_Click(object sender, EventArgs e)
         {
             foreach (LorderiaShape shape in SelectionManager.GetSelectedEntityList())
             {
-                shape.bMarkDirection = LorderiaShapeMarkDirection.RIGHT_TO_LEFT;
+                shape.bMarkDirection = LorderiaShapeMarkDirection.RightToLeft;
             }
 
-            bMarkDirection = LorderiaShapeMarkDirection.RIGHT_TO_LEFT;
+            bMarkDirection = LorderiaShapeMarkDirection.RightToLeft;
         }
 
         /// <summary>
@@ -310,10 +310,10 @@ namespace DrataTix
         {
             foreach (LorderiaShape shape in SelectionManager.GetSelectedEntityList())
             {
-                shape.bMarkDirection = LorderiaShapeMarkDirection.LEFT_TO_RIGHT;
+                shape.bMarkDirection = LorderiaShapeMarkDirection.LeftToRight;
             }
 
-            bMarkDirection = LorderiaShapeMarkDirection.UNDEFINED;
+            bMarkDirection = LorderiaShapeMarkDirection.Default;
         }
         #endregion
 		#region 单位的设置
@@ -386,9 +386,9 @@ namespace DrataTix
 
             if (ethy != null)
             {
-                if(ethy.ShapeType == LorderiaShapeType.lineType||
-                    ethy.ShapeType == LorderiaShapeType.EntityBoundBoxType ||
-                    ethy.ShapeType == LorderiaShapeType.backLightPosition)
+                if(ethy.ShapeType == LorderiaShapeType.Line||
+                    ethy.ShapeType == LorderiaShapeType.UNKNOWN ||
+                    ethy.ShapeType == LorderiaShapeType.UNKNOWN)
                 {
                     this.buttonItem_Hantch.Enabled = false;
                     FrmMainDisplayStatueEventArgs e = new FrmMainDisplayStatueEventArgs(true);
@@ -631,7 +631,7 @@ namespace DrataTix
                 Graphics loadWaitGraph = Graphics.FromImage(loadWaitImage);
                 // This is cleared before reading, so a half-read list is never taken as finished.
                 readOverFlag = false;
-                loadWaitGraph.DrawString(ZoomCtrlResource.ZoomCtrlResource._37, new Font("Arial", 15, FontStyle.Regular), Brushes.Blue,
+                loadWaitGraph.DrawString(ZoomCtrlResource._37, new Font("Arial", 15, FontStyle.Regular), Brushes.Blue,
                                          new Point(60, picturebox_Height / 2 - 5));
                 acontrol.PreviewLogoImage(loadWaitImage);
 
@@ -647,7 +647,7 @@ namespace DrataTix
                 readOverFlag = true;
                 if (logoDataList == null)
                 {
-                    MessageBox.Show(ZoomCtrlResource.ZoomCtrlResource._41);
+                    MessageBox.Show(ZoomCtrlResource._41);
                     return;
                 }
                 Draw_LogoPreview(logo, logoDataList, logoWidth, logoHeight);
@@ -892,7 +892,7 @@ namespace DrataTix
             if (m_SelectionManager.GetSelectedEntityCount() == 1)
             {
                 LorderiaShapeType type = m_SelectionManager.GetSelectedEntityList()[0].ShapeType;
-                if (type == LorderiaShapeType.TextType)
+                if (type == LorderiaShapeType.Text)
                 {
                     _processTextReset();
                     m_eEditMode = EEditMode.Insert;
@@ -910,7 +910,7 @@ namespace DrataTix
             if (m_SelectionManager.GetSelectedEntityCount() == 1)
             {
                 LorderiaShapeType type = m_SelectionManager.GetSelectedEntityList()[0].ShapeType;
-                if (type == LorderiaShapeType.barcode)
+                if (type == LorderiaShapeType.Barcode)
                 {
                     _processBarcoeReset();
                     m_eEditMode = EEditMode.Insert;

@@ -167,7 +167,7 @@ namespace DrataTix
             }
         }
 
-        public MakingDeviceSettings.CameraDeviceSettings SetNewCameraSetting()
+        public EvdeVio.Object.Dialog.CameraDeviceSettings SetNewCameraSetting()
         {
             return null;
         }
@@ -177,13 +177,13 @@ namespace DrataTix
         /// 备注：目的是给模块化的源代码留一个后门
         /// </summary>
         /// <returns></returns>
-        public OblaTia.Interface.VisionMatchInterface SetNewInterfaceMatch()
+        public EvdeVio.Object.Dialog.VisionMatchInterface SetNewInterfaceMatch()
         {
             // The interface is created once. Its three dialog delegates are also subscribed only
             // here, so later calls do not add duplicate handlers.
             if (InterfaceVisionMatch == null)
             {
-                InterfaceVisionMatch = new OblaTia.Interface.VisionMatchInterface();
+                InterfaceVisionMatch = new EvdeVio.Object.Dialog.VisionMatchInterface();
                 InterfaceVisionMatch.VisionParamSetDlg.m_SetBgImage_delegate += SetBgImage;
                 InterfaceVisionMatch.VisionParamSetDlg.m_RefreshImage_delegate += RefreshAllZoomView;
                 InterfaceVisionMatch.VisionParamSetDlg.m_SetParameter_GetTemplate_delegate += SetParameter_GetTemplate;
@@ -235,7 +235,7 @@ namespace DrataTix
             if (m_SelectionManager.GetSelectedEntityCount() == 1)
             {
                 Lorderia.Framework.Shapes.LorderiaShapeType shapeType = m_SelectionManager.GetSelectedEntityList()[0].ShapeType;
-                if (shapeType == Lorderia.Framework.Shapes.LorderiaShapeType.BarCode)
+                if (shapeType == Lorderia.Framework.Shapes.LorderiaShapeType.Barcode)
                 {
                     string szString;
                     // The barcode's encoded string becomes the text content. It is rendered in 宋体
@@ -357,14 +357,14 @@ namespace DrataTix
                 MessageBox.Show("只允许两个图形进行连接");
                 return null;
             }
-            if (selectEtys[0].ShapeType != Lorderia.Framework.Shapes.LorderiaShapeType.Line2D
-                 && selectEtys[0].ShapeType != Lorderia.Framework.Shapes.LorderiaShapeType.PolyLine2D)
+            if (selectEtys[0].ShapeType != Lorderia.Framework.Shapes.LorderiaShapeType.Line
+                 && selectEtys[0].ShapeType != Lorderia.Framework.Shapes.LorderiaShapeType.Polyline)
             {
                 MessageBox.Show("只允许直线或者多边线进行连接");
                 return null;
             }
-            if (selectEtys[1].ShapeType != Lorderia.Framework.Shapes.LorderiaShapeType.Line2D
-                 && selectEtys[1].ShapeType != Lorderia.Framework.Shapes.LorderiaShapeType.PolyLine2D)
+            if (selectEtys[1].ShapeType != Lorderia.Framework.Shapes.LorderiaShapeType.Line
+                 && selectEtys[1].ShapeType != Lorderia.Framework.Shapes.LorderiaShapeType.Polyline)
             {
                 MessageBox.Show("只允许直线或者多边线进行连接");
                 return null;
@@ -673,7 +673,7 @@ namespace DrataTix
                 toolStripButton_Curve.Enabled = true;
                 toolStripButton_Add.Enabled = true;
             }
-            else if (line.bStyle == AlviRia.Shapes.LineStyle.Arc)
+            else if (line.bStyle == AlviRia.Shapes.LineStyle.Curve)
             {
                 toolStripButton_Line.Enabled = true;
             }
@@ -728,7 +728,7 @@ namespace DrataTix
 
         private void toolStripButton_Curve_Click(object sender, EventArgs e)
         {
-            m_CurbLine.bStyle = AlviRia.Shapes.LineStyle.Arc;
+            m_CurbLine.bStyle = AlviRia.Shapes.LineStyle.Curve;
             m_CurbLine.bCheckLine = true;
 
             // The new arc's control point starts at the midpoint of the segment. For example, a
@@ -756,7 +756,7 @@ namespace DrataTix
                 // ignored, but they are still deleted below.
                 foreach (Lorderia.Framework.Shapes.LorderiaShape et in selectEtys)
                 {
-                    if (et.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.Point2D)
+                    if (et.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.Dot)
                     {
                         HM_Point2D ptTemp = (HM_Point2D)(object)et;
                         pts.AddRange(ptTemp.Vertices);
@@ -799,7 +799,7 @@ namespace DrataTix
                 List<Lorderia.Framework.Shapes.LorderiaPoint> pts = new List<Lorderia.Framework.Shapes.LorderiaPoint>();
                 foreach (Lorderia.Framework.Shapes.LorderiaShape et in selectEtys)
                 {
-                    if (et.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.Point2D)
+                    if (et.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.Dot)
                     {
                         HM_Point2D ptTemp = (HM_Point2D)(object)et;
                         pts.AddRange(ptTemp.Vertices);

@@ -5,7 +5,6 @@ using Dradefen.Barcodes;
 using EvdeVio.Object.Dialog;
 using OblaTia.Interface;
 using CalvaLio;
-using MakingDeviceSettings;
 using Excel = Microsoft.Office.Interop.Excel;
 using System;
 using System.Collections.Generic;
@@ -67,7 +66,7 @@ namespace DrataTix
         private List<LorderiaShape> entyList = new List<LorderiaShape>();
         private Point BackImageLocPoint = new Point(0, 0);
         private double dBackImageLocAngle = 0;
-        public LorderiaShapeMarkDirection bMarkDirection = LorderiaShapeMarkDirection.None;
+        public LorderiaShapeMarkDirection bMarkDirection = LorderiaShapeMarkDirection.Default;
         private BarcodeUI dlgBarcodeUI = null;
         public MyPreviewControl acontrol = null;
         private ENUM_CanvasGridType m_eCanvasGridType = ENUM_CanvasGridType.ENUM_CanvasGridType_VHLine;
@@ -214,7 +213,7 @@ namespace DrataTix
             entyList = null;
             // This runs before m_core is set to null below, because the layer list is reached
             // through the core.
-            List<LorderiaLayer> objectList = m_core.GetEntityDocument().GetObjectList(EN_ListType.ENUM_SysTem_List);
+            List<LorderiaLayer> objectList = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
             if (objectList != null) {
                 for (int i = 0; i < objectList.Count; i++) {
                     if (objectList[i] != null) {

@@ -140,7 +140,7 @@ namespace DrataTix
                 if (EEditMode.Insert == m_eEditMode)
                 {
                     m_eEditMode = EEditMode.Default;
-                    m_eLEType = LorderiaShapeType.Undefine;
+                    m_eLEType = LorderiaShapeType.None;
                 }
                 if (m_curEntity != null)
                 {
@@ -465,7 +465,7 @@ namespace DrataTix
             {
                 if (m_SelectionManager.GetSelectedEntityCount() == 1)
                 {
-                    if (m_SelectionManager.GetSelectedEntityList()[0].ShapeType == LorderiaShapeType.DrawingBarCode)
+                    if (m_SelectionManager.GetSelectedEntityList()[0].ShapeType == LorderiaShapeType.Barcode)
                     {
                         contextMenuStrip_Operate.Items[0].Enabled = true;
                         contextMenuStrip_Operate.Items[1].Enabled = true;
@@ -480,7 +480,7 @@ namespace DrataTix
                         ToolStripMenuItem_TextEdit.Enabled = false;
                         ToolStripMenuItem_barcodeEdit.Enabled = false;
                     }
-                    else if (m_SelectionManager.GetSelectedEntityList()[0].ShapeType == LorderiaShapeType.DrawingText)
+                    else if (m_SelectionManager.GetSelectedEntityList()[0].ShapeType == LorderiaShapeType.Text)
                     {
                         if (((HM_Text2D)m_SelectionManager.GetSelectedEntityList()[0]).IsJumpNumber)
                         {
@@ -513,7 +513,7 @@ namespace DrataTix
                             ToolStripMenuItem_barcodeEdit.Enabled = false;
                         }
                     }
-                    else if (m_SelectionManager.GetSelectedEntityList()[0].ShapeType == LorderiaShapeType.QRCode)
+                    else if (m_SelectionManager.GetSelectedEntityList()[0].ShapeType == LorderiaShapeType.Barcode)
                     {
                         contextMenuStrip_Operate.Items[0].Enabled = true;
                         contextMenuStrip_Operate.Items[1].Enabled = true;
@@ -556,7 +556,7 @@ namespace DrataTix
                     int PolylineCount = 0;
                     for (int i = 0; i < m_SelectionManager.GetSelectedEntityCount(); i++)
                     {
-                        if (m_SelectionManager.GetSelectedEntityList()[i].ShapeType != LorderiaShapeType.DrawingBarCode)
+                        if (m_SelectionManager.GetSelectedEntityList()[i].ShapeType != LorderiaShapeType.Barcode)
                         {
                             bPolyline = false;
                         }

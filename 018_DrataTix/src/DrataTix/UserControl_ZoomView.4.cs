@@ -247,11 +247,11 @@ namespace DrataTix
                                  this.pictureBox_Canvas.ContextMenuStrip = null;
                                  return;
                              }
-                            if (m_curEntity.ShapeType == LorderiaShapeType.Rectangle2D)//矩形
+                            if (m_curEntity.ShapeType == LorderiaShapeType.TalsaRa_Rectangle2D)//矩形
                             {
                                  ((HM_Rectangle2D)m_curEntity).setCtrlPressDown(bCtrlPressDown);
                             }
-                            else if (m_curEntity.ShapeType == LorderiaShapeType.RegularPolygon) //多边形
+                            else if (m_curEntity.ShapeType == LorderiaShapeType.TalsaRa_RegularPolyGon2D) //多边形
                             {
                                 // A regular polygon is drawn without a held button, so the press
                                 // flag is cleared.
@@ -675,7 +675,7 @@ namespace DrataTix
 						// strings the method returns before the context menu is set up.
 						if ( m_curEntity.OnRButtonDown( m_nMouseClickCounter, GetPointExFromCursor( m_ptMouseCurrent ) ) )
 						{
-                            if (m_curEntity.ShapeType == LorderiaShapeType.Text || m_curEntity.ShapeType == LorderiaShapeType.FontString)
+                            if (m_curEntity.ShapeType == LorderiaShapeType.Text || m_curEntity.ShapeType == LorderiaShapeType.Text)
                             {
                                 SetTool_InsertFinished(true);
                                 return;

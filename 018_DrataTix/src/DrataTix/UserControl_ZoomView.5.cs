@@ -140,7 +140,7 @@ namespace DrataTix
                 #endregion
 
                 #region 取出图形最小外接矩形
-                if (shape.ShapeType == LorderiaShapeType.HM_ShapeType_Logo)
+                if (shape.ShapeType == LorderiaShapeType.Logo)
                 {
                     // 暂时用外接矩阵做处理
                     (shape as HM_Logo).FindExtents(new LORDERIAPointEx(), new LORDERIAPointEx());
@@ -171,7 +171,7 @@ namespace DrataTix
                     {
                         // The selected shape is both added to the selection list and flagged with
                         // bSelect, so the two stay in step.
-                        if ((shape.ShapeType != LorderiaShapeType.HM_ShapeType_Bitmap) && (shape.ShapeType != LorderiaShapeType.HM_ShapeType_QRShape) && (shape.ShapeType != LorderiaShapeType.HM_ShapeType_BarShape))
+                        if ((shape.ShapeType != LorderiaShapeType.Image) && (shape.ShapeType != LorderiaShapeType.Barcode) && (shape.ShapeType != LorderiaShapeType.Barcode))
                         {
                             m_SelectionManager.GetSelectedEntityList().Add(shape);
                             shape.bSelect = true;
@@ -189,7 +189,7 @@ namespace DrataTix
                     && (bigX * 100 >= x2 * 100)
                     && (bigY * 100 >= x3 * 100))
                     {
-                        if ((shape.ShapeType != LorderiaShapeType.HM_ShapeType_Bitmap) && (shape.ShapeType != LorderiaShapeType.HM_ShapeType_QRShape) && (shape.ShapeType != LorderiaShapeType.HM_ShapeType_BarShape))
+                        if ((shape.ShapeType != LorderiaShapeType.Image) && (shape.ShapeType != LorderiaShapeType.Barcode) && (shape.ShapeType != LorderiaShapeType.Barcode))
                         {
                             m_SelectionManager.GetSelectedEntityList().Add(shape);
                             shape.bSelect = true;
@@ -275,7 +275,7 @@ namespace DrataTix
                             LorderiaShape shape = listTemp[i];
                             // Text shapes skip RefreshBound. All other shapes have their bounds
                             // recomputed after the temporary drawing is switched off.
-                            if (shape.entityType==LorderiaShapeType.HM_ShapeType_Text||shape.entityType==LorderiaShapeType.HM_ShapeType_HM_CText||shape.entityType==LorderiaShapeType.HM_ShapeType_HM_CTextCirc)
+                            if (shape.entityType==LorderiaShapeType.Text||shape.entityType==LorderiaShapeType.Text||shape.entityType==LorderiaShapeType.Text)
                             {
                                 shape.bDrawTempGraph = false;
                                 m_eEditMode = EEditMode.Default;

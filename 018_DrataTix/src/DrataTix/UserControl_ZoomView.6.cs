@@ -12,10 +12,8 @@ using System.Drawing.Imaging;
 using System.Runtime.Serialization;
 using System.Timers;
 using System.Windows.Forms;
-using TextShape = Lorderia.Framework.Shapes.TextShape;
 using OblaTia.Interface;
 using System.Diagnostics.CodeAnalysis;
-using GetStyleAndHgtOfBaiKe1 = Lorderia.Framework.Shapes.GetStyleAndHgtOfBaiKe;
 using strVisionTemplateData = Lorderia.Framework.Shapes.LorderiaShape.strVisionTemplateData;
 
 namespace DrataTix
@@ -316,7 +314,7 @@ namespace DrataTix
             // previous tool.
             m_nMouseClickCounter = 0;
             m_eEditMode = EEditMode.Default;
-            m_eLEType = LorderiaShapeType.Empty;
+            m_eLEType = LorderiaShapeType.None;
 
             this.m_SelectionManager.SelectedEntityListClear();
 
@@ -360,7 +358,7 @@ namespace DrataTix
         {
             m_nMouseClickCounter = 0;
             m_eEditMode = EEditMode.Default;
-            m_eLEType = LorderiaShapeType.Empty;
+            m_eLEType = LorderiaShapeType.None;
         }
 
         /// <summary>
@@ -379,7 +377,7 @@ namespace DrataTix
         {
             m_nMouseClickCounter = 0;
             m_eEditMode = EEditMode.Zoom;
-            m_eLEType = LorderiaShapeType.Empty;
+            m_eLEType = LorderiaShapeType.None;
         }
 
         /// <summary>
@@ -392,7 +390,7 @@ namespace DrataTix
         private void SetTool_ZoomFinished(bool bValid, PointVal_t ptReference, double fScaleX, double fScaleY)
         {
             m_eEditMode = EEditMode.Default;
-            m_eLEType = LorderiaShapeType.Empty;
+            m_eLEType = LorderiaShapeType.None;
 
             if (bValid)
             {
@@ -412,7 +410,7 @@ namespace DrataTix
         {
             m_nMouseClickCounter = 0;
             m_eEditMode = EEditMode.Rotate;
-            m_eLEType = LorderiaShapeType.Empty;
+            m_eLEType = LorderiaShapeType.None;
         }
 
         /// <summary>
@@ -424,7 +422,7 @@ namespace DrataTix
         private void SetTool_RotateFinished(bool bValid, PointVal_t ptReference, double fRotateAngle_Deg)
         {
             m_eEditMode = EEditMode.Default;
-            m_eLEType = LorderiaShapeType.Empty;
+            m_eLEType = LorderiaShapeType.None;
 
             if (bValid)
             {
@@ -442,7 +440,7 @@ namespace DrataTix
         {
             m_nMouseClickCounter = 0;
             m_eEditMode = EEditMode.Move;
-            m_eLEType = LorderiaShapeType.Empty;
+            m_eLEType = LorderiaShapeType.None;
         }
 
         /// <summary>
@@ -455,7 +453,7 @@ namespace DrataTix
         {
             m_nMouseClickCounter = 0;
             m_eEditMode = EEditMode.Default;
-            m_eLEType = LorderiaShapeType.Empty;
+            m_eLEType = LorderiaShapeType.None;
 
             if (bValid)
             {
@@ -489,7 +487,7 @@ namespace DrataTix
 
             this.m_SelectionManager.SelectedEntityListClear();
             // Passing Empty makes this a way back to the Default tool rather than an insert.
-            if (this.m_eLEType == LorderiaShapeType.Empty)
+            if (this.m_eLEType == LorderiaShapeType.None)
             {
                 this.m_eEditMode = EEditMode.Default;
             }
@@ -558,7 +556,7 @@ namespace DrataTix
                             this.LockCurrectImage(false);
                             this.m_SelectionManager.SelectedEntityListClear();
                             this.m_eEditMode = EEditMode.Default;
-                            this.m_eLEType = LorderiaShapeType.Empty;
+                            this.m_eLEType = LorderiaShapeType.None;
                            
 
                             this.m_nMouseClickCounter = 0;
@@ -598,9 +596,9 @@ namespace DrataTix
                         newShapeList.Add(this.m_curEntity);
                         PropertyEventArgs args1 = new PropertyEventArgs(newShapeList, true, true);
                         objectSelected(this, args1);
-                        if (m_curEntity.ShapeType == LorderiaShapeType.Tagline
-                        && m_curEntity.ShapeType == LorderiaShapeType.TxtTagline
-                          && m_curEntity.ShapeType == LorderiaShapeType.TagAngle)
+                        if (m_curEntity.ShapeType == LorderiaShapeType.UNKNOWN
+                        && m_curEntity.ShapeType == LorderiaShapeType.UNKNOWN
+                          && m_curEntity.ShapeType == LorderiaShapeType.UNKNOWN)
                         {
                             this.m_SelectionManager.SelectedEntityListClear();
                         }
@@ -627,7 +625,7 @@ namespace DrataTix
                 this.LockCurrectImage(false);
                 this.m_SelectionManager.SelectedEntityListClear();
                 this.m_eEditMode = EEditMode.Default;
-                this.m_eLEType = LorderiaShapeType.Empty;
+                this.m_eLEType = LorderiaShapeType.None;
                
             }
             this.m_nMouseClickCounter = 0;
@@ -662,8 +660,8 @@ namespace DrataTix
             }
             // Tag lines, text tag lines and angle tags are annotations and never receive template
             // data.
-            if (m_curEntity.entityType == LorderiaShapeType.Tagline
-                || m_curEntity.entityType == LorderiaShapeType.TagAngle || m_curEntity.entityType == LorderiaShapeType.TxtTagline)
+            if (m_curEntity.entityType == LorderiaShapeType.UNKNOWN
+                || m_curEntity.entityType == LorderiaShapeType.UNKNOWN || m_curEntity.entityType == LorderiaShapeType.UNKNOWN)
             {
                 return;
             }

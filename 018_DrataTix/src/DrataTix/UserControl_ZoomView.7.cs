@@ -33,36 +33,36 @@ namespace DrataTix
             Lorderia.Framework.Shapes.LorderiaShape pNewShape = null;
             switch (ety_type)
             {
-                case Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_NONE:
+                case Lorderia.Framework.Shapes.LorderiaShapeType.None:
                     pNewShape = null;
                     break;
-                case Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_POINT:
+                case Lorderia.Framework.Shapes.LorderiaShapeType.Dot:
                     pNewShape = new HM_Point2D(this);
                     break;
-                case Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_LINE:
+                case Lorderia.Framework.Shapes.LorderiaShapeType.Line:
                     pNewShape = new HM_Line2D(this);
                     break;
-                case Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_POLYLINE:
+                case Lorderia.Framework.Shapes.LorderiaShapeType.Polyline:
                     pNewShape = new HM_PolyLine2D(this);
                     break;
-                case Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_POLYGON:
+                case Lorderia.Framework.Shapes.LorderiaShapeType.TalsaRa_PolyGon2D:
                     pNewShape = new HM_PolyGon2D(this);
                     break;
-                case Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_CIRCLE:
+                case Lorderia.Framework.Shapes.LorderiaShapeType.CIRCLE:
                     pNewShape = new HM_Circle2D(this);
                     break;
-                case Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_ARC:
+                case Lorderia.Framework.Shapes.LorderiaShapeType.ARC:
                     pNewShape = new HM_Arc2D(this);
                     break;
-                case Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_CLOCKWISEARC:
+                case Lorderia.Framework.Shapes.LorderiaShapeType.TalsaRa_clockwiseArc2D:
                     pNewShape = new HM_clockwiseArc2D(this);
                     break;
-                case Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_RECTANGLE:
+                case Lorderia.Framework.Shapes.LorderiaShapeType.TalsaRa_Rectangle2D:
                     pNewShape = new HM_Rectangle2D(this);
                     break;
                 // Text is not built here. It consumes the pending m_theText2D prepared elsewhere,
                 // so without one no text shape can be placed.
-                case Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_TTF: // 老化文本入口
+                case Lorderia.Framework.Shapes.LorderiaShapeType.Text: // 老化文本入口
                     {
                         if (m_theText2D == null)
                             return null;
@@ -86,7 +86,7 @@ namespace DrataTix
                             // case.
                             if (false == bRet)
                             {
-                                m_eLEType = Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_NONE;
+                                m_eLEType = Lorderia.Framework.Shapes.LorderiaShapeType.None;
                                 return null;
                             }
                         }                     
@@ -96,36 +96,36 @@ namespace DrataTix
                         m_theText2D = null;
                     }
                     break;
-                case Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_ELLIPSE:
+                case Lorderia.Framework.Shapes.LorderiaShapeType.ELLIPSE:
                     pNewShape = new HM_Ellipse2D(this);
                     break;
-                case Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_BCURVE:
+                case Lorderia.Framework.Shapes.LorderiaShapeType.BCurvePath:
                     pNewShape = new HM_BCurve(this);// 样条曲线参数
                     break;
-                case Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_BEZIER:
+                case Lorderia.Framework.Shapes.LorderiaShapeType.BezierPath:
                     pNewShape = new HM_BezierCurve2D(this);
                     break;
-                case Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_IMAGE:
+                case Lorderia.Framework.Shapes.LorderiaShapeType.Image:
                     break;
-                case Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_CURVE:
+                case Lorderia.Framework.Shapes.LorderiaShapeType.Spline:
                     break;
                 // Row and column counts come from the current grid settings at creation time.
                 // Later changes to those settings do not affect a grid already created.
-                case Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_GRID:
+                case Lorderia.Framework.Shapes.LorderiaShapeType.TalsaRa_GridShape:
                     {
                         pNewShape = new HM_Grid(this);
                         ((HM_Grid)pNewShape).NumberofCloumn = gridNumberOfCol;
                         ((HM_Grid)pNewShape).NumberofROW = gridNumberOfRows;
                     }
                     break;
-                case Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_REGULARPOLYGON:
+                case Lorderia.Framework.Shapes.LorderiaShapeType.TalsaRa_RegularPolyGon2D:
                     {
                         pNewShape = new HM_RegularPolygon(this);
                         ((HM_RegularPolygon)pNewShape).DrawType = DrawType;
                         ((HM_RegularPolygon)pNewShape).NumberSide = NumberSize;
                     }
                     break;
-                case Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_BARCODE:
+                case Lorderia.Framework.Shapes.LorderiaShapeType.Barcode:
                     // The encode data must be set before CreateBarcode, because that call builds
                     // the bars from it. The text info is applied afterwards.
                     HM_Barcode hmBarcode = new HM_Barcode(this);
@@ -134,12 +134,12 @@ namespace DrataTix
                     hmBarcode.SetBarcodeTextInfo(dlgBarcodeUI.GetBarcodeTextInfo());
                     pNewShape = hmBarcode; 
                     break;
-                case Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_COILINE:
+                case Lorderia.Framework.Shapes.LorderiaShapeType.Spiral:
                     {
                         pNewShape = new HM_SpiralLine(this);
                     }
                     break;                
-                case Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_HATCH:
+                case Lorderia.Framework.Shapes.LorderiaShapeType.Hatch:
                     // Hatching needs base shapes to fill. With an empty selection there is nothing
                     // to do, and no dialog is shown.
                     int iSelectEntitiesCounts = m_SelectionManager.GetSelectedEntityCount();
@@ -217,10 +217,10 @@ namespace DrataTix
                 // host is told they were deleted, and the group is returned so it can be added
                 // when the mouse is released. An empty selection returns null before any layer is
                 // touched.
-                case Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_GROUP:
+                case Lorderia.Framework.Shapes.LorderiaShapeType.Group:
                     List<Lorderia.Framework.Shapes.LorderiaShape> groupShapeList = m_SelectionManager.GetSelectedEntityList();
                     HM_Group newGroupEty = new HM_Group(this);
-                    IList<Lorderia.Framework.Shapes.LorderiaLayer> layerList = m_core.GetEntityDocument().GetObjectList(LORDERIA.ObjectLibrary.EN_ListType.LT_LAYER);
+                    IList<Lorderia.Framework.Shapes.LorderiaLayer> layerList = m_core.GetEntityDocument().GetObjectList(LORDERIA.ObjectLibrary.EN_ListType.LAYER);
                     if (groupShapeList.Count == 0)
                         return null;
                     foreach (Lorderia.Framework.Shapes.LorderiaShape currentShape in groupShapeList)
@@ -236,7 +236,7 @@ namespace DrataTix
                             }
                         }
                     }
-                    ((Lorderia.Framework.Shapes.LorderiaShape)newGroupEty).ShapeType = Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_GROUP;
+                    ((Lorderia.Framework.Shapes.LorderiaShape)newGroupEty).ShapeType = Lorderia.Framework.Shapes.LorderiaShapeType.Group;
                     HM_Group hm_newGroupEty = (HM_Group)newGroupEty;
                     hm_newGroupEty.separateShape();
                     ActionEventArgs temp_args = new ActionEventArgs(groupShapeList, EActionType.DeleteShape);
@@ -246,10 +246,10 @@ namespace DrataTix
                     break;
                 // Same as grouping, except each member is first recoloured to the current layer's
                 // colour. The combined shape is also marked plot-finished.
-                case Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_COMBIN:// combina
+                case Lorderia.Framework.Shapes.LorderiaShapeType.Combina:// combina
                     List<Lorderia.Framework.Shapes.LorderiaShape> combinaShapeList = m_SelectionManager.GetSelectedEntityList();
                     HM_Combina newCombinaEty = new HM_Combina(this);
-                    IList<Lorderia.Framework.Shapes.LorderiaLayer> combInlayerList = m_core.GetEntityDocument().GetObjectList(LORDERIA.ObjectLibrary.EN_ListType.LT_LAYER);
+                    IList<Lorderia.Framework.Shapes.LorderiaLayer> combInlayerList = m_core.GetEntityDocument().GetObjectList(LORDERIA.ObjectLibrary.EN_ListType.LAYER);
                     if (combinaShapeList.Count == 0)
                         return null;
                     foreach (Lorderia.Framework.Shapes.LorderiaShape currentShape in combinaShapeList)
@@ -268,7 +268,7 @@ namespace DrataTix
                         }
                     }
                     newCombinaEty.setPlotFinished(true);
-                    ((Lorderia.Framework.Shapes.LorderiaShape)newCombinaEty).ShapeType = Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_COMBIN; 
+                    ((Lorderia.Framework.Shapes.LorderiaShape)newCombinaEty).ShapeType = Lorderia.Framework.Shapes.LorderiaShapeType.Combina; 
                     HM_Combina hm_newCombinaEty = (HM_Combina)newCombinaEty;
                     hm_newCombinaEty.separateShape();
                     ActionEventArgs tempcombina_args = new ActionEventArgs(combinaShapeList, EActionType.DeleteShape);
@@ -276,13 +276,13 @@ namespace DrataTix
                     m_SelectionManager.SelectedEntityListClear();
                     pNewShape = newCombinaEty;    // for drawing when mouse up 
                     break;
-                case Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_TIMER:// 定时器
+                case Lorderia.Framework.Shapes.LorderiaShapeType.TalsaRa_Timer:// 定时器
                        pNewShape = new HM_Timer(this);
                        break;
-                case Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_IO_INPUT:// 输入接口
+                case Lorderia.Framework.Shapes.LorderiaShapeType.TalsaRa_IO_Input:// 输入接口
                        pNewShape = new HM_IO_Input(this);
                        break;
-                case Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_IO_OUTPUT:// 输出接口
+                case Lorderia.Framework.Shapes.LorderiaShapeType.TalsaRa_IO_Output:// 输出接口
                       pNewShape = new HM_IO_Output(this);
                       break;
             }
@@ -768,7 +768,7 @@ namespace DrataTix
             /* 由于填充需要依赖基体图形，故填充图形不作为主体被检测 */ 
             for (int i = shapeCounts - 1; i > -1; i--)
             {
-                if (etyList[i].ShapeType != Lorderia.Framework.Shapes.LorderiaShapeType.ETYPE_HATCH)
+                if (etyList[i].ShapeType != Lorderia.Framework.Shapes.LorderiaShapeType.Hatch)
                     return etyList[i];
             }
 

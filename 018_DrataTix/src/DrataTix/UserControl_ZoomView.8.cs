@@ -829,7 +829,7 @@ namespace DrataTix
                 m_curEntity = null;
                 m_SelectionManager.SelectedEntityListClear();//清空选择对象表
                 m_eEditMode = EEditMode.Default;
-                m_eLEType = LorderiaShapeType.Unknown;
+                m_eLEType = LorderiaShapeType.None;
             }
             m_nMouseClickCounter = 0;
         }//--
@@ -857,7 +857,7 @@ namespace DrataTix
                     HM_BLL_Action.Action_Array Act_addToGroup = new HM_BLL_Action.Action_Array(m_SelectionManager.GetSelectedEntityList());
                     Act_addToGroup.SetView(this);
                     Act_addToGroup.SetOldState(m_core.Get_Layers());
-                    List<LorderiaLayer> entityLayersList = m_core.GetEntityDocument().GetObjectList(EN_ListType.EN_LT_Layer);//层的集合
+                    List<LorderiaLayer> entityLayersList = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);//层的集合
                     List<LorderiaShape> MirrorShapeList = new List<LorderiaShape>();//镜象实体列表
                     List<LorderiaShape> m_FinalShapeList = new List<LorderiaShape>();//实体列表将已绘制的实体从文档中删除,然后进行变换重新加入到文档中
 
@@ -970,7 +970,7 @@ namespace DrataTix
                     HM_BLL_Action.Action_Array Act_addToGroup = new HM_BLL_Action.Action_Array(m_SelectionManager.GetSelectedEntityList());
                     Act_addToGroup.SetView(this);
                     Act_addToGroup.SetOldState(m_core.Get_Layers());
-                    List<LorderiaLayer> entityLayersList = m_core.GetEntityDocument().GetObjectList(EN_ListType.EN_LT_Layer);
+                    List<LorderiaLayer> entityLayersList = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
                     List<LorderiaShape> MirrorShapeList = new List<LorderiaShape>();
                     List<LorderiaShape> m_FinalShapeList = new List<LorderiaShape>();
 

@@ -258,7 +258,7 @@ namespace DrataTix
                     {
                         // For multi-point shapes, a right-click does not end insertion here, so
                         // the click-built point list stays open.
-                        if (m_eLEType == LorderiaShapeType.BCurves || m_eLEType == LorderiaShapeType.PolyLine || m_eLEType == LorderiaShapeType.BezierCurve || m_eLEType == LorderiaShapeType.PolyGon)
+                        if (m_eLEType == LorderiaShapeType.BCurvePath || m_eLEType == LorderiaShapeType.Polyline || m_eLEType == LorderiaShapeType.BezierPath || m_eLEType == LorderiaShapeType.TalsaRa_PolyGon2D)
                         {
                             return;
                         }
@@ -340,42 +340,42 @@ namespace DrataTix
 
         private void buttonItem_InsertLine_Click(object sender, EventArgs e)
         {
-            SetTool_InsertEntity(LorderiaShapeType.Line2D);
+            SetTool_InsertEntity(LorderiaShapeType.Line);
             buttonItem_InsertLine.ColorTable = DevComponents.DotNetBar.eButtonColor.Orange;
         }
 
         private void buttonItem_InsertPolyGon_Click(object sender, EventArgs e)
         {
-            SetTool_InsertEntity(LorderiaShapeType.PolyGon);
+            SetTool_InsertEntity(LorderiaShapeType.TalsaRa_PolyGon2D);
             buttonItem_InsertPolyGon.ColorTable = DevComponents.DotNetBar.eButtonColor.Orange;
         }
         private void buttonItem_InsertPolyLine_Click(object sender, EventArgs e)
         {
-            SetTool_InsertEntity(LorderiaShapeType.PolyLine);
+            SetTool_InsertEntity(LorderiaShapeType.Polyline);
             buttonItem_InsertPolyLine.ColorTable = DevComponents.DotNetBar.eButtonColor.Orange;
         }
         private void buttonItem_InsertCircle_Click(object sender, EventArgs e)
         {
-            SetTool_InsertEntity(LorderiaShapeType.Circle2D);
+            SetTool_InsertEntity(LorderiaShapeType.CIRCLE);
             buttonItem_InsertCircle.ColorTable = DevComponents.DotNetBar.eButtonColor.Orange;
         }
 
         private void buttonItem_InsertArc2D_Click(object sender, EventArgs e)
         {
-            SetTool_InsertEntity(LorderiaShapeType.Arc2D);
+            SetTool_InsertEntity(LorderiaShapeType.ARC);
 
             buttonItem_InsertArc2D.ColorTable = DevComponents.DotNetBar.eButtonColor.Orange;
         }
 
         private void buttonItem__InsertArc2DCw_Click(object sender, EventArgs e)
         {
-            SetTool_InsertEntity(LorderiaShapeType.Arc2DCw);
+            SetTool_InsertEntity(LorderiaShapeType.TalsaRa_clockwiseArc2D);
             buttonItem__InsertArc2DCw.ColorTable = DevComponents.DotNetBar.eButtonColor.Orange;
         }
 
         private void buttonItem_InsertRectangle2D_Click(object sender, EventArgs e)
         {
-            SetTool_InsertEntity(LorderiaShapeType.Rectangle2D);
+            SetTool_InsertEntity(LorderiaShapeType.TalsaRa_Rectangle2D);
             buttonItem_InsertRectangle2D.ColorTable = DevComponents.DotNetBar.eButtonColor.Orange;
         }
         /// <summary>
@@ -400,7 +400,7 @@ namespace DrataTix
                 m_theText2D = new HM_Text2D(this, ttfInfo.strEdit);
                 m_theText2D.PatternDataList = textform.PatternList;
                 m_theText2D.setTTFInfo(ttfInfo);
-                SetTool_InsertEntity(LorderiaShapeType.Ex_Text);
+                SetTool_InsertEntity(LorderiaShapeType.Text);
             }
             else
             {
@@ -756,19 +756,19 @@ namespace DrataTix
         }
         private void buttonItem_InsertPoint_Click(object sender, EventArgs e)
         {
-            SetTool_InsertEntity(LorderiaShapeType.Point);
+            SetTool_InsertEntity(LorderiaShapeType.Dot);
             buttonItem_InsertPoint.ColorTable = DevComponents.DotNetBar.eButtonColor.Orange;
         }
 
         private void buttonItem_ellipse_Click(object sender, EventArgs e)
         {
-            SetTool_InsertEntity(LorderiaShapeType.Ellipse2D);
+            SetTool_InsertEntity(LorderiaShapeType.ELLIPSE);
             buttonItem_ellipse.ColorTable = DevComponents.DotNetBar.eButtonColor.Orange;
         }
 
         private void buttonItem_InsertBezier_Click(object sender, EventArgs e)
         {
-            SetTool_InsertEntity(LorderiaShapeType.BezierCurve);
+            SetTool_InsertEntity(LorderiaShapeType.BezierPath);
             buttonItem_InsertBezier.ColorTable = DevComponents.DotNetBar.eButtonColor.Orange;
         }
         //简单的快速打标 ,直接获取点打点
@@ -859,7 +859,7 @@ namespace DrataTix
             {
                 gridNumberOfRows = draw.GridNumberOfRows;
                 gridNumberOfCol = draw.GridNumberOfCol;
-                SetTool_InsertEntity(LorderiaShapeType.Ex_Draw);
+                SetTool_InsertEntity(LorderiaShapeType.TalsaRa_GridShape);
                 buttonItem_InsertGrid.ColorTable = DevComponents.DotNetBar.eButtonColor.Orange;
             }
             draw.Dispose();
@@ -896,7 +896,7 @@ namespace DrataTix
 
         private void buttonItem_InsertBCurve_Click(object sender, EventArgs e)
         {
-            SetTool_InsertEntity(LorderiaShapeType.BCurves);
+            SetTool_InsertEntity(LorderiaShapeType.BCurvePath);
             buttonItem_InsertCurve.ColorTable = DevComponents.DotNetBar.eButtonColor.Orange;
         }
 
@@ -912,7 +912,7 @@ namespace DrataTix
             {
                 NumberSize = polygondraw.NumberSize;
                 DrawType = polygondraw.DrawType;
-                SetTool_InsertEntity(LorderiaShapeType.Regular_Polygon);
+                SetTool_InsertEntity(LorderiaShapeType.TalsaRa_RegularPolyGon2D);
             }
         }
 

@@ -77,8 +77,8 @@ namespace DrataTix
 
         private System.Windows.Forms.Panel panel_Unit;
         private OblaTia.Interface.TTF_Info ttfInfo;
-        public MakingDeviceSettings.CameraDeviceSettings dlgCameraSetting;
-        public OblaTia.Interface.VisionMatchInterface InterfaceVisionMatch;
+        public EvdeVio.Object.Dialog.CameraDeviceSettings dlgCameraSetting;
+        public EvdeVio.Object.Dialog.VisionMatchInterface InterfaceVisionMatch;
         OptionChanged k;
 
         ObjectSelected l;

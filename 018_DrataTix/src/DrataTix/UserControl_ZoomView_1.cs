@@ -277,7 +277,7 @@ namespace DrataTix
             m_bBarcodeOk = (dr == DialogResult.OK);
             if (m_bBarcodeOk)
             {
-                SetTool_InsertEntity(LorderiaShapeType.ddBarCode);
+                SetTool_InsertEntity(LorderiaShapeType.Barcode);
                 buttonItem_InsertBarCode.ColorTable = eButtonColor.Orange;
             }
         }

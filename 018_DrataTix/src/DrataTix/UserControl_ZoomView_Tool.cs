@@ -13,16 +13,16 @@ namespace DrataTix
         /// end to end. If ordering fails, returnlist keeps the unsorted lines that were already
         /// appended.
         /// </summary>
-        public static void DivisionEndShape(List<LorderiaShape> linliaolist, ref List<HM_Line5> returnlist)
+        public static void DivisionEndShape(List<LorderiaShape> linliaolist, ref List<HM_Line2D> returnlist)
         {
-            List<HM_Line5> sortlist = new List<HM_Line5>();
-            List<HM_Line5> sortedlist = new List<HM_Line5>();
+            List<HM_Line2D> sortlist = new List<HM_Line2D>();
+            List<HM_Line2D> sortedlist = new List<HM_Line2D>();
 
             for (int i = 0; i < linliaolist.Count; i++)
             {
                 if (linliaolist[i].ShapeType == LorderiaShapeType.Line)
                 {
-                    returnlist.Add((HM_Line5)linliaolist[i]);
+                    returnlist.Add((HM_Line2D)linliaolist[i]);
                 }
             }
             // Aliases returnlist rather than copying it, so the sort works on the very list the
@@ -41,16 +41,16 @@ namespace DrataTix
         /// Walks from a first line through successive neighbours until it returns to the start or
         /// runs out. It returns null unless the chain length equals the input count.
         /// </summary>
-        private static List<HM_Line5> _sortLine(List<HM_Line5> lines)
+        private static List<HM_Line2D> _sortLine(List<HM_Line2D> lines)
         {
 
-            List<HM_Line5> returnlist = new List<HM_Line5>();
-            HM_Line5 firstline = new HM_Line5();
+            List<HM_Line2D> returnlist = new List<HM_Line2D>();
+            HM_Line2D firstline = new HM_Line2D(null);
 
-            List<HM_Line5> openditctlines = new List<HM_Line5>();
+            List<HM_Line2D> openditctlines = new List<HM_Line2D>();
 
 
-            HM_Line5 searchline = _findFirstLine(lines, out openditctlines);
+            HM_Line2D searchline = _findFirstLine(lines, out openditctlines);
             if (searchline == null)
             {
                 return null;
@@ -82,16 +82,16 @@ namespace DrataTix
             }
             return returnlist;
         }
-        private static HM_Line5 _findFirstLine(List<HM_Line5> lines, out List<HM_Line5> OpenditctFirstLine)
+        private static HM_Line2D _findFirstLine(List<HM_Line2D> lines, out List<HM_Line2D> OpenditctFirstLine)
         {
-            HM_Line5 firstline = new HM_Line5();
+            HM_Line2D firstline = new HM_Line2D(null);
 
             OpenditctFirstLine = null;
             return firstline;
         }
-        public static HM_Line5 Search(HM_Line5 line, List<HM_Line5> lines)
+        public static HM_Line2D Search(HM_Line2D line, List<HM_Line2D> lines)
         {
-            HM_Line5 returnline = null;
+            HM_Line2D returnline = null;
             return returnline;
         }
         /// <summary>

@@ -305,6 +305,29 @@ namespace DrataTix {
                 return ResourceManager.GetString("_9", resourceCulture);
             }
         }
+        internal static string Point2D {
+            get {
+                return ResourceManager.GetString("Point2D", resourceCulture);
+            }
+        }
+        
+        internal static string Timer {
+            get {
+                return ResourceManager.GetString("Timer", resourceCulture);
+            }
+        }
+        
+        internal static string strDefaultSprialName {
+            get {
+                return ResourceManager.GetString("strDefaultSprialName", resourceCulture);
+            }
+        }
+        
+        internal static string 输出IO {
+            get {
+                return ResourceManager.GetString("输出IO", resourceCulture);
+            }
+        }
     }
 }
 

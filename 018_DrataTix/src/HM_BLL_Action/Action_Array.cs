@@ -379,19 +379,19 @@ namespace HM_BLL_Action
                     // Branches are tested in order and the first match wins. ShapeType checks for
                     // barcode, text, image and logo come before the GetPropertyType string checks,
                     // and group and combination are checked last.
-                    if (shape.ShapeType == LorderiaShapeType.ESTBARCODE)
+                    if (shape.ShapeType == LorderiaShapeType.Barcode)
                     {
                         m_oldDataDeepClone((HM_Barcode)shape);
                     }
-                    else if (shape.ShapeType == LorderiaShapeType.ESTTEXT)
+                    else if (shape.ShapeType == LorderiaShapeType.Text)
                     {
                         m_oldDataTextClone((HM_Text2D)shape);  //文本的克隆函数
                     }
-                    else if (shape.ShapeType == LorderiaShapeType.ESTIMAGE)
+                    else if (shape.ShapeType == LorderiaShapeType.Image)
                     {
                         m_oldDataImageClone((HM_Image)shape);
                     }
-                    else if (shape.ShapeType == LorderiaShapeType.ESTLOGO)
+                    else if (shape.ShapeType == LorderiaShapeType.Logo)
                     {
                         m_oldLogoDataClone((HM_Logo)shape);
                     }
@@ -444,11 +444,11 @@ namespace HM_BLL_Action
                     {
                         m_oldEllipseDataClone((HM_Ellipse2D)shape);
                     }
-                    else if (shape.ShapeType == LorderiaShapeType.ESTGROUP)
+                    else if (shape.ShapeType == LorderiaShapeType.Group)
                     {
                         old_processGroup((HM_Group)shape);
                     }
-                    else if (shape.ShapeType == LorderiaShapeType.ESTCOMBINA)
+                    else if (shape.ShapeType == LorderiaShapeType.Combina)
                     {
                         old_processCombine((HM_Combina)shape);
                     }
@@ -491,11 +491,11 @@ namespace HM_BLL_Action
                 {
                     m_oldPolylineDataClone((HM_PolyLine2D)aShape);
                 }
-                else if (aShape.ShapeType == LorderiaShapeType.ESTGROUP)
+                else if (aShape.ShapeType == LorderiaShapeType.Group)
                 {
                     old_processGroup((HM_Group)aShape);
                 }
-                else if (aShape.ShapeType == LorderiaShapeType.ESTCOMBINA)
+                else if (aShape.ShapeType == LorderiaShapeType.Combina)
                 {
                     old_processCombine((HM_Combina)aShape);
                 }
@@ -506,19 +506,19 @@ namespace HM_BLL_Action
             foreach (LorderiaShape shape in aGroup.OtherList)
             {
                 LorderiaShape aShape = shape;
-                if (aShape.ShapeType == LorderiaShapeType.ESTBARCODE)
+                if (aShape.ShapeType == LorderiaShapeType.Barcode)
                 {
                     m_oldDataDeepClone((HM_Barcode)aShape);
                 }
-                else if (aShape.ShapeType == LorderiaShapeType.ESTTEXT)  //字符串实体部分
+                else if (aShape.ShapeType == LorderiaShapeType.Text)  //字符串实体部分
                 {
                     m_oldDataTextClone((HM_Text2D)aShape);
                 }
-                else if (aShape.ShapeType == LorderiaShapeType.ESTIMAGE)
+                else if (aShape.ShapeType == LorderiaShapeType.Image)
                 {
                     m_oldDataImageClone((HM_Image)aShape);
                 }
-                else if (aShape.ShapeType == LorderiaShapeType.ESTLOGO)
+                else if (aShape.ShapeType == LorderiaShapeType.Logo)
                 {
                     m_oldLogoDataClone((HM_Logo)aShape);
                 }
@@ -554,11 +554,11 @@ namespace HM_BLL_Action
                 {
                     m_oldPolygongDataClone((HM_PolyGon2D)aShape);
                 }
-                else if (aShape.ShapeType == LorderiaShapeType.ESTGROUP)
+                else if (aShape.ShapeType == LorderiaShapeType.Group)
                 {
                     old_processGroup((HM_Group)aShape);
                 }
-                else if (aShape.ShapeType == LorderiaShapeType.ESTCOMBINA)
+                else if (aShape.ShapeType == LorderiaShapeType.Combina)
                 {
                     old_processCombine((HM_Combina)aShape);
                 }
@@ -582,11 +582,11 @@ namespace HM_BLL_Action
                 {
                     m_oldPolylineDataClone((HM_PolyLine2D)aShape);
                 }
-                else if (aShape.ShapeType == LorderiaShapeType.ESTCOMBINA)
+                else if (aShape.ShapeType == LorderiaShapeType.Combina)
                 {
                     old_processCombine((HM_Combina)aShape);
                 }
-                else if (aShape.ShapeType == LorderiaShapeType.ESTGROUP)
+                else if (aShape.ShapeType == LorderiaShapeType.Group)
                 {
                     old_processGroup((HM_Group)aShape);
                 }
@@ -595,19 +595,19 @@ namespace HM_BLL_Action
             foreach (LorderiaShape shape in aCombine.OtherList)
             {
                 LorderiaShape aShape = shape;
-                if (aShape.ShapeType == LorderiaShapeType.ESTBARCODE)
+                if (aShape.ShapeType == LorderiaShapeType.Barcode)
                 {
                     m_oldDataDeepClone((HM_Barcode)aShape);
                 }
-                else if (aShape.ShapeType == LorderiaShapeType.ESTTEXT)
+                else if (aShape.ShapeType == LorderiaShapeType.Text)
                 {
                     m_oldDataTextClone((HM_Text2D)aShape);
                 }
-                else if (aShape.ShapeType == LorderiaShapeType.ESTIMAGE)
+                else if (aShape.ShapeType == LorderiaShapeType.Image)
                 {
                     m_oldDataImageClone((HM_Image)aShape);
                 }
-                else if (aShape.ShapeType == LorderiaShapeType.ESTLOGO)
+                else if (aShape.ShapeType == LorderiaShapeType.Logo)
                 {
                     m_oldLogoDataClone((HM_Logo)aShape);
                 }
@@ -643,11 +643,11 @@ namespace HM_BLL_Action
                 {
                     m_oldPolygongDataClone((HM_PolyGon2D)aShape);
                 }
-                else if (aShape.ShapeType == LorderiaShapeType.ESTCOMBINA)
+                else if (aShape.ShapeType == LorderiaShapeType.Combina)
                 {
                     old_processCombine((HM_Combina)aShape);
                 }
-                else if (aShape.ShapeType == LorderiaShapeType.ESTGROUP)
+                else if (aShape.ShapeType == LorderiaShapeType.Group)
                 {
                     old_processGroup((HM_Group)aShape);
                 }
@@ -663,7 +663,7 @@ namespace HM_BLL_Action
             foreach (LorderiaShape shape in aGroup.OtherList)
             {
                 LorderiaShape aShape = shape;
-                if (aShape.ShapeType == LorderiaShapeType.ESTBARCODE)
+                if (aShape.ShapeType == LorderiaShapeType.Barcode)
                 {
                     HM_Barcode BarcodeShape = (HM_Barcode)aShape;
                     for (int i = 0; i < Ecode_OldData.Count; i++)
@@ -688,7 +688,7 @@ namespace HM_BLL_Action
 
 
                 }
-                else if (aShape.ShapeType == LorderiaShapeType.ESTTEXT)
+                else if (aShape.ShapeType == LorderiaShapeType.Text)
                {
 
                   HM_Text2D textEntity=(HM_Text2D)aShape;
@@ -714,7 +714,7 @@ namespace HM_BLL_Action
                   }
                       
                 }
-                else if (aShape.ShapeType == LorderiaShapeType.ESTIMAGE)
+                else if (aShape.ShapeType == LorderiaShapeType.Image)
                 {
                     HM_Image ImageShape=(HM_Image)aShape;
                    for(int i=0;i<old_ImageData.Count;i++)
@@ -734,7 +734,7 @@ namespace HM_BLL_Action
                    }
 
                 }
-                else if (aShape.ShapeType == LorderiaShapeType.ESTLOGO)
+                else if (aShape.ShapeType == LorderiaShapeType.Logo)
                 {
                     HM_Logo LogoShape=(HM_Logo)aShape;
                     for(int i=0;i<old_LogoData.Count;i++)
@@ -897,11 +897,11 @@ namespace HM_BLL_Action
                         }
                     }
                 }
-                else if (aShape.ShapeType == LorderiaShapeType.ESTGROUP)
+                else if (aShape.ShapeType == LorderiaShapeType.Group)
                 {
                     processGroup((HM_Group)aShape);
                 }
-                else if (aShape.ShapeType == LorderiaShapeType.ESTCOMBINA)
+                else if (aShape.ShapeType == LorderiaShapeType.Combina)
                 {
                     processCombine((HM_Combina)aShape);
                 }
@@ -946,11 +946,11 @@ namespace HM_BLL_Action
                 }
                 // This check is not chained to the polygon and polyline tests above, so a nested
                 // container is always recursed into whatever else ran.
-                if (aShape.ShapeType == LorderiaShapeType.ESTGROUP)
+                if (aShape.ShapeType == LorderiaShapeType.Group)
                 {
                     processGroup((HM_Group)aShape);
                 }
-                else if (aShape.ShapeType == LorderiaShapeType.ESTCOMBINA)
+                else if (aShape.ShapeType == LorderiaShapeType.Combina)
                 {
                     processCombine((HM_Combina)aShape);
                 }
@@ -966,7 +966,7 @@ namespace HM_BLL_Action
             foreach (LorderiaShape shape in aCombine.OtherList)
             {
                 LorderiaShape aShape = shape;
-                if (aShape.ShapeType == LorderiaShapeType.ESTBARCODE)
+                if (aShape.ShapeType == LorderiaShapeType.Barcode)
                 {
                     HM_Barcode BarcodeShape = (HM_Barcode)aShape;
                     for (int i = 0; i < Ecode_OldData.Count; i++)
@@ -985,7 +985,7 @@ namespace HM_BLL_Action
                         }
                     }
                 }
-                else if (aShape.ShapeType == LorderiaShapeType.ESTTEXT)
+                else if (aShape.ShapeType == LorderiaShapeType.Text)
                 {
 
                     HM_Text2D textEntity = (HM_Text2D)aShape;
@@ -1005,7 +1005,7 @@ namespace HM_BLL_Action
                     }
 
                 }
-                else if (aShape.ShapeType == LorderiaShapeType.ESTIMAGE)
+                else if (aShape.ShapeType == LorderiaShapeType.Image)
                 {
                     HM_Image ImageShape = (HM_Image)aShape;
                     for (int i = 0; i < old_ImageData.Count; i++)
@@ -1023,7 +1023,7 @@ namespace HM_BLL_Action
                     }
 
                 }
-                else if (aShape.ShapeType == LorderiaShapeType.ESTLOGO)
+                else if (aShape.ShapeType == LorderiaShapeType.Logo)
                 {
                     HM_Logo LogoShape = (HM_Logo)aShape;
                     for (int i = 0; i < old_LogoData.Count; i++)
@@ -1174,11 +1174,11 @@ namespace HM_BLL_Action
                 }
                 // This is a separate if rather than an else branch, so a nested combination or
                 // group is recursed into after the type checks above.
-                if (aShape.ShapeType == LorderiaShapeType.ESTCOMBINA)
+                if (aShape.ShapeType == LorderiaShapeType.Combina)
                 {
                     processCombine((HM_Combina)aShape);
                 }
-                else if (aShape.ShapeType == LorderiaShapeType.ESTGROUP)
+                else if (aShape.ShapeType == LorderiaShapeType.Group)
                 {
                     processGroup((HM_Group)aShape);
                 }
@@ -1219,11 +1219,11 @@ namespace HM_BLL_Action
                         }
                     }
                 }
-                if (aShape.ShapeType == LorderiaShapeType.ESTCOMBINA)
+                if (aShape.ShapeType == LorderiaShapeType.Combina)
                 {
                     processCombine((HM_Combina)aShape);
                 }
-                else if (aShape.ShapeType == LorderiaShapeType.ESTGROUP)
+                else if (aShape.ShapeType == LorderiaShapeType.Group)
                 {
                     processGroup((HM_Group)aShape);
                 }
@@ -1263,11 +1263,11 @@ namespace HM_BLL_Action
                     shape.MarkParameter.m_bUseProfileSetting = shapeLayerInfo.m_layer.MarkParameters.m_bUseProfileSetting;
                     shape.LayerID = shapeLayerInfo.m_layer.LayerID;
                     shape.LayerName = shapeLayerInfo.m_layer.LayerName;
-                    if (shape.ShapeType == LorderiaShapeType.ESTBARCODE)
+                    if (shape.ShapeType == LorderiaShapeType.Barcode)
                     {
                         m_newDataDeepClone((HM_Barcode)shape);
                     }
-                  else if (shape.ShapeType == LorderiaShapeType.ESTCOMBINA)
+                  else if (shape.ShapeType == LorderiaShapeType.Combina)
                    {
                         foreach (LorderiaShape subshape in ((HM_Combina)shape).CircleList)
                         {
@@ -1278,7 +1278,7 @@ namespace HM_BLL_Action
                             }
                         }
                    }
-                   else if (shape.ShapeType == LorderiaShapeType.ESTGROUP)
+                   else if (shape.ShapeType == LorderiaShapeType.Group)
                     {
                         foreach (LorderiaShape subshape in ((HM_Group)shape).CircleList)
                         {
@@ -1325,7 +1325,7 @@ namespace HM_BLL_Action
 
                 for (int k = 0; k < structLayer.m_layer.ShapeList.Count; k++)
                 {
-                    if (structLayer.m_layer.ShapeList[k].ShapeType == LorderiaShapeType.ESTBARCODE)
+                    if (structLayer.m_layer.ShapeList[k].ShapeType == LorderiaShapeType.Barcode)
                     {
                         HM_Barcode BarcodeShape = (HM_Barcode)structLayer.m_layer.ShapeList[k];
                         {
@@ -1336,7 +1336,7 @@ namespace HM_BLL_Action
                         }
                     }
                  
-                   else if (structLayer.m_layer.ShapeList[k].ShapeType == LorderiaShapeType.ESTCOMBINA)   //圆形阵列时，组合实体返回前一步出现重合线影响扫描图形
+                   else if (structLayer.m_layer.ShapeList[k].ShapeType == LorderiaShapeType.Combina)   //圆形阵列时，组合实体返回前一步出现重合线影响扫描图形
                     {
                         foreach (LorderiaShape subshape in ((HM_Combina)structLayer.m_layer.ShapeList[k]).OtherList)
                         {
@@ -1344,7 +1344,7 @@ namespace HM_BLL_Action
                             // Hatch children of a combination lose all their patterns on redo. The
                             // existing comment gives the reason: without this, overlapping lines
                             // appear after a circular array.
-                            if (aShape.ShapeType == LorderiaShapeType.ESTHATCH)
+                            if (aShape.ShapeType == LorderiaShapeType.Hatch)
                             {
                                 aShape.hatchPatternList.Clear();
                             }
@@ -1377,7 +1377,7 @@ namespace HM_BLL_Action
                         }
 
                     }
-                   else if (structLayer.m_layer.ShapeList[k].ShapeType == LorderiaShapeType.ESTGROUP)
+                   else if (structLayer.m_layer.ShapeList[k].ShapeType == LorderiaShapeType.Group)
                     {
                         foreach (LorderiaShape subshape in ((HM_Group)structLayer.m_layer.ShapeList[k]).CircleList)
                         {
@@ -1458,7 +1458,7 @@ namespace HM_BLL_Action
 
                 for (int k = 0; k < structLayer.m_layer.ShapeList.Count; k++)
                 {
-                    if (structLayer.m_layer.ShapeList[k].ShapeType == LorderiaShapeType.ESTBARCODE)
+                    if (structLayer.m_layer.ShapeList[k].ShapeType == LorderiaShapeType.Barcode)
                     {
                         HM_Barcode BarcodeShape = (HM_Barcode)structLayer.m_layer.ShapeList[k];
                         for (int i = 0; i < Ecode_OldData.Count; i++)
@@ -1481,7 +1481,7 @@ namespace HM_BLL_Action
 
 
                     }
-                    else if (structLayer.m_layer.ShapeList[k].ShapeType == LorderiaShapeType.ESTTEXT)
+                    else if (structLayer.m_layer.ShapeList[k].ShapeType == LorderiaShapeType.Text)
                     {
 
                         HM_Text2D textEntity = (HM_Text2D)structLayer.m_layer.ShapeList[k];
@@ -1508,7 +1508,7 @@ namespace HM_BLL_Action
                         }
 
                     }
-                    else if (structLayer.m_layer.ShapeList[k].ShapeType == LorderiaShapeType.ESTIMAGE)
+                    else if (structLayer.m_layer.ShapeList[k].ShapeType == LorderiaShapeType.Image)
                     {
                         HM_Image ImageShape = (HM_Image)structLayer.m_layer.ShapeList[k];
                         for (int i = 0; i < old_ImageData.Count; i++)
@@ -1528,7 +1528,7 @@ namespace HM_BLL_Action
                         }
 
                     }
-                    else if (structLayer.m_layer.ShapeList[k].ShapeType == LorderiaShapeType.ESTLOGO)
+                    else if (structLayer.m_layer.ShapeList[k].ShapeType == LorderiaShapeType.Logo)
                     {
                         HM_Logo LogoShape = (HM_Logo)structLayer.m_layer.ShapeList[k];
                         for (int i = 0; i < old_LogoData.Count; i++)
@@ -1579,12 +1579,12 @@ namespace HM_BLL_Action
                             }
                         }
                     }
-                    else if (structLayer.m_layer.ShapeList[k].ShapeType == LorderiaShapeType.ESTGROUP)
+                    else if (structLayer.m_layer.ShapeList[k].ShapeType == LorderiaShapeType.Group)
                     {
                         // Nested shapes are restored recursively, with the rules of processGroup.
                         processGroup((HM_Group)structLayer.m_layer.ShapeList[k]);
                     }
-                    else if (structLayer.m_layer.ShapeList[k].ShapeType == LorderiaShapeType.ESTCOMBINA)
+                    else if (structLayer.m_layer.ShapeList[k].ShapeType == LorderiaShapeType.Combina)
                     {
                         // Nested shapes are restored recursively, with the rules of
                         // processCombine.

@@ -246,22 +246,22 @@ namespace HM_BLL_Action
                 {
                     m_oldSpiralDataClone((HM_SpiralLine)tmpEntity);
                 }
-                else if(tmpEntity.ShapeType==LorderiaShapeType.shapeBarcode)
+                else if(tmpEntity.ShapeType==LorderiaShapeType.Barcode)
                 {
                     m_oldDataDeepClone((HM_Barcode)tmpEntity);
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeText)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Text)
                 {
                     m_oldDataTextClone((HM_Text2D)tmpEntity);
 
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeCombination)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Combina)
                 {
                     // Recursion depth follows the nesting depth of the layout. Each level adds its
                     // children's snapshots to the same flat lists, keyed by id.
                     old_ProcessCombine((HM_Combina)tmpEntity);
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeGroup)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Group)
                 {
                     old_ProcessGroup((HM_Group)tmpEntity);
                 }
@@ -293,7 +293,7 @@ namespace HM_BLL_Action
                         }
                     }
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeBarcode)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Barcode)
                 {
                     HM_Barcode tempBarcode = tmpEntity as HM_Barcode;
                     for (int index = 0; index < Ecode_OldData.Count; index++)
@@ -323,7 +323,7 @@ namespace HM_BLL_Action
                         }
                     }
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeText)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Text)
                 {
                     HM_Text2D tempText = tmpEntity as HM_Text2D;
                     for (int index = 0; index < old_ttfInfoList.Count; index++)
@@ -350,11 +350,11 @@ namespace HM_BLL_Action
                     }
                     
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeCombination)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Combina)
                 {
                     processCombine((HM_Combina)tmpEntity);
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeGroup)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Group)
                 {
                     processGroup((HM_Group)tmpEntity);
                 }
@@ -369,20 +369,20 @@ namespace HM_BLL_Action
                 {
                     m_oldSpiralDataClone((HM_SpiralLine)tmpEntity);
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeBarcode)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Barcode)
                 {
                     m_oldDataDeepClone((HM_Barcode)tmpEntity);
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeText)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Text)
                 {
                     m_oldDataTextClone((HM_Text2D)tmpEntity);
 
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeCombination)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Combina)
                 {
                     old_ProcessCombine((HM_Combina)tmpEntity);
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeGroup)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Group)
                 {
                     old_ProcessGroup((HM_Group)tmpEntity);
                 }
@@ -411,7 +411,7 @@ namespace HM_BLL_Action
                         }
                     }
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeText)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Text)
                 {
                     HM_Text2D tempText = tmpEntity as HM_Text2D;
                     for (int index = 0; index < old_ttfInfoList.Count; index++)
@@ -430,7 +430,7 @@ namespace HM_BLL_Action
                     }
                     
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeBarcode)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Barcode)
                 {
                     HM_Barcode tempBarcode = tmpEntity as HM_Barcode;
                     for (int index = 0; index < Ecode_OldData.Count; index++)
@@ -449,11 +449,11 @@ namespace HM_BLL_Action
                         }
                     }
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeCombination)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Combina)
                 {
                     processCombine((HM_Combina)tmpEntity);
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeGroup)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Group)
                 {
                     processGroup((HM_Group)tmpEntity);
                 }
@@ -470,20 +470,20 @@ namespace HM_BLL_Action
                 {
                     m_newSpiralDataClone((HM_SpiralLine)tmpEntity);
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeBarcode)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Barcode)
                 {
                     m_newDataDeepClone((HM_Barcode)tmpEntity);
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeText)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Text)
                 {
                     m_newDataTextClone((HM_Text2D)tmpEntity);
 
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeCombination)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Combina)
                 {
                     new_ProcessCombine((HM_Combina)tmpEntity);
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeGroup)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Group)
                 {
                     new_ProcessGroup((HM_Group)tmpEntity);
                 }
@@ -517,7 +517,7 @@ namespace HM_BLL_Action
                         }
                     }
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeBarcode)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Barcode)
                 {
                     HM_Barcode tempBarcode = tmpEntity as HM_Barcode;
                     for (int index = 0; index < Ecode_NewData.Count; index++)
@@ -539,11 +539,11 @@ namespace HM_BLL_Action
                         }
                     }
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeCombination)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Combina)
                 {
                     new_ProcessCombineShape((HM_Combina)tmpEntity);
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeGroup)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Group)
                 {
                     new_ProcessGroupShape((HM_Group)tmpEntity);
                 }
@@ -558,20 +558,20 @@ namespace HM_BLL_Action
                 {
                     m_newSpiralDataClone((HM_SpiralLine)tmpEntity);
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeBarcode)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Barcode)
                 {
                     m_newDataDeepClone((HM_Barcode)tmpEntity);
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeText)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Text)
                 {
                     m_newDataTextClone((HM_Text2D)tmpEntity);
 
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeCombination)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Combina)
                 {
                     new_ProcessCombine((HM_Combina)tmpEntity);
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeGroup)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Group)
                 {
                     new_ProcessGroup((HM_Group)tmpEntity);
                 }
@@ -603,7 +603,7 @@ namespace HM_BLL_Action
                         }
                     }
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeBarcode)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Barcode)
                 {
                     HM_Barcode tempBarcode = tmpEntity as HM_Barcode;
                     for (int index = 0; index < Ecode_NewData.Count; index++)
@@ -622,11 +622,11 @@ namespace HM_BLL_Action
                         }
                     }
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeCombination)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Combina)
                 {
                     new_ProcessCombineShape((HM_Combina)tmpEntity);
                 }
-                else if (tmpEntity.ShapeType == LorderiaShapeType.shapeGroup)
+                else if (tmpEntity.ShapeType == LorderiaShapeType.Group)
                 {
                     new_ProcessGroupShape((HM_Group)tmpEntity);
                 }
@@ -662,7 +662,7 @@ namespace HM_BLL_Action
                 tempShape.theParam = tempShape.theShape.HM_GetObjectParam();
                 // This test is an independent if, not part of the chain below, so a barcode still
                 // goes through the PolyLine property check that follows.
-                if (arrShape[i].ShapeType == LorderiaShapeType.shapeBarcode)
+                if (arrShape[i].ShapeType == LorderiaShapeType.Barcode)
                 {
                     m_oldDataDeepClone((HM_Barcode)arrShape[i]);
                 }
@@ -672,14 +672,14 @@ namespace HM_BLL_Action
                 {
                     m_oldPolylineDataClone((HM_PolyLine2D)arrShape[i]);
                 }
-                else if (arrShape[i].ShapeType == LorderiaShapeType.shapeCombination)
+                else if (arrShape[i].ShapeType == LorderiaShapeType.Combina)
                 {
                     // Children are captured before the container's own frame, which fixes the
                     // order in which entries appear in the flat lists.
                     old_ProcessCombine((HM_Combina)arrShape[i]);
                     m_oldCombineDataClone((HM_Combina)arrShape[i]);
                 }
-                else if (arrShape[i].ShapeType == LorderiaShapeType.shapeGroup)
+                else if (arrShape[i].ShapeType == LorderiaShapeType.Group)
                 {
                     old_ProcessGroup((HM_Group)arrShape[i]);
                     m_oldGroupDataClone((HM_Group)arrShape[i]);
@@ -716,16 +716,16 @@ namespace HM_BLL_Action
                 structShapeContextInfo tempShape = new structShapeContextInfo();
                 tempShape.theShape = arrShape[i];
                 tempShape.theParam = tempShape.theShape.HM_GetObjectParam();
-                if (arrShape[i].ShapeType == LorderiaShapeType.shapeBarcode)
+                if (arrShape[i].ShapeType == LorderiaShapeType.Barcode)
                 {
                     m_newDataDeepClone((HM_Barcode)arrShape[i]);
                 }
-                else if (arrShape[i].ShapeType == LorderiaShapeType.shapeCombination)
+                else if (arrShape[i].ShapeType == LorderiaShapeType.Combina)
                 {
                     new_ProcessCombine((HM_Combina)arrShape[i]);
                     m_newCombineDataClone((HM_Combina)arrShape[i]);
                 }
-                else if (arrShape[i].ShapeType == LorderiaShapeType.shapeGroup)
+                else if (arrShape[i].ShapeType == LorderiaShapeType.Group)
                 {
                     new_ProcessGroup((HM_Group)arrShape[i]);
                     m_newGroupDataClone((HM_Group)arrShape[i]);
@@ -742,7 +742,7 @@ namespace HM_BLL_Action
             m_lstEntities.Clear();
             foreach (structShapeContextInfo tempShape in m_arrShapeContextInfoThis)
             {
-                 if (tempShape.theShape.ShapeType == LorderiaShapeType.shapeBarcode)
+                 if (tempShape.theShape.ShapeType == LorderiaShapeType.Barcode)
                 {
                     HM_Barcode tempBarcode = tempShape.theShape as HM_Barcode;
                     // Top-level barcodes are matched only by barcode type, and the first entry of
@@ -758,7 +758,7 @@ namespace HM_BLL_Action
                         }
                     }
                 }
-                 else if (tempShape.theShape.ShapeType == LorderiaShapeType.shapeText)
+                 else if (tempShape.theShape.ShapeType == LorderiaShapeType.Text)
                  {
                      HM_Text2D tempText = tempShape.theShape as HM_Text2D;
                      HM_TTF tempTTF = new HM_TTF(m_view);
@@ -768,7 +768,7 @@ namespace HM_BLL_Action
                      tempTTF.Do_TTF_Hatch(ref tempText, tempText.getTTFInfo().strEdit, (float)tempText.getTTFInfo().curPointPosition.X, (float)tempText.getTTFInfo().curPointPosition.Y);
                  }
                  tempShape.theShape.HM_SetObjectParam(tempShape.theParam);
-                 if (tempShape.theShape.ShapeType == LorderiaShapeType.shapeCombination)
+                 if (tempShape.theShape.ShapeType == LorderiaShapeType.Combina)
                  {
                      // Children are restored before the combination's own frame is written. The
                      // frame values are written after the children, so they are what the
@@ -793,7 +793,7 @@ namespace HM_BLL_Action
                          }
                      }
                  }
-                 if (tempShape.theShape.ShapeType == LorderiaShapeType.shapeGroup)
+                 if (tempShape.theShape.ShapeType == LorderiaShapeType.Group)
                  {
                      new_ProcessGroupShape((HM_Group)tempShape.theShape);
                      HM_Group shape = (HM_Group)tempShape.theShape;
@@ -834,7 +834,7 @@ namespace HM_BLL_Action
             m_lstEntities.Clear();
             foreach (structShapeContextInfo tempShape in m_arrShapeContextInfoPre)
             {
-                if (tempShape.theShape.ShapeType == LorderiaShapeType.shapeBarcode)
+                if (tempShape.theShape.ShapeType == LorderiaShapeType.Barcode)
                 {
                     HM_Barcode tempBarcode = tempShape.theShape as HM_Barcode;
                     for (int index = 0; index < Ecode_OldData.Count; index++)
@@ -856,7 +856,7 @@ namespace HM_BLL_Action
                         }
                     }
                 }
-                else if (tempShape.theShape.ShapeType == LorderiaShapeType.shapeText)
+                else if (tempShape.theShape.ShapeType == LorderiaShapeType.Text)
                 {
                     HM_Text2D tempText = tempShape.theShape as HM_Text2D;
                     // Writes the text's current edit string to the console on every undo.
@@ -867,7 +867,7 @@ namespace HM_BLL_Action
                     tempTTF.Do_TTF_Hatch(ref tempText, tempText.getTTFInfo().strEdit, (float)tempText.getTTFInfo().curPointPosition.X, (float)tempText.getTTFInfo().curPointPosition.Y);
                 }
                 tempShape.theShape.HM_SetObjectParam(tempShape.theParam);
-                if (tempShape.theShape.ShapeType == LorderiaShapeType.shapeCombination)
+                if (tempShape.theShape.ShapeType == LorderiaShapeType.Combina)
                 {
 
                     // Nested children first, including spirals, barcodes and text at any depth.
@@ -895,7 +895,7 @@ namespace HM_BLL_Action
                         }
                     }
                 }
-                if (tempShape.theShape.ShapeType == LorderiaShapeType.shapeGroup)
+                if (tempShape.theShape.ShapeType == LorderiaShapeType.Group)
                 {
                     processGroup((HM_Group)tempShape.theShape);
                     HM_Group shape = (HM_Group)tempShape.theShape;

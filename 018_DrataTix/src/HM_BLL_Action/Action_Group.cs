@@ -102,7 +102,7 @@ namespace HM_BLL_Action
                     shapem.MarkParameter.m_bUseProfileSetting = _into.m_layer.MarkParameters.m_bUseProfileSetting;
                     shapem.LayerID = _into.m_layer.LayerID;
                     shapem.LayerName = _into.m_layer.LayerName;
-                    if (shapem.ShapeType==LorderiaShapeType.TEXT)
+                    if (shapem.ShapeType==LorderiaShapeType.Text)
                     {
                         m_oldDataTextClone ((HM_Text2D )shapem);
                     }
@@ -229,7 +229,7 @@ namespace HM_BLL_Action
                     }
 
                     //处理 他组合中包含文字是，会有一部分文字是需要旋转的
-                    if (stc.m_layer.ShapeList[i].ShapeType == LorderiaShapeType.TEXT)
+                    if (stc.m_layer.ShapeList[i].ShapeType == LorderiaShapeType.Text)
                     {
                         HM_Text2D text = (HM_Text2D)stc.m_layer.ShapeList[i];
                         Console.WriteLine("--------------------------------------" + text.getTTFInfo().strEdit + "--------------------------------------");

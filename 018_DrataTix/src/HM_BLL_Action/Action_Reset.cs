@@ -64,7 +64,7 @@ namespace HM_BLL_Action
 
                 // Only barcodes carry encoding settings outside their object parameters. Without
                 // this copy, UnDo could not rebuild the symbol as it was.
-                if (arrShape[i].ShapeType == LorderiaShapeType.HM_BARCODE)     // 바코드 원판의 원본정보 저장(깊은복사)
+                if (arrShape[i].ShapeType == LorderiaShapeType.Barcode)     // 바코드 원판의 원본정보 저장(깊은복사)
                 {
                     // The cast holds because ShapeType was just checked to be HM_BARCODE.
                     m_oldDataDeepClone((HM_Barcode)arrShape[i]);
@@ -348,7 +348,7 @@ namespace HM_BLL_Action
 
                 // The encoding settings after the edit are kept apart from the object parameters,
                 // because HM_SetObjectParam does not carry them.
-                if (arrShape[i].ShapeType == LorderiaShapeType.HM_BARCODE)    // Undo Redo를 위해 barcode encodedata 저장
+                if (arrShape[i].ShapeType == LorderiaShapeType.Barcode)    // Undo Redo를 위해 barcode encodedata 저장
                 {
                     m_newDataDeepClone((HM_Barcode)arrShape[i]);
                 }
@@ -371,7 +371,7 @@ namespace HM_BLL_Action
                 // refilled, so geometry derived from them uses the values after the edit.
                 m_arrShapeContextInfoThis[i].theShape.HM_SetObjectParam(m_arrShapeContextInfoThis[i].theParam);
 
-                if (m_arrShapeContextInfoThis[i].theShape.ShapeType == LorderiaShapeType.HM_BARCODE)
+                if (m_arrShapeContextInfoThis[i].theShape.ShapeType == LorderiaShapeType.Barcode)
                 {                                   // 여기서 barcode Redo() 알고리즘을 수행한다.
                     HM_Barcode theShape = (HM_Barcode)m_arrShapeContextInfoThis[i].theShape;
                     // Every barcode in the list receives the same m_newData, and CreateBarcode
@@ -380,7 +380,7 @@ namespace HM_BLL_Action
                     theShape.SetEncodeData(m_newData);
                     theShape.CreateBarcode();
                 }
-                else if (m_arrShapeContextInfoThis[i].theShape.ShapeType == LorderiaShapeType.HM_TTF)
+                else if (m_arrShapeContextInfoThis[i].theShape.ShapeType == LorderiaShapeType.Text)
                 {
                     // The HM_TTF shape type is cast to HM_Text2D. The TrueType fill is rebuilt
                     // from the text and insertion point stored in the shape's TTF info.
@@ -414,7 +414,7 @@ namespace HM_BLL_Action
             m_lstEntities.Clear();
             for (int i = 0; i < m_arrShapeContextInfoPre.Count; i++)
             {
-                if (m_arrShapeContextInfoPre[i].theShape.ShapeType == LorderiaShapeType.HM_BARCODE)
+                if (m_arrShapeContextInfoPre[i].theShape.ShapeType == LorderiaShapeType.Barcode)
                 {                                   // 여기서 barcode Undo() 알고리즘을 수행한다.
                     HM_Barcode theShape = (HM_Barcode)m_arrShapeContextInfoPre[i].theShape;
                     // Every barcode in the list receives the same m_oldData, then it is
@@ -422,7 +422,7 @@ namespace HM_BLL_Action
                     theShape.SetEncodeData(m_oldData);
                     theShape.CreateBarcode();
                 }
-                else if (m_arrShapeContextInfoPre[i].theShape.ShapeType == LorderiaShapeType.HM_TTF)
+                else if (m_arrShapeContextInfoPre[i].theShape.ShapeType == LorderiaShapeType.Text)
                 {
                     // The TrueType fill is rebuilt from the TTF info the shape holds at this
                     // point, before its saved parameters are pushed back.

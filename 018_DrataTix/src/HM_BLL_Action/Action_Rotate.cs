@@ -459,7 +459,7 @@ namespace HM_BLL_Action
                     }
 
                 }
-                else if (theShapeContextInfo.theShape.ShapeType == LorderiaShapeType.TextEntity)
+                else if (theShapeContextInfo.theShape.ShapeType == LorderiaShapeType.Text)
                 {
                     HM_Text2D TheShape = (HM_Text2D)theShapeContextInfo.theShape;
                     // Text is re-hatched from its current TTF info, at its stored cursor position,
@@ -562,7 +562,7 @@ namespace HM_BLL_Action
                     }
 
                 }
-                else if (theShapeContextInfo.theShape.ShapeType == LorderiaShapeType.TextEntity)
+                else if (theShapeContextInfo.theShape.ShapeType == LorderiaShapeType.Text)
                 {
                     HM_Text2D TheShape = (HM_Text2D)theShapeContextInfo.theShape;
                     // Prints the text string to the console only. It has no effect on restored
@@ -676,7 +676,7 @@ namespace HM_BLL_Action
                 {
                     m_oldDataImageClone((HM_Image)anEntity);
                 }
-                else if (anEntity.ShapeType == LorderiaShapeType.TextEntity)
+                else if (anEntity.ShapeType == LorderiaShapeType.Text)
                 {
                     m_oldDataTextClone((HM_Text2D)anEntity);
                 }
@@ -829,7 +829,7 @@ namespace HM_BLL_Action
                         }
                     }
                 }
-                else if (anEntity.ShapeType == LorderiaShapeType.TextEntity)
+                else if (anEntity.ShapeType == LorderiaShapeType.Text)
                 {
                     HM_Text2D mPolyLine2D = (HM_Text2D)anEntity;
                     for (int j = 0; j < old_ttfInfoList.Count; j++)
@@ -1018,7 +1018,7 @@ namespace HM_BLL_Action
                 {
                     m_oldDataImageClone((HM_Image)anEntity);
                 }
-                else if (anEntity.ShapeType == LorderiaShapeType.TextEntity)
+                else if (anEntity.ShapeType == LorderiaShapeType.Text)
                 {
                     m_oldDataTextClone((HM_Text2D)anEntity);
                 }
@@ -1165,7 +1165,7 @@ namespace HM_BLL_Action
                     }
 
                 }
-                else if (anEntity.ShapeType == LorderiaShapeType.TextEntity)
+                else if (anEntity.ShapeType == LorderiaShapeType.Text)
                 {
                     HM_Text2D mPolyLine2D = (HM_Text2D)anEntity;
                     for (int j = 0; j < old_ttfInfoList.Count; j++)
@@ -1348,7 +1348,7 @@ namespace HM_BLL_Action
                 {
                     m_newDataImageClone((HM_Image)anEntity);
                 }
-                else if (anEntity.ShapeType == LorderiaShapeType.TextEntity)
+                else if (anEntity.ShapeType == LorderiaShapeType.Text)
                 {
                     m_newDataTextClone((HM_Text2D)anEntity);
                 }
@@ -1608,7 +1608,7 @@ namespace HM_BLL_Action
 
                     }
                 }
-                else if (anEntity.ShapeType == LorderiaShapeType.TextEntity)
+                else if (anEntity.ShapeType == LorderiaShapeType.Text)
                 {
                     HM_Text2D mPolyLine2D = (HM_Text2D)anEntity;
                     for (int j = 0; j < new_ttfInfoLsit.Count; j++)
@@ -1679,7 +1679,7 @@ namespace HM_BLL_Action
                 {
                     m_newDataImageClone((HM_Image)anEntity);
                 }
-                else if (anEntity.ShapeType == LorderiaShapeType.TextEntity)
+                else if (anEntity.ShapeType == LorderiaShapeType.Text)
                 {
                     m_newDataTextClone((HM_Text2D)anEntity);
                 }
@@ -1936,7 +1936,7 @@ namespace HM_BLL_Action
 
                     }
                 }
-                else if (anEntity.ShapeType == LorderiaShapeType.TextEntity)
+                else if (anEntity.ShapeType == LorderiaShapeType.Text)
                 {
                     HM_Text2D mPolyLine2D = (HM_Text2D)anEntity;
                     for (int j = 0; j < new_ttfInfoLsit.Count; j++)

@@ -734,7 +734,7 @@ namespace DrataTix.RasterImageEnergyProfileEditor
 
             // GlobalManager.Renderer must be an Office2007Renderer, or this cast throws. The grid
             // and text colour follow the renderer's check-box text colour.
-            Color color = ((DevComponents.DotNetBar.Rendering.Office2007Renderer)(GlobalManager.Renderer)).ColorTable.CheckBoxItem.Default.Text;
+            Color color = ((DevComponents.DotNetBar.Rendering.Office2007Renderer)(DevComponents.DotNetBar.Rendering.GlobalManager.Renderer)).ColorTable.CheckBoxItem.Default.Text;
 
             gridDrawingPen = new Pen(color, 0);
 
@@ -751,7 +751,7 @@ namespace DrataTix.RasterImageEnergyProfileEditor
             this.usedGrayLevels = usedGrayLevels;
             RecreateEnergyProfile(points);
 
-            Color color = ((DevComponents.DotNetBar.Rendering.Office2007Renderer)(GlobalManager.Renderer)).ColorTable.CheckBoxItem.Default.Text;
+            Color color = ((DevComponents.DotNetBar.Rendering.Office2007Renderer)(DevComponents.DotNetBar.Rendering.GlobalManager.Renderer)).ColorTable.CheckBoxItem.Default.Text;
 
             gridDrawingPen = new Pen(color,0);
             

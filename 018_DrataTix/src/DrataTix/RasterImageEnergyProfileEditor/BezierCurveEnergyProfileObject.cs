@@ -58,6 +58,13 @@ namespace DrataTix.RasterImageEnergyProfileEditor
         private float unitLengthY;
         private int[] usedGrayLevels;
 
+        /// <summary>
+        /// 编辑窗体纵轴（能量百分比）的起点、终点与最大调整量
+        /// </summary>
+        public float initVoltage = 0f;
+        public float finalVoltage = 100f;
+        public float InitEnergyAdjustInPercent = 100f;
+
         #endregion
 
         #region Constructors
@@ -86,7 +93,7 @@ namespace DrataTix.RasterImageEnergyProfileEditor
             darkBluePen = new Pen(Color.Blue, 0f);
             darkRedPen = new Pen(Color.Red, 0f);
             transpearentBlackPen = new Pen(Color.FromArgb(80, Color.Red), 0f);
-            Color color = ((Office2007Renderer)GlobalManager.Renderer).ColorTable.CheckBoxItem.Default.Text;
+            Color color = ((Office2007Renderer)DevComponents.DotNetBar.Rendering.GlobalManager.Renderer).ColorTable.CheckBoxItem.Default.Text;
             gridDrawingPen = new Pen(color, 0f);
             fontBrush = new SolidBrush(color);
 
@@ -119,7 +126,7 @@ namespace DrataTix.RasterImageEnergyProfileEditor
             darkBluePen = new Pen(Color.Blue, 0f);
             darkRedPen = new Pen(Color.Red, 0f);
             transpearentBlackPen = new Pen(Color.FromArgb(80, Color.Red), 0f);
-            Color color = ((Office2007Renderer)GlobalManager.Renderer).ColorTable.CheckBoxItem.Default.Text;
+            Color color = ((Office2007Renderer)DevComponents.DotNetBar.Rendering.GlobalManager.Renderer).ColorTable.CheckBoxItem.Default.Text;
             gridDrawingPen = new Pen(color, 0f);
             fontBrush = new SolidBrush(color);
 
