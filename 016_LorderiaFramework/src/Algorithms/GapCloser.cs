@@ -47,9 +47,23 @@ namespace Lorderia.Framework.Algorithms {
         /// <param name="_lorderiaShape2">Shape to be connected.</param>
         /// <param name="_gapNum">The thershold of the gap to connect.</param>
         /// <param name="_closeoption">How to close the gap.</param>
-        /// <returns>Always null.</returns>
+        /// <returns>Connected shape, or null when the two cannot be connected.</returns>
         private static LorderiaShape GapFuntion6(LorderiaShape _lorderiaShape1, LorderiaShape _lorderiaShape2, float _gapNum, ClosingOption _closeoption) {
-            return null;
+            // Dispatches on the first shape's type; each handler dispatches on the second's.
+            switch (_lorderiaShape1.ShapeType) {
+                case LorderiaShapeType.Polyline:
+                    return GapFunction7((LorderiaPolyline)_lorderiaShape1, _lorderiaShape2, _gapNum, _closeoption);
+                case LorderiaShapeType.EllipticalArc:
+                    return GapFunction23((LorderiaEllipticalArc)_lorderiaShape1, _lorderiaShape2, _gapNum, _closeoption);
+                case LorderiaShapeType.Line:
+                    return _GapFunction12((LorderiaLine)_lorderiaShape1, _lorderiaShape2, _gapNum, _closeoption);
+                case LorderiaShapeType.Path:
+                    return GapFunction18((LorderiaPath)_lorderiaShape1, _lorderiaShape2, _gapNum, _closeoption);
+                case LorderiaShapeType.BezierPath:
+                    return GapFunction20((LorderiaBezierPath)_lorderiaShape1, _lorderiaShape2, _closeoption);
+                default:
+                    return null;
+            }
         }
 
         /// <summary>

@@ -46,12 +46,17 @@ namespace Lorderia.Framework.Factory
         /// </summary>
         private BarcodeManipulator    m_BarcodeManipulator;
         /// <summary>
+        /// 路径
+        /// </summary>
+        private PathManipulator       m_PathManipulator;
+        /// <summary>
         /// 初始化
         /// </summary>
         public CustomShapeFactory()
         {
             // Each manipulator is a single instance held by the factory and shared by every shape
             // and caller that receives it.
+            this.m_DotManipulator = new DotManipulator();
             this.m_EllipseArcManipulator = new EllipticalArcManipulator();
             this.m_CircularArcManipulator = new CircularArcManipulator();
             this.m_LineManipulator = new LineManipulator();
@@ -60,6 +65,7 @@ namespace Lorderia.Framework.Factory
 
             this.m_LogoManipulator = new LogoManipulator();
             this.m_BarcodeManipulator = new BarcodeManipulator();
+            this.m_PathManipulator = new PathManipulator();
         }
 
         /// <summary>
@@ -138,6 +144,17 @@ namespace Lorderia.Framework.Factory
                         newShape = new LorderiaBezierPath();
                         newShape.Manipulator = this.m_BezierManipulator;
                         break;
+                    case LorderiaShapeType.Dot:
+                        newShape = new LorderiaDot();
+                        newShape.Manipulator = this.m_DotManipulator;
+                        break;
+                    case LorderiaShapeType.Path:
+                        newShape = new LorderiaPath();
+                        newShape.Manipulator = this.m_PathManipulator;
+                        break;
+                    case LorderiaShapeType.Text:
+                        newShape = new LorderiaText();
+                        break;
                 }
             }
             // This is called even when newShape is null, so overrides must accept null.
@@ -161,6 +178,18 @@ namespace Lorderia.Framework.Factory
                 {
                     case LorderiaManipulatorType.BezierPath:
                         newManipulator = this.m_BezierManipulator;
+                        break;
+                    case LorderiaManipulatorType.Dot:
+                        newManipulator = this.m_DotManipulator;
+                        break;
+                    case LorderiaManipulatorType.Line:
+                        newManipulator = this.m_LineManipulator;
+                        break;
+                    case LorderiaManipulatorType.Polyline:
+                        newManipulator = this.m_PolylineManipulator;
+                        break;
+                    case LorderiaManipulatorType.Path:
+                        newManipulator = this.m_PathManipulator;
                         break;
                     case LorderiaManipulatorType.CircularArc:
                         newManipulator = this.m_CircularArcManipulator;

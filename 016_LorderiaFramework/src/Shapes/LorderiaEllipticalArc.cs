@@ -166,6 +166,35 @@ namespace Lorderia.Framework.Shapes
 
 
         /// <summary>
+        /// Writes the base fields, the centre, the axes, the angles and the direction;
+        /// Deserialize reads them in the same order.
+        /// </summary>
+        public override void Serialize(System.IO.BinaryWriter writer, float serializeVersion)
+        {
+            base.Serialize(writer, serializeVersion);
+            centerPt.Serialize(writer);
+            writer.Write(majorAxisLength);
+            writer.Write(ratioMinorMajor);
+            writer.Write(axisAngle);
+            writer.Write(startAngle);
+            writer.Write(sweepAngle);
+            writer.Write((int)direction);
+        }
+
+        public override void Deserialize(System.IO.BinaryReader reader, float deserializeVersion)
+        {
+            base.Deserialize(reader, deserializeVersion);
+            centerPt = new LorderiaPoint();
+            centerPt.Deserialize(reader);
+            majorAxisLength = reader.ReadSingle();
+            ratioMinorMajor = reader.ReadSingle();
+            axisAngle = reader.ReadSingle();
+            startAngle = reader.ReadSingle();
+            sweepAngle = reader.ReadSingle();
+            direction = (EN_EllipseDirection)reader.ReadInt32();
+        }
+
+        /// <summary>
         /// 复制shape
         /// </summary>
         /// <param name="sourceShape">Base demension</param>

@@ -108,6 +108,7 @@ namespace Lorderia.Framework.Shapes
             LorderiaPolyline _temp = new LorderiaPolyline();
             entityType = entityType;
             this.CopyEntityFields( _temp);
+            _temp.CopyShape(this);
             // The vision origin data is assigned, not copied through CopyEntityFields.
             _temp.EtyVisionOriginData = EtyVisionOriginData;
             return _temp;
@@ -156,6 +157,57 @@ namespace Lorderia.Framework.Shapes
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
+        }
+
+        /// <summary>
+        /// Writes the base fields, a presence flag, the vertex count and each vertex behind its
+        /// own presence flag, then the closed flag; Deserialize reads them in the same order.
+        /// </summary>
+        public override void Serialize(System.IO.BinaryWriter writer, float serializeVersion)
+        {
+            base.Serialize(writer, serializeVersion);
+            if (vertices == null)
+            {
+                writer.Write(false);
+            }
+            else
+            {
+                writer.Write(true);
+                writer.Write(vertices.Count);
+                for (int i = 0; i < vertices.Count; i++)
+                {
+                    writer.Write(vertices[i] != null);
+                    if (vertices[i] != null)
+                    {
+                        vertices[i].Serialize(writer);
+                    }
+                }
+            }
+            writer.Write(closed);
+        }
+
+        public override void Deserialize(System.IO.BinaryReader reader, float deserializeVersion)
+        {
+            base.Deserialize(reader, deserializeVersion);
+            if (reader.ReadBoolean())
+            {
+                int count = reader.ReadInt32();
+                vertices = new List<LorderiaPoint>(count);
+                for (int i = 0; i < count; i++)
+                {
+                    if (reader.ReadBoolean())
+                    {
+                        LorderiaPoint point = new LorderiaPoint();
+                        point.Deserialize(reader);
+                        vertices.Add(point);
+                    }
+                }
+            }
+            else
+            {
+                vertices = null;
+            }
+            closed = reader.ReadBoolean();
         }
 
       

@@ -16,7 +16,7 @@ namespace Lorderia.Framework.Shapes
     /// Contains all te shapes for the system.
     /// </summary>
     [Serializable]
-    public class ShapeDocument : IEnumerable<LorderiaShape>
+    public class ShapeDocument : IEnumerable<LorderiaShape>, ISerializable
     {
         /// <summary>
         /// Collection of block entity.
@@ -438,8 +438,21 @@ namespace Lorderia.Framework.Shapes
 
         public void Serialize(BinaryWriter writer)
 	    {
-		    
-
+		    // The same layout that Deserialize reads, in the latest version: units, the layers
+		    // each behind a presence flag, then the associations.
+		    float versionNumber = LorderiaVersion.LatestVersion;
+		    writer.Write(versionNumber);
+		    units.Serialize(writer, versionNumber);
+		    writer.Write(layerList.Count);
+		    foreach (LorderiaLayer layer in layerList)
+		    {
+			    writer.Write(layer != null);
+			    if (layer != null)
+			    {
+				    layer.Serialize(writer, versionNumber);
+			    }
+		    }
+		    shapeAssociations.Serialize(this, writer, versionNumber);
 	    }
 
         public void Deserialize(BinaryReader reader)

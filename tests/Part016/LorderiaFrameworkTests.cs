@@ -1,0 +1,172 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using HatchAlgorithms = CalvaLio.Hatch.HatchAlgorithms;
+using GlobalManager;
+using LORDERIA.ObjectLibrary;
+using Lorderia.Framework.Algorithms;
+using Lorderia.Framework.Factory;
+using Lorderia.Framework.Hatch;
+using Lorderia.Framework.Shapes;
+using Xunit;
+
+namespace Tests.Part016
+{
+    public class LorderiaFrameworkTests
+    {
+        static LorderiaPolyline Polyline(bool closed, params float[] xy)
+        {
+            LorderiaPolyline polyline = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
+            for (int i = 0; i < xy.Length; i += 2)
+            {
+                polyline.Vertices.Add(new LorderiaPoint(xy[i], xy[i + 1], 0f));
+            }
+            polyline.Closed = closed;
+            return polyline;
+        }
+
+        static LorderiaLine Line(float x1, float y1, float x2, float y2)
+        {
+            LorderiaLine line = (LorderiaLine)ShapeFactory.CreateShape(LorderiaShapeType.Line);
+            line.StartPoint = new LorderiaPoint(x1, y1, 0f);
+            line.EndPoint = new LorderiaPoint(x2, y2, 0f);
+            return line;
+        }
+
+        [Fact]
+        public void DocumentWithLineArcPolylineAndTextIsSavedAndLoadedBack()
+        {
+            ShapeDocument document = new ShapeDocument();
+            LorderiaLayer layer = new LorderiaLayer();
+            layer.LayerName = "L1";
+            LorderiaEllipticalArc arc = (LorderiaEllipticalArc)ShapeFactory.CreateShape(LorderiaShapeType.EllipticalArc);
+            arc.CenterPoint = new LorderiaPoint(5f, 6f, 0f);
+            arc.MajorLength = 3f;
+            arc.RatioMinorMajor = 1f;
+            arc.StartAngle = 0.5f;
+            arc.SweepAngle = 2f;
+            LorderiaText text = new LorderiaText();
+            text.Text = "AB12";
+            layer.AddShapes(new LorderiaShape[] { Line(1, 2, 3, 4), arc, Polyline(true, 0, 0, 10, 0, 10, 5), text });
+            document.AddToList(ref layer);
+
+            MemoryStream stream = new MemoryStream();
+            document.Serialize(new BinaryWriter(stream));
+            stream.Position = 0;
+            ShapeDocument loaded = new ShapeDocument();
+            loaded.Deserialize(new BinaryReader(stream));
+
+            Assert.Equal(stream.Length, stream.Position);
+            LorderiaLayer loadedLayer = Assert.Single(loaded.LayerList);
+            Assert.Equal("L1", loadedLayer.LayerName);
+            IList<LorderiaShape> shapes = loadedLayer.ShapeList;
+            Assert.Equal(4, shapes.Count);
+            LorderiaLine line = Assert.IsType<LorderiaLine>(shapes[0]);
+            Assert.Equal(new float[] { 1, 2, 3, 4 }, new[] { line.StartPoint.X, line.StartPoint.Y, line.EndPoint.X, line.EndPoint.Y });
+            LorderiaEllipticalArc loadedArc = Assert.IsType<LorderiaEllipticalArc>(shapes[1]);
+            Assert.Equal(new float[] { 5, 6, 3, 0.5f, 2 }, new[] { loadedArc.CenterPoint.X, loadedArc.CenterPoint.Y, loadedArc.MajorLength, loadedArc.StartAngle, loadedArc.SweepAngle });
+            LorderiaPolyline polyline = Assert.IsType<LorderiaPolyline>(shapes[2]);
+            Assert.True(polyline.Closed);
+            Assert.Equal(new float[] { 0, 10, 10 }, polyline.Vertices.Select(p => p.X));
+            Assert.Equal("AB12", Assert.IsType<LorderiaText>(shapes[3]).Text);
+            // a loaded line is edited through its manipulator again
+            line.Move(1f, 1f);
+            Assert.Equal(2f, line.StartPoint.X);
+        }
+
+        [Fact]
+        public void ClosedPolylineHatchedWithTheManagedAlgorithmGivesLinesInsideIt()
+        {
+            HatchPatternLine pattern = new HatchPatternLine();
+            pattern.Spacing = 1f;
+            pattern.Angle = 0f;
+            pattern.LineStyle = HatchLineStyle.Unidirectional;
+            HatchAlgorithms.SetHatchPara(pattern);
+            // the outline as its edges, each a start and end point
+            List<PointF> outline = new List<PointF> { new PointF(0, 0), new PointF(10, 0), new PointF(10, 0), new PointF(10, 5),
+                new PointF(10, 5), new PointF(0, 5), new PointF(0, 5), new PointF(0, 0) };
+
+            List<PointF> hatch = HatchAlgorithms.GetHatchData(outline);
+
+            Assert.True(hatch.Count >= 8, "expected several hatch lines, got " + hatch.Count + " points");
+            Assert.Equal(0, hatch.Count % 2);
+            Assert.All(hatch, p => Assert.True(p.X >= -1e-3 && p.X <= 10.001 && p.Y >= -1e-3 && p.Y <= 5.001, p.ToString()));
+            for (int i = 0; i < hatch.Count; i += 2)
+            {
+                // horizontal lines across the whole width
+                Assert.Equal(hatch[i].Y, hatch[i + 1].Y, 3);
+                Assert.Equal(10f, Math.Abs(hatch[i + 1].X - hatch[i].X), 2);
+            }
+        }
+
+        [Fact]
+        public void ExplodingAGroupGivesTheLinesOfItsShapes()
+        {
+            LorderiaGroup group = new LorderiaGroup();
+            group.AddShapes(new LorderiaShape[] { Line(0, 0, 1, 0), Polyline(false, 0, 1, 1, 1, 1, 2) });
+
+            ShapeExplodeResult result = ShapeExploder.ExplodeShapes(group, ExplodeOption.Lines, false, 0.01f);
+
+            Assert.Contains(group, result.ExplodedShapes);
+            // the line, and each segment of the polyline as a two-point polyline
+            Assert.Equal(3, result.ResultShapes.Count);
+            Assert.IsType<LorderiaLine>(result.ResultShapes[0]);
+            Assert.All(result.ResultShapes.Skip(1), s => Assert.Equal(2, ((LorderiaPolyline)s).Vertices.Count));
+            Assert.Equal(2f, ((LorderiaPolyline)result.ResultShapes[2]).Vertices[1].Y);
+        }
+
+        [Fact]
+        public void PolylinesWhoseEndsNearlyMeetAreJoinedIntoOne()
+        {
+            LorderiaPolyline first = Polyline(false, 0, 0, 5, 0);
+            LorderiaPolyline second = Polyline(false, 5.02f, 0.01f, 5, 5);
+
+            GapCloseResult result = GapCloser.JoinShapes(new LorderiaShape[] { first, second }, 0.1f, ClosingOption.JoinWithLine);
+
+            LorderiaPolyline polyline = Assert.IsType<LorderiaPolyline>(Assert.Single(result.ResultShapes));
+            Assert.Equal(2, result.JoinedShapes.Count);
+            List<LorderiaPoint> ends = new List<LorderiaPoint> { polyline.Vertices[0], polyline.Vertices[polyline.Vertices.Count - 1] };
+            Assert.Contains(ends, p => p.X == 0f && p.Y == 0f);
+            Assert.Contains(ends, p => p.X == 5f && p.Y == 5f);
+        }
+
+        [Fact]
+        public void ConventToPltWritesHpglForTheHatchLines()
+        {
+            LorderiaPolyline shape = Polyline(true, 0, 0, 2, 0, 2, 2);
+            shape.HatchPointData.Add(new PointF(0.5f, 1f));
+            shape.HatchPointData.Add(new PointF(1.5f, 1f));
+            StreamWriter writer = new StreamWriter(new MemoryStream());
+            MemoryStream output = (MemoryStream)writer.BaseStream;
+
+            shape.ConventToPlt(writer);
+            writer.Flush();
+
+            string[] lines = System.Text.Encoding.UTF8.GetString(output.ToArray()).Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(new[] { "PU20,40;PD60,40;", "LT;" }, lines);
+        }
+
+        [Fact]
+        public void LayerParametersBecomeDelayWordsInTheMarkingProgram()
+        {
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "part016_udm.bin");
+            LorderiaLayer layer = new LorderiaLayer();
+            DefaultMarkParemeterStruct parameters = layer.MarkParameters;
+            parameters.m_LaserPropritesStruct.m_laserOnDelay = 12.5f;
+            layer.MarkParameters = parameters;
+            DefaultMarkParemeterStruct last = new DefaultMarkParemeterStruct();
+            HM_DAL_UdmGenerator generator = new HM_DAL_UdmGenerator(path);
+            generator.Gen_Main();
+
+            Assert.Equal(0, layer.UDMGenMarkParaBin(ref generator, ref last));
+            generator.End_Main();
+            Assert.Equal(0, generator.SaveToFile());
+
+            Assert.Equal(12.5f, last.m_LaserPropritesStruct.m_laserOnDelay);
+            byte[] program = File.ReadAllBytes(path);
+            Assert.True(program.Length > 0);
+        }
+    }
+}
