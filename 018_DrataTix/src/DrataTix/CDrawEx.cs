@@ -7,6 +7,7 @@ using LORDERIA.ObjectLibrary;
 using System.Drawing.Drawing2D;
 using Lorderia.Framework.Shapes;
 using Lorderia.Framework.Hatch;
+using HatchLineBorderGapDirection = Lorderia.Framework.Hatch.HatchLineBorderGapDirection;
 using System.Windows.Forms;
 
 namespace DrataTix

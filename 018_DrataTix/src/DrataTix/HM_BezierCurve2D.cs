@@ -15,9 +15,15 @@ namespace DrataTix
 #region 插补类(多边形)
 
     [Serializable()]
-    public class HM_BezierCurve2D : LorderiaBezierPath, I_HM_EntityCommon
+    public class HM_BezierCurve2D : CalvaLio.Shapes.LorderiaBCurvePath, I_HM_EntityCommon
     {
         private UserControl_ZoomView m_view;
+
+        public override LorderiaShapeType ShapeType
+        {
+            get { return LorderiaShapeType.BezierPath; }
+            set { entityType = value; }
+        }
 
         PointF tempPoint = new PointF(0f,0f);
         List<PointF> tempEditPointList = new List<PointF>();

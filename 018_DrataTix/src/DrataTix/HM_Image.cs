@@ -745,42 +745,42 @@ namespace DrataTix
             float bottom = location.Y;
             switch (HM_GlobalData._SystemParam.m_location)
             {
-                case (int)GlobalManager.HM_GlobalData.LocationSystemType.LocationLeftTop:
+                case (int)LOCATION_ARERA.TOP_LEFT:
                     NewLocationX = (float)left;
                     NewLocationY = (float)top;
                     break;
 
-                case (int)GlobalManager.HM_GlobalData.LocationSystemType.LocationMidTop:
+                case (int)LOCATION_ARERA.TOP_CENTER:
                     NewLocationX = (float)(left+right)/2;
                     NewLocationY = (float)(top);
                     break;
 
-                case (int)GlobalManager.HM_GlobalData.LocationSystemType.LocationRightTop:
+                case (int)LOCATION_ARERA.TOP_RIGHT:
                     NewLocationX = (float)(right);
                     NewLocationY = (float)(top);
                     break;
 
-                case (int)GlobalManager.HM_GlobalData.LocationSystemType.LocationLeftMid:
+                case (int)LOCATION_ARERA.CENTER_LEFT:
                     NewLocationX = (float)(left);
                     NewLocationY = (float)(top+bottom)/2;
                     break;
-                case (int)GlobalManager.HM_GlobalData.LocationSystemType.LocationMiddle:
+                case (int)LOCATION_ARERA.CENTER:
                     NewLocationX = (float)(left + right) / 2;
                     NewLocationY = (float)(top + bottom) / 2;
                     break;
-                case (int)GlobalManager.HM_GlobalData.LocationSystemType.LocationRightMid:
+                case (int)LOCATION_ARERA.CENTER_RIGHT:
                     NewLocationX = (float)(right);
                     NewLocationY = (float)(top + bottom) / 2;
                     break;
-                case (int)GlobalManager.HM_GlobalData.LocationSystemType.LocationLeftBottom:
+                case (int)LOCATION_ARERA.BOTTOM_LEFT:
                     NewLocationX = (float)left;
                     NewLocationY = (float)bottom;
                     break;
-                case (int)GlobalManager.HM_GlobalData.LocationSystemType.LocationMidBottom:
+                case (int)LOCATION_ARERA.BOTTOM_CENTER:
                     NewLocationX = (float)(left+right)/2;
                     NewLocationY = (float)(bottom);
                     break;
-                case (int)GlobalManager.HM_GlobalData.LocationSystemType.LocationRightBottom:
+                case (int)LOCATION_ARERA.BOTTOM_RIGHT:
                     NewLocationX = (float)right;
                     NewLocationY = (float)bottom;
                     break;

@@ -767,7 +767,7 @@ namespace DrataTix
                     uint loop = (uint)this.MarkParameters.m_LaserPropritesStruct.m_repeatCount;
                     // Keeps the offset and packet index returned for the loop head in fields, so
                     // the tail written later can refer back to the head.
-                    noffset = (uint)theUDM.Gen_RecycleHead(loop, (byte)LORDERIA.ObjectLibrary.HM_DAL_Constant.HM_CollectionID.MARK);
+                    noffset = (uint)theUDM.Gen_RecycleHead(loop, (byte)ETLUDMDataPacketType.Recycle);
                     Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                     changeMarkDirection(ref theUDM);
                 }
@@ -775,7 +775,7 @@ namespace DrataTix
                 // Repeat counts up to 10000 close with a loop tail; larger counts end with a jump
                 // back to the head offset instead of a counted tail.
                 if (this.MarkParameters.m_LaserPropritesStruct.m_repeatCount <= 10000)
-                    theUDM.Gen_RecycleTail((byte)LORDERIA.ObjectLibrary.HM_DAL_Constant.HM_CollectionID.MARK, noffset, Addr);
+                    theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, noffset, Addr);
                 else//大于10000 已达到循环上限，只能曲线救国，不能单纯循环
                     theUDM.Gen_Jmp(noffset);
             }
@@ -813,9 +813,9 @@ namespace DrataTix
                 uint loopCount = (uint)this.MarkParameters.m_LaserPropritesStruct.m_repeatCount;//总循环次数
                 // Fly mode always writes head, line and tail together, with no once-per-pass guard
                 // and no 10000 limit.
-                offset = (uint)theUDM.Gen_RecycleHead(loopCount, (byte)LORDERIA.ObjectLibrary.HM_DAL_Constant.HM_CollectionID.MARK);
+                offset = (uint)theUDM.Gen_RecycleHead(loopCount, (byte)ETLUDMDataPacketType.Recycle);
                 changeMarkDirection(ref theUDM);
-                theUDM.Gen_RecycleTail((byte)LORDERIA.ObjectLibrary.HM_DAL_Constant.HM_CollectionID.MARK, offset);
+                theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, offset);
 
             }
             else

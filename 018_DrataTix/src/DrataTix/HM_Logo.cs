@@ -2042,41 +2042,41 @@ namespace DrataTix
             //获取当前定位值
             switch (GlobalManager.HM_GlobalData._SystemParam.m_location)
             {
-                case SystemDesignParameter.Location.LeftTop:
+                case (int)LOCATION_ARERA.TOP_LEFT:
                     // Example: bounds left 0, right 10, up 5, down 1 give LeftTop (0,5) and Center
                     // (5,3).
                     base.NewLocationX = (float)LeftBound;
                     base.NewLocationY = (float)UpBound;
                     break;
-                case SystemDesignParameter.Location.CenterTop:
+                case (int)LOCATION_ARERA.TOP_CENTER:
                     base.NewLocationX = (float)((LeftBound + RightBound) / 2);
                     base.NewLocationY = (float)UpBound;
                     break;
-                case SystemDesignParameter.Location.RightTop:
+                case (int)LOCATION_ARERA.TOP_RIGHT:
                     base.NewLocationX = (float)RightBound;
                     base.NewLocationY = (float)UpBound;
                     break;
-                case SystemDesignParameter.Location.LeftCenter:
+                case (int)LOCATION_ARERA.CENTER_LEFT:
                     base.NewLocationX = (float)LeftBound;
                     base.NewLocationY = (float)((UpBound + DownBound) / 2);
                     break;
-                case SystemDesignParameter.Location.Center:
+                case (int)LOCATION_ARERA.CENTER:
                     base.NewLocationX = (float)((LeftBound + RightBound) / 2);
                     base.NewLocationY = (float)((UpBound + DownBound) / 2);
                     break;
-                case SystemDesignParameter.Location.RightCenter:
+                case (int)LOCATION_ARERA.CENTER_RIGHT:
                     base.NewLocationX = (float)RightBound;
                     base.NewLocationY = (float)((UpBound + DownBound) / 2);
                     break;
-                case SystemDesignParameter.Location.LeftBottom:
+                case (int)LOCATION_ARERA.BOTTOM_LEFT:
                     base.NewLocationX = (float)LeftBound;
                     base.NewLocationY = (float)DownBound;
                     break;
-                case SystemDesignParameter.Location.CenterBottom:
+                case (int)LOCATION_ARERA.BOTTOM_CENTER:
                     base.NewLocationX = (float)((LeftBound + RightBound) / 2);
                     base.NewLocationY = (float)DownBound;
                     break;
-                case SystemDesignParameter.Location.RightBottom:
+                case (int)LOCATION_ARERA.BOTTOM_RIGHT:
                     base.NewLocationX = (float)RightBound;
                     base.NewLocationY = (float)DownBound;
                     break;

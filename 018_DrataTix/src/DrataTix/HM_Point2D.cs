@@ -422,7 +422,7 @@ namespace DrataTix
                     uint m_repeatCount = (uint)MarkParameters.m_LaserPropritesStruct.m_repeatCount;
                     // The packet index is read right after the head, and the tail later needs both
                     // this index and the offset.
-                    nOffset = (uint)theUDM.Gen_RecycleHead(m_repeatCount, EquationType.LinearHead);
+                    nOffset = (uint)theUDM.Gen_RecycleHead(m_repeatCount, (byte)ETLUDMDataPacketType.Recycle);
                     Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                     LorderiaPoint point;
                     foreach (var vertice in vertices)
@@ -439,7 +439,7 @@ namespace DrataTix
                 nUDMIndex = -1;//add  only one 
                 // The tail is emitted even when nUDMIndex was not 0. In that case nOffset and Addr
                 // are still 0.
-                theUDM.Gen_RecycleTail(EquationType.LinearHead, nOffset, Addr);
+                theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, nOffset, Addr);
             }
             else
             {

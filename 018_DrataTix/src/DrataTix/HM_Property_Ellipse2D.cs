@@ -54,7 +54,7 @@ namespace DrataTix
 			// shape.
 			theShape.RatioMinorMajor = (float)ratioMinorMajor;
 			theShape.MajorLength = MajorLength;
-			theShape.StartAngle = StartAngle;
+			theShape.StartAngle = (float)StartAngle;
 			theShape.SweepAngle = SweepAngle;
 		}
 	}

@@ -203,9 +203,9 @@ namespace DrataTix
             {
                 uint m_nOffset = 0;
                 uint m_repeatCount = (uint)MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                m_nOffset = (uint)theUDM.Gen_RecycleHead(m_repeatCount, EquationType.LinearHead);
+                m_nOffset = (uint)theUDM.Gen_RecycleHead(m_repeatCount, (byte)ETLUDMDataPacketType.Recycle);
                 theUDM.Gen_Waitt(Delay_Ms * 100);//等
-                theUDM.Gen_RecycleTail(EquationType.LinearHead, m_nOffset);
+                theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, m_nOffset);
             }
             else
             {

@@ -12,6 +12,10 @@ namespace DrataTix
         SelectFirstPoint,
         SelectSecondPoint,
         Add,
+        /// <summary>
+        /// 正在拖动选中的节点
+        /// </summary>
+        Satrt,
     }
     public class PointEdit
     {
@@ -179,6 +183,52 @@ namespace DrataTix
         ENUM_HM_EntityMirrorType_Ver,
         ENUM_HM_EntityTurnType_Hor,
         ENUM_HM_EntityTurnType_Ver,
+    }
+
+    /// <summary>
+    /// HM_SelectionManager.Edit_Start 与 HitControlPoint 的模式号：1-9 为选择框的手柄，
+    /// 上行、中行、下行各自从左到右（4 为左中），5 为中心平移，10 为图形自身的点，11 为旋转
+    /// </summary>
+    public static class EditPointNo
+    {
+        public const int HMNE_NW = 1;
+        public const int HMNE_N = 2;
+        public const int HMNE_NE = 3;
+        public const int HMNE_ROTATE = 4;
+        public const int HMNE_MOVE = 5;
+        public const int HMNE_E = 6;
+        public const int HMNE_SW = 7;
+        public const int HMNE_S = 8;
+        public const int HMNE_SE = 9;
+        public const int HMNE_PIX = 10;
+        public const int HMNE_RO = 11;
+    }
+
+    /// <summary>
+    /// 打标数据中循环计数所用的寄存器
+    /// </summary>
+    public enum ETLUDMDataPacketType
+    {
+        Recycle = 10,
+    }
+
+    /// <summary>
+    /// 文本排列方式（TTF_Info.m_alignType）：0 为直线排列，其他为圆弧排列
+    /// </summary>
+    public static class AlignTextType
+    {
+        public const int Liner = 0;
+    }
+
+    /// <summary>
+    /// LORDERIAUtility.ArcDirection 的结果
+    /// </summary>
+    public enum ArcDirectionEnum
+    {
+        CollinearPoint = -1,
+        CCW = 1,
+        CW = 2,
+        Exceed180Degree = 3,
     }
 
     /// <summary>

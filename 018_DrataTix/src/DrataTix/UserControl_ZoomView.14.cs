@@ -504,7 +504,7 @@ namespace DrataTix
             bool bEnableUndo = m_ActionManager.IsAbleToUndo();
 
             RedoUndoDisplayStateEventArgs args = new RedoUndoDisplayStateEventArgs(bEnableRedo, bEnableUndo);
-            m_RedoUndoDisplayState(this, args);
+            m_ChangeRedoUndoDisplayState(this, args);
         }
         #endregion
 
@@ -769,6 +769,7 @@ namespace DrataTix
                     HM_PolyLine2D entity = new HM_PolyLine2D(this);
                     entity.Vertices = pts;
                     entity.VerticesToLineNode();
+                    entity.VerticesToLineNode();
                     // The new shape takes the layer of the first selected shape.
                     entity.LayerID = selectEtys[0].LayerID;
                     entity.bDrawTempGraph = false;
@@ -813,6 +814,7 @@ namespace DrataTix
                     pts.Add(new Lorderia.Framework.Shapes.LorderiaPoint(pts[0].X, pts[0].Y));
                     HM_PolyGon2D entity = new HM_PolyGon2D(this);
                     entity.Vertices = pts;
+                    entity.VerticesToLineNode();
                     entity.LayerID = selectEtys[0].LayerID;
                     entity.bDrawTempGraph = false;
                     SetTool_Del();

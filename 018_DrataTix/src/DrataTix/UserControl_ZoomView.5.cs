@@ -571,7 +571,7 @@ namespace DrataTix
                                     strVisionTemplateData.bSelected = true;
                                     Node node = new Node();
                                     node.Text = ZoomCtrlResource._31 + nVisionTemplateIndex.ToString();
-                                    AddNodeToTree(node);
+                                    m_AddVisionTemplateManager(node);
                                     m_VisionTemplateDataList.Add(strVisionTemplateData);
                                     InterfaceVisionMatch.AddModelData();
 
@@ -827,11 +827,11 @@ namespace DrataTix
                 InterfaceVisionMatch.UpdateVisionParam();//更新视觉参数从程序到dll部分服务
 
                 bTimer_VisionPara = false;
-                ShowVisionImgDlg.Invoke(true, 10);
+                m_SetVisionParameterTimer.Invoke(true, 10);
             }
             catch (System.Exception)
             {
-                MessageBox.Show(ZoomCtrlRes.ZoomCtrlResource._32);
+                MessageBox.Show(ZoomCtrlResource._32);
             }
 
             return bSetSuccess;

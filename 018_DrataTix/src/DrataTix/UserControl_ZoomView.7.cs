@@ -717,7 +717,7 @@ namespace DrataTix
                 Lorderia.Framework.Shapes.LorderiaShape etyShape = currentShape;
                 Lorderia.Framework.Shapes.LorderiaShape groupShape = etyShape.Clone();
                 groupShape.bSelect = true;
-                bool bret = groupShape.SetNewLocation(locationX, locationY, IsAbs);
+                groupShape.SetNewLocation(locationX, locationY, IsAbs);
                 groupShapeList.Add(groupShape);
             }
 

@@ -67,7 +67,7 @@ namespace DrataTix
                 // returns to Default, so the tool never stays active.
                 m_SelectionManager.GetEditingEntityList().Clear();
                 Console.WriteLine("mirror Finished...");
-                this.EditMode = UserControl_ZoomView.EEditMode.Default;
+                this.EditMode = EEditMode.Default;
             }
             else if (eMirrorType == ENUM_HM_EntityMirrorType.ENUM_HM_EntityMirrorType_Ver)
             {
@@ -101,7 +101,7 @@ namespace DrataTix
                 }
                 m_SelectionManager.GetEditingEntityList().Clear();
                 Console.WriteLine("mirror Finished...");
-                this.EditMode = UserControl_ZoomView.EEditMode.Default;
+                this.EditMode = EEditMode.Default;
             }
         }
         #endregion Mirror
@@ -254,7 +254,7 @@ namespace DrataTix
                 }
                 if (e.Button == MouseButtons.Right)
                 {
-                    if (UserControl_ZoomView.EEditMode.Insert == m_eEditMode)
+                    if (EEditMode.Insert == m_eEditMode)
                     {
                         // For multi-point shapes, a right-click does not end insertion here, so
                         // the click-built point list stays open.
@@ -264,7 +264,7 @@ namespace DrataTix
                         }
                         SetTool_InsertFinished(false);
                     }
-                    else if (UserControl_ZoomView.EEditMode.Default == m_eEditMode)
+                    else if (EEditMode.Default == m_eEditMode)
                     {
                         // A pending right-click operation attaches the operate context menu to the
                         // canvas once and then drops back to the default operate mode.

@@ -1768,10 +1768,10 @@ namespace HM_BLL_Action
                                 ellipseEntity.CenterY = old_EllipseData[i].centerY;
                                 // All eight captured ellipse fields are written back. Start angle
                                 // and major length are stored as doubles.
-                                ellipseEntity.ratioMinorMajor = old_EllipseData[i].ratioMinorMajor;
+                                ellipseEntity.RatioMinorMajor = (float)old_EllipseData[i].ratioMinorMajor;
                                 ellipseEntity.SweepAngle = old_EllipseData[i].SweepAngle;
                                 ellipseEntity.StartAngle = old_EllipseData[i].StartAngle;
-                                ellipseEntity.majorLeng = old_EllipseData[i].MajorLength;
+                                ellipseEntity.MajorLength = old_EllipseData[i].MajorLength;
                                 ellipseEntity.majorAxisEndPt.X = old_EllipseData[i].majorAxisEndPtX;
                                 ellipseEntity.majorAxisEndPt.Y = old_EllipseData[i].majorAxisEndPtY;
                             }
@@ -2322,8 +2322,8 @@ namespace HM_BLL_Action
             this.m_oldEllipseData.centerY = ellipse2d.CenterY;
             this.m_oldEllipseData.majorAxisEndPtX=ellipse2d.majorAxisEndPt.X;
             this.m_oldEllipseData.majorAxisEndPtY=ellipse2d.majorAxisEndPt.Y;
-            this.m_oldEllipseData.MajorLength=ellipse2d.majorLeng;
-            this.m_oldEllipseData.ratioMinorMajor=ellipse2d.ratioMinorMajor;
+            this.m_oldEllipseData.MajorLength=ellipse2d.MajorLength;
+            this.m_oldEllipseData.ratioMinorMajor=ellipse2d.RatioMinorMajor;
             this.m_oldEllipseData.StartAngle=ellipse2d.StartAngle;
             this.m_oldEllipseData.SweepAngle=ellipse2d.SweepAngle;
             this.m_oldEllipseData.m_uID = ellipse2d.m_uID;

@@ -95,7 +95,7 @@ namespace DrataTix.RasterImageEnergyProfileEditor
             }
             // Smoothing runs over the whole sampled list before the lookup, so the lookup works on
             // the smoothed points.
-            PolylineSmoother.SmoothPolyline(list, 0.01f);
+            PolylineSimplifier.SimplifyPolyline(list, 0.01f);
             // [0, 255]
             const float loopStep = 1f / 255;
             // Entries that no sample interval covers stay 0.
