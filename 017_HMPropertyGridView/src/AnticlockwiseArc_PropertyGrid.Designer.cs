@@ -8,7 +8,6 @@ using LORDERIA.ObjectLibrary;
 using Lorderia.Framework.Shapes;
 using DrataTix;
 using Lorderia.Framework.Hatch;
-using MyInterfacePattern;
 
 using HM_BLL_Action;
 using CGlobalDataManager;

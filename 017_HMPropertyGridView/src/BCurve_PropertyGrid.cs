@@ -7,16 +7,10 @@ using NumericTextBox;
 using Lorderia.Framework.Shapes;
 
 using OblaTia.Interface;
-using RoundShape;
 using DrataTix;
-using Lorderia.Framework.Utility;
 using Lorderia.Framework;
 using Lorderia.Framework.Hatch;
 using HM_BLL_Action;
-using HM_BLL_Entity;
-using Interface_Vision;
-using Dradefen.Drawings.HAI32Code;
-using CalvaLio;
 
 namespace HM_PropertyGridView
 {

@@ -5,11 +5,9 @@ using System.Drawing;
 
 using EvdeVio.Object.Dialog;
 using DrataTix;
-using CalvaLio;
 
 using System.Drawing.Imaging;
 using Lorderia.Framework.Shapes;
-using HM_DataStr;
 using CGlobalDataManager;
 using Dradefen.Barcodes;
 
@@ -912,7 +910,7 @@ namespace HM_PropertyGridView
                 double dWidth = numeric_Width.TextBoxValue;
                 EncodeData encodeData = ((DrataTix.HM_Barcode)ety).GetEncodeData();
 
-                if (encodeData.bcType == eBarcodeType.DataMatrix || encodeData.bcType == eBarcodeType.QRCode)
+                if (encodeData.bcType == eBarcodeType.BCD_DATAMATRIX || encodeData.bcType == eBarcodeType.BCD_QRCODE)
                 {
                     //强制保持长宽相等
                     double dRadio = ((DrataTix.HM_Barcode)ety).Height / ((DrataTix.HM_Barcode)ety).Width;
@@ -937,7 +935,7 @@ namespace HM_PropertyGridView
                 double dHeight = numeric_Height.TextBoxValue;
                 EncodeData encodeData = ((DrataTix.HM_Barcode)ety).GetEncodeData();
 
-                if (encodeData.bcType == eBarcodeType.DataMatrix || encodeData.bcType == eBarcodeType.QRCode)
+                if (encodeData.bcType == eBarcodeType.BCD_DATAMATRIX || encodeData.bcType == eBarcodeType.BCD_QRCODE)
                 {
                     //强制保持长宽相等
                     double dRadio = ((DrataTix.HM_Barcode)ety).Width / ((DrataTix.HM_Barcode)ety).Height;

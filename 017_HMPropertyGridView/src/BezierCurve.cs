@@ -7,10 +7,7 @@ using DevComponents.DotNetBar.Controls;
 
 using DrataTix;
 using Lorderia.Framework;
-using HM_MainFrame;
 using HM_BLL_Action;
-using HM_VisionBLL;
-using HM_BLL_Entity;
 using Dradefen.Barcodes;
 
 namespace HM_PropertyGridView

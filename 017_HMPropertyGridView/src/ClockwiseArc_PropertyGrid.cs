@@ -194,12 +194,12 @@ namespace HM_PropertyGridView
             int nResult = 1;
             if (0 == temp_patternList.Count)
             {
-                // Passes true only when the shape has no fill patterns yet.
-                nResult = dlg.ShowDialog(true);
+                // Passes 1 only when the shape has no fill patterns yet.
+                nResult = dlg.ShowDialog(1);
             }
             else
             {
-                nResult = dlg.ShowDialog(false);
+                nResult = dlg.ShowDialog(0);
             }
 
             if (1 != nResult)

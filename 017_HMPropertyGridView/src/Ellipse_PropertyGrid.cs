@@ -7,11 +7,8 @@ using Lorderia.Framework.Hatch;
 using HM_BLL_Action;
 using HM_PropertyGridView.HM_PropertyGrid;
 using DrataTix;
-using HM_BLL_Entity;
-using HM_Vision;
 using DevComponents.Editors;
 using NumericTextBox;
-using ATF.CameraControl;
 using System.Drawing;
 
 namespace HM_PropertyGridView
@@ -145,8 +142,8 @@ namespace HM_PropertyGridView
             }
 
            ((HM_Ellipse2D)ellipse).majorLeng = (double)numeric_Major.TextBoxValue;
-           ((HM_Ellipse2D)ellipse).StartAngle = (double)numeric_Angle.TextBoxValue;
-           ((HM_Ellipse2D)ellipse).ratioMinorMajor = (double)numeric_MinorMajor.TextBoxValue;
+           ((HM_Ellipse2D)ellipse).StartAngle = numeric_Angle.TextBoxValue;
+           ((HM_Ellipse2D)ellipse).RatioMinorMajor = numeric_MinorMajor.TextBoxValue;
            ((HM_Ellipse2D)ellipse).StartMarkAngle = (double)numeric_MarkAngle.TextBoxValue;
 
            //重新计算更新后实体形状的范围

@@ -12,9 +12,7 @@ namespace HM_PropertyGridView
 
     using Dradefen.Barcodes;
 
-    using HM_BLL_Entity;
 
-  using CalvaLio;
 
   using CGlobalDataManager;
 

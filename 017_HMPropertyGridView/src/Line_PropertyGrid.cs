@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using SurfaceRecognition;
 using Lorderia.Framework.Shapes;
 using DrataTix;
-using HM_BLL_Entity;
-using HmGlobalDataManager;
 namespace HM_PropertyGridView
 {
     /// <summary>

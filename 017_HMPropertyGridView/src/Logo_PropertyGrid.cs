@@ -6,9 +6,6 @@ using System.Windows.Forms;
 using Lorderia.Framework.Shapes;
 using DrataTix;
 using HM_PropertyGridView;
-using Lorderia.Framework.Logos;
-using HM_Zoom;
-using CommDlg;
 using HM_PropertyGridView.HM_PropertyGrid;
 
 namespace HM_PropertyGridView

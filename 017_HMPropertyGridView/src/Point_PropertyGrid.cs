@@ -12,7 +12,6 @@ using Dradefen.Barcodes;
 
 using DrataTix;
 using NumericTextBox;
-using Common;
 
 namespace HM_PropertyGridView
 {

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using Lorderia.Framework.Shapes;
-using Lorderia.Framework.Base;
 using Lorderia.Framework.Hatch;
 using OblaTia.Interface;
 using NumericTextBox;
@@ -16,7 +15,6 @@ using OblaTia;
 
 //图片匹配
 using DrataTix;
-using HM_BLL_Entity;
 using HM_BLL_Action;
 
 using CGlobalDataManager;

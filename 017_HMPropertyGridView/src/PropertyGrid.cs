@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
-using Lorderia.Framework.Operations;
 using Lorderia.Framework.Shapes;
 using DrataTix;
-using HM_BLL_Entity;
-using MakingDeviceSettings;
 using OblaTia.Interface;
+using EvdeVio.Object.Dialog;
 
 namespace HM_PropertyGridView
 {

@@ -196,7 +196,7 @@ namespace HM_PropertyGridView
             pAction.SetNewState(oldShapes);
             HM_BLL_Action.Action_Base pBase = pAction;
             pBase.SetView(this.m_view);
-            ((DrataTix.HM_Document.I_View)this.m_view).GetActionManager().AddAction(ref pBase);
+            this.m_view.GetActionManager().AddAction(ref pBase);
         }
         private void button_DeleHatch_Click(object sender, EventArgs e)
         {
@@ -213,7 +213,7 @@ namespace HM_PropertyGridView
             pAction.SetNewState(oldShapes);
             HM_BLL_Action.Action_Base pBase = pAction;
             pBase.SetView(this.m_view);
-            ((DrataTix.HM_Document.I_View)this.m_view).GetActionManager().AddAction(ref pBase);
+            this.m_view.GetActionManager().AddAction(ref pBase);
 
             ((System.Windows.Forms.Control)this.m_view).Refresh();
         }

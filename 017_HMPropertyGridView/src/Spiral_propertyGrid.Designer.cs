@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design;
 
 using DrataTix;
-using CalvaLio;
 
 
 

@@ -6,8 +6,6 @@ using System.Windows.Forms.Design;
 
 
 using DrataTix;
-using CalvaLio;
-using HM_BLL_Entity;
 using Dradefen.Barcodes;
 using DevComponents.DotNetBar;
 using CGlobalDataManager;

@@ -8,10 +8,8 @@ using LORDERIA.ObjectLibrary;
 using HM_BLL_Action;
 using OblaTia.Interface;
 using Lorderia.Framework.Hatch;
-using CalvaLio.Primitives;
 using OblaTia;
 using DevComponents.DotNetBar.Controls;
-using CalvaLio;
 
 
 

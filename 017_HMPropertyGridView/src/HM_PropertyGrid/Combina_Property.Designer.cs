@@ -5,7 +5,6 @@ using LORDERIA.ObjectLibrary;
 using Lorderia.Framework;
 using Lorderia.Framework.Hatch;
 using Lorderia.Framework.Shapes;
-using Lorderia.Framework.View;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using OblaTia.Interface;

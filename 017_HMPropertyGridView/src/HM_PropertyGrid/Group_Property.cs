@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using Lorderia.Framework.Shapes;
-using Lorderia.CommonLib.General;
 using Lorderia.Framework.Hatch;
 using OblaTia.Interface;
 using System.Collections;

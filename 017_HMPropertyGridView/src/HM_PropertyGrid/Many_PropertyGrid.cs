@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Lorderia.Framework.Shapes;
 using LORDERIA.ObjectLibrary;
 using DrataTix;
-using HM_BLL_Entity;
 using HM_BLL_Action;
 using GlobalManager;
 using Lorderia.Framework.Hatch;
@@ -259,7 +258,7 @@ namespace HM_PropertyGridView.HM_PropertyGrid
             {
                 // For word shapes the bounds come from BoundMaxMin in the order [0] max X, [1] min
                 // X, [2] max Y, [3] min Y. The return value of FindExtents is not used for them.
-                if (shape.ShapeType == LorderiaShapeType.ESHAPETYPE_WORD)
+                if (shape.ShapeType == LorderiaShapeType.Logo)
                 {
                     shape.FindExtents(ptBoundMin, ptBoundMax);
                     m_LeftBound = Math.Min(((HM_Logo)shape).BoundMaxMin[1], m_LeftBound);
