@@ -162,16 +162,14 @@ namespace JalraNex
             {
                 switch (m.Msg)
                 {
-                    case (int)HM_CSComm.HM_StreamDownload_MSG.HM_MSG_STREAM_STREAMEND:
+                    case HM_Common.clsEnumMessageDef.HM_MSG_StreamEnd:
                         _processStreamEndMsg();
                         break;
-                    case (int)HM_CSComm.HM_StreamDownload_MSG.HM_MSG_EXEC_DEBUGHALT:
+                    case HM_Common.clsEnumMessageDef.HM_MSG_DebugHalt:
                         _processDebugHaltMsg();
                         break;
-                    case (int)HM_CSComm.HM_StreamDownload_MSG.HM_MSG_PAGEPROGRESS:
+                    case HM_Common.clsEnumMessageDef.HM_MSG_StreamProgress:
                         RefreshProgerssBar((int)m.WParam);
-                        break;
-                    case (int)HM_CSComm.HM_StreamDownload_MSG.HM_MSG_EXEC_DUPLICATE:
                         break;
                     default:
                         break;

@@ -10,8 +10,6 @@ using System.IO;
 using System.Drawing;
 using LORDERIA.ObjectLibrary;
 using System.Collections.Generic;
-using LORDERIA.CadCamLibrary;
-using LORDERIA.Plot.Orders;
 using OblaTia.form;
 
 namespace JalraNex
@@ -349,7 +347,7 @@ namespace JalraNex
                 // Bit 0x2 of this register is polled as the trigger input. m_bMarkStatue is set
                 // after StartMark, so later ticks skip polling until the 6035 message clears it
                 // again.
-                if (enumResult.HM_OK == m_clsDeviceManager.HM_RegRead_AsUInt(0x7C620008, 1, out uRegVal))
+                if ((int)enumResult.HM_OK == m_clsDeviceManager.HM_RegRead_AsUInt(0x7C620008, 1, ref uRegVal))
                 {
                     if ((uRegVal & 0x2) == 0x2)
                     {
@@ -358,7 +356,7 @@ namespace JalraNex
                     }
                 }
                 //等待触发信号释放
-                while (enumResult.HM_OK == m_clsDeviceManager.HM_RegRead_AsUInt(0x7C620008, 1, out uRegVal))
+                while ((int)enumResult.HM_OK == m_clsDeviceManager.HM_RegRead_AsUInt(0x7C620008, 1, ref uRegVal))
                 {
                     // The wait ends when bit 0x2 drops or when a read fails. One held trigger
                     // therefore starts only one mark, and the UI thread stays in this loop until
@@ -642,7 +640,7 @@ namespace JalraNex
             // If bit 0x1 of this register is set, the error path runs: reset, red mark indicator
             // and a full stop. If the bit is clear, the 200 ms status poll keeps running. If the
             // read fails, the timer is left as it was.
-            if (enumResult.HM_OK == m_clsDeviceManager.HM_RegRead_AsUInt(0x7C600064, 6, out uRegVal))
+            if ((int)enumResult.HM_OK == m_clsDeviceManager.HM_RegRead_AsUInt(0x7C600064, 6, ref uRegVal))
             {
                 timer_WorkStatue.Enabled = true;
                 if ((uRegVal & 0x1) != 0x1)
@@ -725,11 +723,11 @@ namespace JalraNex
             foreach (LorderiaShape tmp in LorderiaShapeList)
             {
                 LorderiaShape es = (LorderiaShape)tmp;
-                if (es.ShapeType == LorderiaShapeType.lorderiaBarcodeShape)
+                if (es.ShapeType == LorderiaShapeType.Barcode)
                 {
                     BarCodeShapeList.Add(es);
                 }
-                else if (es.ShapeType == LorderiaShapeType.lorderiaText2DShape)
+                else if (es.ShapeType == LorderiaShapeType.Text)
                 {
                     TextShapeList.Add(es);
 
@@ -1013,7 +1011,7 @@ namespace JalraNex
             m_clsDeviceManager.HM_DebugReset();
             Application.DoEvents();
             m_clsDeviceManager.HM_MotorReEnable();
-            m_clsDeviceManager.HM_RegRead_AsUInt(0x7C600064, 6, out uRegVal);
+            m_clsDeviceManager.HM_RegRead_AsUInt(0x7C600064, 6, ref uRegVal);
 
             if ((uRegVal & 0x1) != 0x1)
             {

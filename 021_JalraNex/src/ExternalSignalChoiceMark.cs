@@ -224,7 +224,7 @@ namespace JalraNex
             uint dwReserved = 0; //保留(置0)
             // this.Handle is passed so that the card's progress and end messages reach this form's
             // DefWndProc. A start result of 0 gives iRet 0; anything else gives -1.
-            nRes = m_clsDeviceManager.HM_StreamDownloadStart_DDR_UDM(binFileNameStr, nBeginAddr, this.Handle, dwReserved);
+            nRes = m_clsDeviceManager.HM_StreamDownloadStart_DDR_UDM(binFileNameStr, (int)nBeginAddr, this.Handle, dwReserved);
 
             if (nRes != 0)
             {

@@ -133,7 +133,7 @@ namespace JalraNex
         void client_MessageReceived(ZProxySocket proxySocket, ZMessage message)
         {
             //显示消息   
-            this.Invoke(new Action(delegate ()
+            this.Invoke(new System.Action(delegate ()
             {
                 BaseMessage bMessage = message as BaseMessage;
                 if (bMessage.MsgType == 1)
@@ -304,8 +304,8 @@ namespace JalraNex
             statusInfo = EvdeVioResource._100;
             progressBarX1.Value = 0;    //进度条清零
             m_CurrectMarkDoc.Invalidate(true); //刷新Cad界面
-            m_CurrectMarkDoc.m_DradefenZoomCtrl.UnlockCurrectImage();//图像解锁
-            m_CurrectMarkDoc.m_DradefenZoomCtrl.Invalidate();
+            m_CurrectMarkDoc.m_HansZoomCtrl.UnlockCurrectImage();//图像解锁
+            m_CurrectMarkDoc.m_HansZoomCtrl.Invalidate();
             if (footType == 0 )
             {
                 //继续检查触发信号
@@ -480,7 +480,7 @@ namespace JalraNex
                 yOffset = 0;
             }
            
-            m_CurrectMarkDoc.writeShapeFlyMarkData_bin_IxvaRia(ref pUdmGen, 0, false, checkBoxX_SameSpaceMark.Checked, yOffset);
+            m_CurrectMarkDoc.writeShapeFlyMarkData_bin_JiEr(ref pUdmGen, 0, false, checkBoxX_SameSpaceMark.Checked, yOffset);
             pUdmGen.Gen_EndFly_Card();
             pUdmGen.Gen_Jump(0, 0, 0);
             pUdmGen.End_Main();

@@ -7,13 +7,9 @@ using System.IO;
 using System.Diagnostics;
 using System.Reflection;
 using System.Threading;
-using HM_LORDERIA;
 using LORDERIA.ObjectLibrary;
 using EvdeVio.Object;
 using DevComponents.DotNetBar.Controls;
-using EmergingFunctionModel;
-using HM_LocalLanguage;
-using HM_BLL_Entity.ZK;
 namespace JalraNex
 {
     public partial class FlyMarkForm : DevComponents.DotNetBar.Office2007Form
@@ -337,7 +333,7 @@ namespace JalraNex
             // not be empty. Otherwise the drawing must hold at least one mark entity.
             if (this.checkBoxX_SelectMark.Checked)
             {
-                if (this.m_CurrectMarkDoc.m_DradefenZoomCtrl.Get_Select_Count() == 0)
+                if (this.m_CurrectMarkDoc.m_HansZoomCtrl.Get_Select_Count() == 0)
                 {
                     MessageBox.Show(EvdeVioResource._8);      //have none obj
                     return;
@@ -368,7 +364,7 @@ namespace JalraNex
                 }
                 if ((this.checkBoxX_RealTime_Refresh.Checked) && (this.m_JumpTextExist))
                 {
-                    this.m_CurrectMarkDoc.m_DradefenZoomCtrl.UnlockCurrectImage();
+                    this.m_CurrectMarkDoc.m_HansZoomCtrl.UnlockCurrectImage();
                     this.m_CurrectMarkDoc.Invalidate(true);
                     this.Invalidate(true);
                 }
@@ -426,7 +422,7 @@ namespace JalraNex
                 m_MarkTotalCount++;
                 if ((this.checkBoxX_RealTime_Refresh.Checked) && (this.m_JumpTextExist))
                 {
-                    this.m_CurrectMarkDoc.m_DradefenZoomCtrl.UnlockCurrectImage();
+                    this.m_CurrectMarkDoc.m_HansZoomCtrl.UnlockCurrectImage();
                     this.m_CurrectMarkDoc.Invalidate(true);
                     this.Invalidate(true);
                 }
@@ -802,8 +798,8 @@ namespace JalraNex
                     DisplayStatue(Action.DataManager);
                     processCommonMarkMode(this.m_workMode, binFileNameStr, this.m_nJumpNumCount);
                     this.m_nJumpNumCount++;
-                    this.m_CurrectMarkDoc.m_DradefenZoomCtrl.UnlockCurrectImage();
-                    this.m_CurrectMarkDoc.m_DradefenZoomCtrl.Invalidate();
+                    this.m_CurrectMarkDoc.m_HansZoomCtrl.UnlockCurrectImage();
+                    this.m_CurrectMarkDoc.m_HansZoomCtrl.Invalidate();
                 }
                 m_DataSendStatue = Statue.normal;
                 DisplayStatue(Action.DataSend);

@@ -277,7 +277,7 @@ namespace JalraNex
                 //---------------------是否有对象-----------------
                 if (checkBoxX_SelectMark.Checked)
                 {
-                    if (0 == m_doc.m_DradefenZoomCtrl.Get_Select_Count())
+                    if (0 == m_doc.m_HansZoomCtrl.Get_Select_Count())
                     {
                         MessageBox.Show(EvdeVioResource._8);
                         return;
@@ -357,7 +357,7 @@ namespace JalraNex
                         if (checkBoxXUpdateView.Checked && m_JumpTextExist) //windows窗体刷新。
                         {
                             m_doc.Invalidate(true);
-                            m_doc.m_DradefenZoomCtrl.UnlockCurrectImage();
+                            m_doc.m_HansZoomCtrl.UnlockCurrectImage();
                             this.Invalidate(true);
                         }
 
@@ -803,7 +803,7 @@ namespace JalraNex
             //---------------------是否有对象-----------------
             if (checkBoxX_SelectMark.Checked)
             {
-                if(0 == m_doc.m_DradefenZoomCtrl.Get_Select_Count())
+                if(0 == m_doc.m_HansZoomCtrl.Get_Select_Count())
                 {
                     MessageBox.Show(EvdeVioResource._8);
                     return;
@@ -856,7 +856,7 @@ namespace JalraNex
                 if (checkBoxXUpdateView.Checked && m_JumpTextExist) //windows窗体刷新。
                 {
                     m_doc.Invalidate(true);
-                    m_doc.m_DradefenZoomCtrl.UnlockCurrectImage();
+                    m_doc.m_HansZoomCtrl.UnlockCurrectImage();
                     this.Invalidate(true);
                 }
 
@@ -1141,7 +1141,7 @@ namespace JalraNex
             if (checkBoxXUpdateView.Checked && m_JumpTextExist) //windows窗体刷新。
             {
                 m_doc.Refresh();
-                m_doc.m_DradefenZoomCtrl.UnlockCurrectImage();
+                m_doc.m_HansZoomCtrl.UnlockCurrectImage();
 
                 this.Invalidate(true);
             }
@@ -1395,7 +1395,7 @@ namespace JalraNex
                     if (checkBoxXUpdateView.Checked && m_JumpTextExist) //windows窗体刷新。
                     {
                         m_doc.Invalidate(true);
-                        m_doc.m_DradefenZoomCtrl.UnlockCurrectImage();
+                        m_doc.m_HansZoomCtrl.UnlockCurrectImage();
                         this.Invalidate(true);
                     }
                     //统计总的标刻次数

@@ -1,4 +1,3 @@
-using EvdeVio_Common.Interface;
 using HM_CSComm;
 using System;
 using System.Collections.Generic;
@@ -61,19 +60,17 @@ namespace JalraNex
             switch (m.Msg)
             {
                 // Both progress messages drive the same progress bar.
-                case (int)CGlobalDataManager.EnumMessageDefine.WM_STREAM_END:
+                case HM_Common.clsEnumMessageDef.HM_MSG_StreamEnd:
                     _processStreamEndMsg();
                     break;
-                case (int)CGlobalDataManager.EnumMessageDefine.WM_EXEC_END:
+                case HM_Common.clsEnumMessageDef.HM_MSG_DebugHalt:
                     _processDebugHaltMsg();
                     break;
-                case (int)CGlobalDataManager.EnumMessageDefine.WM_STREAM_CURRENT_PROGRESS:
+                case HM_Common.clsEnumMessageDef.HM_MSG_QueryExecProcess:
                     OnMsg_StreamProgress(m.WParam, m.LParam);
                     break;
-                case (int)CGlobalDataManager.EnumMessageDefine.WM_STREAM_PROGRESS:
+                case HM_Common.clsEnumMessageDef.HM_MSG_StreamProgress:
                     OnMsg_StreamProgress(m.WParam, m.LParam);
-                    break;
-                case (int)CGlobalDataManager.EnumMessageDefine.WM_EXEC_READY:
                     break;
 
                 default:

@@ -124,22 +124,14 @@ namespace JalraNex
         {
             switch (m.Msg)
             {
-                case (int)GlobalManager.enumWndMsg.MSG_WM_HM_DOWNLOAD_STREAM_END:
+                case HM_Common.clsEnumMessageDef.HM_MSG_StreamEnd:
                     Console.WriteLine("脱机下载： " + downloadIndex.ToString());
                     _processStreamEndMsg();
                     break;
-                case (int)GlobalManager.enumWndMsg.MSG_WM_HM_UPLOAD_STREAM_END_REPORT:
-                    break;
-                case (int)GlobalManager.enumWndMsg.MSG_WM_HM_UPLOAD_STREAM_END:
-                    break;
-                case (int)GlobalManager.enumWndMsg.MSG_WM_HM_DOWNLOAD_STREAM_PROCESS:
+                case HM_Common.clsEnumMessageDef.HM_MSG_StreamProgress:
                     // Download progress fills only the first half of the bar, so a report of 80
                     // shows 40. Storing to flash uses 50 to 100.
                     progressBarX1.Value = (int)m.LParam / 2;
-                    break;
-                case (int)GlobalManager.enumWndMsg.MSG_WM_HM_UPLOAD_STREAM_PROCESS_REPORT:
-                    break;
-                case (int)GlobalManager.enumWndMsg.MSG_WM_HM_UPLOAD_STREAM_PROCESS:
                     break;
             }
             base.DefWndProc(ref m);

@@ -7,8 +7,6 @@ using System.Drawing.Imaging;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using HM_BLL_FrameWork;
-using MarkSetContainer = HM_BLL_Entity.MarkSetContainer;
 using DevComponents.DotNetBar;
 using System.Threading;
 
@@ -298,6 +296,67 @@ namespace JalraNex
             firstPreview = false;
 
 
+        }
+
+        /// <summary>
+        /// Simulates the job the main window wrote to udm.bin through Trackmfc_DLL, one point every
+        /// DataValueOffset mm, lays the points out at the current zoom, paints the marked ones on a
+        /// fresh background and starts the replay if none runs. A job the simulator can't read
+        /// leaves the view empty.
+        /// </summary>
+        private void PriviewStart()
+        {
+            UDM_DeAsm_SetFilePath(AppDomain.CurrentDomain.BaseDirectory + "udm.bin", AppDomain.CurrentDomain.BaseDirectory + "udm.txt");
+            UDM_DeAsm_SetDrawValue(DataValueOffset);
+            nDrawLength = thread_UDM_DeAsm();
+            if (nDrawLength <= 0)
+            {
+                return;
+            }
+            float[] values = new float[nDrawLength * 4];
+            IntPtr pData = Marshal.AllocHGlobal(values.Length * sizeof(float));
+            try
+            {
+                UDM_SimCall_Data(pData);
+                Marshal.Copy(pData, values, 0, values.Length);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(pData);
+            }
+            DrawPoint[] points = new DrawPoint[nDrawLength];
+            for (int i = 0; i < nDrawLength; i++)
+            {
+                points[i].x = GetPixelFromValueX(values[i * 4]);
+                points[i].y = GetPixelFromValueY(values[i * 4 + 1]);
+                points[i].z = values[i * 4 + 2];
+                points[i].a = values[i * 4 + 3];
+            }
+            bitBackGroupImage = new Bitmap(pictureBox_Preview.Width, pictureBox_Preview.Height, PixelFormat.Format24bppRgb);
+            using (Graphics g = Graphics.FromImage(bitBackGroupImage))
+            {
+                g.Clear(pictureBox_Preview.BackColor);
+            }
+            RefreshImage(points);
+            drawPoint = points;
+            nDrawIndex = 0;
+            if (thread.ThreadState == System.Threading.ThreadState.Unstarted)
+            {
+                thread.Start();
+            }
+            else if (!thread.IsAlive)
+            {
+                thread = new Thread(DrawCount);
+                thread.Start();
+            }
+            else
+            {
+                // A replay that runs or is paused goes on with the new points.
+                return;
+            }
+            timer1.Enabled = true;
+            buttonX_StopPreview.Enabled = true;
+            buttonX_StopPreview.Text = TalteNex._86;
         }
 
         private unsafe void SetPiexlValue(int x, int y, Color c)

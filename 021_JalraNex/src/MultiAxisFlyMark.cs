@@ -321,7 +321,7 @@ namespace JalraNex
             if (checkBox_refreshView.Checked)
             {
                 m_CurrectMarkDoc.Invalidate(true);
-                m_CurrectMarkDoc.m_LorroMex.UnlockCurrectImage();
+                m_CurrectMarkDoc.m_HansZoomCtrl.UnlockCurrectImage();
             }
 
             // Both conditions are needed. stopMark clears isRecycleMark, so Stop ends the loop
@@ -564,7 +564,7 @@ namespace JalraNex
             double mulAxiSprecisionX = numeric_scaleX.TextBoxValue / 1000;
             double mulAxiSprecisionY = numeric_scaleY.TextBoxValue / 1000;
             UDMGenBin_FlyMarkParameter_MulAxis(ref theUDM,mulAxiSprecisionX,mulAxiSprecisionY, (int)numeric_DelayCompensate.TextBoxValue, (int)numeric_MmTopluse.TextBoxValue,checkBox_motoEnable.Checked);
-            theUDM.Gen_StartFly_JiEr(0x0);
+            theUDM.Gen_StartFly_IxvaRia(0x0);
 
             theUDM.Gen_Irmove(534839296u, (byte)128);
             theUDM.Gen_Immove(0x0u, 1872);
@@ -653,7 +653,7 @@ namespace JalraNex
                     UDMGenBin_FlyMarkParameter_MulAxis_Test(ref theUDM, mulAxiSprecisionX, mulAxiSprecisionY, (int)numeric_DelayCompensate.TextBoxValue, (int)numeric_MmTopluse.TextBoxValue, checkBox_motoEnable.Checked);
                 }
 
-                theUDM.Gen_StartFly_JiEr(0x0u);
+                theUDM.Gen_StartFly_IxvaRia(0x0u);
             }
             
             // A return of -1 means more packets follow. The file then ends with the address of the
@@ -890,7 +890,7 @@ namespace JalraNex
             // Returns false when no enabled (and, with checkBox_Select, selected) shape has
             // points. The field bounds then keep their previous values.
             bool bSelect = checkBox_Select.Checked;
-            List<Lorderia.Framework.Shapes.LorderiaLayer> layerCollect = ((Lorderia.Framework.Shapes.ShapeDocument)this.m_CurrectMarkDoc.m_core.GetEntityDocument()).GetObjectList(LORDERIA.ObjectLibrary.EN_ListType.Layer);
+            List<Lorderia.Framework.Shapes.LorderiaLayer> layerCollect = ((Lorderia.Framework.Shapes.ShapeDocument)this.m_CurrectMarkDoc.m_core.GetEntityDocument()).GetObjectList(LORDERIA.ObjectLibrary.EN_ListType.LAYER);
             byte PacketIndex = GlobalManager.UDM_BinSet.UDM_PacketIndex;
             List<PointF> pointList = new List<PointF>();
 
@@ -900,7 +900,7 @@ namespace JalraNex
                 {
                     if (!shape.EnableMarking) continue;
                     if (bSelect && !shape.bSelect) continue;
-                    if (shape.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.TextShape)
+                    if (shape.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.Text)
                     {
                         this.m_CurrectMarkDoc.jumpNumForText(shape);
                     }
@@ -940,7 +940,7 @@ namespace JalraNex
             // and only selected ones when checkBox_Select is on).
             glavoPositionList = new List<PointF>();
             bool bSelect = checkBox_Select.Checked;
-            List<Lorderia.Framework.Shapes.LorderiaLayer> layerCollect = ((Lorderia.Framework.Shapes.ShapeDocument)this.m_CurrectMarkDoc.m_core.GetEntityDocument()).GetObjectList(LORDERIA.ObjectLibrary.EN_ListType.Layer);
+            List<Lorderia.Framework.Shapes.LorderiaLayer> layerCollect = ((Lorderia.Framework.Shapes.ShapeDocument)this.m_CurrectMarkDoc.m_core.GetEntityDocument()).GetObjectList(LORDERIA.ObjectLibrary.EN_ListType.LAYER);
             // Mark parameters go into the file before the loop head, so they are written once
             // rather than on every repeat.
             this.m_CurrectMarkDoc.m_core.GetCurrentLayer().UDMGenMarkParaBin(ref theUDM, ref this.m_CurrectMarkDoc.m_CurrentMarkParameterStruct);
@@ -958,7 +958,7 @@ namespace JalraNex
                 {
                     if (!shape.EnableMarking) continue;
                     if (bSelect && !shape.bSelect) continue;
-                    if (shape.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.TextShape)
+                    if (shape.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.Text)
                     {
                         this.m_CurrectMarkDoc.jumpNumForText(shape);
                     }

@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using Lorderia.Framework.Shapes;
-using GeometryEntity;
 namespace JalraNex
 {
     public partial class MultiAxisMark : DevComponents.DotNetBar.Office2007Form
@@ -422,7 +421,7 @@ namespace JalraNex
                 double dScaleX = (double)numeric_scaleX.TextBoxValue / 1000;
                 double dScaleY = (double)numeric_scaleY.TextBoxValue / 1000;
                 m_CurrectMarkDoc.UDMGenBin_FlyMarkParameter_MulAxis(ref theUDM, dScaleX, dScaleY, (int)numeric_DelayCompensate.TextBoxValue, (int)numeric_MmTopluse.TextBoxValue, checkBox_motoEnable.Checked);
-                theUDM.Gen_StartFly_JiEr(0);
+                theUDM.Gen_StartFly_IxvaRia(0);
                 theUDM.Gen_Irmove(0x1FE10000, 0x80);
                 theUDM.Gen_Immove(0, 1872);//Y轴方向
                 theUDM.Gen_Immove(1, 1916);//X轴方向
@@ -460,7 +459,7 @@ namespace JalraNex
         {
             //跳转到首末图形
             List<PointF> pointList = new List<PointF>();
-            foreach (LorderiaLayer layer in m_CurrectMarkDoc.m_core.GetEntityDocument().GetObjectList(EN_ListType._LT_MAJOR))
+            foreach (LorderiaLayer layer in m_CurrectMarkDoc.m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER))
             {
                 if (layer.EnableMarking == false)
                     continue;

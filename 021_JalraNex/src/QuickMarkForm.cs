@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 
 using HM_CSComm;
-using HM_Common.System_HMCad;
 using LORDERIA.ObjectLibrary;
 using HM_Common;
 
@@ -200,7 +199,7 @@ namespace JalraNex
                 // 采用选中打标时，判断是否选中了对象
                 if (bChoiceMarkEnable)
                 {
-                    if (m_doc.m_DradefenZoomCtrl.Get_Select_Count() == 0)
+                    if (m_doc.m_HansZoomCtrl.Get_Select_Count() == 0)
                     {
                         System.Windows.Forms.MessageBox.Show(EvdeVioResource._8);
                         return -1;

@@ -3,9 +3,6 @@ using Dradefen.Barcodes;
 using System.Drawing;
 using System.IO.Ports;
 using System.Windows.Forms;
-using CGlobal;
-using CSelection;
-using CConstruction;
 using DevComponents.DotNetBar;
 
 namespace JalraNex

@@ -10,7 +10,6 @@ using Lorderia.Framework.Shapes;
 using System.Threading;
 using HM_CSComm;
 using System.IO;
-using TCPFormsLibrary;
 namespace JalraNex
 {
     public partial class RotateMark : DevComponents.DotNetBar.Office2007Form
@@ -121,7 +120,7 @@ namespace JalraNex
                     }
                 }
 
-                Action action = () =>
+                System.Action action = () =>
                 {
                     System.Console.WriteLine("进入ContinueMark m_nCreateMarkPackerCount = " + m_nCreateMarkPackerCount.ToString());
                     thread = new Thread(ContinueMark);
@@ -156,7 +155,7 @@ namespace JalraNex
             if (true == checkBox_refreshView.Checked)
             {
                 m_CurrectMarkDoc.Invalidate(true);
-                m_CurrectMarkDoc.m_DradefenZoomCtrl.UnlockCurrectImage();
+                m_CurrectMarkDoc.m_HansZoomCtrl.UnlockCurrectImage();
             }
             //计时循环
             if (true == checkBox_Repeat.Checked && true == isRecycleMark)
@@ -266,7 +265,7 @@ namespace JalraNex
                 UInt32 val = 0;
                 // Marking starts only when bit 0 of this status register is clear. A set bit shows
                 // the alarm.
-                m_clsDeviceManager.HM_RegRead_AsUInt(0x7C600064, (byte)HM_Common.enumAdr.E_RTY_INT, ref val);
+                m_clsDeviceManager.HM_RegRead_AsUInt(0x7C600064, HM_Common.clsEnumDataType.ENUM_DataType_INT32, ref val);
                 if (((val & 0x01) != 0x01))
                 {
                     StartMark();
@@ -418,7 +417,7 @@ namespace JalraNex
             int nResult = -1;
             // The download runs on the UI thread because it passes this.Handle and may show a
             // message box.
-            Action action = () =>
+            System.Action action = () =>
             {
                 nResult = DownLoadUdmAndRun(binfileStr);
                 System.Console.WriteLine("Next DownLoad!");
@@ -432,7 +431,7 @@ namespace JalraNex
         private int creatUdm( ref HM_DAL_UdmGenerator  theUDM)
         {
             bool selectOnly = checkBox_Select.Checked;
-            List<LorderiaLayer> objectList = ((ShapeDocument)m_CurrectMarkDoc.m_core.GetEntityDocument()).GetObjectList(EN_ListType.EN_OBJECT);//整个文档的ShapeList都装到一起了
+            List<LorderiaLayer> objectList = ((ShapeDocument)m_CurrectMarkDoc.m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER);//整个文档的ShapeList都装到一起了
             // The mark parameters come only from the current layer, while the points come from
             // every layer in the document.
             m_CurrectMarkDoc.m_core.GetCurrentLayer().UDMGenMarkParaBin(ref theUDM,
@@ -458,7 +457,7 @@ namespace JalraNex
                     {
                         continue;
                     }
-                    if (shap.ShapeType == LorderiaShapeType.YC_SHAPE_002)
+                    if (shap.ShapeType == LorderiaShapeType.Text)
                     {
                         m_CurrectMarkDoc.jumpNumForText(shap);
                     }
@@ -866,7 +865,7 @@ namespace JalraNex
             timer_WorkStatue.Enabled = false;
 
             UInt32 val = 0;
-            m_clsDeviceManager.HM_RegRead_AsUInt(0x7C600064, (byte)HM_Common.enumAdr.E_RTY_INT, ref val);
+            m_clsDeviceManager.HM_RegRead_AsUInt(0x7C600064, HM_Common.clsEnumDataType.ENUM_DataType_INT32, ref val);
             if ((val & 0x01) == 0x01)
             {
                 m_clsDeviceManager.HM_DebugReset();
@@ -888,7 +887,7 @@ namespace JalraNex
                 Application.DoEvents();
                 //解锁伺服电机使能
                 m_clsDeviceManager.HM_MotorReEnable();               
-                m_clsDeviceManager.HM_RegRead_AsUInt(0x7C600064, (byte)HM_Common.enumAdr.E_RTY_INT, ref val);              
+                m_clsDeviceManager.HM_RegRead_AsUInt(0x7C600064, HM_Common.clsEnumDataType.ENUM_DataType_INT32, ref val);              
                 if (false == ((val & 0x01) == 0x01))
                 {
                     MessageBox.Show(EvdeVioResource._17);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.AdvTree;
-using HM_Editor._3DModels;
 using DevComponents.DotNetBar;
 
 namespace JalraNex

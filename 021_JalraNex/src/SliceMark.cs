@@ -5,24 +5,14 @@ using System.Drawing;
 using System.Windows.Forms;
 using HM_CSComm;
 using HM_Common;
-using LORDERIA.Addon.CorelDraw;
-using LORDERIA.Addon.Adobe;
-using LORDERIA.Addon.SVG;
 using LORDERIA.ObjectLibrary;
-using LORDERIA.Generator;
-using LORDERIA.Marking.GalvoLaser;
 using FenneLin.Shapes3D;
 using FenneLin.Action3D;
 using EvdeVio.Object.Dialog;
-using HM_Database.HM_BLL;
 using OblaTia.form;
 using Lorderia.Framework;
-using Lorderia.Framework.Base;
-using Lorderia.Framework.Capabilities;
-using Lorderia.Framework.Document;
 using Lorderia.Framework.Shapes;
 using FenneLin;
-using LORDERIA.Kernel;
 using DevComponents.DotNetBar;
 
 
@@ -575,7 +565,7 @@ namespace JalraNex
 
             layer3DList = new List<Layer3D>();
 
-            List<LorderiaLayer> layerList = ((ShapeDocument)m_CurrectMarkDoc.m_core.GetEntityDocument()).GetObjectList(EN_ListType.ListType_Layers);
+            List<LorderiaLayer> layerList = ((ShapeDocument)m_CurrectMarkDoc.m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER);
             shape3DList = this.m_CurrectMarkDoc.Get3DShapeList();
             if(shape3DList == null||shape3DList.Count<1)
             {

@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
-using CommonPrintResource;
 using HM_Common;
 using HM_CSComm;
 using EvdeVio.Object.Dialog;
 using FenneLin.Shapes3D;
-using LORDERIA.Device.HILASER;
-using LORDERIA.Object.Dialog;
 using LORDERIA.ObjectLibrary;
 
 namespace JalraNex

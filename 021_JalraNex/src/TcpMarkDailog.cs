@@ -6,14 +6,12 @@ using System.Net;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using FenneLin;
-using GlobalManager = CGlobalDataManager.CGlobalDataManager;
 using System.IO.Ports;
 using System.Text;
 using EvdeVio.Object.Dialog;
 using HM_CSComm;
 using HM_Common;
 using Dradefen.Barcodes;
-using Dradefen.Barcodes.Common;
 using Lorderia.Framework.Shapes;
 using DrataTix;
 using HM_PropertyGridView;
@@ -270,7 +268,7 @@ namespace JalraNex
             if (checkBox_refreshView.Checked)
             {
                 this.m_CurrectMarkDoc.Invalidate(true);
-                m_CurrectMarkDoc.m_DradefenZoomCtrl.UnlockCurrectImage();
+                m_CurrectMarkDoc.m_HansZoomCtrl.UnlockCurrectImage();
             }
 
             if (checkBox_Repeat.Checked)
@@ -803,7 +801,7 @@ namespace JalraNex
 
         private void HandleCommand(string msg)
         {
-            this.BeginInvoke(new Action(() =>
+            this.BeginInvoke(new System.Action(() =>
             {
                 this.labelX_Message.Text = (string)msg.Clone();
             }));
@@ -818,7 +816,7 @@ namespace JalraNex
             switch (strs[0])
             {
                 case ("Mark"):
-                    Action act_Mark = delegate
+                    System.Action act_Mark = delegate
                     {
                         // PerformClick sends remote Mark and Stop through the same handlers as the
                         // buttons, on the UI thread.
@@ -827,7 +825,7 @@ namespace JalraNex
                     this.BeginInvoke(act_Mark);
                     break;
                 case ("StopMark"):
-                    Action act_StopMark = delegate
+                    System.Action act_StopMark = delegate
                     {
                         button_Stop.PerformClick();
                     };
@@ -842,7 +840,7 @@ namespace JalraNex
                     // m_CurrectMarkDoc.
                     if ((comboIndex < 0) || (comboIndex >= this.comboBox_DocList.Items.Count))
                         break;
-                    Action act_SwitchMultiFiles = delegate
+                    System.Action act_SwitchMultiFiles = delegate
                     {
                         this.comboBox_DocList.SelectedIndex = comboIndex;
                     };
@@ -865,7 +863,7 @@ namespace JalraNex
                         // entityIndex counts layers in list order from 0. An index past the end
                         // matches nothing and changes nothing.
                         int j = 0;
-                        foreach (LorderiaLayer tempLayer in ((ShapeDocument)m_CurrectMarkDoc.m_core.GetEntityDocument()).GetObjectList(EN_ListType.LM_ENTITY))
+                        foreach (LorderiaLayer tempLayer in ((ShapeDocument)m_CurrectMarkDoc.m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER))
                         {
                             LorderiaLayer entity = (LorderiaLayer)tempLayer;
 
@@ -892,7 +890,7 @@ namespace JalraNex
                         float rotateAngle = (float)rotateAngleValue;
                         float rotateX = (float)rotateXValue;
                         float rotateY = (float)rotateYValue;
-                        foreach (LorderiaLayer tempLayer in ((ShapeDocument)m_CurrectMarkDoc.m_core.GetEntityDocument()).GetObjectList(EN_ListType.LM_ENTITY))
+                        foreach (LorderiaLayer tempLayer in ((ShapeDocument)m_CurrectMarkDoc.m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER))
                         {
                             LorderiaLayer entity = (LorderiaLayer)tempLayer;
 
@@ -918,7 +916,7 @@ namespace JalraNex
                         float offsetAngle = (float)offsetAngleValue;
                         float offsetX = (float)offsetXValue;
                         float offsetY = (float)offsetYValue;
-                        foreach (LorderiaLayer tempLayer in ((ShapeDocument)m_CurrectMarkDoc.m_core.GetEntityDocument()).GetObjectList(EN_ListType.LM_ENTITY))
+                        foreach (LorderiaLayer tempLayer in ((ShapeDocument)m_CurrectMarkDoc.m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER))
                         {
                             LorderiaLayer entity = (LorderiaLayer)tempLayer;
 
@@ -937,7 +935,7 @@ namespace JalraNex
                         if (strs.Length < 3 || !int.TryParse(strs[1], out shapeIndex))
                             break;
                         string text = strs[2];
-                        foreach (LorderiaLayer tempLayer in ((ShapeDocument)m_CurrectMarkDoc.m_core.GetEntityDocument()).GetObjectList(EN_ListType.LM_ENTITY))
+                        foreach (LorderiaLayer tempLayer in ((ShapeDocument)m_CurrectMarkDoc.m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER))
                         {
                             LorderiaLayer entity = (LorderiaLayer)tempLayer;
                             foreach (LorderiaShape shape in entity.ShapeList)
@@ -970,7 +968,7 @@ namespace JalraNex
                                         {
                                         }
                                     }
-                                    else if (shape.ShapeType == LorderiaShapeType.Text2D)
+                                    else if (shape.ShapeType == LorderiaShapeType.Text)
                                     {
                                         ((HM_Text2D)shape).ttfInfo.strEdit = text;
                                         ((HM_Text2D)shape).UpdateText();

@@ -10,7 +10,6 @@ using System.IO;
 
 using LORDERIA.ObjectLibrary;
 using DrataTix;
-using LORDERIA.ObjectLibrary.Workflow;
 using FenneLin;
 using HM_CSComm;
 
@@ -147,7 +146,7 @@ namespace JalraNex.FunctionForm
             double yS = GlobalManager.FlyMarkData.FourAxis.m_MulAxiSprecisionY / 1000.0;
             this.flyMark.UDMGenBin_FlyMarkParameter_MulAxis(ref UDMCreater, xS, yS, GlobalManager.FlyMarkData.FourAxis.m_DelayCompensate, GlobalManager.FlyMarkData.FourAxis.m_mmToPulse, true);
             //飞行设置
-            UDMCreater.Gen_StartFly_JiEr(0x0);//上升沿始终下降沿
+            UDMCreater.Gen_StartFly_IxvaRia(0x0);//上升沿始终下降沿
 
             //启动飞行，等待标刻
             //创建点表

@@ -123,7 +123,7 @@ namespace JalraNex.FunctionForm
             UDMGenBin_FlyMarkParameter_MulAxis(ref theUDM, mulAxi_X, mulAxi_Y,
                 GlobalManager.FlyMarkData.FourAxis.m_DelayCompensate,
                 GlobalManager.FlyMarkData.FourAxis.m_mmToPulse, true);
-            theUDM.Gen_StartFly_JiEr(0);
+            theUDM.Gen_StartFly_IxvaRia(0);
 
             theUDM.Gen_Irmove(534839296u, 128);
             theUDM.Gen_Immove(1, 1872);                                     //index ON

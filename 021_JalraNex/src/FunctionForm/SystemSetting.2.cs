@@ -4,7 +4,6 @@ using DevComponents.DotNetBar.Controls;
 using DevComponents.Editors;
 using GlobalManager;
 using OblaTia;
-using HM_BLL_Entity;
 using HM_CSComm;
 using CalvaLio;
 using HM_PropertyGridView;
@@ -69,7 +68,7 @@ namespace JalraNex.FunctionForm
 			checkBox_SpeedChange.Checked = HM_GlobalData._SystemParam.SpeedChangeEnable;
 			numeric_SpeedK.TextBoxValue = HM_GlobalData._SystemParam.SpeedChangeK;
 			checkBox_PowerChange.Checked = HM_GlobalData._SystemParam.PowerChangeEnable;
-			numeric_PowerK.TextBoxValue = HM_GlobalData._SystemParam.PowerChangeK;
+			numeric_PowerK.TextBoxValue = HM_GlobalData._SystemParam.PowerChangeLen;
 		}
 
 		private void get3DControlsValue()
@@ -87,7 +86,7 @@ namespace JalraNex.FunctionForm
 			HM_GlobalData._SystemParam.SpeedChangeEnable = checkBox_SpeedChange.Checked;
 			HM_GlobalData._SystemParam.SpeedChangeK = numeric_SpeedK.TextBoxValue;
 			HM_GlobalData._SystemParam.PowerChangeEnable = checkBox_PowerChange.Checked;
-			HM_GlobalData._SystemParam.PowerChangeK = numeric_PowerK.TextBoxValue;
+			HM_GlobalData._SystemParam.PowerChangeLen = numeric_PowerK.TextBoxValue;
 		}
 
 		//在飞行界面的控件值

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using HM_CSComm;
 using DevComponents.DotNetBar;
-using HM_CSComm.Enumeration;
-using HM_CSComm.UDM;
 using NumericTextBox;
 using OblaTia;
 using System.Xml.Serialization;
