@@ -748,7 +748,7 @@ namespace DrataTix
                             HatchPatternOffsetInOut hatchtheoffset = new HatchPatternOffsetInOut();
 
                             HatchLineBorderGapDirection type = ((HatchPatternLine)hatchPara).BorderGapDirection;//内偏或者外偏
-                            if (type == HatchLineBorderGapDirection.InToBorder)
+                            if (type == HatchLineBorderGapDirection.Inward)
                             {
                                 hatchtheoffset.OutsideOffsetCount = 0;
                                 hatchtheoffset.InsideOffsetCount = 1;
@@ -868,7 +868,7 @@ namespace DrataTix
                         {
                             HatchPatternOffsetInOut hatchtheoffset = new HatchPatternOffsetInOut();
 
-                            if (type == HatchLineBorderGapDirection.InToBorder)
+                            if (type == HatchLineBorderGapDirection.Inward)
                             {
                                 hatchtheoffset.OutsideOffsetCount = 0;
                                 hatchtheoffset.InsideOffsetCount = 1;

@@ -43,6 +43,14 @@ namespace DrataTix
             base.GetObjectData(info, context);
         }
 
+        /// <summary>
+        /// 作图已完成（三次单击都已落下）
+        /// </summary>
+        public bool DrawFinalFlag
+        {
+            get { return m_bPlotFinished; }
+        }
+
         public override LorderiaShapeType ShapeType
         {
             get { return LorderiaShapeType.ELLIPSE; }

@@ -695,7 +695,7 @@ namespace DrataTix
                 {
                     // Only line entities are collected. Other entity types in the shape contribute
                     // no points.
-                    if (m_shape.ShapeEntityList[j].EntityType == LORDERIA.ObjectLibrary.EN_EntityType.LINE)
+                    if (((LORDERIA.ObjectLibrary.LORDERIAEntity)m_shape.ShapeEntityList[j]).EntityType == LORDERIA.ObjectLibrary.EN_EntityType.LINE)
                     {
                         newPoint.X = (float)((LORDERIA.ObjectLibrary.LORDERIALine)(m_shape.ShapeEntityList[j])).StartPoint.X;
                         newPoint.Y = (float)((LORDERIA.ObjectLibrary.LORDERIALine)(m_shape.ShapeEntityList[j])).StartPoint.Y;

@@ -671,7 +671,7 @@ namespace DrataTix
                 return true;
             }
 
-            ShapeExplodeResult ei = HatchUtil.GetExploderData(lstShapeExplode);
+            Lorderia.Framework.Algorithms.ShapeExplodeResult ei = HatchUtil.GetExploderData(lstShapeExplode);
 
             // Above 300000 result shapes the explode is refused with a message, and the caller
             // returns before any shape is removed or added.

@@ -543,7 +543,7 @@ namespace DrataTix
                     // is hatched.
                     foreach (EvdeVio.Object.Dialog.CTextChange textpart in groupedText.TextChangeList)
                     {
-                        if (textpart.TextShapeType == (byte)EvdeVio.Object.Dialog.TextParamType.JumpNumType)
+                        if (textpart.TextShapeType == (byte)EvdeVio.Object.Dialog.ChangeTextTpye.eJumpNumber)
                         {
                             jumpNumParameter = ((EvdeVio.Object.Dialog.CJumpNumberText)textpart).jumpNumParameter;
                             jumpNumParameter.m_orderForArray = textOrder;
@@ -618,7 +618,7 @@ namespace DrataTix
 
                     foreach (EvdeVio.Object.Dialog.CTextChange textpart in groupedText.TextChangeList)
                     {
-                        if (textpart.TextShapeType == (byte)EvdeVio.Object.Dialog.TextParamType.JumpNumType)
+                        if (textpart.TextShapeType == (byte)EvdeVio.Object.Dialog.ChangeTextTpye.eJumpNumber)
                         {
                             jumpNumParameter = ((EvdeVio.Object.Dialog.CJumpNumberText)textpart).jumpNumParameter;
                             jumpNumParameter.m_orderForArray = textOrder;

@@ -1770,8 +1770,8 @@ namespace HM_BLL_Action
                                 // and major length are stored as doubles.
                                 ellipseEntity.RatioMinorMajor = (float)old_EllipseData[i].ratioMinorMajor;
                                 ellipseEntity.SweepAngle = old_EllipseData[i].SweepAngle;
-                                ellipseEntity.StartAngle = old_EllipseData[i].StartAngle;
-                                ellipseEntity.MajorLength = old_EllipseData[i].MajorLength;
+                                ellipseEntity.StartAngle = (float)old_EllipseData[i].StartAngle;
+                                ellipseEntity.MajorLength = (float)old_EllipseData[i].MajorLength;
                                 ellipseEntity.majorAxisEndPt.X = old_EllipseData[i].majorAxisEndPtX;
                                 ellipseEntity.majorAxisEndPt.Y = old_EllipseData[i].majorAxisEndPtY;
                             }
