@@ -413,11 +413,11 @@ namespace JalraNex
             string binFileNameStr = AppDomain.CurrentDomain.BaseDirectory + "udm.bin";
             m_clsDeviceManager.HM_LaserPointerEnable(false);//红光关闭
             int nMode = 1;
-            if (GlobalManager.FlyMarkData.m_MarkModeSelect == GlobalManager.MarkMode.I7_PLUS)
+            if (GlobalManager.FlyMarkData.m_MarkModeSelect == GlobalManager.MarkMode.GeneralMarkMode)
             {
                 m_clsDeviceManager.HM_RegWrite_AsInt(0x1FE10968, 0, 0);
             }
-            else if (GlobalManager.FlyMarkData.m_MarkModeSelect == GlobalManager.MarkMode.I11_PLUS)
+            else if (GlobalManager.FlyMarkData.m_MarkModeSelect == GlobalManager.MarkMode.OverlongContentMarkMode)
             {
                 m_clsDeviceManager.HM_RegWrite_AsInt(0x1FE10968, 0, 1);
             }

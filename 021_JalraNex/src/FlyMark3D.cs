@@ -339,11 +339,11 @@ namespace JalraNex
 
             // Only these two modes write the mode register. Any other mode leaves the value from
             // the previous write.
-            if (GlobalManager.FlyMarkData.m_MarkModeSelect == GlobalManager.MarkMode.mode_spiral_orbit_repeat_fix)
+            if (GlobalManager.FlyMarkData.m_MarkModeSelect == GlobalManager.MarkMode.GeneralMarkMode)
             {
                 m_clsDeviceManager.HM_RegWrite_AsInt(0x1FE10760, 0, 0);
             }
-            else if (GlobalManager.FlyMarkData.m_MarkModeSelect == GlobalManager.MarkMode.mode_synchrotrol)
+            else if (GlobalManager.FlyMarkData.m_MarkModeSelect == GlobalManager.MarkMode.OverlongContentMarkMode)
             {
                 m_clsDeviceManager.HM_RegWrite_AsInt(0x1FE10760, 0, 1);
             }

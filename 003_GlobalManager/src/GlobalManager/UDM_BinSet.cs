@@ -95,6 +95,8 @@ namespace GlobalManager
         public float m_FPSDelay; //FPS换频延时，仅用于IPG/Raycus
 
         public bool m_pulseWidthEnable;  //实际比较设置和返回的脉宽是否一致,用于判断
+        public bool m_bSkyWriting;  // sky writing on (system settings, galvo page)
+        public float m_SkyUmax;  // its Umax
 
         public LaserPropritesStruct()  //0参数重载  无参构造
         {

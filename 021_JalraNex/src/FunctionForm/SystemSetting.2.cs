@@ -118,11 +118,11 @@ namespace JalraNex.FunctionForm
 			}
 
 			// Any other mode leaves both mode boxes as they were.
-			if (FlyMarkData.m_MarkModeSelect == MarkMode.HM_LONG_MODE)
+			if (FlyMarkData.m_MarkModeSelect == MarkMode.GeneralMarkMode)
 			{
 				checkBox_Normal.Checked = true;
 			}
-			else if (FlyMarkData.m_MarkModeSelect == MarkMode.HM_FLY_MODE)
+			else if (FlyMarkData.m_MarkModeSelect == MarkMode.OverlongContentMarkMode)
 			{
 				checkBox_Overlong.Checked = true;
 			}
@@ -163,11 +163,11 @@ namespace JalraNex.FunctionForm
 			// If neither mode box is checked, m_MarkModeSelect keeps its previous value.
 			if (checkBox_Normal.Checked)
 			{
-				FlyMarkData.m_MarkModeSelect = MarkMode.HM_LONG_MODE;
+				FlyMarkData.m_MarkModeSelect = MarkMode.GeneralMarkMode;
 			}
 			else if (checkBox_Overlong.Checked)
 			{
-				FlyMarkData.m_MarkModeSelect = MarkMode.HM_FLY_MODE;
+				FlyMarkData.m_MarkModeSelect = MarkMode.OverlongContentMarkMode;
 			}
 			FlyMarkData.m_leadLength = numeric_LeadLength.TextBoxValue;
 
