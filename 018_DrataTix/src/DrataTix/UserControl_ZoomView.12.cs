@@ -671,7 +671,21 @@ namespace DrataTix
                 return true;
             }
 
-            Lorderia.Framework.Algorithms.ShapeExplodeResult ei = HatchUtil.GetExploderData(lstShapeExplode);
+            // HM_Logo keeps its polylines itself rather than in the CBN data the framework's
+            // exploder reads, so its pieces are taken from its own boundary.
+            List<LorderiaShape> lstLogoPieces = new List<LorderiaShape>();
+            foreach (HM_Logo logo in lstShapeExplode.FindAll(s => s is HM_Logo))
+            {
+                foreach (List<LorderiaPoint> polyline in logo.GetBoundaryPoints())
+                {
+                    LorderiaPolyline piece = new LorderiaPolyline();
+                    piece.Vertices = polyline.ConvertAll(p => new LorderiaPoint(p.X, p.Y));
+                    piece.LayerID = logo.LayerID;
+                    lstLogoPieces.Add(piece);
+                }
+            }
+            Lorderia.Framework.Algorithms.ShapeExplodeResult ei = HatchUtil.GetExploderData(lstShapeExplode.FindAll(s => !(s is HM_Logo)));
+            lstLogoPieces.ForEach(ei.ResultShapes.Add);
 
             // Above 300000 result shapes the explode is refused with a message, and the caller
             // returns before any shape is removed or added.
