@@ -6,7 +6,6 @@ using DrataTix;
 using LORDERIA.ObjectLibrary;
 using Lorderia.Framework.Shapes;
 using GlobalManager;
-using GlobalDataManager;
 using HM_BLL_Action;
 using DevComponents.DotNetBar;
 using DevComponents.AdvTree;

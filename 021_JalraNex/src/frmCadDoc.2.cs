@@ -12,8 +12,6 @@ using GlobalManager;
 using HM_CSComm;
 using HM_PropertyGridView;
 using HM_PropertyGridView.HM_PropertyGrid;
-using Dradefen.IO;
-using DradefenLogo;
 using  DradefenVision;
 using   HM_VisionInterface;
 using    HM_VisionManager;

@@ -8,9 +8,7 @@ using DrataTix;
 using HM_BLL_Action;
 using DevComponents.DotNetBar;
 using Lorderia.Framework.Shapes;
-using HM_BLL_Entity;
 using OblaTia.form;
-using HM_ArtControl;
 using DevComponents.AdvTree;
 using FenneLin;
 

@@ -15,37 +15,20 @@ using System.Runtime.Serialization.Formatters.Binary;
 using CalvaLio;
 using DrataTix;
 using Lorderia.Framework;
-using Lorderia.Framework.Geometry;
 using Lorderia.Framework.Shapes;
-using Lorderia.Framework.dxf;
-using Lorderia.Geom;
-using Lorderia.Geom.Util;
 using LORDERIA.ObjectLibrary;
 
-using HH_FontManage;
 
 using EvdeVio;
-using EvdeVio.Interface;
-using JalraNex.CProgram;
 using FenneLin;
-using EvdeVio.Object.Property.Laser;
-using EvdeVio.Object.Property;
 using System.Timers;
-using EvdeVio.Marking;
 using EvdeVio.Object;
 using System.Data.SQLite;
-using EvdeVio.Dialg;
 
 using EncryptionDog;
-using Hans.Authority;
-using HM_2DdataCollect.Collect;
 
-using EvdeVio.System;
 
-using EvdeVio.ObjectMark;
 
-using HM_BarcodeImageGlnPart;
-using Code128;
 using Dradefen.Barcodes;
 
 namespace JalraNex

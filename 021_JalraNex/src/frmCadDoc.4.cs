@@ -6,30 +6,16 @@ using System.Runtime.Serialization;
 using System.Windows.Forms;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
-using LORDERIA.AbstractMacineData;
-using LORDERIA.CV_Partten;
-using LORDERIA.CV_Timer;
-using LORDERIA.LORDERIACom.CVPointList;
-using LORDERIA.LORDERIACom.DataType;
-using LORDERIA.LORDERIACom.Shapes;
-using LORDERIA.FileFormanHelperExZ;
-using LORDERIA.FileFormatHelperEx;
 
-using LORDERIA.LayerPathClass;
 
-using LORDERIA.MachineDataStruct;
 using LORDERIA.ObjectLibrary;
-using LORDERIA.QuantityDeliveryParameterStruct;
-using LORDERIA.ExceptionExceptionClass;
 
 using Lorderia.Framework.Shapes;
 
-using LORDERIA.ComponentTool;
 using GlobalManager;
 using DrataTix;
 using CalvaLio;
 
-using LORDERIA.TeachDevHelperEx;
 
 
 

@@ -1,12 +1,7 @@
 using DevComponents.DotNetBar;
 using LORDERIA.ObjectLibrary;
-using Lorderia.Framework.Document;
-using Lorderia.Framework.DynamicStorage;
 using Lorderia.Framework.Shapes;
-using EvdeVio.Factory;
-using EvdeVio.Forms.Document;
 using EvdeVio.Object.Dialog;
-using HM_Controller;
 using HM_PropertyGridView;
 using DrataTix;
 using System;

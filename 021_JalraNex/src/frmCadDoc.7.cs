@@ -13,10 +13,7 @@ using System.Windows.Forms;
 
 using DrataTix;
 using Lorderia.Framework.Shapes;
-using LORDERIA.EN;
-using HM_TCP;
 using LORDERIA.ObjectLibrary;
-using HM_NetStaus;
 using LORDERIA;
 using HM_CSComm;
 

@@ -3,8 +3,6 @@ using System.Linq;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
-using Framework;
-using HM_DAL_Entity;
 using Lorderia.Framework.Shapes;
 using System.Collections.Generic;
 using HM_CSComm;

@@ -110,7 +110,7 @@ namespace JalraNex
         private System.Windows.Forms.ToolStripMenuItem ToolStripMenuItem_MoveDown;
         private System.Windows.Forms.ToolStripMenuItem ToolStripMenuItem_MoveTop;
         private System.Windows.Forms.ToolStripMenuItem ToolStripMenuItem_MoveBottom;
-        private MarkParameter markParameter1;
+        private OblaTia.user_control.MarkParameterControl markParameter1;
         private GlobalManager.updateDeviceList updateDeviceListHandler;
         public FenneLin.UserControl3D from3D;
 

@@ -19,12 +19,8 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using HM_PropertyGridView;
 using JalraNex.FunctionForm;
-using HM_BLL;
-using HM_LayerControl;
 using System.Data.SQLite;
-using Hans;
 using Dradefen.Barcodes;
-using Lorderia.Framework.Database;
 using Lorderia.Framework.Shapes;
 
 namespace JalraNex

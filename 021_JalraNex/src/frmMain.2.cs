@@ -1,26 +1,13 @@
-using i3dm.Barcode;
-using Hans.Security;
-using JalraNex.ComADC;
-using JalraNex.Config;
-using JalraNex.GCoder;
 using FenneLin;
-using HM_BLL_Entity.Bll;
-using HM_BLL_Entity.Model;
-using HM_BLL_Entity;
-using CalvaLio.Config;
-using CalvaLio.Data;
 using CalvaLio;
 using HM_PropertyGridView;
 using DrataTix;
-using JetBasic;
-using SQLite;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using TCPLibrary;
-using LayoutUpToDate;
 
 namespace JalraNex
 {

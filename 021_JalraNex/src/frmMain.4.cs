@@ -10,14 +10,9 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Rendering;
 using GlobalManager;
 using EvdeVio;
-using CommunicationManager;
 using HM_BLL_Action;
-using HM_BLL_VectorDrawItem;
-using HM_BLL_Entity;
 using TCPLibrary;
-using HM_DeviceDataView;
 using HM_Common;
-using HansDrawTextManagerLib;
 
 namespace JalraNex
 {

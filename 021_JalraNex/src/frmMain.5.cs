@@ -6,30 +6,17 @@ using DevComponents.DotNetBar;
 using System.IO;
 using HM_Common;
 using DrataTix;
-using HM_WinGUI;
 using CGlobalDataManager;
-using HansOffice.Ribbon;
-using LORDERIA.Exchange;
-using EvdeVio.Object.ObjectID;
-using HS_DAL_HS3DConvert;
 using LORDERIA.ObjectLibrary;
-using EvdeVio.Object.Common;
 using DevComponents.DotNetBar.Controls;
-using EvdeVio.Object.Entities;
 using EvdeVio.Object.Dialog;
-using Hans.Models;
-using EvdeVio.Engines;
 using System.Runtime.InteropServices;
 using OblaTia;
-using DevComponents.Editors.DateTimeAdv;
 using OblaTia.form;
 using HM_CSComm;
 using GlobalManager;
-using ss;
-using Hans.Authority;
 using System.Data.SQLite;
 using JalraNex.Properties;
-using NumericTextBoxDemo;
 
 namespace JalraNex
 {

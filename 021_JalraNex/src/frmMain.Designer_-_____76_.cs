@@ -3,25 +3,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.TabStrip;
 using DevComponents.Editors;
-using DevComponents.Editors.DateTimeAdv;
-using DevComponents.Editors.IPAddress;
-using DevComponents.SuperGrid;
-using DevComponents.SuperGrid.Style;
 using DevComponents.AdvTree;
-using DevComponents.Editors.ComboTree;
-using DevComponents.Schedule;
 using System.Collections.Generic;
-using DrataTix.Model;
 using Microsoft.Win32;
-using MyChargingManagerLinQ;
-using HashtableCCWin.ControlTool;
-using MarkEzd2015.SocketBarCode;
-using DevExpress.XtraEditors;
-using DevExpress.XtraTab;
-using MarkEzd2015;
-using HM_LaserSealEditor.Recepie;
 namespace JalraNex
 {
     public partial class frmMain : DevComponents.DotNetBar.Office2007RibbonForm {

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
-using DevComponents.Editors.IntegerInput;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
 using System.Net.Sockets;

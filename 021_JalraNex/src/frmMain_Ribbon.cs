@@ -7,12 +7,9 @@ using CalvaLio;
 using DrataTix;
 using HM_PropertyGridView;
 using NumericTextBox;
-using HM_BLL_Entity;
 using FenneLin;
 using System.Drawing.Imaging;
-using Hardcodes;
 using DevComponents.DotNetBar;
-using TcpServerLibrary;
 
 namespace JalraNex
 {

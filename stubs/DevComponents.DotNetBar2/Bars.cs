@@ -262,7 +262,7 @@ namespace DevComponents.DotNetBar
     /// <summary>Holds a form's dock sites, and tells of tab changes in their bars.</summary>
     public class DotNetBarManager : Component
     {
-        private DockSite top, bottom, left, right;
+        private DockSite top, bottom, left, right, fill;
 
         public DotNetBarManager(IContainer container) { container?.Add(this); }
 
@@ -270,6 +270,7 @@ namespace DevComponents.DotNetBar
         public DockSite BottomDockSite { get => bottom; set => bottom = Managed(value); }
         public DockSite LeftDockSite { get => left; set => left = Managed(value); }
         public DockSite RightDockSite { get => right; set => right = Managed(value); }
+        public DockSite FillDockSite { get => fill; set => fill = Managed(value); }
         public DockSite ToolbarTopDockSite { get; set; }
         public DockSite ToolbarBottomDockSite { get; set; }
         public DockSite ToolbarLeftDockSite { get; set; }
