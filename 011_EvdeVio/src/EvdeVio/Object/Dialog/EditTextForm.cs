@@ -108,7 +108,7 @@ namespace EvdeVio.Object.Dialog
                     // Upper-cased before ".SHX" is removed, so a lower-case extension is stripped
                     // too.
                     fileNames[i] = fileNames[i].ToUpper();
-                    fileNames[i] = fileNames[i].Replace("\\", "");
+                    fileNames[i] = fileNames[i].Replace("\\", "").Replace("/", "");
                     fileNames[i] = fileNames[i].Replace(".SHX", "");
                     this.comboBoxEx3_SHX_CHN.Items.Add(fileNames[i]);
                 }
@@ -123,7 +123,7 @@ namespace EvdeVio.Object.Dialog
 
                     fileNames[i] = fileNames[i].Replace(path1, "");
                     fileNames[i] = fileNames[i].ToUpper();
-                    fileNames[i] = fileNames[i].Replace("\\", "");
+                    fileNames[i] = fileNames[i].Replace("\\", "").Replace("/", "");
                     fileNames[i] = fileNames[i].Replace(".SHX", "");
                     this.comboBoxEx2_SHX_ENG.Items.Add(fileNames[i]);
                 }

@@ -306,12 +306,12 @@ namespace EvdeVio.Object.Dialog
             // 获取exe所在的目录
             string exeDirectory = AppDomain.CurrentDomain.BaseDirectory;
 
-            // 构建文件的完整路径
-            string imagePath1 = exeDirectory + "icon\\Unidirectional.png";
-            string imagePath2 = exeDirectory + "icon\\Serpentine.png";
-            string imagePath3 = exeDirectory + "icon\\SerpentineConnected.png";
-            string imagePath4 = exeDirectory + "icon\\Hatch2Times.png";
-            string imagePath5 = exeDirectory + "icon\\Hatch3Times.png";
+            // 构建文件的完整路径（GDI+ 自己打开文件，路径用系统的分隔符）
+            string imagePath1 = System.IO.Path.Combine(exeDirectory, "icon", "Unidirectional.png");
+            string imagePath2 = System.IO.Path.Combine(exeDirectory, "icon", "Serpentine.png");
+            string imagePath3 = System.IO.Path.Combine(exeDirectory, "icon", "SerpentineConnected.png");
+            string imagePath4 = System.IO.Path.Combine(exeDirectory, "icon", "Hatch2Times.png");
+            string imagePath5 = System.IO.Path.Combine(exeDirectory, "icon", "Hatch3Times.png");
             // 加载文件
             bitmaps.Add(new Bitmap(imagePath1));
             bitmaps.Add(new Bitmap(imagePath2)); 

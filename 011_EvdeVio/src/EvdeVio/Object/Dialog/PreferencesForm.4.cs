@@ -406,7 +406,7 @@ namespace EvdeVio.Object.Dialog
                     for (int i = 0; i < files.Length; i++)
                     {
                         FileInfo info2 = files[i];
-                        Stream serializationStream = File.Open(baseDirectory + @"LaserInfo\" + info2, FileMode.Open);
+                        Stream serializationStream = File.Open(baseDirectory + @"LaserInfo\" + info2.Name, FileMode.Open);
                         BinaryFormatter formatter = new BinaryFormatter();
                         GlobalManager.Laser item = (GlobalManager.Laser)formatter.Deserialize(serializationStream);
                         serializationStream.Close();

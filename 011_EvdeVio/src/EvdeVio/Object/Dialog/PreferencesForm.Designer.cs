@@ -185,7 +185,7 @@ namespace EvdeVio.Object.Dialog
             this.textBox_OffsetZ.TextChanged += new EventHandler(this.textBox_OffsetZ_TextChanged);
             this.textBox_OffsetZ.KeyPress += new KeyPressEventHandler(this.textBox_OffsetZ_KeyPress);
             PlaceRows(this.groupPanel7, 4, Row(this.labelX17, this.textBox_OffsetX), Row(this.labelX18, this.textBox_OffsetY), Row(this.labelX19, this.textBox_OffsetZ));
-            this.groupPanel8 = Named(new GroupPanel(), "groupPanel8", "Rotation", 100);
+            this.groupPanel9 = Named(new GroupPanel(), "groupPanel9", "Rotation", 100);
             this.labelX20 = Named(new LabelX(), "labelX20", "Centre X", 80);
             this.textBox_RotationRefX = Named(new TextBoxX(), "textBox_RotationRefX", "", 80);
             this.textBox_RotationRefX.TextChanged += new EventHandler(this.textBox_RotationRefX_TextChanged);
@@ -198,14 +198,14 @@ namespace EvdeVio.Object.Dialog
             this.textBox_RotationAngle = Named(new TextBoxX(), "textBox_RotationAngle", "", 80);
             this.textBox_RotationAngle.TextChanged += new EventHandler(this.textBox_RotationAngle_TextChanged);
             this.textBox_RotationAngle.KeyPress += new KeyPressEventHandler(this.textBox_RotationAngle_KeyPress);
-            PlaceRows(this.groupPanel8, 4, Row(this.labelX20, this.textBox_RotationRefX), Row(this.labelX21, this.textBox_RotationRefY), Row(this.labelX22, this.textBox_RotationAngle));
-            this.groupPanel9 = Named(new GroupPanel(), "groupPanel9", "Mirror", 100);
+            PlaceRows(this.groupPanel9, 4, Row(this.labelX20, this.textBox_RotationRefX), Row(this.labelX21, this.textBox_RotationRefY), Row(this.labelX22, this.textBox_RotationAngle));
+            this.groupPanel8 = Named(new GroupPanel(), "groupPanel8", "Mirror", 100);
             this.checkBox_InvertX = Named(new CheckBoxX(), "checkBox_InvertX", "Invert X", 90);
             this.checkBox_InvertY = Named(new CheckBoxX(), "checkBox_InvertY", "Invert Y", 90);
-            PlaceRows(this.groupPanel9, 4, Row(this.checkBox_InvertX, this.checkBox_InvertY));
+            PlaceRows(this.groupPanel8, 4, Row(this.checkBox_InvertX, this.checkBox_InvertY));
             this.checkBox_TransformEnable = Named(new CheckBoxX(), "checkBox_TransformEnable", "Transform", 120);
             this.checkBox_TransformEnable.CheckedChanged += new EventHandler(this.checkBox_TransformEnable_CheckedChanged);
-            PlaceRows(this.tabControlPanel3, 10, Row(this.checkBox_TransformEnable), Row(this.groupPanel7, this.groupPanel8), Row(this.groupPanel9));
+            PlaceRows(this.tabControlPanel3, 10, Row(this.checkBox_TransformEnable), Row(this.groupPanel7, this.groupPanel9), Row(this.groupPanel8));
 
             // Laser extra: enable box, label, value
             this.checkBoxX_AxisXSpeed = Named(new CheckBoxX(), "checkBoxX_AxisXSpeed", "", 24);
