@@ -1,0 +1,224 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using DrataTix;
+using EvdeVio.Object.Dialog;
+using LORDERIA.ObjectLibrary;
+using Lorderia.Framework.Shapes;
+using Xunit;
+
+namespace Tests.Part018
+{
+    public class DrataTixTests
+    {
+        /// <summary>
+        /// The canvas as frmCadDoc makes it: a core with its first layer, the view on it, and a
+        /// handler on each event the view raises.
+        /// </summary>
+        static UserControl_ZoomView OpenView(List<EActionType> actions)
+        {
+            HmCadCore core = new HmCadCore();
+            core._InitLayers();
+            UserControl_ZoomView view = new UserControl_ZoomView(ref core);
+            view.objectSelected += (s, e) => { };
+            view.m_ObjectAction += (s, e) => actions.Add(e.m_EActionType);
+            view.m_ChangeRedoUndoDisplayState += (s, e) => { };
+            view.m_LayerObjectAction += (s, e) => { };
+            view.m_LayerPropertyChanged += (s, e) => { };
+            view.m_LayerSetAction += (s, e) => { };
+            view.m_FrmMainDisplayStatue += (s, e) => { };
+            view.m_SelectNodeStatue += (s, e) => { };
+            view.m_DisPlayPos += (s, e) => { };
+            return view;
+        }
+
+        static void Add(UserControl_ZoomView view, LorderiaShape shape, bool select)
+        {
+            shape.PlotFinished = true;
+            view.GetCore().AddNewEntity(ref shape);
+            if (select)
+                view.GetSelectionManager().AddSelectedEntity(ref shape);
+        }
+
+        static List<LorderiaShape> Shapes(UserControl_ZoomView view)
+        {
+            List<LorderiaShape> shapes = new List<LorderiaShape>();
+            view.GetCore().GetAllEntities(ref shapes);
+            return shapes;
+        }
+
+        static HM_Line2D Line(UserControl_ZoomView view, float x0, float y0, float x1, float y1)
+        {
+            HM_Line2D line = new HM_Line2D(view);
+            line.StartPoint = new LorderiaPoint(x0, y0);
+            line.EndPoint = new LorderiaPoint(x1, y1);
+            line.StartPoint_Vision = new LorderiaPoint(x0, y0);
+            line.EndPoint_Vision = new LorderiaPoint(x1, y1);
+            return line;
+        }
+
+        /// <summary>
+        /// Opcodes of a job's instructions after Gen_Main's, as the card reads them.
+        /// </summary>
+        static List<int> Opcodes(byte[] job, int ins, int insLen)
+        {
+            List<int> opcodes = new List<int>();
+            for (int i = 8; i < insLen; i += 8)
+                opcodes.Add(job[ins + i + 1]);
+            return opcodes;
+        }
+
+        [Fact]
+        public void NewEntitiesAreMarkedWithTheirOwnInstructions()
+        {
+            UserControl_ZoomView view = OpenView(new List<EActionType>());
+            HM_Circle2D circle = new HM_Circle2D(view);
+            circle.CenterPoint = new LorderiaPoint(5, 6);
+            circle.Radius = 7;
+            HM_Arc2D arc = new HM_Arc2D(view);
+            arc.CenterPoint = new LorderiaPoint(1, 1);
+            arc.Radius = 2;
+            arc.SweepAngle = 90;
+            HM_Ellipse2D ellipse = new HM_Ellipse2D(view);
+            ellipse.MajorLength = 4;
+            ellipse.RatioMinorMajor = 0.5f;
+            HM_RegularPolygon hexagon = new HM_RegularPolygon(view);
+            view.EditMode = EEditMode.Insert;
+            hexagon.OnLButtonDown(0, new PointVal_t(0, 0));
+            Assert.True(hexagon.OnLButtonDown(1, new PointVal_t(3, 0)));
+            HM_Text2D text = new HM_Text2D(view, "I");
+            OblaTia.Interface.TTF_Info ttf = text.getTTFInfo();
+            ttf.fontType = "DejaVu Sans";
+            ttf.fontSize = 10;
+            ttf.strEdit = "I";
+            ttf.PatternDataList = new List<Lorderia.Framework.Hatch.HatchPattern>();
+            text.setTTFInfo(ttf);
+            text.setCurrentPoint(new System.Drawing.PointF(20, 30));
+            Assert.True(new HM_TTF(view).Do_TTF_Hatch(ref text, "I", 20, 30));
+            Assert.Equal(20, text.X, 3);
+            Assert.InRange(text.Hight, 5, 10);
+
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "part018_udm.bin");
+            // no sky-writing extension, so each outline goes out as one instruction
+            float jumpExtend = GlobalManager.HM_GlobalData._SystemParam.JumpExtendLen;
+            GlobalManager.HM_GlobalData._SystemParam.JumpExtendLen = 0;
+            try
+            {
+                HM_DAL_UdmGenerator gen = new HM_DAL_UdmGenerator(path);
+                gen.Gen_Main();
+                foreach (LorderiaShape shape in new LorderiaShape[] { circle, arc, ellipse, hexagon, text })
+                {
+                    Add(view, shape, false);
+                    Assert.Equal(1, shape.UDMGenBin(ref gen));
+                }
+                gen.End_Main();
+                Assert.Equal(0, gen.SaveToFile());
+            }
+            finally
+            {
+                GlobalManager.HM_GlobalData._SystemParam.JumpExtendLen = jumpExtend;
+            }
+
+            byte[] job = File.ReadAllBytes(path);
+            int ins = (int)BitConverter.ToUInt32(job, 16), insLen = (int)BitConverter.ToUInt32(job, 20);
+            int data = (int)BitConverter.ToUInt32(job, 24);
+            List<int> opcodes = Opcodes(job, ins, insLen);
+            // circle, arc, ellipse, then the hexagon as one closed polyline of 7 points and the
+            // letter I as one closed outline
+            Assert.Equal(new[] { 0x72, 0x73, 0x74, 0x71, 0x71 }, opcodes.GetRange(0, 5).ToArray());
+            Assert.Equal(5f, BitConverter.ToSingle(job, data));
+            Assert.Equal(7f, BitConverter.ToSingle(job, data + 20));
+            Assert.Equal(7, BitConverter.ToUInt16(job, ins + 8 * 4 + 2));
+            int hexagonData = data + BitConverter.ToInt32(job, ins + 8 * 4 + 4);
+            Assert.Equal(3f, BitConverter.ToSingle(job, hexagonData), 3);
+        }
+
+        [Fact]
+        public void LineAndTextAreGroupedAndTheGroupIsUndoneAndRedone()
+        {
+            List<EActionType> actions = new List<EActionType>();
+            UserControl_ZoomView view = OpenView(actions);
+            Add(view, Line(view, 0, 0, 10, 0), true);
+            HM_Text2D text = new HM_Text2D(view, "A");
+            text.Vertices.Add(new LorderiaPoint(0, 5));
+            text.Vertices.Add(new LorderiaPoint(1, 8));
+            Add(view, text, true);
+
+            view.DoGroup();
+            Assert.Single(Shapes(view));
+            Assert.IsType<HM_Group>(Shapes(view)[0]);
+            Assert.Contains(EActionType.AddShape, actions);
+
+            view.UnDo();
+            Assert.Equal(2, Shapes(view).Count);
+            view.ReDo();
+            Assert.Single(Shapes(view));
+            Assert.IsType<HM_Group>(Shapes(view)[0]);
+        }
+
+        [Fact]
+        public void CircleIsArrayedRoundTheSelectionCentre()
+        {
+            UserControl_ZoomView view = OpenView(new List<EActionType>());
+            HM_Circle2D circle = new HM_Circle2D(view);
+            circle.CenterPoint = new LorderiaPoint(10, 0);
+            circle.Radius = 1;
+            Add(view, circle, true);
+            view.GetSelectionManager().RefreshBounds();
+
+            _stPolarArrayData polar = new _stPolarArrayData();
+            polar._fPolarArrayCenterX = 10;
+            polar._fPolarArrayRadius = 10;
+            polar._fPolarArraySpace = 90;
+            polar._nPolarArrayNum = 4;
+            view.DoPolyArrayShape(polar);
+
+            List<LorderiaShape> shapes = Shapes(view);
+            Assert.Equal(4, shapes.Count);
+            List<string> centres = shapes.ConvertAll(s => Math.Round(((HM_Circle2D)s).CenterX) + "," + Math.Round(((HM_Circle2D)s).CenterY));
+            Assert.Equal(new[] { "-10,0", "0,-10", "0,10", "10,0" }, centres.OrderBy(c => c, StringComparer.Ordinal).ToArray());
+            view.UnDo();
+            Assert.Single(Shapes(view));
+        }
+
+        [Fact]
+        public void LogoIsExplodedIntoItsPolylines()
+        {
+            UserControl_ZoomView view = OpenView(new List<EActionType>());
+            HM_Logo logo = new HM_Logo(view);
+            logo.SetNewVertices(new List<List<LorderiaPoint>>
+            {
+                new List<LorderiaPoint> { new LorderiaPoint(0, 0), new LorderiaPoint(5, 0), new LorderiaPoint(5, 5) },
+                new List<LorderiaPoint> { new LorderiaPoint(10, 0), new LorderiaPoint(12, 3) },
+            });
+            Add(view, logo, true);
+
+            view.Explode();
+
+            List<LorderiaShape> shapes = Shapes(view);
+            Assert.Equal(2, shapes.Count);
+            Assert.All(shapes, s => Assert.Equal(LorderiaShapeType.Polyline, s.ShapeType));
+        }
+
+        [Fact]
+        public void RectangleIsWrittenAsPlotterPenMoves()
+        {
+            UserControl_ZoomView view = OpenView(new List<EActionType>());
+            HM_Rectangle2D rectangle = new HM_Rectangle2D(view);
+            view.EditMode = EEditMode.Insert;
+            rectangle.OnLButtonDown(0, new PointVal_t(1, 2));
+            Assert.True(rectangle.OnLButtonDown(1, new PointVal_t(3, 5)));
+
+            StringWriter text = new StringWriter();
+            using (StreamWriter sw = new StreamWriter(new MemoryStream()))
+            {
+                rectangle.ConventToPlt(sw);
+                sw.Flush();
+                sw.BaseStream.Position = 0;
+                text.Write(new StreamReader(sw.BaseStream).ReadToEnd());
+            }
+            Assert.Equal("PU40,80;PD120,80;PD120,200;PD40,200;PD40,80;", text.ToString().Replace("\r", "").Replace("\n", ""));
+        }
+    }
+}
