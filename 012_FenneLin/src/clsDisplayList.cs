@@ -2,7 +2,6 @@ using System.Drawing;
 using CalvaLio;
 using FenneLin.Algorithm;
 using FenneLin.Shapes3D;
-using FenneLin.Data;
 
 /// <summary>
 /// Plain holder; InView and Rapid start true unless set otherwise.

@@ -956,6 +956,15 @@ namespace FenneLin
         }
 
         /// <summary>
+        /// 打点模式: the same projected layers, whose every vertex the caller marks as a dot, as the viewer shows
+        /// them in that mode.
+        /// </summary>
+        public List<Layer3D> Get3DModelUdmBinForMarkPoint()
+        {
+            return Get3DModelUdmBin();
+        }
+
+        /// <summary>
         /// 从图纸获取投影数据
         /// </summary>
         /// <returns></returns>
@@ -2178,14 +2187,14 @@ namespace FenneLin
 
         /// <summary>
         /// Patterns are cloned so the per-layer angle never rotates the stored pattern list. Only
-        /// Normal patterns are rotated, and they are read as HatchPatternLine.
+        /// Line patterns are rotated, and they are read as HatchPatternLine.
         /// </summary>
         private List<HatchPattern> refreshHatchList(List<HatchPattern> setHatchList, float dhatchAngle)
         {
             List<HatchPattern> hateList = new List<HatchPattern>();
             for (int i = 0; i < setHatchList.Count; i++)
             {
-                if (setHatchList[i].Style == HatchingStyle.Normal)
+                if (setHatchList[i].Style == HatchingStyle.Line)
                 {
                     HatchPatternLine patternLine = (HatchPatternLine)setHatchList[i].Clone();
                     patternLine.Angle += dhatchAngle;

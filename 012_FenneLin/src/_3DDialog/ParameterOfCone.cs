@@ -4,7 +4,7 @@ using NumericTextBox;
 using FenneLin.DialogForm;
 using FenneLin.Shapes3D;
 
-namespace _3DDialog
+namespace FenneLin._3DDialog
 {
     public partial class ParameterOfCone : ParameterBaseShape3D
     {

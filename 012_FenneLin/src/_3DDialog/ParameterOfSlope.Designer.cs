@@ -1,4 +1,4 @@
-namespace _3DDialog
+namespace FenneLin._3DDialog
 {
     partial class ParameterOfSlope
     {

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using FenneLin;
 using FenneLin.Shapes3D;
-namespace _3DDialog
+namespace FenneLin._3DDialog
 {
     public partial class ParameterOfSlope :FenneLin.DialogForm.ParameterBaseShape3D
     {

@@ -1,14 +1,14 @@
 using System;
 using System.Text;
 
-namespace _3DDialog
+namespace FenneLin._3DDialog
 {
     /// <summary>
     /// Panel for one sphere. The radius box and the inner-flag box write directly into m_current.
     /// </summary>
     public class ParameterOfSphere : FenneLin.DialogForm.ParameterBaseShape3D
     {
-        private System.Windows.Forms.IContainer components = null;
+        private System.ComponentModel.IContainer components = null;
         DevComponents.DotNetBar.LabelX labelX1;
         DevComponents.DotNetBar.Controls.CheckBoxX checkBoxX1;
         private System.Windows.Forms.ErrorProvider errorProvider1;

@@ -1,10 +1,9 @@
-namespace _3DDialog
+namespace FenneLin._3DDialog
 {
     using DevComponents.DotNetBar;
     using DevComponents.DotNetBar.Controls;
     using FenneLin;
     using FenneLin.Shapes3D;
-    using NumericTextBox;
     using System;
     using System.ComponentModel;
     using System.Drawing;

@@ -1,4 +1,3 @@
-using Lorderia.Framework.Config;
 using Lorderia.Framework.Shapes;
 using FenneLin.Shapes3D;
 using System;

@@ -6,7 +6,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Runtime.Serialization;
 using FenneLin.Shapes3D;
-using FenneLin.Core;
 
 using Lorderia.Framework.Hatch;
 

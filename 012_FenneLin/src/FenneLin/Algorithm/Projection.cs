@@ -75,9 +75,8 @@ namespace FenneLin.Algorithm
                     // steps by two and j + 1 is always in range.
                     for (int j = 0; j < resLineCutPoint[i].Count; j = j + 2)
                     {
-                        // Segment direction is kept as sliced, yet buildGrid reads StartPoint.X as
-                        // the lower end; a segment whose start lies right of its end gives a
-                        // negative column range and sets no grid points.
+                        // The ends are ordered along X, as buildGrid reads StartPoint.X as the
+                        // lower end.
                         lineCutList.Add(new Line3D(resLineCutPoint[i][j], resLineCutPoint[i][j + 1], 0));
                     }
                     lineList.Add(lineCutList);

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
-using Lorderia.Common.Geometry;
 using Lorderia.Framework.Shapes;
 using CalvaLio;
 using FenneLin.Action3D;
-using FenneLin.Algorithm.CalContour;
 
 namespace FenneLin.Algorithm
 {

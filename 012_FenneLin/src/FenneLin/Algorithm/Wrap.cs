@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using LogTrace;
 using FenneLin;
-using AlmeDex;
-using NurbsAlgorithm.ShapeFunc;
 
 namespace FenneLin.Algorithm
 {

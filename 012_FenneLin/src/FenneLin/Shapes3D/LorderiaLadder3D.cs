@@ -131,12 +131,12 @@ namespace FenneLin.Shapes3D
         /// <summary>
         /// 获取投影点
         /// </summary>
-        public override void GetProjectPoints(ref List<Algorithm.Vector> listPoint3D)
+        public override void GetProjectPoints(ref List<Vector> listPoint3D)
         {
             //投影变换后在可视的front层再进行竖直变换，将图形投影成阶梯。
             for (int i = 0; i < listPoint3D.Count; i++)
             {
-                Algorithm.Vector v = new Algorithm.Vector(listPoint3D[i].X, listPoint3D[i].Y, listPoint3D[i].Z);
+                Vector v = new Vector(listPoint3D[i].X, listPoint3D[i].Y, listPoint3D[i].Z);
                 v.X -= this.Offset.X;
                 v.Y -= this.Offset.Y;
                 // The rotation is undone with -Angle here and reapplied with Angle afterwards;
@@ -149,7 +149,7 @@ namespace FenneLin.Shapes3D
 
             for (int i = 0; i < listPoint3D.Count; i++)
             {
-                Algorithm.Vector v = new Algorithm.Vector(listPoint3D[i].X, listPoint3D[i].Y, listPoint3D[i].Z);
+                Vector v = new Vector(listPoint3D[i].X, listPoint3D[i].Y, listPoint3D[i].Z);
                 Algorithm.Algorithms.Edit_DoRotate_Vector(ref v, v, new PointF(), Angle);
                 v.X += this.Offset.X;
                 v.Y += this.Offset.Y;
@@ -160,7 +160,7 @@ namespace FenneLin.Shapes3D
         /// <summary>
         /// Sets each point's Z to the highest step it lies over; X and Y are left unchanged.
         /// </summary>
-        private void noDistortionMethod(ref List<Algorithm.Vector> listPoint3D)
+        private void noDistortionMethod(ref List<Vector> listPoint3D)
         {
             float xMin = 0;
             float xMax = 0;
@@ -168,7 +168,7 @@ namespace FenneLin.Shapes3D
             float yMin = 0;
             for (int i = 0; i < listPoint3D.Count; i++)
             {
-                Algorithm.Vector v = listPoint3D[i];
+                Vector v = listPoint3D[i];
                 // float.MinValue is used as an "untouched" sentinel so that the Math.Max below
                 // works with any step height.
                 v.Z = float.MinValue;

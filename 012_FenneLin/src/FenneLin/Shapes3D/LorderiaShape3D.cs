@@ -5,7 +5,6 @@ using OpenTK.Graphics;
 using OpenTK.Graphics.OpenGL;
 using Lorderia.Framework.Shapes;
 using Lorderia.Framework.Serialize;
-using Lorderia.Framework.Graphics;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
 
