@@ -1,0 +1,122 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DrataTix;
+using EvdeVio.Object.Dialog;
+using HM_PropertyGridView;
+using HM_PropertyGridView.HM_PropertyGrid;
+using Xunit;
+
+namespace Tests.Part017
+{
+    public class PropertyGridViewTests
+    {
+        static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>
+        /// A click on a button of a panel that is not on screen: its handler, as the button runs it.
+        /// </summary>
+        static void Click(object owner, string handler)
+        {
+            owner.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, new object[] { null, EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Runs act on the dialog of type T once its modal loop shows it.
+        /// </summary>
+        static void WhenShown<T>(Action<T> act) where T : Form
+        {
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += (s, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null)
+                    return;
+                timer.Stop();
+                timer.Dispose();
+                act(form);
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void LinePanelAppliesANewLengthToTheLine()
+        {
+            HM_Line2D line = new HM_Line2D(null);
+            line.StartX = 0;
+            line.StartY = 0;
+            line.EndX = 3;
+            line.EndY = 4;
+            Line_PropertyGrid panel = new Line_PropertyGrid();
+            panel.setobject(line);
+            Assert.Equal(5f, Field<NumericTextBox.NumericTextBox>(panel, "numeric_Length").TextBoxValue, 3);
+
+            Field<NumericTextBox.NumericTextBox>(panel, "numeric_Length").TextBoxValue = 10;
+            panel.SetValue();
+
+            Assert.Equal(10, line.LineLength, 3);
+            Assert.Equal(6, line.EndX, 3);
+            Assert.Equal(8, line.EndY, 3);
+        }
+
+        [Fact]
+        public void TextPanelSerialNumberSetupAdvancesTheText()
+        {
+            HM_Text2D text = new HM_Text2D(null, "A");
+            Text2D_PropertyGrid panel = new Text2D_PropertyGrid();
+            panel.setobject(text);
+
+            WhenShown<FromJumpNumber>(dialog =>
+            {
+                // the dialog opens on its serial-number page
+                Control page = Field<Control>(dialog, "userControlJumpNumber1");
+                Field<TextBox>(page, "textBoxX_StartPoint").Text = "100";
+                Field<TextBox>(page, "textBoxX_appendPrifix").Text = "0";
+                Field<Button>(dialog, "button_OK").PerformClick();
+            });
+            Click(panel, "button_Add_Click");
+
+            Assert.Equal("000100", text.getTTFInfo().strEdit);
+            CJumpNumberText serial = (CJumpNumberText)text.TextChangeList.Single();
+            serial.jumpNumParameter.m_nCurrentMarkTimes = 2;
+            text.RefreshTextString();
+            Assert.Equal("000102", text.getTTFInfo().strEdit);
+        }
+
+        [Fact]
+        public void BarcodeAdvanceParametersReachTheBarcode()
+        {
+            HM_Barcode barcode = new HM_Barcode(null);
+            Barcode_propertyGrid panel = new Barcode_propertyGrid();
+            panel.setobject(barcode);
+
+            WhenShown<BarcodeAdvance>(dialog =>
+            {
+                Field<CheckBox>(dialog, "checkBoxX_SplitStr").Checked = true;
+                Field<CheckBox>(dialog, "checkBoxX_MarkSelf").Checked = true;
+                WhenShown<AdvancePara>(segment =>
+                {
+                    Field<NumericTextBox.NumericTextBox>(segment, "numeric_Pos").TextBoxValue = 2;
+                    Field<NumericTextBox.NumericTextBox>(segment, "numeric_Len").TextBoxValue = 4;
+                    Field<NumericTextBox.NumericTextBox>(segment, "numeric_Uid").TextBoxValue = 1;
+                    Field<Button>(segment, "buttonX_OK").PerformClick();
+                });
+                Field<Button>(dialog, "buttonX_Add").PerformClick();
+                Field<Button>(dialog, "button_OK").PerformClick();
+            });
+            Click(panel, "buttonX_Advance_Click");
+
+            Assert.True(barcode.m_barAdvPar.splitStrEnable);
+            Assert.True(barcode.OutLine);
+            AdvancePar segmentPar = barcode.m_barAdvPar.advParList.Single();
+            Assert.Equal(2, segmentPar.strPos);
+            Assert.Equal(4, segmentPar.strLen);
+            Assert.Equal(1, segmentPar.strUid);
+        }
+    }
+}
