@@ -627,6 +627,7 @@ namespace FenneLin
                     viewer.Invalidate(true);
 
                     viewer.ConserveActionList(globalData.m_modelShapeList);
+                    AddAction(new ActionCreate());
                     // TD is dropped so the next slice starts from a new ThreeDPrint.
                     TD = null;
                 }
@@ -1220,6 +1221,7 @@ namespace FenneLin
             refreshProjectGrid();
             getProjectDataFromModel();
             viewer.Invalidate(true);
+            AddAction(new ActionAttributeChange());
         }
 
         /// <summary>
@@ -1409,12 +1411,45 @@ namespace FenneLin
 
         private void Redo()
         {
-
+            GlobalData3D data = manager3D.GetGlobalModel();
+            manager3D.EditRedo();
+            ApplyActionData(data);
         }
 
         private void Undo()
         {
+            GlobalData3D data = manager3D.GetGlobalModel();
+            manager3D.EditUndo();
+            ApplyActionData(data);
+        }
 
+        /// <summary>
+        /// Shows the models of the state that undo or redo went to; nothing changes when the manager stayed where
+        /// it was.
+        /// </summary>
+        private void ApplyActionData(GlobalData3D before)
+        {
+            GlobalData3D data = manager3D.GetGlobalModel();
+            if (data == before)
+            {
+                return;
+            }
+            globalData = data.Clone();
+            viewer.GetGlobalData(globalData);
+            viewer.ShapeList = globalData.m_modelShapeList;
+            refreshProjectGrid();
+            getProjectDataFromModel();
+            viewer.Invalidate(true);
+        }
+
+        /// <summary>
+        /// Records the models as they are now, for undo.
+        /// </summary>
+        private void AddAction(ActionBase3D action)
+        {
+            action.SetGlobalData(globalData.Clone());
+            action.SetView(viewer);
+            manager3D.AddAction(action);
         }
 
         /// <summary>
@@ -1527,6 +1562,7 @@ namespace FenneLin
             refreshProjectGrid();
             getProjectDataFromModel();
             viewer.Invalidate(true);
+            AddAction(new ActionDelete());
         }
 
         /// <summary>
@@ -2268,6 +2304,7 @@ namespace FenneLin
                     break;
             }
             doMoveModel(offset);
+            AddAction(new ActionAttributeChange());
         }
 
         /// <summary>
@@ -2341,6 +2378,7 @@ namespace FenneLin
                     getProjectDataFromModel();
                     viewer.td = new ThreeDPrint();
                     viewer.Invalidate();
+                    AddAction(new ActionDelete());
                 }
             }
             catch (Exception exception)
@@ -2594,6 +2632,7 @@ namespace FenneLin
             refreshProjectGrid();
             getProjectDataFromModel();
             viewer.Invalidate(true);
+            AddAction(new ActionScale());
         }
 
         /// <summary>
