@@ -81,7 +81,7 @@ namespace OpenTK
             base.OnHandleDestroyed(e);
         }
 
-        // Each control draws into its own context: several views may be open at once.
+        // Each control paints and sizes its viewport in its own context: several views may be open at once.
         protected override void OnPaint(PaintEventArgs e)
         {
             if (context != null) MakeCurrent();
@@ -90,7 +90,11 @@ namespace OpenTK
 
         protected override void OnResize(EventArgs e)
         {
-            if (context != null) context.Update(window);
+            if (context != null)
+            {
+                context.Update(window);
+                MakeCurrent();
+            }
             base.OnResize(e);
         }
     }
