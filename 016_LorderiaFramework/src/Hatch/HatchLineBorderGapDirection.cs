@@ -15,6 +15,9 @@ namespace Lorderia.Framework.Hatch
         /// <summary>
         /// Gap toward outward.
         /// </summary>
-        Outward = 1
+        Outward = 1,
+        // The fill editor's (011) gap directions, values of their own.
+        Left = 2,
+        Right = 3
     }
 }

@@ -13,6 +13,14 @@ namespace Lorderia.Framework.Hatch
         Serpentine = 2,
         SerpentineConnected = 3,
         Hatch2Times = 4,
-        Hatch3Times = 5
+        Hatch3Times = 5,
+        // The fill patterns of the fill editor (011): plain lines are the unidirectional hatch; the
+        // others are values of their own, which the hatch algorithms here don't draw.
+        Line = Unidirectional,
+        Honeycomb = 6,
+        Disperse = 7,
+        Grid = 8,
+        Sine = 9,
+        ComplexHoneycomb = 10
     }
 }

@@ -15,6 +15,8 @@ namespace Lorderia.Framework.Hatch
         /// <summary>
         /// InterferenceIndex algorithm.
         /// </summary>
-        InterferenceIndex = 1
+        InterferenceIndex = 1,
+        // The algorithm the fill editor (011) sets on every pattern, a value of its own.
+        oaSeq = 2
     }
 }

@@ -15,6 +15,9 @@ namespace Lorderia.Framework.Hatch
         /// <summary>
         /// Offset toward reversed direction.
         /// </summary>
-        InwardToOut = 1
+        InwardToOut = 1,
+        // The fill editor's (011) names for the two directions.
+        OffsetInward = OutToInward,
+        OffsetOutward = InwardToOut
     }
 }

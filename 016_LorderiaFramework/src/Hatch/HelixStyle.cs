@@ -9,6 +9,9 @@ namespace Lorderia.Framework.Hatch
     public enum HelixStyle
     {
         OutToInward = 0,
-        InwardToOut = 1
+        InwardToOut = 1,
+        // The fill editor's (011) turning directions, values of their own.
+        Clockwise = 2,
+        CounterClockwise = 3
     }
 }
