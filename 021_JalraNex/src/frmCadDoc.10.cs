@@ -13,47 +13,12 @@ using JalraNex.FunctionForm;
 using JalraNex.Properties;
 using EvdeVio.Object.Dialog;
 using HM_PropertyGridView;
+using PropertyGrid = HM_PropertyGridView.PropertyGrid;
 
 namespace JalraNex
 {
-    [Serializable]
     public partial class frmCadDoc : DevComponents.DotNetBar.Office2007Form, System.Runtime.Serialization.ISerializable
     {
-        #region 变量定义
-        /// <summary>
-        /// Upper bound, in pixels, of the 0.22 band in Calculate_DockSite.
-        /// </summary>
-        public const int USER = 1280;
-        private Bar bar2;
-        private AdvTree advTree_ObjectList;
-        private DevComponents.DotNetBar.Controls.CheckBoxX checkBoxX_UseParentPara;
-        private DevComponents.DotNetBar.Controls.ComboBoxEx comboBoxEx_EntityList;
-        private FunctionForm.MarkParameter markParameter1;
-
-        public DefaultMarkParemeterStruct m_rootParameterStruct;
-        private List<PropertyGrid> mLorderia_PropertyGridList;
-        private PropertyGrid mCurrect_Grid;
-
-        //全局
-        public UserControl_ZoomView m_HansZoomCtrl;        //CADCtrl
-        public HmCadCore m_core;                    //cad控件core
-        public string File_Load { get; set; }
-        public string Doc_Name { get; set; }
-        //父窗口
-        private frmMain fathter_win;
-
-        //隐藏图层或者物体后单击图层列表需要做区分判断
-        private bool m_bAdvTreeCheckFlag;
-        private Point Position;//物体或图层移动
-        private DevComponents.AdvTree.Node m_node;
-        private DevComponents.AdvTree.Node node;
-        private DevComponents.AdvTree.Node LayerNode;
-        private bool m_bHoldSelectNode;             //是否保留物体高亮选中状态
-        private bool m_bSpaceKeyDown;               //空格键是否按下
-        private bool m_ShiftKeyPress;               //Shift键是否被按下
-        private int layerCreateIndex;              //更改图层之后把鼠标放在advtree上，右键点击图层的图标，可以单独更改图层，建立序列号
-        private bool m_userChange;
-        #endregion
 
         private void _ProcessUseParentPara_CheckedChanged(object sender, EventArgs e)
         {
@@ -68,7 +33,7 @@ namespace JalraNex
                     if (m_HansZoomCtrl.GetSelectionManager().GetSelectedEntityCount() < 2)
                     {
                         //单选
-                        if (advTree_ObjectList.SelectedNode.TagString.Equals(EN_OtherObjectType.EN_OBJ_LAYER.ToString()))
+                        if (advTree_ObjectList.SelectedNode.TagString.Equals(EN_OtherObjectType.LAYER.ToString()))
                         {
                             //所选是图层
                             LorderiaLayer theLayer = null;
@@ -76,7 +41,7 @@ namespace JalraNex
                             // Layers are matched by comparing the node's DataKey with the layer ID
                             // as text. nLayerIndex stays -1 when no layer matches.
                             int nLayerIndex = -1;
-                            IList<LorderiaLayer> listLayers = ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.ELT_LAYER);
+                            IList<LorderiaLayer> listLayers = ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER);
                             for (int i = 0; i < listLayers.Count; ++i)
                             {
                                 theLayer = listLayers[i];
@@ -141,7 +106,7 @@ namespace JalraNex
 
                             index = -1;
                             LorderiaLayer theLayer = null;
-                            IList<LorderiaLayer> listLayers = ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.ELT_LAYER);
+                            IList<LorderiaLayer> listLayers = ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER);
                             for (int i = 0; i < listLayers.Count; ++i)
                             {
                                 theLayer = listLayers[i];
@@ -203,7 +168,7 @@ namespace JalraNex
 
                         index = -1;
                         LorderiaLayer theLayer = null;
-                        IList<LorderiaLayer> listLayers = ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.ELT_LAYER);
+                        IList<LorderiaLayer> listLayers = ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER);
                         for (int i = 0; i < listLayers.Count; ++i)
                         {
                             theLayer = listLayers[i];
@@ -244,12 +209,12 @@ namespace JalraNex
             {
                 try
                 {
-                    if (advTree_ObjectList.SelectedNode.TagString.Equals(EN_OtherObjectType.EN_OBJ_LAYER.ToString()))
+                    if (advTree_ObjectList.SelectedNode.TagString.Equals(EN_OtherObjectType.LAYER.ToString()))
                     {
                         LorderiaLayer theLayer = null;
 
                         int nLayerIndex = -1;
-                        IList<LorderiaLayer> listLayers = ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.ELT_LAYER);
+                        IList<LorderiaLayer> listLayers = ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER);
                         for (int i = 0; i < listLayers.Count; ++i)
                         {
                             theLayer = listLayers[i];
@@ -296,7 +261,7 @@ namespace JalraNex
 
                         index = -1;
                         LorderiaLayer theLayer = null;
-                        IList<LorderiaLayer> listLayers = ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.ELT_LAYER);
+                        IList<LorderiaLayer> listLayers = ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER);
                         for (int i = 0; i < listLayers.Count; ++i)
                         {
                             theLayer = listLayers[i];
@@ -371,7 +336,7 @@ namespace JalraNex
         }
         public void DrawCircle()
         {
-            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.ESHT_CIRCLE);
+            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.CIRCLE);
         }
         //确定
         private void Makesure_ToolStripMenuItem_Click(object sender, EventArgs e)
@@ -505,7 +470,7 @@ namespace JalraNex
             }
             foreach (LorderiaShape item in m_HansZoomCtrl.GetSelectionManager().GetSelectedEntityList())
             {
-                if (item.GetPropertyTypeForCHN() + item.GetID().ToString() == str)
+                if (item.GetPropertyType() + item.GetID().ToString() == str)
                 {
                     PropertyGrid Thegrid = DisplayCurrectProperty(item);
                     Panel_Add_Control(Thegrid);
@@ -612,7 +577,7 @@ namespace JalraNex
         public void SetLayerParameter()
         {
             m_core.mparameter = m_rootParameterStruct;
-            IList<LorderiaLayer> listLayers = ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.ELT_LAYER);
+            IList<LorderiaLayer> listLayers = ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER);
             foreach (LorderiaLayer theLayer in listLayers)
             {
                 // Layers that inherited receive the root values and then stop inheriting; the
@@ -826,7 +791,7 @@ namespace JalraNex
             node = advTree_ObjectList.GetNodeAt(Position);
             Node panduan = advTree_ObjectList.FindNodeByDataKey("ObjectRoot");
             //Judge the layer name isn't repeat
-            List<LorderiaLayer> listLayers = ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.ELT_LAYER);
+            List<LorderiaLayer> listLayers = ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER);
 
             // A drop is allowed only onto a node that has a parent and is not the dragged node
             // itself, and never while two or more nodes are selected.
@@ -874,7 +839,7 @@ namespace JalraNex
                 // Other nodes are shapes moving between layers. The shape leaves the layer
                 // recorded as its old parent and joins the layer whose name matches the new parent
                 // node's text.
-                List<LorderiaLayer> listLayers = ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.ELT_LAYER);
+                List<LorderiaLayer> listLayers = ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER);
                 List<LorderiaShape> listHide = new List<LorderiaShape>();
                 for (int i = 0; i < listLayers.Count; ++i)
                 {
@@ -1052,7 +1017,7 @@ namespace JalraNex
             // rely on ShapeType matching the shape's class.
             foreach (LorderiaShape item in listStr)
             {
-                if (item.ShapeType == LorderiaShapeType.ESHT_TEXT)
+                if (item.ShapeType == LorderiaShapeType.Text)
                 {
                     if (((HM_Text2D)item).IsJumpNumber)
                     {
@@ -1060,7 +1025,7 @@ namespace JalraNex
                     }
                     continue;
                 }
-                if (item.ShapeType == LorderiaShapeType.ESHT_CODE)
+                if (item.ShapeType == LorderiaShapeType.Barcode)
                 {
                     if (((HM_Barcode)item).IsJumpNumber)
                     {

@@ -12,9 +12,6 @@ using GlobalManager;
 using HM_CSComm;
 using HM_PropertyGridView;
 using HM_PropertyGridView.HM_PropertyGrid;
-using  DradefenVision;
-using   HM_VisionInterface;
-using    HM_VisionManager;
 using System.Runtime.Serialization ;
 using PropertyGrid = HM_PropertyGridView.PropertyGrid;
 
@@ -30,8 +27,8 @@ namespace JalraNex
         /// </summary>
         public event updateDeviceList m_updateDeviceListEvent
         {
-            add { bj += value; }
-            remove { bj -= value; }
+            add { updateDeviceListHandler += value; }
+            remove { updateDeviceListHandler -= value; }
         }
         /// <summary>
         /// The node becomes a child of node_VisionTemplateManager. It is added as given, with no
@@ -386,7 +383,7 @@ namespace JalraNex
             }
             // The list is sent to handlers even when no entry matched the IP.
             UpdateDeviceListEventArgs newArgs = new UpdateDeviceListEventArgs(m_lstDeviceInfo);
-            bj(this, newArgs);
+            updateDeviceListHandler(this, newArgs);
         }
 
         private void advTree_DeviceList_AfterLabelEdit(object sender, CellEditEventArgs e)
@@ -456,7 +453,7 @@ namespace JalraNex
                 fathter_win.CloseDialogMarkWin();
             }
             // Focus goes back to the drawing view whether or not a device was chosen.
-            m_DradefenZoomCtrl.Focus();
+            m_HansZoomCtrl.Focus();
 
         }
 
@@ -515,7 +512,7 @@ namespace JalraNex
                     m_Point_Grid.setobject(Entity);
                     // Each grid is given the shape first, then the camera and vision handles, then
                     // the name, and is shown last.
-                    m_Point_Grid.SetVisionHandle(m_DradefenZoomCtrl.dlgCameraSetting, m_DradefenZoomCtrl.InterfaceVisionMatch);
+                    m_Point_Grid.SetVisionHandle(m_HansZoomCtrl.dlgCameraSetting, m_HansZoomCtrl.InterfaceVisionMatch);
                     m_Point_Grid.Get_Entity_Name(Entity);
                     m_Point_Grid.Show();
                     return m_Point_Grid;
@@ -525,7 +522,7 @@ namespace JalraNex
 
                     Line_PropertyGrid m_Line_Grid = new Line_PropertyGrid();
                     m_Line_Grid.setobject(Entity);
-                    m_Line_Grid.SetVisionHandle(m_DradefenZoomCtrl.dlgCameraSetting, m_DradefenZoomCtrl.InterfaceVisionMatch);
+                    m_Line_Grid.SetVisionHandle(m_HansZoomCtrl.dlgCameraSetting, m_HansZoomCtrl.InterfaceVisionMatch);
                     m_Line_Grid.Get_Entity_Name(Entity);
                     m_Line_Grid.Show();
                     return m_Line_Grid;
@@ -534,86 +531,86 @@ namespace JalraNex
 
                     Barcode_propertyGrid m_Barcode_Grid = new Barcode_propertyGrid();
                     m_Barcode_Grid.setobject(Entity);
-                    m_Barcode_Grid.SetVisionHandle(m_DradefenZoomCtrl.dlgCameraSetting, m_DradefenZoomCtrl.InterfaceVisionMatch);
+                    m_Barcode_Grid.SetVisionHandle(m_HansZoomCtrl.dlgCameraSetting, m_HansZoomCtrl.InterfaceVisionMatch);
                     m_Barcode_Grid.Get_Entity_Name(Entity);
                     m_Barcode_Grid.Show();
                     return m_Barcode_Grid;
                 case "Circle":
                     Circle_PropertyGrid m_Circle_Grid = new Circle_PropertyGrid();
                     m_Circle_Grid.setobject(Entity);
-                    m_Circle_Grid.SetVisionHandle(m_DradefenZoomCtrl.dlgCameraSetting, m_DradefenZoomCtrl.InterfaceVisionMatch);
+                    m_Circle_Grid.SetVisionHandle(m_HansZoomCtrl.dlgCameraSetting, m_HansZoomCtrl.InterfaceVisionMatch);
                     m_Circle_Grid.Get_Entity_Name(Entity);
-                    m_Circle_Grid.SetView(m_DradefenZoomCtrl);
+                    m_Circle_Grid.SetView(m_HansZoomCtrl);
                     m_Circle_Grid.Show();
                     return m_Circle_Grid;
 
                 case "Grid":
                     Grid_PropertyGrid m_Grid_Grid = new Grid_PropertyGrid();
                     m_Grid_Grid.setobject(Entity);
-                    m_Grid_Grid.SetVisionHandle(m_DradefenZoomCtrl.dlgCameraSetting, m_DradefenZoomCtrl.InterfaceVisionMatch);
+                    m_Grid_Grid.SetVisionHandle(m_HansZoomCtrl.dlgCameraSetting, m_HansZoomCtrl.InterfaceVisionMatch);
                     m_Grid_Grid.Get_Entity_Name(Entity);
-                    m_Grid_Grid.SetView(m_DradefenZoomCtrl);
+                    m_Grid_Grid.SetView(m_HansZoomCtrl);
                     m_Grid_Grid.Show();
                     return m_Grid_Grid;
 
                 case "RegularPolygon":
                     RegularPolygon_PropertyGrid m_RegularPolygon_Grid = new RegularPolygon_PropertyGrid();
                     m_RegularPolygon_Grid.setobject(Entity);
-                    m_RegularPolygon_Grid.SetVisionHandle(m_DradefenZoomCtrl.dlgCameraSetting, m_DradefenZoomCtrl.InterfaceVisionMatch);
+                    m_RegularPolygon_Grid.SetVisionHandle(m_HansZoomCtrl.dlgCameraSetting, m_HansZoomCtrl.InterfaceVisionMatch);
                     m_RegularPolygon_Grid.Get_Entity_Name(Entity);
-                    m_RegularPolygon_Grid.SetView(m_DradefenZoomCtrl);
+                    m_RegularPolygon_Grid.SetView(m_HansZoomCtrl);
                     m_RegularPolygon_Grid.Show();
                     return m_RegularPolygon_Grid;
 
                 case "Ellipse":
                     Ellipse_PropertyGrid m_Ellipser_Grid = new Ellipse_PropertyGrid();
                     m_Ellipser_Grid.setobject(Entity);
-                    m_Ellipser_Grid.SetVisionHandle(m_DradefenZoomCtrl.dlgCameraSetting, m_DradefenZoomCtrl.InterfaceVisionMatch);
+                    m_Ellipser_Grid.SetVisionHandle(m_HansZoomCtrl.dlgCameraSetting, m_HansZoomCtrl.InterfaceVisionMatch);
                     m_Ellipser_Grid.Get_Entity_Name(Entity);
-                    m_Ellipser_Grid.SetView(m_DradefenZoomCtrl);
+                    m_Ellipser_Grid.SetView(m_HansZoomCtrl);
                     m_Ellipser_Grid.Show();
                     return m_Ellipser_Grid;
 
                 case "ClockwiseArc":
                     ClockwiseArc_PropertyGrid m_ClockwiseArc_Grid = new ClockwiseArc_PropertyGrid();
                     m_ClockwiseArc_Grid.setobject(Entity);
-                    m_ClockwiseArc_Grid.SetVisionHandle(m_DradefenZoomCtrl.dlgCameraSetting, m_DradefenZoomCtrl.InterfaceVisionMatch);
+                    m_ClockwiseArc_Grid.SetVisionHandle(m_HansZoomCtrl.dlgCameraSetting, m_HansZoomCtrl.InterfaceVisionMatch);
                     m_ClockwiseArc_Grid.Get_Entity_Name(Entity);
-                    m_ClockwiseArc_Grid.SetView(m_DradefenZoomCtrl);
+                    m_ClockwiseArc_Grid.SetView(m_HansZoomCtrl);
                     m_ClockwiseArc_Grid.Show();
                     return m_ClockwiseArc_Grid;
 
                 case "AnticlockwiseArc":
                     AnticlockwiseArc_PropertyGrid m_AnticlockwiseArc_Grid = new AnticlockwiseArc_PropertyGrid();
                     m_AnticlockwiseArc_Grid.setobject(Entity);
-                    m_AnticlockwiseArc_Grid.SetVisionHandle(m_DradefenZoomCtrl.dlgCameraSetting, m_DradefenZoomCtrl.InterfaceVisionMatch);
+                    m_AnticlockwiseArc_Grid.SetVisionHandle(m_HansZoomCtrl.dlgCameraSetting, m_HansZoomCtrl.InterfaceVisionMatch);
                     m_AnticlockwiseArc_Grid.Get_Entity_Name(Entity);
-                    m_AnticlockwiseArc_Grid.SetView(m_DradefenZoomCtrl);
+                    m_AnticlockwiseArc_Grid.SetView(m_HansZoomCtrl);
                     m_AnticlockwiseArc_Grid.Show();
                     return m_AnticlockwiseArc_Grid;
 
                 case "BCurve":
                     BCurve_PropertyGrid m_BCurve_Grid = new BCurve_PropertyGrid();
                     m_BCurve_Grid.setobject(Entity);
-                    m_BCurve_Grid.SetVisionHandle(m_DradefenZoomCtrl.dlgCameraSetting, m_DradefenZoomCtrl.InterfaceVisionMatch);
+                    m_BCurve_Grid.SetVisionHandle(m_HansZoomCtrl.dlgCameraSetting, m_HansZoomCtrl.InterfaceVisionMatch);
                     m_BCurve_Grid.Get_Entity_Name(Entity);
-                    m_BCurve_Grid.SetView(m_DradefenZoomCtrl);
+                    m_BCurve_Grid.SetView(m_HansZoomCtrl);
                     m_BCurve_Grid.Show();
                     return m_BCurve_Grid;
 
                 case "BezierCurve":
                     HM_PropertyGridView.BezierCurve m_BezierCurve_Grid = new HM_PropertyGridView.BezierCurve();
                     m_BezierCurve_Grid.setobject(Entity);
-                    m_BezierCurve_Grid.SetVisionHandle(m_DradefenZoomCtrl.dlgCameraSetting, m_DradefenZoomCtrl.InterfaceVisionMatch);
+                    m_BezierCurve_Grid.SetVisionHandle(m_HansZoomCtrl.dlgCameraSetting, m_HansZoomCtrl.InterfaceVisionMatch);
                     m_BezierCurve_Grid.Get_Entity_Name(Entity);
-                    m_BezierCurve_Grid.SetView(m_DradefenZoomCtrl);
+                    m_BezierCurve_Grid.SetView(m_HansZoomCtrl);
                     m_BezierCurve_Grid.Show();
                     return m_BezierCurve_Grid;
 
                 case "Image":
                     Image_PropertyGrid m_Image_Grid = new Image_PropertyGrid();
                     m_Image_Grid.setobject(Entity);
-                    m_Image_Grid.SetVisionHandle(m_DradefenZoomCtrl.dlgCameraSetting, m_DradefenZoomCtrl.InterfaceVisionMatch);
+                    m_Image_Grid.SetVisionHandle(m_HansZoomCtrl.dlgCameraSetting, m_HansZoomCtrl.InterfaceVisionMatch);
                     m_Image_Grid.Get_Entity_Name(Entity);
                     m_Image_Grid.Show();
                     return m_Image_Grid;
@@ -622,54 +619,54 @@ namespace JalraNex
 
                     Logo_PropertyGrid m_Logo_Grid = new Logo_PropertyGrid();
                     m_Logo_Grid.setobject(Entity);
-                    m_Logo_Grid.SetVisionHandle(m_DradefenZoomCtrl.dlgCameraSetting, m_DradefenZoomCtrl.InterfaceVisionMatch);
+                    m_Logo_Grid.SetVisionHandle(m_HansZoomCtrl.dlgCameraSetting, m_HansZoomCtrl.InterfaceVisionMatch);
                     m_Logo_Grid.Get_Entity_Name(Entity);
-                    m_Logo_Grid.SetView(m_DradefenZoomCtrl);
+                    m_Logo_Grid.SetView(m_HansZoomCtrl);
                     m_Logo_Grid.Show();
                     return m_Logo_Grid;
 
                 case "PolyGon":
                     PolyGon2D_PropertyGrid m_PolyGon_Grid = new PolyGon2D_PropertyGrid();
                     m_PolyGon_Grid.setobject(Entity);
-                    m_PolyGon_Grid.SetVisionHandle(m_DradefenZoomCtrl.dlgCameraSetting, m_DradefenZoomCtrl.InterfaceVisionMatch);
+                    m_PolyGon_Grid.SetVisionHandle(m_HansZoomCtrl.dlgCameraSetting, m_HansZoomCtrl.InterfaceVisionMatch);
                     m_PolyGon_Grid.Get_Entity_Name(Entity);
-                    m_PolyGon_Grid.SetView(m_DradefenZoomCtrl);
+                    m_PolyGon_Grid.SetView(m_HansZoomCtrl);
                     m_PolyGon_Grid.Show();
                     return m_PolyGon_Grid;
 
                 case "PolyLine":
                     PolyLine2D_PropertyGrid m_PolyLine_Grid = new PolyLine2D_PropertyGrid();
                     m_PolyLine_Grid.setobject(Entity);
-                    m_PolyLine_Grid.SetVisionHandle(m_DradefenZoomCtrl.dlgCameraSetting, m_DradefenZoomCtrl.InterfaceVisionMatch);
+                    m_PolyLine_Grid.SetVisionHandle(m_HansZoomCtrl.dlgCameraSetting, m_HansZoomCtrl.InterfaceVisionMatch);
                     m_PolyLine_Grid.Get_Entity_Name(Entity);
-                    m_PolyLine_Grid.SetView(m_DradefenZoomCtrl);
+                    m_PolyLine_Grid.SetView(m_HansZoomCtrl);
                     m_PolyLine_Grid.Show();
                     return m_PolyLine_Grid;
 
                 case "Rectangle":
                     Rectangle_PropertyGrid m_Rectangle_Grid = new Rectangle_PropertyGrid();
                     m_Rectangle_Grid.setobject(Entity);
-                    m_Rectangle_Grid.SetVisionHandle(m_DradefenZoomCtrl.dlgCameraSetting, m_DradefenZoomCtrl.InterfaceVisionMatch);
+                    m_Rectangle_Grid.SetVisionHandle(m_HansZoomCtrl.dlgCameraSetting, m_HansZoomCtrl.InterfaceVisionMatch);
                     m_Rectangle_Grid.Get_Entity_Name(Entity);
-                    m_Rectangle_Grid.SetView(m_DradefenZoomCtrl);
+                    m_Rectangle_Grid.SetView(m_HansZoomCtrl);
                     m_Rectangle_Grid.Show();
                     return m_Rectangle_Grid;
 
                 case "Spiral":
                     Spiral_propertyGrid m_Spiral_Grid = new Spiral_propertyGrid();
                     m_Spiral_Grid.setobject(Entity);
-                    m_Spiral_Grid.SetVisionHandle(m_DradefenZoomCtrl.dlgCameraSetting, m_DradefenZoomCtrl.InterfaceVisionMatch);
+                    m_Spiral_Grid.SetVisionHandle(m_HansZoomCtrl.dlgCameraSetting, m_HansZoomCtrl.InterfaceVisionMatch);
                     m_Spiral_Grid.Get_Entity_Name(Entity);
-                    m_Spiral_Grid.SetView(m_DradefenZoomCtrl);
+                    m_Spiral_Grid.SetView(m_HansZoomCtrl);
                     m_Spiral_Grid.Show();
                     return m_Spiral_Grid;
 
                 case "Text":
                     Text2D_PropertyGrid m_Text2D_Grid = new Text2D_PropertyGrid();
                     m_Text2D_Grid.setobject(Entity);
-                    m_Text2D_Grid.SetVisionHandle(m_DradefenZoomCtrl.dlgCameraSetting, m_DradefenZoomCtrl.InterfaceVisionMatch);
+                    m_Text2D_Grid.SetVisionHandle(m_HansZoomCtrl.dlgCameraSetting, m_HansZoomCtrl.InterfaceVisionMatch);
                     m_Text2D_Grid.Get_Entity_Name(Entity);
-                    m_Text2D_Grid.SetView(m_DradefenZoomCtrl);
+                    m_Text2D_Grid.SetView(m_HansZoomCtrl);
                     m_Text2D_Grid.Show();
                     return m_Text2D_Grid;
 
@@ -699,18 +696,18 @@ namespace JalraNex
                 case "Group":
                     Group_Property  m_Group_Grid = new  Group_Property();
                     m_Group_Grid.setobject(Entity);
-                    m_Group_Grid.SetVisionHandle(m_DradefenZoomCtrl.dlgCameraSetting, m_DradefenZoomCtrl.InterfaceVisionMatch);
+                    m_Group_Grid.SetVisionHandle(m_HansZoomCtrl.dlgCameraSetting, m_HansZoomCtrl.InterfaceVisionMatch);
                     m_Group_Grid.Get_Entity_Name(Entity);
-                    m_Group_Grid.SetView(m_DradefenZoomCtrl);
+                    m_Group_Grid.SetView(m_HansZoomCtrl);
                     m_Group_Grid.Show();
                     return m_Group_Grid;
 
                 case "Combina":
                     Combina_Property m_Combina_Grid = new Combina_Property();
                     m_Combina_Grid.setobject(Entity);
-                    m_Combina_Grid.SetVisionHandle(m_DradefenZoomCtrl.dlgCameraSetting, m_DradefenZoomCtrl.InterfaceVisionMatch);
+                    m_Combina_Grid.SetVisionHandle(m_HansZoomCtrl.dlgCameraSetting, m_HansZoomCtrl.InterfaceVisionMatch);
                     m_Combina_Grid.Get_Entity_Name(Entity);
-                    m_Combina_Grid.SetView(m_DradefenZoomCtrl);
+                    m_Combina_Grid.SetView(m_HansZoomCtrl);
                     m_Combina_Grid.Show();
                     return m_Combina_Grid;
 

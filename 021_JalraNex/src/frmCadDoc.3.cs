@@ -19,7 +19,7 @@ namespace JalraNex
         #region 成员函数
         public void Paint_Enable(bool bStatue)
         {
-            this.m_LorroMex.Paint_Enable(bStatue);
+            this.m_HansZoomCtrl.Paint_Enable(bStatue);
         }
         /// <summary>
         /// Each command is passed to the view and then followed by Refresh, so the canvas repaints
@@ -28,49 +28,49 @@ namespace JalraNex
         public void DoGroup()
         {
             
-            m_LorroMex.DoGroup();
-            this.m_LorroMex.Refresh();
+            m_HansZoomCtrl.DoGroup();
+            this.m_HansZoomCtrl.Refresh();
         }
         public void DoUnGroup()
         {
-            m_LorroMex.DoUnGroup();
-            this.m_LorroMex.Refresh();
+            m_HansZoomCtrl.DoUnGroup();
+            this.m_HansZoomCtrl.Refresh();
         }
         public void DoCombina()
         {
 
-            m_LorroMex.DoCombina();
-            this.m_LorroMex.Refresh();
+            m_HansZoomCtrl.DoCombina();
+            this.m_HansZoomCtrl.Refresh();
         }
         public void MoveToOrigin()
         {
-            m_LorroMex.MoveToOrigin();
-            this.m_LorroMex.Refresh();
+            m_HansZoomCtrl.MoveToOrigin();
+            this.m_HansZoomCtrl.Refresh();
         }
         public void DoMirrorX()
         {
-            m_LorroMex.DoMirrorX();
-            this.m_LorroMex.Refresh();
+            m_HansZoomCtrl.DoMirrorX();
+            this.m_HansZoomCtrl.Refresh();
         }
         public void DoMirrorY()
         {
-            m_LorroMex.DoMirrorY();
-            this.m_LorroMex.Refresh();
+            m_HansZoomCtrl.DoMirrorY();
+            this.m_HansZoomCtrl.Refresh();
         }
         public void DoHorizontalTurn()
         {
-            m_LorroMex.DoHorizontalTurn();
-            this.m_LorroMex.Refresh();
+            m_HansZoomCtrl.DoHorizontalTurn();
+            this.m_HansZoomCtrl.Refresh();
         }
         public void DoVerticalTurn()
         {
-            m_LorroMex.DoVerticalTurn();
-            this.m_LorroMex.Refresh();
+            m_HansZoomCtrl.DoVerticalTurn();
+            this.m_HansZoomCtrl.Refresh();
         }
         public void DoContractExpand(float fDelta)
         {
-            m_LorroMex.DoContrac_ExpandShape(fDelta);
-            this.m_LorroMex.Refresh();
+            m_HansZoomCtrl.DoContrac_ExpandShape(fDelta);
+            this.m_HansZoomCtrl.Refresh();
         }
 
         #endregion
@@ -132,7 +132,7 @@ namespace JalraNex
                         mLorderia_PropertyGridList.Clear();
                         HM_PropertyGridView.HM_PropertyGrid.Many_PropertyGrid gridCtrl = new HM_PropertyGridView.HM_PropertyGrid.Many_PropertyGrid();
                         gridCtrl.setobject(e.ele);
-                        gridCtrl.SetView(m_LorroMex);
+                        gridCtrl.SetView(m_HansZoomCtrl);
                         gridCtrl.Show();
                         if (gridCtrl != null)
                         {
@@ -221,7 +221,7 @@ namespace JalraNex
             {
                 switch (e.m_EActionType)
                 {
-                    case EActionType.Add:
+                    case EActionType.AddShape:
                         // A batch add goes through _addEntityList, which does not change the
                         // selected layer. Only a single add selects the shape's layer.
                         if (e.m_lstEntity.Count > 1)
@@ -234,18 +234,18 @@ namespace JalraNex
                             SelectShapeLayer(e.m_lstEntity[0]);
                         }
                         break;
-                    case EActionType.Delete:
+                    case EActionType.DeleteShape:
                         _DelEntity(e.m_lstEntity);
                         _DeSelectShape();
                         break;
-                    case EActionType.Select:
+                    case EActionType.SelectShape:
                         _SelectEntity(e.m_lstEntity);
                         SelectShapeLayer(e.m_lstEntity[0]);
                         break;
-                    case EActionType.DeSelect:
+                    case EActionType.DeSelectShape:
                         _DeSelectShape();
                         break;
-                    case EActionType.ReAdd:
+                    case EActionType.InsertShape:
                         ReAddEntity();
                         // ReAdd rebuilds every shape node. The layer is only selected when exactly
                         // one entity came with the action.
@@ -338,7 +338,7 @@ namespace JalraNex
                     // Every shape in an incoming layer must implement I_HM_EntityCommon, or this
                     // cast throws. The shape is then bound to this view.
                     I_HM_EntityCommon entity = (I_HM_EntityCommon)shape;
-                    entity.SetView(ref m_LorroMex);
+                    entity.SetView(ref m_HansZoomCtrl);
                 }
                 m_core.Get_Layers().Add(layer);
             }
@@ -365,7 +365,7 @@ namespace JalraNex
                         foreach (LorderiaShape shape in layer.ShapeList)
                         {
                             DevComponents.AdvTree.Node child_node = new DevComponents.AdvTree.Node();
-                            child_node.Text = shape.GetPropertyTypeForCHN();
+                            child_node.Text = shape.GetPropertyType();
                             child_node.DataKey = shape.GetID() + "";
                             child_node.TagString = shape.ShapeType + "";
                             child_node.CheckBoxVisible = true;
@@ -416,8 +416,8 @@ namespace JalraNex
                 return;
             }
             HM_BLL_Action.Action_Base action = new ActionAddLayer(this.m_core.GetCurrentLayer());
-            action.SetView(this.m_LorroMex);
-            this.m_LorroMex.GetActionManager().AddAction(ref action);
+            action.SetView(this.m_HansZoomCtrl);
+            this.m_HansZoomCtrl.GetActionManager().AddAction(ref action);
             //否则 产生新的图层
             _addLayerNode(this.m_core.GetCurrentLayer());
         }
@@ -467,7 +467,7 @@ namespace JalraNex
                 foreach (LorderiaShape it in alyer.shapeList)
                 {
                     DevComponents.AdvTree.Node child_node = new DevComponents.AdvTree.Node();
-                    child_node.Text = it.GetPropertyTypeForCHN();
+                    child_node.Text = it.GetPropertyType();
                     child_node.DataKey = it.GetID() + "";
                     child_node.TagString = it.ShapeType + "";
                     child_node.CheckBoxVisible = true;
@@ -480,8 +480,8 @@ namespace JalraNex
             advTree_ObjectList.ExpandAll();
 
             //重置按钮状态
-            bool bAbleRedo = this.m_LorroMex.GetActionManager().IsAbleToRedo();
-            bool bAbleUndo = this.m_LorroMex.GetActionManager().IsAbleToUndo();
+            bool bAbleRedo = this.m_HansZoomCtrl.GetActionManager().IsAbleToRedo();
+            bool bAbleUndo = this.m_HansZoomCtrl.GetActionManager().IsAbleToUndo();
             // In ProcessAddLayer this runs after AddAction, so the undo button already reflects
             // the new layer.
             this.fathter_win.RedoUndoButtonDisplay(bAbleRedo, bAbleUndo);
@@ -558,9 +558,9 @@ namespace JalraNex
                 HM_BLL_Action.Action_Base action = null;
 
                 bool bSucc = false;
-                if (delNode.TagString.Equals(LORDERIA.ObjectLibrary.EN_OtherObjectType.Layer + ""))
+                if (delNode.TagString.Equals(LORDERIA.ObjectLibrary.EN_OtherObjectType.LAYER + ""))
                 {
-                    IList<LorderiaLayer> layerList = m_core.GetEntityDocument().GetObjectList(LORDERIA.ObjectLibrary.EN_ListType.ShapeList);
+                    IList<LorderiaLayer> layerList = m_core.GetEntityDocument().GetObjectList(LORDERIA.ObjectLibrary.EN_ListType.LAYER);
 
                     int iLayerListCount = layerList.Count;
                     int nLayerIndex = 0;
@@ -582,8 +582,8 @@ namespace JalraNex
                                 // The delete action is put into the undo history before the layer
                                 // leaves the document list and the tree.
                                 action = new ActionDeleteLayer(layer);
-                                action.SetView(this.m_LorroMex);
-                                this.m_LorroMex.GetActionManager().AddAction(ref action);
+                                action.SetView(this.m_HansZoomCtrl);
+                                this.m_HansZoomCtrl.GetActionManager().AddAction(ref action);
 
 
                                 layerList.Remove(layer);
@@ -617,7 +617,7 @@ namespace JalraNex
                 {
 
                     // Shape deletion goes through the view's delete tool, not through the tree.
-                    m_LorroMex.SetTool_Del();
+                    m_HansZoomCtrl.SetTool_Del();
                     
                 }
 
@@ -651,7 +651,7 @@ namespace JalraNex
         private void buttonItem_Property_Click(object sender, EventArgs e)
         {
             HM_BLL_Action.ActionChangeLayerProperty action = new ActionChangeLayerProperty();
-            action.SetView(this.m_LorroMex);
+            action.SetView(this.m_HansZoomCtrl);
             List<LorderiaLayer> oldlist = new List<LorderiaLayer>();
             oldlist.Add(m_core.GetCurrentLayer());
             // The same list and the same layer object are passed as both the old state and the new
@@ -666,8 +666,8 @@ namespace JalraNex
 
             action.SetNewState(oldlist);
             HM_BLL_Action.Action_Base tempaction = action;
-            tempaction.SetView(m_LorroMex);
-            this.m_LorroMex.GetActionManager().AddAction(ref tempaction);
+            tempaction.SetView(m_HansZoomCtrl);
+            this.m_HansZoomCtrl.GetActionManager().AddAction(ref tempaction);
 
             
             frm.Dispose();
@@ -684,7 +684,7 @@ namespace JalraNex
         {
             m_userChange = false;
             DevComponents.AdvTree.Node node = new DevComponents.AdvTree.Node();
-            node.Text = theEntity.GetPropertyTypeForCHN();
+            node.Text = theEntity.GetPropertyType();
             node.DataKey = theEntity.GetID() + "";
             node.TagString = theEntity.ShapeType + "";
             node.CheckBoxVisible = true;
@@ -729,7 +729,7 @@ namespace JalraNex
                     
 
                 DevComponents.AdvTree.Node node = new DevComponents.AdvTree.Node();
-                node.Text = theEntity.GetPropertyTypeForCHN();
+                node.Text = theEntity.GetPropertyType();
                 node.DataKey = theEntity.GetID() + "";
                 node.TagString = theEntity.ShapeType + "";
                 node.CheckBoxVisible = true;
@@ -756,7 +756,7 @@ namespace JalraNex
         {
             m_userChange = false;
             DevComponents.AdvTree.Node node = new DevComponents.AdvTree.Node();
-            node.Text = theEntity.GetPropertyTypeForCHN();
+            node.Text = theEntity.GetPropertyType();
             node.DataKey = theEntity.GetID() + "";
             node.TagString = theEntity.ShapeType + "";
             node.CheckBoxVisible = true;
@@ -764,7 +764,7 @@ namespace JalraNex
 
           
 
-            IList<LorderiaLayer> list = m_core.GetEntityDocument().GetObjectList(LORDERIA.ObjectLibrary.EN_ListType.ShapeList);
+            IList<LorderiaLayer> list = m_core.GetEntityDocument().GetObjectList(LORDERIA.ObjectLibrary.EN_ListType.LAYER);
 
             LorderiaLayer tempLayer = null;
             int iFoundLayerIndex = -1;
@@ -816,7 +816,7 @@ namespace JalraNex
         private void ReAddEntity()
         {
             DevComponents.AdvTree.Node rootNode = advTree_ObjectList.FindNodeByDataKey("ObjectRoot");
-            IList<LorderiaLayer> list = m_core.GetEntityDocument().GetObjectList(LORDERIA.ObjectLibrary.EN_ListType.ShapeList);
+            IList<LorderiaLayer> list = m_core.GetEntityDocument().GetObjectList(LORDERIA.ObjectLibrary.EN_ListType.LAYER);
             advTree_ObjectList.BeginUpdate();
             for (int i = 0; i < list.Count; i++)
             {
@@ -827,7 +827,7 @@ namespace JalraNex
                 {
                     LorderiaShape tempEntity = list[i].shapeList[j];
                     DevComponents.AdvTree.Node node = new DevComponents.AdvTree.Node();
-                    node.Text = tempEntity.GetPropertyTypeForCHN();
+                    node.Text = tempEntity.GetPropertyType();
                     node.DataKey = tempEntity.GetID() + "";
                     node.TagString = tempEntity.ShapeType + "";
                     node.CheckBoxVisible = true;
@@ -880,7 +880,7 @@ namespace JalraNex
                 foreach (LorderiaShape it in alyer.shapeList)
                 {
                     DevComponents.AdvTree.Node child_node = new DevComponents.AdvTree.Node();
-                    child_node.Text = it.GetPropertyTypeForCHN();
+                    child_node.Text = it.GetPropertyType();
                     child_node.DataKey = it.GetID() + "";
                     child_node.TagString = it.ShapeType + "";
                     child_node.CheckBoxVisible = true;
@@ -930,7 +930,7 @@ namespace JalraNex
               
 
                 LorderiaLayer tempLayer = null;
-                IList<LorderiaLayer> list = m_core.GetEntityDocument().GetObjectList(LORDERIA.ObjectLibrary.EN_ListType.ShapeList);
+                IList<LorderiaLayer> list = m_core.GetEntityDocument().GetObjectList(LORDERIA.ObjectLibrary.EN_ListType.LAYER);
 
                 int iFoundLayerIndex = -1;
                 for (int i = 0; i < list.Count; i++)
@@ -971,7 +971,7 @@ namespace JalraNex
                 this.advTree_ObjectList.SelectedNodes.Clear();
                 this.advTree_ObjectList.BeginUpdate();
                 DevComponents.AdvTree.Node rootNode = advTree_ObjectList.FindNodeByDataKey("ObjectRoot");
-                IList<LorderiaLayer> list = m_core.GetEntityDocument().GetObjectList(LORDERIA.ObjectLibrary.EN_ListType.ShapeList);
+                IList<LorderiaLayer> list = m_core.GetEntityDocument().GetObjectList(LORDERIA.ObjectLibrary.EN_ListType.LAYER);
                 for (int i = 0; i < list.Count; i++)
                 {
                     for (int j = 0; j < list[i].ShapeList.Count; j++)

@@ -21,6 +21,9 @@ using LORDERIA.ObjectLibrary;
 
 using EvdeVio;
 using FenneLin;
+using Shapes3D = FenneLin.Shapes3D;
+using EvdeVio.Object.Dialog;
+using OblaTia.Interface;
 using System.Timers;
 using EvdeVio.Object;
 using System.Data.SQLite;
@@ -52,7 +55,7 @@ namespace JalraNex
 
             foreach (CTextChange textChange in textChangeList)
             {
-                if (textChange.TextShapeType == (int)TextShapeType.TYPE_JUMP_NUMBER)
+                if (textChange.TextShapeType == (int)ChangeTextTpye.eJumpNumber)
                 {
                     EvdeVio.Object.Dialog.stJumpNumParameter p = ((CJumpNumberText)textChange).jumpNumParameter;
                     // A zero gap is raised to 1 and assigned back before the text is generated.
@@ -170,14 +173,14 @@ namespace JalraNex
             bUdmOver = false;
             nUDMIndex = 0;
             LorderiaShape theShape = null;
-            System.Collections.Generic.List<LorderiaLayer> lyrList = m_core.GetEntityDocument().GetObjectList(EN_ListType.ENT_ALL_SELECTABLE_GROUPING_COMBINATION_LIST);
+            System.Collections.Generic.List<LorderiaLayer> lyrList = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
             foreach (LorderiaLayer lyr in lyrList)
             {
                 foreach (LorderiaShape shape in lyr.ShapeList)
                 {
                     shape.nUDMIndexHatch = 0;
                     shape.nUDMIndex = 0;
-                    if (shape.ShapeType == LorderiaShapeType.TYPE_GROUP)
+                    if (shape.ShapeType == LorderiaShapeType.Group)
                     {
                         foreach (LorderiaShape tempShape in ((HM_Group)shape).OtherList)
                         {
@@ -192,7 +195,7 @@ namespace JalraNex
                             theShape.nUDMIndex = 0;
                         }
                     }
-                    else if (shape.ShapeType == LorderiaShapeType.TYPE_COMBINATION)
+                    else if (shape.ShapeType == LorderiaShapeType.Combina)
                     {
                         foreach (LorderiaShape tempShape in ((HM_Combina)shape).OtherList)
                         {
@@ -244,7 +247,7 @@ namespace JalraNex
 
             int nResult = 1;
             LorderiaShape theShape = null;
-            System.Collections.Generic.List<LorderiaLayer> lyrList = m_core.GetEntityDocument().GetObjectList(EN_ListType.ENT_ALL_SELECTABLE_GROUPING_COMBINATION_LIST);
+            System.Collections.Generic.List<LorderiaLayer> lyrList = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
             foreach (LorderiaLayer lyr in lyrList)
             {
                 // Layer parameters are written even when bSelect later filters out all of the
@@ -271,28 +274,28 @@ namespace JalraNex
                         // whose two indices are both -1 are skipped.
                         if (nResult == 1 && (shape.nUDMIndex != -1 || shape.nUDMIndexHatch != -1))
                         {
-                            if (shape.ShapeType == LorderiaShapeType.TYPE_TEXT2D)
+                            if (shape.ShapeType == LorderiaShapeType.Text)
                             {
                                 jumpNumForText(shape);
                                 ((HM_Text2D)shape).InputToText();
                             }
 
-                            if (shape.ShapeType == LorderiaShapeType.LAYER_BARCODE)
+                            if (shape.ShapeType == LorderiaShapeType.Barcode)
                             {
                                 jumpNumForBarcode(shape);
                                 ((HM_Barcode)shape).OutPutToText();
                             }
-                            if (shape.ShapeType == LorderiaShapeType.TYPE_GROUP)
+                            if (shape.ShapeType == LorderiaShapeType.Group)
                             {
                                 foreach (LorderiaShape tempShape in ((HM_Group)shape).CircleList)
                                 {
                                     theShape = tempShape;
-                                    if (theShape.ShapeType == LorderiaShapeType.TYPE_TEXT2D)
+                                    if (theShape.ShapeType == LorderiaShapeType.Text)
                                     {
                                         jumpNumForText(theShape);
                                         ((HM_Text2D)theShape).InputToText();
                                     }
-                                    if (theShape.ShapeType == LorderiaShapeType.LAYER_BARCODE)
+                                    if (theShape.ShapeType == LorderiaShapeType.Barcode)
                                     {
                                         jumpNumForBarcode(theShape);
                                     }
@@ -300,28 +303,28 @@ namespace JalraNex
                                 foreach (LorderiaShape tempShape in ((HM_Group)shape).OtherList)
                                 {
                                     theShape = tempShape;
-                                    if (theShape.ShapeType == LorderiaShapeType.TYPE_TEXT2D)
+                                    if (theShape.ShapeType == LorderiaShapeType.Text)
                                     {
                                         jumpNumForText(theShape);
                                         ((HM_Text2D)theShape).InputToText();
                                     }
-                                    if (theShape.ShapeType == LorderiaShapeType.LAYER_BARCODE)
+                                    if (theShape.ShapeType == LorderiaShapeType.Barcode)
                                     {
                                         jumpNumForBarcode(theShape);
                                     }
                                 }
                             }
-                            if (shape.ShapeType == LorderiaShapeType.TYPE_COMBINATION)
+                            if (shape.ShapeType == LorderiaShapeType.Combina)
                             {
                                 foreach (LorderiaShape tempShape in ((HM_Combina)shape).CircleList)
                                 {
                                     theShape = tempShape;
-                                    if (theShape.ShapeType == LorderiaShapeType.TYPE_TEXT2D)
+                                    if (theShape.ShapeType == LorderiaShapeType.Text)
                                     {
                                         jumpNumForText(theShape);
                                         ((HM_Text2D)theShape).InputToText();
                                     }
-                                    if (theShape.ShapeType == LorderiaShapeType.LAYER_BARCODE)
+                                    if (theShape.ShapeType == LorderiaShapeType.Barcode)
                                     {
                                         jumpNumForBarcode(theShape);
                                     }
@@ -329,12 +332,12 @@ namespace JalraNex
                                 foreach (LorderiaShape tempShape in ((HM_Combina)shape).OtherList)
                                 {
                                     theShape = tempShape;
-                                    if (theShape.ShapeType == LorderiaShapeType.TYPE_TEXT2D)
+                                    if (theShape.ShapeType == LorderiaShapeType.Text)
                                     {
                                         jumpNumForText(theShape);
                                         ((HM_Text2D)theShape).InputToText();
                                     }
-                                    if (theShape.ShapeType == LorderiaShapeType.LAYER_BARCODE)
+                                    if (theShape.ShapeType == LorderiaShapeType.Barcode)
                                     {
                                         jumpNumForBarcode(theShape);
                                     }
@@ -374,7 +377,7 @@ namespace JalraNex
             UpdateBarcodeSplitStr();
 
             int nResult = 1;
-            System.Collections.Generic.List<LorderiaLayer> lyrList = m_core.GetEntityDocument().GetObjectList(EN_ListType.ENT_ALL_SELECTABLE_GROUPING_COMBINATION_LIST);
+            System.Collections.Generic.List<LorderiaLayer> lyrList = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
             foreach (LorderiaLayer lyr in lyrList)
             {
                 if (lyr.EnableMarking && LayerEnableMark(lyr))//选中的
@@ -470,7 +473,7 @@ namespace JalraNex
         public int write3DSlicedData_bin(ref HM_DAL_UdmGenerator theUDM, List<Shapes3D.LorderiaShape3D> shape3DList, bool bAll)
         {
             System.Collections.Generic.List<Layer3D> layer3DList = new List<Layer3D>();
-            System.Collections.Generic.List<LorderiaLayer> lyrList = m_core.GetEntityDocument().GetObjectList(EN_ListType.ENT_ALL_SELECTABLE_GROUPING_COMBINATION_LIST);
+            System.Collections.Generic.List<LorderiaLayer> lyrList = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
             int iPolyCnt = 0;
             foreach (LorderiaLayer lyr in lyrList)
             {
@@ -652,7 +655,7 @@ namespace JalraNex
                 dlgBox.Dispose();
             }
 
-            System.Collections.Generic.List<LorderiaLayer> lyrList = m_core.GetEntityDocument().GetObjectList(EN_ListType.ENT_ALL_SELECTABLE_GROUPING_COMBINATION_LIST);
+            System.Collections.Generic.List<LorderiaLayer> lyrList = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
             int lyrcount = 0;
 
             for (lyrcount = 0; lyrcount < layerList.Count; ++lyrcount)
@@ -669,7 +672,7 @@ namespace JalraNex
                 // repeat count, and the tail later receives the head's result and the packet index
                 // read right after the head.
                 uint repeat = (uint)lyrList[lyrcount].MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                uint recyclecount = (uint)theUDM.Gen_RecycleHead(repeat, (byte)EN_HM_UDMDataType.POLYLINE);
+                uint recyclecount = (uint)theUDM.Gen_RecycleHead(repeat, (byte)ETLUDMDataPacketType.Recycle);
                 byte udmpackageindex = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                 System.Collections.Generic.List<Polyline3D> tempPointList = new List<Polyline3D>();
 
@@ -705,7 +708,7 @@ namespace JalraNex
                             {
                                 return -2;
                             }
-                            theUDM.Gen_RecycleTail((byte)DataType.POLYLINE, recyclecount, udmpackageindex);
+                            theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, recyclecount, udmpackageindex);
                             return -1;
                         }
                     }
@@ -715,7 +718,7 @@ namespace JalraNex
                 {
                     return -2;
                 }
-                theUDM.Gen_RecycleTail((byte)DataType.POLYLINE, recyclecount, udmpackageindex);
+                theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, recyclecount, udmpackageindex);
             }
 
             // All layers are done, so packet state is cleared and the next job starts from its
@@ -745,7 +748,7 @@ namespace JalraNex
                 dlgBox.Dispose();
             }
 
-            System.Collections.Generic.List<LorderiaLayer> lyrList = m_core.GetEntityDocument().GetObjectList(EN_ListType.ENT_ALL_SELECTABLE_GROUPING_COMBINATION_LIST);
+            System.Collections.Generic.List<LorderiaLayer> lyrList = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
             int lyrcount = 0;
 
             for (lyrcount = 0; lyrcount < layerList.Count; ++lyrcount)
@@ -759,7 +762,7 @@ namespace JalraNex
                 rotateAndOffset(ref theUDM, lyrList[lyrcount]);
 
                 uint repeat = (uint)lyrList[lyrcount].MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                uint recyclecount = (uint)theUDM.Gen_RecycleHead(repeat, (byte)EN_HM_UDMDataType.POLYLINE);
+                uint recyclecount = (uint)theUDM.Gen_RecycleHead(repeat, (byte)ETLUDMDataPacketType.Recycle);
                 byte udmpackageindex = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                 System.Collections.Generic.List<Polyline3D> tempPointList = new List<Polyline3D>();
                 for (int i = 0; i < layer.PolylineList.Count; ++i)
@@ -785,7 +788,7 @@ namespace JalraNex
                     }
                 }
                 buildCommon3DUDMForMarkPoint(ref theUDM, tempPointList, param3d, box);
-                theUDM.Gen_RecycleTail((byte)DataType.POLYLINE, recyclecount, udmpackageindex);
+                theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, recyclecount, udmpackageindex);
             }
             bUdmOver = false;
             nUDMIndex = 0;

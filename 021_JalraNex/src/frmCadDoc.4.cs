@@ -32,7 +32,7 @@ namespace JalraNex
         private void SelectShapeLayer(LorderiaShape shape)
         {
             LorderiaLayer tempLayer = null;
-            IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.EN_Layer));
+            IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.LAYER));
             int listIndexLayer = -1;
             for (int i = 0; i < theNames.Count; i++)
             {
@@ -79,7 +79,7 @@ namespace JalraNex
         private void _DelEntity(List<LorderiaShape> shapeList)
         {
             Node rootNode = advTree_ObjectList.FindNodeByDataKey("ObjectRoot");
-            IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.EN_Layer));
+            IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.LAYER));
             // BeginUpdate and EndUpdate hold back repainting until every layer has been rebuilt.
             advTree_ObjectList.BeginUpdate();
 
@@ -97,7 +97,7 @@ namespace JalraNex
                     {
                         LorderiaShape passBlock = theNames[i].shapeList[j];
                         Node second = new Node();
-                        second.Text = passBlock.GetPropertyTypeForCHN();
+                        second.Text = passBlock.GetPropertyType();
                         second.DataKey = passBlock.GetID().ToString();
                         second.TagString = passBlock.ShapeType.ToString();
                         second.CheckBoxVisible = true;
@@ -155,7 +155,7 @@ namespace JalraNex
         private void Set_CurrectLayer(LorderiaShape theEntity)
         {
             LorderiaLayer tempLayer = null;
-            IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.EN_Layer));
+            IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.LAYER));
             int listIndexLayer = -1;
             for (int i = 0; i < theNames.Count; i++)
             {
@@ -238,10 +238,10 @@ namespace JalraNex
                 PropertyEventArgs eventArgs = new PropertyEventArgs(selectEntityList, true, true);
                 OnObjectSelected(this, eventArgs);
             }
-            else if (theNode.TagString.Equals(EN_OtherObjectType.EN_Layer.ToString()))
+            else if (theNode.TagString.Equals(EN_OtherObjectType.LAYER.ToString()))
             {
                 LorderiaLayer tempLayer = null;
-                IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.EN_Layer));
+                IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.LAYER));
                 int listIndexLayer = -1;
                 for (int i = 0; i < theNames.Count; i++)
                 {
@@ -329,7 +329,7 @@ namespace JalraNex
 
                 //找的图元所在的图层
                 LorderiaLayer tempLayer = null;
-                IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.EN_Layer));
+                IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.LAYER));
                 int listIndexLayer = -1;
                 for (int i = 0; i < theNames.Count; i++)
                 {
@@ -421,12 +421,12 @@ namespace JalraNex
                 OnObjectSelected(this, eventArgs);
                 return 0;
             }
-            else if (theNode.TagString.Equals(EN_OtherObjectType.EN_Layer.ToString()))//图层
+            else if (theNode.TagString.Equals(EN_OtherObjectType.LAYER.ToString()))//图层
             {
                 if(!m_bHoldSelectNode)
                 {
                     LorderiaLayer tempLayer = null;
-                    IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.EN_Layer));
+                    IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.LAYER));
                     int listIndexLayer = -1;
                     for (int i = 0; i < theNames.Count; i++)
                     {
@@ -463,7 +463,7 @@ namespace JalraNex
                 else
                 {
                     LorderiaLayer tempLayer = null;
-                    IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.EN_Layer));
+                    IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.LAYER));
                     int listIndexLayer = -1;
                     for (int i = 0; i < theNames.Count; i++)
                     {
@@ -539,7 +539,7 @@ namespace JalraNex
                         }
 
                         LorderiaLayer tempLayer = null;
-                        IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.EN_Layer));
+                        IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.LAYER));
                         int listIndexLayer = -1;
                         for (int i = 0; i < theNames.Count; i++)
                         {
@@ -571,7 +571,7 @@ namespace JalraNex
                         // indexes still to visit unchanged.
                         for (int j = this.advTree_ObjectList.SelectedNodes.Count - 1; j >= 0; j--)
                         {
-                            if (this.advTree_ObjectList.SelectedNodes[j].TagString.Equals(EN_OtherObjectType.EN_Layer.ToString()) ||
+                            if (this.advTree_ObjectList.SelectedNodes[j].TagString.Equals(EN_OtherObjectType.LAYER.ToString()) ||
                                 this.advTree_ObjectList.SelectedNodes[j].TagString.Equals("ObjectRoot"))
                             {
                                 this.advTree_ObjectList.SelectedNodes.Remove(this.advTree_ObjectList.SelectedNodes[j]);
@@ -658,7 +658,7 @@ namespace JalraNex
                         }
 
                         LorderiaLayer tempLayer = null;
-                        IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.EN_Layer));
+                        IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.LAYER));
                         int listIndexLayer = -1;
                         for (int i = 0; i < theNames.Count; i++)
                         {
@@ -731,10 +731,10 @@ namespace JalraNex
 
             DefaultMarkParemeterStruct _Para = markParameter1.GetParmeterFromUI();
 
-            if (this.advTree_ObjectList.SelectedNode.TagString.Equals(EN_OtherObjectType.EN_Layer.ToString()))
+            if (this.advTree_ObjectList.SelectedNode.TagString.Equals(EN_OtherObjectType.LAYER.ToString()))
             {
                 LorderiaLayer tempLayer = null;
-                List<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.EN_Layer));
+                List<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.LAYER));
                 int listIndexLayer = -1;
                 for (int i = 0; i < theNames.Count; i++)
                 {
@@ -791,7 +791,7 @@ namespace JalraNex
 
                 LorderiaLayer tempLayer = null;
                 int listIndexLayer = -1;
-                IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.EN_Layer));
+                IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.LAYER));
                 for (i = 0; i < theNames.Count; i++)
                 {
                     tempLayer = theNames[i];

@@ -275,7 +275,7 @@ namespace JalraNex
                 inData6 = 8 << 10;
             }
 
-            if (m_rootParameterStruct.m_laserType == GlobalManager.LaserType.LaserTypeFiber)
+            if (m_rootParameterStruct.m_laserType == GlobalManager.LaserType.MOPA)
             {
                 // Waveform * 4 << 14 equals waveform << 16, and is only added for fiber lasers.
                 inData7 = (m_rootParameterStruct.m_LaserPropritesStruct.m_Waveform * 4) << (5 + 5 + 4);
@@ -332,7 +332,7 @@ namespace JalraNex
 
 
             //Fiber三载频 
-            if (m_rootParameterStruct.m_laserType == GlobalManager.LaserType.LaserTypeFiber)
+            if (m_rootParameterStruct.m_laserType == GlobalManager.LaserType.MOPA)
             {
                 inData2 = (int)GlobalManager.WordAddr.LASER_WAVEFORM;
 
@@ -854,7 +854,7 @@ namespace JalraNex
                 // when mCurrect_Grid is a Barcode_propertyGrid.
                 if (null != mCurrect_Grid && null != mCurrect_Grid.getobject())
                 {
-                    if (mCurrect_Grid.getobject().ShapeType == LorderiaShapeType.BarcodeShape)
+                    if (mCurrect_Grid.getobject().ShapeType == LorderiaShapeType.Barcode)
                     {
                         ((Barcode_propertyGrid)this.mCurrect_Grid).SetTextBoxStr(m_strEdit);
                     }

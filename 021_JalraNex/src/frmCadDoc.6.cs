@@ -208,7 +208,7 @@ namespace JalraNex
                 theUDM.Gen_Jump(xyList[0][0].X, xyList[0][0].Y, zList[0][0]);
                 theUDM.Gen_Waitt((uint)waitTime);
             }
-            theUDM.Gen_Polyline2D(xyList[0], zList[0]);
+            theUDM.Gen_Polyline3D(xyList[0], zList[0]);
             int i0 = 1;
             while (i0 < zList.Count)
             {
@@ -233,7 +233,7 @@ namespace JalraNex
                         theUDM.Gen_Waitt((uint)waitTime);
                     }
                 }
-                theUDM.Gen_Polyline2D(xyList[i0], zList[i0]);
+                theUDM.Gen_Polyline3D(xyList[i0], zList[i0]);
                 i0++;
             }
             return 1;
@@ -883,7 +883,7 @@ namespace JalraNex
             // included. count is never changed, so the result is always 0.
             int count = 0;
             ShapeDocument shapeDoc = (ShapeDocument)m_core.GetEntityDocument();
-            foreach (LorderiaLayer layer in shapeDoc.GetObjectList(EN_ListType.V_Layer))
+            foreach (LorderiaLayer layer in shapeDoc.GetObjectList(EN_ListType.LAYER))
             {
                 //---图层标刻属性禁用跳过
                 if (!layer.EnableMarking || !LayerEnableMark(layer)) continue;
@@ -900,14 +900,14 @@ namespace JalraNex
                         continue;
 
                     //文本跳转填充
-                    if ((shape.ShapeType == LorderiaShapeType.V_Text))
+                    if ((shape.ShapeType == LorderiaShapeType.Text))
                     {
                         // Text and barcode shapes get their jump step before their fly data is
                         // generated.
                         jumpNumForText(shape);
                     }
                     //条码跳转填充
-                    if (shape.ShapeType == LorderiaShapeType.V_Barcode)
+                    if (shape.ShapeType == LorderiaShapeType.Barcode)
                     {
                         jumpNumForBarcode(shape);
                     }

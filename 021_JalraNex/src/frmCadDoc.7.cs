@@ -70,21 +70,21 @@ namespace JalraNex
                         if (bSelect && !mShape.bSelect)
                             continue;
 
-                        if (mShape.ShapeType == LorderiaShapeType.EN_TEXT)
+                        if (mShape.ShapeType == LorderiaShapeType.Text)
                         {
                             // Called before the shape's points are collected, so any change it
                             // makes to the shape is in the data taken below.
                             jumpNumForText(mShape);
                         }
 
-                        if (mShape.ShapeType == LorderiaShapeType.EN_BARCODE)
+                        if (mShape.ShapeType == LorderiaShapeType.Barcode)
                         {
                             jumpNumForBarcode(mShape);
                         }
                         shapeData.AddRange(mShape.Get2DdataTo3DModel());
 
 
-                        if (mShape.ShapeType == LorderiaShapeType.EN_GROUP)
+                        if (mShape.ShapeType == LorderiaShapeType.Group)
                         {
                             foreach (LorderiaShape subShape in ((DrataTix.HM_Group)mShape).OtherList)
                             {
@@ -93,25 +93,25 @@ namespace JalraNex
                                 // Circles, including those inside groups and combinations, are
                                 // generated straight away, ahead of the layer's cut and sorted
                                 // line data.
-                                if (shp.ShapeType == LorderiaShapeType.EN_CIRCLE)
+                                if (shp.ShapeType == LorderiaShapeType.CIRCLE)
                                 {
                                     shp.UDMGenBin(ref theUDM);
                                 }
                             }
                         }
-                        else if (mShape.ShapeType == LorderiaShapeType.EN_COMBINA)
+                        else if (mShape.ShapeType == LorderiaShapeType.Combina)
                         {
                             foreach (LorderiaShape subShape in ((DrataTix.HM_Combina)mShape).OtherList)
                             {
                                 shp = subShape;
 
-                                if (shp.ShapeType == LorderiaShapeType.EN_CIRCLE)
+                                if (shp.ShapeType == LorderiaShapeType.CIRCLE)
                                 {
                                     shp.UDMGenBin(ref theUDM);
                                 }
                             }
                         }
-                        else if (mShape.ShapeType == LorderiaShapeType.EN_CIRCLE)
+                        else if (mShape.ShapeType == LorderiaShapeType.CIRCLE)
                         {
                             mShape.UDMGenBin(ref theUDM);
                         }
@@ -955,12 +955,12 @@ namespace JalraNex
                         if (bSelect && !mShape.bSelect)
                             continue;
 
-                        if (mShape.ShapeType == LorderiaShapeType.EN_TEXT)
+                        if (mShape.ShapeType == LorderiaShapeType.Text)
                         {
                             jumpNumForText(mShape);
                         }
 
-                        if (mShape.ShapeType == LorderiaShapeType.EN_BARCODE)
+                        if (mShape.ShapeType == LorderiaShapeType.Barcode)
                         {
                             jumpNumForBarcode(mShape);
                         }

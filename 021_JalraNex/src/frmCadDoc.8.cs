@@ -44,7 +44,7 @@ namespace JalraNex
             }
 
             List<PointF> buildList = new List<PointF>();
-            foreach (LorderiaLayer layer in ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LayerList))
+            foreach (LorderiaLayer layer in ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER))
             {
                 if (layer.EnableMarking && this.LayerEnableMark(layer))
                 {
@@ -58,11 +58,11 @@ namespace JalraNex
                         {
                             continue;
                         }
-                        if (shape.ShapeType == LorderiaShapeType.TEXT)
+                        if (shape.ShapeType == LorderiaShapeType.Text)
                         {
                             jumpNumForText(shape);
                         }
-                        if (shape.ShapeType == LorderiaShapeType.BARCODE)
+                        if (shape.ShapeType == LorderiaShapeType.Barcode)
                         {
                             jumpNumForBarcode(shape);
                         }
@@ -107,7 +107,7 @@ namespace JalraNex
                 theUDM.Gen_Immove(uiImmove, 0x920);
                 theUDM.Gen_Immove(0, 0x924);
 
-                if (GlobalManager.FlyMarkData.m_MarkModeSelect == GlobalManager.MarkMode.MarkMode_FlyMark)
+                if (GlobalManager.FlyMarkData.m_MarkModeSelect == GlobalManager.MarkMode.GeneralMarkMode)
                 {
                     // The register string differs between fly mode and the other modes.
                     m_clsDeviceManager.HM_RegWrite_AsString(0x1FE1093C, 6, "0.1");
@@ -174,7 +174,7 @@ namespace JalraNex
 
             // In fly mode, laser-on segments are sent as one straight line. Every other segment is
             // split into steps of about 0.5.
-            if (!(GlobalManager.FlyMarkData.m_MarkModeSelect == GlobalManager.MarkMode.MarkMode_FlyMark && blaserOn))
+            if (!(GlobalManager.FlyMarkData.m_MarkModeSelect == GlobalManager.MarkMode.GeneralMarkMode && blaserOn))
             {
                 int nCount = (int)(0.5 + dLenght / fStep);
                 if (nCount < 1)
@@ -259,7 +259,7 @@ namespace JalraNex
             lensDlg.Dispose();
             double BaseFocalDistance = calibrateParameter3d.m_BaseFocalDistance;
 
-            foreach (LorderiaLayer layer in ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LayerList))
+            foreach (LorderiaLayer layer in ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER))
             {
                 if (layer.EnableMarking && this.LayerEnableMark(layer))
                 {
@@ -275,20 +275,20 @@ namespace JalraNex
                         {
                             continue;
                         }
-                        if (shape.ShapeType == LorderiaShapeType.TEXT)
+                        if (shape.ShapeType == LorderiaShapeType.Text)
                         {
                             // rValue keeps the result of the last text or barcode shape only. It
                             // stays 0 if there are none.
                             rValue = jumpNumForText(shape);
                         }
-                        if (shape.ShapeType == LorderiaShapeType.BARCODE)
+                        if (shape.ShapeType == LorderiaShapeType.Barcode)
                         {
                             rValue = jumpNumForBarcode(shape);
                         }
                         List<PointF> pointDataArray = shape.Get2DdataTo3DModel();
                         // For shapes marked in the inverse direction, the point order is reversed
                         // before scaling.
-                        if (shape.bMarkDirection == LorderiaShapeMarkDirection.Inverse)
+                        if (shape.bMarkDirection == LorderiaShapeMarkDirection.RightToLeft)
                         {
                             pointDataArray.Reverse();
                         }
@@ -363,7 +363,7 @@ namespace JalraNex
                 {
                     v = new LORDERIAVertex(x1, y1, machinePosition);
                     theList.Add(v);
-                    theUDM.Gen_Polyline2D(theList);
+                    theUDM.Gen_Polyline3D(theList.ConvertAll(p => new PointF((float)p.Vertex.X, (float)p.Vertex.Y)), theList.ConvertAll(p => (float)p.Vertex.Z));
                     theList.Clear();
                     v = new LORDERIAVertex(x2, y2, machinePosition);
                     theList.Add(v);
@@ -372,7 +372,7 @@ namespace JalraNex
 
             v = new LORDERIAVertex(pointDataArray[pointDataArray.Count - 1].X, pointDataArray[pointDataArray.Count - 1].Y, machinePosition);
             theList.Add(v);
-            theUDM.Gen_Polyline2D(theList);
+            theUDM.Gen_Polyline3D(theList.ConvertAll(p => new PointF((float)p.Vertex.X, (float)p.Vertex.Y)), theList.ConvertAll(p => (float)p.Vertex.Z));
             return 1;
         }
 
@@ -502,7 +502,7 @@ namespace JalraNex
             UInt32 uiCount1 = (UInt32)theUDM.Gen_RecycleHead((UInt32)uiCount, 0x0A);
             byte PacketIndex = GlobalManager.UDM_BinSet.UDM_PacketIndex;
 
-            theUDM.Gen_Polyline2D(points, list_z);
+            theUDM.Gen_Polyline3D(points, list_z);
 
             theUDM.Gen_RecycleTail(0x0A, uiCount1, PacketIndex);
             // After the loop, Z is returned to 0.
@@ -557,7 +557,7 @@ namespace JalraNex
 
             LorderiaShape shape;
 
-            foreach (LorderiaLayer layer in ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LayerList))
+            foreach (LorderiaLayer layer in ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER))
             {
                 // Only layer.EnableMarking is checked here, not LayerEnableMark.
                 if (layer.EnableMarking)
@@ -647,7 +647,7 @@ namespace JalraNex
             LORDERIAPointEx Prmin, Prmax;
             double left, right, top, button;
             PointVal_t p1, p2;
-            foreach (LorderiaLayer layer in ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LayerList))
+            foreach (LorderiaLayer layer in ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER))
             {
                 if (!layer.EnableMarking)
                 {
@@ -759,22 +759,22 @@ namespace JalraNex
 
         public void UpdateBarcodeSplitStr()
         {
-            foreach (LorderiaLayer layer in ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LayerList))
+            foreach (LorderiaLayer layer in ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER))
             {
                 foreach (LorderiaShape shape in layer.ShapeList)
                 {
-                    if (shape.ShapeType == LorderiaShapeType.BARCODE)
+                    if (shape.ShapeType == LorderiaShapeType.Barcode)
                     {
                         if (((HM_Barcode)shape).m_barAdvPar.splitStrEnable)
                         {
                             foreach (AdvancePar advpar in ((HM_Barcode)shape).m_barAdvPar.advParList)
                             {
-                                foreach (LorderiaLayer layer2 in ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LayerList))
+                                foreach (LorderiaLayer layer2 in ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER))
                                 {
                                     foreach (LorderiaShape shape2 in layer2.ShapeList)
                                     {
                                         if (advpar.strUid == (long)shape2.m_uID &&
-                                            shape2.ShapeType == LorderiaShapeType.TEXT)
+                                            shape2.ShapeType == LorderiaShapeType.Text)
                                         {
                                             ((HM_Text2D)shape2).ttfInfo.strEdit =
                                                 ((HM_Barcode)shape).GetEncodeData().szString

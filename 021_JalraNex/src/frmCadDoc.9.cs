@@ -18,7 +18,7 @@ using LORDERIA.ObjectLibrary;
 using HM_BLL_Action;
 using FenneLin;
 using EvdeVio.Object.Dialog;
-using Render = HM_BLL_Action.renderArrayData;
+using PropertyGrid = HM_PropertyGridView.PropertyGrid;
 
 namespace JalraNex
 {
@@ -96,7 +96,6 @@ namespace JalraNex
             set { m_Doc_Name = value; }
         }
 
-        private System.ComponentModel.IContainer components = null;
         public GlobalManager.DefaultMarkParemeterStruct m_rootParameterStruct = new GlobalManager.DefaultMarkParemeterStruct();
         public GlobalManager.DefaultMarkParemeterStruct m_CurrentMarkParameterStruct = new GlobalManager.DefaultMarkParemeterStruct();
 
@@ -171,6 +170,8 @@ namespace JalraNex
         /// </summary>
         private void myInit(ref HM_CSComm.clsDeviceManager _clsDeviceManager)
         {
+            // The mark-parameter panel shows the fields of the system's laser.
+            markParameter1.Init_MarkParameter_Control(GlobalManager.HM_GlobalData._SystemParam.m_laserSet.m_laser);
             initRootParameter();
             SetLayerParameter();
             m_clsDeviceManager = _clsDeviceManager;
@@ -263,9 +264,9 @@ namespace JalraNex
 
             System.Windows.Forms.ImageList imageListDevice = new System.Windows.Forms.ImageList();
             string _tempProductPath = AppDomain.CurrentDomain.BaseDirectory;
-            string strsucPath = _tempProductPath + "icon\\suc.bmp";
-            string strwaitPath = _tempProductPath + "icon\\wait.bmp";
-            string strdisconnectPath = _tempProductPath + "icon\\disconnect.bmp";
+            string strsucPath = _tempProductPath + "icon/suc.bmp";
+            string strwaitPath = _tempProductPath + "icon/wait.bmp";
+            string strdisconnectPath = _tempProductPath + "icon/disconnect.bmp";
             // Image order matters: 0 is connected, 1 is waiting and 2 is disconnected.
             // Image.FromFile throws if a file is missing, and that exception reaches the
             // constructor's message box.
@@ -300,7 +301,7 @@ namespace JalraNex
             processOldLaserVision(m_rootParameterStruct);
             UserControl_ZoomView tmpZoomView = this.m_HansZoomCtrl;
             this.from3D.GetDeserializationData(doc.from3D);
-            List<LorderiaLayer> layers = this.m_core.m_doc.GetObjectList(EN_ListType.EN_LAYERLIST);
+            List<LorderiaLayer> layers = this.m_core.m_doc.GetObjectList(EN_ListType.LAYER);
             IList<LorderiaShape> lstShape;
             I_HM_EntityCommon commonShape;
             foreach (LorderiaLayer layer in layers)
@@ -331,23 +332,23 @@ namespace JalraNex
             // m_laserName must not be null, or ToUpper throws.
             String LaserType = currentLaser.m_laserName;
             String conversionFactor = LaserType.ToUpper();
-            if (currentLaser.m_laserType == GlobalManager.LaserType.YLP)
+            if (currentLaser.m_laserType == GlobalManager.LaserType.IPG)
             {
                 if (conversionFactor.Contains("IPG"))
                 {
-                    currentLaser.m_laserType = GlobalManager.LaserType.YLP;
+                    currentLaser.m_laserType = GlobalManager.LaserType.IPG;
                 }
                 else if (conversionFactor.Contains("CO2"))
                 {
-                    currentLaser.m_laserType = GlobalManager.LaserType.DAVI;
+                    currentLaser.m_laserType = GlobalManager.LaserType.CO2;
                 }
                 else if (conversionFactor.Contains("JPT"))
                 {
-                    currentLaser.m_laserType = GlobalManager.LaserType.DE;
+                    currentLaser.m_laserType = GlobalManager.LaserType.JPT;
                 }
                 else if (conversionFactor.Contains("MP"))
                 {
-                    currentLaser.m_laserType = GlobalManager.LaserType.SL;
+                    currentLaser.m_laserType = GlobalManager.LaserType.MOPA;
                 }
                 else if (conversionFactor.Contains("SPI"))
                 {
@@ -389,7 +390,7 @@ namespace JalraNex
 
                 // Shapes from all layers are gathered in layer order and passed to _addEntityList
                 // in a single call.
-                List<LorderiaLayer> layers = this.m_core.m_doc.GetObjectList(EN_ListType.EN_LAYERLIST);
+                List<LorderiaLayer> layers = this.m_core.m_doc.GetObjectList(EN_ListType.LAYER);
                 List<LorderiaShape> lstUpdate = new List<LorderiaShape>();
                 IList<LorderiaShape> lstShape;
                 foreach (LorderiaLayer layer in layers)
@@ -427,7 +428,7 @@ namespace JalraNex
                 // ShapeList2D holds one inner list per layer, in layer order, for the 3D view to
                 // slice. Each inner list is a separate copy of that layer's shape list.
                 List<List<LorderiaShape>> shapelist = new List<List<LorderiaShape>>();
-                List<LorderiaLayer> layers = this.m_core.m_doc.GetObjectList(EN_ListType.EN_LAYERLIST);
+                List<LorderiaLayer> layers = this.m_core.m_doc.GetObjectList(EN_ListType.LAYER);
                 IList<LorderiaShape> lstShape;
                 List<LorderiaShape> tmpList;
                 foreach (LorderiaLayer layer in layers)
@@ -639,37 +640,37 @@ namespace JalraNex
 
         public void SetTool_Point()
         {
-            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.HmCadShapePoint);
+            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.Dot);
             this.m_HansZoomCtrl.Refresh();
         }
 
         public void SetTool_Line()
         {
-            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.HmCadShapeLine);
+            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.Line);
             this.m_HansZoomCtrl.Refresh();
         }
 
         public void SetTool_Circle()
         {
-            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.HmCadShapeCicle);
+            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.CIRCLE);
             this.m_HansZoomCtrl.Refresh();
         }
 
         public void SetTool_ClockwiseArc2D()
         {
-            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.HmCadShapeACW_ARC);
+            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.ARC);
             this.m_HansZoomCtrl.Refresh();
         }
 
         public void SetTool_Anti_clockwiseArc2D()
         {
-            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.HmCadShapeCW_ARC);
+            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.TalsaRa_clockwiseArc2D);
             this.m_HansZoomCtrl.Refresh();
         }
 
         public void SetTool_Ellipse()
         {
-            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.HmCadShapeELLIPSE);
+            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.ELLIPSE);
             this.m_HansZoomCtrl.Refresh();
         }
 
@@ -681,31 +682,31 @@ namespace JalraNex
 
         public void SetTool_Rectangle2D()
         {
-            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.HmCadShapeRectangle);
+            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.TalsaRa_Rectangle2D);
             this.m_HansZoomCtrl.Refresh();
         }
 
         public void SetTool_PolyGon2D()
         {
-            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.HmCadShapePolyGon);
+            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.TalsaRa_PolyGon2D);
             this.m_HansZoomCtrl.Refresh();
         }
 
         public void SetTool_POLYLINE()
         {
-            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.HmCadShapePOLYLINE);
+            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.Polyline);
             this.m_HansZoomCtrl.Refresh();
         }
 
         public void SetTool_BCurve()
         {
-            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.HmCadShapeBCURVE);
+            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.BCurvePath);
             this.m_HansZoomCtrl.Refresh();
         }
 
         public void SetTool_BezierCurve()
         {
-            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.HmCadShapeBezierCurve);
+            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.BezierPath);
             this.m_HansZoomCtrl.Refresh();
         }
 
@@ -726,7 +727,7 @@ namespace JalraNex
             {
                 return;
             }
-            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.HmCadShapeBITMAP);
+            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.Image);
         }
 
         public void SetTool_BarCode()
@@ -751,7 +752,7 @@ namespace JalraNex
             {
                 return;
             }
-            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.HmCadShapeSPIRAL);
+            m_HansZoomCtrl.SetTool_InsertEntity(LorderiaShapeType.Spiral);
         }
 
         public void SetTool_Timer()

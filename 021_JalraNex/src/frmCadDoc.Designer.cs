@@ -103,7 +103,6 @@ namespace JalraNex
             this.dotNetBarManager1.ToolbarBottomDockSite = this.dockSite8;
             this.dotNetBarManager1.FillDockSite = this.dockSite9;
             this.dotNetBarManager1.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
-            this.dotNetBarManager1.DockTabChange += new DevComponents.DotNetBar.DockTabChangeEventHandler(this.dotNetBarManager1_DockTabChange_1);
             // 
             // dockSite9: the drawing
             // 
@@ -517,6 +516,7 @@ namespace JalraNex
             ((System.ComponentModel.ISupportInitialize)(this.bar2)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.bar_VisionTemplateList)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.bar1)).EndInit();
+            this.dotNetBarManager1.DockTabChange += new DevComponents.DotNetBar.DockTabChangeEventHandler(this.dotNetBarManager1_DockTabChange_1);
             this.ResumeLayout(false);
         }
 

@@ -27,19 +27,6 @@ namespace JalraNex
 {
     public partial class frmCadDoc : DevComponents.DotNetBar.Office2007Form, ISerializable
     {
-        public struct MultiSaveStruct
-        {
-            public bool bMuti;
-            public List<int> indexList;
-            public List<int> locIndexList;
-        }
-
-        public struct ElectronicSupervisionCodeData
-        {
-            public HM_Barcode BarCodeShape;
-            public HM_Text2D TextShape;
-        }
-
         /// <summary>
         /// Limits which types BinaryFormatter may create when a laser parameter file is read. Types
         /// from the assembly of DefaultMarkParemeterStruct are returned without further checks.
@@ -279,7 +266,7 @@ namespace JalraNex
         public void SetValueTo3D(bool jumpMark)
         {
             List<List<LorderiaShape>> shapeList2D = new List<List<LorderiaShape>>();
-            List<LorderiaLayer> layerList = ((ShapeDocument)m_core.m_doc).GetObjectList(EN_ListType.EN_LIST_LAYER);
+            List<LorderiaLayer> layerList = ((ShapeDocument)m_core.m_doc).GetObjectList(EN_ListType.LAYER);
             foreach (LorderiaLayer layer in layerList)
             {
                 IList<LorderiaShape> temp = layer.ShapeList;
@@ -289,12 +276,12 @@ namespace JalraNex
                 {
                     if (jumpMark)
                     {
-                        if (sp.ShapeType == LorderiaShapeType.EN_SHAPE_TYPE_BARCODE)
+                        if (sp.ShapeType == LorderiaShapeType.Barcode)
                         {
                             jumpNumForBarcode(sp);
                         }
 
-                        if (sp.ShapeType == LorderiaShapeType.EN_SHAPE_TYPE_TEXT)
+                        if (sp.ShapeType == LorderiaShapeType.Text)
                         {
                             jumpNumForText(sp);
                         }
@@ -783,7 +770,7 @@ namespace JalraNex
                     sp = layerList[i].ShapeList[j];
                     DevComponents.AdvTree.Node shpNode = new DevComponents.AdvTree.Node();
                     shpNode.DataKey = sp.GetID();
-                    shpNode.Text = sp.GetPropertyTypeForCHN();
+                    shpNode.Text = sp.GetPropertyType();
                     shpNode.TagString = sp.ShapeType.ToString();
                     shpNode.CheckBoxVisible = true;
                     shpNode.Checked = true;
@@ -808,7 +795,7 @@ namespace JalraNex
                 case UserType.Administrator:
                     markParameter1.Enabled = true;
                     break;
-                case UserType.Staff:
+                case UserType.NomalUser:
                     markParameter1.Enabled = false;
                     break;
             }

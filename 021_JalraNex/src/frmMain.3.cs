@@ -48,7 +48,6 @@ namespace JalraNex
         private string userType = "";
         private List<frmCadDoc> m_lstCadDoc = new List<frmCadDoc>();
         private uint Currect_Doc_ID = 1;
-        private System.ComponentModel.IContainer components = null;
         private List<ButtonItem> Item_List = new List<ButtonItem>();
         private List<string> Save_Dialog_List = new List<string>();
         private List<string> Open_Dialog_List = new List<string>();
@@ -149,7 +148,7 @@ namespace JalraNex
                     laseList.Add(laseTemp);
 
                     laseTemp = new GlobalManager.DefaultMarkParemeterStruct();
-                    laseTemp.m_laserType = GlobalManager.LaserType.SYNRAD;
+                    laseTemp.m_laserType = GlobalManager.LaserType.CO2;
                     laseTemp.m_laserName = "CO2/紫外";
                     laseList.Add(laseTemp);
 
@@ -215,7 +214,7 @@ namespace JalraNex
             }
             versionChange();
                 SetUserPermission(this.loginUser);
-            if (this.loginUser == CalvaLio.GlobalManager.UserType.free)
+            if (this.loginUser == GlobalManager.UserType.free)
             {
                 this.timer_CheckFreeTime.Enabled = true;
             }

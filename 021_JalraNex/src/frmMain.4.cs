@@ -23,7 +23,7 @@ namespace JalraNex
             frmCadDoc _docCurr = GetCurrentDoc();
             if (_docCurr != null)
             {
-                _docCurr.SetTool_ReSize(ENUM_HM_EntityReSizeType.ENUM_HM_EntityReSizeType_WIDTH);
+                _docCurr.SetTool_ReSize(ENUM_HM_EntityReSizeType.ENUM_HM_EntityReSizeType_SameWidth);
             }//if
         }
 
@@ -32,7 +32,7 @@ namespace JalraNex
             frmCadDoc _docCurr = GetCurrentDoc();
             if (_docCurr != null)
             {
-                _docCurr.SetTool_ReSize(ENUM_HM_EntityReSizeType.ENUM_HM_EntityReSizeType_HEIGHT);
+                _docCurr.SetTool_ReSize(ENUM_HM_EntityReSizeType.ENUM_HM_EntityReSizeType_SameHeight);
             }//if
         }
 
@@ -41,7 +41,7 @@ namespace JalraNex
             frmCadDoc _docCurr = GetCurrentDoc();
             if (_docCurr != null)
             {
-                _docCurr.SetTool_ReSize(ENUM_HM_EntityReSizeType.ENUM_HM_EntityReSizeType_BOTH);
+                _docCurr.SetTool_ReSize(ENUM_HM_EntityReSizeType.ENUM_HM_EntityReSizeType_SameHeightWidth);
             }//if
         }
 
@@ -50,7 +50,7 @@ namespace JalraNex
             frmCadDoc _docCurr = GetCurrentDoc();
             if (_docCurr != null)
             {
-                _docCurr.SetTool_ReLayout(ENUM_HM_EntityReLayoutType.ENUM_HM_EntityReLayoutType_Top);
+                _docCurr.SetTool_ReLayout(ENUM_HM_EntityReLayoutType.ENUM_HM_EntityAlignmentType_TopBound);
             }//if
         }
 
@@ -59,7 +59,7 @@ namespace JalraNex
             frmCadDoc _docCurr = GetCurrentDoc();
             if (_docCurr != null)
             {
-                _docCurr.SetTool_ReLayout(ENUM_HM_EntityReLayoutType.ENUM_HM_EntityReLayoutType_VCenter);
+                _docCurr.SetTool_ReLayout(ENUM_HM_EntityReLayoutType.ENUM_HM_EntityAlignmentType_VerCenter);
             }//if
         }
 
@@ -68,7 +68,7 @@ namespace JalraNex
             frmCadDoc _docCurr = GetCurrentDoc();
             if (_docCurr != null)
             {
-                _docCurr.SetTool_ReLayout(ENUM_HM_EntityReLayoutType.ENUM_HM_EntityReLayoutType_Bottom);
+                _docCurr.SetTool_ReLayout(ENUM_HM_EntityReLayoutType.ENUM_HM_EntityAlignmentType_BottomBound);
             }//if
         }
         private void _MessageBox_Show_NoDoc()
@@ -137,7 +137,7 @@ namespace JalraNex
             frmCadDoc _docCurr = GetCurrentDoc();
             if (_docCurr != null)
             {
-                _docCurr.SetTool_ReLayout(ENUM_HM_EntityReLayoutType.ENUM_HM_EntityReLayoutType_Left);
+                _docCurr.SetTool_ReLayout(ENUM_HM_EntityReLayoutType.ENUM_HM_EntityAlignmentType_LeftBound);
             }//if
         }
 
@@ -146,7 +146,7 @@ namespace JalraNex
             frmCadDoc _docCurr = GetCurrentDoc();
             if (_docCurr != null)
             {
-                _docCurr.SetTool_ReLayout(ENUM_HM_EntityReLayoutType.ENUM_HM_EntityReLayoutType_Right);
+                _docCurr.SetTool_ReLayout(ENUM_HM_EntityReLayoutType.ENUM_HM_EntityAlignmentType_RightBound);
             }//if
         }
 
@@ -155,7 +155,7 @@ namespace JalraNex
             frmCadDoc _docCurr = GetCurrentDoc();
             if (_docCurr != null)
             {
-                _docCurr.SetTool_ReLayout(ENUM_HM_EntityReLayoutType.ENUM_HM_EntityReLayoutType_HCenter);
+                _docCurr.SetTool_ReLayout(ENUM_HM_EntityReLayoutType.ENUM_HM_EntityAlignmentType_HorCenter);
             }//if
         }
         #endregion
@@ -165,7 +165,7 @@ namespace JalraNex
             frmCadDoc _docCurr = GetCurrentDoc();
             if (_docCurr != null)
             {
-                _docCurr.SetTool_ReLayout(ENUM_HM_EntityReLayoutType.ENUM_HM_EntityReLayoutType_Horizontal);
+                _docCurr.SetTool_ReLayout(ENUM_HM_EntityReLayoutType.ENUM_HM_EntityAlignmentType_HorGap);
             }//if
             
         }
@@ -174,7 +174,7 @@ namespace JalraNex
             frmCadDoc _docCurr = GetCurrentDoc();
             if (_docCurr != null)
             {
-                _docCurr.SetTool_ReLayout(ENUM_HM_EntityReLayoutType.ENUM_HM_EntityReLayoutType_Vertical);
+                _docCurr.SetTool_ReLayout(ENUM_HM_EntityReLayoutType.ENUM_HM_EntityAlignmentType_VerGap);
             }//if
         }
         #endregion

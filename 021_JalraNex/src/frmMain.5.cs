@@ -677,7 +677,7 @@ namespace JalraNex
                 InitLoginUser();
                 // Here the idle check runs for Normal-level users and is off for every other
                 // level.
-                if (curLoginUser.userLevel == UserLevel.Normal)
+                if (curLoginUser.userLevel == UserLevel.NomalUser)
                 {
                     timer_CheckFreeTime.Enabled = true;//空闲时间检查
                 }
@@ -712,7 +712,7 @@ namespace JalraNex
         {
             // Normal-level users only get a warning and nothing is deleted. Other levels must
             // confirm before their own database record is removed.
-            if (curLoginUser.userLevel == UserLevel.Normal)
+            if (curLoginUser.userLevel == UserLevel.NomalUser)
             {
                 MessageBox.Show(EvdeVioResource._129, "Warning", MessageBoxButtons.OKCancel, MessageBoxIcon.Error);
             }
@@ -751,7 +751,7 @@ namespace JalraNex
             // curLoginUser is null when no matching record is found. The idle timer then stays
             // off.
             curLoginUser = userDB.DBSelect(defaultLoginUser);
-            if ((curLoginUser != null) && (curLoginUser.userLevel == UserLevel.Normal))
+            if ((curLoginUser != null) && (curLoginUser.userLevel == UserLevel.NomalUser))
             {
                 timer_CheckFreeTime.Enabled = true;
             }

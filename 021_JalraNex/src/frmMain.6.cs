@@ -460,6 +460,78 @@ namespace JalraNex
         }
         #endregion
 
+        #region 文档通知
+        /// <summary>
+        /// The document's calls: they follow the canvas in the ribbon and the status bar.
+        /// </summary>
+        public void RedoUndoButtonDisplay(bool bRedo, bool bUndo)
+        {
+            buttonItem_redo.Enabled = bRedo;
+            buttonItem_Undo.Enabled = bUndo;
+        }
+
+        /// <summary>
+        /// bDisable is true when the selected shape can't be hatched.
+        /// </summary>
+        public void HatchButtonDisPlay(bool bDisable)
+        {
+            buttonItem_Hatch.Enabled = !bDisable;
+            button_LineHatch.Enabled = !bDisable;
+            buttonOffsetHatch.Enabled = !bDisable;
+            buttonInOrOutOffsetHatch.Enabled = !bDisable;
+            buttonHelixHatch.Enabled = !bDisable;
+        }
+
+        public void DisPlay_MousePos(DrataTix.PointF_t pos)
+        {
+            labelItem_PosX.Text = "X: " + pos.x.ToString("F3");
+            labelItem_PosY.Text = "Y: " + pos.y.ToString("F3");
+        }
+
+        /// <summary>
+        /// The main window stops watching the foot switch (the card was disconnected).
+        /// </summary>
+        public void StopQuickMarkCheck()
+        {
+            timer_FootTouchCheck.Enabled = false;
+        }
+
+        /// <summary>
+        /// The live camera picture: timer_VisionMatch shows the camera's frame on the canvas.
+        /// </summary>
+        public void StartTimerCollectResource()
+        {
+            timer_VisionMatch.Enabled = bConnectCamera;
+        }
+
+        public void StopTimerCollectResource()
+        {
+            timer_VisionMatch.Enabled = false;
+        }
+
+        public void StartTimer_VisionMatch(int nInterval)
+        {
+            FrmSetVisionMatchTimer(true, nInterval);
+        }
+
+        /// <summary>
+        /// Takes one frame from the camera as the document's background.
+        /// </summary>
+        public void CapturePic()
+        {
+            frmCadDoc frmDoc = GetCurrentDoc();
+            if (frmDoc == null || dlgCameraSetting == null)
+            {
+                return;
+            }
+            CapImageDlg = dlgCameraSetting.CatchBitmap();
+            if (CapImageDlg != null)
+            {
+                frmDoc.SetBgImage(CapImageDlg);
+            }
+        }
+        #endregion
+
         #region 定时器
         private void timer_GC_Collect_Tick(object sender, EventArgs e)
         {

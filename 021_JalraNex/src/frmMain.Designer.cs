@@ -7,7 +7,6 @@ using CGlobalDataManager;
 using DrataTix;
 using System.Text;
 using HM_PropertyGridView;
-using System.Windows.Forms.Integration;
 using CalvaLio;
 using System.Drawing;
 using Dradefen.Barcodes;

@@ -380,7 +380,7 @@ namespace JalraNex
         /// disposed form cannot be shown again, so reuse only works while the instance is still
         /// undisposed.
         /// </summary>
-        private MakingDeviceSettings.CameraDeviceSettings dlgCameraSetting;
+        private EvdeVio.Object.Dialog.CameraDeviceSettings dlgCameraSetting;
 
         private DevComponents.DotNetBar.ButtonItem buttonItem_LoginUser;
         
@@ -409,7 +409,7 @@ namespace JalraNex
         /// <summary>
         /// This reference field is null until it is assigned, so any use before then throws.
         /// </summary>
-        private OblaTia.Interface.VisionMatchInterface m_InterfaceVisionMatch;
+        private EvdeVio.Object.Dialog.VisionMatchInterface m_InterfaceVisionMatch;
 
         // 视觉拍摄的图像
         private Bitmap CapImage;

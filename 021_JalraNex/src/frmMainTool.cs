@@ -489,7 +489,7 @@ namespace JalraNex
             frmCadDoc cadDoc = GetCurrentDoc();
             if (cadDoc != null)
             {
-                cadDoc.SetCanvasGridType(DrataTix.ENUM_CanvasGridType.ENUM_CanvasGrid_None);
+                cadDoc.SetCanvasGridType(DrataTix.ENUM_CanvasGridType.ENUM_CanvasGridType_None);
             }
         }
         private void buttonItem_NoGrid_Click(object sender, EventArgs e)
@@ -506,7 +506,7 @@ namespace JalraNex
             frmCadDoc cadDoc = GetCurrentDoc();
             if (cadDoc != null)
             {
-                cadDoc.SetCanvasGridType(DrataTix.ENUM_CanvasGridType.ENUM_CanvasGrid_Point);
+                cadDoc.SetCanvasGridType(DrataTix.ENUM_CanvasGridType.ENUM_CanvasGridType_Dot);
             }
         }
         private void buttonItem_dotGrid_Click(object sender, EventArgs e)
@@ -523,7 +523,7 @@ namespace JalraNex
             frmCadDoc cadDoc = GetCurrentDoc();
             if (cadDoc != null)
             {
-                cadDoc.SetCanvasGridType(DrataTix.ENUM_CanvasGridType.ENUM_CanvasGrid_LineA);
+                cadDoc.SetCanvasGridType(DrataTix.ENUM_CanvasGridType.ENUM_CanvasGridType_VHLine);
             }
         }
         private void buttonItem_LineGrid_Click(object sender, EventArgs e)
@@ -678,28 +678,28 @@ namespace JalraNex
             {
                 flag = false;
             }
-            if (ety.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.TCad_HM_EntityType_POINT)
+            if (ety.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.Dot)
             {
                 flag = false;
             }
-            if (ety.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.TCad_HM_EntityType_Text2D)
+            if (ety.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.Text)
             {
                 DrataTix.HM_Text2D txt = (ety as DrataTix.HM_Text2D);
                 // Any font style other than LINE rejects the text shape.
-                if (txt.getTTFInfo().selectFontStyle != OblaTia.Interface.SelectFontStyle.LINE)
+                if (txt.getTTFInfo().selectFontStyle != OblaTia.Interface.SelectFontStyle.TTF)
                 {
                     flag = false;
                 }
             }
-            if (ety.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.TCad_HM_EntityType_BarCode)
+            if (ety.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.Barcode)
             {
                 flag = false;
             }
-            if (ety.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.TCad_HM_EntityType_Timer)
+            if (ety.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.TalsaRa_Timer)
             {
                 flag = false;
             }
-            if (ety.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.TCad_HM_EntityType_HatchFilling)
+            if (ety.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.Hatch)
             {
                 flag = false;
             }
@@ -766,13 +766,13 @@ namespace JalraNex
         private bool ProcessPltHatch(Lorderia.Framework.Shapes.LorderiaShape ety)
         {
             bool retval = true;
-            if (ety.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.TCAD_HM_EntityType_VectorFont)
+            if (ety.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.Text)
             {
                 retval = false;
             }
             // Groups are searched recursively, so a vector font nested inside groups still rejects
             // the whole selection.
-            if (ety.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.TCad_HM_EntityType_Group)
+            if (ety.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.Group)
             {
                 DrataTix.HM_Group group = (ety as DrataTix.HM_Group);
 
@@ -903,7 +903,7 @@ namespace JalraNex
             frmCadDoc cadDoc = GetCurrentDoc();
             if (cadDoc != null)
             {
-                cadDoc.ShapeArray((int)ENUM_HM_ShapeArrayType.HMARRAYSHAPE_RECTANGULARARRAYEDSHAPE);
+                cadDoc.ShapeArray(HM_Enums.Constant.ARRAY_SHAPE_MODE_RECT);
             }
         }
 
@@ -948,7 +948,7 @@ namespace JalraNex
             frmCadDoc cadDoc = GetCurrentDoc();
             if (cadDoc != null)
             {
-                cadDoc.ShapeArray((int)ENUM_HM_ShapeArrayType.HMARRAYSHAPE_POLARARRAYEDSHAPE);
+                cadDoc.ShapeArray(HM_Enums.Constant.ARRAY_SHAPE_MODE_POLAR);
             }
         }
         #endregion
@@ -1332,7 +1332,7 @@ namespace JalraNex
             frmCadDoc cadDoc = GetCurrentDoc();
             if (cadDoc != null)
             {
-                cadDoc.SetTool_Align(HM_BLL_Action.ENUM_HM_EntityAlignmentType.HM_EntityAlignmentType_Left);
+                cadDoc.SetTool_Align(HM_BLL_Action.ENUM_HM_EntityAlignmentType.ENUM_HM_EntityAlignmentType_Left);
             }
         }
         #endregion
@@ -1342,7 +1342,7 @@ namespace JalraNex
             frmCadDoc cadDoc = GetCurrentDoc();
             if (cadDoc != null)
             {
-                cadDoc.SetTool_Align(HM_BLL_Action.ENUM_HM_EntityAlignmentType.HM_EntityAlignmentType_Top);
+                cadDoc.SetTool_Align(HM_BLL_Action.ENUM_HM_EntityAlignmentType.ENUM_HM_EntityAlignmentType_Top);
             }
         }
         #endregion
@@ -1352,7 +1352,7 @@ namespace JalraNex
             frmCadDoc cadDoc = GetCurrentDoc();
             if (cadDoc != null)
             {
-                cadDoc.SetTool_Align(HM_BLL_Action.ENUM_HM_EntityAlignmentType.HM_EntityAlignmentType_Right);
+                cadDoc.SetTool_Align(HM_BLL_Action.ENUM_HM_EntityAlignmentType.ENUM_HM_EntityAlignmentType_Right);
             }
         }
         #endregion
@@ -1363,7 +1363,7 @@ namespace JalraNex
             frmCadDoc cadDoc = GetCurrentDoc();
             if (cadDoc != null)
             {
-                cadDoc.SetTool_Align(HM_BLL_Action.ENUM_HM_EntityAlignmentType.HM_EntityAlignmentType_Bottom);
+                cadDoc.SetTool_Align(HM_BLL_Action.ENUM_HM_EntityAlignmentType.ENUM_HM_EntityAlignmentType_Bottom);
             }
         }
         #endregion
@@ -1373,7 +1373,7 @@ namespace JalraNex
             frmCadDoc cadDoc = GetCurrentDoc();
             if (cadDoc != null)
             {
-                cadDoc.SetTool_Align(HM_BLL_Action.ENUM_HM_EntityAlignmentType.HM_EntityAlignmentType_Center);
+                cadDoc.SetTool_Align(HM_BLL_Action.ENUM_HM_EntityAlignmentType.ENUM_HM_EntityAlignmentType_VHCenter);
             }
         }
         #endregion
@@ -1383,7 +1383,7 @@ namespace JalraNex
             frmCadDoc cadDoc = GetCurrentDoc();
             if (cadDoc != null)
             {
-                cadDoc.SetTool_Align(HM_BLL_Action.ENUM_HM_EntityAlignmentType.HM_EntityAlignmentType_HCenter);
+                cadDoc.SetTool_Align(HM_BLL_Action.ENUM_HM_EntityAlignmentType.ENUM_HM_EntityAlignmentType_HorCenter);
             }
         }
         #endregion
@@ -1393,7 +1393,7 @@ namespace JalraNex
             frmCadDoc cadDoc = GetCurrentDoc();
             if (cadDoc != null)
             {
-                cadDoc.SetTool_Align(HM_BLL_Action.ENUM_HM_EntityAlignmentType.HM_EntityAlignmentType_VCenter);
+                cadDoc.SetTool_Align(HM_BLL_Action.ENUM_HM_EntityAlignmentType.ENUM_HM_EntityAlignmentType_VerCenter);
             }
         }
         #endregion

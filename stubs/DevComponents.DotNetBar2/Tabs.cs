@@ -16,6 +16,7 @@ namespace DevComponents.DotNetBar
 
         public TabControl()
         {
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             Tabs = new TabsCollection(this);
             Controls.Add(strip);
         }

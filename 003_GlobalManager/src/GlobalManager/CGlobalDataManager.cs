@@ -42,10 +42,17 @@ namespace GlobalManager
         TransferAlarm
     }
 
+    /// <summary>
+    /// free: nobody has signed in to the main window; Normal and Developer: the main window's
+    /// sign-in (Developer shows the hardware settings).
+    /// </summary>
     public enum UserType
     {
         Administrator = 0,
-        NomalUser
+        NomalUser,
+        free,
+        Normal,
+        Developer
     }
 
     public enum LaserType
@@ -71,6 +78,85 @@ namespace GlobalManager
         OverlongContentMarkMode,                       //超长内容标刻模式
         CommunicationFlightMarkTobaccoMode,       //传送带飞行卷烟模式
         CommunicationFlightMarkTobaccoPartMode    //传送带飞行卷烟局部标刻模式
+    }
+
+    /// <summary>
+    /// The card generation: 1 is the older card, which takes one shared laser delay and the galvo
+    /// word (SystemParam.m_Version, 0 being the current card).
+    /// </summary>
+    public enum HardMode
+    {
+        HardMode_Old = 1
+    }
+
+    /// <summary>
+    /// The job's dimensionality as the UDM writer is given it: 0 is a flat (2D) job.
+    /// </summary>
+    public enum CadDimensionality
+    {
+        CadLowDimensionality = 0
+    }
+
+    /// <summary>
+    /// Where the UDM writer puts the mark parameters. A laser word carries its address in the top
+    /// byte and its value below (the layer's writer in Lorderia.Framework sends the same words as
+    /// 31..47 shifted by 24); a scanner or fly word is an offset in the register block the job has
+    /// selected before it (0x1FE10000: 0x600 mark speed, 0x604 lead time, 0x608 post time, 0x60C
+    /// polygon delay, 0x61C jump delay, 0x620 mark delay, 0x624 jump speed, as that writer sends
+    /// them; 0x938 turns fly tracking on and off, as the UDM generator's fly start and end do).
+    /// The jump speeds per axis take the three words between polygon delay and jump delay. For the
+    /// members set to 0 the code gives no address.
+    /// </summary>
+    public enum WordAddr
+    {
+        LASER_DELAY_TIME1 = 31 << 24,
+        LASER_ON_DELAY = 32 << 24,
+        LASER_OFF_DELAY = 33 << 24,
+        FPKLASER_ON_ADVANCE = 34 << 24,
+        FPK_LENGTH = 35 << 24,
+        MOD_LENGTH = 36 << 24,
+        PULSE_WIDTH = 37 << 24,
+        Q2_WIDTH = 38 << 24,
+        PULSE_PERIOD = 39 << 24,
+        STANDBY_PULSE_WIDTH = 40 << 24,
+        Q2_WIDTH_STANDBY = 41 << 24,
+        STANDBY_PULSE_PERIOD = 42 << 24,
+        LASER_POWER = 43 << 24,
+        LASER_FPS_CON1 = 44 << 24,
+        LASER_FPS_CON2 = 45 << 24,
+        LASER_SCUR_PDR = 46 << 24,
+        LASER_WAVEFORM = 47 << 24,
+        MARK_SPEED = 0x600,
+        MARK_LEAD_TIME = 0x604,
+        MARK_POST_TIME = 0x608,
+        MARK_POLY_DELAY = 0x60C,
+        X_JUMP_SPEED = 0x610,
+        Y_JUMP_SPEED = 0x614,
+        Z_JUMP_SPEED = 0x618,
+        JUMP_DELAY = 0x61C,
+        MARK_DELAY = 0x620,
+        JUMP_SPEED = 0x624,
+        FLY_EN = 0x938,
+        JUMP_ADVANCE_EN = 0,
+        LASER_FPS_CON0 = 0,
+        ENCODER_ADJUST_ERADIO = 0,
+        CATCH_TIME = 0,
+        ENCODER_LINE_NUM = 0,
+        EFFECTIVE_AREA = 0,
+    }
+
+    /// <summary>
+    /// Byte offsets in the 0x7C600000 register block that a fly job moves values to: 0x6E takes the
+    /// fly mode and direction bits (as the UDM generator's fly end sets them). ZMIASValue is a card
+    /// register the flat job writes its Z offset to. For the members set to 0 the code gives no
+    /// address.
+    /// </summary>
+    public enum ArmAddr
+    {
+        SPEED_CAL_EN_REG = 0x6E,
+        PIPELINE_SPEED_REG = 0,
+        CATCH_SPACE_REG = 0,
+        ZMIASValue = 0,
     }
 
     #endregion
