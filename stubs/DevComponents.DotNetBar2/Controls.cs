@@ -188,6 +188,11 @@ namespace DevComponents.DotNetBar.Controls
 
     public class Slider : TrackBar
     {
+        public Slider()
+        {
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
+        }
+
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
         public bool LabelVisible { get; set; }
         public eDotNetBarStyle Style { get; set; }

@@ -150,6 +150,9 @@ namespace Lorderia.Framework.Hatch
     /// <summary>Spreads the lines evenly over the filled width.</summary>
     public bool UniformLine { get; set; }
 
+    /// <summary>Fills with circular paths (HatchPatternCircle) instead of straight lines.</summary>
+    public bool CircleHatchEnable { get; set; }
+
     /// <summary>Places the lines over all outlines together rather than each on its own.</summary>
     public bool GlobalCal { get; set; }
 
@@ -197,6 +200,7 @@ namespace Lorderia.Framework.Hatch
         cloneObj.ApplySmoothing = ApplySmoothing;
         cloneObj.ConnectFrame = ConnectFrame;
         cloneObj.UniformLine = UniformLine;
+        cloneObj.CircleHatchEnable = CircleHatchEnable;
         cloneObj.GlobalCal = GlobalCal;
         cloneObj.FillTimes = FillTimes;
         cloneObj.OffsetAngle = OffsetAngle;

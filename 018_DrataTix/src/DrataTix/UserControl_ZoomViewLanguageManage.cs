@@ -115,7 +115,7 @@ namespace DrataTix
                 {
                     // Only the exact culture string "zh-CN" selects Chinese. Every other culture,
                     // including other Chinese variants, falls back to English.
-                    if (CGlobalDataManager.CultureLanguageString == "zh-CN")
+                    if (System.Globalization.CultureInfo.CurrentUICulture.Name == "zh-CN")
                     {
                         return temp.strLanguage_CN;
                     }
