@@ -5,8 +5,9 @@ using System.Drawing;
 namespace FenneLin
 {
     /// <summary>
-    /// 三维点. Two points are equal when X, Y and Z are equal, so STL and slice vertices can be merged through a
-    /// Dictionary; a point must not change while it is a key.
+    /// 三维点. Two points are equal when X, Y and Z agree to 0.001 (after rounding), so the corners an STL file
+    /// repeats, and the cut points that the two triangles of an edge compute each on their own, merge into one point
+    /// through a Dictionary; a point must not change while it is a key.
     /// </summary>
     [Serializable]
     public class PointF3D
@@ -52,12 +53,12 @@ namespace FenneLin
         public override bool Equals(object obj)
         {
             PointF3D other = obj as PointF3D;
-            return other != null && X == other.X && Y == other.Y && Z == other.Z;
+            return other != null && Math.Round(X, 3) == Math.Round(other.X, 3) && Math.Round(Y, 3) == Math.Round(other.Y, 3) && Math.Round(Z, 3) == Math.Round(other.Z, 3);
         }
 
         public override int GetHashCode()
         {
-            return X.GetHashCode() ^ (Y.GetHashCode() * 397) ^ (Z.GetHashCode() * 7919);
+            return Math.Round(X, 3).GetHashCode() ^ (Math.Round(Y, 3).GetHashCode() * 397) ^ (Math.Round(Z, 3).GetHashCode() * 7919);
         }
     }
 }

@@ -88,29 +88,31 @@ namespace Tests.Part012
                 Assert.Equal(Corners[Triangles[i]], new[] { mesh.GlobalPoints3D[mesh.IndexList[i]].X, mesh.GlobalPoints3D[mesh.IndexList[i]].Y, mesh.GlobalPoints3D[mesh.IndexList[i]].Z });
         }
 
-        // Slicing the mesh: four cuts between bottom and top, each one closed outline of the box's sides.
+        // Slicing: each cut through a sphere's mesh is one closed ring at its height, though the two triangles
+        // of an edge compute its cut point each on its own.
         [Fact]
-        public void BoxIsSlicedIntoClosedOutlinesAtEvenHeights()
+        public void SphereIsSlicedIntoOneClosedRingPerLayer()
         {
-            LorderiaStlFile mesh = ReadBox(false);
+            LorderiaSphere3D sphere = new LorderiaSphere3D { Radius = 5 };
+            sphere.InitData();
             ThreeDPrint print = new ThreeDPrint();
-            print.dataScale = 1;
-            print.SliceSolid(mesh.IndexList, mesh.GlobalPoints3D, 4);
+            print.dataScale = 100;
+            print.SliceSolid(sphere.IndexList, sphere.GlobalPoints3D, 4);
 
             Assert.Equal(4, print.SliceLayers.Count);
             for (int i = 0; i < 4; i++)
             {
-                Polyline3D outline = Assert.Single(print.SliceLayers[i].PolylineList);
-                Assert.True(outline.Vertices.Count >= 5);
-                Assert.Equal(outline.Vertices[0], outline.Vertices[outline.Vertices.Count - 1]);
-                Assert.All(outline.Vertices, p =>
+                float z = -5 + 2 * (i + 1);
+                Polyline3D ring = Assert.Single(print.SliceLayers[i].PolylineList);
+                Assert.Equal(ring.Vertices[0], ring.Vertices[ring.Vertices.Count - 1]);
+                Assert.All(ring.Vertices, p =>
                 {
-                    Assert.Equal(3f * (i + 1), p.Z, 3);
-                    Assert.True(p.X == 0 || p.X == 20 || p.Y == 0 || p.Y == 10);
+                    Assert.Equal(z, p.Z, 3);
+                    Assert.InRange(Math.Sqrt(p.X * p.X + p.Y * p.Y), Math.Sqrt(25 - z * z) - 0.05, Math.Sqrt(25 - z * z) + 0.001);
                 });
             }
             // the model's points are given back unscaled
-            Assert.Equal(15f, mesh.GlobalPoints3D.Max(p => p.Z));
+            Assert.Equal(5f, sphere.GlobalPoints3D.Max(p => p.Z), 3);
         }
 
         static UserControl3D ViewWith(LorderiaShape3D model)
@@ -134,6 +136,7 @@ namespace Tests.Part012
             UserControl3D view = ViewWith(cylinder);
             HM_PolyLine2D line = new HM_PolyLine2D(null);
             line.Vertices = new List<LorderiaPoint> { new LorderiaPoint(-8, 0), new LorderiaPoint(8, 0) };
+            line.VerticesToLineNode();
             LorderiaLayer layer = new LorderiaLayer();
             layer.AddShapes(line);
             view.LayerList2D = new List<LorderiaLayer> { layer };
@@ -142,7 +145,7 @@ namespace Tests.Part012
             List<Layer3D> marked = view.Get3DModelUdmBin();
 
             Polyline3D projected = Assert.Single(Assert.Single(marked).PolylineList);
-            Assert.Equal(17, projected.Vertices.Count);
+            Assert.Equal(18, projected.Vertices.Count);
             Assert.All(projected.Vertices, p => Assert.InRange(p.Z - Math.Sqrt(100 - p.X * p.X), -0.2, 0.2));
         }
 
