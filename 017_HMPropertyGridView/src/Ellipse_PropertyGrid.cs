@@ -141,7 +141,7 @@ namespace HM_PropertyGridView
                 ((HM_Ellipse2D)ellipse).RefreshCenter(x_Offset, y_Offset);
             }
 
-           ((HM_Ellipse2D)ellipse).majorLeng = (double)numeric_Major.TextBoxValue;
+           ((HM_Ellipse2D)ellipse).MajorLength = numeric_Major.TextBoxValue;
            ((HM_Ellipse2D)ellipse).StartAngle = numeric_Angle.TextBoxValue;
            ((HM_Ellipse2D)ellipse).RatioMinorMajor = numeric_MinorMajor.TextBoxValue;
            ((HM_Ellipse2D)ellipse).StartMarkAngle = (double)numeric_MarkAngle.TextBoxValue;

@@ -88,8 +88,8 @@ namespace HM_PropertyGridView
         public void Get_Entity_Name(LorderiaShape entity)
         {
 
-            // For example, type text 矩形 with ID 2 gives 矩形2.
-            Entity_Name = entity.GetPropertyTypeForCHN() + entity.GetID().ToString();
+            // For example, type Rectangle with ID 2 gives Rectangle2.
+            Entity_Name = entity.GetPropertyType() + entity.GetID().ToString();
         }
 
         public bool Is_NameEqual(string name)

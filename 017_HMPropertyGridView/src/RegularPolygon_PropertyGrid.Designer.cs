@@ -85,8 +85,8 @@ namespace HM_PropertyGridView
             if (GlobalManager.HM_GlobalData.m_SetPosStyle == 0)
             {
                 this.buttonX_SetPosStyle.Text = PropertyResource._2;
-                this.numeric_X.TextBoxValue = (float)((DrataTix.HM_RegularPolygon)this.etyRegular).NewLocationX;
-                this.numeric_Y.TextBoxValue = (float)((DrataTix.HM_RegularPolygon)this.etyRegular).NewLocationY;
+                this.numeric_X.TextBoxValue = (float)((DrataTix.HM_RegularPolygon)this.etyRegular).LocationX;
+                this.numeric_Y.TextBoxValue = (float)((DrataTix.HM_RegularPolygon)this.etyRegular).LocationY;
             }
             else
             {
@@ -121,20 +121,20 @@ namespace HM_PropertyGridView
             double Val_X, Val_Y;
             if (this.buttonX_SetPosStyle.Text == PropertyResource._2)
             {
-                Val_X = this.numeric_X.TextBoxValue - ((DrataTix.HM_RegularPolygon)this.etyRegular).NewLocationX;
-                Val_Y = this.numeric_Y.TextBoxValue - ((DrataTix.HM_RegularPolygon)this.etyRegular).NewLocationY;
+                Val_X = this.numeric_X.TextBoxValue - ((DrataTix.HM_RegularPolygon)this.etyRegular).LocationX;
+                Val_Y = this.numeric_Y.TextBoxValue - ((DrataTix.HM_RegularPolygon)this.etyRegular).LocationY;
                 ((DrataTix.HM_RegularPolygon)this.etyRegular).SetLocation(Val_X, Val_Y);
 
-                ((DrataTix.HM_RegularPolygon)this.etyRegular).NewLocationX = (double)this.numeric_X.TextBoxValue;
-                ((DrataTix.HM_RegularPolygon)this.etyRegular).NewLocationY = (double)this.numeric_Y.TextBoxValue;
+                ((DrataTix.HM_RegularPolygon)this.etyRegular).LocationX = (double)this.numeric_X.TextBoxValue;
+                ((DrataTix.HM_RegularPolygon)this.etyRegular).LocationY = (double)this.numeric_Y.TextBoxValue;
             }
             else
             {
                 Val_X = this.numeric_X.TextBoxValue;
                 Val_Y = this.numeric_Y.TextBoxValue;
                 ((DrataTix.HM_RegularPolygon)this.etyRegular).SetLocation(Val_X, Val_Y);
-                ((DrataTix.HM_RegularPolygon)this.etyRegular).NewLocationX += (double)this.numeric_X.TextBoxValue;
-                ((DrataTix.HM_RegularPolygon)this.etyRegular).NewLocationY += (double)this.numeric_Y.TextBoxValue;
+                ((DrataTix.HM_RegularPolygon)this.etyRegular).LocationX += (double)this.numeric_X.TextBoxValue;
+                ((DrataTix.HM_RegularPolygon)this.etyRegular).LocationY += (double)this.numeric_Y.TextBoxValue;
             }
             ((DrataTix.HM_RegularPolygon)this.etyRegular).Height = (double)this.numeric_Height.TextBoxValue;
             ((DrataTix.HM_RegularPolygon)this.etyRegular).Width = (double)this.numeric_Width.TextBoxValue;
@@ -147,8 +147,8 @@ namespace HM_PropertyGridView
             if (GlobalManager.HM_GlobalData.m_SetPosStyle == 0)
             {
                 this.buttonX_SetPosStyle.Text = PropertyResource._2;
-                this.numeric_X.TextBoxValue = (float)((DrataTix.HM_RegularPolygon)this.etyRegular).NewLocationX;
-                this.numeric_Y.TextBoxValue = (float)((DrataTix.HM_RegularPolygon)this.etyRegular).NewLocationY;
+                this.numeric_X.TextBoxValue = (float)((DrataTix.HM_RegularPolygon)this.etyRegular).LocationX;
+                this.numeric_Y.TextBoxValue = (float)((DrataTix.HM_RegularPolygon)this.etyRegular).LocationY;
             }
             else
             {
@@ -356,8 +356,8 @@ namespace HM_PropertyGridView
                 ((DrataTix.HM_RegularPolygon)this.etyRegular).RefreshLocationSystem();
                 if (this.buttonX_SetPosStyle.Text == PropertyResource._2)
                 {
-                    this.numeric_X.TextBoxValue = (float)((DrataTix.HM_RegularPolygon)this.etyRegular).NewLocationX;
-                    this.numeric_Y.TextBoxValue = (float)((DrataTix.HM_RegularPolygon)this.etyRegular).NewLocationY;
+                    this.numeric_X.TextBoxValue = (float)((DrataTix.HM_RegularPolygon)this.etyRegular).LocationX;
+                    this.numeric_Y.TextBoxValue = (float)((DrataTix.HM_RegularPolygon)this.etyRegular).LocationY;
                 }
                 else
                 {
@@ -378,8 +378,8 @@ namespace HM_PropertyGridView
             else
             {
                 this.buttonX_SetPosStyle.Text = PropertyResource._2;
-                this.numeric_X.TextBoxValue = (float)((DrataTix.HM_RegularPolygon)this.etyRegular).NewLocationX;
-                this.numeric_Y.TextBoxValue = (float)((DrataTix.HM_RegularPolygon)this.etyRegular).NewLocationY;
+                this.numeric_X.TextBoxValue = (float)((DrataTix.HM_RegularPolygon)this.etyRegular).LocationX;
+                this.numeric_Y.TextBoxValue = (float)((DrataTix.HM_RegularPolygon)this.etyRegular).LocationY;
                 GlobalManager.HM_GlobalData.m_SetPosStyle = 0;//采取绝对坐标
             }
         }

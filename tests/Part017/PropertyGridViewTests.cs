@@ -67,8 +67,12 @@ namespace Tests.Part017
         [Fact]
         public void TextPanelSerialNumberSetupAdvancesTheText()
         {
-            HM_Text2D text = new HM_Text2D(null, "A");
+            HmCadCore core = new HmCadCore();
+            core._InitLayers();
+            UserControl_ZoomView view = new UserControl_ZoomView(ref core);
+            HM_Text2D text = new HM_Text2D(view, "A");
             Text2D_PropertyGrid panel = new Text2D_PropertyGrid();
+            panel.SetView(view);
             panel.setobject(text);
 
             WhenShown<FromJumpNumber>(dialog =>

@@ -27,15 +27,15 @@ namespace DrataTix
     }
 
     /// <summary>
-    /// 条码的高级参数
+    /// 条码的高级参数；值类型，高级对话框按确定才把它写回条码
     /// </summary>
     [Serializable]
-    public class BarcodeAdvPar
+    public struct BarcodeAdvPar
     {
         public bool splitStrEnable;
         public bool markSelfEnable;
         public bool fixedTextWidth;
         public int textWidth;
-        public List<AdvancePar> advParList = new List<AdvancePar>();
+        public List<AdvancePar> advParList;
     }
 }

@@ -34,12 +34,14 @@ namespace DrataTix
         {
             SweepAngle = (float)info.GetDouble("SweepAngle");
             Direction = (EN_EllipseDirection)info.GetValue("Direction", typeof(EN_EllipseDirection));
+            StartMarkAngle = info.GetDouble("StartMarkAngle");
         }
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             info.AddValue("SweepAngle", SweepAngle);
             info.AddValue("Direction", Direction);
+            info.AddValue("StartMarkAngle", StartMarkAngle);
             base.GetObjectData(info, context);
         }
 
@@ -56,6 +58,39 @@ namespace DrataTix
             get { return LorderiaShapeType.ELLIPSE; }
             set { entityType = value; }
         }
+
+        /// <summary>
+        /// 开始打标的角度（度），交给打标卡的椭圆指令
+        /// </summary>
+        public double StartMarkAngle { get; set; }
+
+        #region 定位
+        /// <summary>
+        /// 定位点：按系统设定的定位基准点取外框上的位置，由 RefreshLocationSystem 算出
+        /// </summary>
+        public double LocationX { get; set; }
+        public double LocationY { get; set; }
+
+        public void RefreshLocationSystem()
+        {
+            LORDERIAPointEx lowerLeft = new LORDERIAPointEx();
+            LORDERIAPointEx upperRight = new LORDERIAPointEx();
+            if (!FindExtents(lowerLeft, upperRight))
+                return;
+            int location = GlobalManager.HM_GlobalData._SystemParam.m_location;
+            LocationX = location % 3 == 0 ? lowerLeft.X : location % 3 == 1 ? (lowerLeft.X + upperRight.X) / 2 : upperRight.X;
+            LocationY = location / 3 == 0 ? upperRight.Y : location / 3 == 1 ? (lowerLeft.Y + upperRight.Y) / 2 : lowerLeft.Y;
+        }
+
+        /// <summary>
+        /// 圆心平移 (dx, dy)
+        /// </summary>
+        public void RefreshCenter(double dx, double dy)
+        {
+            CenterX += (float)dx;
+            CenterY += (float)dy;
+        }
+        #endregion
 
         #region 撤销
         public override void HM_SetObjectParam(object theParam)
@@ -82,6 +117,7 @@ namespace DrataTix
             newItem.RatioMinorMajor = RatioMinorMajor;
             newItem.StartAngle = StartAngle;
             newItem.SweepAngle = SweepAngle;
+            newItem.StartMarkAngle = StartMarkAngle;
             return newItem;
         }
 
@@ -236,7 +272,7 @@ namespace DrataTix
 
         private void GenOutline(HM_DAL_UdmGenerator theUDM)
         {
-            theUDM.Gen_Ellipse2D(new PointVal_t(CenterX, CenterY, CenterZ), StartAngle, MajorLength, MajorLength * RatioMinorMajor, (int)Direction, AxisAngle);
+            theUDM.Gen_Ellipse2D(new PointVal_t(CenterX, CenterY, CenterZ), (float)StartMarkAngle, MajorLength, MajorLength * RatioMinorMajor, (int)Direction, AxisAngle);
         }
 
         public override void GenScript(ref StringBuilder strScript)

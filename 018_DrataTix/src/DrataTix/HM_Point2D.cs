@@ -389,6 +389,27 @@ namespace DrataTix
                 vertices = value;
             }
         }
+        /// <summary>
+        /// 位置：第一个点；设定时所有点一起平移
+        /// </summary>
+        public double LocationX
+        {
+            get { return vertices.Count > 0 ? vertices[0].X : 0; }
+            set { MovePoints((float)(value - LocationX), 0); }
+        }
+        public double LocationY
+        {
+            get { return vertices.Count > 0 ? vertices[0].Y : 0; }
+            set { MovePoints(0, (float)(value - LocationY)); }
+        }
+        private void MovePoints(float dx, float dy)
+        {
+            foreach (LorderiaPoint point in vertices)
+            {
+                point.X += dx;
+                point.Y += dy;
+            }
+        }
         public float DelayTime
         {
             get

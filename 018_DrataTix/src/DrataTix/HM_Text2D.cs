@@ -23,6 +23,10 @@ namespace DrataTix
         public bool inPutText;
         public string filePath;
         public int curCount;
+        /// <summary>
+        /// 文件的各行，文字面板选定文件时读入
+        /// </summary>
+        public List<string> strArray;
     }
 
     /// <summary>
@@ -180,16 +184,15 @@ namespace DrataTix
         }
 
         /// <summary>
-        /// 从文件读下一行作为文字
+        /// 从文件读入的各行中取下一行作为文字
         /// </summary>
         public void InputToText()
         {
-            if (!m_inPutText.inPutText || string.IsNullOrEmpty(m_inPutText.filePath) || !File.Exists(m_inPutText.filePath))
+            if (!m_inPutText.inPutText || m_inPutText.strArray == null)
                 return;
-            string[] lines = File.ReadAllLines(m_inPutText.filePath);
-            if (m_inPutText.curCount < lines.Length)
+            if (m_inPutText.curCount < m_inPutText.strArray.Count)
             {
-                ttfInfo.strEdit = lines[m_inPutText.curCount];
+                ttfInfo.strEdit = m_inPutText.strArray[m_inPutText.curCount];
                 m_inPutText.curCount++;
                 UpdateText();
             }
@@ -557,6 +560,16 @@ namespace DrataTix
             if (!bMarkOutLineFirst && OutLine)
                 shapePoints.AddRange(GetBoundaryPoints());
             return shapePoints;
+        }
+
+        /// <summary>
+        /// 刷新整个View  包括边界
+        /// </summary>
+        public void RefreshView()
+        {
+            m_view.ZoomViewRefreshBound();
+            m_view.UnlockCurrectImage();
+            m_view.Refresh();
         }
 
         public override void RefreshBound()
