@@ -33,8 +33,8 @@ namespace LORDERIA.TTF
         }
 
         /// <summary>
-        /// Reads the glyph: a MOVETO point starts each contour, line records give LINETO points,
-        /// spline records BEZIERTO points, the last of them CLOSEFIGURE.
+        /// Reads the glyph: a POINT starts each contour, line records give LINETO points, spline
+        /// records OFFCURVE_QSPLINETO points, the last of them ONCURVE_QSPLINETO.
         /// </summary>
         public void Load()
         {

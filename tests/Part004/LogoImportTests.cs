@@ -1,0 +1,46 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using Xunit;
+
+namespace Tests.Part004
+{
+    public class LogoImportTests
+    {
+        static List<List<PointF>> Import(string name, string content)
+        {
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name);
+            File.WriteAllText(path, content);
+            // as the logo import of the zoom view sets it up
+            FileRead.FileReadClass logoLoad = new FileRead.FileReadClass();
+            logoLoad.BSmoother = true;
+            logoLoad.SmoothError = 0.02f;
+            logoLoad.BConnect = false;
+            logoLoad.DxfReadType2 = false;
+            return logoLoad.GetLogoPt(path);
+        }
+
+        // HPGL units are 0.025 mm; each segment comes back as its two end points
+        [Fact]
+        public void PltLogoBecomesSegmentPairsInMillimetres()
+        {
+            List<List<PointF>> logo = Import("part004.plt", "IN;PU0,0;PD400,0,400,400;PU;");
+            Assert.Single(logo);
+            Assert.Equal(new[] { new PointF(0, 0), new PointF(10, 0), new PointF(10, 0), new PointF(10, 10) }, logo[0]);
+        }
+
+        // collinear points on a polyline are smoothed away; a line on another layer is its own list
+        [Fact]
+        public void DxfLogoBecomesOneListALayer()
+        {
+            List<List<PointF>> logo = Import("part004.dxf",
+                "0\nSECTION\n2\nENTITIES\n" +
+                "0\nLWPOLYLINE\n8\nA\n90\n3\n70\n0\n10\n0\n20\n0\n10\n5\n20\n0\n10\n10\n20\n0\n" +
+                "0\nLINE\n8\nB\n10\n0\n20\n1\n11\n0\n21\n4\n0\nENDSEC\n0\nEOF\n");
+            Assert.Equal(2, logo.Count);
+            Assert.Equal(new[] { new PointF(0, 0), new PointF(10, 0) }, logo[0]);
+            Assert.Equal(new[] { new PointF(0, 1), new PointF(0, 4) }, logo[1]);
+        }
+    }
+}

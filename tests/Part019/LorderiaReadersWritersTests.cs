@@ -1,0 +1,202 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using LORDERIA.ObjectDocument;
+using LORDERIA.ObjectLibrary;
+using LORDERIA.Reader;
+using LORDERIA.Writer;
+using Xunit;
+
+namespace Tests.Part019
+{
+    public class LorderiaReadersWritersTests
+    {
+        static string TempFile(string name)
+        {
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name);
+        }
+
+        static ArrayList Read(FileReader reader, string name, byte[] content, out EntityDocument doc)
+        {
+            string path = TempFile(name);
+            File.WriteAllBytes(path, content);
+            doc = new EntityDocument();
+            reader.SetDocumentInterface(doc);
+            Assert.True(reader.Read(path));
+            ArrayList entities = new ArrayList();
+            foreach (LORDERIALayer layer in doc.GetObjectList(EN_ListType.LAYER))
+                entities.AddRange(layer.EntityList);
+            return entities;
+        }
+
+        static ArrayList Read(FileReader reader, string name, string content)
+        {
+            EntityDocument doc;
+            return Read(reader, name, Encoding.ASCII.GetBytes(content), out doc);
+        }
+
+        static double[] Ends(object entity)
+        {
+            LORDERIALine line = (LORDERIALine)entity;
+            return new[] { line.StartPoint.X, line.StartPoint.Y, line.EndPoint.X, line.EndPoint.Y };
+        }
+
+        static double[] Vertices(object entity)
+        {
+            return ((LORDERIAPolyLine)entity).VerticesAray.Cast<LORDERIAVertex>().SelectMany(v => new[] { v.Vertex.X, v.Vertex.Y }).ToArray();
+        }
+
+        [Fact]
+        public void PltPenMovesBecomeAPolyline()
+        {
+            ArrayList entities = Read(new LORDERIA.Reader.PLT.PLTReader(), "part019.plt", "IN;PU0,0;PD400,0,400,400;PU;");
+            Assert.Single(entities);
+            Assert.Equal(new double[] { 0, 0, 400, 0, 400, 400 }, Vertices(entities[0]));
+        }
+
+        [Fact]
+        public void DxfLineIsReadOnItsLayer()
+        {
+            ArrayList entities = Read(new LORDERIA.Reader.DXF.DXFReader(), "part019.dxf",
+                "0\nSECTION\n2\nENTITIES\n0\nLINE\n8\nCUT\n10\n1\n20\n2\n11\n10\n21\n5\n0\nENDSEC\n0\nEOF\n");
+            Assert.Single(entities);
+            Assert.Equal("CUT", ((LORDERIAEntity)entities[0]).LayerName);
+            Assert.Equal(new double[] { 1, 2, 10, 5 }, Ends(entities[0]));
+        }
+
+        // LOGO moves are relative to the pen; two joined draws make one polyline
+        [Fact]
+        public void LogoRelativeDrawsBecomeAPolyline()
+        {
+            ArrayList entities = Read(new LORDERIA.Reader.LOGO.LOGOReader(), "part019.logo", "MOVE 1,1\nDRAW 10,0\nDRAW 0,10\nMOVE 5,5\n");
+            Assert.Single(entities);
+            Assert.Equal(new double[] { 1, 1, 11, 1, 11, 11 }, Vertices(entities[0]));
+        }
+
+        [Fact]
+        public void GcodeFeedMovesBecomeLines()
+        {
+            ArrayList entities = Read(new LORDERIA.Reader.GCODE.GCODEReader(), "part019.nc", "G00 X0 Y0\nG01 X10 Y0\nG01 X10 Y10\n");
+            Assert.Equal(2, entities.Count);
+            Assert.Equal(new double[] { 0, 0, 10, 0 }, Ends(entities[0]));
+            Assert.Equal(new double[] { 10, 0, 10, 10 }, Ends(entities[1]));
+        }
+
+        // 30-byte records: type, seven ints, pen flag (1 up, 0 down); only 'G' records draw
+        static byte[] DigRecord(char type, int x, int y, byte penUp)
+        {
+            byte[] record = new byte[30];
+            record[0] = (byte)type;
+            BitConverter.GetBytes(x).CopyTo(record, 1);
+            BitConverter.GetBytes(y).CopyTo(record, 5);
+            record[29] = penUp;
+            return record;
+        }
+
+        [Fact]
+        public void DigPenDownRecordsBecomeLines()
+        {
+            byte[] dig = DigRecord('R', 0, 0, 0).Concat(DigRecord('G', 2, 0, 1)).Concat(DigRecord('G', 10, 0, 0))
+                .Concat(DigRecord('G', 10, 5, 0)).Concat(DigRecord('#', 0, 0, 0)).ToArray();
+            EntityDocument doc;
+            ArrayList entities = Read(new LORDERIA.Reader.DIG.DIGReader(), "part019.dig", dig, out doc);
+            Assert.Equal(2, entities.Count);
+            Assert.Equal(new double[] { 2, 0, 10, 0 }, Ends(entities[0]));
+            Assert.Equal(new double[] { 10, 0, 10, 5 }, Ends(entities[1]));
+        }
+
+        // A binary STL slope turned into a height-map image; the size dialog is accepted as proposed
+        [Fact]
+        public void StlModelBecomesAHeightMapImage()
+        {
+            MemoryStream stl = new MemoryStream();
+            BinaryWriter writer = new BinaryWriter(stl);
+            writer.Write(new byte[80]);
+            writer.Write(2);
+            float[][] triangles = { new float[] { 0, 0, 0, 1, 0, 1, 1, 1, 1 }, new float[] { 0, 0, 0, 1, 1, 1, 0, 1, 0 } };
+            foreach (float[] t in triangles)
+            {
+                writer.Write(new byte[12]);
+                foreach (float f in t) writer.Write(f);
+                writer.Write((short)0);
+            }
+            Timer accept = new Timer { Interval = 200 };
+            accept.Tick += delegate
+            {
+                Form options = Application.OpenForms.OfType<LORDERIA.Reader.STL.STLConvertionOptions>().FirstOrDefault();
+                if (options != null)
+                {
+                    accept.Stop();
+                    options.AcceptButton.PerformClick();
+                }
+            };
+            accept.Start();
+
+            EntityDocument doc;
+            ArrayList entities = Read(new LORDERIA.Reader.STL.STLReader(), "part019.stl", stl.ToArray(), out doc);
+            accept.Dispose();
+
+            Assert.IsType<LORDERIADualImage>(Assert.Single(entities));
+            LORDERIAHeader header = ((IEntityDocumentAccess)doc).GetHeader();
+            Assert.Equal(480, header.ExtMax.X);   // 96 dpi x 5 units
+            Assert.Equal(480, header.ExtMax.Y);
+            Assert.InRange(Convert.ToDouble(header.DynamicProperties.GetProperty("maxHeight")), 0.9, 1.0);
+        }
+
+        static string Write(FileWriter writer, string name)
+        {
+            string path = TempFile(name);
+            EntityDocument doc = new EntityDocument();
+            ((IEntityDocumentAccess)doc).GetHeader().ScaleFactor = 1;
+            LORDERIAEntity first = new LORDERIALine(0, 0, 10, 0), second = new LORDERIALine(10, 0, 10, 5);
+            doc.AddToList(ref first);
+            doc.AddToList(ref second);
+            writer.SetDocumentInterface(doc);
+            Assert.True(writer.ExportFile(path, false));
+            return path;
+        }
+
+        static string[] Commands(string path)
+        {
+            return File.ReadAllLines(path).Where(l => l.Trim() != "" && !l.StartsWith("!") && !l.StartsWith("(")).ToArray();
+        }
+
+        [Fact]
+        public void CmdWriterWritesRelativeDraws()
+        {
+            Assert.Equal(new[] { "draw 10, 0", "draw 0, 5" }, Commands(Write(new LORDERIA.Writer.CMD.CMDWriter(), "part019.cmd")));
+        }
+
+        [Fact]
+        public void LogoWriterWritesRelativeDraws()
+        {
+            string[] commands = Commands(Write(new LORDERIA.Writer.LOGO.LOGOWriter(), "part019w.logo"));
+            Assert.Equal(new[] { "draw 10.000000000000, 0.000000000000", "draw 0.000000000000, 5.000000000000" }, commands);
+        }
+
+        // The written DIG file reads back as the drawing
+        [Fact]
+        public void DigWriterWritesRecordsTheReaderDraws()
+        {
+            string path = Write(new LORDERIA.Writer.DIG.DIGWriter(), "part019w.dig");
+            EntityDocument doc;
+            ArrayList entities = Read(new LORDERIA.Reader.DIG.DIGReader(), "part019w.dig", File.ReadAllBytes(path), out doc);
+            Assert.Equal(2, entities.Count);
+            Assert.Equal(new double[] { 0, 0, 10, 0 }, Ends(entities[0]));
+            Assert.Equal(new double[] { 10, 0, 10, 5 }, Ends(entities[1]));
+        }
+
+        [Fact]
+        public void GcodeWriterWritesAbsoluteFeedMoves()
+        {
+            LORDERIA.Writer.GCODE.GCODEWriter writer = new LORDERIA.Writer.GCODE.GCODEWriter();
+            writer.AddExportingSetting(EN_FileExportSettings.GcodeAbsoluteMode, true);
+            string[] lines = File.ReadAllLines(Write(writer, "part019w.nc"));
+            Assert.Contains("G90", lines);
+            Assert.Contains("G1 X10.000000000000 Y5.000000000000", lines.Select(l => l.Trim()));
+        }
+    }
+}
