@@ -234,7 +234,7 @@ namespace LORDERIA.TTF
 					// Walks the native buffer contour by contour. Each TTPOLYGONHEADER's cb is the
 					// byte length of that contour including its header, and curve records follow
 					// the header up to that end.
-					for( int j=0; j < bufferSize; j ++)
+					for( int j=0; j < bufferSize; )
 					{
 
 						TTPOLYGONHEADER polyheader;
@@ -492,7 +492,7 @@ namespace LORDERIA.TTF
                             looseBoundary.ymin = ctemp;
                     }
 
-                    for (int j = 0; j < bufferSize; j++)
+                    for (int j = 0; j < bufferSize; )
                     {
 
                         TTPOLYGONHEADER polyheader;
@@ -737,7 +737,7 @@ namespace LORDERIA.TTF
                             }
                         }
 
-                    for (int j = 0; j < bufferSize; j++)
+                    for (int j = 0; j < bufferSize; )
                     {
 
                         TTPOLYGONHEADER polyheader;
@@ -955,7 +955,7 @@ namespace LORDERIA.TTF
 							}
 						}
 
-					for( int j=0; j < bufferSize; j ++)
+					for( int j=0; j < bufferSize; )
 					{
 
 						TTPOLYGONHEADER polyheader;
