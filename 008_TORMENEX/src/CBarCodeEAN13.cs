@@ -35,7 +35,7 @@ namespace TORMENEX
 
 			// The base state is read from the first child node, so the child order in
 			// GetXmlElement must not change.
-			System.Xml.XmlNode listNode = xmlElement.FirstChild;
+			Excel.Xml.XmlElementPlus listNode = xmlElement.FirstChild;
 
 			base.SetXmlElement(listNode);
 

@@ -34,7 +34,7 @@ namespace TORMENEX
 		{
 			xmlElement.VerifyVersion(Version);
 
-			System.Xml.XmlNode listNode = xmlElement.FirstChild;
+			Excel.Xml.XmlElementPlus listNode = xmlElement.FirstChild;
 
 			base.SetXmlElement(listNode);
 

@@ -31,7 +31,7 @@ namespace TORMENEX
 			// first.
 			xmlElement.VerifyVersion(Version);
 
-			System.Xml.XmlNode listNode = xmlElement.FirstChild;
+			Excel.Xml.XmlElementPlus listNode = xmlElement.FirstChild;
 
 			base.SetXmlElement(listNode);
 

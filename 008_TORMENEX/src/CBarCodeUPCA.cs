@@ -36,7 +36,7 @@ namespace TORMENEX
 
 			// Relies on the base element being the first child, as GetXmlElement appends it before
 			// anything else.
-			System.Xml.XmlNode listNode = xmlElement.FirstChild;
+			Excel.Xml.XmlElementPlus listNode = xmlElement.FirstChild;
 
 			base.SetXmlElement(listNode);
 

@@ -46,7 +46,7 @@ namespace TORMENEX
 
 			// Assumes the base element is the first child, which holds only if GetXmlElement
 			// appends it before the other children.
-			System.Xml.XmlNode listNode = xmlElement.FirstChild;
+			Excel.Xml.XmlElementPlus listNode = xmlElement.FirstChild;
 
 			base.SetXmlElement(listNode);
 
@@ -122,10 +122,10 @@ namespace TORMENEX
 
 				switch (bcEncodeData.GetEncodeData().bcType)
 				{
-					case eBarcodeType.PDF417:
-					case eBarcodeType.MaxiCode:
-					case eBarcodeType.DataMatrix:
-					case eBarcodeType.QRCode:
+					case eBarcodeType.BCD_PDF417:
+					case eBarcodeType.BCD_MAXICODE:
+					case eBarcodeType.BCD_DATAMATRIX:
+					case eBarcodeType.BCD_QRCODE:
 						nIndex = 40; 
 						break;
 				}
@@ -252,8 +252,8 @@ namespace TORMENEX
 			EncodeData encData = bcEncodeData.GetEncodeData();
 			string[] strPath = new string[0];
 
-			bcGenerator.Initialize(encData,eBarcodeUnits.eBarcodeUnitsInch,strPath);
-			bcGenerator.SwitchUnits(ref encData, eBarcodeUnits.eBarcodeUnitsInch);
+			bcGenerator.Initialize(encData,eBarcodeUnits.BCD_ENGLISH,strPath);
+			bcGenerator.SwitchUnits(ref encData, eBarcodeUnits.BCD_ENGLISH);
 			bcEncodeData.SetEncodeData(encData);
 
 			base.ToInch();
@@ -270,8 +270,8 @@ namespace TORMENEX
 			string[] strPath = new string[0];
 
 			// The generator is started in inches before it switches to millimetres.
-			bcGenerator.Initialize(encData,eBarcodeUnits.eBarcodeUnitsInch, strPath);
-			bcGenerator.SwitchUnits(ref encData, eBarcodeUnits.eBarcodeUnitsmm);
+			bcGenerator.Initialize(encData,eBarcodeUnits.BCD_ENGLISH, strPath);
+			bcGenerator.SwitchUnits(ref encData, eBarcodeUnits.BCD_METRIC);
 			bcEncodeData.SetEncodeData(encData);
 
 			base.ToMM();

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Excel.Xml;
 using Dradefen;
 using System.IO;
-using Dradefen.Barcodes.Implementations;
 using Dradefen.Barcodes;
 
 

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Text;
 
-using Excel.App;
 using Excel.Xml;
 using System.Xml;
 

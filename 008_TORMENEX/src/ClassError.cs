@@ -4,12 +4,6 @@ using System.Windows.Forms;
 
 namespace TORMENEX
 {
-  // Enum for methods to pass from message thread, to main thread.
-  public enum EMethod
-  {
-    None,
-    ChangeName
-  }
   /// <summary>
   /// Carries the method to run on the main thread together with the entity, object type, object and
   /// info text it acts on. The default constructor gives None for all three enums, a null object

@@ -2,57 +2,6 @@ using System;
 
 namespace TORMENEX
 {
-  public enum EInvokeMsg
-  {
-    None,
-    UpdateObject,
-    ChangeInvalid,
-    ChangeValid,
-    ChangeSelection,
-    RefreshGridSelect,
-    UpdateRenderTxtAttrib,
-    ChangeName,
-    SubD, SubDOff,
-    CursorWait, CursorArrow,
-    UpdateGridVar,
-    UpdateBounds,
-    UpdateScreenForBLKFile,
-    PumpDatabases,
-    waitFromToltipCall,
-    JobStarted,
-    JobPatternFinished,
-    JobFinished,
-    JobDegraded,
-    ReInitializeGalvos,
-    DesignObjectPropertyChanged,
-    DesignObjectGridSelectionLost,
-    DesignObjectGridSelectionGained,
-    AbortEPaperCall,
-    SetUserLabels,
-    LayersWarning,
-    PumpAxisLogFile,
-    StepStarted,
-    StepFinished,
-    StepPatternFinished,
-    StepError,
-    GridSetSelection,
-    AddLaserToTreeView,
-    SelectLaserInTreeView,
-    RemoveLaserFromTreeView,
-    RefreshLaserTreeView,
-    AddCLasermcToTreeView,
-    SelectCLaserInTreeView,
-    RemoveCLaserFromTreeView,
-    RefreshCLaserTreeView,
-    UpdateCLaserProperties,
-    NullOutProperties,
-    NullOutTreeSelection,
-    RemoveSelectedFromSelectList,
-    AddSelectedToSelectList,
-    AddSelectedToSelectListCancel
-
-  }
-
   /// <summary>
   /// Message sent from a worker thread to the user interface. Both values are fixed at
   /// construction, and Object stays null unless it is passed in.

@@ -108,7 +108,22 @@ namespace TORMENEX
                         Initialized, UnInitialized, InitializeFail, StartFail, StopFail, PauseFail,
                         Stop, Pause, LoadCBN, StartCBN, StartCMD, StartLMS, CompileCMD, CompileLoadCMD, SaveCMDFile, SaveLMSFile,
                         LaseModeSelected, SimulationModeSelected,SimulationModeSelect,SwitchToMCC,SwitchToVE,SwitchToCE,UpdateCycleTime,  SimulateLMS, SimulateCMD,
-                        OpenFile,AutoLoad,AutoRunExe,ErrorMessage,PreViewMessage
+                        OpenFile,AutoLoad,AutoRunExe,ErrorMessage,PreViewMessage,
+                        UpdateObject, ChangeInvalid, ChangeValid, ChangeSelection, RefreshGridSelect,
+                        UpdateRenderTxtAttrib, ChangeName, SubD, SubDOff, CursorWait, CursorArrow,
+                        UpdateGridVar, UpdateBounds, UpdateScreenForBLKFile, PumpDatabases, waitFromToltipCall,
+                        JobStarted, JobPatternFinished, JobFinished, JobDegraded, ReInitializeGalvos,
+                        DesignObjectPropertyChanged, DesignObjectGridSelectionLost,
+                        DesignObjectGridSelectionGained, AbortEPaperCall, SetUserLabels, LayersWarning,
+                        PumpAxisLogFile, StepStarted, StepFinished, StepPatternFinished, StepError,
+                        GridSetSelection, AddLaserToTreeView, SelectLaserInTreeView, RemoveLaserFromTreeView,
+                        RefreshLaserTreeView, AddCLasermcToTreeView, SelectCLaserInTreeView,
+                        RemoveCLaserFromTreeView, RefreshCLaserTreeView, UpdateCLaserProperties,
+                        NullOutProperties, NullOutTreeSelection, RemoveSelectedFromSelectList,
+                        AddSelectedToSelectList, AddSelectedToSelectListCancel,
+                        IM_COMPILE, IM_LOAD, IM_START, IM_SIMULATE, IM_START_RUNNING, IM_START_FINISH, IM_MARKING_FINISHED, IM_QUIT_OPERATION,
+                        IM_SYSTEM_STANDBY, IM_SYSTEM_STANDBY_TIMEOUT, IM_SYSTEM_ENG_OFF, IM_PROCESS_SENSOR, IM_SIMULATOR_ON, IM_SIMULATOR_OFF,
+                        IM_ASSUME_OBJECTIVE_POSITION, IM_ASSUME_PROCESS_POSITION, IM_CHANGE_APERTURE
     };
 
     public enum EJobWizardReturn : short { None = 0, NewJob = 1, Cancel = 2, OpenExisting = 3, OpenLMT = 4 };

@@ -1808,17 +1808,17 @@ namespace TORMENEX.CommandEditor
 		public void ShowVEGeneratedCMDFile(string zFileName, StringReader streamReader, ECMDFileType cmdFileType)
 		{
 			bool bCreatedbyVE = false;
-			if(cmdFileType == ECMDFileType.CMD_FILE_GM)
+			if(cmdFileType == ECMDFileType.Geometric)
 			{
 				zFileName = zFileName.Substring(0, zFileName.LastIndexOf('.'));
 				zFileName += "_GMT.cmd";
 			}
-			else if(cmdFileType == ECMDFileType.CMD_FILE_INC)
+			else if(cmdFileType == ECMDFileType.Includable)
 			{
 				zFileName = zFileName.Substring(0, zFileName.LastIndexOf('.'));
 				zFileName += "_INC.cmd";
 			}
-			else if(cmdFileType == ECMDFileType.CMD_FILE_PBC)
+			else if(cmdFileType == ECMDFileType.PBCmd)
 			{
 				zFileName = zFileName.Substring(0, zFileName.LastIndexOf('.'));
 				zFileName += ".pbc";
@@ -1826,7 +1826,7 @@ namespace TORMENEX.CommandEditor
 
 			// Only GM and INC output stays editable and is flagged as geometric. Every other type
 			// opens read-only.
-			if(cmdFileType == ECMDFileType.CMD_FILE_GM || cmdFileType == ECMDFileType.CMD_FILE_INC)
+			if(cmdFileType == ECMDFileType.Geometric || cmdFileType == ECMDFileType.Includable)
 				bCreatedbyVE = true;
 
 			if(!CheckFileOpen(zFileName))

@@ -1,0 +1,9 @@
+namespace TORMENEX
+{
+	/// <summary>
+	/// PowerCheckSettings: the laser power check options; Defaults holds one instance.
+	/// </summary>
+	public class PowerCheckSettings
+	{
+	}
+}
