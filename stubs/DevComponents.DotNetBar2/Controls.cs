@@ -196,6 +196,10 @@ namespace DevComponents.DotNetBar.Controls
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
         public bool LabelVisible { get; set; }
         public eDotNetBarStyle Style { get; set; }
+
+        /// <summary>A value outside Minimum..Maximum is brought to the nearest end (the slice
+        /// preview sets 0 after a minimum of 1).</summary>
+        public new int Value { get => base.Value; set => base.Value = Math.Max(Minimum, Math.Min(Maximum, value)); }
     }
 }
 
