@@ -394,7 +394,7 @@ namespace JalraNex
         private void buttonItem_VisionParameterSetting_Click(object sender, EventArgs e)
         {
             frmCadDoc frmDoc = GetCurrentDoc();
-            if (frmDoc != null && bConnectCamera)
+            if (frmDoc != null)
             {
                 frmDoc.m_HansZoomCtrl.SetVisionTemplateParamter();
             }
@@ -426,13 +426,13 @@ namespace JalraNex
         private void FrmSetVisionMatchTimer(bool bVisionMatchTimer, int nCount)
         {
             timer_VisionMatch.Interval = Math.Max(1, nCount);
-            timer_VisionMatch.Enabled = bVisionMatchTimer && bConnectCamera;
+            timer_VisionMatch.Enabled = bVisionMatchTimer;
         }
 
         private void FrmSetVisionParamterTimer(bool bVisionParaTimer, int nCount)
         {
             Timer_SetVisionParameter.Interval = Math.Max(1, nCount);
-            Timer_SetVisionParameter.Enabled = bVisionParaTimer && bConnectCamera;
+            Timer_SetVisionParameter.Enabled = bVisionParaTimer;
         }
 
         private void StopTimer_VisionMatch()
@@ -501,7 +501,7 @@ namespace JalraNex
         /// </summary>
         public void StartTimerCollectResource()
         {
-            timer_VisionMatch.Enabled = bConnectCamera;
+            timer_VisionMatch.Enabled = true;
         }
 
         public void StopTimerCollectResource()
