@@ -65,6 +65,12 @@ namespace GlobalManager
         MOPA,
         MFPT,
         Custom,
+        HM_SL2_BIN,
+        HM_SL2_RF_MAX,
+        HM_LASER_YAG,
+        HM_SL2_RF,
+        HM_MOPA_YAG,
+        HM_MOPA_PALSE,
     }
 
     /// <summary>
