@@ -1712,6 +1712,17 @@ namespace DrataTix
             nUDMIndex = -1;
         }
         /// <summary>
+        /// 条码自己的打标参数语句（写法同图层）
+        /// </summary>
+        /// <param name="theUDM">UDM接口</param>
+        /// <param name="lastMarkParameter">上一个参数值</param>
+        /// <returns>成功:0 其他：失败</returns>
+        public int UDMGenMarkParaBin(ref HM_DAL_UdmGenerator theUDM, ref GlobalManager.DefaultMarkParemeterStruct lastMarkParameter)
+        {
+            return HM_ShapeCommon.UDMGenMarkParaBin(this, ref theUDM, ref lastMarkParameter);
+        }
+
+        /// <summary>
         /// 二维码加工数据转换
         /// </summary>
         /// <param name="theUDM">字符数据结构</param>

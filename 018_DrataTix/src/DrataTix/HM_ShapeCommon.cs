@@ -49,6 +49,17 @@ namespace DrataTix
         }
 
         /// <summary>
+        /// 图元自己的打标参数语句：与图层相同的写法（LorderiaLayer.UDMGenMarkParaBin），参数取图元的
+        /// MarkParameters，只写与上一个参数值不同的项
+        /// </summary>
+        public static int UDMGenMarkParaBin(LorderiaShape shape, ref HM_DAL_UdmGenerator theUDM, ref GlobalManager.DefaultMarkParemeterStruct lastMarkParameter)
+        {
+            LorderiaLayer layer = new LorderiaLayer();
+            layer.MarkParameters = shape.MarkParameters;
+            return layer.UDMGenMarkParaBin(ref theUDM, ref lastMarkParameter);
+        }
+
+        /// <summary>
         /// 打标数据：重复次数大于 1 时用循环包住轮廓与填充；轮廓与填充按 bMarkOutLineFirst
         /// 的先后各输出一次（nUDMIndex、nUDMIndexHatch 为 0 时）
         /// </summary>

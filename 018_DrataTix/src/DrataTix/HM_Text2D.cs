@@ -95,6 +95,10 @@ namespace DrataTix
         public List<CTextChange> TextChangeList { get; set; }
         public bool IsCustomeStr { get; set; }
         public string CustomeChangeText { get; set; } = "";
+        /// <summary>
+        /// 与条码配对的编号：药监码标刻中 ChangeTextID 相同的条码与文字成一对
+        /// </summary>
+        public int ChangeTextID;
 
         /// <summary>
         /// 设定插入点：直线文字的左下角与圆弧文字的圆心
@@ -104,6 +108,17 @@ namespace DrataTix
             m_x = point.X;
             m_y = point.Y;
             ttfInfo.curPointPosition = point;
+        }
+
+        /// <summary>
+        /// 跳号得到的文字：作为编辑文字与 TextString；bJump 时填充需要重算
+        /// </summary>
+        public void setJumpStrEdit(string strEdit, bool bJump)
+        {
+            ttfInfo.strEdit = strEdit;
+            TextString = strEdit;
+            if (bJump)
+                IsCalHatchDate = true;
         }
 
         public void setScaleXY(double scaleX, double scaleY)
@@ -331,6 +346,7 @@ namespace DrataTix
             arrayRect = (Array_Rectangle)info.GetValue("arrayRect", typeof(Array_Rectangle));
             m_inPutText = (InPutToText)info.GetValue("m_inPutText", typeof(InPutToText));
             MarkDelayTime = info.GetDouble("MarkDelayTime");
+            ChangeTextID = info.GetInt32("ChangeTextID");
             TextString = ttfInfo.strEdit;
         }
 
@@ -352,6 +368,7 @@ namespace DrataTix
             info.AddValue("arrayRect", arrayRect);
             info.AddValue("m_inPutText", m_inPutText);
             info.AddValue("MarkDelayTime", MarkDelayTime);
+            info.AddValue("ChangeTextID", ChangeTextID);
             base.GetObjectData(info, context);
         }
 
@@ -386,6 +403,7 @@ namespace DrataTix
             copy.arrayRect = arrayRect.Clone();
             copy.m_inPutText = m_inPutText;
             copy.MarkDelayTime = MarkDelayTime;
+            copy.ChangeTextID = ChangeTextID;
             copy.NewLocationX = NewLocationX;
             copy.NewLocationY = NewLocationY;
             return copy;
@@ -583,6 +601,11 @@ namespace DrataTix
         public override int UDMGenBin(ref HM_DAL_UdmGenerator theUDM)
         {
             return HM_ShapeCommon.UDMGenBin(this, ref theUDM, GenOutline, true);
+        }
+
+        public int UDMGenMarkParaBin(ref HM_DAL_UdmGenerator theUDM, ref GlobalManager.DefaultMarkParemeterStruct lastMarkParameter)
+        {
+            return HM_ShapeCommon.UDMGenMarkParaBin(this, ref theUDM, ref lastMarkParameter);
         }
 
         public override int UDMGroupGenBin(ref HM_DAL_UdmGenerator theUDM)
