@@ -105,6 +105,30 @@ namespace Tests.Part011
             }
         }
 
+        // The fill editor as the canvas opens it: it shows one line hatch, and OK gives it back.
+        [Fact]
+        public void FillEditorOpensAndGivesALineHatch()
+        {
+            Timer ok = new Timer { Interval = 100 };
+            ok.Tick += (sender, e) =>
+            {
+                foreach (Form form in Application.OpenForms)
+                    if (form is FillForm)
+                    {
+                        ok.Stop();
+                        Call(form, "buttonXOk_Click", form, EventArgs.Empty);
+                        break;
+                    }
+            };
+            ok.Start();
+            OblaTia.Interface.I_UI_FillForm editor = new OblaTia.Interface.I_UI_FillForm();
+
+            Assert.Equal(0, editor.ShowDialog(1));
+            ok.Dispose();
+            Lorderia.Framework.Hatch.HatchPatternLine line = Assert.IsType<Lorderia.Framework.Hatch.HatchPatternLine>(Assert.Single(editor.PatternList));
+            Assert.Equal(Lorderia.Framework.Hatch.HatchLineStyle.Line, line.LineStyle);
+        }
+
         // Electronic supervision code settings: written to DataBaseSet.xml and read back.
         [Fact]
         public void SupervisionCodeSettingsAreWrittenAndReadBack()

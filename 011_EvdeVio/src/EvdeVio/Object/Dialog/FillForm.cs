@@ -773,11 +773,12 @@ namespace EvdeVio.Object.Dialog
 			foreach(ListViewItem tmpitem in listViewEx1.SelectedItems)
 			{
 				// Searches from the newest pattern backwards and stops at the first TagID that
-				// matches.
+				// matches. The item showListViewItem adds after OK has no tag and matches none
+				// (Mono raises this event for an item added as selected).
 				i = PatternList.Count - 1;
 				for (; i >= 0; i--)
 				{
-					if (PatternList[i].TagID.ToString() == tmpitem.Tag.ToString())
+					if (PatternList[i].TagID.ToString() == Convert.ToString(tmpitem.Tag))
 					{						
 						TransHatchPattern(PatternList[i]);
 						// Also sets m_nType and shows the matching panel, so the visible editor
