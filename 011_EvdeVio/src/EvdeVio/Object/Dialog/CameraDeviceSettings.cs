@@ -24,5 +24,10 @@ namespace EvdeVio.Object.Dialog
         {
             return null;
         }
+
+        //! 无相机：没有实时图像要停
+        public void StopLive()
+        {
+        }
     }
 }
