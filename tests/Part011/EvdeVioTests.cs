@@ -129,6 +129,42 @@ namespace Tests.Part011
             Assert.Equal(Lorderia.Framework.Hatch.HatchLineStyle.Line, line.LineStyle);
         }
 
+        // The 3D calibration table shipped next to the program, read as the 3D mark jobs read it: no correction,
+        // so the focus motor stays at its base for any height (A * (base - z) + B - offset).
+        [Fact]
+        public void ShippedThreeDCalibrationGivesNoCorrection()
+        {
+            CalibrateParameter3D table;
+            using (OblaTia.form.Adjust_3D dialog = new OblaTia.form.Adjust_3D())
+                table = dialog.Get3DCalibrateParameter();
+
+            Assert.Equal(290.3f, table.m_BaseFocalDistance);
+            foreach (float z in new[] { 0f, 10f, -5f })
+                Assert.Equal(0, table.m_FactorA * (table.m_BaseFocalDistance - z) + table.m_FactorB - table.m_MotorOffset);
+            Assert.Equal(new double[7], table.m_parameterArray);
+        }
+
+        // The supervision-code database dialog: OK builds the connection string that DataBase opens (SQL Server).
+        [Fact]
+        public void DataBaseSetBuildsTheConnectionStringDataBaseOpens()
+        {
+            using (OblaTia.form.DataBaseSet dialog = new OblaTia.form.DataBaseSet())
+            {
+                dialog.Show();
+                ((ComboBox)Get(dialog, "comboBoxEx_Type")).SelectedIndex = (int)GlobalManager.DataBaseType.ODBC;
+                ((TextBox)Get(dialog, "textBoxX_FilePath")).Text = "codes";
+                ((TextBox)Get(dialog, "textBoxX_Server")).Text = "localhost";
+                ((TextBox)Get(dialog, "textBoxX_UserName")).Text = "marker";
+                Call(dialog, "buttonX_OK_Click", dialog, EventArgs.Empty);
+            }
+
+            Assert.Equal(GlobalManager.DataBaseType.ODBC, GlobalManager.ElectronicSupervisionCodeMark.eType);
+            System.Data.SqlClient.SqlConnectionStringBuilder connection = new System.Data.SqlClient.SqlConnectionStringBuilder(GlobalManager.ElectronicSupervisionCodeMark.stPath);
+            Assert.Equal("localhost", connection.DataSource);
+            Assert.Equal("codes", connection.InitialCatalog);
+            Assert.Equal("marker", connection.UserID);
+        }
+
         // Electronic supervision code settings: written to DataBaseSet.xml and read back.
         [Fact]
         public void SupervisionCodeSettingsAreWrittenAndReadBack()
