@@ -252,5 +252,35 @@ namespace Tests.Part011
             Assert.Equal(0, card.HM_RegRead_AsString(0x1FE10718, HM_Common.clsEnumDataType.ENUM_DataType_INT16, HM_Common.clsDataFormat.ENUM_DataFormat_Auto, text));
             Assert.Equal("-2", text.ToString());
         }
+
+        // The layer-box calibration's test mark, joined as the program joins it (its MarkAction builds the job):
+        // the job goes down to the card, whose stream end starts it and whose halt ends the mark.
+        [Fact]
+        public void LayerBoxCalibrationMarkRunsOnTheCardToItsHalt()
+        {
+            clsDeviceManager card = new clsDeviceManager();
+            Assert.Equal(0, card.HM_CommInit(IntPtr.Zero, 0));
+            using (OblaTia.form.Adjust_LayerBox form = new OblaTia.form.Adjust_LayerBox())
+            {
+                form.SetDeviceManager(card);
+                form.MarkAction += delegate(object sender, OblaTia.form.Adjust_LayerBox.OptionMarkEventArgs e)
+                {
+                    LORDERIA.ObjectLibrary.HM_DAL_UdmGenerator gen = new LORDERIA.ObjectLibrary.HM_DAL_UdmGenerator(Base + "udm.bin");
+                    gen.Gen_Main();
+                    gen.Gen_Line2D(new LORDERIA.ObjectLibrary.PointVal_t(0, 0), new LORDERIA.ObjectLibrary.PointVal_t(e.boxSize, e.boxSize));
+                    gen.End_Main();
+                    gen.SaveToFile();
+                };
+                form.Show();
+                Call(form, "button_Mark_Click", form, EventArgs.Empty);
+                Control bar = (Control)Get(form, "progressBarX1");
+                DateTime end = DateTime.Now.AddSeconds(10);
+                while (bar.Text != "打标完成..." && DateTime.Now < end)
+                    Application.DoEvents();
+                Assert.Equal("打标完成...", bar.Text);
+                Assert.True(((Control)Get(form, "button_Mark")).Enabled);
+                form.Close();
+            }
+        }
     }
 }

@@ -1,8 +1,8 @@
 /* Stand-in for HM_Comm.dll, the marking card's communication library (called through 011's
  * HM_CSComm.dllComm and clsDeviceManager; 015 and 022 declare the same calls). The card is a device
  * and is not rebuilt: this plain stand-in reports one card (index 0, IP 127.0.0.1), connected from
- * HM_CommInit on, keeps what it is sent (jobs by block index, the correction table, flash pages,
- * register words, the gray table and switches) so that it can be read back, and
+ * HM_CommInit on, keeps what it is sent (jobs by block index, the correction table, the firmware
+ * image, flash pages, register words, the gray table and switches) so that it can be read back, and
  * answers 0 (HM_OK) where the callers take 0 as success; an unknown device index, or any call before
  * HM_CommInit, answers 1 (HM_FAILED).
  *
@@ -21,7 +21,7 @@
 #include <string.h>
 
 enum { MSG_STREAM_PROGRESS = 6011, MSG_STREAM_END = 6012, MSG_DEBUG_HALT = 6035, MSG_EXEC_PROGRESS = 6037 };
-enum { FLASH_PAGE = 256, CRT_KEY = 0xFFFFFFFFu };
+enum { FLASH_PAGE = 256, CRT_KEY = 0xFFFFFFFFu, PL_KEY = 0xFFFFFFFEu };
 
 /* Sparse byte memory: the card's address space, and its flash. */
 typedef struct Page { uint32_t base; unsigned char b[4096]; struct Page* next; } Page;
@@ -34,7 +34,7 @@ static struct {
     int progress;                       /* percent of the current job executed */
     uint32_t ip;                        /* low byte first, as the callers print it */
     Page *ram, *flash;
-    Blob* blobs;                        /* jobs by block index, and the correction table */
+    Blob* blobs;                        /* jobs by block index, the correction table and the firmware */
     uint16_t grayTable[256];
     uint32_t coordinateMode;
     int laserPointer, udmToFlash;
@@ -269,7 +269,8 @@ int HM_SystemUDMWriteToFlash(int nIndex, int bEnable)
 }
 
 /* Downloads: the job of one block, the correction table (to DDR or to flash: the card uses the one
- * it got last), and bytes to flash at nStartPage. */
+ * it got last), the firmware image (PL), and bytes to flash at nStartPage (nTotalBytes of them, or
+ * the whole file if that is 0). */
 int HM_StreamDownloadStart_DDR_UDM_SingleDevice(int nIndex, const char* strLocalFilePath, int bDebug, void* hWnd, uint32_t uBinBlockIndex)
 {
     if (!present(nIndex) || keep_file(uBinBlockIndex, strLocalFilePath)) return 1;
@@ -286,6 +287,13 @@ int HM_StreamDownloadStart_DDR_Correction(int nIndex, const char* strLocalFilePa
     return 0;
 }
 
+int HM_StreamDownloadStart_PL(int nIndex, const char* strLocalFilePath, void* hWnd, uint32_t uMsg)
+{
+    if (!present(nIndex) || keep_file(PL_KEY, strLocalFilePath)) return 1;
+    stream_done(nIndex, hWnd);
+    return 0;
+}
+
 int HM_StreamDownloadStart_QSPIFlash_Correction(int nIndex, const char* strLocalFilePath, void* hWnd, uint32_t uMsg)
 {
     return HM_StreamDownloadStart_DDR_Correction(nIndex, strLocalFilePath, hWnd, uMsg);
@@ -296,7 +304,7 @@ int HM_StreamDownloadStart_QSPIFlash(int nIndex, const char* strLocalFilePath, i
     long len = 0;
     unsigned char* data;
     if (!present(nIndex) || !(data = read_file(strLocalFilePath, &len))) return 1;
-    mem_write(&card.flash, (uint32_t)nStartPage * FLASH_PAGE, data, len < nTotalBytes ? len : nTotalBytes);
+    mem_write(&card.flash, (uint32_t)nStartPage * FLASH_PAGE, data, nTotalBytes > 0 && nTotalBytes < len ? nTotalBytes : len);
     free(data);
     stream_done(nIndex, hWnd);
     return 0;
