@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace Tests.Part004
@@ -41,6 +42,20 @@ namespace Tests.Part004
             Assert.Equal(2, logo.Count);
             Assert.Equal(new[] { new PointF(0, 0), new PointF(10, 0) }, logo[0]);
             Assert.Equal(new[] { new PointF(0, 1), new PointF(0, 4) }, logo[1]);
+        }
+
+        // a TEXT entity comes in as the outlines of its letters, from the insertion point up to its height
+        [Fact]
+        public void DxfTextBecomesTheOutlinesOfItsLetters()
+        {
+            List<List<PointF>> logo = Import("part004_text.dxf",
+                "0\nSECTION\n2\nENTITIES\n0\nTEXT\n8\nA\n10\n5\n20\n7\n40\n10\n1\nIH\n7\nSTANDARD\n0\nENDSEC\n0\nEOF\n");
+            Assert.Single(logo);
+            Assert.Equal(0, logo[0].Count % 2);
+            Assert.InRange(logo[0].Count, 16, 1000);
+            Assert.Equal(5, logo[0].Min(p => p.X), 2);
+            Assert.Equal(7, logo[0].Min(p => p.Y), 2);
+            Assert.Equal(17, logo[0].Max(p => p.Y), 2);
         }
     }
 }

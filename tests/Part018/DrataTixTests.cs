@@ -220,5 +220,27 @@ namespace Tests.Part018
             }
             Assert.Equal("PU40,80;PD120,80;PD120,200;PD40,200;PD40,80;", text.ToString().Replace("\r", "").Replace("\n", ""));
         }
+
+        // made as the barcode tool makes it, then given a new size as the property panel applies it
+        [Fact]
+        public void QrBarcodeIsRemadeAtTheWidthGiven()
+        {
+            HM_Barcode barcode = new HM_Barcode(OpenView(new List<EActionType>()));
+            Dradefen.Barcodes.EncodeData data = new Dradefen.Barcodes.EncodeData();
+            data.Init();
+            data.bcType = Dradefen.Barcodes.eBarcodeType.BCD_QRCODE;
+            data.szString = "HELLO123";
+            data.nQRMask = Dradefen.Barcodes.eQRMask.QRMSK_DEFAULT;
+            data.dBCHeight = 21;   // a 21 x 21 symbol: modules of 1
+            barcode.SetEncodeData(data);
+            barcode.CreateBarcode();
+            Assert.Equal(21, barcode.Width, 6);
+
+            barcode.Width = 42;
+            barcode.Height = 42;
+            barcode.CreateBarcode();
+            Assert.Equal(42, barcode.Width, 6);
+            Assert.Equal(2, barcode.GetEncodeData().dNarrowBarWidth, 6);
+        }
     }
 }

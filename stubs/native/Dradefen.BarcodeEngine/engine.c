@@ -5,7 +5,8 @@
  * every dark module (of every bar in a one-row code), hatch lines at dLineDistance (or the beam
  * diameter less its overlap) when hatching or a fill type is set, or a dot per module for a dot
  * matrix code; negative polarity marks the light modules inside a border. BC_GetCodeWidth and
- * BC_GetCodeHeight give the code's size without that border. */
+ * BC_GetCodeHeight give the code's size without that border, BC_GetNarrowBarWidth the module width
+ * that makes the code dBCWidth wide. */
 #include "../include/barcode.h"
 #include <stdint.h>
 
@@ -107,7 +108,9 @@ double* BC_CreateBarcode(int* elementCount, EncodeData e)
         if (!(gap > 0)) gap = m.cw > 0 ? m.cw / 2 : m.width / 100;
     }
     bc_geometry(&m, mode, gap, serpentine, &s);
-    double* d = (double*)malloc(sizeof(double) * (6 * s.n + 1));
+    bc_free(&m);
+    if (s.n == 0) { free(s.s); return 0; }    /* the caller hands back only a result with elements */
+    double* d = (double*)malloc(sizeof(double) * 6 * s.n);
     double x = 0, y = 0;
     for (int i = 0; i < s.n; i++) {
         double* r = d + 6 * i;
@@ -117,7 +120,6 @@ double* BC_CreateBarcode(int* elementCount, EncodeData e)
     }
     *elementCount = 6 * s.n;
     free(s.s);
-    bc_free(&m);
     return d;
 }
 
@@ -137,6 +139,20 @@ int BC_GetCodeHeight(double* height, EncodeData e)
     BcMatrix m;
     if (encode(&e, &m) != 0) return 0;
     *height = e.nNegativePolarity == 1 ? m.height - 2 * e.dTopBorderDis : m.height;
+    bc_free(&m);
+    return 1;
+}
+
+/* The narrow bar (module) width that makes the code dBCWidth wide (dBCWidth leaves out a negative
+ * code's border). */
+int BC_GetNarrowBarWidth(double* width, EncodeData e)
+{
+    BcMatrix m;
+    if (!(e.dBCWidth > 0)) return 0;
+    e.dNarrowBarWidth = 0;
+    e.nNegativePolarity = 0;
+    if (encode(&e, &m) != 0) return 0;
+    *width = m.cw;
     bc_free(&m);
     return 1;
 }

@@ -22,6 +22,9 @@
 
 enum { MSG_STREAM_PROGRESS = 6011, MSG_STREAM_END = 6012, MSG_DEBUG_HALT = 6035, MSG_EXEC_PROGRESS = 6037 };
 enum { FLASH_PAGE = 256, CRT_KEY = 0xFFFFFFFFu, PL_KEY = 0xFFFFFFFEu };
+/* The card's firmware version, held in its register space: five decimal digits, the first the board
+ * type (2 here). */
+enum { VERSION_REG = 0x1FE10004u, VERSION = 21000 };
 
 /* Sparse byte memory: the card's address space, and its flash. */
 typedef struct Page { uint32_t base; unsigned char b[4096]; struct Page* next; } Page;
@@ -158,7 +161,9 @@ static int keep_file(uint32_t key, const char* path)
 
 int HM_CommInit(void* hWnd_DeviceStatusUpdate, uint32_t uMsg_DeviceStatusUpdate)
 {
+    unsigned char version[4] = { VERSION & 255, VERSION >> 8 & 255, VERSION >> 16 & 255, VERSION >> 24 & 255 };
     card.inited = 1; card.status = 0;
+    mem_write(&card.ram, VERSION_REG, version, 4);
     card.statusWnd = hWnd_DeviceStatusUpdate; card.statusMsg = uMsg_DeviceStatusUpdate;
     post(card.statusWnd, card.statusMsg, (intptr_t)card.ip, 0);
     return 0;

@@ -1,4 +1,4 @@
-/* Stand-in for the gdi32 text calls of 013, 016 and 019 (002's TTF code): device contexts, fonts
+/* Stand-in for the gdi32 text calls of 004, 013, 016 and 019 (002's TTF code): device contexts, fonts
  * from CreateFontIndirectW or System.Drawing's Font.ToHfont (under Mono a libgdiplus GpFont, read
  * back through libgdiplus), text and outline metrics, kerning pairs, ABC widths and glyph outlines
  * in the GGO_NATIVE form. Glyphs come from the installed font nearest to the face name
