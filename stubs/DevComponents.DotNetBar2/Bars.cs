@@ -192,7 +192,11 @@ namespace DevComponents.DotNetBar
 
         public bool AntiAlias { get; set; }
         public eBarType BarType { get; set; }
-        public eOrientation DockOrientation { get; set; }
+        public eOrientation DockOrientation
+        {
+            get => Strip.LayoutStyle == ToolStripLayoutStyle.VerticalStackWithOverflow ? eOrientation.Vertical : eOrientation.Horizontal;
+            set => Strip.LayoutStyle = value == eOrientation.Vertical ? ToolStripLayoutStyle.VerticalStackWithOverflow : ToolStripLayoutStyle.HorizontalStackWithOverflow;
+        }
         public eGrabHandleStyle GrabHandleStyle { get; set; }
         public bool Stretch { get; set; }
         public int PaddingBottom { get; set; }

@@ -94,6 +94,9 @@ namespace OpenTK
             {
                 context.Update(window);
                 MakeCurrent();
+                // Mesa's software GL (as under Xvfb) takes the window's new size at a swap: without
+                // this one the first paint after a resize draws at the old size.
+                context.SwapBuffers();
             }
             base.OnResize(e);
         }
