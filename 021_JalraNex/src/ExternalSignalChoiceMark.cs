@@ -77,8 +77,8 @@ namespace JalraNex
             // be called before the message loop runs this form.
             timer_IO.Enabled = true;
             String appPath = AppDomain.CurrentDomain.BaseDirectory;
-            String imgPath = appPath + "icon\\GreenStatueLight.png";
-            String imgPath2 = appPath + "icon\\RedStatueLight.png";
+            String imgPath = appPath + "icon/GreenStatueLight.png";
+            String imgPath2 = appPath + "icon/RedStatueLight.png";
             greenStatue = new Bitmap(imgPath);
             redStatue = new Bitmap(imgPath2);
             DisplayLight(0);

@@ -194,7 +194,7 @@ namespace JalraNex
             string fileIconPath;
             try
             {
-                fileIconPath = AppDomain.CurrentDomain.BaseDirectory + "icon\\logo.ico";
+                fileIconPath = AppDomain.CurrentDomain.BaseDirectory + "icon/logo.ico";
                 if (File.Exists(fileIconPath))
                 {
                     this.office2007StartButton1.Image = new System.Drawing.Bitmap(fileIconPath);

@@ -133,13 +133,13 @@ namespace FileRead
                 List<List<PointF>> allList = new List<List<PointF>>();
                 try//加载dxf
                 {
-                    string dxfPath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + @"DxfConver\DXF_PRO.exe";
+                    string dxfPath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "DxfConver/DXF_PRO.exe";
                     if(!File.Exists(dxfPath))
                     {
                         System.Windows.Forms.MessageBox.Show("DXF_PRO软件不存在，导入失败");
                         return allList;
                     }
-                    string strOpen = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + @"DxfConver\tmp.txt";
+                    string strOpen = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "DxfConver/tmp.txt";
                     DateTime startTime = DateTime.Now;
                     // This waits up to 20 seconds for another process to release tmp.txt. The loop
                     // has no sleep, so it busy-spins a core until the file is free or the timeout
