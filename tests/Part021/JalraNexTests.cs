@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DrataTix;
+using FenneLin;
+using FenneLin.Shapes3D;
 using JalraNex;
 using Lorderia.Framework.Shapes;
 using Xunit;
@@ -111,6 +114,73 @@ namespace Tests.Part021
             finally
             {
                 GlobalManager.HM_GlobalData._SystemParam.m_UDMSaveMode = saveMode;
+                main.Dispose();
+            }
+        }
+
+        // Save UDM of a sliced model (save mode 1): each slice outline of the 3D tab's model is one
+        // 3D polyline (0x71) of its points, enlarged for their height as the lens needs, each with the
+        // focus value that the 3D calibration gives for its distance.
+        [Fact]
+        public void SavedUdmOfASlicedModelHoldsEachSliceAsA3DPolyline()
+        {
+            string file = Path.Combine(Base, "part021_slices.bin");
+            frmMain main = StartMainWindow();
+            int saveMode = GlobalManager.HM_GlobalData._SystemParam.m_UDMSaveMode;
+            float jumpExtend = GlobalManager.HM_GlobalData._SystemParam.JumpExtendLen;
+            GlobalManager.HM_GlobalData._SystemParam.m_UDMSaveMode = 1;
+            GlobalManager.HM_GlobalData._SystemParam.JumpExtendLen = 0;
+            try
+            {
+                frmCadDoc doc = main.GetCurrentDoc();
+                LorderiaSphere3D sphere = new LorderiaSphere3D { Radius = 5 };
+                sphere.InitData();
+                sphere.RefreshData();
+                sphere.CalVertexValue();
+                doc.from3D.ModelShapeList.Add(sphere);
+                // the slice settings as the 3D tab's Slice dialog gives them: two slices by count,
+                // outlines only, into the document's first layer
+                sphere.sliceProperty.sliceEnable = true;
+                sphere.sliceProperty.selectFlag = 0;
+                sphere.sliceProperty.sliceNum = 2;
+                sphere.sliceProperty.bHatchEnable = false;
+                sphere.sliceProperty.layerName = doc.m_core.Get_Layers()[0].LayerName;
+                Call(doc.from3D, "generateSliceData", sphere, null);
+                List<Polyline3D> outlines = sphere.SliceLayers.SelectMany(layer => layer.PolylineList).ToList();
+                Assert.Equal(2, outlines.Count);
+
+                Assert.True((bool)Call(main, "saveUdm", file));
+
+                byte[] job = File.ReadAllBytes(file);
+                int ins = (int)BitConverter.ToUInt32(job, 16), insLen = (int)BitConverter.ToUInt32(job, 20);
+                int data = (int)BitConverter.ToUInt32(job, 24);
+                List<int> polylines = new List<int>();
+                for (int i = 0; i < insLen; i += 8)
+                    if (job[ins + i + 1] == 0x71) polylines.Add(i);
+                Assert.Equal(outlines.Count, polylines.Count);
+
+                EvdeVio.Object.Dialog.CalibrateParameter3D cal = new OblaTia.form.Adjust_3D().Get3DCalibrateParameter();
+                double d = cal.m_BaseFocalDistance, lens = cal.m_XYLensSpace;
+                for (int k = 0; k < outlines.Count; k++)
+                {
+                    List<PointF3D> points = outlines[k].Vertices;
+                    Assert.Equal(points.Count, BitConverter.ToUInt16(job, ins + polylines[k] + 2));
+                    int at = data + BitConverter.ToInt32(job, ins + polylines[k] + 4);
+                    for (int n = 0; n < points.Count; n++, at += 16)
+                    {
+                        PointF3D p = points[n];
+                        Assert.Equal(p.X * (d + lens) / (d + lens - p.Z), BitConverter.ToSingle(job, at), 3);
+                        Assert.Equal(p.Y * d / (d - p.Z), BitConverter.ToSingle(job, at + 4), 3);
+                        double dist = Math.Sqrt(p.X * p.X + p.Y * p.Y + (d - p.Z) * (d - p.Z)), focus = -cal.m_MotorOffset;
+                        for (int j = 0; j < 7; j++) focus += cal.m_parameterArray[j] * Math.Pow(dist, j);
+                        Assert.Equal(4 * Math.Max(-4, Math.Min(4, focus)), BitConverter.ToSingle(job, at + 8), 3);
+                    }
+                }
+            }
+            finally
+            {
+                GlobalManager.HM_GlobalData._SystemParam.m_UDMSaveMode = saveMode;
+                GlobalManager.HM_GlobalData._SystemParam.JumpExtendLen = jumpExtend;
                 main.Dispose();
             }
         }

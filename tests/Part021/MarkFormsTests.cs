@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using JalraNex;
+using LORDERIA.ObjectLibrary;
+using Xunit;
+
+namespace Tests.Part021
+{
+    public class MarkFormsTests
+    {
+        static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        static void Call(object o, string name, params object[] args)
+        {
+            o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        // Mark preview (F9): the main window writes the job to udm.bin, the preview simulates it
+        // through Trackmfc_DLL and lays the points out at 5 pixels a millimetre around the centre.
+        [Fact]
+        public void PreviewOfALineJobGivesPointsAlongTheLine()
+        {
+            float jumpExtend = GlobalManager.HM_GlobalData._SystemParam.JumpExtendLen;
+            GlobalManager.HM_GlobalData._SystemParam.JumpExtendLen = 0;
+            HM_DAL_UdmGenerator gen = new HM_DAL_UdmGenerator(AppDomain.CurrentDomain.BaseDirectory + "udm.bin");
+            try
+            {
+                gen.Gen_Main();
+                gen.Gen_Line2D(new PointVal_t(-10, 0), new PointVal_t(10, 0));
+                gen.End_Main();
+                Assert.Equal(0, gen.SaveToFile());
+            }
+            finally
+            {
+                GlobalManager.HM_GlobalData._SystemParam.JumpExtendLen = jumpExtend;
+            }
+
+            using (MarkPreviewForm form = new MarkPreviewForm())
+            {
+                form.Show();
+                Call(form, "buttonX_preview_Click", null, EventArgs.Empty);
+                DrawPoint[] points = (DrawPoint[])Field(form, "drawPoint");
+                PictureBox box = (PictureBox)Field(form, "pictureBox_Preview");
+                float cx = box.Width / 2f, cy = box.Height / 2f;
+                int marked = 0;
+                foreach (DrawPoint p in points)
+                {
+                    Assert.Equal(cy, p.y, 3);
+                    if (p.a == 1)
+                    {
+                        marked++;
+                        Assert.InRange(p.x, cx - 50.01f, cx + 50.01f);
+                    }
+                }
+                // 20 mm at one point every 0.02 mm (one more where the float step rounds down),
+                // ending on the line's end
+                Assert.InRange(marked, 1000, 1001);
+                Assert.Equal(cx + 50, points[points.Length - 1].x, 3);
+                form.Close();
+            }
+        }
+
+        // Offline download (Mark > load files > download): each job goes to the card, and the card's
+        // stream-end message stores it to flash in the next task slot; the last one ends with "OK".
+        [Fact]
+        public void OfflineDownloadStoresTheJobWhenTheCardReportsTheStreamEnd()
+        {
+            string path = AppDomain.CurrentDomain.BaseDirectory + "part021_offline.bin";
+            HM_DAL_UdmGenerator gen = new HM_DAL_UdmGenerator(path);
+            gen.Gen_Main();
+            gen.Gen_Line2D(new PointVal_t(0, 0), new PointVal_t(5, 5));
+            gen.End_Main();
+            Assert.Equal(0, gen.SaveToFile());
+
+            using (Form host = new Form())
+            {
+                HM_CSComm.clsDeviceManager card = new HM_CSComm.clsDeviceManager();
+                Assert.Equal(0, card.HM_CommInit(host.Handle, 5991));
+                ManyOutMachineMarkForm form = new ManyOutMachineMarkForm();
+                Assert.Equal(0, form.setDevicemange(ref card));
+                form.setFileList(new List<string> { path });
+                bool closed = false;
+                form.FormClosed += delegate { closed = true; };
+                string shown = null;
+                Timer answer = new Timer { Interval = 100 };
+                answer.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(o => o.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        shown = string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text));
+                        box.Close();
+                    }
+                };
+                answer.Start();
+                form.Show();
+                DateTime end = DateTime.Now.AddSeconds(20);
+                while (!closed && DateTime.Now < end)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(10);
+                }
+                answer.Stop();
+                Assert.True(closed);
+                Assert.Contains("OK", shown);
+                Assert.Equal(1, (int)Field(form, "downloadIndex"));
+                int flag = 0;
+                card.RegRead_Int32(CommandDefine.LSYSTEM_MARKTASK_FLAG, ref flag);
+                Assert.Equal(1, flag);
+                form.Dispose();
+            }
+        }
+    }
+}
