@@ -135,6 +135,20 @@ namespace Tests.Part018
         }
 
         [Fact]
+        public void EllipseDrawnWithItsMajorAxisUprightStandsUpright()
+        {
+            UserControl_ZoomView view = OpenView(new List<EActionType>());
+            view.EditMode = EEditMode.Insert;
+            HM_Ellipse2D ellipse = new HM_Ellipse2D(view);
+            ellipse.OnLButtonDown(0, new PointVal_t(0, 0));
+            ellipse.OnLButtonDown(1, new PointVal_t(0, 4));
+            Assert.True(ellipse.OnLButtonDown(2, new PointVal_t(2, 0)));
+            List<LorderiaPoint> points = ellipse.ArcToPolyLine();
+            Assert.InRange(points.Max(p => Math.Abs(p.Y)), 3.9, 4.01);
+            Assert.InRange(points.Max(p => Math.Abs(p.X)), 1.9, 2.01);
+        }
+
+        [Fact]
         public void LineAndTextAreGroupedAndTheGroupIsUndoneAndRedone()
         {
             List<EActionType> actions = new List<EActionType>();

@@ -137,7 +137,7 @@ namespace DrataTix
                 double r = HM_ShapeCommon.Distance(CenterPoint, ptVal);
                 if (nMouseClickCounter == 1)
                 {
-                    MajorLength = (float)r; majorAxisEndPt = new LorderiaPoint((float)(ptVal.x - CenterPoint.X), (float)(ptVal.y - CenterPoint.Y)); AxisAngle = (float)HM_ShapeCommon.AngleDeg(CenterPoint, ptVal); StartAngle = 0;
+                    MajorLength = (float)r; majorAxisEndPt = new LorderiaPoint((float)(ptVal.x - CenterPoint.X), (float)(ptVal.y - CenterPoint.Y)); StartAngle = AxisAngle = (float)HM_ShapeCommon.AngleDeg(CenterPoint, ptVal);
                     return false;
                 }
                 if (MajorLength > 0.00001 && r > 0.00001)
@@ -156,7 +156,7 @@ namespace DrataTix
             {
                 if (nMouseClickCounter == 1)
                 {
-                    MajorLength = (float)(float)HM_ShapeCommon.Distance(CenterPoint, ptVal); majorAxisEndPt = new LorderiaPoint((float)(ptVal.x - CenterPoint.X), (float)(ptVal.y - CenterPoint.Y)); AxisAngle = (float)HM_ShapeCommon.AngleDeg(CenterPoint, ptVal); StartAngle = 0;
+                    MajorLength = (float)(float)HM_ShapeCommon.Distance(CenterPoint, ptVal); majorAxisEndPt = new LorderiaPoint((float)(ptVal.x - CenterPoint.X), (float)(ptVal.y - CenterPoint.Y)); StartAngle = AxisAngle = (float)HM_ShapeCommon.AngleDeg(CenterPoint, ptVal);
                 }
                 else if (nMouseClickCounter >= 2 && MajorLength > 0)
                 {
