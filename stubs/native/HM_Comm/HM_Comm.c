@@ -336,7 +336,8 @@ int HM_StreamUploadStart_DDR_CrtFile(int nIndex, const char* strLocalFilePath, v
     Blob* b;
     if (!present(nIndex)) return 1;
     b = blob(CRT_KEY);
-    if (write_file(strLocalFilePath, b->data, b->len)) return 1;
+    /* a card that was sent no correction table gives no file */
+    if (b->len > 0 && write_file(strLocalFilePath, b->data, b->len)) return 1;
     stream_done(nIndex, hWnd);
     return 0;
 }
