@@ -15,7 +15,7 @@ namespace DrataTix
     [Serializable]
     public class HM_Arc2D : LorderiaArc, I_HM_EntityCommon
     {
-        UserControl_ZoomView m_view;
+        protected UserControl_ZoomView m_view;
         HM_ShapeCommon m_edit = new HM_ShapeCommon();
 
         public HM_Arc2D(UserControl_ZoomView _view)
@@ -63,9 +63,38 @@ namespace DrataTix
         }
         #endregion
 
+        /// <summary>
+        /// 作图方向：逆时针圆弧为 CCW，顺时针圆弧（HM_clockwiseArc2D）为 CW
+        /// </summary>
+        protected virtual EN_EllipseDirection PlotDirection
+        {
+            get { return EN_EllipseDirection.CCW; }
+        }
+
+        /// <summary>
+        /// 同类的新圆弧（Clone 用）
+        /// </summary>
+        protected virtual HM_Arc2D NewArc()
+        {
+            return new HM_Arc2D(m_view);
+        }
+
+        /// <summary>
+        /// 脚本中的命令名与显示名
+        /// </summary>
+        protected virtual string ScriptKeyword
+        {
+            get { return "anticlockwisearc"; }
+        }
+
+        protected virtual string DisplayName
+        {
+            get { return "Arc"; }
+        }
+
         public override LorderiaShape Clone()
         {
-            HM_Arc2D newItem = new HM_Arc2D(m_view);
+            HM_Arc2D newItem = NewArc();
             CopyEntityFields(newItem);
             newItem.entityType = entityType;
             newItem.CenterPoint = CenterPoint.Clone();
@@ -88,7 +117,7 @@ namespace DrataTix
                 if (nMouseClickCounter == 0)
                 {
                     CenterPoint = new LorderiaPoint((float)ptVal.x, (float)ptVal.y);
-                    Direction = EN_EllipseDirection.CCW;
+                    Direction = PlotDirection;
                     SweepAngle = 0;
                     return false;
                 }
@@ -126,11 +155,13 @@ namespace DrataTix
         }
 
         /// <summary>
-        /// 从起始角逆时针转到 pt 的角度（度）
+        /// 从起始角沿作图方向转到 pt 的角度（度）
         /// </summary>
         private float SweepTo(PointVal_t ptVal)
         {
             double a = HM_ShapeCommon.AngleDeg(CenterPoint, ptVal) - StartAngle;
+            if (PlotDirection == EN_EllipseDirection.CW)
+                a = -a;
             return (float)(a <= 0 ? a + 360 : a);
         }
 
@@ -245,7 +276,7 @@ namespace DrataTix
 
         public override void GenScript(ref StringBuilder strScript)
         {
-            strScript.Append("anticlockwisearc " + CenterX.ToString("F6") + "," + CenterY.ToString("F6") + "," + MajorLength.ToString("F6") + ","
+            strScript.Append(ScriptKeyword + " " + CenterX.ToString("F6") + "," + CenterY.ToString("F6") + "," + MajorLength.ToString("F6") + ","
                 + RatioMinorMajor.ToString("F6") + "," + StartAngle.ToString("F6") + "," + SweepAngle.ToString("F6") + ";\r\n");
         }
 
@@ -268,9 +299,9 @@ namespace DrataTix
         {
             if (!string.IsNullOrEmpty(ShapeName))
             {
-                return ShapeName + "_Arc";
+                return ShapeName + "_" + DisplayName;
             }
-            return "Arc";
+            return DisplayName;
         }
         #endregion
     }

@@ -1,54 +1,49 @@
 using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.IO;
 using System.Runtime.Serialization;
-using System.Text;
 using LORDERIA.ObjectLibrary;
 using Lorderia.Framework.Shapes;
 
 namespace DrataTix
 {
     /// <summary>
-    /// 顺时针圆弧：单击依次定圆心、起点（半径与起始角）、终点（扫过角）
+    /// 顺时针圆弧：单击依次定圆心、起点（半径与起始角）、终点（扫过角），作图与输出同 HM_Arc2D，方向为顺时针
     /// </summary>
     [Serializable]
-    public class HM_clockwiseArc2D : LorderiaArc, I_HM_EntityCommon
+    public class HM_clockwiseArc2D : HM_Arc2D
     {
-        UserControl_ZoomView m_view;
-        HM_ShapeCommon m_edit = new HM_ShapeCommon();
-
-        public HM_clockwiseArc2D(UserControl_ZoomView _view)
+        public HM_clockwiseArc2D(UserControl_ZoomView _view) : base(_view)
         {
-            m_view = _view;
             entityType = LorderiaShapeType.TalsaRa_clockwiseArc2D;
-            SweepAngle = 360;
-        }
-
-        public void SetView(ref UserControl_ZoomView _view)
-        {
-            m_view = _view;
         }
 
         protected HM_clockwiseArc2D(SerializationInfo info, StreamingContext context) : base(info, context)
         {
-            SweepAngle = (float)info.GetDouble("SweepAngle");
-            Direction = (EN_EllipseDirection)info.GetValue("Direction", typeof(EN_EllipseDirection));
-            Radius = info.GetDouble("Radius");
-        }
-
-        public override void GetObjectData(SerializationInfo info, StreamingContext context)
-        {
-            info.AddValue("SweepAngle", SweepAngle);
-            info.AddValue("Direction", Direction);
-            info.AddValue("Radius", Radius);
-            base.GetObjectData(info, context);
         }
 
         public override LorderiaShapeType ShapeType
         {
             get { return LorderiaShapeType.TalsaRa_clockwiseArc2D; }
             set { entityType = value; }
+        }
+
+        protected override EN_EllipseDirection PlotDirection
+        {
+            get { return EN_EllipseDirection.CW; }
+        }
+
+        protected override HM_Arc2D NewArc()
+        {
+            return new HM_clockwiseArc2D(m_view);
+        }
+
+        protected override string ScriptKeyword
+        {
+            get { return "clockwisearc"; }
+        }
+
+        protected override string DisplayName
+        {
+            get { return "Clockwise arc"; }
         }
 
         #region 撤销
@@ -63,215 +58,9 @@ namespace DrataTix
         }
         #endregion
 
-        public override LorderiaShape Clone()
-        {
-            HM_clockwiseArc2D newItem = new HM_clockwiseArc2D(m_view);
-            CopyEntityFields(newItem);
-            newItem.entityType = entityType;
-            newItem.CenterPoint = CenterPoint.Clone();
-            newItem.majorAxisEndPt = majorAxisEndPt.Clone();
-            newItem.Direction = Direction;
-            newItem.AxisAngle = AxisAngle;
-            newItem.MajorLength = MajorLength;
-            newItem.RatioMinorMajor = RatioMinorMajor;
-            newItem.Radius = Radius;
-            newItem.StartAngle = StartAngle;
-            newItem.SweepAngle = SweepAngle;
-            return newItem;
-        }
-
-        #region 作图
-        public override bool OnLButtonDown(int nMouseClickCounter, PointVal_t ptVal)
-        {
-            if (m_view.EditMode == EEditMode.Insert && !m_bPlotFinished)
-            {
-                if (nMouseClickCounter == 0)
-                {
-                    CenterPoint = new LorderiaPoint((float)ptVal.x, (float)ptVal.y);
-                    Direction = EN_EllipseDirection.CW;
-                    SweepAngle = 0;
-                    return false;
-                }
-                if (nMouseClickCounter == 1)
-                {
-                    Radius = HM_ShapeCommon.Distance(CenterPoint, ptVal);
-                    StartAngle = (float)HM_ShapeCommon.AngleDeg(CenterPoint, ptVal);
-                    return false;
-                }
-                SweepAngle = SweepTo(ptVal);
-                if (Radius > 0.00001 && SweepAngle > 0)
-                {
-                    m_bPlotFinished = true;
-                }
-                return m_bPlotFinished;
-            }
-            return false;
-        }
-
-        public override bool OnMouseMove(int nMouseClickCounter, PointVal_t ptVal)
-        {
-            if (m_view.EditMode == EEditMode.Insert && !m_bPlotFinished)
-            {
-                if (nMouseClickCounter == 1)
-                {
-                    Radius = HM_ShapeCommon.Distance(CenterPoint, ptVal);
-                    StartAngle = (float)HM_ShapeCommon.AngleDeg(CenterPoint, ptVal);
-                }
-                else if (nMouseClickCounter >= 2)
-                {
-                    SweepAngle = SweepTo(ptVal);
-                }
-            }
-            return false;
-        }
-
-        /// <summary>
-        /// 从起始角顺时针转到 pt 的角度（度）
-        /// </summary>
-        private float SweepTo(PointVal_t ptVal)
-        {
-            double a = StartAngle - HM_ShapeCommon.AngleDeg(CenterPoint, ptVal);
-            return (float)(a <= 0 ? a + 360 : a);
-        }
-
-        public override void Draw_Temp(Graphics g)
-        {
-            HM_ShapeCommon.Draw(g, Pens.Blue, this, m_view);
-        }
-
-        public override void Draw_Final(Graphics g)
-        {
-            HM_ShapeCommon.Draw(g, DrawPenColor, this, m_view);
-            HM_ShapeCommon.DrawHatch(this, g, m_view);
-        }
-        #endregion
-
-        #region 编辑
-        public override int Edit_Start()
-        {
-            m_edit.Edit_Start(this);
-            base.Edit_Start();
-            return 0;
-        }
-
-        public override int Edit_DoPan(double fDeltaX, double fDeltaY)
-        {
-            m_edit.Edit_DoPan(this, fDeltaX, fDeltaY);
-            return 0;
-        }
-
-        public override int Edit_DoExtent(ref PointVal_t ptRefrence, double fScaleX, double fScaleY)
-        {
-            m_edit.Edit_DoExtent(this, ptRefrence, fScaleX, fScaleY, true);
-            return 0;
-        }
-
-        public override int Edit_DoRotate(PointVal_t ptReference, double fAngle)
-        {
-            m_edit.Edit_DoRotate(this, ptReference, fAngle);
-            return 0;
-        }
-
-        public override void Edit_SetRotate(PointVal_t ptReference, double fAngle)
-        {
-            Edit_Start();
-            Edit_DoRotate(ptReference, fAngle);
-            Edit_End();
-        }
-
-        public override int Edit_End()
-        {
-            base.Edit_End();
-            IsCalHatchDate = true;
-            return 0;
-        }
-        #endregion
-
-        #region 拾取与包围盒
-        public override bool FindExtents(LORDERIAPointEx entityLowerLeftPt, LORDERIAPointEx entityUpperRightPt)
-        {
-            return HM_ShapeCommon.FindExtents(this, entityLowerLeftPt, entityUpperRightPt);
-        }
-
-        public override bool IsCursorOnEntity(PointVal_t ptCursor)
-        {
-            return HM_ShapeCommon.IsCursorOnEntity(this, m_view, ptCursor);
-        }
-
-        public override bool IsRectangleOnEntity(RectangleF rect)
-        {
-            return HM_ShapeCommon.IsRectangleOnEntity(this, rect);
-        }
-
-        public override List<List<LorderiaPoint>> GetBoundaryPoints()
-        {
-            return HM_ShapeCommon.GetBoundaryPoints(this);
-        }
-
-        public override List<List<LorderiaPoint>> GetShapePoints()
-        {
-            List<List<LorderiaPoint>> shapePoints = new List<List<LorderiaPoint>>();
-            if (bMarkOutLineFirst && OutLine)
-                shapePoints.AddRange(GetBoundaryPoints());
-            if (HatchLine)
-                shapePoints.AddRange(GetHatchPoints());
-            if (!bMarkOutLineFirst && OutLine)
-                shapePoints.AddRange(GetBoundaryPoints());
-            return shapePoints;
-        }
-
-        public override void RefreshBound()
-        {
-            m_view.ReFresh_ZoomViewBound();
-            base.RefreshBound();
-        }
-        #endregion
-
-        #region 输出
-        public override int UDMGenBin(ref HM_DAL_UdmGenerator theUDM)
-        {
-            return HM_ShapeCommon.UDMGenBin(this, ref theUDM, GenOutline, true);
-        }
-
-        public override int UDMGroupGenBin(ref HM_DAL_UdmGenerator theUDM)
-        {
-            return HM_ShapeCommon.UDMGenBin(this, ref theUDM, GenOutline, false);
-        }
-
-        private void GenOutline(HM_DAL_UdmGenerator theUDM)
-        {
-            theUDM.Gen_Arc2D(new PointVal_t(CenterX, CenterY, CenterZ), (float)Radius, Direction == EN_EllipseDirection.CW ? StartAngle - SweepAngle : StartAngle, SweepAngle);
-        }
-
-        public override void GenScript(ref StringBuilder strScript)
-        {
-            strScript.Append("clockwisearc " + CenterX.ToString("F6") + "," + CenterY.ToString("F6") + "," + MajorLength.ToString("F6") + ","
-                + RatioMinorMajor.ToString("F6") + "," + StartAngle.ToString("F6") + "," + SweepAngle.ToString("F6") + ";\r\n");
-        }
-
-        public override void ConventToPlt(StreamWriter sw)
-        {
-            HM_ShapeCommon.ConventToPlt(this, sw);
-        }
-
-        public override List<PointF> Get2DdataTo3DModel()
-        {
-            return HM_ShapeCommon.Get2DdataTo3DModel(this);
-        }
-
         public override string GetPropertyType()
         {
             return "ClockwiseArc";
         }
-
-        public override string GetShapeName()
-        {
-            if (!string.IsNullOrEmpty(ShapeName))
-            {
-                return ShapeName + "_Clockwise arc";
-            }
-            return "Clockwise arc";
-        }
-        #endregion
     }
 }
