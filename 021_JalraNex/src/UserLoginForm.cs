@@ -23,23 +23,32 @@ namespace JalraNex
         {
             userDB = db;
             Text = "Login";
-            ClientSize = new Size(300, 130);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            Controls.Add(new Label { Text = "User", Location = new Point(12, 15), AutoSize = true });
-            Controls.Add(textBox_Name);
-            Controls.Add(new Label { Text = "Password", Location = new Point(12, 45), AutoSize = true });
-            Controls.Add(textBox_Password);
-            Controls.Add(label_Message);
+            LayOut(this, "User", textBox_Name, "Password", textBox_Password, label_Message, buttonOK_Click);
+        }
+
+        /// <summary>
+        /// The layout of the two small user dialogs: two labelled text boxes, a message line, OK
+        /// (which runs onOK) and Cancel.
+        /// </summary>
+        internal static void LayOut(Form form, string label1, TextBox box1, string label2, TextBox box2, Label message, EventHandler onOK)
+        {
+            form.ClientSize = new Size(300, 130);
+            form.FormBorderStyle = FormBorderStyle.FixedDialog;
+            form.StartPosition = FormStartPosition.CenterParent;
+            form.MaximizeBox = false;
+            form.MinimizeBox = false;
+            form.Controls.Add(new Label { Text = label1, Location = new Point(12, 15), AutoSize = true });
+            form.Controls.Add(box1);
+            form.Controls.Add(new Label { Text = label2, Location = new Point(12, 45), AutoSize = true });
+            form.Controls.Add(box2);
+            form.Controls.Add(message);
             Button buttonOK = new Button { Text = "OK", Location = new Point(120, 95) };
-            buttonOK.Click += buttonOK_Click;
+            buttonOK.Click += onOK;
             Button buttonCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(205, 95) };
-            Controls.Add(buttonOK);
-            Controls.Add(buttonCancel);
-            AcceptButton = buttonOK;
-            CancelButton = buttonCancel;
+            form.Controls.Add(buttonOK);
+            form.Controls.Add(buttonCancel);
+            form.AcceptButton = buttonOK;
+            form.CancelButton = buttonCancel;
         }
 
         private void buttonOK_Click(object sender, EventArgs e)
@@ -104,23 +113,7 @@ namespace JalraNex
             userDB = db;
             user = loginUser;
             Text = loginUser.userName;
-            ClientSize = new Size(300, 130);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            Controls.Add(new Label { Text = "New password", Location = new Point(12, 15), AutoSize = true });
-            Controls.Add(textBox_Password);
-            Controls.Add(new Label { Text = "Confirm", Location = new Point(12, 45), AutoSize = true });
-            Controls.Add(textBox_Confirm);
-            Controls.Add(label_Message);
-            Button buttonOK = new Button { Text = "OK", Location = new Point(120, 95) };
-            buttonOK.Click += buttonOK_Click;
-            Button buttonCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(205, 95) };
-            Controls.Add(buttonOK);
-            Controls.Add(buttonCancel);
-            AcceptButton = buttonOK;
-            CancelButton = buttonCancel;
+            UserLoginForm.LayOut(this, "New password", textBox_Password, "Confirm", textBox_Confirm, label_Message, buttonOK_Click);
         }
 
         private void buttonOK_Click(object sender, EventArgs e)
