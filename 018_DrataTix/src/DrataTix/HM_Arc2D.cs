@@ -241,14 +241,7 @@ namespace DrataTix
 
         public override List<List<LorderiaPoint>> GetShapePoints()
         {
-            List<List<LorderiaPoint>> shapePoints = new List<List<LorderiaPoint>>();
-            if (bMarkOutLineFirst && OutLine)
-                shapePoints.AddRange(GetBoundaryPoints());
-            if (HatchLine)
-                shapePoints.AddRange(GetHatchPoints());
-            if (!bMarkOutLineFirst && OutLine)
-                shapePoints.AddRange(GetBoundaryPoints());
-            return shapePoints;
+            return HM_ShapeCommon.GetShapePoints(this);
         }
 
         public override void RefreshBound()

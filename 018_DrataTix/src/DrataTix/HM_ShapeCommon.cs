@@ -183,6 +183,21 @@ namespace DrataTix
             return false;
         }
 
+        /// <summary>
+        /// 刻印的点：轮廓与填充，bMarkOutLineFirst 定先后
+        /// </summary>
+        public static List<List<LorderiaPoint>> GetShapePoints(LorderiaShape shape)
+        {
+            List<List<LorderiaPoint>> shapePoints = new List<List<LorderiaPoint>>();
+            if (shape.bMarkOutLineFirst && shape.OutLine)
+                shapePoints.AddRange(shape.GetBoundaryPoints());
+            if (shape.HatchLine)
+                shapePoints.AddRange(shape.GetHatchPoints());
+            if (!shape.bMarkOutLineFirst && shape.OutLine)
+                shapePoints.AddRange(shape.GetBoundaryPoints());
+            return shapePoints;
+        }
+
         public static List<List<LorderiaPoint>> GetBoundaryPoints(LorderiaEllipticalArc arc)
         {
             List<List<LorderiaPoint>> rings = new List<List<LorderiaPoint>>();
