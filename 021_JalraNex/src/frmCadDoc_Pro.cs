@@ -799,6 +799,8 @@ namespace JalraNex
                     markParameter1.Enabled = false;
                     break;
             }
+            // The canvas takes the mouse for every user type but the one whose parameters are withheld.
+            m_HansZoomCtrl.SetUserPerm(user != UserType.NomalUser);
         }
 
         public HM_PropertyGridView.PropertyGrid GetCurrectGrid()

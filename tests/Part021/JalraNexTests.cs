@@ -209,6 +209,30 @@ namespace Tests.Part021
             }
         }
 
+        // The canvas of the document that the started main window makes takes the mouse: two clicks
+        // with the line tool draw a line.
+        [Fact]
+        public void CanvasOfTheStartedMainWindowTakesADrawnLine()
+        {
+            frmMain main = StartMainWindow();
+            try
+            {
+                UserControl_ZoomView canvas = main.GetCurrentDoc().m_HansZoomCtrl;
+                canvas.SetTool_InsertEntity(LorderiaShapeType.Line);
+                foreach (int x in new[] { 100, 200 })
+                {
+                    MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, x, 150, 0);
+                    Call(canvas, "pictureBox_Canvas_MouseDown", canvas, click);
+                    Call(canvas, "pictureBox_Canvas_MouseUp", canvas, click);
+                }
+                Assert.IsType<HM_Line2D>(Assert.Single(Shapes(main.GetCurrentDoc())));
+            }
+            finally
+            {
+                main.Dispose();
+            }
+        }
+
         // The start: the splash first, then the main window with a new document in place of it.
         [Fact]
         public void StartShowsTheSplashThenTheMainWindow()
