@@ -45,17 +45,19 @@ namespace Tests.Part004
         }
 
         // a TEXT entity comes in as the outlines of its letters, from the insertion point up to its height
+        // ("STANDARD" is Arial: Liberation Sans, which .ci/run installs; libgdiplus builds the letters
+        // in whole pixels, so at 10 high they would come out a pixel short)
         [Fact]
         public void DxfTextBecomesTheOutlinesOfItsLetters()
         {
             List<List<PointF>> logo = Import("part004_text.dxf",
-                "0\nSECTION\n2\nENTITIES\n0\nTEXT\n8\nA\n10\n5\n20\n7\n40\n10\n1\nIH\n7\nSTANDARD\n0\nENDSEC\n0\nEOF\n");
+                "0\nSECTION\n2\nENTITIES\n0\nTEXT\n8\nA\n10\n5\n20\n7\n40\n20\n1\nIH\n7\nSTANDARD\n0\nENDSEC\n0\nEOF\n");
             Assert.Single(logo);
             Assert.Equal(0, logo[0].Count % 2);
             Assert.InRange(logo[0].Count, 16, 1000);
             Assert.Equal(5, logo[0].Min(p => p.X), 2);
             Assert.Equal(7, logo[0].Min(p => p.Y), 2);
-            Assert.Equal(17, logo[0].Max(p => p.Y), 2);
+            Assert.Equal(27, logo[0].Max(p => p.Y), 2);
         }
     }
 }
