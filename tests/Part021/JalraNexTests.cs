@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using System.Windows.Forms;
 using DrataTix;
 using FenneLin;
@@ -230,6 +231,76 @@ namespace Tests.Part021
             finally
             {
                 main.Dispose();
+            }
+        }
+
+        /// <summary>Runs <paramref name="job"/> in a new domain whose entry is the empty program in
+        /// <paramref name="dir"/>, as at a start of the program: the settings provider takes the
+        /// program's config and the folder of its user.config from the entry assembly.</summary>
+        static AppDomain RunStarted(string dir, CrossAppDomainDelegate job)
+        {
+            AppDomain started = AppDomain.CreateDomain("start", null, new AppDomainSetup { ApplicationBase = Base });
+            started.ExecuteAssembly(dir + "Start.exe");
+            started.DoCallBack(job);
+            return started;
+        }
+
+        static object Settings(string member, params object[] value)
+        {
+            Type settings = typeof(frmMain).Assembly.GetType("JalraNex.Properties.Settings");
+            object current = settings.GetProperty("Default").GetValue(null);
+            if (member == "Save") return settings.GetMethod("Save").Invoke(current, null);
+            if (value.Length > 0) settings.GetProperty(member).SetValue(current, value[0]);
+            return settings.GetProperty(member).GetValue(current);
+        }
+
+        // Language ▸ Chinese, before it restarts the program, saves the language as System Settings
+        // saves the laser type
+        static void SwitchToChinese()
+        {
+            Settings("Language", "zh-Hans");
+            Settings("LaserType", 2);
+            Settings("Save");
+        }
+
+        // the next start reads them, the language as the culture it sets
+        static void ReadSettings()
+        {
+            AppDomain.CurrentDomain.SetData("Culture", new System.Globalization.CultureInfo((string)Settings("Language")).Name);
+            AppDomain.CurrentDomain.SetData("LaserType", Settings("LaserType"));
+        }
+
+        // A language and laser type saved in a run of the program, with the program's own
+        // app.config, are the ones that the next start reads.
+        [Fact]
+        public void SavedSettingsAreTheNextStarts()
+        {
+            string dir = Path.Combine(Base, "part021_settings") + Path.DirectorySeparatorChar;
+            if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            Directory.CreateDirectory(dir);
+            AssemblyBuilder start = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("Start"), AssemblyBuilderAccess.Save, dir);
+            TypeBuilder type = start.DefineDynamicModule("Start", "Start.exe").DefineType("Start");
+            MethodBuilder main = type.DefineMethod("Main", MethodAttributes.Static, typeof(void), Type.EmptyTypes);
+            main.GetILGenerator().Emit(OpCodes.Ret);
+            type.CreateType();
+            start.SetEntryPoint(main);
+            start.Save("Start.exe");
+            File.Copy(Base + "JalraNex.exe.config", dir + "Start.exe.config");
+            // the user.config goes below the test's folder
+            string dataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", dir + "home");
+            AppDomain first = RunStarted(dir, SwitchToChinese), next = null;
+            try
+            {
+                next = RunStarted(dir, ReadSettings);
+                Assert.Equal("zh-Hans", next.GetData("Culture"));
+                Assert.Equal(2, next.GetData("LaserType"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", dataHome);
+                AppDomain.Unload(first);
+                if (next != null) AppDomain.Unload(next);
             }
         }
 

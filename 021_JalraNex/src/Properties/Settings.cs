@@ -1,5 +1,6 @@
-// The program's user settings (saved per user by the .NET settings provider); their defaults are in
-// app.config.
+// The program's user settings (saved per user by the .NET settings provider); their defaults are the
+// DefaultSettingValue attributes. app.config only declares their section: with values there too, Mono's
+// provider saved the user's choices as an empty <userSettings />.
 using System.Configuration;
 
 namespace JalraNex.Properties
