@@ -237,9 +237,10 @@ namespace Tests.Part021
         /// <summary>Runs <paramref name="job"/> in a new domain whose entry is the empty program in
         /// <paramref name="dir"/>, as at a start of the program: the settings provider takes the
         /// program's config and the folder of its user.config from the entry assembly.</summary>
-        static AppDomain RunStarted(string dir, CrossAppDomainDelegate job)
+        static AppDomain RunStarted(List<AppDomain> runs, string dir, CrossAppDomainDelegate job)
         {
             AppDomain started = AppDomain.CreateDomain("start", null, new AppDomainSetup { ApplicationBase = Base });
+            runs.Add(started);
             started.ExecuteAssembly(dir + "Start.exe");
             started.DoCallBack(job);
             return started;
@@ -254,24 +255,31 @@ namespace Tests.Part021
             return settings.GetProperty(member).GetValue(current);
         }
 
-        // Language ▸ Chinese, before it restarts the program, saves the language as System Settings
-        // saves the laser type
-        static void SwitchToChinese()
-        {
-            Settings("Language", "zh-Hans");
-            Settings("LaserType", 2);
-            Settings("Save");
-        }
-
-        // the next start reads them, the language as the culture it sets
-        static void ReadSettings()
+        // a start: the culture that it sets from the saved language, and the saved laser type
+        static void Started()
         {
             AppDomain.CurrentDomain.SetData("Culture", new System.Globalization.CultureInfo((string)Settings("Language")).Name);
             AppDomain.CurrentDomain.SetData("LaserType", Settings("LaserType"));
         }
 
-        // A language and laser type saved in a run of the program, with the program's own
-        // app.config, are the ones that the next start reads.
+        // System Settings saves the laser type chosen
+        static void ChooseLaserType()
+        {
+            Started();
+            Settings("LaserType", 2);
+            Settings("Save");
+        }
+
+        // Language ▸ Chinese saves the language, then restarts the program
+        static void SwitchToChinese()
+        {
+            Started();
+            Settings("Language", "zh-Hans");
+            Settings("Save");
+        }
+
+        // Settings saved in one run of the program, with the program's own app.config, are the ones
+        // that the next start reads; a setting that was never chosen keeps its default.
         [Fact]
         public void SavedSettingsAreTheNextStarts()
         {
@@ -289,18 +297,19 @@ namespace Tests.Part021
             // the user.config goes below the test's folder
             string dataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", dir + "home");
-            AppDomain first = RunStarted(dir, SwitchToChinese), next = null;
+            List<AppDomain> runs = new List<AppDomain>();
             try
             {
-                next = RunStarted(dir, ReadSettings);
+                RunStarted(runs, dir, ChooseLaserType);
+                Assert.Equal("en-US", RunStarted(runs, dir, SwitchToChinese).GetData("Culture"));
+                AppDomain next = RunStarted(runs, dir, Started);
                 Assert.Equal("zh-Hans", next.GetData("Culture"));
                 Assert.Equal(2, next.GetData("LaserType"));
             }
             finally
             {
                 Environment.SetEnvironmentVariable("XDG_DATA_HOME", dataHome);
-                AppDomain.Unload(first);
-                if (next != null) AppDomain.Unload(next);
+                runs.ForEach(AppDomain.Unload);
             }
         }
 

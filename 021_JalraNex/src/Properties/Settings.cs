@@ -14,6 +14,15 @@ namespace JalraNex.Properties
             get { return defaultInstance; }
         }
 
+        /// <summary>Saves every setting with its value: Mono's provider writes one still at its default
+        /// as an empty value, which the next start reads as "" (the Language as the invariant culture).</summary>
+        public override void Save()
+        {
+            foreach (SettingsProperty property in Properties)
+                this[property.Name] = this[property.Name];
+            base.Save();
+        }
+
         /// <summary>The interface culture, "zh-Hans" or "en-US".</summary>
         [UserScopedSetting]
         [DefaultSettingValue("en-US")]
