@@ -137,9 +137,7 @@ namespace Tests.Part012
             HM_PolyLine2D line = new HM_PolyLine2D(null);
             line.Vertices = new List<LorderiaPoint> { new LorderiaPoint(-8, 0), new LorderiaPoint(8, 0) };
             line.VerticesToLineNode();
-            LorderiaLayer layer = new LorderiaLayer();
-            layer.AddShapes(line);
-            view.LayerList2D = new List<LorderiaLayer> { layer };
+            view.ShapeList2D = new List<List<LorderiaShape>> { new List<LorderiaShape> { line } };
 
             view.getProjectDataFromModel();
             List<Layer3D> marked = view.Get3DModelUdmBin();

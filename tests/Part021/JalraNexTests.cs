@@ -186,6 +186,43 @@ namespace Tests.Part021
             }
         }
 
+        // Save UDM in the 3D mode (save mode 2): the 2D tab's circle, projected onto the 3D tab's sphere, is
+        // one 3D polyline (0x71) of points on the sphere's surface.
+        [Fact]
+        public void SavedUdmIn3DModeHoldsTheShapesProjectedOntoTheModel()
+        {
+            string file = Path.Combine(Base, "part021_projected.bin");
+            frmMain main = StartMainWindow();
+            int saveMode = GlobalManager.HM_GlobalData._SystemParam.m_UDMSaveMode;
+            GlobalManager.HM_GlobalData._SystemParam.m_UDMSaveMode = 2;
+            try
+            {
+                frmCadDoc doc = main.GetCurrentDoc();
+                LorderiaSphere3D sphere = new LorderiaSphere3D { Radius = 10 };
+                sphere.InitData();
+                sphere.RefreshData();
+                sphere.CalVertexValue();
+                doc.from3D.ModelShapeList.Add(sphere);
+                AddCircle(doc, 0, 0, 3);
+
+                Assert.True((bool)Call(main, "saveUdm", file));
+
+                Polyline3D projected = Assert.Single(Assert.Single(doc.from3D.Get3DModelUdmBin().Where(layer => layer.PolylineList.Count > 0)).PolylineList);
+                Assert.All(projected.Vertices, p => Assert.InRange(p.Z - Math.Sqrt(100 - p.X * p.X - p.Y * p.Y), -0.2, 0.2));
+                byte[] job = File.ReadAllBytes(file);
+                int ins = (int)BitConverter.ToUInt32(job, 16), insLen = (int)BitConverter.ToUInt32(job, 20);
+                List<int> polylines = new List<int>();
+                for (int i = 0; i < insLen; i += 8)
+                    if (job[ins + i + 1] == 0x71) polylines.Add(i);
+                Assert.Equal(projected.Vertices.Count, BitConverter.ToUInt16(job, ins + Assert.Single(polylines) + 2));
+            }
+            finally
+            {
+                GlobalManager.HM_GlobalData._SystemParam.m_UDMSaveMode = saveMode;
+                main.Dispose();
+            }
+        }
+
         // The Home tab's Group button joins the selected shapes into one group.
         [Fact]
         public void HomeGroupButtonGroupsTheSelection()

@@ -1005,12 +1005,12 @@ namespace FenneLin
         {
             List<Layer3D> returnData = new List<Layer3D>();
             colorList = new List<Color>();
-            if (layerList2D == null) return returnData;
-            foreach (LorderiaLayer layer in this.layerList2D)
+            if (m_shapeList2D == null) return returnData;
+            foreach (List<LorderiaShape> layerShapes in this.m_shapeList2D)
             {
                 Layer3D curLayer = new Layer3D();
                 List<List<PointF>> plotData = new List<List<PointF>>();
-                foreach (LorderiaShape shape in layer.ShapeList)
+                foreach (LorderiaShape shape in layerShapes)
                 {
                     // Shapes with marking disabled never project. With BSelectMark set, only
                     // selected shapes do.
@@ -1028,7 +1028,9 @@ namespace FenneLin
                     }
 
                 }
-                colorList.Add(layer.ColorRGB);
+                // 021 hands the layers over as ShapeList2D, one list of shapes per layer; each shape
+                // carries its layer's color.
+                colorList.Add(layerShapes.Count > 0 ? layerShapes[0].ColorRGB : Color.Empty);
                 returnData.Add(curLayer);
             }
             return returnData;
