@@ -147,6 +147,65 @@ namespace Tests.Part012
             Assert.All(projected.Vertices, p => Assert.InRange(p.Z - Math.Sqrt(100 - p.X * p.X), -0.2, 0.2));
         }
 
+        // Slice with hatch: the fill editor, opened from the Slice Setting dialog as the user first meets it,
+        // hands the hatch the line spacing it shows; each of the box's 4 slices gets its outline plus hatch
+        // lines that far apart.
+        [Fact]
+        public void SlicesOfABoxAreHatchedAtTheSpacingTheFillEditorShows()
+        {
+            LorderiaStlFile box = ReadBox(false);
+            UserControl3D view = ViewWith(box);
+            SliceSetting setting = new SliceSetting(box.sliceProperty, new List<LorderiaLayer>());
+            string shown = null;
+            Timer ok = new Timer { Interval = 100 };
+            ok.Tick += (sender, e) =>
+            {
+                foreach (Form form in Application.OpenForms)
+                    if (form is EvdeVio.Object.Dialog.FillForm)
+                    {
+                        ok.Stop();
+                        shown = ((EvdeVio.Object.Dialog.UserControl1)Field(form, "userControl11")).GetHatchSpace();
+                        Invoke(form, "buttonXOk_Click", form, EventArgs.Empty);
+                        break;
+                    }
+            };
+            ok.Start();
+            Invoke(setting, "buttonX_Hatch_Click", null, EventArgs.Empty);
+            ok.Dispose();
+            Lorderia.Framework.Hatch.HatchPatternLine pattern = Assert.IsType<Lorderia.Framework.Hatch.HatchPatternLine>(Assert.Single(setting.PatternList));
+            Assert.Equal(float.Parse(shown), pattern.Spacing);
+            Assert.True(pattern.Spacing > 0);
+
+            box.sliceProperty.PatternList = setting.PatternList;
+            box.sliceProperty.sliceEnable = true;
+            box.sliceProperty.selectFlag = 0;
+            box.sliceProperty.sliceNum = 4;
+            box.sliceProperty.bEdgeEnable = true;
+            box.sliceProperty.bHatchEnable = true;
+            Invoke(view, "generateSliceData", box, null);
+
+            Assert.Equal(4, box.SliceLayers.Count);
+            foreach (Layer3D layer in box.SliceLayers)
+            {
+                float z = layer.PolylineList[0].Vertices[0].Z;
+                List<Polyline3D> hatch = layer.PolylineList.Skip(1).ToList();
+                // across the box's 20 mm, one line each spacing within its 10 mm, at the slice's height
+                Assert.Equal(Enumerable.Range(1, (int)(10 / pattern.Spacing) - 1).Select(k => Math.Round(k * pattern.Spacing, 3)), hatch.Select(line => Math.Round(line.Vertices[0].Y, 3)).OrderBy(y => y));
+                Assert.All(hatch, line => Assert.Equal(20, line.Vertices.Max(p => p.X) - line.Vertices.Min(p => p.X), 3));
+                Assert.All(hatch, line => Assert.All(line.Vertices, p => Assert.Equal(new[] { line.Vertices[0].Y, z }, new[] { p.Y, p.Z })));
+            }
+        }
+
+        static object Field(object target, string name)
+        {
+            return target.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(target);
+        }
+
+        static void Invoke(object target, string method, params object[] args)
+        {
+            target.GetType().GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(target, args);
+        }
+
         static void ClickMenu(UserControl3D view, string menu, string item)
         {
             MenuStrip strip = view.Controls.OfType<MenuStrip>().Single();

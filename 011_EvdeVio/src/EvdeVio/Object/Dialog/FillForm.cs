@@ -523,7 +523,8 @@ namespace EvdeVio.Object.Dialog
 			InitializeEasyMove();
             
             // With no patterns from the caller, one default pattern of the type given to setType
-            // is seeded under tag 0. Type 0 seeds nothing.
+            // is seeded under tag 0; a line pattern takes the spacing the line panel shows. Type 0
+            // seeds nothing.
             if (PatternList.Count == 0)
             {
                 switch (m_nType)
@@ -531,6 +532,7 @@ namespace EvdeVio.Object.Dialog
                     case 1:
                         HatchPatternLine line = new HatchPatternLine();
                         line.TagID = index;;
+                        line.Spacing = float.Parse(userControl11.GetHatchSpace());
                         m_lstHatchPattern.Add(line);
                         break;
                     case 2:
@@ -569,6 +571,7 @@ namespace EvdeVio.Object.Dialog
 			ShowUC();
 			HatchPatternLine tmpHatchPatternLine = new HatchPatternLine();
 			tmpHatchPatternLine.TagID = index;
+			tmpHatchPatternLine.Spacing = float.Parse(userControl11.GetHatchSpace());
 			m_lstHatchPattern.Add(tmpHatchPatternLine);
 			int Count = m_lstHatchPattern.Count;
 			ListViewItem tmpItem = new ListViewItem();
