@@ -134,6 +134,75 @@ namespace Tests.Part018
             Assert.Equal(3f, BitConverter.ToSingle(job, hexagonData), 3);
         }
 
+        // Insert Arc and Insert Arc CW clicked at centre (30,-45), start 0° and end 90°: the arc
+        // runs from the start click round the way its tool turns to the end click, anticlockwise over
+        // the top right quarter, clockwise round the other three; the card's arc instruction takes
+        // the same arc, from its lower angle upwards.
+        [Fact]
+        public void ArcsRunFromTheStartClickTheWayTheirToolTurnsToTheEndClick()
+        {
+            UserControl_ZoomView view = OpenView(new List<EActionType>());
+            view.EditMode = EEditMode.Insert;
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "part018_arcs.bin");
+            HM_DAL_UdmGenerator gen = new HM_DAL_UdmGenerator(path);
+            gen.Gen_Main();
+            foreach (HM_Arc2D arc in new HM_Arc2D[] { new HM_Arc2D(view), new HM_clockwiseArc2D(view) })
+            {
+                arc.OnLButtonDown(0, new PointVal_t(30, -45));
+                arc.OnLButtonDown(1, new PointVal_t(40, -45));
+                Assert.True(arc.OnLButtonDown(2, new PointVal_t(30, -35)));
+                List<LorderiaPoint> points = arc.ArcToPolyLine();
+                Assert.Equal(40, points[0].X, 3);
+                Assert.Equal(-45, points[0].Y, 3);
+                // the last point is the last step before the end (steps of 3.6° at this radius)
+                double end = Math.Atan2(points[points.Count - 1].Y + 45, points[points.Count - 1].X - 30) * 180 / Math.PI;
+                Assert.InRange(end, 86, 94);
+                bool anticlockwise = !(arc is HM_clockwiseArc2D);
+                Assert.Equal(anticlockwise, points.All(p => p.X > 29.99 && p.Y > -45.01));
+                Assert.Equal(anticlockwise ? -45 : -55, points.Min(p => p.Y), 1);
+                Add(view, arc, false);
+                Assert.Equal(1, arc.UDMGenBin(ref gen));
+            }
+            gen.End_Main();
+            Assert.Equal(0, gen.SaveToFile());
+
+            byte[] job = File.ReadAllBytes(path);
+            int ins = (int)BitConverter.ToUInt32(job, 16), data = (int)BitConverter.ToUInt32(job, 24);
+            // start and sweep of each arc instruction: 0° up 90°, then 90° up 270° (as -270°)
+            float[][] marked = new float[2][];
+            for (int k = 0; k < 2; k++)
+            {
+                Assert.Equal(0x73, job[ins + 8 * (k + 1) + 1]);
+                int at = data + BitConverter.ToInt32(job, ins + 8 * (k + 1) + 4);
+                marked[k] = new[] { BitConverter.ToSingle(job, at + 20), BitConverter.ToSingle(job, at + 24) };
+            }
+            Assert.Equal(new[] { 0f, 90f }, marked[0]);
+            Assert.Equal(new[] { -270f, 270f }, marked[1]);
+        }
+
+        // Delete, Undo, then a new action: the new action drops the undone delete step, and the
+        // shapes that the undo put back still draw on the canvas.
+        [Fact]
+        public void ShapesPutBackByUndoingADeleteStillDrawAfterTheNextAction()
+        {
+            UserControl_ZoomView view = OpenView(new List<EActionType>());
+            HM_Line2D line = Line(view, 0, 0, 10, 0);
+            Add(view, line, true);
+            view.SetTool_Del();
+            view.UnDo();
+            Assert.Contains(line, Shapes(view));
+
+            view.GetSelectionManager().SelectedEntityListClear();
+            Add(view, Line(view, 0, 5, 10, 5), true);
+            view.SetTool_Del();
+            Assert.Equal(new LorderiaShape[] { line }, Shapes(view));
+            using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(200, 200))
+            {
+                object[] graphics = { System.Drawing.Graphics.FromImage(bitmap) };
+                typeof(UserControl_ZoomView).GetMethod("_DrawAll_Canvas", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(view, graphics);
+            }
+        }
+
         [Fact]
         public void EllipseDrawnWithItsMajorAxisUprightStandsUpright()
         {

@@ -64,11 +64,12 @@ namespace DrataTix
         #endregion
 
         /// <summary>
-        /// 作图方向：逆时针圆弧为 CCW，顺时针圆弧（HM_clockwiseArc2D）为 CW
+        /// 交给 016 ArcToPolyLine 的方向：它在 CW 时角度增大（Y 向上的画布上逆时针），CCW 时减小；
+        /// 所以逆时针圆弧为 CW，顺时针圆弧（HM_clockwiseArc2D）为 CCW
         /// </summary>
         protected virtual EN_EllipseDirection PlotDirection
         {
-            get { return EN_EllipseDirection.CCW; }
+            get { return EN_EllipseDirection.CW; }
         }
 
         /// <summary>
@@ -160,7 +161,7 @@ namespace DrataTix
         private float SweepTo(PointVal_t ptVal)
         {
             double a = HM_ShapeCommon.AngleDeg(CenterPoint, ptVal) - StartAngle;
-            if (PlotDirection == EN_EllipseDirection.CW)
+            if (PlotDirection == EN_EllipseDirection.CCW)
                 a = -a;
             return (float)(a <= 0 ? a + 360 : a);
         }
@@ -194,6 +195,7 @@ namespace DrataTix
         public override int Edit_DoExtent(ref PointVal_t ptRefrence, double fScaleX, double fScaleY)
         {
             m_edit.Edit_DoExtent(this, ptRefrence, fScaleX, fScaleY, true);
+            Radius = MajorLength;
             return 0;
         }
 
@@ -215,6 +217,21 @@ namespace DrataTix
             base.Edit_End();
             IsCalHatchDate = true;
             return 0;
+        }
+
+        public override int Edit_DoFlip_X() => HM_ShapeCommon.Mirror(this, 0, 0, true);
+        public override int Edit_DoFlip_Y() => HM_ShapeCommon.Mirror(this, 0, 0, false);
+        public override int Edit_Horizontal_Turn(PointVal_t point) => HM_ShapeCommon.Mirror(this, point.x, point.y, true);
+        public override int Edit_Vertical_Turn(PointVal_t point) => HM_ShapeCommon.Mirror(this, point.x, point.y, false);
+
+        /// <summary>
+        /// 再次复制：IsAbs 时定位点移到 (x, y)，否则平移 (x, y)
+        /// </summary>
+        public override void SetNewLocation(float m_locationX, float m_locationY, bool IsAbs)
+        {
+            RefreshLocationSystem();
+            LocationX = IsAbs ? m_locationX : LocationX + m_locationX;
+            LocationY = IsAbs ? m_locationY : LocationY + m_locationY;
         }
         #endregion
 
@@ -262,9 +279,19 @@ namespace DrataTix
             return HM_ShapeCommon.UDMGenBin(this, ref theUDM, GenOutline, false);
         }
 
+        public override int UDMGenBinFlyMode(ref HM_DAL_UdmGenerator theUDM)
+        {
+            return HM_ShapeCommon.UDMGenBinFly(this, ref theUDM, GenOutline, true);
+        }
+
+        public override int UDMGenBinGroupFlyMode(ref HM_DAL_UdmGenerator theUDM)
+        {
+            return HM_ShapeCommon.UDMGenBinFly(this, ref theUDM, GenOutline, false);
+        }
+
         private void GenOutline(HM_DAL_UdmGenerator theUDM)
         {
-            theUDM.Gen_Arc2D(new PointVal_t(CenterX, CenterY, CenterZ), (float)Radius, Direction == EN_EllipseDirection.CW ? StartAngle - SweepAngle : StartAngle, SweepAngle);
+            theUDM.Gen_Arc2D(new PointVal_t(CenterX, CenterY, CenterZ), (float)Radius, Direction == EN_EllipseDirection.CCW ? StartAngle - SweepAngle : StartAngle, SweepAngle);
         }
 
         public override void GenScript(ref StringBuilder strScript)

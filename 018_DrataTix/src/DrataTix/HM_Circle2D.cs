@@ -143,6 +143,7 @@ namespace DrataTix
         public override int Edit_DoExtent(ref PointVal_t ptRefrence, double fScaleX, double fScaleY)
         {
             m_edit.Edit_DoExtent(this, ptRefrence, fScaleX, fScaleY, true);
+            Radius = MajorLength;
             return 0;
         }
 
@@ -164,6 +165,21 @@ namespace DrataTix
             base.Edit_End();
             IsCalHatchDate = true;
             return 0;
+        }
+
+        public override int Edit_DoFlip_X() => HM_ShapeCommon.Mirror(this, 0, 0, true);
+        public override int Edit_DoFlip_Y() => HM_ShapeCommon.Mirror(this, 0, 0, false);
+        public override int Edit_Horizontal_Turn(PointVal_t point) => HM_ShapeCommon.Mirror(this, point.x, point.y, true);
+        public override int Edit_Vertical_Turn(PointVal_t point) => HM_ShapeCommon.Mirror(this, point.x, point.y, false);
+
+        /// <summary>
+        /// 再次复制：IsAbs 时定位点移到 (x, y)，否则平移 (x, y)
+        /// </summary>
+        public override void SetNewLocation(float m_locationX, float m_locationY, bool IsAbs)
+        {
+            RefreshLocationSystem();
+            LocationX = IsAbs ? m_locationX : LocationX + m_locationX;
+            LocationY = IsAbs ? m_locationY : LocationY + m_locationY;
         }
         #endregion
 
@@ -209,6 +225,16 @@ namespace DrataTix
         public override int UDMGroupGenBin(ref HM_DAL_UdmGenerator theUDM)
         {
             return HM_ShapeCommon.UDMGenBin(this, ref theUDM, GenOutline, false);
+        }
+
+        public override int UDMGenBinFlyMode(ref HM_DAL_UdmGenerator theUDM)
+        {
+            return HM_ShapeCommon.UDMGenBinFly(this, ref theUDM, GenOutline, true);
+        }
+
+        public override int UDMGenBinGroupFlyMode(ref HM_DAL_UdmGenerator theUDM)
+        {
+            return HM_ShapeCommon.UDMGenBinFly(this, ref theUDM, GenOutline, false);
         }
 
         private void GenOutline(HM_DAL_UdmGenerator theUDM)

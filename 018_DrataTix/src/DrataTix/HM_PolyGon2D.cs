@@ -10,7 +10,7 @@ namespace DrataTix
     /// 封闭多边形：像多段线一样单击加点，右键结束时回到第一个点闭合
     /// </summary>
     [Serializable]
-    public class HM_PolyGon2D : HM_PolyLine2D
+    public class HM_PolyGon2D : HM_PolyLine2D, I_HM_EntityCommon
     {
         protected UserControl_ZoomView m_polygonView;
 
@@ -24,6 +24,15 @@ namespace DrataTix
         protected HM_PolyGon2D(SerializationInfo info, StreamingContext context) : base(info, context)
         {
             Closed = true;
+        }
+
+        /// <summary>
+        /// 打开文档与撤销时给图元的视图，多边形自己的视图也跟着换（读入的构造函数没有视图）
+        /// </summary>
+        public new void SetView(ref UserControl_ZoomView _view)
+        {
+            base.SetView(ref _view);
+            m_polygonView = _view;
         }
 
         public override LorderiaShapeType ShapeType

@@ -43,13 +43,15 @@ namespace DrataTix
         }
 
         /// <summary>
-        /// 旋转角（度）；设置时绕矩形中心转到新角度
+        /// 旋转角（度）；设置时先移到写入的 LocationX/Y（属性面板先写位置再写角度，FindExtents 会按顶点重置位置），
+        /// 再绕矩形中心转到新角度
         /// </summary>
         public double Angle
         {
             get { return m_angle; }
             set
             {
+                RefreshData();
                 LORDERIAPointEx lowerLeft = new LORDERIAPointEx();
                 LORDERIAPointEx upperRight = new LORDERIAPointEx();
                 if (FindExtents(lowerLeft, upperRight))

@@ -99,6 +99,29 @@ namespace DrataTix
         }
 
         /// <summary>
+        /// 飞行打标：与 HM_PolyLine2D 相同，重复次数大于 1 时用循环包住；轮廓与填充按 bMarkOutLineFirst
+        /// 的先后各输出一次，填充取飞行的逐段输出
+        /// </summary>
+        public static int UDMGenBinFly(LorderiaShape shape, ref HM_DAL_UdmGenerator theUDM, Action<HM_DAL_UdmGenerator> writeOutline, bool withRepeat)
+        {
+            int repeat = shape.MarkParameters.m_LaserPropritesStruct.m_repeatCount;
+            uint offset = 0;
+            if (withRepeat && repeat > 1)
+                offset = (uint)theUDM.Gen_RecycleHead((uint)repeat, (byte)ETLUDMDataPacketType.Recycle);
+            for (int pass = 0; pass < 2; pass++)
+            {
+                bool outlinePass = (pass == 0) == shape.bMarkOutLineFirst;
+                if (outlinePass && shape.OutLine)
+                    writeOutline(theUDM);
+                if (!outlinePass && shape.HatchLine)
+                    shape.GetHatchDataUDMGenBinFly(ref theUDM);
+            }
+            if (withRepeat && repeat > 1)
+                theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, offset);
+            return 1;
+        }
+
+        /// <summary>
         /// 以折线输出一串点
         /// </summary>
         public static void GenPolyline(HM_DAL_UdmGenerator theUDM, List<LorderiaPoint> points)
@@ -249,7 +272,8 @@ namespace DrataTix
 
         /// <summary>
         /// 圆心按比例相对参考点移动；长轴按 X 比例、短轴按 Y 比例缩放，
-        /// keepRound 时两轴都取两个比例的平均值
+        /// keepRound 时两轴都取两个比例的几何平均值：组的属性面板先设高再设宽（每步只改一个方向），
+        /// 两步合起来是同一比例，圆也正好按它缩放
         /// </summary>
         public void Edit_DoExtent(LorderiaEllipticalArc arc, PointVal_t ptRefrence, double fScaleX, double fScaleY, bool keepRound)
         {
@@ -259,7 +283,7 @@ namespace DrataTix
             double sy = Math.Abs(fScaleY);
             if (keepRound)
             {
-                sx = sy = (sx + sy) / 2;
+                sx = sy = Math.Sqrt(sx * sy);
             }
             arc.MajorLength = (float)(m_majorLength * sx);
             arc.majorAxisEndPt.X = (float)(m_majorAxisEnd.X * sx);
@@ -283,6 +307,27 @@ namespace DrataTix
             arc.StartAngle = (float)(m_startAngle + fAngle);
         }
         #endregion
+
+        /// <summary>
+        /// 以竖直线 x = x0（horizontal）或水平线 y = y0 为轴镜像：圆心与长轴端点镜像，角度 φ 变为 180° - φ 或 -φ。
+        /// ArcToPolyLine 从 StartAngle 沿 Direction 走 SweepAngle，镜像后走向相反，所以从原来的另一端起走
+        /// </summary>
+        public static int Mirror(LorderiaEllipticalArc arc, double x0, double y0, bool horizontal)
+        {
+            float end = arc.Direction == EN_EllipseDirection.CW ? arc.StartAngle + arc.SweepAngle : arc.StartAngle - arc.SweepAngle;
+            arc.StartAngle = ((horizontal ? 180 : 0) - end) % 360;
+            if (horizontal)
+            {
+                arc.CenterPoint.X = (float)(2 * x0 - arc.CenterPoint.X);
+                arc.majorAxisEndPt.X = -arc.majorAxisEndPt.X;
+            }
+            else
+            {
+                arc.CenterPoint.Y = (float)(2 * y0 - arc.CenterPoint.Y);
+                arc.majorAxisEndPt.Y = -arc.majorAxisEndPt.Y;
+            }
+            return 0;
+        }
 
         /// <summary>
         /// 从圆心到 pt 的半径

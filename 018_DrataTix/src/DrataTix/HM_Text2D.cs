@@ -422,6 +422,14 @@ namespace DrataTix
         #endregion
 
         #region 作图
+        /// <summary>
+        /// 文本在第一次单击时已在该点生成（CreateHMObject），单击即完成插入
+        /// </summary>
+        public override bool OnLButtonDown(int nMouseClickCounter, PointVal_t ptVal)
+        {
+            return m_bPlotFinished;
+        }
+
         public override void Draw_Temp(Graphics g)
         {
             DrawSegments(g, Pens.Blue);
@@ -604,6 +612,16 @@ namespace DrataTix
         public override int UDMGroupGenBin(ref HM_DAL_UdmGenerator theUDM)
         {
             return HM_ShapeCommon.UDMGenBin(this, ref theUDM, GenOutline, false);
+        }
+
+        public override int UDMGenBinFlyMode(ref HM_DAL_UdmGenerator theUDM)
+        {
+            return HM_ShapeCommon.UDMGenBinFly(this, ref theUDM, GenOutline, true);
+        }
+
+        public override int UDMGenBinGroupFlyMode(ref HM_DAL_UdmGenerator theUDM)
+        {
+            return HM_ShapeCommon.UDMGenBinFly(this, ref theUDM, GenOutline, false);
         }
 
         /// <summary>

@@ -6,7 +6,7 @@ using Lorderia.Framework.Shapes;
 namespace DrataTix
 {
     /// <summary>
-    /// 顺时针圆弧：单击依次定圆心、起点（半径与起始角）、终点（扫过角），作图与输出同 HM_Arc2D，方向为顺时针
+    /// 顺时针圆弧：单击依次定圆心、起点（半径与起始角）、终点（扫过角），作图与输出同 HM_Arc2D，方向为顺时针（ArcToPolyLine 的 CCW）
     /// </summary>
     [Serializable]
     public class HM_clockwiseArc2D : HM_Arc2D
@@ -28,7 +28,7 @@ namespace DrataTix
 
         protected override EN_EllipseDirection PlotDirection
         {
-            get { return EN_EllipseDirection.CW; }
+            get { return EN_EllipseDirection.CCW; }
         }
 
         protected override HM_Arc2D NewArc()

@@ -4,7 +4,8 @@ using System.Collections.Generic;
 namespace HM_BLL_Action
 {
     /// <summary>
-    /// 撤销/重做管理：已做的动作在当前位置之前，已撤销的在其后；新动作丢弃已撤销的部分。
+    /// 撤销/重做管理：已做的动作在当前位置之前，已撤销的在其后；新动作丢弃已撤销的部分
+    /// （不释放它们：撤销了的删除动作的图元已回到文档，Action_Delete.ResourceDestory 会毁掉它们）。
     /// 动作在加入前已经执行过，所以 AddAction 只记录。
     /// </summary>
     [Serializable]
@@ -27,10 +28,6 @@ namespace HM_BLL_Action
         {
             if (!bActionEnable || action == null)
                 return;
-            for (int i = m_nCurrent; i < m_lstAction.Count; i++)
-            {
-                m_lstAction[i].ResourceDestory();
-            }
             m_lstAction.RemoveRange(m_nCurrent, m_lstAction.Count - m_nCurrent);
             action.SetCore(ref m_core);
             m_lstAction.Add(action);
