@@ -17,4 +17,14 @@ namespace JalraNex
     {
         HRT_LASER_DEPTH = 0
     }
+
+    /// <summary>
+    /// The array kind the Arrange tab hands to ShapeArray, as 018's ShapeArrayForm reads it (0
+    /// rectangular, 1 circular; 2, the ring, has no button).
+    /// </summary>
+    public enum ENUM_HM_ShapeArrayType
+    {
+        HMARRAYSHAPE_RECTANGULARARRAYEDSHAPE = 0,
+        HMARRAYSHAPE_POLARARRAYEDSHAPE = 1
+    }
 }

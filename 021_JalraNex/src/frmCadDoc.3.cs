@@ -245,6 +245,12 @@ namespace JalraNex
                     case EActionType.DeSelectShape:
                         _DeSelectShape();
                         break;
+                    case EActionType.DeleteSelectShape:
+                    case EActionType.UnGroupShape:
+                        // Ungroup (UserControl_ZoomView.DoUnGroup): the group is taken out of its
+                        // layer, then its members put in; the shape nodes follow the document.
+                        ReAddEntity();
+                        break;
                     case EActionType.InsertShape:
                         ReAddEntity();
                         // ReAdd rebuilds every shape node. The layer is only selected when exactly

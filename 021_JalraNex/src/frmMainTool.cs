@@ -903,7 +903,7 @@ namespace JalraNex
             frmCadDoc cadDoc = GetCurrentDoc();
             if (cadDoc != null)
             {
-                cadDoc.ShapeArray(HM_Enums.Constant.ARRAY_SHAPE_MODE_RECT);
+                cadDoc.ShapeArray((int)ENUM_HM_ShapeArrayType.HMARRAYSHAPE_RECTANGULARARRAYEDSHAPE);
             }
         }
 
@@ -948,7 +948,7 @@ namespace JalraNex
             frmCadDoc cadDoc = GetCurrentDoc();
             if (cadDoc != null)
             {
-                cadDoc.ShapeArray(HM_Enums.Constant.ARRAY_SHAPE_MODE_POLAR);
+                cadDoc.ShapeArray((int)ENUM_HM_ShapeArrayType.HMARRAYSHAPE_POLARARRAYEDSHAPE);
             }
         }
         #endregion

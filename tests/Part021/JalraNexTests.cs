@@ -350,6 +350,116 @@ namespace Tests.Part021
             }
         }
 
+        static void DrawCanvas(UserControl_ZoomView canvas)
+        {
+            using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(200, 200))
+            {
+                object[] graphics = { System.Drawing.Graphics.FromImage(bitmap) };
+                canvas.GetType().GetMethod("_DrawAll_Canvas", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(canvas, graphics);
+            }
+        }
+
+        // Insert Text: once the text dialog is confirmed, one click on the canvas places the text
+        // there and adds it to the document.
+        [Fact]
+        public void InsertedTextIsPlacedWithOneClick()
+        {
+            frmMain main = StartMainWindow();
+            try
+            {
+                UserControl_ZoomView canvas = main.GetCurrentDoc().m_HansZoomCtrl;
+                // what _ProcessGenerateText keeps from the confirmed dialog
+                OblaTia.Interface.TTF_Info ttf = new HM_Text2D(canvas, "AB").getTTFInfo();
+                ttf.fontType = "DejaVu Sans";
+                ttf.fontSize = 10;
+                ttf.strEdit = "AB";
+                ttf.PatternDataList = new List<Lorderia.Framework.Hatch.HatchPattern>();
+                HM_Text2D text = new HM_Text2D(canvas, "AB");
+                text.setTTFInfo(ttf);
+                canvas.GetType().GetField("ttfInfo", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(canvas, ttf);
+                canvas.GetType().GetField("m_theText2D", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(canvas, text);
+                canvas.SetTool_InsertEntity(LorderiaShapeType.Text);
+
+                MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, 150, 150, 0);
+                Call(canvas, "pictureBox_Canvas_MouseDown", canvas, click);
+                Call(canvas, "pictureBox_Canvas_MouseUp", canvas, click);
+                Assert.Same(text, Assert.Single(Shapes(main.GetCurrentDoc())));
+                Assert.Equal(canvas.GetValueFromPixelX(150), text.X, 2);
+            }
+            finally
+            {
+                main.Dispose();
+            }
+        }
+
+        // A rectangle in a document opened from .hsd is dragged: the canvas draws it while it moves.
+        [Fact]
+        public void RectangleOfAnOpenedDocumentIsDrawnWhileDragged()
+        {
+            string file = Path.Combine(Base, "part021_rectangle.hsd");
+            File.Delete(file);
+            frmMain main = StartMainWindow();
+            frmMain second = null;
+            try
+            {
+                frmCadDoc doc = main.GetCurrentDoc();
+                HM_Rectangle2D drawn = new HM_Rectangle2D(doc.m_HansZoomCtrl);
+                doc.m_HansZoomCtrl.EditMode = EEditMode.Insert;
+                drawn.OnLButtonDown(0, new LORDERIA.ObjectLibrary.PointVal_t(0, 0));
+                Assert.True(drawn.OnLButtonDown(1, new LORDERIA.ObjectLibrary.PointVal_t(10, 5)));
+                LorderiaShape shape = drawn;
+                Assert.True(doc.m_core.AddNewEntity(ref shape));
+                Call(main, "Save_DocumentNew", file);
+
+                second = new frmMain(file);
+                frmCadDoc opened = Assert.Single(second.GetDocmomentList());
+                HM_Rectangle2D read = Assert.IsType<HM_Rectangle2D>(Assert.Single(Shapes(opened)));
+                read.Edit_Start();
+                read.Edit_DoPan(5, 0);
+                DrawCanvas(opened.m_HansZoomCtrl);
+                read.Edit_End();
+                Assert.Equal(15, read.Vertices.Max(p => p.X), 3);
+            }
+            finally
+            {
+                main.Dispose();
+                if (second != null) second.Dispose();
+            }
+        }
+
+        // The Tools tab's Rectangular and Circular array buttons open the array dialog on the
+        // rectangular and the circular panel.
+        [Fact]
+        public void ArrayButtonsOpenTheirOwnArrayPanels()
+        {
+            frmMain main = StartMainWindow();
+            try
+            {
+                AddCircle(main.GetCurrentDoc(), 0, 0, 2);
+                main.GetCurrentDoc().m_HansZoomCtrl.SetTool_SelectAll(0);
+                foreach (string[] buttonAndPanel in new[] { new[] { "buttonRectArray_Click", "tabItem_Rectangle" }, new[] { "buttonPolyArray_Click", "tabItem_Circle" } })
+                {
+                    bool shown = false;
+                    Timer close = new Timer { Interval = 100 };
+                    close.Tick += (s, e) =>
+                    {
+                        ShapeArrayForm form = Application.OpenForms.OfType<ShapeArrayForm>().FirstOrDefault();
+                        if (form == null) return;
+                        close.Stop();
+                        shown = ((DevComponents.DotNetBar.TabItem)Get(form, buttonAndPanel[1])).Visible;
+                        form.DialogResult = DialogResult.Cancel;
+                    };
+                    close.Start();
+                    Call(main, buttonAndPanel[0], main, EventArgs.Empty);
+                    Assert.True(shown, buttonAndPanel[1]);
+                }
+            }
+            finally
+            {
+                main.Dispose();
+            }
+        }
+
         // The start: the splash first, then the main window with a new document in place of it.
         [Fact]
         public void StartShowsTheSplashThenTheMainWindow()
