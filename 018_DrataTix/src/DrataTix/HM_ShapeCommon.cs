@@ -272,8 +272,8 @@ namespace DrataTix
 
         /// <summary>
         /// 圆心按比例相对参考点移动；长轴按 X 比例、短轴按 Y 比例缩放，
-        /// keepRound 时两轴都取两个比例的几何平均值：组的属性面板先设高再设宽（每步只改一个方向），
-        /// 两步合起来是同一比例，圆也正好按它缩放
+        /// keepRound 时两轴都取两个比例的几何平均值，与 016 LorderiaShape.Edit_DoExtent_Double 缩放长度相同
+        /// （组的属性面板锁定比例时先设高再设宽，两步合起来圆按近于同一比例缩放）
         /// </summary>
         public void Edit_DoExtent(LorderiaEllipticalArc arc, PointVal_t ptRefrence, double fScaleX, double fScaleY, bool keepRound)
         {
