@@ -24,7 +24,7 @@ namespace Tests.Part021
         }
 
         /// <summary>The main window as the start makes it, with its first document.</summary>
-        static frmMain StartMainWindow()
+        internal static frmMain StartMainWindow()
         {
             Directory.CreateDirectory(Path.Combine(Base, "LaserInfo"));
             frmMain main = new frmMain();
@@ -38,7 +38,7 @@ namespace Tests.Part021
             return target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
         }
 
-        static LorderiaShape AddCircle(frmCadDoc doc, double x, double y, double radius)
+        internal static LorderiaShape AddCircle(frmCadDoc doc, double x, double y, double radius)
         {
             LorderiaShape circle = new HM_Circle2D(doc.m_HansZoomCtrl);
             ((HM_Circle2D)circle).CenterPoint = new LorderiaPoint(x, y);

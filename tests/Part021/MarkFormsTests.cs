@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -19,6 +21,44 @@ namespace Tests.Part021
         static void Call(object o, string name, params object[] args)
         {
             o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        /// <summary>Runs the message loop (the card's window messages) until done holds or the time is up.</summary>
+        static void Pump(Func<bool> done, double seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
+        // Rotary mark: one click on Mark sends the job and the card runs it once, so one mark is
+        // counted, though the form's download-done step enters exec mode twice for the first packet.
+        [Fact]
+        public void RotaryMarkCountsOneClickAsOneMark()
+        {
+            frmMain main = JalraNexTests.StartMainWindow();
+            try
+            {
+                JalraNexTests.AddCircle(main.GetCurrentDoc(), 3, 4, 2);
+                HM_CSComm.clsDeviceManager card = (HM_CSComm.clsDeviceManager)Field(main, "m_clsDeviceManager");
+                using (RotateMark form = new RotateMark())
+                {
+                    form.setDevicemange(ref card);
+                    form.setDoc(main.GetCurrentDoc());
+                    form.Show();
+                    Call(form, "button_Mark_Click", null, EventArgs.Empty);
+                    Pump(() => (int)Field(form, "markCount") > 0, 20);
+                    Pump(() => false, 1);
+                    Assert.Equal(1, (int)Field(form, "markCount"));
+                }
+            }
+            finally
+            {
+                main.Dispose();
+            }
         }
 
         // Mark preview (F9): the main window writes the job to udm.bin, the preview simulates it

@@ -12,7 +12,8 @@
  * halted (lParam the device index). They are posted as Mono's X11 Windows Forms driver posts its own
  * messages, an X ClientMessage of type _SWF_PostMessageAtom to the window whose handle the caller
  * gave, so that they reach the form's DefWndProc; with no X display nothing is posted. A job runs at
- * once: HM_DebugEnterExecMode posts its halt. */
+ * once: HM_DebugEnterExecMode posts its halt. The card stays on that job until a new one is downloaded
+ * or it is reset, and does not start a job it is already executing again. */
 #include <X11/Xlib.h>
 #include <pthread.h>
 #include <stdint.h>
@@ -35,6 +36,7 @@ static struct {
     void* statusWnd; uint32_t statusMsg;
     void* streamWnd;                    /* window of the last download, told when the job halts */
     int progress;                       /* percent of the current job executed */
+    int executing;                      /* the current job was started by HM_DebugEnterExecMode */
     uint32_t ip;                        /* low byte first, as the callers print it */
     Page *ram, *flash;
     Blob* blobs;                        /* jobs by block index, the correction table and the firmware */
@@ -281,6 +283,7 @@ int HM_StreamDownloadStart_DDR_UDM_SingleDevice(int nIndex, const char* strLocal
     if (!present(nIndex) || keep_file(uBinBlockIndex, strLocalFilePath)) return 1;
     card.streamWnd = hWnd;
     card.progress = 0;
+    card.executing = 0;
     stream_done(nIndex, hWnd);
     return 0;
 }
@@ -351,12 +354,15 @@ int HM_DebugReset(int nIndex)
 {
     if (!present(nIndex)) return 1;
     card.progress = 0;
+    card.executing = 0;
     return 0;
 }
 
 int HM_DebugEnterExecMode(int nIndex)
 {
     if (!present(nIndex)) return 1;
+    if (card.executing) return 0;
+    card.executing = 1;
     card.progress = 100;
     post(card.streamWnd, MSG_EXEC_PROGRESS, card.progress, nIndex);
     post(card.streamWnd, MSG_DEBUG_HALT, 0, nIndex);
