@@ -237,9 +237,10 @@ namespace JalraNex
                 }
                 else
                 {
-                    // In file mode the list holds names only, as returned by SafeFileNames.
+                    // In file mode the list holds names only, as returned by SafeFileNames; the
+                    // files are sent from the folder they were loaded from, in the path box.
                     int _index = markCount % m_UDMList.Count;
-                    DownLoadUdmAndRun(m_UDMList[_index]);
+                    DownLoadUdmAndRun(textBoxX_Path.Text + m_UDMList[_index]);
                 }
                 // Advances whether or not the job was built and downloaded.
                 markCount++;

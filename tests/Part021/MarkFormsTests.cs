@@ -61,6 +61,44 @@ namespace Tests.Part021
             }
         }
 
+        // Several documents mark, Bin mode: job files loaded from a folder other than the
+        // program's are sent from that folder (the open dialog leaves it in the path box and the
+        // bare names in the list) and marked.
+        [Fact]
+        public void ManyDocMarkSendsABinFromTheFolderItWasLoadedFrom()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "part021_bins");
+            Directory.CreateDirectory(folder);
+            HM_DAL_UdmGenerator gen = new HM_DAL_UdmGenerator(Path.Combine(folder, "job.bin"));
+            gen.Gen_Main();
+            gen.Gen_Line2D(new PointVal_t(0, 0), new PointVal_t(5, 5));
+            gen.End_Main();
+            Assert.Equal(0, gen.SaveToFile());
+
+            frmMain main = JalraNexTests.StartMainWindow();
+            try
+            {
+                HM_CSComm.clsDeviceManager card = (HM_CSComm.clsDeviceManager)Field(main, "m_clsDeviceManager");
+                using (ManyDocMark form = new ManyDocMark(main))
+                {
+                    form.setDevicemange(ref card);
+                    form.Show();
+                    ((CheckBox)Field(form, "checkBoxX_Bin")).Checked = true;
+                    ((Control)Field(form, "textBoxX_Path")).Text = folder + "\\";
+                    ((List<string>)Field(form, "m_UDMList")).Add("job.bin");
+                    ((ListView)Field(form, "listViewEx1")).Items.Add("job.bin");
+                    Call(form, "button_Mark_Click", null, EventArgs.Empty);
+                    Control marked = (Control)Field(form, "textBoxX_HitNum");
+                    Pump(() => marked.Text == "1", 20);
+                    Assert.Equal("1", marked.Text);
+                }
+            }
+            finally
+            {
+                main.Dispose();
+            }
+        }
+
         // Mark preview (F9): the main window writes the job to udm.bin, the preview simulates it
         // through Trackmfc_DLL and lays the points out at 5 pixels a millimetre around the centre.
         [Fact]
