@@ -627,8 +627,38 @@ namespace JalraNex
             return from3D.GetModelShapeList();
         }
 
+        /// <summary>
+        /// Places the layer's shapes as the TCP mark's SetRotate and SetOffset left them on the layer,
+        /// before they are written: SetRotate turns them by its angle about its point, SetOffset
+        /// turns each about its centre by its angle and then shifts it, as the vision offset does.
+        /// Each is applied once and cleared, so the next packet or job is not moved again.
+        /// </summary>
         private void rotateAndOffset(ref HM_DAL_UdmGenerator theUDM, LorderiaLayer lyr)
         {
+            LorderiaPoint rotate = lyr.m_RotateStruct, offset = lyr.m_OffsetStruct;
+            foreach (LorderiaShape shape in lyr.ShapeList)
+            {
+                if (rotate.Z != 0)
+                {
+                    shape.Edit_Start();
+                    shape.Edit_DoRotate(new PointVal_t(rotate.X, rotate.Y), rotate.Z);
+                    shape.Edit_End();
+                }
+                if (offset.X != 0)
+                {
+                    shape.Edit_Start();
+                    shape.Edit_DoRotate(new PointVal_t(shape.EtyCenterPoint.X, shape.EtyCenterPoint.Y), offset.X);
+                    shape.Edit_End();
+                }
+                if (offset.Y != 0 || offset.Z != 0)
+                {
+                    shape.Edit_Start();
+                    shape.Edit_DoPan(offset.Y, offset.Z);
+                    shape.Edit_End();
+                }
+            }
+            lyr.m_RotateStruct = new LorderiaPoint();
+            lyr.m_OffsetStruct = new LorderiaPoint();
         }
         #region 3D
         /// <summary>

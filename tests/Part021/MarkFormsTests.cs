@@ -34,6 +34,18 @@ namespace Tests.Part021
             }
         }
 
+        /// <summary>The centre of the first circle instruction (0x72) of a job file.</summary>
+        static PointF CircleCentre(string file)
+        {
+            byte[] job = File.ReadAllBytes(file);
+            int ins = BitConverter.ToInt32(job, 16), insLen = BitConverter.ToInt32(job, 20), data = BitConverter.ToInt32(job, 24);
+            int i = 0;
+            while (job[ins + i + 1] != 0x72) i += 8;
+            Assert.True(i < insLen);
+            int at = data + BitConverter.ToInt32(job, ins + i + 4);
+            return new PointF(BitConverter.ToSingle(job, at), BitConverter.ToSingle(job, at + 4));
+        }
+
         // Rotary mark: one click on Mark sends the job and the card runs it once, so one mark is
         // counted, though the form's download-done step enters exec mode twice for the first packet.
         [Fact]
@@ -91,6 +103,41 @@ namespace Tests.Part021
                     Control marked = (Control)Field(form, "textBoxX_HitNum");
                     Pump(() => marked.Text == "1", 20);
                     Assert.Equal("1", marked.Text);
+                }
+            }
+            finally
+            {
+                main.Dispose();
+            }
+        }
+
+        // TCP mark: SetRotate and SetOffset from the PLC reach the next job: the layer's circle is
+        // turned about the point sent, then shifted, once; the job after that leaves it there.
+        [Fact]
+        public void TcpRotateAndOffsetMoveTheNextJobsShapes()
+        {
+            frmMain main = JalraNexTests.StartMainWindow();
+            try
+            {
+                JalraNexTests.AddCircle(main.GetCurrentDoc(), 3, 4, 2);
+                HM_CSComm.clsDeviceManager card = (HM_CSComm.clsDeviceManager)Field(main, "m_clsDeviceManager");
+                using (TcpMark form = new TcpMark(main))
+                {
+                    form.setDevicemange(ref card);
+                    form.Show();
+                    string file = AppDomain.CurrentDomain.BaseDirectory + "udm.bin";
+                    Call(form, "startMark");
+                    Assert.Equal(new PointF(3, 4), CircleCentre(file));
+
+                    Call(form, "HandleCommand", "SetRotate;0;90;0;0");
+                    Call(form, "HandleCommand", "SetOffset;0;0;5;3");
+                    foreach (int job in new[] { 1, 2 })
+                    {
+                        Call(form, "startMark");
+                        PointF centre = CircleCentre(file);
+                        Assert.Equal(1, centre.X, 4);
+                        Assert.Equal(6, centre.Y, 4);
+                    }
                 }
             }
             finally
