@@ -332,7 +332,10 @@ namespace JalraNex
                 points[i].z = values[i * 4 + 2];
                 points[i].a = values[i * 4 + 3];
             }
-            bitBackGroupImage = new Bitmap(pictureBox_Preview.Width, pictureBox_Preview.Height, PixelFormat.Format24bppRgb);
+            // 32 bits a pixel, though the pixels are written as 24-bit (LockBits converts): under
+            // Mono a 24-bit bitmap as large as the box is copied to the screen through X shared
+            // memory, which fails under Xvfb and leaves the rest of that paint undrawn.
+            bitBackGroupImage = new Bitmap(pictureBox_Preview.Width, pictureBox_Preview.Height, PixelFormat.Format32bppRgb);
             using (Graphics g = Graphics.FromImage(bitBackGroupImage))
             {
                 g.Clear(pictureBox_Preview.BackColor);

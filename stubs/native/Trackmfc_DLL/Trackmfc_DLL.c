@@ -5,8 +5,11 @@
  * data section), walks the instruction section in order and follows the beam through the moves:
  * Mark 0x40 and Jump 0x41 (x in the first slot, y and z in the next), Line2D 0x70, polylines 0x71
  * (count in bytes 2-3, x y z a per vertex), BSpline 0x77 (through its vertices) and Bezier 0x78
- * (count in byte 3), Raster 0x79 (its start to end line) and the jump line 0x7B. Control flow is not
- * executed, so a repeated block is drawn once.
+ * (count in byte 3), Raster 0x79 (its start to end line), the jump line 0x7B, and the circle 0x72
+ * (centre, start angle, radius, direction), arc 0x73 (centre, radius, start angle, sweep
+ * counter-clockwise) and ellipse 0x74 (centre, start angle, semi-axes, direction, axis angle), angles
+ * in degrees, each entered with a jump to its start. Control flow is not executed, so a repeated block
+ * is drawn once.
  *
  * UDM_DeAsm_SetFilePath names the job (the debug-info file is not used); UDM_DeAsm_SetDrawValue sets
  * the step between simulated points (job units, mm); thread_UDM_DeAsm simulates and returns the
@@ -62,6 +65,19 @@ static void move(float x, float y, float z, int laser)
 static uint32_t u32(const unsigned char* p) { return p[0] | p[1] << 8 | p[2] << 16 | (uint32_t)p[3] << 24; }
 static float f32(const unsigned char* p) { uint32_t u = u32(p); float f; memcpy(&f, &u, sizeof f); return f; }
 
+/* The beam goes round the ellipse centred at d (semi-axes ra, rb, turned by rot) from angle start
+ * through sweep degrees: a jump to the start, then marked chords no longer than a step. */
+static void around(const unsigned char* d, float ra, float rb, double rot, double start, double sweep)
+{
+    double c = cos(rot * M_PI / 180), sn = sin(rot * M_PI / 180);
+    int n = step > 0 ? (int)ceil((ra > rb ? ra : rb) * fabs(sweep) * M_PI / 180 / step) : 64;
+    if (n < 1) n = 1;
+    for (int k = 0; k <= n; k++) {
+        double t = (start + sweep * k / n) * M_PI / 180, x = ra * cos(t), y = rb * sin(t);
+        move((float)(f32(d) + x * c - y * sn), (float)(f32(d + 4) + x * sn + y * c), f32(d + 8), k > 0);
+    }
+}
+
 int thread_UDM_DeAsm(void)
 {
     FILE* f = fopen(binFile, "rb");
@@ -95,6 +111,12 @@ int thread_UDM_DeAsm(void)
         case 0x71: n = field; size = 16; break;
         case 0x77: case 0x78: n = s[3]; size = 16; break;
         case 0x79: n = 2; size = 16; break;
+        case 0x72: case 0x73: case 0x74:
+            if ((uint64_t)off + (s[1] == 0x74 ? 36 : 28) > datLen) break;
+            if (s[1] == 0x72) around(d, f32(d + 20), f32(d + 20), 0, f32(d + 16), u32(d + 24) ? -360 : 360);
+            else if (s[1] == 0x73) around(d, f32(d + 16), f32(d + 16), 0, f32(d + 20), f32(d + 24));
+            else around(d, f32(d + 20), f32(d + 24), f32(d + 32), f32(d + 16), u32(d + 28) ? -360 : 360);
+            break;
         }
         if (n == 0 || (uint64_t)off + (uint64_t)n * size > datLen) continue;
         move(f32(d), f32(d + 4), f32(d + 8), 0);
