@@ -362,7 +362,7 @@ namespace JalraNex
             }
 
             progressBar_currentLayer.Value = nProgress;
-            textBox_CurrentProcess.Text = "当前层:" + (nProgress/ 100f).ToString("F2") + "%";
+            textBox_CurrentProcess.Text = "当前层:" + ((float)nProgress).ToString("F2") + "%";
             // Total progress counts finished layers plus the running layer's share. With 10
             // layers, markCount 3 and nProgress 50 this gives 30 + 10 × 0.5 = 35.
             float currentLayerProcess = ((float)markCount / (float)layer3DList.Count) * 100;
