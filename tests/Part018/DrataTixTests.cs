@@ -293,15 +293,70 @@ namespace Tests.Part018
             rectangle.OnLButtonDown(0, new PointVal_t(1, 2));
             Assert.True(rectangle.OnLButtonDown(1, new PointVal_t(3, 5)));
 
-            StringWriter text = new StringWriter();
+            Assert.Equal("PU40,80;PD120,80;PD120,200;PD40,200;PD40,80;", Plt(rectangle).Replace("\r", "").Replace("\n", ""));
+        }
+
+        static string Plt(LorderiaShape shape)
+        {
             using (StreamWriter sw = new StreamWriter(new MemoryStream()))
             {
-                rectangle.ConventToPlt(sw);
+                shape.ConventToPlt(sw);
                 sw.Flush();
                 sw.BaseStream.Position = 0;
-                text.Write(new StreamReader(sw.BaseStream).ReadToEnd());
+                return new StreamReader(sw.BaseStream).ReadToEnd();
             }
-            Assert.Equal("PU40,80;PD120,80;PD120,200;PD40,200;PD40,80;", text.ToString().Replace("\r", "").Replace("\n", ""));
+        }
+
+        // a line pattern 1 apart, given as the hatch dialog gives it, fills both closed shapes when
+        // they are drawn; the circle's hatch lines are exported to PLT after its outline
+        [Fact]
+        public void CircleAndRectangleAreLineHatchedAndTheCircleHatchIsExported()
+        {
+            UserControl_ZoomView view = OpenView(new List<EActionType>());
+            view.EditMode = EEditMode.Insert;
+            HM_Circle2D circle = new HM_Circle2D(view);
+            circle.CenterPoint = new LorderiaPoint(0, 0);
+            circle.Radius = 5;
+            HM_Rectangle2D rectangle = new HM_Rectangle2D(view);
+            rectangle.OnLButtonDown(0, new PointVal_t(20, 0));
+            Assert.True(rectangle.OnLButtonDown(1, new PointVal_t(30, 10)));
+            using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(new System.Drawing.Bitmap(10, 10)))
+            {
+                foreach (LorderiaShape shape in new LorderiaShape[] { circle, rectangle })
+                {
+                    shape.PatternDataList.Add(new Lorderia.Framework.Hatch.HatchPatternLine { Spacing = 1 });
+                    shape.IsCalHatchDate = true;
+                    shape.Draw_Final(g);
+                    // about ten lines across 10 mm, each as its two ends
+                    Assert.InRange(shape.HatchPointData.Count, 16, 24);
+                }
+            }
+            Assert.InRange(rectangle.HatchPointData.Min(p => p.X), 19.9, 20.1);
+            Assert.InRange(circle.HatchPointData.Max(p => Math.Abs(p.Y)), 4, 5);
+
+            string[] plt = Plt(circle).Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.StartsWith("PU200,0;", plt[0]);
+            Assert.Equal(circle.HatchPointData.Count / 2, plt.Count(l => l.Trim() == "LT;"));
+        }
+
+        // Insert Bmp: a 24-bit BMP and an 8-bit PNG come in at their pixels at the screen's 96 dpi,
+        // centred on the origin
+        [Fact]
+        public void BitmapsComeInAtTheSizeOfTheirPixels()
+        {
+            UserControl_ZoomView view = OpenView(new List<EActionType>());
+            foreach (System.Drawing.Imaging.PixelFormat format in new[] { System.Drawing.Imaging.PixelFormat.Format24bppRgb, System.Drawing.Imaging.PixelFormat.Format8bppIndexed })
+            {
+                bool bmp = format == System.Drawing.Imaging.PixelFormat.Format24bppRgb;
+                string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, bmp ? "part018.bmp" : "part018.png");
+                using (System.Drawing.Bitmap file = new System.Drawing.Bitmap(96, 48, format))
+                    file.Save(path, bmp ? System.Drawing.Imaging.ImageFormat.Bmp : System.Drawing.Imaging.ImageFormat.Png);
+                HM_Image image = new HM_Image(view);
+                image.SetImageData(path);
+                Assert.Equal(25.4f, image.ImageWidth, 3);
+                Assert.Equal(12.7f, image.ImageHeight, 3);
+                Assert.Equal(-12.7f, image.Location.X, 3);
+            }
         }
 
         // made as the barcode tool makes it, then given a new size as the property panel applies it

@@ -632,6 +632,8 @@ namespace Lorderia.Framework.Shapes
             //实例化图像空间位置
             Bitmap MyBitMap = new Bitmap(image.Width, image.Height);
             Graphics MyGraphics = Graphics.FromImage(MyBitMap);
+            // the screen's resolution, which Windows gives a new bitmap and libgdiplus leaves 0
+            MyBitMap.SetResolution(MyGraphics.DpiX, MyGraphics.DpiY);
 
             //定义颜色矩阵对象
             ColorMatrix MyColorMatrix;

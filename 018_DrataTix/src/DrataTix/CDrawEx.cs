@@ -1241,8 +1241,14 @@ namespace DrataTix
             switch (ety.ShapeType)
             {
                 case LorderiaShapeType.Line:
+                case LorderiaShapeType.Polyline:
+                case LorderiaShapeType.TalsaRa_PolyGon2D:
+                case LorderiaShapeType.TalsaRa_Rectangle2D:
+                case LorderiaShapeType.TalsaRa_RegularPolyGon2D:
+                case LorderiaShapeType.CIRCLE:
+                case LorderiaShapeType.ELLIPSE:
                     {
-                        List<List<LorderiaPoint>> exPtsList = ((LorderiaPolyline)ety).GetBoundaryPoints();
+                        List<List<LorderiaPoint>> exPtsList = ety.GetBoundaryPoints();
                         if (exPtsList != null && exPtsList.Count > 0)
                         {
                             foreach (List<LorderiaPoint> exPts in exPtsList)

@@ -303,6 +303,7 @@ namespace DrataTix
         public override void ConventToPlt(StreamWriter sw)
         {
             HM_ShapeCommon.ConventToPlt(this, sw);
+            base.ConventToPlt(sw);
         }
 
         public override List<PointF> Get2DdataTo3DModel()

@@ -660,6 +660,7 @@ namespace DrataTix
                 }
                 sw.WriteLine(info);
             }
+            base.ConventToPlt(sw);
         }
 
         public override List<PointF> Get2DdataTo3DModel()
