@@ -162,11 +162,12 @@ namespace LORDERIA.ObjectLibrary
             // extrema of the curve and may extend its extents beyond
             // the end points.
 
-            Yroot0 = (-ey + System.Math.Sqrt(ey * ey - 4 * dy * fy)) / (2 * dy);
-            Yroot1 = (-ey - System.Math.Sqrt(ey * ey - 4 * dy * fy)) / (2 * dy);
+            // With no cubic term the derivative is linear and its one root is -f/e.
+            Yroot0 = dy == 0 ? -fy / ey : (-ey + System.Math.Sqrt(ey * ey - 4 * dy * fy)) / (2 * dy);
+            Yroot1 = dy == 0 ? Yroot0 : (-ey - System.Math.Sqrt(ey * ey - 4 * dy * fy)) / (2 * dy);
 
-            Xroot0 = (-ex + System.Math.Sqrt(ex * ex - 4 * dx * fx)) / (2 * dx);
-            Xroot1 = (-ex - System.Math.Sqrt(ex * ex - 4 * dx * fx)) / (2 * dx);
+            Xroot0 = dx == 0 ? -fx / ex : (-ex + System.Math.Sqrt(ex * ex - 4 * dx * fx)) / (2 * dx);
+            Xroot1 = dx == 0 ? Xroot0 : (-ex - System.Math.Sqrt(ex * ex - 4 * dx * fx)) / (2 * dx);
 
 			// The coefficients above read all four points, so this guard cannot protect an empty
 			// array.

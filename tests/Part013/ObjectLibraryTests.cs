@@ -69,6 +69,16 @@ namespace Tests.Part013
             Assert.Equal(1, BitConverter.ToInt32(job, circle + 24));
         }
 
+        // a curve with no cubic term still reaches its top between its ends
+        [Fact]
+        public void BezierExtentsTakeTheTopOfACurveWithNoCubicTerm()
+        {
+            LORDERIADeg3Bezier curve = new LORDERIADeg3Bezier(new[] { new LORDERIAPointEx(0, 60), new LORDERIAPointEx(20, 80), new LORDERIAPointEx(40, 80), new LORDERIAPointEx(60, 60) });
+            LORDERIAPointEx lowerLeft = new LORDERIAPointEx(), upperRight = new LORDERIAPointEx();
+            Assert.True(curve.FindExtents(lowerLeft, upperRight));
+            Assert.Equal(new double[] { 0, 60, 60, 75 }, new[] { lowerLeft.X, lowerLeft.Y, upperRight.X, upperRight.Y }, new Near());
+        }
+
         [Fact]
         public void LayerOfEntitiesIsSavedAndLoadedThroughBinarySerialization()
         {

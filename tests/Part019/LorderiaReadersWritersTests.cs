@@ -85,6 +85,14 @@ namespace Tests.Part019
             Assert.Equal(new double[] { 10, 0, 10, 10 }, Ends(entities[1]));
         }
 
+        // #BOX height,width about the pen: 8 high, 4 wide
+        [Fact]
+        public void TorridorBoxIsAsHighAndAsWideAsGiven()
+        {
+            ArrayList entities = Read(new LORDERIA.Reader.TORRIDOR.TORRIDORReader(), "part019.cmd", "PA 10,20\n#BOX 8,4\n");
+            Assert.Equal(new double[] { 8, 16, 12, 16, 12, 24, 8, 24 }, Vertices(Assert.Single(entities)));
+        }
+
         // 30-byte records: type, seven ints, pen flag (1 up, 0 down); only 'G' records draw
         static byte[] DigRecord(char type, int x, int y, byte penUp)
         {

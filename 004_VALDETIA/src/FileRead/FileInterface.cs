@@ -1,8 +1,12 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using LORDERIA.ObjectDocument;
+using LORDERIA.ObjectLibrary;
+using LORDERIA.Reader.AI;
 
 namespace TorvaTo
 {
@@ -18,7 +22,7 @@ namespace TorvaTo
         public static float smoothError = 0.02f;
 
         /// <summary>
-        /// A PLT (HPGL) file through PLTImport, anything else as a text DXF through
+        /// A PLT (HPGL) file through PLTImport, an AI file through ReadAI, anything else as a text DXF through
         /// VALDETIA.DXFTools.
         /// </summary>
         public static List<List<PointF>> func1(string path)
@@ -30,10 +34,57 @@ namespace TorvaTo
                 new PLTImport().HPGL_IMPORT(ref reader, ref listGp);
                 return listGp;
             }
+            if (path.ToLower().Contains(".ai"))
+                return ReadAI(path);
             VALDETIA.DXFTools tools = new VALDETIA.DXFTools();
             VALDETIA.allObjec all;
             tools.ReadTxt(path, out all);
             return tools.dealData(all);
+        }
+
+        /// <summary>
+        /// An Illustrator file through AIReader, its curves made polylines by PrimitiveConverter;
+        /// one list a shown layer, of the shown lines' and polylines' segments, in file units.
+        /// </summary>
+        static List<List<PointF>> ReadAI(string path)
+        {
+            EntityDocument document = new EntityDocument();
+            AIReader reader = new AIReader();
+            reader.SetDocumentInterface(document);
+            // outlines only: no hatch pattern asked for the filled paths
+            reader.AddFileReadSetting(EN_FileExportSettings.PopHatchDialogForFilledObjects, false);
+            reader.Read(path);
+            new PrimitiveConverter().ConvertToPrmitives(document);
+            List<List<PointF>> listGp = new List<List<PointF>>();
+            foreach (LORDERIALayer layer in document.GetObjectList(EN_ListType.LAYER))
+            {
+                if (!layer.Enabled)
+                    continue;
+                List<PointF> list = new List<PointF>();
+                foreach (LORDERIAEntity entity in layer.EntityList)
+                {
+                    if (!entity.Enable)
+                        continue;
+                    if (entity is LORDERIALine)
+                    {
+                        LORDERIALine line = (LORDERIALine)entity;
+                        list.Add(new PointF((float)line.StartPoint.X, (float)line.StartPoint.Y));
+                        list.Add(new PointF((float)line.EndPoint.X, (float)line.EndPoint.Y));
+                    }
+                    else if (entity is LORDERIAPolyLine)
+                    {
+                        ArrayList vertices = ((LORDERIAPolyLine)entity).VerticesAray;
+                        for (int i = 1; i < vertices.Count; i++)
+                        {
+                            list.Add(new PointF((float)((LORDERIAVertex)vertices[i - 1]).Vertex.X, (float)((LORDERIAVertex)vertices[i - 1]).Vertex.Y));
+                            list.Add(new PointF((float)((LORDERIAVertex)vertices[i]).Vertex.X, (float)((LORDERIAVertex)vertices[i]).Vertex.Y));
+                        }
+                    }
+                }
+                if (list.Count > 0)
+                    listGp.Add(list);
+            }
+            return listGp;
         }
 
         /// <summary>

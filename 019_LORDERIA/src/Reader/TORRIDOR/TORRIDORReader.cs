@@ -1589,10 +1589,10 @@ namespace LORDERIA.Reader.TORRIDOR
 			double width	= val[1]/2 ;
 			LORDERIAPolyLine ety = new LORDERIAPolyLine();
 			LORDERIAPointEx tmpPt= CurrentSettings.PtCurrent;
-			ety.VerticesAray.Add(new LORDERIAVertex(tmpPt.X - height * CurrentSettings.ScaleX, tmpPt.Y - height * CurrentSettings.ScaleY));
-			ety.VerticesAray.Add(new LORDERIAVertex(tmpPt.X + height * CurrentSettings.ScaleX, tmpPt.Y - height * CurrentSettings.ScaleY));
-			ety.VerticesAray.Add(new LORDERIAVertex(tmpPt.X + height * CurrentSettings.ScaleX, tmpPt.Y + height * CurrentSettings.ScaleY));
-			ety.VerticesAray.Add(new LORDERIAVertex(tmpPt.X - height * CurrentSettings.ScaleX, tmpPt.Y + height * CurrentSettings.ScaleY));
+			ety.VerticesAray.Add(new LORDERIAVertex(tmpPt.X - width * CurrentSettings.ScaleX, tmpPt.Y - height * CurrentSettings.ScaleY));
+			ety.VerticesAray.Add(new LORDERIAVertex(tmpPt.X + width * CurrentSettings.ScaleX, tmpPt.Y - height * CurrentSettings.ScaleY));
+			ety.VerticesAray.Add(new LORDERIAVertex(tmpPt.X + width * CurrentSettings.ScaleX, tmpPt.Y + height * CurrentSettings.ScaleY));
+			ety.VerticesAray.Add(new LORDERIAVertex(tmpPt.X - width * CurrentSettings.ScaleX, tmpPt.Y + height * CurrentSettings.ScaleY));
 			ety.Flag		= (int)EN_PolyLineFlag.CLOSED;
 			return ety;
 		}
