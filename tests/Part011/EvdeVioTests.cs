@@ -105,28 +105,48 @@ namespace Tests.Part011
             }
         }
 
+        // Opens the fill editor as the canvas does and presses its OK; closes it (Cancel) when OK is refused.
+        static int PressOkInFillEditor(OblaTia.Interface.I_UI_FillForm editor, int type)
+        {
+            int tries = 0;
+            using (Timer ok = new Timer { Interval = 100 })
+            {
+                ok.Tick += (sender, e) =>
+                {
+                    foreach (Form form in Application.OpenForms)
+                        if (form is FillForm)
+                        {
+                            if (++tries > 5)
+                                form.Close();
+                            else
+                                Call(form, "buttonXOk_Click", form, EventArgs.Empty);
+                            break;
+                        }
+                };
+                ok.Start();
+                return editor.ShowDialog(type);
+            }
+        }
+
         // The fill editor as the canvas opens it: it shows one line hatch, and OK gives it back.
         [Fact]
         public void FillEditorOpensAndGivesALineHatch()
         {
-            Timer ok = new Timer { Interval = 100 };
-            ok.Tick += (sender, e) =>
-            {
-                foreach (Form form in Application.OpenForms)
-                    if (form is FillForm)
-                    {
-                        ok.Stop();
-                        Call(form, "buttonXOk_Click", form, EventArgs.Empty);
-                        break;
-                    }
-            };
-            ok.Start();
             OblaTia.Interface.I_UI_FillForm editor = new OblaTia.Interface.I_UI_FillForm();
 
-            Assert.Equal(0, editor.ShowDialog(1));
-            ok.Dispose();
+            Assert.Equal(0, PressOkInFillEditor(editor, 1));
             Lorderia.Framework.Hatch.HatchPatternLine line = Assert.IsType<Lorderia.Framework.Hatch.HatchPatternLine>(Assert.Single(editor.PatternList));
             Assert.Equal(Lorderia.Framework.Hatch.HatchLineStyle.Line, line.LineStyle);
+        }
+
+        // OK checks every panel, the hidden line panel too: it starts with no error, so an offset hatch is taken.
+        [Fact]
+        public void FillEditorGivesAnOffsetHatch()
+        {
+            OblaTia.Interface.I_UI_FillForm editor = new OblaTia.Interface.I_UI_FillForm();
+
+            Assert.Equal(0, PressOkInFillEditor(editor, 2));
+            Assert.IsType<Lorderia.Framework.Hatch.HatchPatternOffset>(Assert.Single(editor.PatternList));
         }
 
         // The 3D calibration table shipped next to the program, read as the 3D mark jobs read it: no correction,
