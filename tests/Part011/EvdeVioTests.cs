@@ -105,6 +105,43 @@ namespace Tests.Part011
             }
         }
 
+        // Copy again as the canvas opens it: OK gives the offsets the boxes hold, Z starting at 0.
+        [Fact]
+        public void CopyAgainOkGivesTheTypedOffsets()
+        {
+            using (OblaTia.form.CopyAgain form = new OblaTia.form.CopyAgain())
+            {
+                ((Control)Get(form, "textBoxX_LocationX")).Text = "5";
+                Call(form, "buttonX_OK_Click", form, EventArgs.Empty);
+
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+                Assert.Equal(5f, form.locationX);
+                Assert.Equal(0f, form.locationZ);
+            }
+        }
+
+        // Parameters opened from a file fill every row of the level grid, the last one (negative ratio Y) too.
+        [Fact]
+        public void OpenedCalibrationParametersFillEveryRowOfTheLevelGrid()
+        {
+            string json = Path.Combine(Base, "part011_adjust.json");
+            using (AdjustSetForm form = new AdjustSetForm())
+            {
+                AdjustParameterStruct level = new AdjustParameterStruct();
+                level.m_GradeNum = 1;
+                level.m_boxArea = 100;
+                level.m_ScalsX = level.m_ScalsY = 1;
+                level.m_PositiveScaleX = level.m_NegativeScaleX = level.m_PositiveScaleY = 1;
+                level.m_NegativeScaleY = 0.5f;
+                Set(form, "m_adjustList", new List<AdjustParameterStruct> { level });
+                Call(form, "Save_Carlibate_JSON", json);
+
+                Call(form, "Open_Carlibate_JSON", json);
+                DataGridView grid = (DataGridView)Get(form, "dataGridViewX1");
+                Assert.Equal("50", grid.Rows[12].Cells[0].Value);
+            }
+        }
+
         // Opens the fill editor as the canvas does and presses its OK; closes it (Cancel) when OK is refused.
         static int PressOkInFillEditor(OblaTia.Interface.I_UI_FillForm editor, int type)
         {

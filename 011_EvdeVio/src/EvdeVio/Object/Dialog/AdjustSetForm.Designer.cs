@@ -97,7 +97,6 @@ namespace EvdeVio.Object.Dialog
             this.Column1.SortMode = DataGridViewColumnSortMode.NotSortable;
             this.dataGridViewX1 = Placed(new DataGridViewX(), "dataGridViewX1", "", 8, 8, 440);
             this.dataGridViewX1.Height = 360;
-            this.dataGridViewX1.AllowUserToAddRows = false;
             this.dataGridViewX1.Columns.Add(this.Column1);
             this.dataGridViewX1.CellValueChanged += new DataGridViewCellEventHandler(this.dataGridViewX1_CellValueChanged);
             this.dataGridViewX1.KeyPress += new KeyPressEventHandler(this.dataGridViewX1_KeyPress);
