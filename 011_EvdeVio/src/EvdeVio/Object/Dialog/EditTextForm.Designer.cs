@@ -109,7 +109,7 @@ namespace EvdeVio.Object.Dialog
             this.panelEx1.Controls.Add(this.textBoxX_Input);
             this.panelEx1.Location = new System.Drawing.Point(0, -1);
             this.panelEx1.Name = "panelEx1";
-            this.panelEx1.Size = new System.Drawing.Size(537, 186);
+            this.panelEx1.Size = new System.Drawing.Size(703, 252);
             this.panelEx1.Style.Alignment = System.Drawing.StringAlignment.Center;
             this.panelEx1.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
             this.panelEx1.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
@@ -129,6 +129,7 @@ namespace EvdeVio.Object.Dialog
             this.groupPanel1.Controls.Add(this.labelX3_fontStyle);
             this.groupPanel1.Controls.Add(this.comboBoxEx2_SHX_ENG);
             this.groupPanel1.Location = new System.Drawing.Point(35, 82);
+            this.groupPanel1.Size = new System.Drawing.Size(172, 162);
             this.groupPanel1.Name = "groupPanel1";
             // 
             // 
@@ -345,7 +346,7 @@ namespace EvdeVio.Object.Dialog
             // 
             this.button_Arc.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
             this.button_Arc.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueWithBackground;
-            this.button_Arc.Location = new System.Drawing.Point(411, 40);
+            this.button_Arc.Location = new System.Drawing.Point(486, 40);
             this.button_Arc.Name = "button_Arc";
             this.button_Arc.Size = new System.Drawing.Size(65, 23);
             this.button_Arc.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
@@ -391,6 +392,7 @@ namespace EvdeVio.Object.Dialog
             this.groupPanel3.Controls.Add(this.labelX6);
             this.groupPanel3.Controls.Add(this.comboBoxEx_FontSize);
             this.groupPanel3.Location = new System.Drawing.Point(214, 101);
+            this.groupPanel3.Size = new System.Drawing.Size(480, 60);
             this.groupPanel3.Name = "groupPanel3";
             // 
             // 
@@ -723,7 +725,7 @@ namespace EvdeVio.Object.Dialog
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 14F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(534, 186);
+            this.ClientSize = new System.Drawing.Size(700, 250);
             this.Controls.Add(this.panelEx1);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
