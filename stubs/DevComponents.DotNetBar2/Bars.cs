@@ -129,17 +129,29 @@ namespace DevComponents.DotNetBar
         }
     }
 
-    /// <summary>The page of a ribbon tab, holding its ribbon bars.</summary>
+    /// <summary>The page of a ribbon tab, holding its ribbon bars side by side; it scrolls sideways when they are wider than it.</summary>
     public class RibbonPanel : Panel
     {
-        public RibbonPanel() { Dock = DockStyle.Fill; }
+        public RibbonPanel() { Dock = DockStyle.Fill; AutoScroll = true; }
+
+        /// <summary>Gives each bar the width its items need at the panel's height, before the bars are docked.</summary>
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            SuspendLayout();
+            foreach (RibbonBar bar in Controls.OfType<RibbonBar>()) bar.Width = bar.WidthAt(DisplayRectangle.Height);
+            AutoScrollMinSize = new Size(Controls.OfType<RibbonBar>().Where(b => b.Visible).Sum(b => b.Width), 0);
+            ResumeLayout(false);
+            base.OnLayout(e);
+        }
+
         public eDotNetBarStyle ColorSchemeStyle { get; set; }
         public ElementStyle Style { get; } = new ElementStyle();
         public ElementStyle StyleMouseDown { get; } = new ElementStyle();
         public ElementStyle StyleMouseOver { get; } = new ElementStyle();
     }
 
-    /// <summary>A group of items on a ribbon panel, with its title underneath.</summary>
+    /// <summary>A group of items on a ribbon panel, with its title underneath. The items stand in columns as high as the
+    /// bar; the panel gives the bar the width that its columns and title need.</summary>
     public class RibbonBar : ItemControl
     {
         private readonly Label title = new Label { Dock = DockStyle.Bottom, Height = 16, TextAlign = ContentAlignment.MiddleCenter };
@@ -148,7 +160,31 @@ namespace DevComponents.DotNetBar
         {
             Controls.Add(title);
             Strip.LayoutStyle = ToolStripLayoutStyle.Flow;
-            Strip.ImageScalingSize = new Size(32, 32);
+            ((FlowLayoutSettings)Strip.LayoutSettings).FlowDirection = FlowDirection.TopDown;
+        }
+
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            title.SendToBack();
+        }
+
+        /// <summary>The width that the items need, in columns as high as the bar's strip when the bar is this high, and its title.</summary>
+        internal int WidthAt(int height)
+        {
+            int width = Strip.Padding.Horizontal, columnWidth = 0, columnHeight = 0;
+            foreach (ToolStripItem item in Strip.Items.Cast<ToolStripItem>().Where(i => i.Available))
+            {
+                Size size = item.GetPreferredSize(Size.Empty) + item.Margin.Size;
+                if (columnHeight > 0 && columnHeight + size.Height > height - title.Height - Strip.Padding.Vertical)
+                {
+                    width += columnWidth;
+                    columnWidth = columnHeight = 0;
+                }
+                columnWidth = Math.Max(columnWidth, size.Width);
+                columnHeight += size.Height;
+            }
+            return Math.Max(width + columnWidth, TextRenderer.MeasureText(Text, title.Font).Width + 8);
         }
 
         protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); title.Text = Text; }
