@@ -149,10 +149,24 @@ namespace DevComponents.DotNetBar.Controls
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
     }
 
+    /// <summary>A combo box; owner-drawn, it draws each item's text itself unless the code handles DrawItem.</summary>
     public class ComboBoxEx : ComboBox
     {
         public bool FocusCuesEnabled { get; set; }
         public eDotNetBarStyle Style { get; set; }
+
+        public new event DrawItemEventHandler DrawItem;
+
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            base.OnDrawItem(e);
+            if (DrawItem != null) { DrawItem(this, e); return; }
+            e.DrawBackground();
+            if (e.Index >= 0 && e.Index < Items.Count)
+                TextRenderer.DrawText(e.Graphics, GetItemText(Items[e.Index]), e.Font ?? Font, e.Bounds, e.ForeColor,
+                    TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix);
+            e.DrawFocusRectangle();
+        }
     }
 
     public class GroupPanel : Panel
