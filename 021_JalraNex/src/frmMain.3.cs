@@ -659,7 +659,7 @@ namespace JalraNex
                     {
                         doc.refresh3DDraw();
                         doc.WindowState = FormWindowState.Normal;
-                        doc.Focus();
+                        doc.Activate();
                         doc.m_HansZoomCtrl.UnlockCurrectImage();
                         bool enableRedo = doc.m_HansZoomCtrl.GetActionManager().IsAbleToRedo();
                         bool enableUndo = doc.m_HansZoomCtrl.GetActionManager().IsAbleToUndo();

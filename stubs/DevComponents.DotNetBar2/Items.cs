@@ -55,6 +55,9 @@ namespace DevComponents.DotNetBar
 
         protected virtual void OnClick(EventArgs e) => Click?.Invoke(this, e);
 
+        /// <summary>The item's text, which the code compares with names when an item is clicked.</summary>
+        public override string ToString() => Text;
+
         /// <summary>Called when SubItems change, or a sub-item is shown or hidden.</summary>
         protected internal virtual void OnSubItemsChanged() => Parent?.OnSubItemsChanged();
     }

@@ -247,6 +247,32 @@ namespace Tests.Part021
             }
         }
 
+        // The Windows tab lists the open documents by name; clicking the first one's item makes it the
+        // active document again, with its item checked.
+        [Fact]
+        public void WindowsTabItemSwitchesTheActiveDocument()
+        {
+            frmMain main = StartMainWindow();
+            try
+            {
+                frmCadDoc first = main.GetCurrentDoc();
+                Call(main, "buttonItem_NewDoc_Click", main, EventArgs.Empty);
+                Application.DoEvents();
+                Assert.NotSame(first, main.GetCurrentDoc());
+
+                var items = (List<DevComponents.DotNetBar.ButtonItem>)Get(main, "Item_List");
+                Call(main, "buttonItem_Click", items[0], EventArgs.Empty);
+                Application.DoEvents();
+                Assert.Same(first, main.GetCurrentDoc());
+                Assert.True(items[0].Checked);
+                Assert.False(items[1].Checked);
+            }
+            finally
+            {
+                main.Dispose();
+            }
+        }
+
         // The canvas of the document that the started main window makes takes the mouse: two clicks
         // with the line tool draw a line.
         [Fact]
