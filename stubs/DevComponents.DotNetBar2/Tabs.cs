@@ -97,9 +97,10 @@ namespace DevComponents.DotNetBar
         public bool Visible { get => visible; set { visible = value; Owner?.Arrange(); } }
     }
 
-    /// <summary>The panel of a tab.</summary>
+    /// <summary>The panel of a tab; it fills its TabControl's page area, or the control that holds it.</summary>
     public class TabControlPanel : Panel
     {
+        public TabControlPanel() { Dock = DockStyle.Fill; }
         public TabItem TabItem { get; set; }
         public PanelStyle Style { get; } = new PanelStyle();
     }
