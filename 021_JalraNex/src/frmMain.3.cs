@@ -552,7 +552,7 @@ namespace JalraNex
 
             if (m_lstCadDoc.Count > 0)
             {
-                m_lstCadDoc[m_lstCadDoc.Count - 1].Focus();
+                m_lstCadDoc[m_lstCadDoc.Count - 1].Activate();
                 Judge_FrmCadDoc_View_Item(m_lstCadDoc[m_lstCadDoc.Count - 1]);
                 m_lstCadDoc[m_lstCadDoc.Count - 1].refresh3DDraw();
 
@@ -803,7 +803,7 @@ namespace JalraNex
                     {
                         if (Item_List[i].Text == doc.Doc_Name)
                         {
-                            m_lstCadDoc[i].Focus();
+                            m_lstCadDoc[i].Activate();
                             Judge_FrmCadDoc_View_Item(m_lstCadDoc[i]);
                         }
                     }
