@@ -264,7 +264,7 @@ namespace JalraNex
             try
             {
                 LoadFileForm form = new LoadFileForm(this,m_clsDeviceManager);
-                form.ShowDialog();
+                form.ShowDialog(this);
             }
             catch(Exception ex)
             {
