@@ -176,14 +176,17 @@ namespace Tests.Part011
             Assert.Equal(Lorderia.Framework.Hatch.HatchLineStyle.Line, line.LineStyle);
         }
 
-        // OK checks every panel, the hidden line panel too: it starts with no error, so an offset hatch is taken.
+        // OK checks every panel, the hidden line panel too: it starts with no error, so an in/out hatch is taken,
+        // with the gaps and counts its panel shows (2), not 0.
         [Fact]
-        public void FillEditorGivesAnOffsetHatch()
+        public void FillEditorGivesAnInOutHatchAtTheGapsItShows()
         {
             OblaTia.Interface.I_UI_FillForm editor = new OblaTia.Interface.I_UI_FillForm();
 
-            Assert.Equal(0, PressOkInFillEditor(editor, 2));
-            Assert.IsType<Lorderia.Framework.Hatch.HatchPatternOffset>(Assert.Single(editor.PatternList));
+            Assert.Equal(0, PressOkInFillEditor(editor, 3));
+            var inOut = Assert.IsType<Lorderia.Framework.Hatch.HatchPatternOffsetInOut>(Assert.Single(editor.PatternList));
+            Assert.Equal(2, inOut.InsideOffsetGap);
+            Assert.Equal(2, inOut.OutsideOffsetCount);
         }
 
         // The 3D calibration table shipped next to the program, read as the 3D mark jobs read it: no correction,

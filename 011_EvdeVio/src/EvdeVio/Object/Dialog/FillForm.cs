@@ -523,8 +523,8 @@ namespace EvdeVio.Object.Dialog
 			InitializeEasyMove();
             
             // With no patterns from the caller, one default pattern of the type given to setType
-            // is seeded under tag 0; a line pattern takes the spacing the line panel shows. Type 0
-            // seeds nothing.
+            // is seeded under tag 0, with the values its panel shows (a line pattern only its
+            // spacing). Type 0 seeds nothing.
             if (PatternList.Count == 0)
             {
                 switch (m_nType)
@@ -541,12 +541,12 @@ namespace EvdeVio.Object.Dialog
                         m_lstHatchPattern.Add(offset);
                         break;
                     case 3:
-                        HatchPatternOffsetInOut inoroffset = new HatchPatternOffsetInOut();
+                        HatchPatternOffsetInOut inoroffset = userControl31.GetInOutOffsetPattern(null);
                         inoroffset.TagID = index;
                         m_lstHatchPattern.Add(inoroffset);
                         break;
                     case 4:
-                        HatchPatternHelix helix = new HatchPatternHelix();
+                        HatchPatternHelix helix = userControl41.GetHelixHatchPattern(null);
                         helix.TagID = index;
                         m_lstHatchPattern.Add(helix);
                         break;
@@ -618,7 +618,7 @@ namespace EvdeVio.Object.Dialog
 			}
 			m_nType = 3;
 			ShowUC();
-			HatchPatternOffsetInOut tmpHatchPatternInOutOffset = new HatchPatternOffsetInOut();
+			HatchPatternOffsetInOut tmpHatchPatternInOutOffset = userControl31.GetInOutOffsetPattern(null);
 			tmpHatchPatternInOutOffset.TagID = index;
 			m_lstHatchPattern.Add(tmpHatchPatternInOutOffset);
 			int Count = m_lstHatchPattern.Count;
@@ -640,7 +640,7 @@ namespace EvdeVio.Object.Dialog
 			}
 			m_nType = 4;
 			ShowUC();
-			HatchPatternHelix tmpHatchPatternHelix = new HatchPatternHelix();
+			HatchPatternHelix tmpHatchPatternHelix = userControl41.GetHelixHatchPattern(null);
 			tmpHatchPatternHelix.TagID = index;
 			m_lstHatchPattern.Add(tmpHatchPatternHelix);
 			int Count = m_lstHatchPattern.Count;
