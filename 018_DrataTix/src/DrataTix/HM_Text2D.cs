@@ -90,7 +90,7 @@ namespace DrataTix
         public double Angle { get { return m_angle; } set { m_angle = value; } }
         public float NewLocationX { get; set; }
         public float NewLocationY { get; set; }
-        public double MarkDelayTime { get; set; }
+        public double MarkDelayTime { get; set; } = 1;  // the text panel's box starts at 1 and takes no 0
         public bool IsJumpNumber { get; set; }
         public List<CTextChange> TextChangeList { get; set; }
         public bool IsCustomeStr { get; set; }
