@@ -88,8 +88,8 @@ namespace HM_PropertyGridView
         public void Get_Entity_Name(LorderiaShape entity)
         {
 
-            // For example, type Rectangle with ID 2 gives Rectangle2.
-            Entity_Name = entity.GetPropertyType() + entity.GetID().ToString();
+            // For example, a rectangle with ID 2 gives Rectangle2, renamed to Lid: Lid_Rectangle2.
+            Entity_Name = entity.GetShapeName() + entity.GetID().ToString();
         }
 
         public bool Is_NameEqual(string name)

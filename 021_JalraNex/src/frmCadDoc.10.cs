@@ -470,7 +470,7 @@ namespace JalraNex
             }
             foreach (LorderiaShape item in m_HansZoomCtrl.GetSelectionManager().GetSelectedEntityList())
             {
-                if (item.GetPropertyType() + item.GetID().ToString() == str)
+                if (item.GetShapeName() + item.GetID().ToString() == str)
                 {
                     PropertyGrid Thegrid = DisplayCurrectProperty(item);
                     Panel_Add_Control(Thegrid);

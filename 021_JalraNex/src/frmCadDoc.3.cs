@@ -371,7 +371,7 @@ namespace JalraNex
                         foreach (LorderiaShape shape in layer.ShapeList)
                         {
                             DevComponents.AdvTree.Node child_node = new DevComponents.AdvTree.Node();
-                            child_node.Text = shape.GetPropertyType();
+                            child_node.Text = shape.GetShapeName();
                             child_node.DataKey = shape.GetID() + "";
                             child_node.TagString = shape.ShapeType + "";
                             child_node.CheckBoxVisible = true;
@@ -473,7 +473,7 @@ namespace JalraNex
                 foreach (LorderiaShape it in alyer.shapeList)
                 {
                     DevComponents.AdvTree.Node child_node = new DevComponents.AdvTree.Node();
-                    child_node.Text = it.GetPropertyType();
+                    child_node.Text = it.GetShapeName();
                     child_node.DataKey = it.GetID() + "";
                     child_node.TagString = it.ShapeType + "";
                     child_node.CheckBoxVisible = true;
@@ -690,7 +690,7 @@ namespace JalraNex
         {
             m_userChange = false;
             DevComponents.AdvTree.Node node = new DevComponents.AdvTree.Node();
-            node.Text = theEntity.GetPropertyType();
+            node.Text = theEntity.GetShapeName();
             node.DataKey = theEntity.GetID() + "";
             node.TagString = theEntity.ShapeType + "";
             node.CheckBoxVisible = true;
@@ -735,7 +735,7 @@ namespace JalraNex
                     
 
                 DevComponents.AdvTree.Node node = new DevComponents.AdvTree.Node();
-                node.Text = theEntity.GetPropertyType();
+                node.Text = theEntity.GetShapeName();
                 node.DataKey = theEntity.GetID() + "";
                 node.TagString = theEntity.ShapeType + "";
                 node.CheckBoxVisible = true;
@@ -762,7 +762,7 @@ namespace JalraNex
         {
             m_userChange = false;
             DevComponents.AdvTree.Node node = new DevComponents.AdvTree.Node();
-            node.Text = theEntity.GetPropertyType();
+            node.Text = theEntity.GetShapeName();
             node.DataKey = theEntity.GetID() + "";
             node.TagString = theEntity.ShapeType + "";
             node.CheckBoxVisible = true;
@@ -833,7 +833,7 @@ namespace JalraNex
                 {
                     LorderiaShape tempEntity = list[i].shapeList[j];
                     DevComponents.AdvTree.Node node = new DevComponents.AdvTree.Node();
-                    node.Text = tempEntity.GetPropertyType();
+                    node.Text = tempEntity.GetShapeName();
                     node.DataKey = tempEntity.GetID() + "";
                     node.TagString = tempEntity.ShapeType + "";
                     node.CheckBoxVisible = true;
@@ -886,7 +886,7 @@ namespace JalraNex
                 foreach (LorderiaShape it in alyer.shapeList)
                 {
                     DevComponents.AdvTree.Node child_node = new DevComponents.AdvTree.Node();
-                    child_node.Text = it.GetPropertyType();
+                    child_node.Text = it.GetShapeName();
                     child_node.DataKey = it.GetID() + "";
                     child_node.TagString = it.ShapeType + "";
                     child_node.CheckBoxVisible = true;

@@ -97,7 +97,7 @@ namespace JalraNex
                     {
                         LorderiaShape passBlock = theNames[i].shapeList[j];
                         Node second = new Node();
-                        second.Text = passBlock.GetPropertyType();
+                        second.Text = passBlock.GetShapeName();
                         second.DataKey = passBlock.GetID().ToString();
                         second.TagString = passBlock.ShapeType.ToString();
                         second.CheckBoxVisible = true;

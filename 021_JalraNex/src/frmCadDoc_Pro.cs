@@ -770,7 +770,7 @@ namespace JalraNex
                     sp = layerList[i].ShapeList[j];
                     DevComponents.AdvTree.Node shpNode = new DevComponents.AdvTree.Node();
                     shpNode.DataKey = sp.GetID();
-                    shpNode.Text = sp.GetPropertyType();
+                    shpNode.Text = sp.GetShapeName();
                     shpNode.TagString = sp.ShapeType.ToString();
                     shpNode.CheckBoxVisible = true;
                     shpNode.Checked = true;
