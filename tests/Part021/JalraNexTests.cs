@@ -47,6 +47,17 @@ namespace Tests.Part021
             return circle;
         }
 
+        /// <summary>A sphere of the radius given on the document's 3D tab, as Model Add makes it.</summary>
+        static LorderiaSphere3D AddSphere(frmCadDoc doc, float radius)
+        {
+            LorderiaSphere3D sphere = new LorderiaSphere3D { Radius = radius };
+            sphere.InitData();
+            sphere.RefreshData();
+            sphere.CalVertexValue();
+            doc.from3D.ModelShapeList.Add(sphere);
+            return sphere;
+        }
+
         static List<LorderiaShape> Shapes(frmCadDoc doc)
         {
             List<LorderiaShape> shapes = new List<LorderiaShape>();
@@ -134,11 +145,7 @@ namespace Tests.Part021
             try
             {
                 frmCadDoc doc = main.GetCurrentDoc();
-                LorderiaSphere3D sphere = new LorderiaSphere3D { Radius = 5 };
-                sphere.InitData();
-                sphere.RefreshData();
-                sphere.CalVertexValue();
-                doc.from3D.ModelShapeList.Add(sphere);
+                LorderiaSphere3D sphere = AddSphere(doc, 5);
                 // the slice settings as the 3D tab's Slice dialog gives them: two slices by count,
                 // outlines only, into the document's first layer
                 sphere.sliceProperty.sliceEnable = true;
@@ -198,11 +205,7 @@ namespace Tests.Part021
             try
             {
                 frmCadDoc doc = main.GetCurrentDoc();
-                LorderiaSphere3D sphere = new LorderiaSphere3D { Radius = 10 };
-                sphere.InitData();
-                sphere.RefreshData();
-                sphere.CalVertexValue();
-                doc.from3D.ModelShapeList.Add(sphere);
+                LorderiaSphere3D sphere = AddSphere(doc, 10);
                 AddCircle(doc, 0, 0, 3);
 
                 Assert.True((bool)Call(main, "saveUdm", file));
