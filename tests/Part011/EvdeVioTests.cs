@@ -277,19 +277,28 @@ namespace Tests.Part011
                 laser.m_laserParameter.m_fMaxWorkCurrent = 100;
                 lasers.Add(laser);
             }
-            using (PreferencesForm form = new PreferencesForm(lasers))
+            // the settings shipped with the program are put back for the other tests
+            byte[] shipped = File.ReadAllBytes(Base + "systemParam.dat");
+            try
             {
-                form.Show();   // Load fills the form from systemParam.dat
-                ((TextBox)Get(form, "textBox_MarkWidth")).Text = "150";
-                ((TextBox)Get(form, "textBox_OffsetX")).Text = "2.5";
-                Call(form, "buttonX1_Click", form, EventArgs.Empty);
-                Assert.Equal(DialogResult.OK, form.DialogResult);
-            }
+                using (PreferencesForm form = new PreferencesForm(lasers))
+                {
+                    form.Show();   // Load fills the form from systemParam.dat
+                    ((TextBox)Get(form, "textBox_MarkWidth")).Text = "150";
+                    ((TextBox)Get(form, "textBox_OffsetX")).Text = "2.5";
+                    Call(form, "buttonX1_Click", form, EventArgs.Empty);
+                    Assert.Equal(DialogResult.OK, form.DialogResult);
+                }
 
-            SystemParamStruct saved = SystemParamClass.Read_PreferenceData();
-            Assert.Equal(150, saved.m_MarkWidth);
-            Assert.Equal(2.5f, saved.m_X_Offset);
-            Assert.True(File.Exists(Base + "LaserInfo/IPG Laser.Ini"));
+                SystemParamStruct saved = SystemParamClass.Read_PreferenceData();
+                Assert.Equal(150, saved.m_MarkWidth);
+                Assert.Equal(2.5f, saved.m_X_Offset);
+                Assert.True(File.Exists(Base + "LaserInfo/IPG Laser.Ini"));
+            }
+            finally
+            {
+                File.WriteAllBytes(Base + "systemParam.dat", shipped);
+            }
         }
 
         // The card stand-in: connect, take the correction table and give it back, and a register written as

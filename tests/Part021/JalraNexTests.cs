@@ -250,6 +250,24 @@ namespace Tests.Part021
             }
         }
 
+        // On a new machine, the Mark parameters pane shows the fields of the laser in the system
+        // settings that ship with the program: speed, power, frequency, the delays, repeat count.
+        [Fact]
+        public void MarkParametersPaneShowsTheMarkingFields()
+        {
+            frmMain main = StartMainWindow();
+            try
+            {
+                Control pane = (Control)Get(main.GetCurrentDoc(), "markParameter1");
+                foreach (string box in new[] { "textBox_MarkSpeed", "textBox_power", "textBox_pulsePeriod", "textBox_MarkDelay", "textBox_JumpDelay", "textBox_laserOnDelay", "textBox_MarkTime" })
+                    Assert.Single(pane.Controls.Find(box, true));
+            }
+            finally
+            {
+                main.Dispose();
+            }
+        }
+
         // The Windows tab lists the open documents by name; clicking the first one's item makes it the
         // active document again, with its item checked.
         [Fact]
