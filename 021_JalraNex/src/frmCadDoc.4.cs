@@ -729,7 +729,9 @@ namespace JalraNex
             if (this.advTree_ObjectList.SelectedNode.TagString.Equals("ObjectRoot")) { return; }
 
 
-            DefaultMarkParemeterStruct _Para = markParameter1.GetParmeterFromUI();
+            // A copy: the flags set on it below for the shapes must not reach the pane's own set,
+            // which the next Apply or Leave writes into the selected layer.
+            DefaultMarkParemeterStruct _Para = markParameter1.GetParmeterFromUI().DeepCopy();
 
             if (this.advTree_ObjectList.SelectedNode.TagString.Equals(EN_OtherObjectType.LAYER.ToString()))
             {

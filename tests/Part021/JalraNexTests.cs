@@ -268,6 +268,38 @@ namespace Tests.Part021
             }
         }
 
+        // A layer clicked in the object tree, given its speed and repeat count in the pane and applied
+        // twice, keeps them and stays off "use parent"; clicked again after another layer, the pane
+        // shows them.
+        [Fact]
+        public void AppliedLayerParametersStayTheLayers()
+        {
+            frmMain main = StartMainWindow();
+            try
+            {
+                frmCadDoc doc = main.GetCurrentDoc();
+                var tree = (DevComponents.AdvTree.AdvTree)Get(doc, "advTree_ObjectList");
+                Control pane = (Control)Get(doc, "markParameter1");
+                LorderiaLayer first = doc.m_core.Get_Layers()[0], second = doc.m_core.Get_Layers()[1];
+                Call(doc, "_ProcessShapeMouseDown", tree.FindNodeByDataKey(first.LayerID.ToString()), null);
+                pane.Controls.Find("textBox_MarkSpeed", true)[0].Text = "555";
+                pane.Controls.Find("textBox_MarkTime", true)[0].Text = "4";
+                Call(doc, "buttonX_Apply_Click", doc, EventArgs.Empty);
+                Call(doc, "buttonX_Apply_Click", doc, EventArgs.Empty);
+
+                Assert.False(first.MarkParameters.m_bUseParentSetting);
+                Assert.Equal(555, first.MarkParameters.m_LaserPropritesStruct.m_markSpeed);
+                Assert.Equal(4, first.MarkParameters.m_LaserPropritesStruct.m_repeatCount);
+                Call(doc, "_ProcessShapeMouseDown", tree.FindNodeByDataKey(second.LayerID.ToString()), null);
+                Call(doc, "_ProcessShapeMouseDown", tree.FindNodeByDataKey(first.LayerID.ToString()), null);
+                Assert.Equal("555", pane.Controls.Find("textBox_MarkSpeed", true)[0].Text);
+            }
+            finally
+            {
+                main.Dispose();
+            }
+        }
+
         // The Windows tab lists the open documents by name; clicking the first one's item makes it the
         // active document again, with its item checked.
         [Fact]
