@@ -137,6 +137,9 @@ namespace DevComponents.AdvTree
 
         /// <summary>Takes the node out of its tree.</summary>
         public void Dispose() => Remove();
+
+        /// <summary>The node's text, which the code compares with layer names when a node is dropped.</summary>
+        public override string ToString() => Text;
     }
 
     /// <summary>A tree view of Nodes.</summary>

@@ -300,6 +300,34 @@ namespace Tests.Part021
             }
         }
 
+        // A circle's node dragged in the object tree onto another layer's node moves the circle into
+        // that layer.
+        [Fact]
+        public void CircleDraggedInTheTreeMovesToTheOtherLayer()
+        {
+            frmMain main = StartMainWindow();
+            try
+            {
+                frmCadDoc doc = main.GetCurrentDoc();
+                LorderiaShape circle = AddCircle(doc, 0, 0, 2);
+                Call(doc, "addOpenNodes");
+                var tree = (DevComponents.AdvTree.AdvTree)Get(doc, "advTree_ObjectList");
+                LorderiaLayer target = doc.m_core.Get_Layers().First(layer => layer.LayerID != circle.LayerID);
+                System.Drawing.Rectangle onto = tree.FindNodeByDataKey(target.LayerID.ToString()).Bounds;
+                System.Drawing.Point at = tree.PointToScreen(new System.Drawing.Point(onto.X + 2, onto.Y + onto.Height / 2));
+                DragEventArgs drop = new DragEventArgs(new DataObject(tree.FindNodeByDataKey(circle.GetID() + "")), 0, at.X, at.Y, DragDropEffects.Move, DragDropEffects.Move);
+                typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { drop });
+
+                Assert.Same(circle, Assert.Single(Shapes(doc)));
+                Assert.Equal(target.LayerID, circle.LayerID);
+                Assert.Contains(circle, target.ShapeList);
+            }
+            finally
+            {
+                main.Dispose();
+            }
+        }
+
         // The Windows tab lists the open documents by name; clicking the first one's item makes it the
         // active document again, with its item checked.
         [Fact]
