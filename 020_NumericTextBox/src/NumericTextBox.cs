@@ -1517,6 +1517,15 @@ namespace NumericTextBox
 		}
 		
 
+		// The text the box held when it was entered, given back on leaving when the entry is refused
+		// (TextBox.Undo gives "" under Mono where the entry was typed over a selection).
+		string m_sEnterText;
+		protected override void OnEnter(EventArgs e)
+		{
+			m_sEnterText = this.Text;
+			base.OnEnter(e);
+		}
+
 		protected override void OnLeave(EventArgs e)
 		{
 			m_bflag = false;
@@ -1524,11 +1533,11 @@ namespace NumericTextBox
 			if(!bool1)
 			{
 				errorMessageInfo(m_enumType1);
-				// ValueIsValidAndSetError validates the same text again, so this undo runs
-				// whenever the first check failed.
+				// ValueIsValidAndSetError validates the same text again, so the old text comes
+				// back whenever the first check failed.
 				if(!ValueIsValidAndSetError)
 				{
-					undo(null,e);
+					this.Text = m_sEnterText;
 				}
 			}
 			base.OnLeave(e);

@@ -1,3 +1,6 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Tests.Part020
@@ -16,6 +19,32 @@ namespace Tests.Part020
             Assert.False(box.ValueIsValid);
             box.Text = "150";
             Assert.False(box.ValueIsValid);
+        }
+
+        // An entry the box refuses (0 where zero is not allowed) is replaced, on leaving, by the value it held.
+        [Fact]
+        public void RefusedEntryGivesBackTheOldValueOnLeave()
+        {
+            using (Form form = new Form())
+            {
+                NumericTextBox.NumericTextBox box = new NumericTextBox.NumericTextBox();
+                box.ZeroNotAllowed = true;
+                box.Text = "200";
+                TextBox next = new TextBox();
+                form.Controls.Add(box);
+                form.Controls.Add(next);
+                form.Show();
+
+                box.Focus();
+                box.SelectAll();
+                // '0' typed over the selection: the WM_CHAR a key press sends the box
+                typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(box, new object[] { Message.Create(box.Handle, 0x0102, (IntPtr)'0', IntPtr.Zero) });
+                Assert.Equal("0", box.Text);
+                next.Focus();
+
+                Assert.Equal("200", box.Text);
+            }
         }
     }
 }
