@@ -120,6 +120,18 @@ namespace Tests.Part011
             }
         }
 
+        // One calibration level, box 100, every ratio 1 but negative ratio Y, 0.5 (50 in the grid's last row).
+        static List<AdjustParameterStruct> LevelWithNegativeRatioYHalved()
+        {
+            AdjustParameterStruct level = new AdjustParameterStruct();
+            level.m_GradeNum = 1;
+            level.m_boxArea = 100;
+            level.m_ScalsX = level.m_ScalsY = 1;
+            level.m_PositiveScaleX = level.m_NegativeScaleX = level.m_PositiveScaleY = 1;
+            level.m_NegativeScaleY = 0.5f;
+            return new List<AdjustParameterStruct> { level };
+        }
+
         // Parameters opened from a file fill every row of the level grid, the last one (negative ratio Y) too.
         [Fact]
         public void OpenedCalibrationParametersFillEveryRowOfTheLevelGrid()
@@ -127,18 +139,40 @@ namespace Tests.Part011
             string json = Path.Combine(Base, "part011_adjust.json");
             using (AdjustSetForm form = new AdjustSetForm())
             {
-                AdjustParameterStruct level = new AdjustParameterStruct();
-                level.m_GradeNum = 1;
-                level.m_boxArea = 100;
-                level.m_ScalsX = level.m_ScalsY = 1;
-                level.m_PositiveScaleX = level.m_NegativeScaleX = level.m_PositiveScaleY = 1;
-                level.m_NegativeScaleY = 0.5f;
-                Set(form, "m_adjustList", new List<AdjustParameterStruct> { level });
+                Set(form, "m_adjustList", LevelWithNegativeRatioYHalved());
                 Call(form, "Save_Carlibate_JSON", json);
 
                 Call(form, "Open_Carlibate_JSON", json);
                 DataGridView grid = (DataGridView)Get(form, "dataGridViewX1");
                 Assert.Equal("50", grid.Rows[12].Cells[0].Value);
+            }
+        }
+
+        // Read from card with the current cell on the grid's new-row line, where Enter in the last row leaves it:
+        // every parameter row is filled again, the last one (negative ratio Y) too.
+        [Fact]
+        public void ReadFromCardFillsEveryRowOfTheLevelGridWhateverCellIsCurrent()
+        {
+            clsDeviceManager card = new clsDeviceManager();
+            Assert.Equal(0, card.HM_CommInit(IntPtr.Zero, 0));
+            Assert.Equal(0, card.HM_Connect(0));
+            string crt = Path.Combine(Base, "part011_read.crt");
+            using (AdjustSetForm form = new AdjustSetForm())
+            {
+                Set(form, "m_adjustList", LevelWithNegativeRatioYHalved());
+                Set(form, "dRegionSize", 256.0);
+                Assert.True(form._generateCorrection_new(crt));
+                Assert.Equal(0, card.HM_StreamDownloadStart_DDR_Correction(crt, IntPtr.Zero, 0));
+                form.SetDeviceManager(card);
+                form.Show();
+                DataGridView grid = (DataGridView)Get(form, "dataGridViewX1");
+                grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells[0];
+
+                Call(form, "button_ReadPara_Click", form, EventArgs.Empty);
+
+                Assert.Equal("50", grid.Rows[12].Cells[0].Value);
+                Assert.True(grid.Rows[13].IsNewRow);
+                form.Close();
             }
         }
 

@@ -327,6 +327,9 @@ namespace EvdeVio.Object.Dialog
             dSpinAngle = double.Parse(textBoxX_RotateAngle.Text);
             dX_Offset = double.Parse(textBoxX_OffsetX.Text);
             dY_Offset = double.Parse(textBoxX_OffsetY.Text);
+            // The grid is rebuilt with no current cell: under Mono, one left on the new-row line (where Enter in
+            // the last row puts it) keeps the rebuilt grid from getting that line, which the loops below skip.
+            dataGridViewX1.CurrentCell = null;
             dataGridViewX1.Columns.Clear();
             DataGridViewTextBoxColumn col_ = new DataGridViewTextBoxColumn();
             col_.SortMode = DataGridViewColumnSortMode.NotSortable; 
