@@ -356,6 +356,35 @@ namespace Tests.Part011
             Assert.Equal("-2", text.ToString());
         }
 
+        // The layer-box calibration on a fresh grid: a measured size with decimals is taken in the X and Y cells,
+        // and the table it builds gives the ratio nominal over measured at that height (Y as X).
+        [Fact]
+        public void LayerBoxCalibrationTakesDecimalSizesOnAFreshGrid()
+        {
+            File.Delete(Base + "layerBoxZ.crtB");
+            using (OblaTia.form.Adjust_LayerBox form = new OblaTia.form.Adjust_LayerBox())
+            {
+                form.Show();
+                DataGridView grid = (DataGridView)Get(form, "dataGridViewX1");
+                Assert.Equal(5f, grid.Rows[0].Cells[0].Value);
+                foreach (int column in new[] { 1, 2 })
+                {
+                    grid.CurrentCell = grid.Rows[0].Cells[column];
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = "97.5";
+                    Assert.True(grid.EndEdit());
+                }
+                Call(form, "buttonX_Apply_Click", form, EventArgs.Empty);
+
+                LayerBoxStruct table = form.GetLayerBoxParam();
+                double ratioY = 0;
+                for (int j = 0; j < table.m_parameterArrayY.Length; j++)
+                    ratioY += table.m_parameterArrayY[j] * Math.Pow(5, j);
+                Assert.Equal(100 / 97.5, ratioY, 4);
+                form.Close();
+            }
+        }
+
         // The layer-box calibration's test mark, joined as the program joins it (its MarkAction builds the job):
         // the job goes down to the card, whose stream end starts it and whose halt ends the mark.
         [Fact]

@@ -255,8 +255,8 @@ namespace OblaTia.form
 
                 dataGridViewX1.Rows[num - i].HeaderCell.Value = (num - i).ToString();
                 dataGridViewX1.Rows[num - i].Cells[0].Value = i * layerBoxStruct.fIncre;
-                dataGridViewX1.Rows[num - i].Cells[1].Value = 0;
-                dataGridViewX1.Rows[num - i].Cells[2].Value = 0;
+                dataGridViewX1.Rows[num - i].Cells[1].Value = 0f;
+                dataGridViewX1.Rows[num - i].Cells[2].Value = 0f;
                 // The z = 0 row is the reference. Its X and Y are preset to boxSize and it is
                 // locked, so its correction ratio is always exactly 1.
                 if (i == 0)
