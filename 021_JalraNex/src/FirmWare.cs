@@ -72,7 +72,7 @@ namespace JalraNex
             }
             if (!File.Exists(strPath))
             {
-                MessageBox.Show(strPath);
+                MessageBox.Show("Firmware file not found: " + strPath);
                 return;
             }
             progressBar.Value = 0;

@@ -335,6 +335,25 @@ namespace Tests.Part011
             }
         }
 
+        // The IO test as the main window opens it: each output box is wide enough for its whole caption,
+        // OUT0 to OUT15, and the boxes stand clear of each other.
+        [Fact]
+        public void IoTestShowsEachOutputCaptionInFull()
+        {
+            using (OblaTia.form.IO_Test form = new OblaTia.form.IO_Test())
+            {
+                form.m_clsDeviceManager = new clsDeviceManager();
+                CheckBox[] outputs = (CheckBox[])Get(form, "checkBoxX_Output");
+                for (int i = 0; i < outputs.Length; i++)
+                {
+                    Assert.Equal("OUT" + i, outputs[i].Text);
+                    CheckBox fitted = new CheckBox { AutoSize = true, Text = outputs[i].Text, Font = outputs[i].Font };
+                    Assert.True(fitted.PreferredSize.Width <= outputs[i].Width, outputs[i].Text);
+                }
+                Tests.DialogLayout.AssertEachControlShown(form);
+            }
+        }
+
         // The card stand-in: connect, take the correction table and give it back, and a register written as
         // text in one data type comes back as the same text.
         [Fact]

@@ -50,29 +50,29 @@ namespace OblaTia.form
             // 
             this.groupPanel_Input.Location = new System.Drawing.Point(12, 12);
             this.groupPanel_Input.Name = "groupPanel_Input";
-            this.groupPanel_Input.Size = new System.Drawing.Size(420, 90);
+            this.groupPanel_Input.Size = new System.Drawing.Size(560, 90);
             this.groupPanel_Input.Text = "Input";
             // 
             // groupPanel_Output
             // 
             this.groupPanel_Output.Location = new System.Drawing.Point(12, 112);
             this.groupPanel_Output.Name = "groupPanel_Output";
-            this.groupPanel_Output.Size = new System.Drawing.Size(420, 90);
+            this.groupPanel_Output.Size = new System.Drawing.Size(560, 90);
             this.groupPanel_Output.Text = "Output";
             for (int i = 0; i < IO_COUNT; i++)
             {
                 this.checkBoxX_Input[i] = new DevComponents.DotNetBar.Controls.CheckBoxX();
                 this.checkBoxX_Input[i].AutoCheck = false;
-                this.checkBoxX_Input[i].Location = new System.Drawing.Point(8 + (i % 8) * 50, 10 + (i / 8) * 36);
+                this.checkBoxX_Input[i].Location = new System.Drawing.Point(8 + (i % 8) * 68, 10 + (i / 8) * 36);
                 this.checkBoxX_Input[i].Name = "checkBoxX_Input" + i;
-                this.checkBoxX_Input[i].Size = new System.Drawing.Size(48, 23);
+                this.checkBoxX_Input[i].Size = new System.Drawing.Size(66, 23);
                 this.checkBoxX_Input[i].Text = "IN" + i;
                 this.groupPanel_Input.Controls.Add(this.checkBoxX_Input[i]);
 
                 this.checkBoxX_Output[i] = new DevComponents.DotNetBar.Controls.CheckBoxX();
-                this.checkBoxX_Output[i].Location = new System.Drawing.Point(8 + (i % 8) * 50, 10 + (i / 8) * 36);
+                this.checkBoxX_Output[i].Location = new System.Drawing.Point(8 + (i % 8) * 68, 10 + (i / 8) * 36);
                 this.checkBoxX_Output[i].Name = "checkBoxX_Output" + i;
-                this.checkBoxX_Output[i].Size = new System.Drawing.Size(48, 23);
+                this.checkBoxX_Output[i].Size = new System.Drawing.Size(66, 23);
                 this.checkBoxX_Output[i].Tag = i;
                 this.checkBoxX_Output[i].Text = "OUT" + i;
                 this.checkBoxX_Output[i].CheckedChanged += new System.EventHandler(this.checkBoxX_Output_CheckedChanged);
@@ -82,7 +82,7 @@ namespace OblaTia.form
             // buttonX_Close
             // 
             this.buttonX_Close.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.buttonX_Close.Location = new System.Drawing.Point(357, 212);
+            this.buttonX_Close.Location = new System.Drawing.Point(497, 212);
             this.buttonX_Close.Name = "buttonX_Close";
             this.buttonX_Close.Size = new System.Drawing.Size(75, 23);
             this.buttonX_Close.Text = "Close";
@@ -95,7 +95,7 @@ namespace OblaTia.form
             // IO_Test
             // 
             this.CancelButton = this.buttonX_Close;
-            this.ClientSize = new System.Drawing.Size(444, 247);
+            this.ClientSize = new System.Drawing.Size(584, 247);
             this.Controls.Add(this.groupPanel_Input);
             this.Controls.Add(this.groupPanel_Output);
             this.Controls.Add(this.buttonX_Close);
