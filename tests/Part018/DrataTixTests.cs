@@ -69,6 +69,25 @@ namespace Tests.Part018
             return opcodes;
         }
 
+        // The canvas's prompts after Language ▸ Chinese and the restart, when the program runs in the
+        // culture it saved ("zh-Hans"), come from its Chinese table, and after English from its English one.
+        [Fact]
+        public void CanvasPromptsComeInTheLanguageTheProgramRunsIn()
+        {
+            System.Globalization.CultureInfo started = System.Threading.Thread.CurrentThread.CurrentUICulture;
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("zh-Hans");
+                Assert.Equal("预备模式", UserControl_ZoomViewLanguageManage.GetModeShowItem(EEditMode.Default));
+                System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("en-US");
+                Assert.Equal("Default Mode", UserControl_ZoomViewLanguageManage.GetModeShowItem(EEditMode.Default));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentUICulture = started;
+            }
+        }
+
         [Fact]
         public void NewEntitiesAreMarkedWithTheirOwnInstructions()
         {

@@ -1,6 +1,7 @@
 #region  引用
 
 using System;
+using System.Globalization;
 using System.Runtime.InteropServices;
 
 #endregion
@@ -268,6 +269,22 @@ namespace CGlobalDataManager
         public bool onlineMark;
         public bool outlineMark;
         public bool modifyParam;
+    }
+
+    #endregion
+
+    #region 界面语言
+
+    /// <summary>
+    /// CultureLanguageString is the specific culture of the UI culture that the program starts in:
+    /// the Chinese that Language ▸ Chinese saves ("zh-Hans") reads "zh-CN", "en-US" stays "en-US".
+    /// </summary>
+    public static class CGlobalDataManager
+    {
+        public static string CultureLanguageString
+        {
+            get { return CultureInfo.CreateSpecificCulture(CultureInfo.CurrentUICulture.Name).Name; }
+        }
     }
 
     #endregion

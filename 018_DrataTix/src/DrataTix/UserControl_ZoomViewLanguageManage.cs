@@ -3,6 +3,9 @@ using Lorderia.Framework.Shapes;
 
 namespace DrataTix
 {
+    // inside the namespace, so that CGlobalDataManager names the class and not its namespace
+    using CGlobalDataManager;
+
     /// <summary>
     /// Static lookup of status-bar prompts for the zoom view. The mode table maps an edit mode to a
     /// message key, and the message table maps that key to an English and a Chinese string.
@@ -114,8 +117,8 @@ namespace DrataTix
                 if (type == temp.type)
                 {
                     // Only the exact culture string "zh-CN" selects Chinese. Every other culture,
-                    // including other Chinese variants, falls back to English.
-                    if (System.Globalization.CultureInfo.CurrentUICulture.Name == "zh-CN")
+                    // traditional Chinese (zh-TW, zh-HK) included, falls back to English.
+                    if (CGlobalDataManager.CultureLanguageString == "zh-CN")
                     {
                         return temp.strLanguage_CN;
                     }
