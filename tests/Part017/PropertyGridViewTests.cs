@@ -6,6 +6,7 @@ using DrataTix;
 using EvdeVio.Object.Dialog;
 using HM_PropertyGridView;
 using HM_PropertyGridView.HM_PropertyGrid;
+using LORDERIA.ObjectLibrary;
 using Xunit;
 
 namespace Tests.Part017
@@ -44,6 +45,16 @@ namespace Tests.Part017
             timer.Start();
         }
 
+        /// <summary>
+        /// The canvas as a document makes it: a core with its first layer and the view on it.
+        /// </summary>
+        static UserControl_ZoomView OpenView()
+        {
+            HmCadCore core = new HmCadCore();
+            core._InitLayers();
+            return new UserControl_ZoomView(ref core);
+        }
+
         [Fact]
         public void LinePanelAppliesANewLengthToTheLine()
         {
@@ -67,9 +78,7 @@ namespace Tests.Part017
         [Fact]
         public void TextPanelSerialNumberSetupAdvancesTheText()
         {
-            HmCadCore core = new HmCadCore();
-            core._InitLayers();
-            UserControl_ZoomView view = new UserControl_ZoomView(ref core);
+            UserControl_ZoomView view = OpenView();
             HM_Text2D text = new HM_Text2D(view, "A");
             Text2D_PropertyGrid panel = new Text2D_PropertyGrid();
             panel.SetView(view);
@@ -121,6 +130,31 @@ namespace Tests.Part017
             Assert.Equal(2, segmentPar.strPos);
             Assert.Equal(4, segmentPar.strLen);
             Assert.Equal(1, segmentPar.strUid);
+        }
+
+        // The regular polygon panel: the label beside each size box names what the box sets.
+        [Fact]
+        public void RegularPolygonPanelLabelsNameTheBoxesBesideThem()
+        {
+            UserControl_ZoomView view = OpenView();
+            HM_RegularPolygon polygon = new HM_RegularPolygon(view);
+            view.EditMode = EEditMode.Insert;
+            polygon.OnLButtonDown(0, new PointVal_t(0, 0));
+            polygon.OnLButtonDown(1, new PointVal_t(10, 0));
+            RegularPolygon_PropertyGrid panel = new RegularPolygon_PropertyGrid();
+            panel.setobject(polygon);
+            Control page = Field<Control>(panel, "tabControlPanel1");
+            Func<string, string> labelBeside = name =>
+            {
+                Control box = Field<Control>(panel, name);
+                return page.Controls.OfType<Label>().Single(l => l.Right <= box.Left && Math.Abs(l.Top - box.Top) < box.Height).Text;
+            };
+
+            Assert.Equal("Width", labelBeside("numeric_Width"));
+            Assert.Equal("Height", labelBeside("numeric_Height"));
+            Field<NumericTextBox.NumericTextBox>(panel, "numeric_Width").TextBoxValue = 20;
+            panel.SetValue();
+            Assert.Equal(20, polygon.Width, 3);
         }
     }
 }
