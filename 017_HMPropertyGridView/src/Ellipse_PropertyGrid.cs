@@ -204,7 +204,7 @@ namespace HM_PropertyGridView
             }
             int State = 1;
             // The dialog opens with argument 1 when the shape has no patterns and 0 when it has
-            // some. A return value of 1 means the result is accepted.
+            // some. A return value of 0 (OK) means the result is accepted.
             if(0==hatchs.Count)
             {
                 State = fillpattern.ShowDialog(1);
@@ -213,7 +213,7 @@ namespace HM_PropertyGridView
             {
                 State = fillpattern.ShowDialog(0);
             }
-            if (1 == State)
+            if (0 == State)
             {
                 List<LorderiaShape> RedoObjectslist = new List<LorderiaShape>();
                 RedoObjectslist.Add(ellipse);

@@ -691,7 +691,7 @@ namespace HM_PropertyGridView
                 filldlg.PatternList.Add(tPatterns[i]);
             }
             // The dialog opens with 1 when the shape has no patterns yet and with 0 when existing
-            // patterns are being edited. Only a result of 1 applies the change.
+            // patterns are being edited. Only a result of 0 (OK) applies the change.
             int bTestOK = 1;
             if (0 == tPatterns.Count)
             {
@@ -701,7 +701,7 @@ namespace HM_PropertyGridView
             {
                 bTestOK = (int)filldlg.ShowDialog(0);
             }
-            if (1 == bTestOK)
+            if (0 == bTestOK)
             {
                 // 添加动态操作
                 List<LorderiaShape> Currshapes = new List<LorderiaShape>();

@@ -295,7 +295,7 @@ namespace HM_PropertyGridView
                 form.PatternList.Add(PatternList[i]);
             }
             // The dialog gets argument 1 when the shape has no patterns and 0 otherwise. Only a
-            // return of 1 applies the change.
+            // return of 0 (OK) applies the change.
             int ResultDialogOK = 1;
             if (PatternList.Count == 0)
             {
@@ -305,7 +305,7 @@ namespace HM_PropertyGridView
             {
                 ResultDialogOK = form.ShowDialog(0);
             }
-            if (ResultDialogOK == 1)
+            if (ResultDialogOK == 0)
             {
                 List<LorderiaShape> shapeList = new List<LorderiaShape>();
                 shapeList.Add(rectangleProperty);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -7,6 +8,7 @@ using EvdeVio.Object.Dialog;
 using HM_PropertyGridView;
 using HM_PropertyGridView.HM_PropertyGrid;
 using LORDERIA.ObjectLibrary;
+using Lorderia.Framework.Shapes;
 using Xunit;
 
 namespace Tests.Part017
@@ -155,6 +157,39 @@ namespace Tests.Part017
             Field<NumericTextBox.NumericTextBox>(panel, "numeric_Width").TextBoxValue = 20;
             panel.SetValue();
             Assert.Equal(20, polygon.Width, 3);
+        }
+
+        // The Hatch button of the rectangle, ellipse and polyline panels: Cancel in the fill editor
+        // leaves the shape unhatched, OK gives it the editor's line hatch.
+        [Fact]
+        public void RectangleEllipseAndPolylinePanelsHatchOnOkOnly()
+        {
+            UserControl_ZoomView view = OpenView();
+            view.EditMode = EEditMode.Insert;
+            HM_Rectangle2D rectangle = new HM_Rectangle2D(view);
+            rectangle.OnLButtonDown(0, new PointVal_t(0, 0));
+            rectangle.OnLButtonDown(1, new PointVal_t(4, 3));
+            HM_Ellipse2D ellipse = new HM_Ellipse2D(view);
+            ellipse.MajorLength = 4;
+            ellipse.RatioMinorMajor = 0.5f;
+            HM_PolyLine2D polyline = new HM_PolyLine2D(view);
+            polyline.Vertices = new List<LorderiaPoint> { new LorderiaPoint(0, 0), new LorderiaPoint(4, 0), new LorderiaPoint(4, 3) };
+            polyline.VerticesToLineNode();
+            HM_PropertyGridView.PropertyGrid[] panels = { new Rectangle_PropertyGrid(), new Ellipse_PropertyGrid(), new PolyLine2D_PropertyGrid() };
+            LorderiaShape[] shapes = { rectangle, ellipse, polyline };
+            for (int i = 0; i < shapes.Length; i++)
+            {
+                panels[i].SetView(view);
+                panels[i].setobject(shapes[i]);
+
+                WhenShown<FillForm>(editor => Click(editor, "buttonX_Cancel_Click"));
+                Click(panels[i], "buttonHatch_Click");
+                Assert.Empty(shapes[i].PatternDataList);
+
+                WhenShown<FillForm>(editor => Click(editor, "buttonXOk_Click"));
+                Click(panels[i], "buttonHatch_Click");
+                Assert.IsType<Lorderia.Framework.Hatch.HatchPatternLine>(Assert.Single(shapes[i].PatternDataList));
+            }
         }
     }
 }
