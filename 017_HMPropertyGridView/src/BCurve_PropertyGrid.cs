@@ -176,7 +176,7 @@ namespace HM_PropertyGridView
                 m_ndocCount = f.ShowDialog(0);
             }
 
-            if ((int)DialogResult.OK == m_ndocCount)
+            if (0 == m_ndocCount)
             {
                 List<LorderiaShape> Shapelist = new List<LorderiaShape>();
                 Shapelist.Add(ety);

@@ -159,10 +159,10 @@ namespace Tests.Part017
             Assert.Equal(20, polygon.Width, 3);
         }
 
-        // The Hatch button of the rectangle, ellipse and polyline panels: Cancel in the fill editor
-        // leaves the shape unhatched, OK gives it the editor's line hatch.
+        // The Hatch button of the rectangle, ellipse, polyline, curve and several-selected panels:
+        // Cancel in the fill editor leaves the shape unhatched, OK gives it the editor's line hatch.
         [Fact]
-        public void RectangleEllipseAndPolylinePanelsHatchOnOkOnly()
+        public void PanelsHatchOnOkOnly()
         {
             UserControl_ZoomView view = OpenView();
             view.EditMode = EEditMode.Insert;
@@ -175,12 +175,23 @@ namespace Tests.Part017
             HM_PolyLine2D polyline = new HM_PolyLine2D(view);
             polyline.Vertices = new List<LorderiaPoint> { new LorderiaPoint(0, 0), new LorderiaPoint(4, 0), new LorderiaPoint(4, 3) };
             polyline.VerticesToLineNode();
-            HM_PropertyGridView.PropertyGrid[] panels = { new Rectangle_PropertyGrid(), new Ellipse_PropertyGrid(), new PolyLine2D_PropertyGrid() };
-            LorderiaShape[] shapes = { rectangle, ellipse, polyline };
+            HM_BCurve curve = new HM_BCurve(view);
+            curve.OnLButtonDown(0, new PointVal_t(0, 0));
+            curve.OnLButtonDown(1, new PointVal_t(4, 0));
+            curve.OnLButtonDown(2, new PointVal_t(4, 3));
+            curve.OnRButtonDown(3, new PointVal_t(4, 3));
+            HM_Rectangle2D selected = new HM_Rectangle2D(view);
+            selected.OnLButtonDown(0, new PointVal_t(0, 0));
+            selected.OnLButtonDown(1, new PointVal_t(2, 2));
+            Many_PropertyGrid many = new Many_PropertyGrid();
+            many.setobject(new List<LorderiaShape> { selected });
+            HM_PropertyGridView.PropertyGrid[] panels = { new Rectangle_PropertyGrid(), new Ellipse_PropertyGrid(), new PolyLine2D_PropertyGrid(), new BCurve_PropertyGrid(), many };
+            LorderiaShape[] shapes = { rectangle, ellipse, polyline, curve, selected };
             for (int i = 0; i < shapes.Length; i++)
             {
                 panels[i].SetView(view);
-                panels[i].setobject(shapes[i]);
+                if (panels[i] != many)
+                    panels[i].setobject(shapes[i]);
 
                 WhenShown<FillForm>(editor => Click(editor, "buttonX_Cancel_Click"));
                 Click(panels[i], "buttonHatch_Click");

@@ -463,7 +463,7 @@ namespace HM_PropertyGridView.HM_PropertyGrid
             OblaTia.Interface.I_UI_FillForm fillForm = new OblaTia.Interface.I_UI_FillForm();
 
             // The dialog is prefilled from the first shape's patterns. It is opened with argument
-            // 1 when that shape has none and 0 otherwise; a result of 1 means the change is
+            // 1 when that shape has none and 0 otherwise; a result of 0 (OK) means the change is
             // applied.
             patternList = shapeList[0].PatternDataList;
             for (int i = 0; i < patternList.Count; i++)
@@ -479,7 +479,7 @@ namespace HM_PropertyGridView.HM_PropertyGrid
             {
                 DialogResult = fillForm.ShowDialog(0);
             }
-            if (DialogResult == 1)
+            if (DialogResult == 0)
             {
                 List<LorderiaShape> NewList = new List<LorderiaShape>();
                 NewList.AddRange(shapeList);
