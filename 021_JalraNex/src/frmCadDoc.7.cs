@@ -81,7 +81,11 @@ namespace JalraNex
                         {
                             jumpNumForBarcode(mShape);
                         }
-                        shapeData.AddRange(mShape.Get2DdataTo3DModel());
+                        // A circle is written below by its own instruction, so its segments stay out.
+                        if (mShape.ShapeType != LorderiaShapeType.CIRCLE)
+                        {
+                            shapeData.AddRange(mShape.Get2DdataTo3DModel());
+                        }
 
 
                         if (mShape.ShapeType == LorderiaShapeType.Group)

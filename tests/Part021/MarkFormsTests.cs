@@ -5,7 +5,9 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using DrataTix;
 using JalraNex;
+using Lorderia.Framework.Shapes;
 using LORDERIA.ObjectLibrary;
 using Xunit;
 
@@ -46,15 +48,81 @@ namespace Tests.Part021
             return new PointF(BitConverter.ToSingle(job, at), BitConverter.ToSingle(job, at + 4));
         }
 
-        // Rotary mark: one click on Mark sends the job and the card runs it once, so one mark is
-        // counted, though the form's download-done step enters exec mode twice for the first packet.
+        /// <summary>
+        /// A line, a circle, an arc, an ellipse and the text "AB12", each made from its tool's
+        /// clicks, in that order.
+        /// </summary>
+        static List<LorderiaShape> AddDrawing(frmCadDoc doc)
+        {
+            UserControl_ZoomView view = doc.m_HansZoomCtrl;
+            view.EditMode = EEditMode.Insert;
+            HM_Text2D text = new HM_Text2D(view, "AB12");
+            OblaTia.Interface.TTF_Info ttf = text.getTTFInfo();
+            ttf.fontType = "DejaVu Sans";
+            ttf.fontSize = 10;
+            ttf.strEdit = "AB12";
+            ttf.PatternDataList = new List<Lorderia.Framework.Hatch.HatchPattern>();
+            text.setTTFInfo(ttf);
+            Assert.True(new HM_TTF(view).Do_TTF_Hatch(ref text, "AB12", 0, -15));
+            Dictionary<LorderiaShape, double[]> clicks = new Dictionary<LorderiaShape, double[]>
+            {
+                { new HM_Line2D(view), new double[] { -20, 0, -10, 0 } },
+                { new HM_Circle2D(view), new double[] { 3, 4, 5, 4 } },
+                { new HM_Arc2D(view), new double[] { 12, 0, 16, 0, 12, 4 } },
+                { new HM_Ellipse2D(view), new double[] { -5, 10, -1, 10, -5, 12 } },
+                { text, new double[0] },
+            };
+            foreach (LorderiaShape shape in clicks.Keys)
+            {
+                LorderiaShape added = shape;
+                for (int i = 0; i < clicks[shape].Length; i += 2)
+                    shape.OnLButtonDown(i / 2, new PointVal_t(clicks[shape][i], clicks[shape][i + 1]));
+                Assert.True(doc.m_core.AddNewEntity(ref added));
+            }
+            view.EditMode = EEditMode.Default;
+            return clicks.Keys.ToList();
+        }
+
+        /// <summary>The length of a shape's outline, as the canvas draws it.</summary>
+        static double OutlineLength(LorderiaShape shape)
+        {
+            double length = 0;
+            foreach (List<LorderiaPoint> stroke in shape.GetBoundaryPoints())
+                for (int i = 1; i < stroke.Count; i++)
+                    length += Math.Sqrt(Math.Pow(stroke[i].X - stroke[i - 1].X, 2) + Math.Pow(stroke[i].Y - stroke[i - 1].Y, 2));
+            return length;
+        }
+
+        /// <summary>The length a job file marks with lines (0x70) and polylines (0x71), and its circle instructions (0x72).</summary>
+        static double MarkedLength(string file, out int circles)
+        {
+            byte[] job = File.ReadAllBytes(file);
+            int ins = BitConverter.ToInt32(job, 16), insLen = BitConverter.ToInt32(job, 20), data = BitConverter.ToInt32(job, 24);
+            double length = 0;
+            circles = 0;
+            for (int i = 0; i < insLen; i += 8)
+            {
+                int op = job[ins + i + 1], at = data + BitConverter.ToInt32(job, ins + i + 4);
+                // a line whose z is 1 is a laser-off move of fly mark's
+                int count = op == 0x70 && BitConverter.ToSingle(job, at + 8) == 0 ? 2 : op == 0x71 ? BitConverter.ToUInt16(job, ins + i + 2) : 0;
+                for (int k = 1; k < count; k++, at += 16)
+                    length += Math.Sqrt(Math.Pow(BitConverter.ToSingle(job, at + 16) - BitConverter.ToSingle(job, at), 2) + Math.Pow(BitConverter.ToSingle(job, at + 20) - BitConverter.ToSingle(job, at + 4), 2));
+                circles += op == 0x72 ? 1 : 0;
+                i += op == 0x40 || op == 0x41 ? 8 : 0;
+            }
+            return length;
+        }
+
+        // Rotary mark: one click on Mark sends the drawing, each shape once and whole, cut into the
+        // part's strips, and the card runs it once, so one mark is counted, though the form's
+        // download-done step enters exec mode twice for the first packet.
         [Fact]
         public void RotaryMarkCountsOneClickAsOneMark()
         {
             frmMain main = JalraNexTests.StartMainWindow();
             try
             {
-                JalraNexTests.AddCircle(main.GetCurrentDoc(), 3, 4, 2);
+                double length = AddDrawing(main.GetCurrentDoc()).Sum(OutlineLength);
                 HM_CSComm.clsDeviceManager card = (HM_CSComm.clsDeviceManager)Field(main, "m_clsDeviceManager");
                 using (RotateMark form = new RotateMark())
                 {
@@ -62,6 +130,8 @@ namespace Tests.Part021
                     form.setDoc(main.GetCurrentDoc());
                     form.Show();
                     Call(form, "button_Mark_Click", null, EventArgs.Empty);
+                    int circles;
+                    Assert.Equal(length, MarkedLength(AppDomain.CurrentDomain.BaseDirectory + "udm.bin", out circles), 2);
                     Pump(() => (int)Field(form, "markCount") > 0, 20);
                     Pump(() => false, 1);
                     Assert.Equal(1, (int)Field(form, "markCount"));
@@ -69,6 +139,81 @@ namespace Tests.Part021
             }
             finally
             {
+                main.Dispose();
+            }
+        }
+
+        // Multi-axis mark and 4-axis fly mark with linkage (debug enabled, so no homing is
+        // needed) send the drawing each shape once and whole: multi-axis writes the circle with its
+        // own instruction and the other shapes as polylines; 4-axis fly sends every shape as
+        // polylines, after the platform's move from the origin to its first cell's centre (-10, 10).
+        [Fact]
+        public void MultiAxisAndFourAxisFlyMarkEachShapeOnceAndWhole()
+        {
+            frmMain main = JalraNexTests.StartMainWindow();
+            bool debug = GlobalManager.HM_GlobalData.MulAxisDebugEnable;
+            GlobalManager.HM_GlobalData.MulAxisDebugEnable = true;
+            try
+            {
+                List<LorderiaShape> drawing = AddDrawing(main.GetCurrentDoc());
+                double length = drawing.Sum(OutlineLength);
+                HM_CSComm.clsDeviceManager card = (HM_CSComm.clsDeviceManager)Field(main, "m_clsDeviceManager");
+                string file = AppDomain.CurrentDomain.BaseDirectory + "udm.bin";
+                int circles;
+                using (MultiAxisMark form = new MultiAxisMark())
+                {
+                    form.setDevicemange(ref card);
+                    form.setDoc(main.GetCurrentDoc());
+                    form.Show();
+                    Call(form, "button_Mark_Click", null, EventArgs.Empty);
+                    Assert.Equal(length - OutlineLength(drawing[1]), MarkedLength(file, out circles), 2);
+                    Assert.Equal(1, circles);
+                }
+                using (MultiAxisFlyMark form = new MultiAxisFlyMark())
+                {
+                    form.setDevicemange(ref card);
+                    form.setDoc(main.GetCurrentDoc());
+                    form.Show();
+                    Assert.True(((CheckBox)Field(form, "checkBox_motoEnable")).Checked);
+                    Call(form, "button_Mark_Click", null, EventArgs.Empty);
+                    Assert.Equal(length + Math.Sqrt(200), MarkedLength(file, out circles), 2);
+                    Assert.Equal(0, circles);
+                }
+            }
+            finally
+            {
+                GlobalManager.HM_GlobalData.MulAxisDebugEnable = debug;
+                main.Dispose();
+            }
+        }
+
+        // Fly mark (Mark > Fly general mark) sends the drawing, the circle with it, each shape
+        // once and whole: the laser marks each segment of the shapes' (start, end) pairs and is off
+        // on the moves between them.
+        [Fact]
+        public void FlyMarkMarksEachShapeOnceAndWhole()
+        {
+            frmMain main = JalraNexTests.StartMainWindow();
+            float jumpExtend = GlobalManager.HM_GlobalData._SystemParam.JumpExtendLen;
+            // no sky-writing extension, which sends a line as a polyline without its laser-off flag
+            GlobalManager.HM_GlobalData._SystemParam.JumpExtendLen = 0;
+            try
+            {
+                double length = AddDrawing(main.GetCurrentDoc()).Sum(OutlineLength);
+                HM_CSComm.clsDeviceManager card = (HM_CSComm.clsDeviceManager)Field(main, "m_clsDeviceManager");
+                using (FlyMark form = new FlyMark())
+                {
+                    form.setDevicemange(ref card);
+                    form.setDoc(main.GetCurrentDoc());
+                    form.Show();
+                    Call(form, "button_Mark_Click", null, EventArgs.Empty);
+                    int circles;
+                    Assert.Equal(length, MarkedLength(AppDomain.CurrentDomain.BaseDirectory + "udm.bin", out circles), 2);
+                }
+            }
+            finally
+            {
+                GlobalManager.HM_GlobalData._SystemParam.JumpExtendLen = jumpExtend;
                 main.Dispose();
             }
         }

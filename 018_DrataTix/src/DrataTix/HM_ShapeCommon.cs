@@ -244,12 +244,20 @@ namespace DrataTix
             sw.WriteLine(info);
         }
 
-        public static List<PointF> Get2DdataTo3DModel(LorderiaEllipticalArc arc)
+        /// <summary>
+        /// 供三维、旋转、多轴与飞行打标的数据：刻印的点（GetShapePoints）每段一对 (起点, 终点)，
+        /// 与 HM_PolyLine2D 及填充数据相同
+        /// </summary>
+        public static List<PointF> Get2DdataTo3DModel(LorderiaShape shape)
         {
             List<PointF> list = new List<PointF>();
-            foreach (LorderiaPoint pt in GetPoints(arc))
+            foreach (List<LorderiaPoint> points in shape.GetShapePoints())
             {
-                list.Add(new PointF(pt.X, pt.Y));
+                for (int i = 0; i + 1 < points.Count; i++)
+                {
+                    list.Add(new PointF(points[i].X, points[i].Y));
+                    list.Add(new PointF(points[i + 1].X, points[i + 1].Y));
+                }
             }
             return list;
         }

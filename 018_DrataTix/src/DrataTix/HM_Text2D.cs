@@ -665,12 +665,7 @@ namespace DrataTix
 
         public override List<PointF> Get2DdataTo3DModel()
         {
-            List<PointF> list = new List<PointF>();
-            foreach (LorderiaPoint pt in Vertices)
-            {
-                list.Add(new PointF(pt.X, pt.Y));
-            }
-            return list;
+            return HM_ShapeCommon.Get2DdataTo3DModel(this);
         }
 
         public override string GetPropertyType()
