@@ -218,6 +218,38 @@ namespace Tests.Part021
             }
         }
 
+        // Multi-card mark with Recycle ticked: one click on Mark marks again each time the card
+        // halts, until Stop.
+        [Fact]
+        public void MultiCardRecycleMarksUntilStop()
+        {
+            frmMain main = JalraNexTests.StartMainWindow();
+            try
+            {
+                JalraNexTests.AddCircle(main.GetCurrentDoc(), 3, 4, 2);
+                HM_CSComm.clsDeviceManager card = (HM_CSComm.clsDeviceManager)Field(main, "m_clsDeviceManager");
+                using (MulCardMark form = new MulCardMark(main, (List<GlobalManager.DeviceInfo>)Field(main, "m_lstDeviceInfo")))
+                {
+                    form.m_updateDeviceListEvent += delegate { };
+                    form.setDevicemange(ref card);
+                    form.Show();
+                    ((CheckBox)Field(form, "checkBox_RecycleMark")).Checked = true;
+                    Control marked = (Control)Field(form, "textBoxX_HitNum");
+                    Call(form, "button_Mark_Click", null, EventArgs.Empty);
+                    Pump(() => marked.Text == "3", 20);
+                    Assert.Equal("3", marked.Text);
+                    Call(form, "button_Stop_Click", null, EventArgs.Empty);
+                    string stopped = marked.Text;
+                    Pump(() => false, 1);
+                    Assert.Equal(stopped, marked.Text);
+                }
+            }
+            finally
+            {
+                main.Dispose();
+            }
+        }
+
         // Several documents mark, Bin mode: job files loaded from a folder other than the
         // program's are sent from that folder (the open dialog leaves it in the path box and the
         // bare names in the list) and marked.

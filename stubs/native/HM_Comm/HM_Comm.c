@@ -11,18 +11,20 @@
  * stream progress and 6037 execution progress (wParam a percentage), 6012 stream end and 6035 job
  * halted (lParam the device index). They are posted as Mono's X11 Windows Forms driver posts its own
  * messages, an X ClientMessage of type _SWF_PostMessageAtom to the window whose handle the caller
- * gave, so that they reach the form's DefWndProc; with no X display nothing is posted. A job runs at
- * once: HM_DebugEnterExecMode posts its halt. The card stays on that job until a new one is downloaded
- * or it is reset, and does not start a job it is already executing again. */
+ * gave, so that they reach the form's DefWndProc; with no X display nothing is posted. A job that
+ * HM_DebugEnterExecMode starts runs for a moment (RUN_MS) and then posts its halt; while it runs, a
+ * second exec call does not start it again, and a reset or a new download ends it with no halt. The
+ * card stays on that job until a new one is downloaded, so after its halt exec runs it again. */
 #include <X11/Xlib.h>
 #include <pthread.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <time.h>
 
 enum { MSG_STREAM_PROGRESS = 6011, MSG_STREAM_END = 6012, MSG_DEBUG_HALT = 6035, MSG_EXEC_PROGRESS = 6037 };
-enum { FLASH_PAGE = 256, CRT_KEY = 0xFFFFFFFFu, PL_KEY = 0xFFFFFFFEu };
+enum { FLASH_PAGE = 256, CRT_KEY = 0xFFFFFFFFu, PL_KEY = 0xFFFFFFFEu, RUN_MS = 100 };
 /* The card's firmware version, held in its register space: five decimal digits, the first the board
  * type (2 here). */
 enum { VERSION_REG = 0x1FE10004u, VERSION = 21000 };
@@ -37,6 +39,7 @@ static struct {
     void* streamWnd;                    /* window of the last download, told when the job halts */
     int progress;                       /* percent of the current job executed */
     int executing;                      /* the current job was started by HM_DebugEnterExecMode */
+    int run;                            /* jobs started or ended: a run that is no longer current posts no halt */
     uint32_t ip;                        /* low byte first, as the callers print it */
     Page *ram, *flash;
     Blob* blobs;                        /* jobs by block index, the correction table and the firmware */
@@ -278,12 +281,21 @@ int HM_SystemUDMWriteToFlash(int nIndex, int bEnable)
 /* Downloads: the job of one block, the correction table (to DDR or to flash: the card uses the one
  * it got last), the firmware image (PL), and bytes to flash at nStartPage (nTotalBytes of them, or
  * the whole file if that is 0). */
+/* Ends the job that is executing, if any, without its halt. */
+static void end_job(void)
+{
+    pthread_mutex_lock(&lock);
+    card.run++;
+    card.progress = 0;
+    card.executing = 0;
+    pthread_mutex_unlock(&lock);
+}
+
 int HM_StreamDownloadStart_DDR_UDM_SingleDevice(int nIndex, const char* strLocalFilePath, int bDebug, void* hWnd, uint32_t uBinBlockIndex)
 {
     if (!present(nIndex) || keep_file(uBinBlockIndex, strLocalFilePath)) return 1;
     card.streamWnd = hWnd;
-    card.progress = 0;
-    card.executing = 0;
+    end_job();
     stream_done(nIndex, hWnd);
     return 0;
 }
@@ -353,19 +365,37 @@ int HM_DebugContinueRun(int nIndex) { return present(nIndex) ? 0 : 1; }
 int HM_DebugReset(int nIndex)
 {
     if (!present(nIndex)) return 1;
-    card.progress = 0;
-    card.executing = 0;
+    end_job();
     return 0;
+}
+
+/* The job of run number arg: after RUN_MS it is done, unless it was ended or started again since. */
+static void* run_job(void* arg)
+{
+    struct timespec t = { 0, RUN_MS * 1000000L };
+    int current;
+    nanosleep(&t, NULL);
+    pthread_mutex_lock(&lock);
+    current = card.run == (int)(intptr_t)arg;
+    if (current) { card.executing = 0; card.progress = 100; }
+    pthread_mutex_unlock(&lock);
+    if (current) {
+        post(card.streamWnd, MSG_EXEC_PROGRESS, 100, 0);
+        post(card.streamWnd, MSG_DEBUG_HALT, 0, 0);
+    }
+    return NULL;
 }
 
 int HM_DebugEnterExecMode(int nIndex)
 {
+    pthread_t job;
+    int run;
     if (!present(nIndex)) return 1;
-    if (card.executing) return 0;
+    pthread_mutex_lock(&lock);
+    run = card.executing ? -1 : ++card.run;
     card.executing = 1;
-    card.progress = 100;
-    post(card.streamWnd, MSG_EXEC_PROGRESS, card.progress, nIndex);
-    post(card.streamWnd, MSG_DEBUG_HALT, 0, nIndex);
+    pthread_mutex_unlock(&lock);
+    if (run != -1 && pthread_create(&job, NULL, run_job, (void*)(intptr_t)run) == 0) pthread_detach(job);
     return 0;
 }
 
