@@ -631,11 +631,16 @@ namespace JalraNex
         /// Places the layer's shapes as the TCP mark's SetRotate and SetOffset left them on the layer,
         /// before they are written: SetRotate turns them by its angle about its point, SetOffset
         /// turns each about its centre by its angle and then shifts it, as the vision offset does.
-        /// Each is applied once and cleared, so the next packet or job is not moved again.
+        /// Each is applied once and cleared, so the next packet or job is not moved again; the
+        /// canvas then draws the shapes where they went.
         /// </summary>
         private void rotateAndOffset(ref HM_DAL_UdmGenerator theUDM, LorderiaLayer lyr)
         {
             LorderiaPoint rotate = lyr.m_RotateStruct, offset = lyr.m_OffsetStruct;
+            if (rotate.Z == 0 && offset.X == 0 && offset.Y == 0 && offset.Z == 0)
+            {
+                return;
+            }
             foreach (LorderiaShape shape in lyr.ShapeList)
             {
                 if (rotate.Z != 0)
@@ -659,6 +664,8 @@ namespace JalraNex
             }
             lyr.m_RotateStruct = new LorderiaPoint();
             lyr.m_OffsetStruct = new LorderiaPoint();
+            m_HansZoomCtrl.UnlockCurrectImage();
+            m_HansZoomCtrl.Refresh();
         }
         #region 3D
         /// <summary>

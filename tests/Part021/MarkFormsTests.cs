@@ -36,6 +36,23 @@ namespace Tests.Part021
             }
         }
 
+        /// <summary>Whether the document's canvas, as it paints now, draws at the point (x, y) of the drawing.</summary>
+        static bool Drawn(frmCadDoc doc, double x, double y)
+        {
+            PictureBox canvas = (PictureBox)Field(doc.m_HansZoomCtrl, "pictureBox_Canvas");
+            using (Bitmap bitmap = new Bitmap(canvas.Width, canvas.Height))
+            {
+                canvas.DrawToBitmap(bitmap, canvas.ClientRectangle);
+                int px = (int)Math.Round(doc.m_HansZoomCtrl.GetPixelFromValueX((float)x)), py = (int)Math.Round(doc.m_HansZoomCtrl.GetPixelFromValueY((float)y));
+                Color background = bitmap.GetPixel(px + 8, py + 8);
+                for (int i = -1; i <= 1; i++)
+                    for (int j = -1; j <= 1; j++)
+                        if (bitmap.GetPixel(px + i, py + j) != background)
+                            return true;
+                return false;
+            }
+        }
+
         /// <summary>The centre of the first circle instruction (0x72) of a job file.</summary>
         static PointF CircleCentre(string file)
         {
@@ -305,6 +322,9 @@ namespace Tests.Part021
                     string file = AppDomain.CurrentDomain.BaseDirectory + "udm.bin";
                     Call(form, "startMark");
                     Assert.Equal(new PointF(3, 4), CircleCentre(file));
+                    // drawn as the circle tool leaves the canvas, which keeps the picture after it
+                    main.GetCurrentDoc().m_HansZoomCtrl.UnlockCurrectImage();
+                    Assert.True(Drawn(main.GetCurrentDoc(), 5, 4));
 
                     Call(form, "HandleCommand", "SetRotate;0;90;0;0");
                     Call(form, "HandleCommand", "SetOffset;0;0;5;3");
@@ -314,6 +334,9 @@ namespace Tests.Part021
                         PointF centre = CircleCentre(file);
                         Assert.Equal(1, centre.X, 4);
                         Assert.Equal(6, centre.Y, 4);
+                        // the canvas shows the circle where it went
+                        Assert.True(Drawn(main.GetCurrentDoc(), -1, 6));
+                        Assert.False(Drawn(main.GetCurrentDoc(), 5, 4));
                     }
                 }
             }
