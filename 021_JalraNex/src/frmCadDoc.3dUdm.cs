@@ -664,6 +664,7 @@ namespace JalraNex
             }
             lyr.m_RotateStruct = new LorderiaPoint();
             lyr.m_OffsetStruct = new LorderiaPoint();
+            m_HansZoomCtrl.ZoomViewRefreshBound();
             m_HansZoomCtrl.UnlockCurrectImage();
             m_HansZoomCtrl.Refresh();
         }
