@@ -534,6 +534,46 @@ namespace Tests.Part021
             }
         }
 
+        // A barcode placed with its text shown (the barcode dialog's defaults), saved and opened
+        // again: Save UDM lays its text out anew at the height it was saved with.
+        [Fact]
+        public void BarcodeTextOfAnOpenedDocumentKeepsItsSizeThroughSaveUdm()
+        {
+            string file = Path.Combine(Base, "part021_barcode.hsd");
+            File.Delete(file);
+            frmMain main = StartMainWindow();
+            frmMain second = null;
+            try
+            {
+                UserControl_ZoomView canvas = main.GetCurrentDoc().m_HansZoomCtrl;
+                BarcodeUI dialog = new BarcodeUI();
+                dialog.ResetVariable();
+                Call(dialog, "Apply");   // its OK
+                canvas.GetType().GetField("dlgBarcodeUI", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(canvas, dialog);
+                canvas.SetTool_InsertEntity(LorderiaShapeType.Barcode);
+                MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, 150, 150, 0);
+                Call(canvas, "pictureBox_Canvas_MouseDown", canvas, click);
+                Call(canvas, "pictureBox_Canvas_MouseUp", canvas, click);
+                HM_Barcode drawn = Assert.IsType<HM_Barcode>(Assert.Single(Shapes(main.GetCurrentDoc())));
+                double height = drawn.barcodeTextInfo.ttfInfo.Height;
+                Assert.InRange(height, 0.5, 2);
+                Call(main, "Save_DocumentNew", file);
+
+                second = new frmMain(file);
+                second.Show();
+                Application.DoEvents();
+                HM_Barcode read = Assert.IsType<HM_Barcode>(Assert.Single(Shapes(Assert.Single(second.GetDocmomentList()))));
+                Assert.True((bool)Call(second, "saveUdm", Path.Combine(Base, "part021_barcode.bin")));
+                Assert.Equal(height, read.barcodeTextInfo.ttfInfo.Height, 3);
+                Assert.Equal(height, read.textData.Hight, 3);
+            }
+            finally
+            {
+                main.Dispose();
+                if (second != null) second.Dispose();
+            }
+        }
+
         // The Tools tab's Rectangular and Circular array buttons open the array dialog on the
         // rectangular and the circular panel.
         [Fact]

@@ -506,6 +506,10 @@ namespace Lorderia.Framework.Shapes
         protected LorderiaSimpleText(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
+            // The other constructor does not run here: the scales start at 1 as there, or a
+            // reopened text is laid out with glyphs of no size.
+            m_CharacterScaleX = 1;
+            m_characterScaleY = 1;
         }
 
         /// <summary>
