@@ -31,10 +31,11 @@ namespace Tests.Part004
             Assert.Equal(new[] { new PointF(0, 0), new PointF(10, 0), new PointF(10, 0), new PointF(10, 10) }, logo[0]);
         }
 
-        // an Illustrator file of two stroked paths, a line and a curve, comes in through the AI reader;
-        // the curve, made a polyline, reaches its top of 75 between its ends at 60
+        // an Illustrator file of two stroked paths, a line and a curve, comes in through the AI reader
+        // in millimetres (its points are 1/72 inch: 72 pt is 25.4 mm); the curve, made a polyline,
+        // reaches its top of 75 pt between its ends at 60 pt
         [Fact]
-        public void AiPathsBecomeSegmentPairsOfTheirLayer()
+        public void AiPathsBecomeSegmentPairsOfTheirLayerInMillimetres()
         {
             List<List<PointF>> logo = Import("part004.ai",
                 "%!PS-Adobe-3.0\n%%Creator: Adobe Illustrator(R) 8.0\n%%BoundingBox: 0 0 60 80\n%%EndComments\n" +
@@ -42,10 +43,12 @@ namespace Tests.Part004
                 "0 0 m\n50 0 L\nS\n0 60 m\n20 80 40 80 60 60 C\nS\n%AI5_EndLayer--\n%%EOF\n");
             Assert.Single(logo);
             Assert.Equal(0, logo[0].Count % 2);
-            Assert.Equal(new[] { new PointF(0, 0), new PointF(50, 0) }, logo[0].GetRange(0, 2));
+            Assert.Equal(new PointF(0, 0), logo[0][0]);
+            Assert.Equal(50 * 25.4 / 72, logo[0][1].X, 3);
+            Assert.Equal(0, logo[0][1].Y);
             Assert.True(logo[0].Count > 4);
-            Assert.InRange(logo[0].Max(p => p.Y), 74.5, 75);
-            Assert.Equal(60, logo[0].Max(p => p.X), 3);
+            Assert.InRange(logo[0].Max(p => p.Y), 74.5 * 25.4 / 72, 75 * 25.4 / 72);
+            Assert.Equal(60 * 25.4 / 72, logo[0].Max(p => p.X), 3);
         }
 
         // collinear points on a polyline are smoothed away; a line on another layer is its own list

@@ -44,7 +44,8 @@ namespace TorvaTo
 
         /// <summary>
         /// An Illustrator file through AIReader, its curves made polylines by PrimitiveConverter;
-        /// one list a shown layer, of the shown lines' and polylines' segments, in file units.
+        /// one list a shown layer, of the shown lines' and polylines' segments, in millimetres as the PLT
+        /// and DXF paths give them (the file's coordinates are PostScript points, 1/72 inch).
         /// </summary>
         static List<List<PointF>> ReadAI(string path)
         {
@@ -68,16 +69,16 @@ namespace TorvaTo
                     if (entity is LORDERIALine)
                     {
                         LORDERIALine line = (LORDERIALine)entity;
-                        list.Add(new PointF((float)line.StartPoint.X, (float)line.StartPoint.Y));
-                        list.Add(new PointF((float)line.EndPoint.X, (float)line.EndPoint.Y));
+                        list.Add(Millimetres(line.StartPoint));
+                        list.Add(Millimetres(line.EndPoint));
                     }
                     else if (entity is LORDERIAPolyLine)
                     {
                         ArrayList vertices = ((LORDERIAPolyLine)entity).VerticesAray;
                         for (int i = 1; i < vertices.Count; i++)
                         {
-                            list.Add(new PointF((float)((LORDERIAVertex)vertices[i - 1]).Vertex.X, (float)((LORDERIAVertex)vertices[i - 1]).Vertex.Y));
-                            list.Add(new PointF((float)((LORDERIAVertex)vertices[i]).Vertex.X, (float)((LORDERIAVertex)vertices[i]).Vertex.Y));
+                            list.Add(Millimetres(((LORDERIAVertex)vertices[i - 1]).Vertex));
+                            list.Add(Millimetres(((LORDERIAVertex)vertices[i]).Vertex));
                         }
                     }
                 }
@@ -85,6 +86,11 @@ namespace TorvaTo
                     listGp.Add(list);
             }
             return listGp;
+        }
+
+        static PointF Millimetres(LORDERIAPointEx point)
+        {
+            return new PointF((float)(point.X * 25.4 / 72), (float)(point.Y * 25.4 / 72));
         }
 
         /// <summary>
