@@ -369,6 +369,8 @@ namespace JalraNex
         public void RefreshCadCtrl()
         {
             m_HansZoomCtrl.Refresh();
+            // after the property panel's Apply: a text's new content is its new name
+            RefreshShapeNodeNames(m_HansZoomCtrl.GetSelectionManager().GetSelectedEntityList());
         }
         public bool GetActionStatue()
         {

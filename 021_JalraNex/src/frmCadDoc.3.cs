@@ -241,6 +241,8 @@ namespace JalraNex
                     case EActionType.SelectShape:
                         _SelectEntity(e.m_lstEntity);
                         SelectShapeLayer(e.m_lstEntity[0]);
+                        // a rename (UserControl_ZoomView.ShapeRename) comes as a select
+                        RefreshShapeNodeNames(e.m_lstEntity);
                         break;
                     case EActionType.DeSelectShape:
                         _DeSelectShape();
@@ -1042,6 +1044,29 @@ namespace JalraNex
 
             }
         }
+        /// <summary>
+        /// The nodes of these shapes take their present names (a rename, a text's new content).
+        /// </summary>
+        private void RefreshShapeNodeNames(List<LorderiaShape> theEntityList)
+        {
+            Dictionary<string, LorderiaShape> shapes = new Dictionary<string, LorderiaShape>();
+            foreach (LorderiaShape shape in theEntityList)
+            {
+                shapes[shape.GetID() + ""] = shape;
+            }
+            LorderiaShape named;
+            foreach (DevComponents.AdvTree.Node layerNode in advTree_ObjectList.FindNodeByDataKey("ObjectRoot").Nodes)
+            {
+                foreach (DevComponents.AdvTree.Node node in layerNode.Nodes)
+                {
+                    if (shapes.TryGetValue(node.DataKey + "", out named))
+                    {
+                        node.Text = named.GetShapeName();
+                    }
+                }
+            }
+        }
+
         private void _DeSelectShape()
         {
             //点击空白处时 自动转到 当前层

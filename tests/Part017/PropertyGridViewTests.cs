@@ -23,7 +23,7 @@ namespace Tests.Part017
         /// <summary>
         /// A click on a button of a panel that is not on screen: its handler, as the button runs it.
         /// </summary>
-        static void Click(object owner, string handler)
+        internal static void Click(object owner, string handler)
         {
             owner.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, new object[] { null, EventArgs.Empty });
         }
@@ -31,7 +31,7 @@ namespace Tests.Part017
         /// <summary>
         /// Runs act on the dialog of type T once its modal loop shows it.
         /// </summary>
-        static void WhenShown<T>(Action<T> act) where T : Form
+        internal static void WhenShown<T>(Action<T> act) where T : Form
         {
             Timer timer = new Timer();
             timer.Interval = 50;

@@ -328,6 +328,54 @@ namespace Tests.Part021
             }
         }
 
+        // A text given new content on its panel (a serial number added) and applied, then renamed from
+        // the canvas's menu: its node in the object tree shows each new name at once.
+        [Fact]
+        public void ObjectTreeShowsATextsNewContentAndItsRenameAtOnce()
+        {
+            frmMain main = StartMainWindow();
+            try
+            {
+                frmCadDoc doc = main.GetCurrentDoc();
+                HM_Text2D text = new HM_Text2D(doc.m_HansZoomCtrl, "A");
+                OblaTia.Interface.TTF_Info ttf = text.getTTFInfo();
+                ttf.fontType = "DejaVu Sans";
+                ttf.fontSize = 10;
+                ttf.PatternDataList = new List<Lorderia.Framework.Hatch.HatchPattern>();
+                text.setTTFInfo(ttf);
+                Assert.True(new HM_TTF(doc.m_HansZoomCtrl).Do_TTF_Hatch(ref text, "A", 0, 0));
+                LorderiaShape shape = text;
+                Assert.True(doc.m_core.AddNewEntity(ref shape));
+                Call(doc, "addOpenNodes");
+                DevComponents.AdvTree.Node layer = ((DevComponents.AdvTree.AdvTree)Get(doc, "advTree_ObjectList")).FindNodeByDataKey("ObjectRoot").Nodes[0];
+                doc.m_HansZoomCtrl.SetTool_SelectAll(0);
+                Assert.Equal("A", layer.Nodes[0].Text);
+
+                Tests.Part017.PropertyGridViewTests.WhenShown<HM_PropertyGridView.HM_PropertyGrid.FromJumpNumber>(dialog =>
+                {
+                    Control page = (Control)Get(dialog, "userControlJumpNumber1");
+                    ((TextBox)Get(page, "textBoxX_StartPoint")).Text = "100";
+                    ((TextBox)Get(page, "textBoxX_appendPrifix")).Text = "0";
+                    ((Button)Get(dialog, "button_OK")).PerformClick();
+                });
+                Tests.Part017.PropertyGridViewTests.Click(Get(doc, "mCurrect_Grid"), "button_Add_Click");
+                Call(doc, "buttonX_SetValue_Click", doc, EventArgs.Empty);
+                Assert.Equal("000100", layer.Nodes[0].Text);
+
+                Tests.Part017.PropertyGridViewTests.WhenShown<DrataTix.FuncForm.RenameForm>(form =>
+                {
+                    ((TextBox)Get(form, "textBox_Name")).Text = "Lid";
+                    Call(form, "button_OK_Click", form, EventArgs.Empty);
+                });
+                doc.m_HansZoomCtrl.ShapeRename();
+                Assert.Equal("Lid_000100", layer.Nodes[0].Text);
+            }
+            finally
+            {
+                main.Dispose();
+            }
+        }
+
         // The Windows tab lists the open documents by name; clicking the first one's item makes it the
         // active document again, with its item checked.
         [Fact]
