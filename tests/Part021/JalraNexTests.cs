@@ -47,6 +47,20 @@ namespace Tests.Part021
             return circle;
         }
 
+        /// <summary>A text of the content given, in DejaVu Sans 10, laid out at (x, y).</summary>
+        internal static HM_Text2D MakeText(UserControl_ZoomView view, string content, float x, float y)
+        {
+            HM_Text2D text = new HM_Text2D(view, content);
+            OblaTia.Interface.TTF_Info ttf = text.getTTFInfo();
+            ttf.fontType = "DejaVu Sans";
+            ttf.fontSize = 10;
+            ttf.strEdit = content;
+            ttf.PatternDataList = new List<Lorderia.Framework.Hatch.HatchPattern>();
+            text.setTTFInfo(ttf);
+            Assert.True(new HM_TTF(view).Do_TTF_Hatch(ref text, content, x, y));
+            return text;
+        }
+
         /// <summary>A sphere of the radius given on the document's 3D tab, as Model Add makes it.</summary>
         static LorderiaSphere3D AddSphere(frmCadDoc doc, float radius)
         {
@@ -337,14 +351,7 @@ namespace Tests.Part021
             try
             {
                 frmCadDoc doc = main.GetCurrentDoc();
-                HM_Text2D text = new HM_Text2D(doc.m_HansZoomCtrl, "A");
-                OblaTia.Interface.TTF_Info ttf = text.getTTFInfo();
-                ttf.fontType = "DejaVu Sans";
-                ttf.fontSize = 10;
-                ttf.PatternDataList = new List<Lorderia.Framework.Hatch.HatchPattern>();
-                text.setTTFInfo(ttf);
-                Assert.True(new HM_TTF(doc.m_HansZoomCtrl).Do_TTF_Hatch(ref text, "A", 0, 0));
-                LorderiaShape shape = text;
+                LorderiaShape shape = MakeText(doc.m_HansZoomCtrl, "A", 0, 0);
                 Assert.True(doc.m_core.AddNewEntity(ref shape));
                 Call(doc, "addOpenNodes");
                 DevComponents.AdvTree.Node layer = ((DevComponents.AdvTree.AdvTree)Get(doc, "advTree_ObjectList")).FindNodeByDataKey("ObjectRoot").Nodes[0];

@@ -73,14 +73,7 @@ namespace Tests.Part021
         {
             UserControl_ZoomView view = doc.m_HansZoomCtrl;
             view.EditMode = EEditMode.Insert;
-            HM_Text2D text = new HM_Text2D(view, "AB12");
-            OblaTia.Interface.TTF_Info ttf = text.getTTFInfo();
-            ttf.fontType = "DejaVu Sans";
-            ttf.fontSize = 10;
-            ttf.strEdit = "AB12";
-            ttf.PatternDataList = new List<Lorderia.Framework.Hatch.HatchPattern>();
-            text.setTTFInfo(ttf);
-            Assert.True(new HM_TTF(view).Do_TTF_Hatch(ref text, "AB12", 0, -15));
+            HM_Text2D text = JalraNexTests.MakeText(view, "AB12", 0, -15);
             Dictionary<LorderiaShape, double[]> clicks = new Dictionary<LorderiaShape, double[]>
             {
                 { new HM_Line2D(view), new double[] { -20, 0, -10, 0 } },
