@@ -81,7 +81,8 @@ namespace JalraNex
                         {
                             jumpNumForBarcode(mShape);
                         }
-                        // A circle is written below by its own instruction, so its segments stay out.
+                        // A circle, on its own or in a group or combination, is written below by its
+                        // own instruction, so its segments stay out.
                         if (mShape.ShapeType != LorderiaShapeType.CIRCLE)
                         {
                             shapeData.AddRange(mShape.Get2DdataTo3DModel());
@@ -99,6 +100,7 @@ namespace JalraNex
                                 // line data.
                                 if (shp.ShapeType == LorderiaShapeType.CIRCLE)
                                 {
+                                    removeSegments(shapeData, shp.Get2DdataTo3DModel());
                                     shp.UDMGenBin(ref theUDM);
                                 }
                             }
@@ -111,6 +113,7 @@ namespace JalraNex
 
                                 if (shp.ShapeType == LorderiaShapeType.CIRCLE)
                                 {
+                                    removeSegments(shapeData, shp.Get2DdataTo3DModel());
                                     shp.UDMGenBin(ref theUDM);
                                 }
                             }
@@ -200,6 +203,23 @@ namespace JalraNex
             GlobalManager.UDM_BinSet.UDM_Count = 0;
 
             return nState;
+        }
+
+        /// <summary>
+        /// Takes a child circle's segments out of the layer's data, where its group's or
+        /// combination's Get2DdataTo3DModel put them in one run (the last equal run is taken);
+        /// the other children's segments and the hatch stay.
+        /// </summary>
+        private void removeSegments(List<PointF> shapeData, List<PointF> segments)
+        {
+            for (int at = shapeData.Count - segments.Count; segments.Count > 0 && at >= 0; at--)
+            {
+                if (shapeData.GetRange(at, segments.Count).SequenceEqual(segments))
+                {
+                    shapeData.RemoveRange(at, segments.Count);
+                    return;
+                }
+            }
         }
 
         /// <summary>

@@ -155,8 +155,9 @@ namespace Tests.Part021
 
         // Multi-axis mark and 4-axis fly mark with linkage (debug enabled, so no homing is
         // needed) send the drawing each shape once and whole: multi-axis writes the circle with its
-        // own instruction and the other shapes as polylines; 4-axis fly sends every shape as
-        // polylines, after the platform's move from the origin to its first cell's centre (-10, 10).
+        // own instruction, on its own or grouped with the line, and the other shapes as polylines;
+        // 4-axis fly sends every shape as polylines, after the platform's move from the origin to
+        // its first cell's centre (-10, 10).
         [Fact]
         public void MultiAxisAndFourAxisFlyMarkEachShapeOnceAndWhole()
         {
@@ -170,14 +171,25 @@ namespace Tests.Part021
                 HM_CSComm.clsDeviceManager card = (HM_CSComm.clsDeviceManager)Field(main, "m_clsDeviceManager");
                 string file = AppDomain.CurrentDomain.BaseDirectory + "udm.bin";
                 int circles;
-                using (MultiAxisMark form = new MultiAxisMark())
+                for (int grouped = 0; grouped < 2; grouped++)
                 {
-                    form.setDevicemange(ref card);
-                    form.setDoc(main.GetCurrentDoc());
-                    form.Show();
-                    Call(form, "button_Mark_Click", null, EventArgs.Empty);
-                    Assert.Equal(length - OutlineLength(drawing[1]), MarkedLength(file, out circles), 2);
-                    Assert.Equal(1, circles);
+                    // then the line and the circle grouped: the circle still goes out once
+                    for (int i = 0; grouped == 1 && i < 2; i++)
+                    {
+                        LorderiaShape shape = drawing[i];
+                        main.GetCurrentDoc().m_HansZoomCtrl.GetSelectionManager().AddSelectedEntity(ref shape);
+                    }
+                    if (grouped == 1)
+                        main.GetCurrentDoc().m_HansZoomCtrl.DoGroup();
+                    using (MultiAxisMark form = new MultiAxisMark())
+                    {
+                        form.setDevicemange(ref card);
+                        form.setDoc(main.GetCurrentDoc());
+                        form.Show();
+                        Call(form, "button_Mark_Click", null, EventArgs.Empty);
+                        Assert.Equal(length - OutlineLength(drawing[1]), MarkedLength(file, out circles), 2);
+                        Assert.Equal(1, circles);
+                    }
                 }
                 using (MultiAxisFlyMark form = new MultiAxisFlyMark())
                 {
