@@ -383,6 +383,35 @@ namespace Tests.Part021
             }
         }
 
+        // A text's content changed in the canvas's double-click Edit-text dialog: its node in the
+        // object tree shows the new content as soon as the dialog closes with OK.
+        [Fact]
+        public void ObjectTreeShowsATextsContentFromTheEditTextDialog()
+        {
+            frmMain main = StartMainWindow();
+            try
+            {
+                frmCadDoc doc = main.GetCurrentDoc();
+                LorderiaShape shape = MakeText(doc.m_HansZoomCtrl, "QW34", 0, 0);
+                Assert.True(doc.m_core.AddNewEntity(ref shape));
+                Call(doc, "addOpenNodes");
+                DevComponents.AdvTree.Node layer = ((DevComponents.AdvTree.AdvTree)Get(doc, "advTree_ObjectList")).FindNodeByDataKey("ObjectRoot").Nodes[0];
+                doc.m_HansZoomCtrl.SetTool_SelectAll(0);
+
+                Tests.Part017.PropertyGridViewTests.WhenShown<EvdeVio.Object.Dialog.EditTextForm>(form =>
+                {
+                    ((TextBox)Get(form, "textBoxX_Input")).Text = "ZZ56";
+                    Call(form, "buttonX_Ok_Click", form, EventArgs.Empty);
+                });
+                Call(doc.m_HansZoomCtrl, "pictureBox_Canvas_DoubleClick", doc.m_HansZoomCtrl, EventArgs.Empty);
+                Assert.Equal("ZZ56", layer.Nodes[0].Text);
+            }
+            finally
+            {
+                main.Dispose();
+            }
+        }
+
         // The Windows tab lists the open documents by name; clicking the first one's item makes it the
         // active document again, with its item checked.
         [Fact]

@@ -865,6 +865,8 @@ namespace DrataTix
                 lstEntity.Add(textEntity);
                 PropertyEventArgs propertyarg = new PropertyEventArgs(lstEntity, true, true);
                 objectSelected(this, propertyarg);
+                // as after a rename, a select tells the document, whose tree then shows the new content
+                m_ObjectAction(this, new ActionEventArgs(lstEntity, EActionType.SelectShape));
                 /*修改点列表*/
                 ActionShape.SetNewState(m_SelectionManager.GetSelectedEntityList());
                 Action_Base ActionShapePtr = ActionShape;
