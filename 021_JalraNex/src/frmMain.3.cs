@@ -712,7 +712,8 @@ namespace JalraNex
             ReLoad_Display();
             Judge_FrmCadDoc_View_Item(this.GetCurrentDoc());
             m_lstCadDoc.Insert(m_docIndex, GetCurrentDoc());
-            if (Open_Dialog_List.Count == 0)
+            // the list holds only the documents that have a file: past its end, the path goes last
+            if (Open_Dialog_List.Count <= m_docIndex)
             {
                 Open_Dialog_List.Add(path);
             }

@@ -412,6 +412,35 @@ namespace Tests.Part021
             }
         }
 
+        // Four documents open, the first unsaved and the second saved; Save As of the fourth ends
+        // without an error and lists its file, so opening that file again opens no fifth document.
+        [Fact]
+        public void SaveAsAmongSeveralDocumentsListsTheFileAsOpen()
+        {
+            string saved = Path.Combine(Base, "part021_second.hsd"), file = Path.Combine(Base, "part021_fourth.hsd");
+            File.Delete(saved);
+            File.Delete(file);
+            frmMain main = StartMainWindow();
+            try
+            {
+                Call(main, "buttonItem_NewDoc_Click", main, EventArgs.Empty);
+                Application.DoEvents();
+                Call(main, "Save_DocumentNew", saved);
+                Call(main, "buttonItem_NewDoc_Click", main, EventArgs.Empty);
+                Call(main, "buttonItem_NewDoc_Click", main, EventArgs.Empty);
+                Application.DoEvents();
+                Call(main, "Save_DocumentNew", file);
+
+                Call(main, "Open_DocumentNew", file);
+                Assert.Equal(4, main.GetDocmomentList().Count);
+                Assert.Equal("part021_fourth.hsd", main.GetCurrentDoc().Doc_Name);
+            }
+            finally
+            {
+                main.Dispose();
+            }
+        }
+
         // The Windows tab lists the open documents by name; clicking the first one's item makes it the
         // active document again, with its item checked.
         [Fact]
