@@ -170,12 +170,12 @@ namespace Tests.Part018
                 arc.OnLButtonDown(0, new PointVal_t(30, -45));
                 arc.OnLButtonDown(1, new PointVal_t(40, -45));
                 Assert.True(arc.OnLButtonDown(2, new PointVal_t(30, -35)));
-                List<LorderiaPoint> points = arc.ArcToPolyLine();
+                List<LorderiaPoint> points = arc.GetBoundaryPoints()[0];
                 Assert.Equal(40, points[0].X, 3);
                 Assert.Equal(-45, points[0].Y, 3);
-                // the last point is the last step before the end (steps of 3.6° at this radius)
-                double end = Math.Atan2(points[points.Count - 1].Y + 45, points[points.Count - 1].X - 30) * 180 / Math.PI;
-                Assert.InRange(end, 86, 94);
+                // the last point is the end click, and the canvas, PLT and marks take these points
+                Assert.Equal(30, points[points.Count - 1].X, 3);
+                Assert.Equal(-35, points[points.Count - 1].Y, 3);
                 bool anticlockwise = !(arc is HM_clockwiseArc2D);
                 Assert.Equal(anticlockwise, points.All(p => p.X > 29.99 && p.Y > -45.01));
                 Assert.Equal(anticlockwise ? -45 : -55, points.Min(p => p.Y), 1);

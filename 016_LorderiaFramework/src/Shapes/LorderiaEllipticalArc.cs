@@ -629,11 +629,10 @@ namespace Lorderia.Framework.Shapes
             // Clockwise walks the angle up from StartAngle to StartAngle + SweepAngle; the other
             // branch walks down to StartAngle − SweepAngle. A negative SweepAngle adds no points
             // in either branch.
+            float theta = (StartAngle + SweepAngle) * (float)Math.PI / 180;
             if (Direction == EN_EllipseDirection.CW)//顺时针
             {
-                float theta = (StartAngle + SweepAngle) * (float)Math.PI / 180;
-                // The bound is strict, so the end angle itself is never added; the last point is
-                // the last step still below it.
+                // The bound is strict; the end angle itself is added after the walk.
                 while (dTheta < theta)
                 {
                     LorderiaPoint Point = new LorderiaPoint(r_and * (float)Math.Cos(dTheta), r_fix * (float)Math.Sin(dTheta), CenterPoint.Z);
@@ -646,7 +645,7 @@ namespace Lorderia.Framework.Shapes
             }
             else//逆时针
             {
-                float theta = (StartAngle - SweepAngle) * (float)Math.PI / 180;
+                theta = (StartAngle - SweepAngle) * (float)Math.PI / 180;
                 while (dTheta > theta)
                 {
                     LorderiaPoint Point = new LorderiaPoint(r_and * (float)Math.Cos(dTheta), r_fix * (float)Math.Sin(dTheta), CenterPoint.Z);
@@ -656,6 +655,16 @@ namespace Lorderia.Framework.Shapes
                     lstPoint.Add(Point);
                     dTheta -= dTheta_instant;
                 }
+            }
+            // The walk ends on the end angle, unless its last step already reached it.
+            if (lstPoint.Count > 0)
+            {
+                LorderiaPoint end = new LorderiaPoint(r_and * (float)Math.Cos(theta), r_fix * (float)Math.Sin(theta), CenterPoint.Z);
+                if (SweepAngle == 360)
+                    end.Rotate(AxisAngle * (float)Math.PI / 180);
+                end.Move(CenterPoint.X, CenterPoint.Y);
+                if (!end.EqualXY(lstPoint[lstPoint.Count - 1]))
+                    lstPoint.Add(end);
             }
             bool bRemove = false;
             // Drops trailing points that equal the first in X and Y, keeping at least two, so the
