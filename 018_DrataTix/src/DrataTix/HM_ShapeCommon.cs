@@ -137,16 +137,11 @@ namespace DrataTix
         }
 
         /// <summary>
-        /// 图形的折线点，整圆/整椭圆首尾闭合
+        /// 图形的折线点，止于终止角；整圆/整椭圆由 ArcToPolyLine 首尾闭合一次
         /// </summary>
         public static List<LorderiaPoint> GetPoints(LorderiaEllipticalArc arc)
         {
-            List<LorderiaPoint> points = arc.ArcToPolyLine();
-            if (arc.SweepAngle >= 360 && points.Count > 1)
-            {
-                points.Add(new LorderiaPoint(points[0].X, points[0].Y, points[0].Z));
-            }
-            return points;
+            return arc.ArcToPolyLine();
         }
 
         public static void Draw(Graphics g, Pen pen, LorderiaEllipticalArc arc, UserControl_ZoomView view)
