@@ -320,6 +320,9 @@ namespace JalraNex
             }            
             // The trees are rebuilt only after the layers and shapes have been migrated.
             addOpenNodes();
+            // A shape's mark parameters are not saved: as in a new document, each shape takes its
+            // layer's (repeat count included), and the layers keep theirs.
+            SetLayerParameter();
         }
 
         /// <summary>

@@ -284,14 +284,18 @@ namespace Tests.Part021
 
         // A layer clicked in the object tree, given its speed and repeat count in the pane and applied
         // twice, keeps them and stays off "use parent"; clicked again after another layer, the pane
-        // shows them.
+        // shows them; saved and opened again, Save UDM loops the layer's circle 4 times.
         [Fact]
         public void AppliedLayerParametersStayTheLayers()
         {
+            string file = Path.Combine(Base, "part021_layers.hsd");
+            File.Delete(file);
             frmMain main = StartMainWindow();
+            frmMain reopened = null;
             try
             {
                 frmCadDoc doc = main.GetCurrentDoc();
+                AddCircle(doc, 0, 0, 2);
                 var tree = (DevComponents.AdvTree.AdvTree)Get(doc, "advTree_ObjectList");
                 Control pane = (Control)Get(doc, "markParameter1");
                 LorderiaLayer first = doc.m_core.Get_Layers()[0], second = doc.m_core.Get_Layers()[1];
@@ -307,10 +311,26 @@ namespace Tests.Part021
                 Call(doc, "_ProcessShapeMouseDown", tree.FindNodeByDataKey(second.LayerID.ToString()), null);
                 Call(doc, "_ProcessShapeMouseDown", tree.FindNodeByDataKey(first.LayerID.ToString()), null);
                 Assert.Equal("555", pane.Controls.Find("textBox_MarkSpeed", true)[0].Text);
+                Call(main, "Save_DocumentNew", file);
+
+                reopened = new frmMain(file);
+                reopened.Show();
+                Application.DoEvents();
+                GlobalManager.HM_GlobalData._SystemParam.m_UDMSaveMode = 0;   // the plain 2D mode; each window start reads it again
+                string bin = Path.Combine(Base, "part021_layers.bin");
+                Assert.True((bool)Call(reopened, "saveUdm", bin));
+                byte[] job = File.ReadAllBytes(bin);
+                int ins = BitConverter.ToInt32(job, 16), insLen = BitConverter.ToInt32(job, 20);
+                List<uint> loops = new List<uint>();
+                // a loop's head sets the Recycle register (10) to its count; ops 0x40 and 0x41 take 16 bytes
+                for (int i = 0; i < insLen; i += job[ins + i + 1] == 0x40 || job[ins + i + 1] == 0x41 ? 16 : 8)
+                    if (job[ins + i + 1] == 0x11 && job[ins + i + 3] == 10) loops.Add(BitConverter.ToUInt32(job, ins + i + 4));
+                Assert.Equal(new uint[] { 4 }, loops);
             }
             finally
             {
                 main.Dispose();
+                if (reopened != null) reopened.Dispose();
             }
         }
 
