@@ -362,8 +362,9 @@ namespace Tests.Part021
             }
         }
 
-        // A text given new content on its panel (a serial number added) and applied, then renamed from
-        // the canvas's menu: its node in the object tree shows each new name at once.
+        // A text given new content in the canvas's double-click Edit-text dialog, then on its panel (a
+        // serial number added) and applied, then renamed from the canvas's menu: its node in the object
+        // tree shows each new name at once.
         [Fact]
         public void ObjectTreeShowsATextsNewContentAndItsRenameAtOnce()
         {
@@ -371,12 +372,20 @@ namespace Tests.Part021
             try
             {
                 frmCadDoc doc = main.GetCurrentDoc();
-                LorderiaShape shape = MakeText(doc.m_HansZoomCtrl, "A", 0, 0);
+                LorderiaShape shape = MakeText(doc.m_HansZoomCtrl, "QW34", 0, 0);
                 Assert.True(doc.m_core.AddNewEntity(ref shape));
                 Call(doc, "addOpenNodes");
                 DevComponents.AdvTree.Node layer = ((DevComponents.AdvTree.AdvTree)Get(doc, "advTree_ObjectList")).FindNodeByDataKey("ObjectRoot").Nodes[0];
                 doc.m_HansZoomCtrl.SetTool_SelectAll(0);
-                Assert.Equal("A", layer.Nodes[0].Text);
+                Assert.Equal("QW34", layer.Nodes[0].Text);
+
+                Tests.Part017.PropertyGridViewTests.WhenShown<EvdeVio.Object.Dialog.EditTextForm>(form =>
+                {
+                    ((TextBox)Get(form, "textBoxX_Input")).Text = "ZZ56";
+                    Call(form, "buttonX_Ok_Click", form, EventArgs.Empty);
+                });
+                Call(doc.m_HansZoomCtrl, "pictureBox_Canvas_DoubleClick", doc.m_HansZoomCtrl, EventArgs.Empty);
+                Assert.Equal("ZZ56", layer.Nodes[0].Text);
 
                 Tests.Part017.PropertyGridViewTests.WhenShown<HM_PropertyGridView.HM_PropertyGrid.FromJumpNumber>(dialog =>
                 {
@@ -396,35 +405,6 @@ namespace Tests.Part021
                 });
                 doc.m_HansZoomCtrl.ShapeRename();
                 Assert.Equal("Lid_000100", layer.Nodes[0].Text);
-            }
-            finally
-            {
-                main.Dispose();
-            }
-        }
-
-        // A text's content changed in the canvas's double-click Edit-text dialog: its node in the
-        // object tree shows the new content as soon as the dialog closes with OK.
-        [Fact]
-        public void ObjectTreeShowsATextsContentFromTheEditTextDialog()
-        {
-            frmMain main = StartMainWindow();
-            try
-            {
-                frmCadDoc doc = main.GetCurrentDoc();
-                LorderiaShape shape = MakeText(doc.m_HansZoomCtrl, "QW34", 0, 0);
-                Assert.True(doc.m_core.AddNewEntity(ref shape));
-                Call(doc, "addOpenNodes");
-                DevComponents.AdvTree.Node layer = ((DevComponents.AdvTree.AdvTree)Get(doc, "advTree_ObjectList")).FindNodeByDataKey("ObjectRoot").Nodes[0];
-                doc.m_HansZoomCtrl.SetTool_SelectAll(0);
-
-                Tests.Part017.PropertyGridViewTests.WhenShown<EvdeVio.Object.Dialog.EditTextForm>(form =>
-                {
-                    ((TextBox)Get(form, "textBoxX_Input")).Text = "ZZ56";
-                    Call(form, "buttonX_Ok_Click", form, EventArgs.Empty);
-                });
-                Call(doc.m_HansZoomCtrl, "pictureBox_Canvas_DoubleClick", doc.m_HansZoomCtrl, EventArgs.Empty);
-                Assert.Equal("ZZ56", layer.Nodes[0].Text);
             }
             finally
             {
