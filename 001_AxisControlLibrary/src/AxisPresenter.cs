@@ -53,6 +53,7 @@ namespace AxisControlLibrary
             this.axisServer = new AxisServer();
             this.logFile = view.StartupPath + "\\AxisLog.txt";
             this.logfileThread = new Thread(ConsumeLogItems);
+            this.logfileThread.IsBackground = true;
             this.logfileThread.Start();
 
             Setup();
@@ -727,19 +728,19 @@ namespace AxisControlLibrary
                 // then the value to set. When the flag is off, the value is written as 0 instead
                 // of the stored setting.
                 file.WriteLine((bool)this.config[AxisType.X].AxisSetHomeFinalPos.Value ? "1" : "0");
-                var enSetAs = (bool)this.config[AxisType.X].AxisSetHomeFinalPos.Value ? this.config[AxisType.X].AxisSetHomeOffsetAs.Value.ToString() : "0";
+                var enSetAs = (bool)this.config[AxisType.X].AxisSetHomeFinalPos.Value ? Convert.ToString(this.config[AxisType.X].AxisSetHomeOffsetAs.Value, CultureInfo.InvariantCulture) : "0";
                 file.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0}", enSetAs));
 
                 file.WriteLine((bool)this.config[AxisType.Y].AxisSetHomeFinalPos.Value ? "1" : "0");
-                enSetAs = (bool)this.config[AxisType.Y].AxisSetHomeFinalPos.Value ? this.config[AxisType.Y].AxisSetHomeOffsetAs.Value.ToString() : "0";
+                enSetAs = (bool)this.config[AxisType.Y].AxisSetHomeFinalPos.Value ? Convert.ToString(this.config[AxisType.Y].AxisSetHomeOffsetAs.Value, CultureInfo.InvariantCulture) : "0";
                 file.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0}", enSetAs));
 
                 file.WriteLine((bool)this.config[AxisType.Z].AxisSetHomeFinalPos.Value ? "1" : "0");
-                enSetAs = (bool)this.config[AxisType.Z].AxisSetHomeFinalPos.Value ? this.config[AxisType.Z].AxisSetHomeOffsetAs.Value.ToString() : "0";
+                enSetAs = (bool)this.config[AxisType.Z].AxisSetHomeFinalPos.Value ? Convert.ToString(this.config[AxisType.Z].AxisSetHomeOffsetAs.Value, CultureInfo.InvariantCulture) : "0";
                 file.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0}", enSetAs));
 
                 file.WriteLine((bool)this.config[AxisType.R].AxisSetHomeFinalPos.Value ? "1" : "0");
-                enSetAs = (bool)this.config[AxisType.R].AxisSetHomeFinalPos.Value ? this.config[AxisType.R].AxisSetHomeOffsetAs.Value.ToString() : "0";
+                enSetAs = (bool)this.config[AxisType.R].AxisSetHomeFinalPos.Value ? Convert.ToString(this.config[AxisType.R].AxisSetHomeOffsetAs.Value, CultureInfo.InvariantCulture) : "0";
                 file.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0}", enSetAs));
 
                 file.WriteLine((int)this.config[AxisType.X].AxisLimitSwitchState);
