@@ -162,6 +162,7 @@ namespace AxisControlLibrary.Configuration
             ComParity.Read();
             ComStopBits.Read();
             ComByteSize.Read();
+            ComFlowControl.Read();
             ControllerType.Read();
             ControllerId.Read();
             Daisychain.Read();
