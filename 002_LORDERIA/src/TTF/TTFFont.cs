@@ -85,8 +85,12 @@ namespace LORDERIA.TTF
             mat2.eM22 = eM11;
             mat2.eM12 = zero;
             mat2.eM21 = zero;
-            IntPtr dc = TTFUtil.CreateDC("DISPLAY", null, null, IntPtr.Zero);
             Font f = this.CreateFont();
+            if (f == null)
+            {
+                throw new InvalidOperationException("The font could not be created.");
+            }
+            IntPtr dc = TTFUtil.CreateDC("DISPLAY", null, null, IntPtr.Zero);
             TTFDataStructures.GLYPHMETRICS gm = new TTFDataStructures.GLYPHMETRICS();
             IntPtr hfont = f.ToHfont();
             IntPtr sh = TTFUtil.SelectObject(dc, hfont);
@@ -108,13 +112,13 @@ namespace LORDERIA.TTF
         public string TTFFaceName
         {
             get { return faceName; }
-            set { faceName = value; }
+            set { faceName = value; fnt = null; }
         }
 
         public FontStyle TTFStyle
         {
             get { return style; }
-            set { style = value; }
+            set { style = value; fnt = null; }
         }
     }
 }
