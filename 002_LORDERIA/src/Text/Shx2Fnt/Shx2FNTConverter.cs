@@ -175,7 +175,7 @@ namespace LORDERIA.Text.Shx2Fnt
 		{
 			try
 			{
-				reader = new FileStream(readpath, FileMode.Open);
+				reader = new FileStream(readpath, FileMode.Open, FileAccess.Read);
 				writer = new StreamWriter(writepath);
 			}
 			catch (Exception)
@@ -500,6 +500,7 @@ namespace LORDERIA.Text.Shx2Fnt
 				if (double.IsInfinity(slope))
 				{
 					cord = cury + Y / 2;
+					centery = cord;
 					sagitta = radi - absdist;
 					if (buldge > 0)
 					{
@@ -739,6 +740,7 @@ namespace LORDERIA.Text.Shx2Fnt
 				// this option scaled the whole font.
 				fontInternalScale = 1.0 / (double)font.above;
 				scaleY = 1.0 / (double)font.above;
+				scaleX = 1.0 / (double)font.above;
 				nextbyte = reader.ReadByte();
 				ReadShapesForNormal(font);
 
@@ -747,6 +749,7 @@ namespace LORDERIA.Text.Shx2Fnt
 			else
 			{
 				Console.Write("This is not a Font.");
+				font = null;
 				return null;
 			}
 		}
@@ -880,9 +883,9 @@ namespace LORDERIA.Text.Shx2Fnt
 							try
 							{
 								if (font.extbigfont)
-									ProcessShape(newshape, subx, suby, subScaleX / scaleDivX, subScaleY / scaleDivY);
+									ProcessShape(newshape, subx, suby, (double)subScaleX / scaleDivX, (double)subScaleY / scaleDivY);
 								else
-									ProcessShape(newshape, curx, cury, subScaleX / scaleDivX, subScaleY / scaleDivY);
+									ProcessShape(newshape, curx, cury, (double)subScaleX / scaleDivX, (double)subScaleY / scaleDivY);
 							}
 							finally
 							{
@@ -1218,13 +1221,17 @@ namespace LORDERIA.Text.Shx2Fnt
 				{
 					ProcessBigfont();
 				}
+				else
+				{
+					return false;
+				}
 			}
 			catch (Exception e)
 			{
 				Console.Write("Error reading the file !!! " + e.Message + e.StackTrace);
 				return false;
 			}
-			return true;
+			return font != null;
 		}
 
         /// <summary>
