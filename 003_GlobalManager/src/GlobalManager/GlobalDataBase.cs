@@ -315,8 +315,8 @@ namespace GlobalManager
         }
 
         /// <summary>
-        /// Opens its own connection for the selected database type, optionally clears
-        /// BarCodeInformation, then inserts each matching line with MarkStatue '0'.
+        /// Opens a connection for the selected database type unless one is already open, optionally
+        /// clears BarCodeInformation, then inserts each matching line with MarkStatue '0'.
         /// </summary>
         public static void Read(string stFilePath, bool bClear)
         {
@@ -327,23 +327,28 @@ namespace GlobalManager
                 MessageBox.Show("Path is null");
                 return;
             }
+            bool bOwnConn = false;
             using (StreamReader sr = new StreamReader(stFilePath, Encoding.Default))//实例化读取类
             {
                 if (ElectronicSupervisionCodeMark.eType != DataBaseType.ODBC)
                 {
-                    conn = new OleDbConnection(ElectronicSupervisionCodeMark.stPath);  //实例化数据库链接类
-                    conn.ConnectionString = ElectronicSupervisionCodeMark.stPath;
-                    conn.Open();    //打开数据库链接
+                    if (conn == null || conn.State != ConnectionState.Open)
+                    {
+                        conn = new OleDbConnection(ElectronicSupervisionCodeMark.stPath);  //实例化数据库链接类
+                        conn.ConnectionString = ElectronicSupervisionCodeMark.stPath;
+                        conn.Open();    //打开数据库链接
+                        bOwnConn = true;
+                    }
                 }
                 else
                 {
-                    sql_conn = new SqlConnection(ElectronicSupervisionCodeMark.stPath);
-                    sql_conn.Open();
+                    if (sql_conn == null || sql_conn.State != ConnectionState.Open)
+                    {
+                        sql_conn = new SqlConnection(ElectronicSupervisionCodeMark.stPath);
+                        sql_conn.Open();
+                        bOwnConn = true;
+                    }
                 }
-                 // Clearing happens before the duplicate check, so a rejected file still leaves
-                 // BarCodeInformation empty.
-                 if (bClear)
-                     DeleteData("BarCodeInformation");
                 string stline;
                 // The whole file is read a second time into memory so it can be checked for
                 // duplicates and its line count can drive the progress figure.
@@ -357,11 +362,13 @@ namespace GlobalManager
                 if (IsRepeat(stArray))
                 {
                     // This return leaves the using block but skips the Close calls after it, so
-                    // the connection opened above stays open. When bClear is true, the table has
-                    // already been emptied at this point.
+                    // a connection opened above stays open. The table has not been cleared yet.
                     MessageBox.Show("Is Repeat!");
                     return;
                 }
+                // Clearing happens only after the duplicate check has passed.
+                if (bClear)
+                    DeleteData("BarCodeInformation");
                 // bImportEnable is checked on every line. Because DoEvents lets the UI run, a
                 // handler can set it to false to stop the import part way through.
                 while ((stline = sr.ReadLine()) != null)	//读取行
@@ -418,9 +425,10 @@ namespace GlobalManager
                     }
                 }
             }
-            // Closes whichever connection this call opened. The shared conn or sql_conn is
-            // replaced, so any connection opened earlier through OpenDataBase is no longer
-            // referenced here.
+            // Closes the connection only if this call opened it; a shared conn or sql_conn that
+            // was already open, for example through OpenDataBase, is reused and left open.
+            if (!bOwnConn)
+                return;
             if (ElectronicSupervisionCodeMark.eType != DataBaseType.ODBC)
                 conn.Close();
             else
