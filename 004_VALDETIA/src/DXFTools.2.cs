@@ -310,10 +310,11 @@ namespace VALDETIA
                 try
                 {
                     TTFUtil.GetGlyphOutline(hdc, (uint)65, 2u, out gm, 0, lpvData, ref matrix);
-                    // Divides by the fractional part of the glyph origin's Y for 'A' (code 65), so
-                    // a zero there gives an infinite scale; GetOutlines guards this case but this
-                    // method does not.
+                    // Divides by the fractional part of the glyph origin's Y for 'A' (code 65); a
+                    // zero there falls back to the same scale GetOutlines uses.
                     double scale = height / gm.gmptGlyphOrigin.y.fract;
+                    if (gm.gmptGlyphOrigin.y.fract == 0)
+                        scale = height / 2048;
                     int structSize1 = Marshal.SizeOf(typeof(TTPOLYGONHEADER));
                     int structSize2 = Marshal.SizeOf(typeof(TTPOLYCURVEHEADER));
                     int structSize3 = Marshal.SizeOf(typeof(POINTFX));
@@ -412,8 +413,7 @@ namespace VALDETIA
                         // The advance uses gmCellIncX of the glyph just read. interCharSpacing is
                         // never assigned in the shown code, so it stays 0.
                         xShift += (double)(gm.gmCellIncX * scale + interCharSpacing);
-                        // An exception thrown before this line leaks the buffer, and this method
-                        // never deselects or deletes the DC or the font.
+                        // An exception thrown before this line leaks the buffer.
                         Marshal.FreeHGlobal(lpvData);
                     }
                 }
@@ -421,6 +421,12 @@ namespace VALDETIA
                 {
                     list = null;
                     Console.WriteLine("LOGOWriter.WriteTtfString() : " + ex.Message);
+                }
+                finally
+                {
+                    TTFUtil.SelectObject(hdc, oldFont);
+                    TTFUtil.DeleteDC(hdc);
+                    TTFUtil.DeleteObject(fontHandle);
                 }
                 return list;
             }
@@ -603,6 +609,12 @@ namespace VALDETIA
                 {
                     list = null;
                     Console.WriteLine("LOGOWriter.WriteTtfString() : " + ex.Message);
+                }
+                finally
+                {
+                    TTFUtil.SelectObject(hdc, oldFont);
+                    TTFUtil.DeleteDC(hdc);
+                    TTFUtil.DeleteObject(fontHandle);
                 }
                 return list;
             }
@@ -862,14 +874,24 @@ namespace VALDETIA
                     iLow = fs1.ReadByte();
                     int iVHigh = fs1.ReadByte();
                     int iVLow = fs1.ReadByte();
-                    // The OS/2 table offset is read big-endian from the table record, and 50 bytes
-                    // into that table lies the two-byte value cast to FontStyle. If no OS/2 tag is
-                    // found within nTables records, the seek runs from wherever the scan stopped.
-                    fs1.Seek((iHigh * 256 * 256 * 256 + iLow * 256 * 256 + iVHigh * 256 + iVLow + 50), System.IO.SeekOrigin.Begin);
+                    // The OS/2 table offset is read big-endian from the table record, and 62 bytes
+                    // into that table lies the two-byte fsSelection value, whose bits are mapped to
+                    // FontStyle. If no OS/2 tag is found within nTables records, the seek runs from
+                    // wherever the scan stopped.
+                    fs1.Seek((iHigh * 256 * 256 * 256 + iLow * 256 * 256 + iVHigh * 256 + iVLow + 62), System.IO.SeekOrigin.Begin);
                     iHigh = fs1.ReadByte();
                     iLow = fs1.ReadByte();
 
-                    FontStyle style1 = (FontStyle)(iHigh * 256 + iLow);
+                    int fsSelection = iHigh * 256 + iLow;
+                    FontStyle style1 = FontStyle.Regular;
+                    if ((fsSelection & 0x01) != 0)
+                        style1 |= FontStyle.Italic;
+                    if ((fsSelection & 0x02) != 0)
+                        style1 |= FontStyle.Underline;
+                    if ((fsSelection & 0x10) != 0)
+                        style1 |= FontStyle.Strikeout;
+                    if ((fsSelection & 0x20) != 0)
+                        style1 |= FontStyle.Bold;
                     fs1.Close();
                     style = style1;
                 }
