@@ -168,6 +168,9 @@ namespace VALDETIA
 						{
 							this[i].X *= scaleX;
 							this[i].Y *= scaleY;
+							// A mirrored vertex list reverses the turning direction of its arcs.
+							if (scaleX * scaleY < 0.0)
+								this[i].Buldge = -this[i].Buldge;
 						}
 					}
 				}//ExtrudeChanged
@@ -238,7 +241,7 @@ namespace VALDETIA
 
 					// Flag value 1 marks a closed polyline, so the last vertex is joined back to
 					// the first.
-					if (this.plFlag == 1)
+					if ((this.plFlag & 1) == 1)
 					{
 						DXFTools.LORDERIAPointEx thisPoint = verticesInfo[verticesCount - 1];
 						DXFTools.LORDERIAPointEx nextPoint = verticesInfo[0];
@@ -994,7 +997,7 @@ namespace VALDETIA
 					
 						// Flag 1 marks a closed polyline, so a closing edge from the last vertex
 						// to the first is added.
-						if (((DXFTools.LORDERIAPolyLine)ety).Flag == 1) 
+						if ((((DXFTools.LORDERIAPolyLine)ety).Flag & 1) == 1) 
 						{
 							DXFTools.LORDERIAPointEx p1 = ((DXFTools.LORDERIAVertex)edgeVetList[edgeVetList.Count - 1]).Vertex;
 							DXFTools.LORDERIAPointEx p2 = ((DXFTools.LORDERIAVertex)edgeVetList[0]).Vertex;
