@@ -259,9 +259,15 @@ namespace VALDETIA
                         // Parsing below uses CurrentCulture, so switching to en-US makes '.' the
                         // decimal separator whatever the user's regional settings are.
                         System.Threading.Thread.CurrentThread.CurrentCulture = aEnUS;
-                        ReadLogoFile(reader, out cbnData, boundary);
-                        // The caller's culture is restored once parsing has finished.
-                        System.Threading.Thread.CurrentThread.CurrentCulture = oldCulture;
+                        try
+                        {
+                            ReadLogoFile(reader, out cbnData, boundary);
+                        }
+                        finally
+                        {
+                            // The caller's culture is restored once parsing has finished.
+                            System.Threading.Thread.CurrentThread.CurrentCulture = oldCulture;
+                        }
                         bRetVal = true;
                     }
                     else
@@ -269,6 +275,11 @@ namespace VALDETIA
                         cbnData = new float[0];
                         bRetVal = false;
                     }
+                }
+                catch (FormatException)
+                {
+                    cbnData = new float[0];
+                    bRetVal = false;
                 }
                 catch (IOException)
                 {
@@ -349,6 +360,8 @@ namespace VALDETIA
                             cbnList.Add(arcEndY);
                             cbnList.Add(arcCenterX);
                             cbnList.Add(arcCenterY);
+                            lastPoint.X += arcEndX;
+                            lastPoint.Y += arcEndY;
                             break;
                         default:
                             break;
@@ -605,7 +618,7 @@ namespace VALDETIA
                         unit = DXFTools.EN_UnitType.MICRONS;
                         break;
                     case "DECIMETERS":
-                        unit = DXFTools.EN_UnitType.DECAMETERS;
+                        unit = DXFTools.EN_UnitType.DECIMETERS;
                         break;
                     case "DECAMETERS":
                         unit = DXFTools.EN_UnitType.DECAMETERS;
