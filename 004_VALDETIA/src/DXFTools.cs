@@ -653,7 +653,7 @@ namespace VALDETIA
             StringFormat StrFormat = new StringFormat();
             FontFamily familyName;
             // The style name "standard", in any letter case, is mapped to Arial. Any other name is
-            // passed straight to FontFamily, which throws if that family is not installed.
+            // passed to FontFamily, falling back to Arial if that family is not installed.
             if (t.Name1.ToLower() == "standard")
             {
 
@@ -661,7 +661,14 @@ namespace VALDETIA
             }
             else
             {
-                familyName = new FontFamily(t.Name1);
+                try
+                {
+                    familyName = new FontFamily(t.Name1);
+                }
+                catch (ArgumentException)
+                {
+                    familyName = new FontFamily("Arial");
+                }
             }
             //构建原本的字体路径
             gp.AddString(newText, familyName, ((int)(font.Style)), height,
