@@ -151,12 +151,13 @@ namespace FileRead
                             throw new IOException(strOpen + "文件一直被占用！");
                         }
                     }
+                    File.Delete(strOpen);
                     // The path is wrapped in quotes so paths with spaces reach the converter as a
                     // single argument.
                     System.Diagnostics.Process doscmd = System.Diagnostics.Process.Start(dxfPath, "\"" + strPath + "\"");
                     doscmd.WaitForExit();
-                    // The file is only checked for existence. A tmp.txt left over from an earlier
-                    // run would still be read if this run wrote nothing.
+                    // The file is only checked for existence. Any earlier tmp.txt was deleted
+                    // before the converter started, so only this run's output is read.
                     if (!File.Exists(strOpen))
                     {
                         System.Windows.Forms.MessageBox.Show("导入dxf失败失败");
