@@ -72,7 +72,7 @@ namespace VALDETIA
             /// </summary>
             public override void SetNewAngle(double angle)
             {
-                if (this.entityType == EN_EntityType.ARC || this.entityType == EN_EntityType.ELLIPTICALARC)
+                if (this.entityType == EN_EntityType.ARC)
                 {
                     this.centerPt.SetNewAngle(angle);
                     // The length is measured before rotation so it can be restored on the x axis
