@@ -168,6 +168,13 @@ namespace VALDETIA
                 
                 t1 = System.Math.Round(t1, 10);
 
+                if (((t0 < 0) || (t0 > 1)) && (t1 >= 0) && (t1 <= 1))
+                {
+                    double temp = t0;
+                    t0 = t1;
+                    t1 = temp;
+                }
+
                 if ((t0 >= 0) && (t0 <= 1))
                 {
                     double rho = flatness / LORDERIAUtility.TransformToRS(P[3],P).Y ;
@@ -435,16 +442,16 @@ namespace VALDETIA
 
                 }
 
-                P1[1].X = 6 * (P[2].X - P[1].X);
+                P1[1].X = 3 * (P[2].X - P[1].X);
 
-                P1[1].Y = 6 * (P[2].Y - P[1].Y);
+                P1[1].Y = 3 * (P[2].Y - P[1].Y);
 
                 if ((P[3].X - P[2].X == 0) && (P[3].Y - P[2].Y == 0))
                 {
 
-                    P1[2].X = P1[1].X / 2;
+                    P1[2].X = P1[1].X;
 
-                    P1[2].Y = P1[1].Y / 2;
+                    P1[2].Y = P1[1].Y;
                 }
                 else
                 {
@@ -513,6 +520,12 @@ namespace VALDETIA
                             inflectionPts.Add(t2);
                     }
                 }
+                else if ((aCurveP * cCurve - aCurve * cCurveP) != 0)
+                {
+                    double t1 = -(bCurveP * cCurve - bCurve * cCurveP) / (3 * (aCurveP * cCurve - aCurve * cCurveP));
+                    if ((Math.Round(t1, 10) > 0) && (Math.Round(t1, 10) < 1))
+                        inflectionPts.Add(t1);
+                }
                 
                 LORDERIAPointEx[] h = ctrlPts;
                 LORDERIAPointEx[] left = ctrlPts;
@@ -536,9 +549,10 @@ namespace VALDETIA
                         
                         double tempT = Convert.ToDouble(inflectionPts[i]);
 
-                        t += tempT * (1 - t);
+                        double localT = (tempT - t) / (1 - t);
+                        t = tempT;
 
-                        LORDERIAUtility.SubdivideBezier(h, out left, out splitPoints, t);
+                        LORDERIAUtility.SubdivideBezier(h, out left, out splitPoints, localT);
 
                         bezList.Add(new LORDERIADeg3Bezier(splitPoints));
 
