@@ -171,9 +171,9 @@ namespace VALDETIA
             protected LORDERIAEllipse(SerializationInfo info, StreamingContext context)
                 : base(info, context)
             {
-                // Fields are read only for file versions at or after FirstModifiedVersion. Older
+                // Fields are read only when the stream holds them. Older
                 // streams leave them at their defaults.
-                if (LORDERIAVersion.CurrentFileVersion >= LORDERIAVersion.FirstModifiedVersion)
+                if (HasEntry(info, "ellipseCenter"))
                 {
                     centerPt = (LORDERIAPointEx)info.GetValue("ellipseCenter", typeof(LORDERIAPointEx));
                     endAngle = info.GetDouble("ellipseEndAngle");
@@ -181,6 +181,17 @@ namespace VALDETIA
                     minorByMajor = info.GetDouble("ellipseMinorbyMajor");
                     startAngle = info.GetDouble("ellipseStartAngle");
                 }
+            }
+            private static bool HasEntry(SerializationInfo info, string name)
+            {
+                foreach (SerializationEntry entry in info)
+                {
+                    if (entry.Name == name)
+                    {
+                        return true;
+                    }
+                }
+                return false;
             }
         }
     }
