@@ -176,6 +176,7 @@ namespace VALDETIA
                 // This sets shared static state. Entities in this layer read CurrentFileVersion to
                 // choose their format, so it must be assigned before EntityList is read.
                 LORDERIAVersion.CurrentFileVersion = info.GetDouble("version");
+                this.EntityList = new ArrayList();
 
                 if(LORDERIAVersion.CurrentFileVersion >= LORDERIAVersion.FirstModifiedVersion)
                 {
