@@ -428,12 +428,13 @@ namespace VALDETIA
             }
 
             /// <summary>
-            /// Moves control and fit points alike. Only the fit array is checked for null here,
+            /// Moves control and fit points alike. Both arrays are checked for null here,
             /// because deserialization can assign either array from the stream.
             /// </summary>
             public override void SetNewPos(LORDERIAPointEx BasePos,LORDERIAPointEx InsertPos)
             {
 
+                if(this.controlPointSet != null)
                 foreach (LORDERIAPointEx cpSet in this.ControlPoints)
                 {
 
