@@ -405,8 +405,17 @@ namespace VALDETIA
                             else
                             {
                                 // At 10 and 20 iterations an ad-hoc shift breaks possible cycling.
-                                // This function itself has no iteration cap, so a matrix that
-                                // never converges loops forever.
+                                // At 30 iterations the search stops and the unresolved roots are
+                                // reported as NaN.
+                                if (its == 30)
+                                {
+                                    for (int i = 0; i < nn; ++i)
+                                    {
+                                        wr[i] = double.NaN;
+                                        wi[i] = double.NaN;
+                                    }
+                                    return;
+                                }
                                 if (its == 10 || its == 20)
                                 {
                                     dum += t;
