@@ -432,7 +432,19 @@ internal sealed class AiFileReader : IPSReader
 			{
 				if( param.IndexOf('%') < 0 )
 				{
-					shape = ReadBezierTo3(param);
+					string[] curveParams = param.Split(new char[] { CharBlank }, StringSplitOptions.RemoveEmptyEntries);
+					if (curveParams.Length != 4)
+					{
+						shape = ReadBezierTo3(param);
+					}
+					else if (command == CurveToV || command == CurveToVCorner)
+					{
+						shape = ReadBezierLine(mPreviousPoint.X.ToString("R", CultureInfo.InvariantCulture) + CharBlank + mPreviousPoint.Y.ToString("R", CultureInfo.InvariantCulture) + CharBlank + param);
+					}
+					else
+					{
+						shape = ReadBezierLine(param + CharBlank + curveParams[2] + CharBlank + curveParams[3]);
+					}
 				}
 			}
 			else if (command == MoveTo)
@@ -1791,6 +1803,7 @@ internal sealed class AiFileReader : IPSReader
 						// Runs in an unavailable font are queued for later layout instead of being
 						// built now.
 						text = CreateIllegalProcessingText(textList, drawFontList);
+						cutPosition = counter;
 						drawFontList.Clear();
 						textList.Clear();
 						shapeList.Add(text);
@@ -2639,7 +2652,20 @@ internal sealed class AiFileReader : IPSReader
 		{
 			throw;
 		}
+		finally
+		{
+			DeleteDC(hdc);
+			DeleteObject(hFont);
+		}
 	}
+
+	[DllImport("gdi32.dll")]
+	[return: MarshalAs(UnmanagedType.Bool)]
+	private static extern bool DeleteDC(IntPtr hdc);
+
+	[DllImport("gdi32.dll")]
+	[return: MarshalAs(UnmanagedType.Bool)]
+	private static extern bool DeleteObject(IntPtr hObject);
 
 	/// <summary>
 	/// Sets the font face name from font PSName.
