@@ -415,8 +415,8 @@ internal sealed class GlyphCollection
 	/// <summary>
 	/// Each contour's GetEndIndices is read as minX, minY, maxX, maxY, so it needs at least 4
 	/// entries. The box is then widened horizontally to the full advance. For example, x 10..60
-	/// with advance 70 and left side bearing 10 gives width 50, right side bearing 20, and x from 0
-	/// to 80.
+	/// with advance 70 and left side bearing 10 gives width 50, right side bearing 10, and x from 0
+	/// to 70.
 	/// </summary>
 	public float[] GetBounds()
 	{
@@ -446,7 +446,7 @@ internal sealed class GlyphCollection
 			}
 		}
 		int width = maxX - minX;
-		int rightSideBearing = advanceWidth - width;
+		int rightSideBearing = advanceWidth - GetLeftSideBearing() - width;
 		minX -= GetLeftSideBearing();
 		maxX += rightSideBearing;
 		// The four corners run (minX,minY), (maxX,minY), (maxX,maxY), (minX,maxY) as x,y pairs.
