@@ -17,6 +17,7 @@ internal sealed class CmapTable
 
   private int m_cmapTableOffset;
   private int m_segCount;
+  private int m_cmapIndexToUse;
   private FontTableReader m_reader;
 
   public CmapTable( FontTableReader reader )
@@ -79,11 +80,13 @@ internal sealed class CmapTable
         }
         else if ( m_cmapFormat[ i ] == 4 )
         {
-          ReadCmapFormat4( length , reader );
+          if ( m_glyphIndexArray == null )
+            ReadCmapFormat4( length , reader );
         }
         else if ( m_cmapFormat[ i ] == 6 )
         {
-          ReadCmapFormat6( i , reader );
+          if ( m_glyphIndexArray == null )
+            ReadCmapFormat6( i , reader );
         }
         else if ( m_cmapFormat[ i ] == 12 )
         {
@@ -110,7 +113,7 @@ internal sealed class CmapTable
 
     if ( cmapPlatform == 0 && m_cidFontcmap0 != null )
     {
-      idGindex = m_cidFontcmap0[ cmapPlatform , iChar ];
+      idGindex = m_cidFontcmap0[ m_cmapIndexToUse , iChar ];
     }
 
     return idGindex;
@@ -132,7 +135,7 @@ internal sealed class CmapTable
         idGindex = 0;
 
         if ( m_cidFontcmap0 != null )
-          idGindex = m_cidFontcmap0[ cmapPlatform , charCode ];
+          idGindex = m_cidFontcmap0[ m_cmapIndexToUse , charCode ];
 
         return idGindex;
       }
@@ -168,8 +171,6 @@ internal sealed class CmapTable
 
     if ( cmapPlatform == 6 )
     {
-      charCode -= 1;
-
       if ( m_glyphIndexArray == null || charCode < 0 || charCode >= m_glyphIndexArray.Length )
       {
         idGindex = 0;
@@ -247,7 +248,7 @@ internal sealed class CmapTable
     int startArrayPos = 0;
     for ( int i = 0; i < m_segCount; i++ )
     {
-      if ( m_deltas[ i ] == 0 )
+      if ( m_idRangeOffsets[ i ] != 0 )
       {
         m_segmentOffsets[ i ] = startArrayPos;
         startArrayPos += m_endCount[ i ] - m_startCount[ i ] + 1;
@@ -347,6 +348,7 @@ internal sealed class CmapTable
       }
     }
 
+    m_cmapIndexToUse = iCmapIndex;
     return m_cmapFormat[ iCmapIndex ];
   }
 }
