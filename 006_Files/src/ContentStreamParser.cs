@@ -314,17 +314,10 @@ internal sealed class ContentStreamParser
                             }
                             else
                             {
-                                if (tmpDouble5 != 0 || tmpDouble6 != 0)
-                                {
-                                    CurrentMatrix.GetMatrix().Translate(tmpDouble5, tmpDouble6);
-                                }
-                                else
-                                {
-                                    CurrentMatrix.SetMatrix(new AffineTransform(tmpDouble1,
-                                        tmpDouble2, tmpDouble3,
-                                        tmpDouble4, tmpDouble5,
-                                        tmpDouble6));
-                                }
+                                CurrentMatrix.SetMatrix(new AffineTransform(tmpDouble1,
+                                    tmpDouble2, tmpDouble3,
+                                    tmpDouble4, tmpDouble5,
+                                    tmpDouble6) * CurrentMatrix.GetMatrix());
                             }
 
                             startPointOX = (float)tmpDouble5;
@@ -464,12 +457,6 @@ internal sealed class ContentStreamParser
 
         var strarr2 = objectStack.ToArray();
 
-        for (int i = strarr2.Length - 1; i >= 0; i--)
-        {
-            line = strarr2[i] + " " + line;
-        }
-
-        objectStack.Clear();
         for (int i = strarr2.Length - 1; i >= 0; i--)
         {
             line = strarr2[i] + " " + line;
@@ -966,8 +953,10 @@ internal sealed class ContentStreamParser
                     break;
                 case "\"":
                     curOp = new PsOperator(OperatorType.TDoubleQuots);
+                    curOp.GetOperands().Add(strOfpdf2[index - 3]);
                     curOp.GetOperands().Add(strOfpdf2[index - 2]);
                     curOp.GetOperands().Add(strOfpdf2[index - 1]);
+                    index -= 3;
                     break;
                 case "BDC":
                     curOp = new PsOperator(OperatorType.BeginMarkedContentWithProperties);
@@ -1287,7 +1276,7 @@ internal sealed class ContentStreamParser
                             Convert.ToDouble(tmpOperator.GetOperands()[1],
                                 CultureInfo.InvariantCulture.NumberFormat));
                         FlushCharacter();
-                        ParseCharacter(tmpOperator.GetOperands()[0]);
+                        ParseCharacter(tmpOperator.GetOperands()[2]);
                         break;
                     case OperatorType.EndText:
                         hasReachedETOperator = true;
