@@ -31,7 +31,7 @@ internal sealed class DeflateDecompressor : StreamFilter
 
 				total += read;
 				output.Write(buffer, 0, read);
-			} while (read >= 100);
+			} while (read > 0);
 
 			// Clearing the local hands the stream to the caller, so the finally block closes it
 			// only when decompression threw.
