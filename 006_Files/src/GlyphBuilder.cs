@@ -359,8 +359,11 @@ internal sealed class GlyphBuilder
             }
 
             int position = this.reader.GetPosition();
-            int start = this.FindRecord(glyphIndex).GetSecondIndex();
-            glyph.AppendContours(this.ReadGlyph(start, 200000, offset));
+            IndexTriple componentRecord = this.FindRecord(glyphIndex);
+            if (componentRecord != null)
+            {
+                glyph.AppendContours(this.ReadGlyph(componentRecord.GetSecondIndex(), componentRecord.GetThirdIndex(), offset));
+            }
             this.reader.SetPosition(position);
         }
         while (moreComponents);
@@ -374,10 +377,11 @@ internal sealed class GlyphBuilder
         {
             glyphIndex = 0;
         }
+        this.matrix = new TransformationMatrix();
         IndexTriple record = this.FindRecord(glyphIndex);
         if (record != null)
         {
-            glyph = this.ReadGlyph(record.GetSecondIndex(), 200000, null);
+            glyph = this.ReadGlyph(record.GetSecondIndex(), record.GetThirdIndex(), null);
         }
         glyph.SetOriginX(this.metrics.GetAdvanceWidth(glyphIndex));
         glyph.SetAdvanceWidth(this.metrics.GetAdvanceMinusBearing(glyphIndex));
