@@ -189,6 +189,7 @@ internal sealed class HatchShape : LorderiaDxfShape
 		clone.hatchStyle = this.hatchStyle;
 		clone.boundaries = this.CloneBoundaries();
 		clone.edgeCount = this.edgeCount;
+		clone.seedPoints = new List<IxtadorPoint>(this.seedPoints.Count);
 
 		for (int i = 0; i < this.seedPoints.Count; i++)
 		{
@@ -201,6 +202,7 @@ internal sealed class HatchShape : LorderiaDxfShape
 		clone.patternScale = this.patternScale;
 		clone.isDouble = this.isDouble;
 		clone.fillMode = this.fillMode;
+		clone.patternLines = new List<TextLayoutInfo>(this.patternLines.Count);
 
 		for (int i = 0; i < this.patternLines.Count; i++)
 		{
