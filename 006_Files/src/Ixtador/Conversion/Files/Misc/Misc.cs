@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 
 namespace Ixtador.Conversion.Files.Misc
 {
@@ -365,7 +366,7 @@ namespace Ixtador.Conversion.Files.Misc
 
 		public bool Equals(TtfTableDirectory other)
 		{
-			if (!_SZTag.Equals(other.SZTag)) return false;
+			if (!(_SZTag == other.SZTag || (_SZTag != null && other.SZTag != null && _SZTag.SequenceEqual(other.SZTag)))) return false;
 			if (_Checksum != other.Checksum) return false;
 			if (_Offset != other.Offset) return false;
 			if (_Length != other.Length) return false;
