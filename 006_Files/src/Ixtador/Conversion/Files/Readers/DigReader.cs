@@ -54,7 +54,7 @@ namespace Ixtador.Conversion.Files.Readers
                     // using(){ } since IDisposable implenetation of 
                     // wapper class takes care of resource allocation.
 #pragma warning disable
-                    stream = new FileStream(filePath, FileMode.Open);
+                    stream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                     m_DigReader = new BinaryReader(stream);
                     isSucceed = parsingDigFile();
 #pragma warning restore
@@ -99,8 +99,8 @@ namespace Ixtador.Conversion.Files.Readers
                 layer.LayerName = Resources.StringResource.DrillFileConvention_LayerId_Silkscreen_Upper;
                 DocumentOfShapes.LayerList.Add(layer);
                 try {
-                    isCanceled = readFileContents();
-                    if (isCanceled == false) isSucceed = true;
+                    isCanceled = !readFileContents();
+                    isSucceed = !isCanceled;
                 }
                 catch (System.IO.IOException) {
                     throw;
