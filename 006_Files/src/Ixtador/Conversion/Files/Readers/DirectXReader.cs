@@ -95,10 +95,10 @@ namespace Ixtador.Conversion.Files.Readers
                     // read process start from this one.
                     isSucceed = readPreset();
 
-                    // accepted unless the header check rejected the file
+                    // accepted unless the header check rejected the file or reading was canceled
                     if (!terminateReading) {
-                        // terminateReading is set only when the header is rejected, so any file
-                        // that passes the header check reports true.
+                        // terminateReading is set when the header is rejected or reading is canceled,
+                        // so any other file reports true.
                         isSucceed = true;
                     }
                 }
@@ -170,6 +170,7 @@ namespace Ixtador.Conversion.Files.Readers
 
                 if (FileReaderContext != null && FileReaderContext.IsCanceled) {
                     isSucceed = false;
+                    terminateReading = true;
                     break;
                 }
 
@@ -241,8 +242,8 @@ namespace Ixtador.Conversion.Files.Readers
 
             /* first process for vertices */
             current = block.IndexOf(Constants.Conversion.DIRECTX_SEPARATOR_SPACE, StringComparison.OrdinalIgnoreCase);
-            // Counts are parsed as Int16, so a count above 32767 throws OverflowException.
-            totalVertices = Int16.Parse(block.Substring(0, current), CultureInfo.InvariantCulture);
+            // Counts are parsed as Int32.
+            totalVertices = Int32.Parse(block.Substring(0, current), CultureInfo.InvariantCulture);
             currentPosition = current + 1;
             for (int eachVertex = 0; eachVertex < totalVertices; eachVertex++) {
                 for (int eachPoint = 0; eachPoint < 3; eachPoint++) {
@@ -277,7 +278,7 @@ namespace Ixtador.Conversion.Files.Readers
             string singleLine = string.Empty;
 
             dataIndex = block.IndexOf(Constants.Conversion.DIRECTX_SEPARATOR_SPACE, StringComparison.Ordinal);
-            totalPolygons = Int16.Parse(block.Substring(0, dataIndex), CultureInfo.InvariantCulture.NumberFormat);
+            totalPolygons = Int32.Parse(block.Substring(0, dataIndex), CultureInfo.InvariantCulture.NumberFormat);
             currentPosition = dataIndex + 1;
             IList<Ixtador3DFace> faceList = new List<Ixtador3DFace>();
             List<IxtadorPoint> pointList = new List<IxtadorPoint>();
@@ -285,7 +286,7 @@ namespace Ixtador.Conversion.Files.Readers
 
                 dataIndex = block.IndexOf(Constants.Conversion.DIRECTX_SEPARATOR_SPACE, currentPosition, StringComparison.Ordinal);
                 neededLength = dataIndex - currentPosition;
-                current = Int16.Parse(block.Substring(currentPosition, neededLength), CultureInfo.InvariantCulture.NumberFormat);
+                current = Int32.Parse(block.Substring(currentPosition, neededLength), CultureInfo.InvariantCulture.NumberFormat);
                 // Each face is prefixed by the number of indices it holds.
                 int[] eachPolygonIndex = new int[current];
 
@@ -307,7 +308,7 @@ namespace Ixtador.Conversion.Files.Readers
                     // slice portion of total block and change to integer type
                     neededLength = dataIndex - currentPosition;
                     singleLine = block.Substring(currentPosition, neededLength);
-                    int value = Int16.Parse(singleLine, CultureInfo.InvariantCulture);
+                    int value = Int32.Parse(singleLine, CultureInfo.InvariantCulture);
                     eachPolygonIndex[i] = value;    // filling array
                     currentPosition = dataIndex + 1; // increasing current position
                 }
