@@ -131,10 +131,10 @@ namespace Ixtador.Conversion.Files.Readers.DrillFile
                 data = line.Split(new char[] { ',' });
                 // Only the first two columns are used. Any extra columns are ignored.
                 if (data != null && data.Length >= 2) {
-                    // TryParse is given no culture, so it uses the current culture's number
-                    // format.
-                    isSucceed = Double.TryParse(data[0], out x);
-                    isSucceed &= Double.TryParse(data[1], out y);
+                    // TryParse is given the invariant culture, so a dot is always the decimal
+                    // separator.
+                    isSucceed = Double.TryParse(data[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out x);
+                    isSucceed &= Double.TryParse(data[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out y);
                 }
 
                 // MinValue serves as the unset marker, so a coordinate that actually parses to
