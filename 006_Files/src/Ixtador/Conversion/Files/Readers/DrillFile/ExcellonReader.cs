@@ -756,8 +756,8 @@ namespace Ixtador.Conversion.Files.Readers.DrillFile
 
         /// <summary>
         /// T followed by digits selects a tool, creating and registering it if its number is new. T
-        /// followed by 'Z' sets trailing-zero suppression instead. The tool number is converted
-        /// using the current unit and zero rules.
+        /// followed by 'Z' sets trailing-zero suppression instead. The tool number is read as
+        /// written, without the current unit and zero rules.
         /// </summary>
         private bool ParseT(string text, ref int startIndex)
         {
@@ -772,9 +772,11 @@ namespace Ixtador.Conversion.Files.Readers.DrillFile
                 if (flag3)
                 {
                     _readerMode = ReaderMode.ToolSelected;
+                    int toolStart = startIndex;
                     result = ReadNumber(text, ref startIndex, ref num2);
                     if (result)
                     {
+                        float.TryParse(text.Substring(toolStart, startIndex - toolStart), NumberStyles.Float, CultureInfo.InvariantCulture, out num2);
                         foreach (ToolInformation current in _statusInfo.GetTools())
                         {
                             // The float tool number is compared with the integer ToolId, so a
