@@ -343,7 +343,7 @@ namespace Ixtador.Conversion.Files.Readers.DrillFile
             if (unit_ == MeasurementUnit.Inch)
                 scale_ = 100f;
             else
-                scale_ = (int)(scale_ * 25.4);
+                scale_ = (int)(100f * 25.4);
         }
 
         #endregion
