@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using Ixtador.Conversion.Files.EventArguments;
@@ -472,7 +473,7 @@ namespace Ixtador.Conversion.Files.Readers.DrillFile
                     lengthOfFloatValue--;
                 }
                 // When the text does not parse, for example "5-3" or "1..2", TryParse leaves 0.
-                float.TryParse(stringBuilder.ToString(), out resultedFloatValue);
+                float.TryParse(stringBuilder.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture, out resultedFloatValue);
                 if (isNegative)
                 {
                     resultedFloatValue = resultedFloatValue * -1;
