@@ -132,18 +132,15 @@ namespace Ixtador.Conversion.Files.Readers
 				reader_ = new StreamReader(stream);
 				// A parser only exists here if an earlier path-based read chose one; it is then
 				// given this stream and run again.
-				if (drillFileReader_ != null)
+				// Without an earlier selection, a new ExcellonReader is set up and run the same way.
+				if (drillFileReader_ == null)
 				{
-					drillFileReader_.SetDocument(DocumentOfShapes);
-					drillFileReader_.SetReader(reader_);
-					drillFileReader_.SetErrorInformation(ErrorInformationInstance);
-					drillFileReader_.SetReaderAsyncContext(FileReaderContext);
-					drillFileReader_.ReadFile();
+					drillFileReader_ = new ExcellonReader();
 				}
-
-				// A new ExcellonReader is created and run with no document, reader, error
-				// information or context set on it.
-				drillFileReader_ = new ExcellonReader();
+				drillFileReader_.SetDocument(DocumentOfShapes);
+				drillFileReader_.SetReader(reader_);
+				drillFileReader_.SetErrorInformation(ErrorInformationInstance);
+				drillFileReader_.SetReaderAsyncContext(FileReaderContext);
 				drillFileReader_.ReadFile();
 
                 if(FileReaderContext != null)
