@@ -21,8 +21,8 @@ namespace Ixtador.Conversion.Files.Readers.Dxf
     }
 
     /// <summary>
-    /// Makes BuildShapes run its conversion only once per instance; every later call returns an
-    /// empty list.
+    /// Set when BuildShapes finishes its conversion; it is cleared at the start of each call, so
+    /// every call converts the given polyline.
     /// </summary>
     private bool shapeListConstructed = false;
 
@@ -460,6 +460,8 @@ namespace Ixtador.Conversion.Files.Readers.Dxf
       IxtadorPolyline polyline = ( IxtadorPolyline ) Framework.Factory.ShapeFactory.CreateShape( Framework.Shapes.IxtadorShapeType.Polyline );
 
       ApplyOcsScale( tempPolyline, path );
+
+      shapeListConstructed = false;
 
       if ( !shapeListConstructed )
       {
