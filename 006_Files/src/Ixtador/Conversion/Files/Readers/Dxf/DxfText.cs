@@ -141,8 +141,7 @@ namespace Ixtador.Conversion.Files.Readers.Dxf
 		/// <summary>
 		/// An empty list gives a new default style with txt.shx. Otherwise the first style whose
 		/// trimmed name matches ignoring case is taken. If none matches, textStyle keeps its
-		/// earlier value, which is null on the first call. ProcessMtext then fails when it reads
-		/// the font name.
+		/// earlier value, or gets the same default style when it has none yet.
 		/// </summary>
 		private void SetTextStyle(IList<Style> styles)
 		{
@@ -166,6 +165,11 @@ namespace Ixtador.Conversion.Files.Readers.Dxf
 						}
 						break;
 					}
+				}
+				if (this.textStyle == null)
+				{
+					this.textStyle = new Style();
+					this.textStyle.PrimaryFontFileName = "txt.shx";
 				}
 			}
 		}
