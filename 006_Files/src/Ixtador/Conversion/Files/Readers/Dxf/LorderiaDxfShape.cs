@@ -10,8 +10,8 @@ namespace Ixtador.Conversion.Files.Readers.Dxf
 		#region PublicMethods
 
 		/// <summary>
-		/// Makes a base shape rather than one of the same subtype. The extrusion setters mark the
-		/// clone as relative to the object coordinate system, whatever the source said.
+		/// Makes a base shape rather than one of the same subtype. The clone keeps the source's
+		/// flag for points relative to the object coordinate system.
 		/// </summary>
 		public LorderiaDxfShape Clone ()
 		{
@@ -26,6 +26,7 @@ namespace Ixtador.Conversion.Files.Readers.Dxf
 			LorderiaShape.SetXExtrusion( this.Extrusion[ 0 ] );
 			LorderiaShape.SetYExtrusion( this.Extrusion[ 1 ] );
 			LorderiaShape.SetZExtrusion( this.Extrusion[ 2 ] );
+			LorderiaShape._pointRelativeToOCS = _pointRelativeToOCS;
 
 			return LorderiaShape;
 		}
