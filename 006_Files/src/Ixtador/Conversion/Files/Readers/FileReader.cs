@@ -332,6 +332,7 @@ namespace Ixtador.Conversion.Files.Readers
             // The path is set and the stream cleared, so ReadInternal takes the path branch.
             _strPath = filePath;
             _stream = null;
+            _asyncContext = null;
 
             ReadInternal();
             return _shapeDocument;
@@ -347,6 +348,7 @@ namespace Ixtador.Conversion.Files.Readers
             // The stream is set and the path cleared, so ReadInternal takes the stream branch.
             _stream = stream;
             _strPath = null;
+            _asyncContext = null;
 
             ReadInternal();
             return _shapeDocument;
@@ -557,7 +559,7 @@ namespace Ixtador.Conversion.Files.Readers
             _shapeDocument.LayerList.RemoveAt(0);
 
 			// The context is given the document before reading starts. The reference it holds is
-			// not updated when _shapeDocument is later set to null.
+			// set again to the final result once reading ends.
 			if (_asyncContext != null)
 				_asyncContext.ShapeDocument = _shapeDocument;
 
@@ -649,6 +651,7 @@ namespace Ixtador.Conversion.Files.Readers
             // if they need it.
             if (_asyncContext != null)
             {
+                _asyncContext.ShapeDocument = _shapeDocument;
                 _asyncContext.RaiseReadFileCompleted(new EventArgs());
             }
         }
