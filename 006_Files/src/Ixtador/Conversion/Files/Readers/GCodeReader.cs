@@ -913,8 +913,8 @@ namespace Ixtador.Conversion.Files.Readers
                     case 'r':
                         isZZero = false;
                         strTemp = strData[indx].Substring(1, strData[indx].Length - 1);
-                        // The current Z position is added to the R value that is read.
-                        R = Convert.ToDouble(strTemp, CultureInfo.InvariantCulture) + this._prevZPointAxis;
+                        // The R value that is read is the radius.
+                        R = Convert.ToDouble(strTemp, CultureInfo.InvariantCulture);
                         break;
                 }
             }
@@ -1466,6 +1466,13 @@ namespace Ixtador.Conversion.Files.Readers
                     break;
                 }
 
+                // A leading line-number word is removed so the rest of the line is processed.
+                while (currentLine.Length > 0 && currentLine[0] == 'N')
+                {
+                    int numberEnd = currentLine.IndexOf(' ');
+                    currentLine = numberEnd < 0 ? string.Empty : currentLine.Substring(numberEnd + 1);
+                }
+
                 // A single-character line holds no word with a value and is skipped.
                 if (currentLine.Length <= 1)
                 {
@@ -1510,7 +1517,7 @@ namespace Ixtador.Conversion.Files.Readers
                                 this.MoveToPosition(currentLine);
                                 break;
                             case MotionMode.Linear:
-                                this.ExtractXYZCoordinates(currentLine);
+                                this.DrawLine(currentLine);
                                 break;
                         }
 
@@ -1520,12 +1527,20 @@ namespace Ixtador.Conversion.Files.Readers
                         {
                             this.MoveToPosition(currentLine);
                         }
+                        else if (this._gcodeMode == MotionMode.Linear)
+                        {
+                            this.DrawLine(currentLine);
+                        }
 
                         break;
                     case 'z':
                         if (this._gcodeMode == MotionMode.Rapid)
                         {
                             this.MoveToPosition(currentLine);
+                        }
+                        else if (this._gcodeMode == MotionMode.Linear)
+                        {
+                            this.DrawLine(currentLine);
                         }
 
                         break;
@@ -1748,7 +1763,8 @@ namespace Ixtador.Conversion.Files.Readers
                 case Resources.L9:
                     {
                         data = data.Substring(3, data.Length - 3);
-                        // The arc direction is left as set by the last arc command.
+                        // This case draws counterclockwise arcs.
+                        this._isClockwise = false;
                         this.ExtractCurvedGDataToBeConverted(data);
                         break;
                     }
@@ -2090,8 +2106,7 @@ namespace Ixtador.Conversion.Files.Readers
                     {
                         wasSuccessful = false;
                     }
-
-                    if (!isExceptionOccured)
+                    else if (!isExceptionOccured)
                     {
                         wasSuccessful = true;
                     }
