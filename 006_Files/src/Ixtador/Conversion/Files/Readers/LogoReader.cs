@@ -56,11 +56,10 @@ namespace Ixtador.Conversion.Files.Readers
                         isSuccessfulConversion = false;
                     }
 
-                    // The cancel and parse results above are overridden to true whenever no
-                    // unknown command set mBeFailure.
-                    if (!mBeFailure)
+                    // An unknown command that set mBeFailure also makes the read report failure.
+                    if (mBeFailure)
                     {
-                        isSuccessfulConversion = true;
+                        isSuccessfulConversion = false;
                     }
                 }
                 catch (IOException)
@@ -510,12 +509,12 @@ namespace Ixtador.Conversion.Files.Readers
 
             // Unparsable offsets leave that coordinate unchanged. The draw point is changed in
             // place, so the caller's point moves to the line's end.
-            if (float.TryParse(currLineList[1], out changeValue))
+            if (float.TryParse(currLineList[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out changeValue))
             {
                 currPoint.X += changeValue;
             }
 
-            if (float.TryParse(currLineList[2], out changeValue))
+            if (float.TryParse(currLineList[2], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out changeValue))
             {
                 currPoint.Y += changeValue;
             }
