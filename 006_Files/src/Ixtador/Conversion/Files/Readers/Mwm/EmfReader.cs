@@ -272,7 +272,9 @@ namespace Ixtador.Conversion.Files.Readers.Mwm {
 			byte[] recordBuffer = null;
 
 			while ((FileReaderContext == null) || !FileReaderContext.IsCanceled) {
-				Reader.Read(headerBuffer, 0, 8);
+				if (Reader.Read(headerBuffer, 0, 8) < 8) {
+					break;
+				}
 				functionType = MwmReader.ConvertByteValueToInt(headerBuffer, 0, 4);
 				recordSize = MwmReader.ConvertByteValueToInt(headerBuffer, 4, 4);
 				if (recordSize < 8) {
@@ -515,17 +517,17 @@ namespace Ixtador.Conversion.Files.Readers.Mwm {
 		/// </summary>
 		/// <param name="buffer">Buffer Indicates the buffer which contains the original values</param>
 		private void ReadScaleViewportExtEx(byte[] buffer) {
-			int yNum = MwmReader.ConvertByteValueToInt(buffer, 0, 4);
-			int yDenom = MwmReader.ConvertByteValueToInt(buffer, 4, 4);
-			int xNum = MwmReader.ConvertByteValueToInt(buffer, 8, 4);
-			int xDenom = MwmReader.ConvertByteValueToInt(buffer, 12, 4);
+			int xNum = MwmReader.ConvertByteValueToInt(buffer, 0, 4);
+			int xDenom = MwmReader.ConvertByteValueToInt(buffer, 4, 4);
+			int yNum = MwmReader.ConvertByteValueToInt(buffer, 8, 4);
+			int yDenom = MwmReader.ConvertByteValueToInt(buffer, 12, 4);
 
-			if (xNum != 0) {
-				viewportExt[0] = (viewportExt[0] * xDenom) / xNum;
+			if (xDenom != 0) {
+				viewportExt[0] = (viewportExt[0] * xNum) / xDenom;
 			}
 
-			if (yNum != 0) {
-				viewportExt[1] = (viewportExt[1] * yDenom) / yNum;
+			if (yDenom != 0) {
+				viewportExt[1] = (viewportExt[1] * yNum) / yDenom;
 			}
 			SetUnitConversionFactors();
 		}
@@ -535,17 +537,17 @@ namespace Ixtador.Conversion.Files.Readers.Mwm {
 		/// </summary>
 		/// <param name="buffer">Buffer Indicates the buffer which contains the original values.</param>
 		private void ReadScaleWindowExtEx(byte[] buffer) {
-			int yNum = MwmReader.ConvertByteValueToInt(buffer, 0, 4);
-			int yDenom = MwmReader.ConvertByteValueToInt(buffer, 4, 4);
-			int xNum = MwmReader.ConvertByteValueToInt(buffer, 8, 4);
-			int xDenom = MwmReader.ConvertByteValueToInt(buffer, 12, 4);
+			int xNum = MwmReader.ConvertByteValueToInt(buffer, 0, 4);
+			int xDenom = MwmReader.ConvertByteValueToInt(buffer, 4, 4);
+			int yNum = MwmReader.ConvertByteValueToInt(buffer, 8, 4);
+			int yDenom = MwmReader.ConvertByteValueToInt(buffer, 12, 4);
 
-			if (xNum != 0) {
-				windowExt[0] = (windowExt[0] * xDenom) / xNum;
+			if (xDenom != 0) {
+				windowExt[0] = (windowExt[0] * xNum) / xDenom;
 			}
 
-			if (yNum != 0) {
-				windowExt[1] = (windowExt[1] * yDenom) / yNum;
+			if (yDenom != 0) {
+				windowExt[1] = (windowExt[1] * yNum) / yDenom;
 			}
 			SetUnitConversionFactors();
 		}
@@ -819,8 +821,8 @@ namespace Ixtador.Conversion.Files.Readers.Mwm {
 		/// <param name="buffer">Indicates the buffer which contains the original values</param>
 		private void ReadSetWorldTransform(byte[] buffer) {
 			xForm.EM11 = BitConverter.ToSingle(buffer, 0);
-			xForm.EM21 = BitConverter.ToSingle(buffer, 4);
-			xForm.EM12 = BitConverter.ToSingle(buffer, 8);
+			xForm.EM12 = BitConverter.ToSingle(buffer, 4);
+			xForm.EM21 = BitConverter.ToSingle(buffer, 8);
 			xForm.EM22 = BitConverter.ToSingle(buffer, 12);
 			xForm.EDx  = BitConverter.ToSingle(buffer, 16);
 			xForm.EDy  = BitConverter.ToSingle(buffer, 20);
@@ -952,10 +954,10 @@ namespace Ixtador.Conversion.Files.Readers.Mwm {
 			float yTop = YCoordinate(MwmReader.ConvertByteValueToInt(buffer, 4, 4));
 			float xRight = MwmReader.ConvertByteValueToInt(buffer, 8, 4);
 			float yBottom = YCoordinate(MwmReader.ConvertByteValueToInt(buffer, 12, 4));
-			float xRadialStart = MwmReader.ConvertByteValueToInt(buffer, 16, 2);
-			float yRadialStart = YCoordinate(MwmReader.ConvertByteValueToInt(buffer, 18, 2));
-			float xRadialEnd = MwmReader.ConvertByteValueToInt(buffer, 20, 2);
-			float yRadialEnd = YCoordinate(MwmReader.ConvertByteValueToInt(buffer, 22, 2));
+			float xRadialStart = MwmReader.ConvertByteValueToInt(buffer, 16, 4);
+			float yRadialStart = YCoordinate(MwmReader.ConvertByteValueToInt(buffer, 20, 4));
+			float xRadialEnd = MwmReader.ConvertByteValueToInt(buffer, 24, 4);
+			float yRadialEnd = YCoordinate(MwmReader.ConvertByteValueToInt(buffer, 28, 4));
 			if ((xRight - xLeft) == Math.Abs(yBottom - yTop)) {
 				ellipticalArc.Manipulator = ShapeFactory.GetManipulator(IxtadorManipulatorType.CircularArcManipulator);
 				ellipticalArc.CenterPoint.X = ((xRight + xLeft) / 2);
@@ -1016,10 +1018,10 @@ namespace Ixtador.Conversion.Files.Readers.Mwm {
 			float yTop = YCoordinate(MwmReader.ConvertByteValueToInt(buffer, 4, 4));
 			float xRight = MwmReader.ConvertByteValueToInt(buffer, 8, 4);
 			float yBottom = YCoordinate(MwmReader.ConvertByteValueToInt(buffer, 12, 4));
-			float xRadialStart = MwmReader.ConvertByteValueToInt(buffer, 16, 2);
-			float yRadialStart = YCoordinate(MwmReader.ConvertByteValueToInt(buffer, 18, 2));
-			float xRadialEnd = MwmReader.ConvertByteValueToInt(buffer, 20, 2);
-			float yRadialEnd = YCoordinate(MwmReader.ConvertByteValueToInt(buffer, 22, 2));
+			float xRadialStart = MwmReader.ConvertByteValueToInt(buffer, 16, 4);
+			float yRadialStart = YCoordinate(MwmReader.ConvertByteValueToInt(buffer, 20, 4));
+			float xRadialEnd = MwmReader.ConvertByteValueToInt(buffer, 24, 4);
+			float yRadialEnd = YCoordinate(MwmReader.ConvertByteValueToInt(buffer, 28, 4));
 			if ((xRight - xLeft) == Math.Abs(yBottom - yTop)) {
 				ellipticalArc.Manipulator = ShapeFactory.GetManipulator(IxtadorManipulatorType.CircularArcManipulator);
 				ellipticalArc.CenterPoint.X = ((xRight + xLeft) / 2);
@@ -1128,11 +1130,14 @@ namespace Ixtador.Conversion.Files.Readers.Mwm {
 			IxtadorPath path = (IxtadorPath)ShapeFactory.CreateShape(IxtadorShapeType.Path);
 			IxtadorPoint startPoint = new IxtadorPoint();
 			IxtadorPoint endPoint = new IxtadorPoint();
+			bool pathStarted = compoundPathStarted;
+			compoundPathStarted = false;
 			IxtadorEllipticalArc arc = ReadShapeArc(buffer);
-			startPoint.X = MwmReader.ConvertByteValueToInt(buffer, 16, 2);
-			startPoint.Y = YCoordinate(MwmReader.ConvertByteValueToInt(buffer, 18, 2));
-			endPoint.X = MwmReader.ConvertByteValueToInt(buffer, 20, 2);
-			endPoint.Y = YCoordinate(MwmReader.ConvertByteValueToInt(buffer, 22, 2));
+			compoundPathStarted = pathStarted;
+			startPoint.X = MwmReader.ConvertByteValueToInt(buffer, 16, 4);
+			startPoint.Y = YCoordinate(MwmReader.ConvertByteValueToInt(buffer, 20, 4));
+			endPoint.X = MwmReader.ConvertByteValueToInt(buffer, 24, 4);
+			endPoint.Y = YCoordinate(MwmReader.ConvertByteValueToInt(buffer, 28, 4));
 
 			IxtadorPolyline polyline = (IxtadorPolyline)ShapeFactory.CreateShape(IxtadorShapeType.Polyline);
 			polyline.Vertices.Add(new IxtadorPoint(startPoint.X, startPoint.Y));
@@ -1163,15 +1168,18 @@ namespace Ixtador.Conversion.Files.Readers.Mwm {
 			IxtadorPoint startPoint = new IxtadorPoint();
 			IxtadorPoint endPoint = new IxtadorPoint();
 			IxtadorPath path = (IxtadorPath)ShapeFactory.CreateShape(IxtadorShapeType.Path);
+			bool pathStarted = compoundPathStarted;
+			compoundPathStarted = false;
 			IxtadorEllipticalArc arc = ReadShapeArc(buffer);
+			compoundPathStarted = pathStarted;
 			float xLeft = MwmReader.ConvertByteValueToInt(buffer, 0, 4);
 			float yTop = YCoordinate(MwmReader.ConvertByteValueToInt(buffer, 4, 4));
 			float xRight = MwmReader.ConvertByteValueToInt(buffer, 8, 4);
 			float yBottom = YCoordinate(MwmReader.ConvertByteValueToInt(buffer, 12, 4));
-			startPoint.X = MwmReader.ConvertByteValueToInt(buffer, 16, 2);
-			startPoint.Y = YCoordinate(MwmReader.ConvertByteValueToInt(buffer, 18, 2));
-			endPoint.X = MwmReader.ConvertByteValueToInt(buffer, 20, 2);
-			endPoint.Y = YCoordinate(MwmReader.ConvertByteValueToInt(buffer, 22, 2));
+			startPoint.X = MwmReader.ConvertByteValueToInt(buffer, 16, 4);
+			startPoint.Y = YCoordinate(MwmReader.ConvertByteValueToInt(buffer, 20, 4));
+			endPoint.X = MwmReader.ConvertByteValueToInt(buffer, 24, 4);
+			endPoint.Y = YCoordinate(MwmReader.ConvertByteValueToInt(buffer, 28, 4));
 			IxtadorPolyline polyline = (IxtadorPolyline)ShapeFactory.CreateShape(IxtadorShapeType.Polyline);
 			polyline.Vertices.Add(new IxtadorPoint(startPoint.X, startPoint.Y));
 			polyline.Vertices.Add(new IxtadorPoint((xRight + xLeft) / 2, (yBottom + yTop) / 2));
@@ -1899,8 +1907,8 @@ namespace Ixtador.Conversion.Files.Readers.Mwm {
 			}
 			textNew.SetLocation(textLocation);
 			if (option == 1) {
-			textNew.ScaleX = MwmReader.ConvertByteValueToInt(buffer, 20, 4);
-			textNew.ScaleY = MwmReader.ConvertByteValueToInt(buffer, 24, 4);
+			textNew.ScaleX = BitConverter.ToSingle(buffer, 20);
+			textNew.ScaleY = BitConverter.ToSingle(buffer, 24);
 			}
 			textNew.TextBoxHeight = createFontIndirect.Height;
 
@@ -1965,7 +1973,7 @@ namespace Ixtador.Conversion.Files.Readers.Mwm {
 			textNew.TextBoxHeight = createFontIndirect.Height;
 			while (count < countOfCharcters) {
 				CharacterSetting character = new CharacterSetting();
-				character.Character = (char)buffer[position];
+				character.Character = (char)BitConverter.ToUInt16(buffer, position);
 				character.FontFaceName =  createFontIndirect.FontFaceName;
 				character.TextHeight = createFontIndirect.Height;
 				character.FontStyle = createFontIndirect.TextFontStyle;
@@ -2434,7 +2442,7 @@ namespace Ixtador.Conversion.Files.Readers.Mwm {
 						while (index < connectedShapes.Count &&
 							   connectedShapes[index].ShapeType == IxtadorShapeType.EllipticalArc) {
 							IxtadorEllipticalArc arc = (IxtadorEllipticalArc)connectedShapes[index++];
-							finalArc.SweepAngle += arc.StartAngle;
+							finalArc.SweepAngle += arc.SweepAngle;
 						}
 						if (finalArc.SweepAngle >= (2 * Math.PI)) {
 							finalArc.SweepAngle = (float)(2 * Math.PI);
