@@ -590,6 +590,7 @@ namespace Ixtador.Conversion.Files.Readers.Mwm
             arc1 = this.SetEllipticalArc(centerPoint, (float)major, (float)minor, (float)Math.PI / 2, Pi);
             roundRectangle.SubpathList.Add(new EllipticalArcSubpath(arc1));
 
+            line = (IxtadorLine)ShapeFactory.CreateShape(IxtadorShapeType.Line);
             line.StartPoint.X = height;
             line.StartPoint.Y = bottom - major;
             line.EndPoint.X = height;
@@ -602,6 +603,7 @@ namespace Ixtador.Conversion.Files.Readers.Mwm
             arc1 = this.SetEllipticalArc(centerPoint, (float)major, (float)minor, Pi, (float)((3 * Math.PI) / 2.0));
             roundRectangle.SubpathList.Add(new EllipticalArcSubpath(arc1));
 
+            line = (IxtadorLine)ShapeFactory.CreateShape(IxtadorShapeType.Line);
             line.StartPoint.X = height + minor;
             line.StartPoint.Y = top;
             line.EndPoint.X = right - minor;
@@ -614,11 +616,14 @@ namespace Ixtador.Conversion.Files.Readers.Mwm
             arc1 = this.SetEllipticalArc(centerPoint, (float)major, (float)minor, (float)((3 * Math.PI) / 2.0), (float)(2.0 * Math.PI));
             roundRectangle.SubpathList.Add(new EllipticalArcSubpath(arc1));
 
+            line = (IxtadorLine)ShapeFactory.CreateShape(IxtadorShapeType.Line);
             line.StartPoint.X = right;
             line.StartPoint.Y = top + major;
             line.EndPoint.X = right;
             line.EndPoint.Y = bottom - major;
             pslineSubpath = new PolylineSubpath();
+            pslineSubpath.SetShape(line);
+            roundRectangle.SubpathList.Add(pslineSubpath);
 
             roundRectangle.Closed = true;
             roundRectangle.Color = this.penColor;
@@ -1152,6 +1157,10 @@ namespace Ixtador.Conversion.Files.Readers.Mwm
         /// <param name="buffer">reading of tag value.</param>
         private IxtadorText ReadTextout(byte[] buffer)
         {
+            if (this.createFontIndirect == null)
+            {
+                return null;
+            }
             IxtadorText shapeText = (IxtadorText)ShapeFactory.CreateShape(IxtadorShapeType.Text);
             int sizeOfTextString = Math.Abs(ConvertByteValueToInt(buffer, 2, 2));
             int realBuffLen = buffer.Length;
@@ -1377,6 +1386,14 @@ namespace Ixtador.Conversion.Files.Readers.Mwm
         private void ReadRestoreDC(byte[] buffer)
         {
             int nSavedDC = ConvertByteValueToInt(buffer, 2, 2);
+            if (nSavedDC > 0)
+            {
+                nSavedDC = nSavedDC - 1 - this.stackCount;
+            }
+            if (nSavedDC >= 0 || this.stackCount + nSavedDC < 0)
+            {
+                return;
+            }
 
             int index = this.stackCount;
             this.stackCount += nSavedDC;
@@ -1690,7 +1707,7 @@ namespace Ixtador.Conversion.Files.Readers.Mwm
         {
             if (this.indexPool.Count > 0)
             {
-                this.objectTable.Insert(this.indexPool[0], graphicObject);
+                this.objectTable[this.indexPool[0]] = graphicObject;
                 this.indexPool.RemoveAt(0);
             }
             else this.objectTable.Add(graphicObject);
