@@ -218,7 +218,7 @@ namespace Ixtador.Conversion.Files.Readers
                 try
                 {
                     // The using block closes the file even when parsing throws.
-                    using (Stream s = (stream = new FileStream(filePath, FileMode.Open)))
+                    using (Stream s = (stream = new FileStream(filePath, FileMode.Open, FileAccess.Read)))
                     {
                         _reader = new BinaryReader(stream);
                         retVal = ReadFile();
