@@ -64,6 +64,7 @@ namespace Ixtador.Conversion.Files.Readers
         private const byte TaBottom = 8;
         private const byte TaBaseline = 24;
         private const int EtoClipped = 4;
+        private const int EtoOpaque = 2;
 
         private ShapeDocument _shapeDocument;
         private IxtadorPoint _currentPosition = new IxtadorPoint();
@@ -722,6 +723,7 @@ namespace Ixtador.Conversion.Files.Readers
                 {
                     minorLength = Math.Abs(xRight - ellipse.CenterPoint.X);
                     majorLength = Math.Abs(ellipse.CenterPoint.Y - yTop);
+                    ellipse.AxisAngle = 0.5f * (float)Math.PI;
                 }
                 ellipse.MajorLength = majorLength;
                 ellipse.RatioMinorMajor = minorLength / majorLength;
@@ -1408,7 +1410,7 @@ namespace Ixtador.Conversion.Files.Readers
         {
             if (_graphicListIndicesOfGOMove.Count > 0)
             {
-                _objectList.Insert(_graphicListIndicesOfGOMove[0], stateObject);
+                _objectList[_graphicListIndicesOfGOMove[0]] = stateObject;
                 _graphicListIndicesOfGOMove.RemoveAt(0);
             }
             else
@@ -1485,7 +1487,7 @@ namespace Ixtador.Conversion.Files.Readers
         private static int GetStringOffset(int dwOptions)
         {
             int byteCount;
-            if ((dwOptions & EtoClipped) == EtoClipped)
+            if ((dwOptions & (EtoClipped | EtoOpaque)) != 0)
             {
                 byteCount = 18;
             }
