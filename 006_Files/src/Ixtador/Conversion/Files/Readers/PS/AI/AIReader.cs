@@ -347,9 +347,14 @@ namespace Ixtador.Conversion.Files.Readers.PS.AI
                     break;
                 }
 
-                // ReadLine returns null at end of stream, so TrimEnd would throw there if the EOF
-                // marker is missing.
+                // ReadLine returns null at end of stream, which ends the scan when the EOF marker
+                // is missing.
                 string header = this.ReadLine();
+                if (null == header)
+                {
+                    break;
+                }
+
                 header = header.TrimEnd();
                 switch (header)
                 {
@@ -406,6 +411,11 @@ namespace Ixtador.Conversion.Files.Readers.PS.AI
                 }
 
                 string line = this.ReadLine();
+                if (null == line)
+                {
+                    break;
+                }
+
                 line = line.TrimEnd();
                 // The layer is added to the document when its end marker is seen, before the loop
                 // stops. Path pieces still pending are appended to the same layer object after the
@@ -467,11 +477,18 @@ namespace Ixtador.Conversion.Files.Readers.PS.AI
 
                     case "V":
                     case "v":
+                        if (-1 == lineSegment.IndexOf('%'))
+                        {
+                            startShape = this.ReadShapeReducedBezier(lineSegment, true);
+                        }
+
+                        break;
+
                     case "Y":
                     case "y":
                         if (-1 == lineSegment.IndexOf('%'))
                         {
-                            startShape = this.ReadShapeQuadraticBezier(lineSegment);
+                            startShape = this.ReadShapeReducedBezier(lineSegment, false);
                         }
 
                         break;
@@ -661,10 +678,9 @@ namespace Ixtador.Conversion.Files.Readers.PS.AI
             }
 
             // On a malformed curve only the start point exists, so the current position stays
-            // where it was. The single-point curve reaches CheckBezierForSameControlPoints with
-            // fewer than four points.
+            // where it was, and the single-point curve is left out.
             this.currentPosition = bezier.ControlPoints[bezier.ControlPoints.Count - 1];
-            return CheckBezierForSameControlPoints(bezier);
+            return (4 == bezier.ControlPoints.Count) ? CheckBezierForSameControlPoints(bezier) : null;
         }
 
         /// <summary>
@@ -700,6 +716,38 @@ namespace Ixtador.Conversion.Files.Readers.PS.AI
                 this.errorInformation.ErrorInformation.Add(message);
                 // A malformed quadratic returns null and leaves the current position unchanged,
                 // unlike the cubic reader, which logs the error and continues.
+                bezier = null;
+            }
+
+            return bezier;
+        }
+
+        /// <summary>
+        /// Reads a cubic bezier whose first control point is the current point or whose second control point is the end point.
+        /// </summary>
+        /// <param name="lineSegment">The line text segment.</param>
+        /// <param name="firstControlAtStart"><c>true</c> if the first control point is the current point, otherwise the second control point is the end point.</param>
+        /// <returns>The newly created <see cref="IxtadorBezierPath"/> object.</returns>
+        private IxtadorBezierPath ReadShapeReducedBezier(string lineSegment, bool firstControlAtStart)
+        {
+            IxtadorBezierPath bezier = (IxtadorBezierPath)ShapeFactory.CreateShape(IxtadorShapeType.Bezier);
+            List<string> values = new List<string>();
+            values.AddRange(lineSegment.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+            bezier.ControlPoints.Add(this.currentPosition.Clone());
+            if (4 == values.Count)
+            {
+                IxtadorPoint controlPoint = new IxtadorPoint(AIReader.ConvertToFloat(values[0]) * this.unitScalling, AIReader.ConvertToFloat(values[1]) * this.unitScalling);
+                IxtadorPoint endPoint = new IxtadorPoint(AIReader.ConvertToFloat(values[2]) * this.unitScalling, AIReader.ConvertToFloat(values[3]) * this.unitScalling);
+                bezier.ControlPoints.Add(firstControlAtStart ? this.currentPosition.Clone() : controlPoint);
+                bezier.ControlPoints.Add(firstControlAtStart ? controlPoint : endPoint.Clone());
+                bezier.ControlPoints.Add(endPoint);
+                this.currentPosition = endPoint.Clone();
+                bezier = CheckBezierForSameControlPoints(bezier);
+            }
+            else
+            {
+                string message = string.Format(CultureInfo.InvariantCulture, LocalizingResources.ErrLog_QuadraticBezierShapeIncorrect, this.lineNo);
+                this.errorInformation.ErrorInformation.Add(message);
                 bezier = null;
             }
 
@@ -890,6 +938,7 @@ namespace Ixtador.Conversion.Files.Readers.PS.AI
                     CheckTextString(text);
 
                     IxtadorPoint startingPosition;
+                    AIText previousRun = text;
                     // A vertical run is emitted at once as a group of single characters. The next
                     // run keeps the same start point and stays vertical.
                     if (text.TypeOfText == TextType.VerticalPointText)
@@ -912,13 +961,18 @@ namespace Ixtador.Conversion.Files.Readers.PS.AI
                         text = this.currentText.Clone();
                     }
 
-                    // A parked font from Tf is applied together with the start point, so the next
-                    // run continues from where this one began.
+                    // A parked font from Tf is applied, or else the font of this run is kept. The
+                    // next run continues from where this one began.
                     if (false == string.IsNullOrEmpty(nextFontProperty.FileName))
                     {
                         text.FontProperty = nextFontProperty;
-                        text.StartingPoint = startingPosition;
                     }
+                    else
+                    {
+                        text.FontProperty = previousRun.FontProperty.Clone();
+                    }
+
+                    text.StartingPoint = startingPosition;
 
                     if (0 != nextTextHeight)
                     {
@@ -1343,9 +1397,13 @@ namespace Ixtador.Conversion.Files.Readers.PS.AI
         private void CheckVersion(string version)
         {
             // The number is parsed with the invariant culture. Any string that is not numeric,
-            // including an empty one when no digits were found, makes Convert throw a
-            // FormatException instead of this method's own exception.
-            float tempVersion = Convert.ToSingle(version, CultureInfo.InvariantCulture);
+            // including an empty one when no digits were found, is treated as an unsupported
+            // version.
+            float tempVersion;
+            if (false == float.TryParse(version, NumberStyles.Float, CultureInfo.InvariantCulture, out tempVersion))
+            {
+                tempVersion = 0;
+            }
             // Versions below 5 and the value 88 are rejected. The host is told reading cannot
             // continue, the terminate flag is set, and an exception stops the header loop.
             if ((tempVersion < 5) || (tempVersion == 88))
@@ -1814,6 +1872,7 @@ namespace Ixtador.Conversion.Files.Readers.PS.AI
                         else
                         {
                             IxtadorText unprocessedText = this.SetUnprocessedText(characters, unprocessedAITexts);
+                            currentPosition = i;
                             unprocessedAITexts.Clear();
                             characters.Clear();
                             // The placeholder is scaled now like laid-out text, so both kinds
@@ -2169,7 +2228,7 @@ namespace Ixtador.Conversion.Files.Readers.PS.AI
             int index = aiText.TextString.IndexOf("\\", StringComparison.OrdinalIgnoreCase);
             if (index != -1)
             {
-                string octString = string.Empty;
+                string octString = aiText.TextString.Substring(0, index);
 
                 // Skip back slash and get the remaining string.
                 string workingString = aiText.TextString.Substring(index + 1);
@@ -2190,6 +2249,17 @@ namespace Ixtador.Conversion.Files.Readers.PS.AI
 
                     try
                     {
+                        // Only the leading octal digits form the code. The characters after them
+                        // are plain text.
+                        int digitCount = 0;
+                        while ((digitCount < octValue.Length) && (digitCount < 3) && (octValue[digitCount] >= '0') && (octValue[digitCount] <= '7'))
+                        {
+                            digitCount++;
+                        }
+
+                        string plainText = octValue.Substring(digitCount);
+                        octValue = octValue.Substring(0, digitCount);
+
                         // Complete the octet character to 3 bits if it is needed.
                         if (octValue.Length == 2)
                         {
@@ -2197,7 +2267,7 @@ namespace Ixtador.Conversion.Files.Readers.PS.AI
                         }
 
                         // Two-digit codes are padded to three digits. Only three-digit codes other
-                        // than the excluded one become characters, and any other pieces are
+                        // than the excluded one become characters, and any other codes are
                         // dropped.
                         if ((octValue.Length == 3) && (octValue != "203"))
                         {
@@ -2205,6 +2275,8 @@ namespace Ixtador.Conversion.Files.Readers.PS.AI
                             int decimalValue = ConvertOctToDecimal(octValue);
                             octString += ((char)decimalValue).ToString();
                         }
+
+                        octString += plainText;
 
                         if (index == -1)
                         {
@@ -2221,8 +2293,8 @@ namespace Ixtador.Conversion.Files.Readers.PS.AI
                     }
                 }
 
-                // When the string contains a backslash, only the decoded characters after it are
-                // kept. Plain characters before the first backslash and around the codes are lost.
+                // When the string contains a backslash, the plain characters are kept and each
+                // escape code is replaced by its decoded character.
                 aiText.TextString = octString;
             }
         }
@@ -2625,6 +2697,11 @@ namespace Ixtador.Conversion.Files.Readers.PS.AI
             catch (Exception)
             {
                 throw;
+            }
+            finally
+            {
+                Gdi32NativeMethods.DeleteObject(intptrRetVal);
+                Gdi32NativeMethods.DeleteDC(displayDc);
             }
         }
 
