@@ -447,10 +447,10 @@ namespace Ixtador.Conversion.Files.Readers.PS.Pdf.Fonts
                             obj = baseEncodingnode.Object;
                         }
                         PdfDictionaryNode diffnode = (PdfDictionaryNode)encDic.ObjectList["Differences"];
-                        // This assumes the encoding dictionary has a Differences array. If the
-                        // entry is missing, diffnode is null and this line throws.
-                        IList<PdfObject> differencesArray = ((PdfArray)diffnode.Object).ObjectList;
-                        this.differences = new System.String[differencesArray.Count];
+                        // If the encoding dictionary has no Differences array, the list is empty
+                        // and the differences stay null.
+                        IList<PdfObject> differencesArray = diffnode == null ? new List<PdfObject>() : ((PdfArray)diffnode.Object).ObjectList;
+                        this.differences = diffnode == null ? null : new System.String[differencesArray.Count];
                         for (int index = 0; index < differencesArray.Count; index++)
                         {
                             PdfObject pObject = differencesArray[index];
