@@ -290,14 +290,12 @@ namespace Ixtador.Conversion.Files.Readers.PS.Pdf
                                 }
                                 else
                                 {
-                                    if (xShift != 0 || yShift != 0)
-                                    {
-                                        currentGraphicState.GraphicMatrix.TranslateTransform(xShift, yShift);
-                                    }
-                                    else
-                                    {
-                                        currentGraphicState.GraphicMatrix = new TransformationMatrix(aPart, bPart, cPart, dPart, xShift, yShift);
-                                    }
+                                    // The new matrix is concatenated before the current one.
+                                    TransformationMatrix current = currentGraphicState.GraphicMatrix;
+                                    currentGraphicState.GraphicMatrix = new TransformationMatrix(
+                                        aPart * current.A + bPart * current.C, aPart * current.B + bPart * current.D,
+                                        cPart * current.A + dPart * current.C, cPart * current.B + dPart * current.D,
+                                        xShift * current.A + yShift * current.C + current.XShift, xShift * current.B + yShift * current.D + current.YShift);
 
                                 }
                                 currentPointx = (float)xShift;
@@ -509,11 +507,6 @@ namespace Ixtador.Conversion.Files.Readers.PS.Pdf
                 line = trimLineString[i] + " " + line;
             }
             residualOparandsFromLastLine.Clear();
-            for (int i = trimLineString.Length - 1; i >= 0; i--)
-            {
-                line = trimLineString[i] + " " + line;
-            }
-            residualOparandsFromLastLine.Clear();
             char[] lineChar = line.ToCharArray();
 
             //Split into proper operators
@@ -663,8 +656,11 @@ namespace Ixtador.Conversion.Files.Readers.PS.Pdf
                                 spiltOperators.RemoveAt(i);
                                 spiltOperators.Insert(i, tempString);
                                 tempString = part.Substring(j + 1, part.Length - j - 1);
-                                spiltOperators.Insert(i + 1, tempString);
-                                i++;
+                                if (tempString != string.Empty)
+                                {
+                                    spiltOperators.Insert(i + 1, tempString);
+                                    i++;
+                                }
                                 break;
                             }
                             else
@@ -808,8 +804,10 @@ namespace Ixtador.Conversion.Files.Readers.PS.Pdf
                         break;
                     case "\"":
                         pdfOperator = new PdfOperator(OperatorType.TDoubleQuots);
+                        pdfOperator.OperandsList.Add(spiltOperators[i - 3]);
                         pdfOperator.OperandsList.Add(spiltOperators[i - 2]);
                         pdfOperator.OperandsList.Add(spiltOperators[i - 1]);
+                        i -= 3;
                         break;
                     case "'":
                         pdfOperator = new PdfOperator(OperatorType.TSingleQuots);
@@ -1239,7 +1237,7 @@ namespace Ixtador.Conversion.Files.Readers.PS.Pdf
                             textState.WordSpace = Convert.ToDouble(tempOperator.OperandsList[0], CultureInfo.InvariantCulture.NumberFormat);
                             textState.CharSpace = Convert.ToDouble(tempOperator.OperandsList[1], CultureInfo.InvariantCulture.NumberFormat);
                             TAstrinc();
-                            ReadString(tempOperator.OperandsList[0]);
+                            ReadString(tempOperator.OperandsList[2]);
                             break;
                         case OperatorType.Tm:
                             double a = Convert.ToDouble(tempOperator.OperandsList[0], CultureInfo.InvariantCulture);
