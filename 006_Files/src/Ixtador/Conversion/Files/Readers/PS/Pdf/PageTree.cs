@@ -50,6 +50,8 @@ namespace Ixtador.Conversion.Files.Readers.PS.Pdf
             PdfObject pObject = null;
             bool stepBackFromNode = false;
             bool pageFound = false;
+            treeNodes.RemoveRange(1, treeNodes.Count - 1);
+            treeNodes[0].CurrentKidIndex = 0;
             PageTreeNode curNode = treeNodes[0];
             HashSet<string> visitedNodes = new HashSet<string>();
 
