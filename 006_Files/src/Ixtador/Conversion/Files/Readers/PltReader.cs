@@ -430,8 +430,8 @@ namespace Ixtador.Conversion.Files.Readers
             {
                 plotterPoint1.X = 0f;
                 plotterPoint1.Y = 0f;
-                plotterPoint2.X = 0f;
-                plotterPoint2.Y = 0f;
+                plotterPoint2.X = 9000f;
+                plotterPoint2.Y = 12000f;
             }
             else if (dbls.Length == 2)
             {
@@ -791,7 +791,7 @@ namespace Ixtador.Conversion.Files.Readers
             IxtadorPoint xAxisPoint = new IxtadorPoint();
             IxtadorPoint yAxisPoint = new IxtadorPoint();
 
-            if (dbls.Length < 2) return;
+            if (dbls.Length < 3) return;
 
             if (relative)
             {
@@ -998,7 +998,7 @@ namespace Ixtador.Conversion.Files.Readers
                 scaleFactorX = 1f;
                 scaleFactorY = 1f;
             }
-            else if (dbls[0] != dbls[1] && dbls[2] != dbls[3])
+            else if (dbls.Length >= 4 && dbls[0] != dbls[1] && dbls[2] != dbls[3])
             {
                 userPoint1.X = dbls[0];
                 userPoint1.Y = dbls[2];
@@ -1094,7 +1094,7 @@ namespace Ixtador.Conversion.Files.Readers
                 case '>':
                 case '>' + 128:
                     plotFileReader.Read();
-                    valueChar = plotFileReader.Peek();
+                    valueChar = plotFileReader.Read();
 
                     if (valueChar == -1) return 0;
 
@@ -1647,7 +1647,7 @@ namespace Ixtador.Conversion.Files.Readers
         {
             float[] dbls = ParseReadDouble();
 
-            if (dbls[0] == 0f)
+            if (dbls.Length == 0 || dbls[0] == 0f)
             {
                 penInterruption = true;
                 penInterruptionCompleted = false;
@@ -1802,10 +1802,10 @@ namespace Ixtador.Conversion.Files.Readers
                 arcEnd = 0f;
             }
 
-            startPoint.X -= center.X;
-            startPoint.Y -= center.Y;
             ToPlotterUnits(center, center);
             ToPlotterUnits(startPoint, startPoint);
+            startPoint.X -= center.X;
+            startPoint.Y -= center.Y;
             majorAxis = startPoint;
             currentPosition.X = endPoint.X;
             currentPosition.Y = endPoint.Y;   
