@@ -113,8 +113,9 @@ namespace Ixtador.Conversion.Files.Readers
         /// <returns></returns>
         private bool ReadData()
         {
-            bool isReadingSucceed = true;
+            bool isReadingSucceed = false;
             m_TerminateReading = false;
+            m_StartPos = 0;
 
             if (DocumentOfShapes != null)
             {
