@@ -122,6 +122,11 @@ namespace Ixtador.Conversion.Files.Readers.Svg
 									break;
 
 								default:
+									if (lineContent.Length >= 4 && lineContent.StartsWith("/*", System.StringComparison.Ordinal) && lineContent.EndsWith("*/", System.StringComparison.Ordinal))
+									{
+										break;
+									}
+
 									if (!isCommentClosed && !string.IsNullOrEmpty(lineContent))
 									{
 										// Class Name
@@ -385,6 +390,7 @@ namespace Ixtador.Conversion.Files.Readers.Svg
 			}
 			catch (IOException)
 			{
+				lineContent = null;
 			}
 
 			return lineContent;
