@@ -625,7 +625,8 @@ namespace Ixtador.Conversion.Files.Readers {
         //from the SVG element.   
         //Param 1: SvgElement instance.
         private IxtadorShape ConvertEllipse(SvgElement svgElement) {
-            float value;
+            float value = 0;
+            bool isRyPresent = false;
             IxtadorEllipticalArc ellipticalArcShape;
             SvgAttribute strokeAPI = null;
             bool isStrokePresent = false;
@@ -655,11 +656,10 @@ namespace Ixtador.Conversion.Files.Readers {
                             break;
                         case "ry":
                             value = ConvertLength(svgAttribute.Values[0], Axis.Diagonal);
-                            // RatioMinorMajor divides ry by the current MajorLength. For this to
-                            // hold, rx must come before ry in the attributes. Otherwise
-                            // MajorLength is still 0 and the ratio becomes infinity or NaN.
+                            // RatioMinorMajor divides ry by MajorLength once all attributes are
+                            // read, so rx and ry may come in either order.
                             // Example: rx 40 and ry 10 give 0.25.
-                            ellipticalArcShape.RatioMinorMajor = (value / ellipticalArcShape.MajorLength);
+                            isRyPresent = true;
                             break;
                         case "stroke":
                             strokeAPI = svgAttribute;
@@ -672,6 +672,10 @@ namespace Ixtador.Conversion.Files.Readers {
 
                     }
                 }
+            }
+
+            if (isRyPresent) {
+                ellipticalArcShape.RatioMinorMajor = (value / ellipticalArcShape.MajorLength);
             }
 
             if (isStrokePresent) {
