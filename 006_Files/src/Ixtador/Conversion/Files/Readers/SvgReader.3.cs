@@ -347,7 +347,7 @@ namespace Ixtador.Conversion.Files.Readers
                 bezierPaths[0] = null;
             }
 
-            return bezierPaths[0];
+            return bezierPaths.Count > 0 ? bezierPaths[0] : null;
         }
 
         private void StoreElementShapes(SvgElement element)
@@ -428,7 +428,10 @@ namespace Ixtador.Conversion.Files.Readers
                 try
                 {
                     ms = new MemoryStream(imageBytes);
-                    ixtadorImage.ImageData = new Bitmap(ms);
+                    using (var sourceBitmap = new Bitmap(ms))
+                    {
+                        ixtadorImage.ImageData = new Bitmap(sourceBitmap);
+                    }
                 }
                 finally
                 {
@@ -510,11 +513,11 @@ namespace Ixtador.Conversion.Files.Readers
                 }
             }
 
-            if (shapesById.ContainsKey(id))
+            if (id != null && shapesById.ContainsKey(id))
             {
                 shapeCollectionList = (IList<IxtadorShape>) shapesById[id];
             }
-            else
+            else if (id != null)
             {
                 foreach (SvgElement rootElement in Elements)
                 {
@@ -561,11 +564,14 @@ namespace Ixtador.Conversion.Files.Readers
                     shapeList.Add(shape);
                 }
             }
-            if (transformAttribute != null && shapeList.Count > 0)
+            if (shapeList.Count > 0)
             {
                 for (int i = 0; i < shapeList.Count; i++)
                 {
-                     shapeList[i] =   ApplyShapeAttribute(shapeList[i], transformAttribute, element);
+                     if (transformAttribute != null)
+                     {
+                         shapeList[i] =   ApplyShapeAttribute(shapeList[i], transformAttribute, element);
+                     }
                      ApplyStyle(cssClass, shapeList[i], element.Name, element.LineNo);
                 }
             }
