@@ -371,7 +371,7 @@ namespace Ixtador.Conversion.Files.Readers
 			}
 			if (ry > 0f && rx == 0f)
 			{
-				rx = ry;
+				rx = Math.Min(ry, width / 2f);
 			}
 			if (ry > height / 2f)
 			{
@@ -468,7 +468,7 @@ namespace Ixtador.Conversion.Files.Readers
 				obj.SubpathList.Add(ellipticalArcSubpath);
 			}
 			ixtadorPolyline = (IxtadorPolyline)ShapeFactory.CreateShape(IxtadorShapeType.IxtadorPolylineType);
-			ixtadorPoint2 = ixtadorPoint;
+			ixtadorPoint2 = new IxtadorPoint(num, num2 - num4 + ry);
 			ixtadorPolyline.Vertices.Add(ixtadorPoint2);
 			ixtadorPoint = new IxtadorPoint(num, num2 - ry);
 			ixtadorPolyline.Vertices.Add(ixtadorPoint);
@@ -565,9 +565,8 @@ namespace Ixtador.Conversion.Files.Readers
 				case "y":
 					foreach (ValueInfo value in svgAttribute.Values)
 					{
-						// Only the first value is used, once per value, so a list of N values adds
-						// N copies of the first.
-						yAxis.Add(FlipY(ConvertLength(svgAttribute.Values[0], Axis.Vertical)));
+						// Each value adds its own y position.
+						yAxis.Add(FlipY(ConvertLength(value, Axis.Vertical)));
 					}
 					isCorrectCulture = true;
 					continue;
@@ -728,9 +727,8 @@ namespace Ixtador.Conversion.Files.Readers
 					continue;
 				}
 				flag = true;
-				// Rotations are matched to characters by position. Missing values become 0, and an
-				// unparsable value is skipped, which moves later rotations onto earlier
-				// characters.
+				// Rotations are matched to characters by position. Missing or unparsable values
+				// become 0.
 				for (int i = 0; i < text.Length; i++)
 				{
 					if (property.Values.Count > i)
@@ -738,6 +736,10 @@ namespace Ixtador.Conversion.Files.Readers
 						if (float.TryParse(property.Values[i].AttributeValue, out var result))
 						{
 							list.Add(result);
+						}
+						else
+						{
+							list.Add(0f);
 						}
 					}
 					else
