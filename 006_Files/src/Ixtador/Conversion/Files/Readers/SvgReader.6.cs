@@ -17,6 +17,8 @@ namespace Ixtador.Conversion.Files.Readers
 {
     public sealed partial class SvgReader : FileReader, IDisposable
     {
+        private readonly HashSet<CssClass> cssClassesInUse = new HashSet<CssClass>();
+
         // Methods
         private void ApplyCssClass(CssClass _class, IxtadorShape _shape, int line)
         {
@@ -61,20 +63,20 @@ namespace Ixtador.Conversion.Files.Readers
 
                                     if (int.TryParse(rs, out parsed))
                                     {
-                                        rC = parsed;
+                                        rC = Math.Max(0, Math.Min(255, parsed));
                                     }
                                     if (int.TryParse(gs, out parsed))
                                     {
-                                        gC = parsed;
+                                        gC = Math.Max(0, Math.Min(255, parsed));
                                     }
                                     if (int.TryParse(bs, out parsed))
                                     {
-                                        bC = parsed;
+                                        bC = Math.Max(0, Math.Min(255, parsed));
                                     }
 
                                     // A channel that fails to parse keeps its value from an
-                                    // earlier rgb fill of this class, or 0. Color.FromArgb throws
-                                    // for values outside 0 to 255.
+                                    // earlier rgb fill of this class, or 0. Values are clamped
+                                    // to 0 to 255, as CSS does.
                                     Color color = Color.FromArgb(rC, gC, bC);
                                     string htmlColor = ColorTranslator.ToHtml(color);
                                     _shape.Color = ColorTranslator.FromHtml(htmlColor).ToArgb();
@@ -121,14 +123,24 @@ namespace Ixtador.Conversion.Files.Readers
                                 int i;
 
                                 // Takes the first stylesheet class whose trimmed name matches and
-                                // applies it recursively. A class that refers to itself would
-                                // recurse without end.
+                                // applies it recursively. A class already being applied
+                                // further up is skipped.
                                 for (i = 0; i < styleSheet.GetClasses().Count; i++)
                                 {
                                     if (styleSheet.GetClasses()[i].Name.Trim() == _class.Properties[num].Values[0].AttributeValue.Trim())
                                     {
                                         CssClass cssClass = styleSheet.GetClasses()[i];
-                                        ApplyCssClass(cssClass, _shape, line);
+                                        if (cssClassesInUse.Add(cssClass))
+                                        {
+                                            try
+                                            {
+                                                ApplyCssClass(cssClass, _shape, line);
+                                            }
+                                            finally
+                                            {
+                                                cssClassesInUse.Remove(cssClass);
+                                            }
+                                        }
                                         break;
                                     }
                                 }
@@ -305,9 +317,9 @@ namespace Ixtador.Conversion.Files.Readers
                         {
                             if (values.Count == 1)
                             {
-                                // The skew angle goes to Math.Tan without conversion, so the value
-                                // is taken as radians.
-                                shape = shape.Transform(1, (float)Math.Tan(values[0]), 0, 1, 0, 0);
+                                // The skew angle is given in degrees and converted to radians
+                                // for Math.Tan.
+                                shape = shape.Transform(1, (float)Math.Tan(values[0] * Math.PI / 180), 0, 1, 0, 0);
                             }
                             break;
                         }
@@ -315,7 +327,7 @@ namespace Ixtador.Conversion.Files.Readers
                         {
                             if (values.Count == 1)
                             {
-                                shape = shape.Transform(1, 0, (float)Math.Tan(values[0]), 1, 0, 0);
+                                shape = shape.Transform(1, 0, (float)Math.Tan(values[0] * Math.PI / 180), 1, 0, 0);
                             }
                             break;
                         }
@@ -456,7 +468,7 @@ namespace Ixtador.Conversion.Files.Readers
                 // compute rotation
                 isTransformHappened = true;
                 //if the determinant is negative, we should flip the transformation.
-                if ((a * d - c * b) == -1)
+                if ((a * d - c * b) < 0)
                 {
                     isTransformHappened = false;
                 }
@@ -472,7 +484,7 @@ namespace Ixtador.Conversion.Files.Readers
                 }
                 else if (needToShear && !isTransformHappened)
                 {
-                    shear = 1;
+                    shear = -shear;
                     shape.Scale(rotation, shear);
                 }
 
