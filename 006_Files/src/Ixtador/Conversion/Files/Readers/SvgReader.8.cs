@@ -82,15 +82,14 @@ namespace Ixtador.Conversion.Files.Readers
                     if (bMoveto)
                     {
                         IxtadorPath path = (IxtadorPath)polylineList[polylineList.Count - 1];
-                        // The offset is added to currentPoint as stored, which is already flipped.
-                        // The else branch and the lowercase cases below first undo the flip with
-                        // FlipY before adding.
+                        // The stored y of currentPoint is already flipped, so the flip is undone
+                        // with FlipY before adding, as in the else branch and the lowercase cases.
                         path.StartPointOfPath.X = currentPoint.X + coordinatePointList[0];
-                        path.StartPointOfPath.Y = FlipY(currentPoint.Y + coordinatePointList[1]);
+                        path.StartPointOfPath.Y = FlipY(FlipY(currentPoint.Y) + coordinatePointList[1]);
 
                         for (int currentItemIdex = 0; currentItemIdex < coordinatePointList.Count; currentItemIdex += 2)
                         {
-                            currentPoint = new IxtadorPoint(currentPoint.X + coordinatePointList[currentItemIdex], FlipY(currentPoint.Y + coordinatePointList[currentItemIdex + 1]));
+                            currentPoint = new IxtadorPoint(currentPoint.X + coordinatePointList[currentItemIdex], FlipY(FlipY(currentPoint.Y) + coordinatePointList[currentItemIdex + 1]));
                             figurePolyline.Vertices.Add(currentPoint);
                         }
                     }
