@@ -109,7 +109,7 @@ namespace Ixtador.Conversion.Files.Readers
                 {
                     // Once the XmlTextReader owns the stream, fileStream is set to null so that
                     // the finally block disposes it only when creating the reader failed.
-                    fileStream = new FileStream(filePath, FileMode.Open);
+                    fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read);
                     using (xmlReader = new XmlTextReader(fileStream))
                     {
                         fileStream = null;
@@ -661,6 +661,7 @@ namespace Ixtador.Conversion.Files.Readers
             bool permitAddition = true;
 
             ReadAttributes(element);
+            xmlReader.MoveToElement();
 
             if (xmlReader.IsEmptyElement)
             {
@@ -933,6 +934,8 @@ namespace Ixtador.Conversion.Files.Readers
             bool stepBack = false;
 
             ReadAttributes(element);
+            xmlReader.MoveToElement();
+            stepBack = xmlReader.IsEmptyElement;
 
             while (!stepBack && xmlReader.Read())
             {
