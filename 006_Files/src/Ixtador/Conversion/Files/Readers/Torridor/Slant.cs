@@ -22,8 +22,8 @@ namespace Ixtador.Conversion.Files.Readers.Torridor
         }
 
         /// <summary>
-        /// Lines and polylines change in place. Dots and circular arcs yield new shapes assigned
-        /// only to the local variable, so the caller's object is unchanged for them.
+        /// Lines and polylines change in place. Dots and circular arcs yield new shapes whose
+        /// values are copied back into the caller's object.
         /// </summary>
         public static void GetSlantedObject(IxtadorShape shape, float angle)
         {
@@ -32,14 +32,28 @@ namespace Ixtador.Conversion.Files.Readers.Torridor
             else if (shape.ShapeType == IxtadorShapeType.LINE)
                 GetSlantedLine((IxtadorLine)shape, angle);
             else if (shape.ShapeType == IxtadorShapeType.DOT)
-                shape = GetSlantedDot((IxtadorDot)shape, angle);
+            {
+                IxtadorDot slantedDot = GetSlantedDot((IxtadorDot)shape, angle);
+                ((IxtadorDot)shape).X = slantedDot.X;
+                ((IxtadorDot)shape).Y = slantedDot.Y;
+            }
             else if (shape.ShapeType == IxtadorShapeType.CIRCULAR_ARC)
             {
                 IxtadorEllipticalArc circularArc = (IxtadorEllipticalArc)shape;
                 // Only true circles can be sheared by the math below; a non-unit minor-to-major
                 // ratio throws.
                 if (circularArc.RatioMinorMajor == 1.0f)
-                    shape = GetSlantedCircularArc(circularArc, angle);
+                {
+                    IxtadorEllipticalArc slantedArc = GetSlantedCircularArc(circularArc, angle);
+                    circularArc.MajorLength = slantedArc.MajorLength;
+                    circularArc.RatioMinorMajor = slantedArc.RatioMinorMajor;
+                    circularArc.AxisAngle = slantedArc.AxisAngle;
+                    circularArc.StartAngle = slantedArc.StartAngle;
+                    circularArc.SweepAngle = slantedArc.SweepAngle;
+                    circularArc.CenterPoint.X = slantedArc.CenterPoint.X;
+                    circularArc.CenterPoint.Y = slantedArc.CenterPoint.Y;
+                    circularArc.Manipulator = slantedArc.Manipulator;
+                }
                 else
                     throw new NotImplementedException("Not implimented for the shape " + shape.ShapeType.ToString());
             }
