@@ -339,14 +339,14 @@ namespace Ixtador.Conversion.Files.Readers.Torridor {
 				unitScale.Scale(scaleX / TextNativeMethods.IntegerScale * 1f, scaleY / ( TextNativeMethods.IntegerScale * 1f ));
 				shapeList = TextUtil.ConvertTextDataToShapes(ttfData, unitScale);
 
-				// Both branches slant using the text's original slant angle; the locally negated
-				// slantAngle is not used here.
+				// Both branches slant using the local slantAngle, which backward modes have
+				// negated.
 				if (textMode == TorridorTextMode.YMirror || textMode == TorridorTextMode.YRingMirror) {
-					Slant.GetSlantedObject(shapeList, torridorText.SlantAngle);
+					Slant.GetSlantedObject(shapeList, (float)slantAngle);
 					GetCharacterUpsideDown(shapeList);
 				}
 				else
-					Slant.GetSlantedObject(shapeList, torridorText.SlantAngle);
+					Slant.GetSlantedObject(shapeList, (float)slantAngle);
 
 				// Vertical text with outlines takes its box from the final shapes, already scaled
 				// and slanted, so no rescale is done for it.
