@@ -629,7 +629,7 @@ namespace Ixtador.Conversion.Files.Readers
                 case FileConversionString.Const_String_Space_Oblique:
                     if (this.textBorderConifiger.GetFontStyle() == TtfFontStyle.Bold)
                     {
-                        this.textBorderConifiger.SetFontStyle(TtfFontStyle.Bold);
+                        this.textBorderConifiger.SetFontStyle(TtfFontStyle.BoldItalic);
                     }
                     else
                     {
@@ -756,10 +756,12 @@ namespace Ixtador.Conversion.Files.Readers
             double[] returnValue = new double[sizeOfResult];
             int counter = 0;
 
-            // Commas and quotes become spaces, so "LINE(1,2)" splits as "LINE(1", "2)". The
-            // bracket therefore has to be stripped before the arguments can be parsed.
+            // Commas, quotes and brackets become spaces, so "LINE(1,2)" splits as "LINE", "1",
+            // "2". The brackets are stripped here so the arguments can be parsed.
             commandLine = commandLine.Replace(',', ' ');
             commandLine = commandLine.Replace('"', ' ');
+            commandLine = commandLine.Replace('(', ' ');
+            commandLine = commandLine.Replace(')', ' ');
 
             var array = commandLine.Split(' ');
             int j = 0;
@@ -1829,7 +1831,7 @@ namespace Ixtador.Conversion.Files.Readers
                 strPosition_X = centerX - strWidth / 2f;
                 strPosition_Y = centerY + radius;
 
-                if (DrawingState.GetTextMode() == TorridorTextMode.YMirror)
+                if (DrawingState.GetTextMode() == TorridorTextMode.YRingMirror)
                 {
                     strPosition_Y = centerY + radius + height;
                 }
