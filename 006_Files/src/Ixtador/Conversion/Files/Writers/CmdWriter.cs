@@ -206,13 +206,14 @@ namespace Ixtador.Conversion.Files.Writers
             this.customCommands = this.LayerWiseCustomCommandsInsertingInstance.CustomCommands;
             if (this.customCommands.Count == 0)
             {
-                // The layer index only advances in the default branch. When custom commands are
-                // written, the next layer is looked up at the same index.
+                // The layer index advances in both branches, so the next layer is looked up at
+                // the following index.
                 this.streamWriter.WriteLine(LocalizedStrings.ResourceString02() + this.DocumentOfShapes.LayerList[this.layerIndex++].LayerName + LocalizedStrings.ResourceString01());
             }
             else
             {
                 this.WriteCustomCommands();
+                this.layerIndex++;
             }
 
             // To seperate layers from each other.
@@ -847,12 +848,11 @@ namespace Ixtador.Conversion.Files.Writers
                 streamWriter.WriteLine("# Lower Left X  = " + bb.LowerLeftPoint.X + " # " + bb.LowerLeftPoint.Y);
                 streamWriter.WriteLine("# Upper Right Y = " + (bb.UpperRightPoint.X * this.Scale) + " # " + (bb.UpperRightPoint.Y * this.Scale));
                 streamWriter.WriteLine("# Lower Left Y  = " + (bb.LowerLeftPoint.X * this.Scale) + " # " + (bb.LowerLeftPoint.Y * this.Scale));
+                streamWriter.WriteLine("# Height        = " + (bb.Height * this.Scale));
+                streamWriter.WriteLine("# Width         = " + (bb.Width * this.Scale));
             }
 
-            // The bounding box is also read here, outside the null check above, so a missing box
-            // fails at this point.
-            streamWriter.WriteLine("# Height        = " + (bb.Height * this.Scale));
-            streamWriter.WriteLine("# Width         = " + (bb.Width * this.Scale));
+            // The units are written whether or not a bounding box exists.
             streamWriter.WriteLine("# Units         = " + this.DocumentOfShapes.Units.UnitName);
 
             streamWriter.WriteLine("# ***** Start List Data Header *****");
@@ -999,9 +999,9 @@ namespace Ixtador.Conversion.Files.Writers
         /// <param name="deltaY">Relative Y-movement</param>
         private void drawAbs(float deltaX, float deltaY)
         {
-            // Move and draw values use CurrentCulture while dot and arc values use
-            // InvariantCulture, so the decimal separator can differ between command types.
-            this.streamWriter.WriteLine("Z," + deltaX.ToString(this.toStringFormatForFloatingPoints, CultureInfo.CurrentCulture) + "," + deltaY.ToString(this.toStringFormatForFloatingPoints, CultureInfo.CurrentCulture));
+            // Move, draw, dot and arc values all use InvariantCulture, so the decimal separator
+            // is the same for every command type.
+            this.streamWriter.WriteLine("Z," + deltaX.ToString(this.toStringFormatForFloatingPoints, CultureInfo.InvariantCulture) + "," + deltaY.ToString(this.toStringFormatForFloatingPoints, CultureInfo.InvariantCulture));
         }
 
         /// <summary>
@@ -1011,7 +1011,7 @@ namespace Ixtador.Conversion.Files.Writers
         /// <param name="deltaY">Relative Y-movement</param>
         private void moveAbs(float deltaX, float deltaY)
         {
-            this.streamWriter.WriteLine("Q," + deltaX.ToString(this.toStringFormatForFloatingPoints, CultureInfo.CurrentCulture) + "," + deltaY.ToString(this.toStringFormatForFloatingPoints, CultureInfo.CurrentCulture));
+            this.streamWriter.WriteLine("Q," + deltaX.ToString(this.toStringFormatForFloatingPoints, CultureInfo.InvariantCulture) + "," + deltaY.ToString(this.toStringFormatForFloatingPoints, CultureInfo.InvariantCulture));
         }
 
         #region Writing dots in dot shape.
