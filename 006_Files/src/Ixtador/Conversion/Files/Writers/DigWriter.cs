@@ -333,7 +333,7 @@ namespace Ixtador.Conversion.Files.Writers
 
             /////////////////////////////////////////////
             // 폐합처리
-            if (polyline.Closed == closed)
+            if (polyline.Closed == closed && cntPOint > 0)
             {
                 ex = (Points[0].X - pnt_DWG_LLC.X) * this.Scale;
                 ey = (Points[0].Y - pnt_DWG_LLC.Y) * this.Scale;
@@ -408,10 +408,10 @@ namespace Ixtador.Conversion.Files.Writers
                 bp.ControlPoints.Add(Points[3].Clone());
 
                 // GetExplode returns null when MinSegmentSizeToExplode is zero, and the loop then
-                // reads from a null polyline.
+                // writes nothing.
                 IxtadorPolyline pl = GetExplode(bp);  
                 
-                for (int i = 0; i < pl.Vertices.Count; i++)
+                for (int i = 0; pl != null && i < pl.Vertices.Count; i++)
                 {
                     ex = (pl.Vertices[i].X - pnt_DWG_LLC.X) * this.Scale;
                     ey = (pl.Vertices[i].Y - pnt_DWG_LLC.Y) * this.Scale;
