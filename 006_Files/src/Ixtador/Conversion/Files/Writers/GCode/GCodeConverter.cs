@@ -36,10 +36,10 @@ namespace Ixtador.Conversion.Files.Writers.GCode
             // values it emits.
             this.ScaleValue = scale;
             this.SetScaleAccordingToUnit(unit);
+            this.gCodeCommands = new List<string>();
             this.WriteShape(shape);
 
-            // The same list instance is returned on every call and keeps growing, so a second call
-            // returns the first call's commands as well.
+            // A new list instance is returned on every call, holding only this call's commands.
             return this.gCodeCommands;
         }
 
@@ -54,10 +54,11 @@ namespace Ixtador.Conversion.Files.Writers.GCode
         {
             this.ScaleValue = scale;
             this.SetScaleAccordingToUnit(unit);
+            this.gCodeCommands = new List<string>();
             this.WriteShapeList(shapeList);
 
-            // Like the single-shape overload, this appends to the accumulated list rather than
-            // starting a new one.
+            // Like the single-shape overload, this starts a new list rather than appending to an
+            // accumulated one.
             return this.gCodeCommands;
         }
 
