@@ -17,10 +17,9 @@ namespace Ixtador.Conversion.Files.Writers.Logo
 		/// <param name="yDraw">縦方向の書き込み終点End point of writing in Y-direction.</param>
         protected override void WriteDrawCommand(float xDraw, float yDraw)
         {
-            // DRAW and MOVE format with the current culture while ARC and POINT use the invariant
-            // culture, so under a culture with a comma decimal separator the file mixes
-            // separators.
-            this.Writer.WriteLine("DRAW {0} {1}", xDraw.ToString(this.NumberFormat, CultureInfo.CurrentCulture), yDraw.ToString(this.NumberFormat, CultureInfo.CurrentCulture));
+            // DRAW, MOVE, ARC and POINT all format with the invariant culture, so the file uses
+            // one decimal separator whatever the current culture.
+            this.Writer.WriteLine("DRAW {0} {1}", xDraw.ToString(this.NumberFormat, CultureInfo.InvariantCulture), yDraw.ToString(this.NumberFormat, CultureInfo.InvariantCulture));
         }
 
         /// <summary>
@@ -51,7 +50,7 @@ namespace Ixtador.Conversion.Files.Writers.Logo
         /// <param name="yMove">Move distance in Y-direction.Y移動量</param>
         protected override void WriteMoveCommand(float xMove, float yMove)
         {
-            this.Writer.WriteLine("MOVE {0} {1}", xMove.ToString(this.NumberFormat, CultureInfo.CurrentCulture), yMove.ToString(this.NumberFormat, CultureInfo.CurrentCulture));
+            this.Writer.WriteLine("MOVE {0} {1}", xMove.ToString(this.NumberFormat, CultureInfo.InvariantCulture), yMove.ToString(this.NumberFormat, CultureInfo.InvariantCulture));
         }
 
         /// <summary>
