@@ -92,7 +92,7 @@ internal sealed class MlineShape : LorderiaDxfShape
 
 	public IxtadorPolyline GetSecondaryPolyline()
 	{
-		if (line2.Vertices.Count == 0) { SetPolylines(); }
+		if (line1.Vertices.Count == 0) { SetPolylines(); }
 		return line2;
 	}
 
@@ -107,8 +107,8 @@ internal sealed class MlineShape : LorderiaDxfShape
 			int elemCrossComponent;
 			int currentSubMline;
 			// Only columns 0 and 2 are read as outline offsets, with column 0 feeding the first
-			// polyline and every later even column the second.
-			for (elemCrossComponent = 0; elemCrossComponent <= numberOfColumnsInSubMline - 1; elemCrossComponent += 2)
+			// polyline and column 2 the second.
+			for (elemCrossComponent = 0; elemCrossComponent <= numberOfColumnsInSubMline - 1 && elemCrossComponent <= 2; elemCrossComponent += 2)
 			{
 				// Starts at 1 so each pass pairs a vertex with the one before it; with fewer than
 				// two items nothing is added and both polylines stay empty.
