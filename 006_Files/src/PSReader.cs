@@ -345,7 +345,7 @@ internal sealed class PsReader : FontSource, IPSReader
                         if (contentsValue.TypeOfPdfObject == PdfObjectType.Stream)
                         {
                             MemoryStream msTemp = ((PdfStreamObject)contentsValue).DecodeStream();
-                            ms.Write(msTemp.GetBuffer(), 0, msTemp.GetBuffer().Length);
+                            msTemp.WriteTo(ms);
                             ms.Write(crlf, 0, 2);
                         }
                     }
