@@ -59,6 +59,11 @@ internal sealed class PageTree
         bool moveToParent = false;
         bool findIndirectlyReferedPage = false;
 
+        // Each walk starts again from the root alone, with its first kid next.
+        if (nodes.Count > 1)
+            nodes.RemoveRange(1, nodes.Count - 1);
+        nodes[0].SetNumber(0);
+
         var node = nodes[0];
         PdfPageNode currentNode = null;
 
@@ -121,9 +126,9 @@ internal sealed class PageTree
                         }
                         else
                         {
-                            // When the reference does not resolve, the raw reference is returned
-                            // and the newest node is marked a page to end the loop.
-                            foundPg = obj;
+                            // When the reference does not resolve, null is returned and the
+                            // newest node is marked a page to end the loop.
+                            foundPg = null;
                             nodes[nodes.Count - 1].SetDictionaryType(PdfDictionaryType.Page);
                         }
                     }
