@@ -119,13 +119,18 @@ sealed class PdfFontEncodingParser
                 string token = BuildHexString(str, ref i);
                 c.Add(token);
             }
-            else if (cs == '>' || cs == ')')
+            else if (cs == '>' || cs == ')' || char.IsWhiteSpace(cs))
             {
             }
             else
             {
                 double val = GetNumber(str, ref i);
                 k.Add(val);
+            }
+            // A string token followed directly by another string token takes a zero kerning.
+            while (k.Count < c.Count - 1)
+            {
+                k.Add(0.0);
             }
         }
         // A trailing zero lets the last string token take a kerning even when no number follows
@@ -178,8 +183,7 @@ sealed class PdfFontEncodingParser
                     kernings.RemoveAt(kernings.Count - 1);
                 }
             }
-            // Throws if there are more string tokens than numbers plus one, since k has only that
-            // many entries.
+            // k has an entry for every string token, so the index stays in range.
             kernings.Add(k[i]);
         }
     }
@@ -265,12 +269,15 @@ sealed class PdfFontEncodingParser
         char c = s[index];
         char[] trimRightChar = { ' ' };
         double val = 0.0;
-        // Reads until the next token start, so a missing "(", "<" or "]" after a number throws at
-        // the end of the input.
+        // Reads until the next token start or the end of the input.
         while (c != '(' && c != ']' && c != '<')
         {
             temp += c.ToString(CultureInfo.InvariantCulture);
             index++;
+            if (index >= s.Length)
+            {
+                break;
+            }
             c = s[index];
         }
         // Steps back one so the caller's loop increment lands on the delimiter that ended the
@@ -334,9 +341,9 @@ sealed class PdfFontEncodingParser
             else if (ch == '#')
             {
                 // After "/", a "#" followed by up to three decimal digits is read as a hex code
-                // and replaces the slash; a "#" right after the slash, or with no slash seen, is
-                // kept as it is.
-                if (!isSlash || (isSlash && lastSlashPos == i - 1))
+                // and replaces the slash; a "#" right after the slash, with no digit after it, or
+                // with no slash seen since the last space, is kept as it is.
+                if (!isSlash || (isSlash && lastSlashPos == i - 1) || i + 1 >= str.Length || !char.IsDigit(str[i + 1]))
                 {
                     characters.Add(ch);
                 }
@@ -355,8 +362,8 @@ sealed class PdfFontEncodingParser
                     do
                     {
                         digit = str[i + j];
-                        // Only decimal digits are taken, so "#4A" reads "4" alone; an empty run
-                        // makes Convert.ToInt32 throw.
+                        // Only decimal digits are taken, so "#4A" reads "4" alone; a digit always
+                        // follows the "#" here.
                         if (char.IsNumber(digit) && j <= 2)
                         {
                             ascii += digit.ToString(CultureInfo.InvariantCulture);
@@ -374,6 +381,7 @@ sealed class PdfFontEncodingParser
             }
             else if (ch == ' ')
             {
+                isSlash = false;
                 int pos = i - 2;
                 if (pos >= 0)
                 {
