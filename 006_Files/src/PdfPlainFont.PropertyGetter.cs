@@ -174,11 +174,11 @@ sealed class PdfFontLoader
     static string GetBaseFont(PdfDictionary fontDictionary)
     {
         string baseFont = string.Empty;
-        object obj = fontDictionary.ObjectList["Subtype"];
+        object obj = fontDictionary.ObjectList["BaseFont"];
         if (obj != null)
         {
             obj = ((PdfObjectPair)obj).Target();
-            // Reads "Subtype" rather than "BaseFont", so the stored base font is the subtype name.
+            // Reads "BaseFont", so the stored base font is the font's own name.
             baseFont = ((PdfName)obj).GetName();
         }
         return baseFont;
