@@ -35,21 +35,55 @@ internal sealed class PdfString
 		int isize = 0;
 		int i = d;
 		bool hexString = false;
+		int depth = 0;
+		bool escaped = false;
 		for (; i < c.Length; i++)
 		{
 			char checkChar = c[i];
+			if (escaped)
+			{
+				extractedString += checkChar.ToString();
+				escaped = false;
+				continue;
+			}
 			switch (checkChar)
 			{
+				case '\\':
+					if (depth > 0)
+					{
+						escaped = true;
+					}
+					extractedString += checkChar.ToString();
+					continue;
 				case '(':
+					if (depth++ > 0)
+					{
+						extractedString += checkChar.ToString();
+					}
 					continue;
 				case '<':
+					if (depth > 0)
+					{
+						extractedString += checkChar.ToString();
+						continue;
+					}
 					hexString = true;
 					continue;
 				case '>':
+					if (depth > 0)
+					{
+						extractedString += checkChar.ToString();
+						continue;
+					}
 					isize = i - d;
 					i = i + c.Length + 10;
 					continue;
 				case ')':
+					if (--depth > 0)
+					{
+						extractedString += checkChar.ToString();
+						continue;
+					}
 					isize = i - d;
 					i = i + c.Length + 10;
 					continue;
