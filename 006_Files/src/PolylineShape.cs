@@ -157,7 +157,7 @@ internal sealed class PolylineShape : LorderiaDxfShape
                 }
             }
 
-            if ((this._Flag == 1))
+            if (((this._Flag & 1) == 1))
             {
                 if (vertexCount > 0)
                 {
