@@ -37,13 +37,23 @@ internal static class ShapeShearer
                 break;
             case IxtadorShapeType.IxtadorDotType:
                 IxtadorDot dot = (IxtadorDot)shape;
-                shape = doIxtadorDotCorrect(dot, del);
+                IxtadorDot d_dot = doIxtadorDotCorrect(dot, del);
+                dot.X = d_dot.X;
+                dot.Y = d_dot.Y;
                 break;
             case IxtadorShapeType.EllipticalArcType:
                 IxtadorEllipticalArc arc = (IxtadorEllipticalArc)shape;
                 if (arc.RatioMinorMajor == 1.0)
                 {
-                    shape = doGiaEllipticalArcCorrect(arc, del);
+                    IxtadorEllipticalArc d_arc = doGiaEllipticalArcCorrect(arc, del);
+                    arc.CenterPoint.X = d_arc.CenterPoint.X;
+                    arc.CenterPoint.Y = d_arc.CenterPoint.Y;
+                    arc.MajorLength = d_arc.MajorLength;
+                    arc.RatioMinorMajor = d_arc.RatioMinorMajor;
+                    arc.AxisAngle = d_arc.AxisAngle;
+                    arc.StartAngle = d_arc.StartAngle;
+                    arc.SweepAngle = d_arc.SweepAngle;
+                    arc.Manipulator = d_arc.Manipulator;
                 }
                 else
                 {
@@ -182,6 +192,10 @@ internal static class ShapeShearer
     /// <returns></returns>
     private static double SweepAngleConvertion(double radian, IxtadorEllipticalArc arc)
     {
+        if (radian <= -Math.PI)
+        {
+            radian += Math.PI * 2.0;
+        }
         if ((radian >= 0.0) && (radian <= Math.PI / 2.0))
         {
             return Math.Atan(Math.Tan(radian) / arc.RatioMinorMajor);   
