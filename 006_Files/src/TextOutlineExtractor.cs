@@ -33,8 +33,8 @@ internal sealed class TextOutlineExtractor
 		Marshal.Copy(outlinesP, data, 0, outLines);
 		TextNativeMethods.DeleteTtfData(outlinesP);
 		TextNativeMethods.FinishText();
-		// The loop stops while fewer than four values remain, so a final full triple is not read.
-		for (int i = 0; i < outLines - 3; i += 3)
+		// The loop stops when fewer than three values remain, so every full triple is read.
+		for (int i = 0; i + 2 < outLines; i += 3)
 		{
 			int command = data[i];
 			int dx = data[i + 1];
