@@ -138,7 +138,7 @@ internal sealed class TextShape : LorderiaDxfShape
 
 	/// <summary>
 	/// Style names are matched ignoring case and surrounding spaces. With no styles a default style
-	/// is made; if no name matches, the previous style stays, which is null on the first call.
+	/// is made; if no name matches, the previous style stays, or a default style is made on the first call.
 	/// </summary>
 	private void SelectTextStyle(IList<TextStyle3> textStyles)
 	{
@@ -161,6 +161,11 @@ internal sealed class TextShape : LorderiaDxfShape
 				}
 				break;
 			}
+		}
+		if (this.textStyle == null)
+		{
+			this.textStyle = new TextStyle3();
+			this.textStyle.SetLabel(TextStyle3.DefaultFontName);
 		}
 	}
 
