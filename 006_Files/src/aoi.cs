@@ -360,9 +360,11 @@ sealed class PdfDocumentReader {
         _sr.DiscardBufferedData();
 
         unprocessedString = _sr.ReadLine();
+        string headerLine = string.Empty;
 
         //find the first dictionary
         while(!unprocessedString.Contains("<<") && unprocessedString != "endobj") {
+            headerLine = unprocessedString;
             unprocessedString = _sr.ReadLine();
         }
 
@@ -374,6 +376,10 @@ sealed class PdfDocumentReader {
         char[] i = new char[1] { ' ' };
         unprocessedString = unprocessedString.TrimEnd(i);
         unprocessedString = unprocessedString.TrimStart(i);
+
+        if (unprocessedString.StartsWith("<<", StringComparison.Ordinal) && headerLine.Length > 0) {
+            unprocessedString = headerLine.Trim() + " " + unprocessedString;
+        }
 
         string[] strArray = unprocessedString.Split(i);
 
@@ -476,7 +482,7 @@ sealed class PdfDocumentReader {
                             if (data == "endobj") {
                                 isReady = true;
                             }
-                            else if (data == "stream\0") {
+                            else if (data == "stream") {
 
                                 PdfDictionary lastD = (PdfDictionary)dictionary.GetReferencedObject();
                                 byte[] dt = RetrieveStreamData(lastD, bytePosition);
@@ -512,7 +518,7 @@ sealed class PdfDocumentReader {
                             if (data == "endobj") {
                                 isReady = true;
                             }
-                            else if (data == "stream\0") {
+                            else if (data == "stream") {
 
                                 PdfDictionary lastD = (PdfDictionary)dictionary.GetReferencedObject();
                                 byte[] dt = RetrieveStreamData(lastD, bytePosition);
@@ -801,7 +807,9 @@ sealed class PdfDocumentReader {
 
             if (l != 0) {
                 if (key == -1) {
-                    key = n;
+                    if (c == 's') {
+                        key = n;
+                    }
                 }
                 else {
                     key -= l;
