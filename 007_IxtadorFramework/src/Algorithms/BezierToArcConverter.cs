@@ -34,10 +34,9 @@ namespace Ixtador.Framework.Algorithms
                 {
                     IxtadorBezierPath path = (IxtadorBezierPath)shape;
                     // Consecutive segments share an end point, so segment j reads points 3j to
-                    // 3j+3. This needs 3*segmentCount+1 points, e.g. 7 points for 2 segments; a
-                    // count that is a multiple of 3 leaves the last segment reading one point past
-                    // the end.
-                    int segmentCount = path.ControlPoints.Count / (3 * 1);
+                    // 3j+3. This needs 3*segmentCount+1 points, e.g. 7 points for 2 segments; any
+                    // points left over beyond that are not read.
+                    int segmentCount = (path.ControlPoints.Count - 1) / (3 * 1);
                     for (int j = 0; j < segmentCount; j++)
                     {
                         IxtadorPoint a = new IxtadorPoint(
@@ -144,7 +143,7 @@ namespace Ixtador.Framework.Algorithms
             IxtadorPoint pc = getOrigin(a, m02, d);
             float pr = (float)Math.Sqrt(((a.X - pc.X) * (a.X - pc.X)) + ((a.Y - pc.Y) * (a.Y - pc.Y)));
 			double maxError = 0;
-            double tm = t0;
+            double tm = 0.0;
 			// A negative dot product means the two chords span more than a quarter turn as seen
 			// from the center. The fit is then split at the midpoint into two arcs, each under a
 			// half turn, so the sweep wrap below stays unambiguous.
@@ -196,9 +195,9 @@ namespace Ixtador.Framework.Algorithms
 			if (arc1.CenterPoint.EqualXY(a))
 				return 0.0;
             // The parameter runs only from 0 to 1 for the local control points; t0 and t1 just set
-            // the step count. Floating drift can add one extra sample slightly past t1.
+            // the step count. Floating drift can add one extra sample slightly past 1.
             double dtm = (t1 - t0) / 100.0;
-            while (tm < t1)
+            while (tm < 1.0)
             {
                 tm += dtm;
                 IxtadorPoint pm = deCasteljau(tm, a, b, c, d);
