@@ -302,14 +302,14 @@ namespace Ixtador.Framework.Algorithms
                     // the first arc's start, and the first arc follows in its own direction.
                     resultVector.StartPointOfPath = startPoint2.Clone2D();
                     EllipticalArcSubpath ellipticalArc2Subpath =
-                        new EllipticalArcSubpath(ellipticalArc2);
+                        new EllipticalArcSubpath((IxtadorEllipticalArc)ellipticalArc2.Clone());
                     subpaths.Add(ellipticalArc2Subpath);
                     points.Add(endPoint2.Clone2D());
                     points.Add(startPoint1.Clone2D());
                     PolylineSubpath lineSubpath = new PolylineSubpath(points);
                     subpaths.Add(lineSubpath);
                     EllipticalArcSubpath ellipticalArcSubpath =
-                        new EllipticalArcSubpath(ellipticalArc1);
+                        new EllipticalArcSubpath((IxtadorEllipticalArc)ellipticalArc1.Clone());
                     subpaths.Add(ellipticalArcSubpath);
                     resultVector.AddSubpaths(subpaths);
                 }
@@ -340,14 +340,14 @@ namespace Ixtador.Framework.Algorithms
                     resultVector = (IxtadorPath)ShapeFactory.CreateShape(IxtadorShapeType.Path);
                     resultVector.StartPointOfPath = startPoint1.Clone2D();
                     EllipticalArcSubpath ellipticalArcSubpath =
-                        new EllipticalArcSubpath(ellipticalArc1);
+                        new EllipticalArcSubpath((IxtadorEllipticalArc)ellipticalArc1.Clone());
                     subpaths.Add(ellipticalArcSubpath);
                     points.Add(endPoint1.Clone2D());
                     points.Add(startPoint2.Clone2D());
                     PolylineSubpath lineSubpath = new PolylineSubpath(points);
                     subpaths.Add(lineSubpath);
                     EllipticalArcSubpath ellipticalArc2Subpath =
-                        new EllipticalArcSubpath(ellipticalArc2);
+                        new EllipticalArcSubpath((IxtadorEllipticalArc)ellipticalArc2.Clone());
                     subpaths.Add(ellipticalArc2Subpath);
                     resultVector.AddSubpaths(subpaths);
                 }
