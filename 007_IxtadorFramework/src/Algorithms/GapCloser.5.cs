@@ -483,7 +483,7 @@ namespace Ixtador.Framework.Algorithms
 			IxtadorEllipticalArc result = null;
 			float startAngle = circle1.StartAngle;
 			float startAngle2 = circle2.StartAngle;
-			float startAngle3 = circle2.StartAngle;
+			float startAngle3 = circle2.StartAngle + circle2.SweepAngle;
 			// Axes are compared with exact float equality, so arcs that differ only by rounding
 			// are not merged.
 			if (circle1.Manipulator == circle2.Manipulator && circle1.MajorLength == circle2.MajorLength && circle1.RatioMinorMajor == circle2.RatioMinorMajor)
@@ -499,13 +499,13 @@ namespace Ixtador.Framework.Algorithms
 				{
 					num = ixtadorPoint.DistanceTo(ixtadorPoint2);
 					// Start meets start. The arcs must run in opposite directions, so circle2 is
-					// reversed: the merged arc begins at circle2's start, and its sweep is
+					// reversed: the merged arc begins at circle2's far end, and its sweep is
 					// circle1's sweep minus circle2's. Example: 30° and -20° give a sweep of 50°.
 					if (MathUtil.FloatEq(num, 0f, precision) && circle1.SweepAngle * circle2.SweepAngle < 0f)
 					{
 						result = (IxtadorEllipticalArc)circle1.Clone();
-						// startAngle3 is circle2's start. With the reversed circle2 this is read
-						// as circle2's far end only when both arcs use the same angle origin.
+						// startAngle3 is circle2's far end, which is where the reversed circle2
+						// begins.
 						result.StartAngle = startAngle3;
 						result.SweepAngle = circle1.SweepAngle - circle2.SweepAngle;
 					}
