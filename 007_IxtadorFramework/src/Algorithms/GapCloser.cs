@@ -189,7 +189,7 @@ namespace Ixtador.Framework.Algorithms {
 						polylineResult.Vertices.AddRange( PointUtil.CreateClone( first.Vertices ) );
 						polylineResult.Vertices.Reverse();
 						if ( fDist11 == 0 ) {
-							polylineResult.Vertices.RemoveAt( polylineResult.Vertices.Count - 1 );
+							polylineResult.Vertices.RemoveAt( 0 );
 						}
 
 						polylineResult.Vertices.InsertRange( 0, PointUtil.CreateClone( second.Vertices ) );
@@ -199,7 +199,7 @@ namespace Ixtador.Framework.Algorithms {
 
 						polylineResult.Vertices.AddRange( PointUtil.CreateClone( first.Vertices ) );
 						polylineResult.Vertices.Reverse();
-						polylineResult.Vertices.RemoveAt( polylineResult.Vertices.Count - 1 );
+						polylineResult.Vertices.RemoveAt( 0 );
 						polylineResult.Vertices.InsertRange( 0, PointUtil.CreateClone( second.Vertices ) );
 					}
 				}
@@ -239,7 +239,7 @@ namespace Ixtador.Framework.Algorithms {
 						if ( option == ClosingOption.ExtendOrTrim ) {
 							pathResult = mv( first, second, maxDistance, av.ah );
 						}
-						else if ( option == ClosingOption.JoinWithLine || ( pathResult == null && option == ClosingOption.ExtendOrTrim ) ) {
+						if ( option == ClosingOption.JoinWithLine || ( pathResult == null && option == ClosingOption.ExtendOrTrim ) ) {
 							pathResult = ( IxtadorPath ) second.Clone();
 							vertices = PointUtil.CreateClone( pointList );
 							if ( pathResult.SubpathList[ 0 ].SubpathType == SubpathType.PolylineSubpath ) {
@@ -287,7 +287,7 @@ namespace Ixtador.Framework.Algorithms {
 						if ( option == ClosingOption.ExtendOrTrim ) {
 							pathResult = mv( first, second, maxDistance, av.ac );
 						}
-						else if ( option == ClosingOption.JoinWithLine || ( pathResult == null && option == ClosingOption.ExtendOrTrim ) ) {
+						if ( option == ClosingOption.JoinWithLine || ( pathResult == null && option == ClosingOption.ExtendOrTrim ) ) {
 							pathResult = ( IxtadorPath ) second.Clone();
 							vertices = PointUtil.CreateClone( pointList );
 							if ( pathResult.SubpathList[ pathResult.SubpathList.Count - 1 ].SubpathType == SubpathType.PolylineSubpath ) {
@@ -325,7 +325,7 @@ namespace Ixtador.Framework.Algorithms {
 						if ( option == ClosingOption.ExtendOrTrim ) {
 							pathResult = mv( first, second, maxDistance, av.ae );
 						}
-						else if ( option == ClosingOption.JoinWithLine || ( pathResult == null && option == ClosingOption.ExtendOrTrim ) ) {
+						if ( option == ClosingOption.JoinWithLine || ( pathResult == null && option == ClosingOption.ExtendOrTrim ) ) {
 							pathResult = ( IxtadorPath ) second.Clone();
 							vertices = PointUtil.CreateClone( pointList );
 							if ( pathResult.SubpathList[ 0 ].SubpathType == SubpathType.PolylineSubpath ) {
@@ -369,7 +369,7 @@ namespace Ixtador.Framework.Algorithms {
 						if ( option == ClosingOption.ExtendOrTrim ) {
 							pathResult = mv( first, second, maxDistance, av.ag );
 						}
-						else if ( option == ClosingOption.JoinWithLine || ( pathResult == null && option == ClosingOption.ExtendOrTrim ) ) {
+						if ( option == ClosingOption.JoinWithLine || ( pathResult == null && option == ClosingOption.ExtendOrTrim ) ) {
 							pathResult = ( IxtadorPath ) second.Clone();
 							vertices = PointUtil.CreateClone( pointList );
 							if ( pathResult.SubpathList[ pathResult.SubpathList.Count - 1 ].SubpathType == SubpathType.PolylineSubpath ) {
