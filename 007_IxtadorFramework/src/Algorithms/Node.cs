@@ -200,7 +200,7 @@ namespace Ixtador.Framework.Algorithms
                 // two nodes point at each other.
                 if (this.neighbour != null)
                 {
-                    if (!this.neighbour.Visited)
+                    if (value && !this.neighbour.Visited)
                     {
                         this.neighbour.Visited = true;
                     }
