@@ -156,9 +156,14 @@ namespace Ixtador.Framework.Algorithms
                 // Find the closet point by start point 
                 float nearestPathDistance = float.MaxValue;
                 PathOptimizerShapeDetail nearestPath = currentPath;
-                // Searches from the origin with the full diagonal. An origin far outside the
-                // boundary may therefore find nothing, which leaves the result empty.
-                ITwoDTreeElement[] nearestElementSet = tree.NearestSet(startPoint.X, startPoint.Y, maxDistance);
+                // Searches from the origin with a radius that reaches every shape end, so an
+                // origin far outside the boundary still finds a first shape.
+                float firstSearchDistance = maxDistance;
+                foreach (PathOptimizerShapeDetail detail in shapeDetailList)
+                    firstSearchDistance = Math.Max(firstSearchDistance, maxDistance + Math.Max(
+                        startPoint.DistanceTo(detail.StartPoint.X, detail.StartPoint.Y),
+                        startPoint.DistanceTo(detail.EndPoint.X, detail.EndPoint.Y)));
+                ITwoDTreeElement[] nearestElementSet = tree.NearestSet(startPoint.X, startPoint.Y, firstSearchDistance);
                 PathOptimizerNode nearestNode = null;
                 foreach (ITwoDTreeElement nearest in nearestElementSet)
                 {
