@@ -111,10 +111,10 @@ namespace Ixtador.Framework.Algorithms
             Polygon result = null;
 
             // Perform the union operation of the polygons in ShapeListA
-            var pUnionSelectable = UnionPolygons(polylineListA, ClipOperation.Union);
+            var pUnionSelectable = polylineListA.Count > 0 ? UnionPolygons(polylineListA, ClipOperation.Union) : null;
 
             // Then perform the union operation of polygons in ShapeListB
-            var pUnionAnnot = UnionPolygons(polylineListB, ClipOperation.Union);
+            var pUnionAnnot = polylineListB.Count > 0 ? UnionPolygons(polylineListB, ClipOperation.Union) : null;
 
             // Subtract polygons.
             if (pUnionSelectable != null && clip == ClipOperation.ASubtractB)
