@@ -31,6 +31,7 @@ namespace Lorderia.Framework.Algorithms
                 {
                     last--;
                 }
+                pivots.Add(last);
 
                 SimplifyPath(ptList, first, last, tol, pivots);
 
