@@ -108,6 +108,17 @@ namespace Ixtador.Framework.Algorithms
 
             if (this.m_EditorUI != null)
             {
+                // Drop handlers from an earlier Initialize so each one is hooked only once.
+                this.m_EditorUI.ShapeDownPressed -= new EventHandler(OnShapeDownPressed);
+                this.m_EditorUI.ShapeUpPressed -= new EventHandler(OnShapeUpPressed);
+                this.m_EditorUI.LayerDownPressed -= new EventHandler(OnLayerDownPressed);
+                this.m_EditorUI.LayerUpPressed -= new EventHandler(OnLayerUpPressed);
+                this.m_EditorUI.SelectedLayerChanged -= new EventHandler(OnSelectedLayerChanged);
+                this.m_EditorUI.SelectedShapeChanged -= new EventHandler(OnSelectedShapeChanged);
+                this.m_EditorUI.OkPressed -= new EventHandler(OnOkPressed);
+                this.m_EditorUI.CancelPressed -= new EventHandler(OnCancelPressed);
+                this.m_EditorUI.ReversedShapePressed -= new EventHandler(OnReversedShapePressed);
+
                 // Hook up event handlers for SequenceEditorUI child control
                 this.m_EditorUI.ShapeDownPressed += new EventHandler(OnShapeDownPressed);
                 this.m_EditorUI.ShapeUpPressed += new EventHandler(OnShapeUpPressed);
@@ -228,9 +239,8 @@ namespace Ixtador.Framework.Algorithms
             //  Call GetNewShapes
             IList<SequenceEditorShape> shapeList = layer.ShapeList;
 
-            // The last shape cannot move down; the selection index itself is not checked against
-            // -1 here.
-            if (this.m_SelectedShapeIndex < shapeList.Count - 1)
+            // The last shape cannot move down, and nothing happens without a selected shape.
+            if (this.m_SelectedShapeIndex >= 0 && this.m_SelectedShapeIndex < shapeList.Count - 1)
             {
                 // current shape.
                 SequenceEditorShape shape = shapeList[this.m_SelectedShapeIndex];
@@ -311,7 +321,7 @@ namespace Ixtador.Framework.Algorithms
         /// </summary>
         private void OnLayerDownPressed(object sender, EventArgs e)
         {
-            if (this.m_SelectedLayerIndex < this.m_EditorLayerList.Count - 1)
+            if (this.m_SelectedLayerIndex >= 0 && this.m_SelectedLayerIndex < this.m_EditorLayerList.Count - 1)
             {
                 // Swap the layers.
                 SequenceEditorLayer layer = this.m_EditorLayerList[this.m_SelectedLayerIndex];
@@ -502,8 +512,8 @@ namespace Ixtador.Framework.Algorithms
 
             IList<SequenceEditorShape> shapeList = layer.ShapeList;
 
-            // Only the upper bound is checked; a shape must already be selected.
-            if (this.m_SelectedShapeIndex < shapeList.Count)
+            // Nothing happens unless a shape within the list is selected.
+            if (this.m_SelectedShapeIndex >= 0 && this.m_SelectedShapeIndex < shapeList.Count)
             {
                 IxtadorShape shape = shapeList[this.m_SelectedShapeIndex].Shape;
 
