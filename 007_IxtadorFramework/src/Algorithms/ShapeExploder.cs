@@ -1414,9 +1414,9 @@ namespace Ixtador.Framework.Algorithms
                 }
                 else
                 {
-                    // The reverse pass starts at the second-to-last pair and stops at j >= 3, so
-                    // it does not cover every segment the forward pass does.
-                    for (int j = points.Count - 4; j >= 3; j -= 2)
+                    // The reverse pass starts at the second-to-last pair and runs down to the
+                    // first pair, so it covers every segment the forward pass does.
+                    for (int j = points.Count - 4; j >= 0; j -= 2)
                     {
                         IxtadorLine newLine = ShapeFactory.CreateShape(IxtadorShapeType.Line) as IxtadorLine;
                         newLine.StartPoint.Copy(points[j], points[j + 1], spiral.CenterPoint.Z);
@@ -3367,6 +3367,8 @@ namespace Ixtador.Framework.Algorithms
                                                         c2.DistanceTo(p4),
                                                         c2.DistanceTo(pn)};
                          sd = MathUtil.StandardDeviation( distances2 );
+                         circleCenter = c2;
+                         AC = c2.DistanceTo(p0);
 
                     }
                 }
