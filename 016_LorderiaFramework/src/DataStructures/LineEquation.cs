@@ -236,12 +236,12 @@ namespace Lorderia.Framework.DataStructures
                     }
                     else
                     {
-                        // The two axis intercepts are used here, so a line through the origin (C =
-                        // 0) gives two equal points at (0,0).
+                        // The points at X = 0 and X = 1 are used here; they are always distinct
+                        // because B is not zero.
                         PointFoundX1.X = 0;
                         PointFoundX1.Y = (float)((-1 * C) / B);
-                        PointFoundX2.Y = 0;
-                        PointFoundX2.X = (float)((-1 * C) / A);
+                        PointFoundX2.X = 1;
+                        PointFoundX2.Y = (float)((-1 * C - A) / B);
                     }
                     // Points are stored as float, so the rotated equation loses precision compared
                     // with the double coefficients.
