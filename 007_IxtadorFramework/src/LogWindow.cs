@@ -192,6 +192,8 @@ internal sealed class LogWindow : global::System.Windows.Forms.Form
     protected override void Dispose(bool disposing)
     {
         if (disposing
+            && this.refreshTimer != null) { this.refreshTimer.Stop(); this.refreshTimer.Dispose(); }
+        if (disposing
             && this.components != null) { this.components.Dispose(); }
         base.Dispose(disposing);
     }
