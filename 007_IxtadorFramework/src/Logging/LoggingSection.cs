@@ -132,11 +132,17 @@ namespace Ixtador.Framework.Logging
             }
 
             // Otherwise use the "Parse" method.
-            MethodInfo factoryInfo = propertyType.GetMethod("Parse", new Type[] { typeof(string) });
+            MethodInfo factoryInfo = propertyType.GetMethod("Parse", new Type[] { typeof(string), typeof(IFormatProvider) });
             if (factoryInfo != null)
             {
-                // Numbers and booleans are parsed through their static Parse(string) overload,
-                // which uses the current culture rather than invariant rules.
+                return factoryInfo.Invoke(null, new object[] { stringValue, CultureInfo.InvariantCulture });
+            }
+
+            factoryInfo = propertyType.GetMethod("Parse", new Type[] { typeof(string) });
+            if (factoryInfo != null)
+            {
+                // Types without a format-provider overload, such as booleans, are parsed through
+                // their static Parse(string) overload.
                 object result = factoryInfo.Invoke(null, BindingFlags.InvokeMethod, null, new object[] { stringValue }, CultureInfo.InvariantCulture);
                 
                 return result;
@@ -150,6 +156,11 @@ namespace Ixtador.Framework.Logging
         {
             // The loop reads until the closing </filter>, and each child element sets one filter
             // property from its Value attribute.
+            if (reader.IsEmptyElement)
+            {
+                return;
+            }
+
             while (reader.Read())
             {
                 if (reader.NodeType == XmlNodeType.Element)
@@ -160,8 +171,8 @@ namespace Ixtador.Framework.Logging
                 }
                 else if (reader.NodeType == XmlNodeType.EndElement)
                 {
-                    // A self-closing <filter .../> produces no EndElement, so the loop keeps
-                    // reading and takes in elements that belong to later parts of the document.
+                    // A self-closing <filter .../> produces no EndElement and is handled
+                    // before the loop.
                     if (reader.Name == "filter")
                     {
                         return;
@@ -182,6 +193,10 @@ namespace Ixtador.Framework.Logging
                     {
                         string type = reader.GetAttribute("Type");
                         ILogFilter filter = CreateObjectThroughReflection(type, reader) as ILogFilter;
+                        if (filter == null)
+                        {
+                            throw CreateConfigurationException(reader, "Type {0} does not implement {1}.", type, "ILogFilter");
+                        }
 
                         LoadFilterSection(filter, reader);
                         theListener.Filters.Add(filter);
@@ -207,8 +222,18 @@ namespace Ixtador.Framework.Logging
         {
             string type = reader.GetAttribute("Type");
             // The "as" cast yields null when the type does not implement ILogListener, and that
-            // null is added to the list.
+            // is reported as a configuration error.
             ILogListener listener = CreateObjectThroughReflection(type, reader) as ILogListener;
+            if (listener == null)
+            {
+                throw CreateConfigurationException(reader, "Type {0} does not implement {1}.", type, "ILogListener");
+            }
+
+            if (reader.IsEmptyElement)
+            {
+                this.listeners.Add(listener);
+                return;
+            }
             
             while (reader.Read())
             {
@@ -226,8 +251,8 @@ namespace Ixtador.Framework.Logging
                 }
                 else if (reader.NodeType == XmlNodeType.EndElement)
                 {
-                    // Reaching </listener> ends this listener. The same self-closing-element
-                    // caveat applies: <listener .../> with no children has no end tag.
+                    // Reaching </listener> ends this listener. A self-closing <listener .../>
+                    // has no end tag and is handled before the loop.
                     if (reader.Name == "listener")
                     {
                         break;
