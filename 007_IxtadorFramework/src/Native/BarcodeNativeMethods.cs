@@ -404,7 +404,7 @@ namespace Ixtador.Framework.Native
                 macroPdf417BarcodeInfo.NumberOfRows = macroPdf417BarcodeSettings.NumberOfRows;
                 // The Macro fields below are passed through as they are, with no range check here.
                 macroPdf417BarcodeInfo.SegmentIndex = macroPdf417BarcodeSettings.SegmentIndex;
-                macroPdf417BarcodeInfo.FileID = macroPdf417BarcodeSettings.NumberOfRows;
+                macroPdf417BarcodeInfo.FileID = macroPdf417BarcodeSettings.FileID;
                 macroPdf417BarcodeInfo.LastSymbol = macroPdf417BarcodeSettings.LastSymbol;
                 macroPdf417BarcodeInfo.MacroPdfOptionalSettings =
                          macroPdf417BarcodeSettings.MacroPdfOptionalSettings;
