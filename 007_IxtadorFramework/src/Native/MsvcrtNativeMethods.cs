@@ -14,7 +14,7 @@ namespace Ixtador.Framework.Native
         /// <summary>
         /// count is an int, so a single copy is limited to int.MaxValue bytes.
         /// </summary>
-        [DllImport("msvcrt.dll", EntryPoint = "memcpy", SetLastError = true)]
+        [DllImport("msvcrt.dll", EntryPoint = "memcpy", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         public static extern IntPtr Memcpy(IntPtr destination, IntPtr source, int count);
     }
 }
