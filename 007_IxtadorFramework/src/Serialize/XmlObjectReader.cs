@@ -58,6 +58,11 @@ namespace Ixtador.Framework.Serialize
                     // element's end before returning.
                     if (name == "xsi:nil")
                     {
+                        reader.MoveToElement();
+                        if (reader.IsEmptyElement)
+                        {
+                            return null;
+                        }
                         while (reader.Read())
                         {
                             if (reader.NodeType == XmlNodeType.EndElement)
@@ -277,7 +282,7 @@ namespace Ixtador.Framework.Serialize
                                 {
                                     break;
                                 }
-                            } while (reader.Read());
+                            } while (!reader.IsEmptyElement && reader.Read());
 
                             SetCollection(pi, items, parent);
                         }
@@ -299,7 +304,7 @@ namespace Ixtador.Framework.Serialize
             }
             else
             {
-                while (!(reader.NodeType == XmlNodeType.EndElement &&
+                while (!reader.IsEmptyElement && !(reader.NodeType == XmlNodeType.EndElement &&
                     reader.Name == propName))
                 {
                     if (!reader.Read())
@@ -325,6 +330,11 @@ namespace Ixtador.Framework.Serialize
 
                     if (name == "xsi:nil")
                     {
+                        reader.MoveToElement();
+                        if (reader.IsEmptyElement)
+                        {
+                            return null;
+                        }
                         while (reader.Read())
                         {
                             if (reader.NodeType == XmlNodeType.EndElement)
