@@ -118,7 +118,7 @@ namespace Ixtador.Framework.Serialize
                                     {
                                         // Null items are kept as empty elements marked nil so the
                                         // item count and positions survive a round trip.
-                                        xmlWriter.WriteAttributeString("xsi:nil", "true");
+                                        xmlWriter.WriteAttributeString("xsi", "nil", "http://www.w3.org/2001/XMLSchema-instance", "true");
                                     }
                                     else
                                     {
