@@ -356,21 +356,26 @@ namespace Ixtador.Framework.Shapes
         public override float GetTangentDirectionAtEndPoint(IxtadorPoint startPoint)
         {
             float dir = 0;
-            // The cast assumes GetShape returned an arc. For a zero radius it returns a polyline
-            // and this cast throws.
-            IxtadorEllipticalArc ea = (IxtadorEllipticalArc)GetShape(startPoint);
+            // For a zero radius GetShape returns a polyline, whose direction runs from the start
+            // to the end point.
+            IxtadorShape shape = GetShape(startPoint);
+            if (shape.ShapeType != IxtadorShapeType.EllipticalArc)
+            {
+                return (float)Math.Atan2(endPoint.Y - startPoint.Y, endPoint.X - startPoint.X);
+            }
+            IxtadorEllipticalArc ea = (IxtadorEllipticalArc)shape;
             float sum = ea.StartAngle + ea.SweepAngle;
 
             if (ea.SweepAngle > 0)
             {
                 // The tangent direction on the unit-parameter ellipse is (-sin t, ratio·cos t).
-                // Adding π reverses it for a clockwise sweep. The result is relative to the
-                // ellipse's axis and does not add AxisAngle.
-                dir = (float)Math.Atan2(ea.RatioMinorMajor * Math.Cos(sum), -Math.Sin(sum));
+                // Adding π reverses it for a clockwise sweep. Adding AxisAngle turns it from the
+                // ellipse's axis into drawing coordinates.
+                dir = (float)(Math.Atan2(ea.RatioMinorMajor * Math.Cos(sum), -Math.Sin(sum)) + ea.AxisAngle);
             }
             else
             {
-                dir = (float)(Math.Atan2(ea.RatioMinorMajor * Math.Cos(sum), -Math.Sin(sum)) + Math.PI);
+                dir = (float)(Math.Atan2(ea.RatioMinorMajor * Math.Cos(sum), -Math.Sin(sum)) + Math.PI + ea.AxisAngle);
             }
 
 
