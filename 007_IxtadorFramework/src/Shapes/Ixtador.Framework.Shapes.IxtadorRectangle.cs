@@ -649,15 +649,15 @@ namespace Ixtador.Framework.Shapes {
 
             string[] values = strVal.Split(',');
 
-            // Parsing is integer-only, so fractional text throws. The culture parameter is ignored
+            // Each part is parsed as a float, so fractional text is accepted. The culture parameter is ignored
             // in favour of the current culture. A culture that uses a comma as its decimal mark
             // can write text from ConvertTo that this cannot read back.
-            ret.LowerLeftPoint.X = Convert.ToInt32(values[0], CultureInfo.CurrentCulture);
-            ret.LowerLeftPoint.Y = Convert.ToInt32(values[1], CultureInfo.CurrentCulture);
-            ret.LowerLeftPoint.Z = Convert.ToInt32(values[2], CultureInfo.CurrentCulture);
-            ret.UpperRightPoint.X = Convert.ToInt32(values[3], CultureInfo.CurrentCulture);
-            ret.UpperRightPoint.Y = Convert.ToInt32(values[4], CultureInfo.CurrentCulture);
-            ret.UpperRightPoint.Z = Convert.ToInt32(values[5], CultureInfo.CurrentCulture);
+            ret.LowerLeftPoint.X = Convert.ToSingle(values[0], CultureInfo.CurrentCulture);
+            ret.LowerLeftPoint.Y = Convert.ToSingle(values[1], CultureInfo.CurrentCulture);
+            ret.LowerLeftPoint.Z = Convert.ToSingle(values[2], CultureInfo.CurrentCulture);
+            ret.UpperRightPoint.X = Convert.ToSingle(values[3], CultureInfo.CurrentCulture);
+            ret.UpperRightPoint.Y = Convert.ToSingle(values[4], CultureInfo.CurrentCulture);
+            ret.UpperRightPoint.Z = Convert.ToSingle(values[5], CultureInfo.CurrentCulture);
 
             return ret;
         }
