@@ -261,11 +261,23 @@ namespace Ixtador.Framework.Shapes
                 {
                     throw new EndOfStreamException();
                 }
-                // The Bitmap built from a pointer uses that memory rather than copying it, so the
+                // The rows are copied into a bitmap that owns its pixel memory, so no separate
                 // buffer has to stay allocated while the bitmap lives.
-                IntPtr unbuf = Marshal.AllocHGlobal(length);
-                Marshal.Copy(imgData, 0, unbuf, length);
-                this.imgData = new Bitmap(width, height, stride, pixelFormat, unbuf);
+                Bitmap ownedBitmap = new Bitmap(width, height, pixelFormat);
+                BitmapData ownedData = ownedBitmap.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.WriteOnly, pixelFormat);
+                try
+                {
+                    for (int row = 0; row < height; row++)
+                    {
+                        IntPtr rowPtr = new IntPtr(ownedData.Scan0.ToInt64() + ((long) row * ownedData.Stride));
+                        Marshal.Copy(imgData, row * stride, rowPtr, (int) minStride);
+                    }
+                }
+                finally
+                {
+                    ownedBitmap.UnlockBits(ownedData);
+                }
+                this.imgData = ownedBitmap;
                 if (isIndexedPixelFormat)
                 {
                     ColorPalette palette = this.imgData.Palette;
