@@ -6,6 +6,7 @@ namespace Ixtador.Framework.Shapes
     using System;
     using System.Collections.Generic;
     using System.IO;
+    using System.Runtime.Serialization;
 
     /// <summary>
     /// Layer of shapes with its settings and optional extra properties; the binary layout depends
@@ -37,6 +38,12 @@ namespace Ixtador.Framework.Shapes
         {
             this.shapeList = new PagedList<IxtadorShape>();
             this.uid = IdFactory.GetUniqueId();
+        }
+
+        [OnDeserialized]
+        private void RestoreShapeList(StreamingContext context)
+        {
+            this.shapeList = new PagedList<IxtadorShape>();
         }
 
         /// <summary>
