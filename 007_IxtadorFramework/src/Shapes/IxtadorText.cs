@@ -282,11 +282,17 @@ namespace Ixtador.Framework.Shapes
         /// </summary>
         public MarkingOrder MarkingOrder
         {
-            // MarkingOrder chooses the TtfReturnType used in UpdateLoadedData, yet setting it does
-            // not mark the data dirty, so the new order takes effect only after some other change
-            // invalidates it.
+            // MarkingOrder chooses the TtfReturnType used in UpdateLoadedData, so changing it
+            // marks the data dirty.
             get { return _markingOrder; }
-            set { _markingOrder = value; }
+            set
+            {
+                if (_markingOrder != value)
+                {
+                    _markingOrder = value;
+                    InvalidateLoadedData();
+                }
+            }
         }
 
         #region Serialization
@@ -401,7 +407,7 @@ namespace Ixtador.Framework.Shapes
             LineSpaceStyle = sourceText.LineSpaceStyle;
             ItalicAngle = sourceText.ItalicAngle;
             MarkingOrder = sourceText.MarkingOrder;
-            // This is needed because ScaleX, ScaleY, angles and MarkingOrder are set without
+            // This is needed because ScaleX, ScaleY and angles are set without
             // invalidating, and the equal-value checks can skip invalidation for the rest.
             InvalidateLoadedData();
         }
