@@ -6,7 +6,7 @@ namespace Ixtador.Framework.Shapes
     sealed class LinearSolver
     {
         /// <summary>
-        /// Gaussian elimination without pivoting: each pivot row is scaled so its diagonal is 1,
+        /// Gaussian elimination, swapping rows only on a zero pivot: each pivot row is scaled so its diagonal is 1,
         /// then subtracted from the rows below; back-substitution follows. Both a and b are
         /// overwritten, and b is returned. Sizes come from the first two rows, so the matrix must
         /// have at least two rows.
@@ -23,9 +23,15 @@ namespace Ixtador.Framework.Shapes
 
             for (i = 0; i < rows; ++i)
             {
-                // A zero pivot stops elimination early; back-substitution then still divides by
-                // that zero.
-                if (a[i][i] == 0) { break; }
+                // A zero pivot is replaced by a lower row with a nonzero entry in this column; if
+                // none exists elimination stops early.
+                if (a[i][i] == 0)
+                {
+                    for (k = i + 1; k < rows && a[k][i] == 0; ++k) { }
+                    if (k == rows) { break; }
+                    double[] rowSwap = a[i]; a[i] = a[k]; a[k] = rowSwap;
+                    t = b[i]; b[i] = b[k]; b[k] = t;
+                }
                 inv = a[i][i];
                 for (j = i; j < cols; ++j)
                 {
