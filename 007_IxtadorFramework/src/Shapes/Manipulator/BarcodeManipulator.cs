@@ -684,14 +684,51 @@ namespace Ixtador.Framework.Shapes.Manipulator
                 closestPoint = new IxtadorPoint();
                 float[] pathPoints = barcodeData.FilledData;
 
-                // FilledData is read here four floats at a time, as segment start and end. The
-                // coordinates are used as stored, with no flip, rotation or move applied.
-                for (int i = 0; i < pathPoints.Length; i += 4)
+                // The outline's far corner, turned back by the angle about the anchor, gives the
+                // signed width and height needed for the flips.
+                IxtadorPolyline areaPoly = GetAreaPolyline(barcode);
+                IxtadorPoint corner = areaPoly.Vertices[2].Clone();
+                corner.Rotate(-barcode.Angle, areaPoly.Vertices[0]);
+                float width = corner.X - areaPoly.Vertices[0].X;
+                float height = corner.Y - areaPoly.Vertices[0].Y;
+
+                System.Drawing.Drawing2D.Matrix matrix = new System.Drawing.Drawing2D.Matrix();
+                if (barcode.FlipHorizontally)
                 {
-                    line.StartPoint.X = pathPoints[i];
-                    line.StartPoint.Y = pathPoints[i + 1];
-                    line.EndPoint.X = pathPoints[i + 2];
-                    line.EndPoint.Y = pathPoints[i + 3];
+                    matrix.Scale(-1f, 1, MatrixOrder.Append);
+                    matrix.Translate(width, 0, MatrixOrder.Append);
+                }
+
+                if (barcode.FlipVertically)
+                {
+                    matrix.Scale(1f, -1f, MatrixOrder.Append);
+                    matrix.Translate(0, height, MatrixOrder.Append);
+                }
+
+                matrix.Rotate((barcode.Angle * 180) / (float)(Math.PI), MatrixOrder.Append);
+                matrix.Translate(barcode.Location.X, barcode.Location.Y, MatrixOrder.Append);
+
+                System.Drawing.PointF[] points = new System.Drawing.PointF[pathPoints.Length / 2];
+                for (int j = 0; j < points.Length; j++)
+                {
+                    points[j] = new System.Drawing.PointF(pathPoints[2 * j], pathPoints[2 * j + 1]);
+                }
+
+                if (points.Length > 0)
+                {
+                    matrix.TransformPoints(points);
+                }
+
+                matrix.Dispose();
+
+                // FilledData is read here four floats at a time, as segment start and end. The
+                // coordinates are mapped with the flips, rotation and move of the barcode.
+                for (int i = 0; i < points.Length; i += 2)
+                {
+                    line.StartPoint.X = points[i].X;
+                    line.StartPoint.Y = points[i].Y;
+                    line.EndPoint.X = points[i + 1].X;
+                    line.EndPoint.Y = points[i + 1].Y;
                     crossPoint = line.ClosestPointTo(point);
 
                     // The first segment sets the start value, so no sentinel distance is needed.
