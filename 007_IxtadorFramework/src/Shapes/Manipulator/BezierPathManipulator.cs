@@ -1371,13 +1371,13 @@ namespace Ixtador.Framework.Shapes.Manipulator
             bool retVal = false;
 
             // Power-basis coefficients of x(t) - e.X: x(t) = a + 3(b-a)t + 3(a-2b+c)t^2 +
-            // (-a+3b-3c+d)t^3. Example: a=0,b=1,c=2,d=3, e.X=1.5 gives {-1.5, 3, 0, 0}, so t =
-            // 0.5.
+            // (-a+3b-3c+d)t^3, passed highest power first. Example: a=0,b=1,c=2,d=3, e.X=1.5
+            // gives {0, 0, 3, -1.5}, so t = 0.5.
             float Ax = (a.X - e.X);
             float Bx = (-3 * a.X + 3 * b.X);
             float Cx = (3 * a.X - 6 * b.X + 3 * c.X);
             float Dx = (-a.X + 3 * b.X - 3 * c.X + d.X);
-            float[] polyX = { (float)Ax, (float)Bx, (float)Cx, (float)Dx };
+            float[] polyX = { (float)Dx, (float)Cx, (float)Bx, (float)Ax };
 
             // When all four coefficients are zero every t solves x(t) = e.X (a vertical curve
             // through e.X), so no finite root set exists and the method returns false.
@@ -1615,9 +1615,7 @@ namespace Ixtador.Framework.Shapes.Manipulator
             double qx2 = dot(vecP, new IxtadorPoint(c2X, c2Y));
             double qx1 = dot(vecP, new IxtadorPoint(c1X, c1Y));
             double qx0 = dot(vecP, mP0)+ c;
-            // Coefficients are ordered highest power first here, the reverse of the order used in
-            // BezierPointMatch; each array must match the order that MathUtil.FindRoot expects for
-            // its call.
+            // Coefficients are ordered highest power first, the order MathUtil.FindRoot expects.
             float[] polyX ={ (float)qx3, (float)qx2, (float)qx1, (float)qx0 };
 
             // All-zero coefficients mean the whole curve lies on the line (or a equals b), leaving
