@@ -98,9 +98,18 @@ namespace Ixtador.Framework.Shapes.Manipulator
                 // For uniform scaling the shape is still a circle; the axis is restored and the
                 // turn is moved into StartAngle so the arc keeps covering the same points. For
                 // example, scaling by (-1, -1) turns P through pi, and that pi ends up in
-                // StartAngle.
+                // StartAngle. A mirror reflects the parameter as well, so the start is reflected
+                // about the turn and the sweep direction is reversed.
                 ellipArc.AxisAngle -= axisAngleChange;
-                ellipArc.StartAngle += axisAngleChange;
+                if (scaleX * scaleY < 0)
+                {
+                    ellipArc.StartAngle = axisAngleChange - ellipArc.StartAngle;
+                    ellipArc.SweepAngle = -ellipArc.SweepAngle;
+                }
+                else
+                {
+                    ellipArc.StartAngle += axisAngleChange;
+                }
             }
         }
         
@@ -139,7 +148,15 @@ namespace Ixtador.Framework.Shapes.Manipulator
             else
             {
                 ellipArc.AxisAngle -= axisAngleChange;
-                ellipArc.StartAngle += axisAngleChange;
+                if (scaleX * scaleY < 0)
+                {
+                    ellipArc.StartAngle = axisAngleChange - ellipArc.StartAngle;
+                    ellipArc.SweepAngle = -ellipArc.SweepAngle;
+                }
+                else
+                {
+                    ellipArc.StartAngle += axisAngleChange;
+                }
             }
         }
         
