@@ -613,11 +613,9 @@ namespace Ixtador.Framework.Shapes.Manipulator
             float startAngle = ellipticalArc.StartAngle + ellipticalArc.AxisAngle;
             float endAngle = ellipticalArc.StartAngle + ellipticalArc.AxisAngle + ellipticalArc.SweepAngle;
             float directionAngle = ellipticalArc.CenterPoint.DirectionAngleTo(point);
-            // Both orderings are tested so that negative sweeps, where endAngle < startAngle, are
-            // handled. The angles are not wrapped, so a direction that differs by a full turn does
-            // not match.
-            if ((directionAngle <= endAngle && directionAngle >= startAngle) ||
-                (directionAngle <= startAngle && directionAngle >= endAngle))
+            // The range test handles negative sweeps, where endAngle < startAngle, and directions
+            // that differ by a full turn.
+            if (MathUtil.AngleInsideRange(directionAngle, startAngle, ellipticalArc.SweepAngle))
             {
                 result.Copy(
                     (float)(ellipticalArc.CenterPoint.X + ellipticalArc.MajorLength * Math.Cos(directionAngle)),
