@@ -146,7 +146,7 @@ namespace Ixtador.Framework.Shapes.Manipulator
 
 			// A point at the center has no direction for the ray, so the minor semi-axis length is
 			// returned as its distance.
-			if (etArc.CenterPoint.EqualXY(p))
+			if (p.X == 0.0000f && p.Y == 0.0000f)
 				return etArc.RatioMinorMajor * etArc.MajorLength;
 			else if (a != 0.0000 || b != 0.0000)
 			{
@@ -159,10 +159,9 @@ namespace Ixtador.Framework.Shapes.Manipulator
 					if (g[z].ImaginaryNumber == 0.0000)
 					{
 						IxtadorPoint rValue = new IxtadorPoint();
-						// Each real root is mapped back through the center: root * (p - center) +
-						// center.
-						rValue.X = (float)(g[z].RealNumber) * ((p.X) - (etArc.CenterPoint.X)) + (etArc.CenterPoint.X);
-						rValue.Y = (float)(g[z].RealNumber) * ((p.Y) - (etArc.CenterPoint.Y)) + (etArc.CenterPoint.Y);
+						// Each real root scales p, which is already relative to the center: root * p.
+						rValue.X = (float)(g[z].RealNumber) * (p.X);
+						rValue.Y = (float)(g[z].RealNumber) * (p.Y);
 						d[r] = rValue.DistanceTo(p);
 						r++;
 					}
@@ -368,8 +367,9 @@ namespace Ixtador.Framework.Shapes.Manipulator
 			etShape.CenterPoint.Scale(scaleX, scaleY);
 			// An AxisLength of zero, for example a scale factor of 0, makes the ratio NaN.
 			etShape.RatioMinorMajor = (float)(MinorAxisLength / AxisLength);
-			// StartAngle and SweepAngle are left as they were, even though they are measured from
-			// the new axis.
+			// StartAngle is moved by newModifiedTheta because it is measured from the new axis, and
+			// SweepAngle is left as it was.
+			etShape.StartAngle = (float)(etShape.StartAngle - newModifiedTheta);
 			etShape.AxisAngle = (float)(Math.Atan2(AxisAngleArgument2, AxisAngleArgument1));
 			etShape.MajorLength = (float)(AxisLength);
 		}
@@ -419,6 +419,7 @@ namespace Ixtador.Framework.Shapes.Manipulator
 
 			etShape.CenterPoint.Scale(scaleX, scaleY, refPoint);
 			etShape.RatioMinorMajor = (float)(MinorAxisLength / AxisLength);
+			etShape.StartAngle = (float)(etShape.StartAngle - newModifiedTheta);
 			etShape.AxisAngle = (float)(Math.Atan2(AxisAngleArgument2, AxisAngleArgument1));
 			etShape.MajorLength = (float)(AxisLength);
 		}
@@ -523,14 +524,15 @@ namespace Ixtador.Framework.Shapes.Manipulator
 				// Acos only covers the upper half; a point below the major axis is given an angle
 				// past PI.
 				if (Math.Atan2((double)newPoint.Y, (double)newPoint.X) < 0)
-					angle = angle + Math.PI;
+					angle = (2.0000 * Math.PI) - angle;
 
 				float startAngle = etShape.StartAngle;
 				// A negative start angle is moved into [0, 2*PI) to match angle; the second clause
 				// accepts negative sweeps.
 				startAngle = (startAngle < 0.00f) ? (float)((2.0000 * Math.PI) + startAngle) : startAngle;
 				if (((angle >= startAngle) && (angle <= startAngle + etShape.SweepAngle))
-					|| ((angle <= startAngle) && (angle >= startAngle + etShape.SweepAngle)))
+					|| ((angle <= startAngle) && (angle >= startAngle + etShape.SweepAngle))
+					|| MathUtil.AngleOnOrInsideRange((float)angle, etShape.StartAngle, etShape.SweepAngle))
 					return true;
 			}
 			return false;
@@ -751,7 +753,7 @@ namespace Ixtador.Framework.Shapes.Manipulator
 						MathUtil.DoubleEq(ellipticalLineAngle - Math.PI, straightLineAngle, 0.01f))
 					{
 						dist1 = modifiedPoint.DistanceTo(root[j], (float)rootY);
-						if (dist1 < dist)
+						if (dist1 < dist && MathUtil.AngleOnOrInsideRange((float)Math.Atan2(rootY / etShape.RatioMinorMajor, root[j]), etShape.StartAngle, etShape.SweepAngle))
 							dist = dist1;
 					}
 
@@ -765,7 +767,7 @@ namespace Ixtador.Framework.Shapes.Manipulator
 						MathUtil.DoubleEq(ellipticalLineAngle - Math.PI, straightLineAngle, 0.01f))
 					{
 						dist1 = modifiedPoint.DistanceTo(root[j], (float)rootY);
-						if (dist1 < dist)
+						if (dist1 < dist && MathUtil.AngleOnOrInsideRange((float)Math.Atan2(rootY / etShape.RatioMinorMajor, root[j]), etShape.StartAngle, etShape.SweepAngle))
 							dist = dist1;
 					}
 				}
@@ -785,7 +787,8 @@ namespace Ixtador.Framework.Shapes.Manipulator
 				return (float)Math.Abs((float)etShape.CenterPoint.DistanceTo(point) - etShape.MajorLength);
 			else
 			{
-				float ptAngle = etShape.CenterPoint.DirectionAngleTo(point);
+				float ptAngle = etShape.CenterPoint.DirectionAngleTo(point) - etShape.AxisAngle;
+				ptAngle = (float)(ptAngle % (2.00 * Math.PI));
 				// DirectionAngleTo can return a negative angle; it is shifted into [0, 2*PI) so it
 				// can be compared with the start and end of the sweep.
 				if (ptAngle < 0)
@@ -811,6 +814,10 @@ namespace Ixtador.Framework.Shapes.Manipulator
 					// from the start and end angles.
 					IxtadorPoint arcStart = new IxtadorPoint((float)(etShape.MajorLength * Math.Cos(etShape.StartAngle)), (float)(etShape.MajorLength * Math.Sin(etShape.StartAngle)));
 					IxtadorPoint arcEnd = new IxtadorPoint((float)(etShape.MajorLength * Math.Cos(etShape.StartAngle + etShape.SweepAngle)), (float)(etShape.MajorLength * Math.Sin(etShape.StartAngle + etShape.SweepAngle)));
+					arcStart.Rotate(etShape.AxisAngle);
+					arcStart.Move(etShape.CenterPoint.X, etShape.CenterPoint.Y);
+					arcEnd.Rotate(etShape.AxisAngle);
+					arcEnd.Move(etShape.CenterPoint.X, etShape.CenterPoint.Y);
 					float arcDistance1, arcDistance2;
 					float rValue;
 					arcDistance1 = arcStart.DistanceTo(point);
@@ -891,6 +898,8 @@ namespace Ixtador.Framework.Shapes.Manipulator
 				intersectionpoint.Copy((float)CenRect1X, (float)CenRect1Y);
 			}
 
+			float queryX = modifiedPoint.X;
+			float queryY = modifiedPoint.Y;
 			// 1st and 2nd intersection point in CC
 			for (int j = 0; j < root.Count; j++)
 			{
@@ -898,18 +907,18 @@ namespace Ixtador.Framework.Shapes.Manipulator
 				// root NaN, and every comparison with it fails.
 				CenRectY = etShape.MajorLength * etShape.RatioMinorMajor * Math.Sqrt(1.00 - root[j] * root[j] / majorSquare);
 				double dD1 = CenRectY * majorSquare / (root[j] * minorSquare);
-				// Slopes are compared rather than angles; a root equal to point.X, or a zero root,
-				// divides by zero. These slopes use the caller's point, whereas the candidate is
-				// in the ellipse frame.
-				double dD2 = (point.Y - CenRectY) / (point.X - root[j]);
+				// Slopes are compared rather than angles; a root equal to queryX, or a zero root,
+				// divides by zero. These slopes use the query point in the ellipse frame, like the
+				// candidate.
+				double dD2 = (queryY - CenRectY) / (queryX - root[j]);
 				if (Math.Abs(dD1 - dD2) < 0.01)
 				{
 					// modifiedPoint is reused as scratch storage for the candidate from here on.
 					modifiedPoint.Copy((float)root[j], (float)CenRectY);
-					if (etShape.IsPointOnTheShape(modifiedPoint))
+					if (MathUtil.AngleOnOrInsideRange((float)Math.Atan2(CenRectY / etShape.RatioMinorMajor, root[j]), etShape.StartAngle, etShape.SweepAngle))
 					{
-						distance1 = Math.Sqrt((point.X - root[j]) * (point.X - root[j]) +
-							(point.Y - CenRectY) * (point.Y - CenRectY));
+						distance1 = Math.Sqrt((queryX - root[j]) * (queryX - root[j]) +
+							(queryY - CenRectY) * (queryY - CenRectY));
 						if (distance1 < distance)
 						{
 							distance = distance1;
@@ -921,7 +930,7 @@ namespace Ixtador.Framework.Shapes.Manipulator
 				// 3nd and 4th intersection point
 				CenRectY = -CenRectY;
 				dD1 = CenRectY * majorSquare / (root[j] * minorSquare);
-				dD2 = (point.Y - CenRectY) / (point.X - root[j]);
+				dD2 = (queryY - CenRectY) / (queryX - root[j]);
 				if (Math.Abs(dD1 - dD2) < 0.01)
 				{
 					modifiedPoint.Copy((float)root[j], (float)CenRectY);
@@ -929,10 +938,10 @@ namespace Ixtador.Framework.Shapes.Manipulator
 					// 호 극좌표를 가지는 지를 판정, 예: Point(x, y)이 ellipse의 center를 기준으로 0 ~ 90도
 					// 사이에 존재하는 지를 판정, 만일 이들중에 만족하는 근이 존재하면 true를 return 한다.
 
-					if (etShape.IsPointOnTheShape(modifiedPoint))
+					if (MathUtil.AngleOnOrInsideRange((float)Math.Atan2(CenRectY / etShape.RatioMinorMajor, root[j]), etShape.StartAngle, etShape.SweepAngle))
 					{
-						distance1 = Math.Sqrt((point.X - root[j]) * (point.X - root[j]) +
-							(point.Y - CenRectY) * (point.Y - CenRectY));
+						distance1 = Math.Sqrt((queryX - root[j]) * (queryX - root[j]) +
+							(queryY - CenRectY) * (queryY - CenRectY));
 						if (distance1 < distance)
 						{
 							distance = distance1;
