@@ -323,8 +323,8 @@ namespace Ixtador.Framework.Shapes.Manipulator
             if (Math.Abs(newX - newY) < 0.001)//on ellipse
             {
                 // Acos cannot tell the upper and lower halves apart, so points below the major
-                // axis get π added to move them out of [0, π].
-                if(Math.Atan2(pt.Y, pt.X) < 0) angle += Math.PI;
+                // axis are mirrored to 2π minus the angle, moving them out of [0, π].
+                if(Math.Atan2(pt.Y, pt.X) < 0) angle = 2 * Math.PI - angle;
                 float startAngle = ellipArc.StartAngle;
                 // A negative start angle is moved into [0, 2π) so it can be compared with the
                 // angle above.
@@ -886,9 +886,9 @@ namespace Ixtador.Framework.Shapes.Manipulator
                 minimumX = Math.Min(minimumX, X);
             }
 
-            // The second candidate is 3π/2 further, wrapped by %. In C#, % keeps the sign of a
+            // The second candidate is π further, wrapped by %. In C#, % keeps the sign of a
             // negative dividend, so the result can lie in (-2π, 2π).
-            angle = (angle + 3 * Math.PI / 2) % (2 * Math.PI);
+            angle = (angle + Math.PI) % (2 * Math.PI);
             if (MathUtil.AngleInsideRange((float)angle, ellipArc.StartAngle, ellipArc.SweepAngle))
             {
                 X = (float)(ellipArc.CenterPoint.X + majorSemiAxis * Math.Cos(angle) * Math.Cos(ellipArc.AxisAngle) -
@@ -935,7 +935,7 @@ namespace Ixtador.Framework.Shapes.Manipulator
                 minimumY = Math.Min(minimumY, Y);
             }
 
-            angle = (angle + 3 * Math.PI / 2) % (2 * Math.PI);
+            angle = (angle + Math.PI) % (2 * Math.PI);
             if (MathUtil.AngleInsideRange((float)angle, ellipArc.StartAngle, ellipArc.SweepAngle))
             {
                 Y = (float)(ellipArc.CenterPoint.Y + majorSemiAxis * Math.Cos(angle) * Math.Sin(ellipArc.AxisAngle) +
@@ -981,7 +981,7 @@ namespace Ixtador.Framework.Shapes.Manipulator
                 maximumX = Math.Max(maximumX, X);
             }
 
-            angle = (angle + 3 * Math.PI / 2) % (2 * Math.PI);
+            angle = (angle + Math.PI) % (2 * Math.PI);
             if (MathUtil.AngleInsideRange((float)angle, ellipArc.StartAngle, ellipArc.SweepAngle))
             {
                 X = (float)(ellipArc.CenterPoint.X + majorSemiAxis * Math.Cos(angle) * Math.Cos(ellipArc.AxisAngle) -
@@ -1027,7 +1027,7 @@ namespace Ixtador.Framework.Shapes.Manipulator
                 maximumY = Math.Max(maximumY, Y);
             }
 
-            angle = (angle + 3 * Math.PI / 2) % (2 * Math.PI);
+            angle = (angle + Math.PI) % (2 * Math.PI);
             if (MathUtil.AngleInsideRange((float)angle, ellipArc.StartAngle, ellipArc.SweepAngle))
             {
                 Y = (float)(ellipArc.CenterPoint.Y + majorSemiAxis * Math.Cos(angle) * Math.Sin(ellipArc.AxisAngle) +
@@ -1082,7 +1082,7 @@ namespace Ixtador.Framework.Shapes.Manipulator
                 lowerLeftCorner.Y = Math.Min(lowerLeftCorner.Y, py);
             }
 
-            px = (px + 3 * Math.PI / 2) % (2 * Math.PI);
+            px = (px + Math.PI) % (2 * Math.PI);
             if (MathUtil.AngleInsideRange((float)px, ellipArc.StartAngle, ellipArc.SweepAngle))
             {
                 py = (float)(ellipArc.CenterPoint.Y + majorSemiAxis * Math.Cos(px) * Math.Sin(ellipArc.AxisAngle) +
@@ -1101,7 +1101,7 @@ namespace Ixtador.Framework.Shapes.Manipulator
                 lowerLeftCorner.X = Math.Min(lowerLeftCorner.X, bothPX);
             }
 
-            px = (px + 3 * Math.PI / 2) % (2 * Math.PI);
+            px = (px + Math.PI) % (2 * Math.PI);
             if (MathUtil.AngleInsideRange((float)px, ellipArc.StartAngle, ellipArc.SweepAngle))
             {
                 bothPX = (float)(ellipArc.CenterPoint.X + majorSemiAxis * Math.Cos(px) * Math.Cos(ellipArc.AxisAngle) -
@@ -1156,7 +1156,7 @@ namespace Ixtador.Framework.Shapes.Manipulator
                 upperRightCorner.Y = Math.Max(upperRightCorner.Y, py);
             }
 
-            px = (px + 3 * Math.PI / 2) % (2 * Math.PI);
+            px = (px + Math.PI) % (2 * Math.PI);
             if (MathUtil.AngleInsideRange((float)px, ellipArc.StartAngle, ellipArc.SweepAngle))
             {
                 py = (float)(ellipArc.CenterPoint.Y + majorSemiAxis * Math.Cos(px) * Math.Sin(ellipArc.AxisAngle) +
@@ -1175,7 +1175,7 @@ namespace Ixtador.Framework.Shapes.Manipulator
                 upperRightCorner.X = Math.Max(upperRightCorner.X, bothPX);
             }
 
-            px = (px + 3 * Math.PI / 2) % (2 * Math.PI);
+            px = (px + Math.PI) % (2 * Math.PI);
             if (MathUtil.AngleInsideRange((float)px, ellipArc.StartAngle, ellipArc.SweepAngle))
             {
                 bothPX = (float)(ellipArc.CenterPoint.X + majorSemiAxis * Math.Cos(px) * Math.Cos(ellipArc.AxisAngle) -
@@ -1233,7 +1233,7 @@ namespace Ixtador.Framework.Shapes.Manipulator
                 shapeBoundary.UpperRightPoint.Y = Math.Max(shapeBoundary.UpperRightPoint.Y, py);
             }
 
-            px = (px + 3 * Math.PI / 2) % (2 * Math.PI);
+            px = (px + Math.PI) % (2 * Math.PI);
             if (MathUtil.AngleInsideRange((float)px, ellipArc.StartAngle, ellipArc.SweepAngle))
             {
                 py = (float)(ellipArc.CenterPoint.Y + majorSemiAxis * Math.Cos(px) * Math.Sin(ellipArc.AxisAngle) +
@@ -1254,7 +1254,7 @@ namespace Ixtador.Framework.Shapes.Manipulator
                 shapeBoundary.UpperRightPoint.X = Math.Max(shapeBoundary.UpperRightPoint.X, bothPX);
             }
 
-            px = (px + 3 * Math.PI / 2) % (2 * Math.PI);
+            px = (px + Math.PI) % (2 * Math.PI);
             if (MathUtil.AngleInsideRange((float)px, ellipArc.StartAngle, ellipArc.SweepAngle))
             {
                 bothPX = (float)(ellipArc.CenterPoint.X + majorSemiAxis * Math.Cos(px) * Math.Cos(ellipArc.AxisAngle) -
@@ -1304,7 +1304,7 @@ namespace Ixtador.Framework.Shapes.Manipulator
                 upperRightX = Math.Max(upperRightX, X);
             }
 
-            angle = (angle + 3 * Math.PI / 2) % (2 * Math.PI);
+            angle = (angle + Math.PI) % (2 * Math.PI);
             if (MathUtil.AngleInsideRange((float)angle, ellipArc.StartAngle, ellipArc.SweepAngle))
             {
                 X = (float)(ellipArc.CenterPoint.X + majorSemiAxis * Math.Cos(angle) * Math.Cos(ellipArc.AxisAngle) -
@@ -1355,7 +1355,7 @@ namespace Ixtador.Framework.Shapes.Manipulator
                 upperRightY = Math.Max(upperRightY, Y);
             }
 
-            angle = (angle + 3 * Math.PI / 2) % (2 * Math.PI);
+            angle = (angle + Math.PI) % (2 * Math.PI);
             if (MathUtil.AngleInsideRange((float)angle, ellipArc.StartAngle, ellipArc.SweepAngle))
             {
                 Y = (float)(ellipArc.CenterPoint.Y + majorSemiAxis * Math.Cos(angle) * Math.Sin(ellipArc.AxisAngle) +
