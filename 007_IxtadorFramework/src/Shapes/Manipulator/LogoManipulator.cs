@@ -394,19 +394,19 @@ namespace Ixtador.Framework.Shapes.Manipulator
 
 			if ((logo.CbnLowerLeftCorner != null) && (logo.CbnUpperRightCorner != null))
 			{
-				// The walk ends as soon as one element reports true, so the result reflects the
-				// last element checked, not every element.
+				// The walk ends as soon as one element lies outside, so the result is true only
+				// when every element checked is inside.
 				ForLogoExecuteCodeBlock((line_x1, line_y1, line_x2, line_y2) =>
 				{
 					logoIsInsideRectangle = RectangleUtil.InsideRectangle(line_x1, line_y1, line_x2, line_y2, rect);
 
-					return logoIsInsideRectangle;
+					return !logoIsInsideRectangle;
 				},
 				delegate(float x, float y)
 				{
 					logoIsInsideRectangle = rect.PointIsInside(x, y);
 
-					return logoIsInsideRectangle;
+					return !logoIsInsideRectangle;
 				},
 				logo);
 			}
