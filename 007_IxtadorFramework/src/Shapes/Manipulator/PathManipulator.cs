@@ -229,7 +229,7 @@ namespace Ixtador.Framework.Shapes.Manipulator
                             controlPointStart = point.Clone();
                             copyBezierPath.ControlPoints.Add(point);
                             transformedPath.SubpathList.Add(new BezierSubpath(copyBezierPath));
-                            for (int j = 4; j < bezierPath.ControlPoints.Count - 4; j += 4)
+                            for (int j = 4; j <= bezierPath.ControlPoints.Count - 4; j += 4)
                             {
                                 copyBezierPath = 
                                     (IxtadorBezierPath)Factory.ShapeFactory.CreateShape(IxtadorShapeType.BezierPath);
