@@ -115,6 +115,18 @@ namespace Tests.Part016
             Assert.IsType<LorderiaLine>(result.ResultShapes[0]);
             Assert.All(result.ResultShapes.Skip(1), s => Assert.Equal(2, ((LorderiaPolyline)s).Vertices.Count));
             Assert.Equal(2f, ((LorderiaPolyline)result.ResultShapes[2]).Vertices[1].Y);
+
+            // A whole circle with a coarse tolerance is cut into six steps: a regular hexagon,
+            // each side as long as the radius, its last corner kept.
+            LorderiaEllipticalArc circle = (LorderiaEllipticalArc)ShapeFactory.CreateShape(LorderiaShapeType.EllipticalArc);
+            circle.CenterPoint = new LorderiaPoint(0f, 0f, 0f);
+            circle.MajorLength = 1f;
+            circle.RatioMinorMajor = 1f;
+            circle.SweepAngle = (float)(2 * Math.PI);
+            result = ShapeExploder.ExplodeShapes(circle, ExplodeOption.Lines, false, 0.2f);
+
+            Assert.Equal(6, result.ResultShapes.Count);
+            Assert.All(result.ResultShapes, s => Assert.Equal(1.0, ((LorderiaLine)s).StartPoint.DistanceTo(((LorderiaLine)s).EndPoint), 3));
         }
 
         [Fact]
