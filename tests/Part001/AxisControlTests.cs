@@ -23,7 +23,7 @@ namespace Tests.Part001
             Directory.CreateDirectory(Path.Combine(StartupPath, "Axis"));
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AxisDriver.dll"), Path.Combine(StartupPath, "AxisDriver.dll"), true);
             File.WriteAllText(Path.Combine(StartupPath, "Axis", "AxisConfig.cfg"),
-                "[General]\r\nUnits=1\r\n[X]\r\nModuleName=AxisDriver\r\nLENS2HomeOffset=0.75\r\n" +
+                "[General]\r\nUnits=1\r\n[X]\r\nModuleName=AxisDriver\r\nLENS2HomeOffset=0.75\r\nComFlowControl=2\r\n" +
                 "[Y]\r\nModuleName=NoSuchDriver\r\n[Z]\r\nIsEnable=False\r\n[R]\r\nIsEnable=False\r\n");
         }
 
@@ -85,6 +85,8 @@ namespace Tests.Part001
             Assert.Equal(2, lens.Value);
             string[] parameters = File.ReadAllLines(Path.Combine(AxisFolder.StartupPath, "Axis", "AxisParameters.txt"));
             Assert.Equal("0.75", parameters[4]);
+            // The serial flow control from the file is what the driver is set up with.
+            Assert.Equal(2, Config.Instance[AxisType.X].GetAxisParameters().Handshake);
         }
 
         [Fact]
