@@ -1583,7 +1583,7 @@ namespace LORDERIA.ObjectLibrary
                     return EN_UnitType.MICRONS;
 
                 case "DECIMETERS":
-                    return EN_UnitType.DECAMETERS;
+                    return EN_UnitType.DECIMETERS;
 
                 case "DECAMETERS":
                     return EN_UnitType.DECAMETERS;
