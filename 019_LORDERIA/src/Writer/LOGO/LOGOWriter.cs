@@ -2778,19 +2778,24 @@ namespace LORDERIA.Writer.LOGO
 					}
 
 					// In the found record, the checksum is skipped and the big-endian table offset
-					// is read. The style is then read as a big-endian 16-bit value 50 bytes into
-					// that table and cast to FontStyle.
+					// is read. The style is then read from the big-endian 16-bit fsSelection value
+					// 62 bytes into that table, whose bits are mapped to FontStyle.
 					reader.Seek(4, SeekOrigin.Current);
 					temp1=reader.ReadByte();
 					temp2=reader.ReadByte();
 					int temp3=reader.ReadByte();
 					int temp4=reader.ReadByte();
 
-					reader.Seek((temp1*256*256*256)+(temp2*256*256)+(temp3*256)+temp4+50, SeekOrigin.Begin);
+					reader.Seek((temp1*256*256*256)+(temp2*256*256)+(temp3*256)+temp4+62, SeekOrigin.Begin);
 
 					temp1=reader.ReadByte();
 					temp2=reader.ReadByte();
-					FontStyle returnStyle = (FontStyle)((temp1*256)+temp2);
+					int fsSelection=(temp1*256)+temp2;
+					FontStyle returnStyle = FontStyle.Regular;
+					if((fsSelection & 0x01)!=0)returnStyle|=FontStyle.Italic;
+					if((fsSelection & 0x02)!=0)returnStyle|=FontStyle.Underline;
+					if((fsSelection & 0x10)!=0)returnStyle|=FontStyle.Strikeout;
+					if((fsSelection & 0x20)!=0)returnStyle|=FontStyle.Bold;
 					reader.Close();
 					returnValue=returnStyle;
 				}
