@@ -664,7 +664,7 @@ namespace LORDERIA.TTF
                 lf.lfWeight = 1000;
 
             IntPtr newFont = TTFUtil.CreateFontIndirect(ref lf);
-            TTFUtil.SelectObject(hdcFont, newFont);
+            IntPtr oldFont = TTFUtil.SelectObject(hdcFont, newFont);
             TTFUtil.GetTextMetrics(hdcFont, ref tm);
 
             OUTLINETEXTMETRIC otm = new OUTLINETEXTMETRIC();
@@ -854,6 +854,12 @@ namespace LORDERIA.TTF
                 vals = null;
                 System.Console.WriteLine("LOGOWriter.WriteTtfString() : " + e.Message);
             }
+            finally
+            {
+                TTFUtil.SelectObject(hdcFont, oldFont);
+                TTFUtil.DeleteDC(hdcFont);
+                TTFUtil.DeleteObject(newFont);
+            }
 
             return vals;
         }
@@ -896,7 +902,7 @@ namespace LORDERIA.TTF
 			if((this.font.TTFStyle & FontStyle.Bold) == FontStyle.Bold)
 				lf.lfWeight = 1000;
 			IntPtr newFont = TTFUtil.CreateFontIndirect(ref lf);
-			TTFUtil.SelectObject(hdcFont, newFont);
+			IntPtr oldFont = TTFUtil.SelectObject(hdcFont, newFont);
 			TTFUtil.GetTextMetrics(hdcFont, ref tm);
 
 			KerningPair[] kpa=null;
@@ -911,6 +917,8 @@ namespace LORDERIA.TTF
 			{
 				TTFUtil.GetGlyphOutline(hdcFont, 'A', TTFUtil.GGO_NATIVE, out gm, 0, ptr, ref mat);
 				double scaleFactor = height/gm.gmptGlyphOrigin.y.fract;
+				if(gm.gmptGlyphOrigin.y.fract == 0)
+					scaleFactor = height / 2048;
 				int ph_size = Marshal.SizeOf(typeof(TTPOLYGONHEADER));
 				int pch_size = Marshal.SizeOf(typeof(TTPOLYCURVEHEADER));
 				int point_size = Marshal.SizeOf(typeof(POINTFX));
@@ -1057,6 +1065,12 @@ namespace LORDERIA.TTF
 			{
 				vals=null;
 				System.Console.WriteLine("LOGOWriter.WriteTtfString() : " + e.Message);
+			}
+			finally
+			{
+				TTFUtil.SelectObject(hdcFont, oldFont);
+				TTFUtil.DeleteDC(hdcFont);
+				TTFUtil.DeleteObject(newFont);
 			}
 
 			return vals;
