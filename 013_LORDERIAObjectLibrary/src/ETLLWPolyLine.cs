@@ -302,6 +302,9 @@ namespace LORDERIA.ObjectLibrary
                     {
                         this[i].X = this[i].X * newRx;
                         this[i].Y = this[i].Y * newRy;
+                        // A mirrored vertex list reverses the turning direction of its arcs.
+                        if (newRx * newRy < 0)
+                            this[i].Buldge = -this[i].Buldge;
                     }
                 }
             }
