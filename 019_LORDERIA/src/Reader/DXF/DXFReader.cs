@@ -1309,7 +1309,7 @@ namespace LORDERIA.Reader.DXF
                                     flag                    = true;
                                     break;
 
-                        case "70":  ety.Flag                = Convert.ToInt32(nextSeg);
+                        case "70":  ety.Flag                = Convert.ToInt32(nextSeg) & 1;  // closed or open; the other bits are not kept
                                     flag                    = true;
                                     break;
 
