@@ -66,9 +66,9 @@ namespace LORDERIA.Reader.GCODE
             {
                 string tempTestString = line.Substring(0, 1);
                 char firstChar = Convert.ToChar(tempTestString);
-                // Folds uppercase letters to lowercase; any char below 90 is shifted by 32, so
+                // Folds uppercase letters to lowercase; any char up to 'Z' is shifted by 32, so
                 // digits and punctuation become other characters and fall to the default case.
-                if (firstChar < 90)
+                if (firstChar <= 'Z')
                     firstChar = (char)(firstChar + 32);
                 if (firstChar == 'n')
                 {
@@ -88,6 +88,8 @@ namespace LORDERIA.Reader.GCODE
                         break;
 
                     case 'x':
+                    case 'y':
+                    case 'z':
                         {
                             if(lastCmd == GCommand.cmdLinearIntpol)
                                 LinearIntpol(line);		
@@ -550,12 +552,13 @@ namespace LORDERIA.Reader.GCODE
             try
             {
                 result = fileStreamReader.ReadLine();
-                // Strips a leading block number, e.g. "N10 G1 X5" becomes "G1 X5"; a lone "N10"
-                // without a space is removed only up to the -1+1 index, i.e. not at all.
+                // Strips a leading block number, e.g. "N10 G1 X5" or "N10G1X5" becomes "G1 X5" or
+                // "G1X5", and a lone "N10" becomes empty.
                 if (result.IndexOf("N") == 0)
                 {
-                    int nPos = result.IndexOf(" ");  // from  N0 G1 Xnnn Ynnn ==> G1 Xnnn Ynnn
-                    result = result.Remove(0, nPos + 1);
+                    int nPos = 1;  // from  N0 G1 Xnnn Ynnn ==> G1 Xnnn Ynnn
+                    while (nPos < result.Length && char.IsDigit(result[nPos])) nPos++;
+                    result = result.Remove(0, nPos).TrimStart();
                 }
             }
             catch (Exception ex)
