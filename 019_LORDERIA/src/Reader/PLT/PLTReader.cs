@@ -147,7 +147,7 @@ namespace LORDERIA.Reader.PLT {
 
 				scaleX = 1.0;
 				scaleY = 1.0;
-			} else if ((vals[0] != vals[1]) && (vals[2] != vals[3])) {
+			} else if (vals.Length >= 4 && (vals[0] != vals[1]) && (vals[2] != vals[3])) {
 				S1.X = vals[0];
 				S1.Y = vals[2];
 				S2.X = vals[1];
@@ -312,7 +312,7 @@ namespace LORDERIA.Reader.PLT {
 			LORDERIAPointEx pointMaj1 = new LORDERIAPointEx();
 			LORDERIAPointEx pointMaj2 = new LORDERIAPointEx();
 
-			if (vals.Length < 2) {
+			if (vals.Length < 3) {
 				return;
 			}
 
@@ -461,11 +461,10 @@ namespace LORDERIA.Reader.PLT {
 				el.EndParam = 0;
 			}
 
-			point1.X -= center.X;
-			point1.Y -= center.Y;
-
 			User_to_Plotter_coord(center, center);
 			User_to_Plotter_coord(point1, point1);
+			point1.X -= center.X;
+			point1.Y -= center.Y;
 
 			el.CenterPoint = center;
 			el.RatioMinorMajor = 1.0;
@@ -1853,7 +1852,7 @@ namespace LORDERIA.Reader.PLT {
 				case '>':
 				case 190:
 					fileStreamReader.Read();
-					c = fileStreamReader.Peek();
+					c = fileStreamReader.Read();
 					if (c == -1)
 						return 0;
 					fl.fract = DecodePEChar(c, fl);
