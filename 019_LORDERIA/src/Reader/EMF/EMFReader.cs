@@ -702,10 +702,10 @@ namespace LORDERIA.Reader.EMF
 			this.AddEntitiesToList(ref tempArc);
 
 			// draw the chord
-			double startPointXArc = ConvertByteValueToInt(buff, 16, 2);
-			double startPointYArc = YCoordinate(ConvertByteValueToInt(buff, 18, 2));
-			double endPointXArc	  = ConvertByteValueToInt(buff, 20, 2);
-			double endPointYArc	  = YCoordinate(ConvertByteValueToInt(buff, 22, 2));
+			double startPointXArc = ConvertByteValueToInt(buff, 16, 4);
+			double startPointYArc = YCoordinate(ConvertByteValueToInt(buff, 20, 4));
+			double endPointXArc	  = ConvertByteValueToInt(buff, 24, 4);
+			double endPointYArc	  = YCoordinate(ConvertByteValueToInt(buff, 28, 4));
 			entity = iEtyCreate.CreateEntity(EN_EntityType.POLYLINE);
 			LORDERIAPolyLine chord = (LORDERIAPolyLine)entity;
 			chord.VerticesAray.Add(new LORDERIAVertex(startPointXArc, startPointYArc));
@@ -730,10 +730,10 @@ namespace LORDERIA.Reader.EMF
 				double recPointY1 = YCoordinate(ConvertByteValueToInt(buff, 4, 4));
 				double recPointX2 = ConvertByteValueToInt(buff, 8, 4);
 				double recPointY2 = YCoordinate(ConvertByteValueToInt(buff, 12, 4));
-				double startPointXArc = ConvertByteValueToInt(buff, 16, 2);
-				double startPointYArc = YCoordinate(ConvertByteValueToInt(buff, 18, 2));
-				double endPointXArc	  = ConvertByteValueToInt(buff, 20, 2);
-				double endPointYArc	  = YCoordinate(ConvertByteValueToInt(buff, 22, 2));
+				double startPointXArc = ConvertByteValueToInt(buff, 16, 4);
+				double startPointYArc = YCoordinate(ConvertByteValueToInt(buff, 20, 4));
+				double endPointXArc	  = ConvertByteValueToInt(buff, 24, 4);
+				double endPointYArc	  = YCoordinate(ConvertByteValueToInt(buff, 28, 4));
 	
 				entity = iEtyCreate.CreateEntity(EN_EntityType.POLYLINE);
 				LORDERIAPolyLine chord = (LORDERIAPolyLine)entity;
@@ -818,12 +818,12 @@ namespace LORDERIA.Reader.EMF
 			double recPointY2 = YCoordinate(ConvertByteValueToInt(buff, 12, 4));
 			
 			// Get the start point of the arcTo
-			double startPointXArc = ConvertByteValueToInt(buff, 16, 2);
-			double startPointYArc = YCoordinate(ConvertByteValueToInt(buff, 18, 2));
+			double startPointXArc = ConvertByteValueToInt(buff, 16, 4);
+			double startPointYArc = YCoordinate(ConvertByteValueToInt(buff, 20, 4));
 			
 			// Get the end point of the arcTo
-			double endPointXArc	  = ConvertByteValueToInt(buff, 20, 2);
-			double endPointYArc	  = YCoordinate(ConvertByteValueToInt(buff, 22, 2));
+			double endPointXArc	  = ConvertByteValueToInt(buff, 24, 4);
+			double endPointYArc	  = YCoordinate(ConvertByteValueToInt(buff, 28, 4));
 			
 			if ((recPointX2 - recPointX1) == Math.Abs((recPointY2 - recPointY1)))
 			{
@@ -1235,7 +1235,7 @@ namespace LORDERIA.Reader.EMF
 			
 			do
 			{
-				str[p++] = (char)(buff[s]);
+				str[p++] = (char)BitConverter.ToUInt16(buff, s);
 				s += 2;
 			}
 			while (p < sizeOfString);
@@ -1790,12 +1790,12 @@ namespace LORDERIA.Reader.EMF
 			double recPointY2 = YCoordinate(ConvertByteValueToInt(buff, 12, 4));
 			
 			// Get the start point of the arcTo
-			double startPointXArc = ConvertByteValueToInt(buff, 16, 2);
-			double startPointYArc = YCoordinate(ConvertByteValueToInt(buff, 18, 2));
+			double startPointXArc = ConvertByteValueToInt(buff, 16, 4);
+			double startPointYArc = YCoordinate(ConvertByteValueToInt(buff, 20, 4));
 			
 			// Get the end point of the arcTo
-			double endPointXArc	  = ConvertByteValueToInt(buff, 20, 2);
-			double endPointYArc	  = YCoordinate(ConvertByteValueToInt(buff, 22, 2));
+			double endPointXArc	  = ConvertByteValueToInt(buff, 24, 4);
+			double endPointYArc	  = YCoordinate(ConvertByteValueToInt(buff, 28, 4));
 			
 			if ((recPointX2 - recPointX1) == Math.Abs((recPointY2 - recPointY1)))
 			{
