@@ -828,8 +828,10 @@ namespace LORDERIA.Reader.WMF
         protected void ReadWMFEntityText(ref LORDERIAEntity entity, byte[] buff)
         {
             // Offsets: 2 is y, 4 is x, 6 is the string length, 8 is the options word, and the
-            // string starts at 10.
+            // string starts at 10, or at 18 after the rectangle that the opaque and clipped
+            // options (2 and 4) add.
             int len = Math.Abs(this.ConvertByteValueToInt(buff, 6, 2));
+            int start = (this.ConvertByteValueToInt(buff, 8, 2) & 6) != 0 ? 18 : 10;
             char[] text = new char[len];
             LORDERIAText txt = (LORDERIAText)entity;
 
@@ -843,7 +845,7 @@ namespace LORDERIA.Reader.WMF
 
             for (int i = 0; i < len; i++)
             {
-                text[i] = (char)buff[10 + i];
+                text[i] = (char)buff[start + i];
             }
             txt.TextString = new String(text);
         }
