@@ -190,8 +190,7 @@ namespace LORDERIA.Reader.DirectX
 		ArrayList vertices = new ArrayList();
 
 		/// <summary>
-		/// Format is "count;x;y;z;,x;y;z;,..."; the count is parsed as short, so above 32767 it
-		/// throws.
+		/// Format is "count;x;y;z;,x;y;z;,...".
 		/// </summary>
 		void GetVertices(string verticesText)
 		{
@@ -204,7 +203,7 @@ namespace LORDERIA.Reader.DirectX
 			string vCoOrdText;
 
 			positionFirst = verticesText.IndexOf(";");
-			verticesCount = short.Parse(verticesText.Substring(0,positionFirst));
+			verticesCount = int.Parse(verticesText.Substring(0,positionFirst));
 
 			nextPosition = positionFirst + 1;
 			for (count = 0; count < verticesCount; count++)
@@ -252,7 +251,7 @@ namespace LORDERIA.Reader.DirectX
 			string vPositionText;
      
 			positionFirst = faceText.IndexOf(";");
-			facesCount =short.Parse(faceText.Substring(0,positionFirst));
+			facesCount =int.Parse(faceText.Substring(0,positionFirst));
 			nextPosition = positionFirst+1;
 
 			for (count = 0; count < facesCount; count++)
@@ -260,7 +259,7 @@ namespace LORDERIA.Reader.DirectX
 				positionFirst = faceText.IndexOf(";",nextPosition);
 				vTotalText = faceText.Substring(nextPosition,positionFirst-nextPosition);
 
-				verticeCount = short.Parse(vTotalText);
+				verticeCount = int.Parse(vTotalText);
 				verticePosition = new int[verticeCount];
 
 				nextPosition = positionFirst +1;
@@ -282,7 +281,7 @@ namespace LORDERIA.Reader.DirectX
 					
 					int len = positionFirst - nextPosition;
 					vPositionText = faceText.Substring(nextPosition,len);
-					int pos = short.Parse(vPositionText);
+					int pos = int.Parse(vPositionText);
 					verticePosition[vertCount] = pos; 
 					nextPosition = positionFirst + 1;	
 				}
