@@ -242,18 +242,17 @@ namespace LORDERIA.Reader.AI
                         case "y":
                             if(tmpStr.IndexOf('%') < 0)
                             {
-                                ReadSecondBezier(tmpStr, ref tmpEty);
+                                ReadSecondBezier(tmpStr, ref tmpEty, false);
                                 tmpEty.LayerName = layer.Name;
                             }
                             break;
-                        // "V" and "Y" both carry two control-point pairs and share the
-                        // quadratic-to-cubic conversion, so the repeated control point is not
-                        // distinguished between them.
+                        // "V" and "Y" both carry two point pairs; "V" repeats the current point as
+                        // the first control point, "Y" the end point as the second.
                         case "V":
                         case "v":
                             if(tmpStr.IndexOf('%') < 0)
                             {
-                                ReadSecondBezier(tmpStr, ref tmpEty);
+                                ReadSecondBezier(tmpStr, ref tmpEty, true);
                                 tmpEty.LayerName = layer.Name;
                             }
                             break;
@@ -666,7 +665,7 @@ namespace LORDERIA.Reader.AI
         }
 
         
-        private void ReadSecondBezier(string tmp, ref LORDERIAEntity entity)
+        private void ReadSecondBezier(string tmp, ref LORDERIAEntity entity, bool firstControlAtStart)
         {
             string[] sWords = new string[10];
             nBezier++;
@@ -686,9 +685,14 @@ namespace LORDERIA.Reader.AI
             filter3RdPoint[2].X = Convert.ToDouble(sWords[2]);
             filter3RdPoint[2].Y = Convert.ToDouble(sWords[3]);
 
-            // The three points from the file (current point, control, end) are raised to the four
-            // control points of a cubic; the new current point is the cubic's last point.
-            LORDERIAUtility.SecoendBezToThirdBez(filter3RdPoint, cPoints);
+            // The three points (current point, control, end) give the four control points of the
+            // cubic, with the current or the end point repeated.
+            LORDERIAPointEx control1 = firstControlAtStart ? filter3RdPoint[0] : filter3RdPoint[1];
+            LORDERIAPointEx control2 = firstControlAtStart ? filter3RdPoint[1] : filter3RdPoint[2];
+            cPoints[0] = filter3RdPoint[0];
+            cPoints[1] = new LORDERIAPointEx(control1.X, control1.Y);
+            cPoints[2] = new LORDERIAPointEx(control2.X, control2.Y);
+            cPoints[3] = filter3RdPoint[2];
         
             entity = new LORDERIADeg3Bezier(cPoints);
 
