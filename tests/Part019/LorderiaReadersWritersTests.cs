@@ -79,10 +79,26 @@ namespace Tests.Part019
         [Fact]
         public void GcodeFeedMovesBecomeLines()
         {
-            ArrayList entities = Read(new LORDERIA.Reader.GCODE.GCODEReader(), "part019.nc", "G00 X0 Y0\nG01 X10 Y0\nG01 X10 Y10\n");
-            Assert.Equal(2, entities.Count);
+            // two feed moves, then a lone block number, a numbered block and a modal line that gives only Y
+            ArrayList entities = Read(new LORDERIA.Reader.GCODE.GCODEReader(), "part019.nc", "G00 X0 Y0\nG01 X10 Y0\nG01 X10 Y10\nN20\nN30G01 X20 Y10\nY20\n");
+            Assert.Equal(4, entities.Count);
             Assert.Equal(new double[] { 0, 0, 10, 0 }, Ends(entities[0]));
             Assert.Equal(new double[] { 10, 0, 10, 10 }, Ends(entities[1]));
+            Assert.Equal(new double[] { 10, 10, 20, 10 }, Ends(entities[2]));
+            Assert.Equal(new double[] { 20, 10, 20, 20 }, Ends(entities[3]));
+        }
+
+        // "v" repeats the current point as the first control point, "y" the end point as the second
+        [Fact]
+        public void AiReducedCurvesKeepTheirCubicControlPoints()
+        {
+            ArrayList entities = Read(new LORDERIA.Reader.AI.AIReader(), "part019.ai",
+                "%!PS-Adobe-3.0\n%%Creator: Adobe Illustrator(R) 8.0\n%%BoundingBox: 0 0 60 80\n%%EndComments\n" +
+                "%AI5_BeginLayer\n1 1 0 1 0 0 1 0 79 128 255 0 50 Lb\n(Layer 1) Ln\n" +
+                "0 60 m\n40 80 60 60 v\n20 40 60 40 y\nS\n%AI5_EndLayer--\n%%EOF\n");
+            double[][] curves = entities.OfType<LORDERIADeg3Bezier>().Select(b => b.ControlPoints.SelectMany(p => new[] { p.X, p.Y }).ToArray()).ToArray();
+            Assert.Equal(new double[] { 0, 60, 0, 60, 40, 80, 60, 60 }, curves[0]);
+            Assert.Equal(new double[] { 60, 60, 20, 40, 60, 40, 60, 40 }, curves[1]);
         }
 
         // #BOX height,width about the pen: 8 high, 4 wide
