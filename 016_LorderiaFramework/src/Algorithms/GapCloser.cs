@@ -276,7 +276,7 @@ namespace Lorderia.Framework.Algorithms {
                     if (_closeoption == ClosingOption.ExtendOrTrim) {
                         _returnvaluse = GapFunction35(_lorderiaPoline, _lorderiaPath, _Num, Gap_Struct.Head_Head_Combine);
                     }
-                    else if ((_closeoption == ClosingOption.JoinWithLine) || (_returnvaluse == null && _closeoption == ClosingOption.ExtendOrTrim)) {
+                    if ((_closeoption == ClosingOption.JoinWithLine) || (_returnvaluse == null && _closeoption == ClosingOption.ExtendOrTrim)) {
                         // The path is cloned, so the input path is never changed by the join.
                         _returnvaluse = (LorderiaPath)_lorderiaPath.Clone();
                         List<LorderiaPoint> _temp = PointUtil.CreateClone(_pointlist1);
@@ -333,7 +333,7 @@ namespace Lorderia.Framework.Algorithms {
                     if (_closeoption == ClosingOption.ExtendOrTrim) {
                         _returnvaluse = GapFunction35(_lorderiaPoline, _lorderiaPath, _Num, Gap_Struct.Head_End_Combine);
                     }
-                    else if ((_closeoption == ClosingOption.JoinWithLine) || (_returnvaluse == null && _closeoption == ClosingOption.ExtendOrTrim)) {
+                    if ((_closeoption == ClosingOption.JoinWithLine) || (_returnvaluse == null && _closeoption == ClosingOption.ExtendOrTrim)) {
                         _returnvaluse = (LorderiaPath)_lorderiaPath.Clone();
                         List<LorderiaPoint> _temp = PointUtil.CreateClone(_pointlist1);
                         if (_returnvaluse.SubpathList[_returnvaluse.SubpathList.Count - 1].SubpathType == SubpathType.Polyline) {
@@ -377,7 +377,7 @@ namespace Lorderia.Framework.Algorithms {
                     if (_closeoption == ClosingOption.ExtendOrTrim) {
                         _returnvaluse = GapFunction35(_lorderiaPoline, _lorderiaPath, _Num, Gap_Struct.End_Head_Combine);
                     }
-                    else if ((_closeoption == ClosingOption.JoinWithLine) || (_returnvaluse == null && _closeoption == ClosingOption.ExtendOrTrim)) {
+                    if ((_closeoption == ClosingOption.JoinWithLine) || (_returnvaluse == null && _closeoption == ClosingOption.ExtendOrTrim)) {
                         _returnvaluse = (LorderiaPath)_lorderiaPath.Clone();
                         List<LorderiaPoint> _temp = PointUtil.CreateClone(_pointlist1);
                         if (_returnvaluse.SubpathList[0].SubpathType == SubpathType.Polyline) {
@@ -424,7 +424,7 @@ namespace Lorderia.Framework.Algorithms {
                     if (_closeoption == ClosingOption.ExtendOrTrim) {
                         _returnvaluse = GapFunction35(_lorderiaPoline, _lorderiaPath, _Num, Gap_Struct.End_End_Combine);
                     }
-                    else if ((_closeoption == ClosingOption.JoinWithLine) || (_returnvaluse == null && _closeoption == ClosingOption.ExtendOrTrim)) {
+                    if ((_closeoption == ClosingOption.JoinWithLine) || (_returnvaluse == null && _closeoption == ClosingOption.ExtendOrTrim)) {
                         _returnvaluse = (LorderiaPath)_lorderiaPath.Clone();
                         List<LorderiaPoint> _temp = PointUtil.CreateClone(_pointlist1);
                         if (_returnvaluse.SubpathList[_returnvaluse.SubpathList.Count - 1].SubpathType == SubpathType.Polyline) {
