@@ -34,7 +34,7 @@ namespace Lorderia.Framework.Algorithms
                     LorderiaBezierPath myBezierPath = (LorderiaBezierPath)shape;
 
                     //得到path中存在几个bezier
-                    int bZ_Num = myBezierPath.ControlPoints.Count / 3;
+                    int bZ_Num = (myBezierPath.ControlPoints.Count - 1) / 3;
 
                     for (int i = 0; i < bZ_Num; i++)
                     {
@@ -147,7 +147,7 @@ namespace Lorderia.Framework.Algorithms
             // circle, since the center is equidistant from all three.
             float confirmR = (float)Math.Sqrt((startPoint.X - pointCenter.X) * (startPoint.X - pointCenter.X) + (startPoint.Y - pointCenter.Y) * (startPoint.Y - pointCenter.Y));
 
-            double myParam = startParam;
+            double myParam = 0;
             double result = 0;
 
             //if the middle point lies more than 90 degrees away from either end point,
@@ -222,8 +222,8 @@ namespace Lorderia.Framework.Algorithms
 
             //Calculate max distance
             double intern = (endParam - startParam) / 100;
-            // Accumulated floating-point steps can add one extra sample just past endParam.
-            while (myParam < endParam)
+            // Accumulated floating-point steps can add one extra sample just past 1.
+            while (myParam < 1)
             {
                 myParam = myParam + intern;
                 LorderiaPoint pointTemp = EvaluateBezier(myParam, startPoint, control1, control2, endPoint);
