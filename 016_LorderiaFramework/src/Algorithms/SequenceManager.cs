@@ -60,6 +60,16 @@ namespace Lorderia.Framework.Algorithms
 
             if (seqEditorUI != null)
             {
+                // Handlers from an earlier Initialize are dropped so each is hooked only once.
+                seqEditorUI.ShapeDownPressed -= new EventHandler(seqEditorUI_ShapeDownPressed);
+                seqEditorUI.ShapeUpPressed -= new EventHandler(seqEditorUI_ShapeUpPressed);
+                seqEditorUI.LayerDownPressed -= new EventHandler(seqEditorUI_LayerDownPressed);
+                seqEditorUI.LayerUpPressed -= new EventHandler(seqEditorUI_LayerUpPressed);
+                seqEditorUI.SelectedLayerChanged -= new EventHandler(seqEditorUI_SelectedLayerChanged);
+                seqEditorUI.SelectedShapeChanged -= new EventHandler(seqEditorUI_SelectedShapeChanged);
+                seqEditorUI.OkPressed -= new EventHandler(seqEditorUI_OkPressed);
+                seqEditorUI.CancelPressed -= new EventHandler(seqEditorUI_CancelPressed);
+                seqEditorUI.ReversedShapePressed -= new EventHandler(seqEditorUI_ReversedShapePressed);
                 seqEditorUI.ShapeDownPressed += new EventHandler(seqEditorUI_ShapeDownPressed);
                 seqEditorUI.ShapeUpPressed += new EventHandler(seqEditorUI_ShapeUpPressed);
                 seqEditorUI.LayerDownPressed += new EventHandler(seqEditorUI_LayerDownPressed);
@@ -214,7 +224,7 @@ namespace Lorderia.Framework.Algorithms
             IList<SequenceEditorShape> pListCurShapeSeqEdiLayer = pCurSeqEdiLayer.ShapeList;
 
             //此处应该是小于当中shape数组的值
-            if (selectedShapeIndex < pListCurShapeSeqEdiLayer.Count - 1)
+            if (selectedShapeIndex >= 0 && selectedShapeIndex < pListCurShapeSeqEdiLayer.Count - 1)
             {
                 SequenceEditorShape seqEdi1 = pListCurShapeSeqEdiLayer[selectedShapeIndex];
                 SequenceEditorShape seqEdi2 = pListCurShapeSeqEdiLayer[selectedShapeIndex + 1];
@@ -260,7 +270,7 @@ namespace Lorderia.Framework.Algorithms
 
         private void seqEditorUI_LayerDownPressed(object sender, EventArgs e)
         {
-            if (selectedLayerIndex < SeqEditorLayer.Count - 1)
+            if (selectedLayerIndex >= 0 && selectedLayerIndex < SeqEditorLayer.Count - 1)
             {
                 SequenceEditorLayer currSeqLayer = SeqEditorLayer[selectedLayerIndex];
                 SequenceEditorLayer pLayerDown = SeqEditorLayer[selectedLayerIndex + 1];
@@ -285,7 +295,7 @@ namespace Lorderia.Framework.Algorithms
         {
             SequenceEditorLayer pCurSeqEdiLayer = SeqEditorLayer[selectedLayerIndex];
             IList<SequenceEditorShape> pListCurShapeSeqEdiLayer = pCurSeqEdiLayer.ShapeList;
-            if (selectedShapeIndex < pListCurShapeSeqEdiLayer.Count)
+            if (selectedShapeIndex >= 0 && selectedShapeIndex < pListCurShapeSeqEdiLayer.Count)
             {
                 LorderiaShape etlshape = pListCurShapeSeqEdiLayer[selectedShapeIndex].Shape;
                 LorderiaShape oriShape = OperaCustomShape.ReverseShape(etlshape);
