@@ -489,9 +489,8 @@ namespace Lorderia.Framework.Algorithms
 				// for a radius of 10 the standard deviation must be below 0.01.
 				if (f_stdev > distance * 0.001)
 				{
-					// A second centre is tried only when the first fails the test, and its spread
-					// replaces the first one. Note that the distance and the centre used below
-					// still come from the first estimate.
+					// A second centre is tried only when the first fails the test, and its spread,
+					// centre and distance replace the first ones.
 					LorderiaPoint alternateCenter = FindCenter(point1, point2, point2, point3);
 					if (alternateCenter != null)
 					{
@@ -504,6 +503,8 @@ namespace Lorderia.Framework.Algorithms
 						radius[5] = alternateCenter.DistanceTo(lastPoint);
 
 						f_stdev = MathUtil.StandardDeviation(radius);
+						center = alternateCenter;
+						distance = radius[0];
 					}
 				}
 				// If this test fails, null is returned, and callers fall back to emitting straight
