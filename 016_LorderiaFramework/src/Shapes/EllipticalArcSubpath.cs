@@ -250,22 +250,26 @@ namespace Lorderia.Framework.Shapes
         }
 
         /// <summary>
-        /// This casts the result of GetShape to an arc, so it throws when the shape comes back as a
-        /// line. The tangent uses the parametric end angle scaled by the axis ratio, and it is
-        /// turned by pi for a negative sweep.
+        /// A line from GetShape (zero radius) gives the direction from the start to the end point.
+        /// The tangent uses the parametric end angle scaled by the axis ratio, turned by pi for a
+        /// negative sweep and by the axis angle into drawing coordinates.
         /// </summary>
         public override float GetTangentDirectionAtEndPoint(LorderiaPoint startPoint)
         {
-            LorderiaEllipticalArc shape = (LorderiaEllipticalArc) this.GetShape(startPoint);
+            LorderiaEllipticalArc shape = this.GetShape(startPoint) as LorderiaEllipticalArc;
+            if (shape == null)
+            {
+                return startPoint.DirectionAngleTo(this.endPoint);
+            }
             float endAngle = shape.StartAngle + shape.SweepAngle;
             float direction;
             if (shape.SweepAngle > 0f)
             {
-                direction = (float) Math.Atan2((double) (shape.RatioMinorMajor * Math.Cos((double) endAngle)), -Math.Sin((double) endAngle));
+                direction = (float) (Math.Atan2((double) (shape.RatioMinorMajor * Math.Cos((double) endAngle)), -Math.Sin((double) endAngle)) + shape.AxisAngle);
             }
             else
             {
-                direction = (float) (Math.Atan2((double) (shape.RatioMinorMajor * Math.Cos((double) endAngle)), -Math.Sin((double) endAngle)) + 3.1415926535897931);
+                direction = (float) (Math.Atan2((double) (shape.RatioMinorMajor * Math.Cos((double) endAngle)), -Math.Sin((double) endAngle)) + 3.1415926535897931 + shape.AxisAngle);
             }
             return direction;
         }
