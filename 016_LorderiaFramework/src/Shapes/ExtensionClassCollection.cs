@@ -597,15 +597,15 @@ namespace Lorderia.Framework.Shapes
                 value = CCulture.GetString(-1706776670);
             }
             string strItems = (string)value;
-            // Each item must parse as an integer in the current culture. Fewer than six items
-            // throws, and fractional values are rejected by Convert.ToInt32.
+            // Each item is parsed as a float in the current culture, as ConvertTo writes it. Fewer
+            // than six items throws.
             string[] items = strItems.Split(new char[] { ',' });
-            r.LowerLeftPoint.X = Convert.ToInt32(items[0], CultureInfo.CurrentCulture);
-            r.LowerLeftPoint.Y = Convert.ToInt32(items[1], CultureInfo.CurrentCulture);
-            r.LowerLeftPoint.Z = Convert.ToInt32(items[2], CultureInfo.CurrentCulture);
-            r.UpperRightPoint.X = Convert.ToInt32(items[3], CultureInfo.CurrentCulture);
-            r.UpperRightPoint.Y = Convert.ToInt32(items[4], CultureInfo.CurrentCulture);
-            r.UpperRightPoint.Z = Convert.ToInt32(items[5], CultureInfo.CurrentCulture);
+            r.LowerLeftPoint.X = Convert.ToSingle(items[0], CultureInfo.CurrentCulture);
+            r.LowerLeftPoint.Y = Convert.ToSingle(items[1], CultureInfo.CurrentCulture);
+            r.LowerLeftPoint.Z = Convert.ToSingle(items[2], CultureInfo.CurrentCulture);
+            r.UpperRightPoint.X = Convert.ToSingle(items[3], CultureInfo.CurrentCulture);
+            r.UpperRightPoint.Y = Convert.ToSingle(items[4], CultureInfo.CurrentCulture);
+            r.UpperRightPoint.Z = Convert.ToSingle(items[5], CultureInfo.CurrentCulture);
             return r;
         }
 
