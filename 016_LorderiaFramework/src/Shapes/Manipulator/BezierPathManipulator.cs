@@ -799,14 +799,15 @@ namespace Lorderia.Framework.Shapes.Manipulator
       {
           bool mybool = false;
           // Solves x(t) = point.X as a cubic whose coefficients are ax (constant, P0-px), bx (t),
-          // cx (t^2) and dx (t^3). Each real root is then checked for whether y(t) matches point.Y
+          // cx (t^2) and dx (t^3), passed highest power first as FindRoot expects. Each real root is
+          // then checked for whether y(t) matches point.Y
           // within 1e-6. Example: for a straight segment from (0,0) to (3,3) with inner points
           // (1,1) and (2,2), px=1.5 gives bx=3 and the root t=0.5, where y = 1.5.
           float ax = t7_lorderiaPoint1.X - t7_lorderiaPoint5.X;
           float bx = (-3 * t7_lorderiaPoint1.X) + (3 * t7_lorderiaPoint2.X);
           float cx = (3 * t7_lorderiaPoint1.X) - (6 * t7_lorderiaPoint2.X) + (3 * t7_lorderiaPoint3.X);
           float dx = -t7_lorderiaPoint1.X + (3 * t7_lorderiaPoint2.X) - (3 * t7_lorderiaPoint3.X) + t7_lorderiaPoint4.X;
-          float[] arrayx = { ax, bx, cx, dx };
+          float[] arrayx = { dx, cx, bx, ax };
           // If all four coefficients are zero, x(t) equals point.X for every t and no finite root
           // set exists. That case returns false without a y check.
           if (!(ax == 0 && bx == 0 && cx == 0 && dx == 0))
