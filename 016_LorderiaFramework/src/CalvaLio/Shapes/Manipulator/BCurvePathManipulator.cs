@@ -607,13 +607,13 @@ namespace CalvaLio.Shapes.Manipulator
         private static bool IsPointOnCurve(LorderiaPoint t7_lorderiaPoint1, LorderiaPoint t7_lorderiaPoint2, LorderiaPoint t7_lorderiaPoint3, LorderiaPoint t7_lorderiaPoint4, LorderiaPoint t7_lorderiaPoint5)
         {
             bool boolIsPointOnCurve=false;
-            // Ascending coefficients of x(t) - point.X. fA is the constant term and fD the cubic
-            // term.
+            // Coefficients of x(t) - point.X. fA is the constant term and fD the cubic term; they
+            // go to FindRoot highest power first.
             float fA = t7_lorderiaPoint1.X - t7_lorderiaPoint5.X;
             float fB = -3 * t7_lorderiaPoint1.X + 3 * t7_lorderiaPoint2.X;
             float fC = 3 * t7_lorderiaPoint1.X - 6 * t7_lorderiaPoint2.X + 3 * t7_lorderiaPoint3.X;
             float fD = -t7_lorderiaPoint1.X + 3 * t7_lorderiaPoint2.X - 3 * t7_lorderiaPoint3.X + t7_lorderiaPoint4.X;
-            float[] polynomial = new float[] {fA, fB, fC, fD}; // f(t) = fA*t^0(a) +fB*t^1(a) + fC*t^2(a) + fD*t^3(a) 
+            float[] polynomial = new float[] {fD, fC, fB, fA}; // f(t) = fA*t^0(a) +fB*t^1(a) + fC*t^2(a) + fD*t^3(a) 
             // If all coefficients are zero, every t solves the x equation. This case is not
             // handled and the method returns false.
             if(fA != 0 || fB != 0 || fC != 0 || fD != 0)
