@@ -287,12 +287,11 @@ namespace Lorderia.Framework.Shapes.Manipulator
             }
             if (Math.Abs(curvex - curvey) < 0.001)
             {
-                // Acos only covers 0 to PI. Points below the major axis get PI added to land in
-                // the lower half. The result is an approximation of the parametric angle, not an
-                // exact mirror of it.
+                // Acos only covers 0 to PI. Points below the major axis are mirrored to 2PI minus
+                // the angle to land in the lower half.
                 if (Math.Atan2(tmpPoint.Y, tmpPoint.X) < 0)
                 {
-                    angle += Math.PI;
+                    angle = 2 * Math.PI - angle;
                 }
                 float arcstart = ellipticalArc.StartAngle;
                 // A negative start is moved into 0 to 2PI so it shares a range with the computed
