@@ -446,9 +446,9 @@ namespace Lorderia.Framework.Shapes.Manipulator
             float angle1 = ellipticalArc.StartAngle + ellipticalArc.AxisAngle;
             float angle2 = ellipticalArc.StartAngle + ellipticalArc.AxisAngle + ellipticalArc.SweepAngle;
             float angle = ellipticalArc.CenterPoint.DirectionAngleTo(point);
-            // Both orders are tested, so a negative sweep, where angle2 < angle1, is accepted too.
-            // The angles are compared as they stand, with no wrapping to a common range.
-            if ((angle <= angle2 && angle >= angle1) || (angle <= angle1 && angle >= angle2))
+            // The range test accepts a negative sweep, where angle2 < angle1, and a direction
+            // that differs by a full turn.
+            if (MathUtil.AngleInsideRange(angle, angle1, ellipticalArc.SweepAngle))
             {
                 closestPoint.Copy((float)(ellipticalArc.CenterPoint.X + ellipticalArc.MajorLength * Math.Cos(angle)),
                     (float)(ellipticalArc.CenterPoint.Y + ellipticalArc.MajorLength * Math.Sin(angle)));
