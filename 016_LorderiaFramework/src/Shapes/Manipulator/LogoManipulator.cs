@@ -535,8 +535,8 @@ namespace Lorderia.Framework.Shapes.Manipulator
         }
 
         /// <summary>
-        /// Stops at the first segment or point for which the inside test succeeds. The result is
-        /// true as soon as any single element lies inside, not only when all of them do.
+        /// Stops at the first segment or point that lies outside, so the result is true only when
+        /// every element is inside.
         /// </summary>
         public bool InsideRectangle(LorderiaShape shape, LorderiaRectangle rect) {
             bool inside = false;
@@ -545,11 +545,11 @@ namespace Lorderia.Framework.Shapes.Manipulator
                 TraceOutline(lorderiaLogo,
                     (x1, y1, x2, y2) => {
                         inside = RectangleUtil.InsideRectangle(x1, y1, x2, y2, rect);
-                        return inside;
+                        return !inside;
                     },
                     (x, y) => {
                         inside = rect.PointIsInside(x, y);
-                        return inside;
+                        return !inside;
                     });
             }
             return inside;
