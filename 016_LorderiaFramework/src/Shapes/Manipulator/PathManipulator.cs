@@ -290,9 +290,9 @@ namespace Lorderia.Framework.Shapes.Manipulator
                                 // Each later segment takes its first control point mirrored from
                                 // the previous segment's second control point through the shared
                                 // joint, giving a smooth symmetrical join. With j stepping by 4
-                                // and stopping before Count - 4, 12 control points give segments
-                                // from j = 0 and j = 4 only.
-                                for (int j = 4; j < lorderiaBezierPath.ControlPoints.Count - 4; j += 4)
+                                // up to Count - 4, 12 control points give segments from j = 0, 4
+                                // and 8.
+                                for (int j = 4; j <= lorderiaBezierPath.ControlPoints.Count - 4; j += 4)
                                 {
                                     lorderiaBezeirPath = (LorderiaBezierPath)Factory.ShapeFactory.CreateShape(LorderiaShapeType.BezierPath);
                                     lorderiaBezeirPath.ControlPoints.Add(lorderiaPointTemp);
