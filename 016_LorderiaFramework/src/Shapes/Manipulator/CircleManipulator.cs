@@ -132,7 +132,17 @@ namespace Lorderia.Framework.Shapes.Manipulator
             {
                 // change axis angle to align shape on the top of the original shape
                 circularShape.AxisAngle   -= deltaAxisAngle;
-                circularShape.StartAngle  += deltaAxisAngle;
+                // A mirror reflects the parameter as well, so the start is reflected about the
+                // turn and the sweep direction is reversed.
+                if (scaleX * scaleY < 0)
+                {
+                    circularShape.StartAngle = deltaAxisAngle - circularShape.StartAngle;
+                    circularShape.SweepAngle = -circularShape.SweepAngle;
+                }
+                else
+                {
+                    circularShape.StartAngle += deltaAxisAngle;
+                }
             }
         }
 
@@ -177,7 +187,17 @@ namespace Lorderia.Framework.Shapes.Manipulator
             {
                 // change axis angle to align shape on the top of the original shape
                 circularShape.AxisAngle -= deltaAxisAngle;
-                circularShape.StartAngle += deltaAxisAngle;
+                // A mirror reflects the parameter as well, so the start is reflected about the
+                // turn and the sweep direction is reversed.
+                if (scaleX * scaleY < 0)
+                {
+                    circularShape.StartAngle = deltaAxisAngle - circularShape.StartAngle;
+                    circularShape.SweepAngle = -circularShape.SweepAngle;
+                }
+                else
+                {
+                    circularShape.StartAngle += deltaAxisAngle;
+                }
             }
         }
 
