@@ -509,17 +509,43 @@ namespace Lorderia.Framework.Shapes.Manipulator
             float t_minDistance = 0.0f;
 
             BarcodeData t_BarcodeData = t_LorderiaBarcode.GetBarcodeData();
-            // Here the raw data is read four floats per segment without the flip, rotation and
-            // location matrix used above, so the result is in the barcode local coordinates. Empty
-            // data returns the origin.
+            // The raw data, read four floats per segment, is mapped with the same flip, rotation
+            // and location matrix as above; the outline's far corner, turned back by the angle,
+            // gives the width and height for the flips. Empty data returns the origin.
             float[] t_dataPoints = t_BarcodeData.FilledData;
+            LorderiaPolyline t_Outline = GetBarcodeOutlineHexagon(t_LorderiaBarcode);
+            LorderiaPoint t_Corner = t_Outline.Vertices[2].Clone();
+            t_Corner.Rotate(-t_LorderiaBarcode.Angle, t_Outline.Vertices[0]);
+            System.Drawing.Drawing2D.Matrix t_matrixOutline = new System.Drawing.Drawing2D.Matrix();
+            if (t_LorderiaBarcode.FlipHorizontally)
+            {
+                t_matrixOutline.Scale(-1, 1, System.Drawing.Drawing2D.MatrixOrder.Append);
+                t_matrixOutline.Translate(t_Corner.X - t_Outline.Vertices[0].X, 0, System.Drawing.Drawing2D.MatrixOrder.Append);
+            }
+            if (t_LorderiaBarcode.FlipVertically)
+            {
+                t_matrixOutline.Scale(1, -1, System.Drawing.Drawing2D.MatrixOrder.Append);
+                t_matrixOutline.Translate(0, t_Corner.Y - t_Outline.Vertices[0].Y, System.Drawing.Drawing2D.MatrixOrder.Append);
+            }
+            t_matrixOutline.Rotate(t_LorderiaBarcode.Angle * 180.0f / Convert.ToSingle(Math.PI), System.Drawing.Drawing2D.MatrixOrder.Append);
+            t_matrixOutline.Translate(t_LorderiaBarcode.Location.X, t_LorderiaBarcode.Location.Y, System.Drawing.Drawing2D.MatrixOrder.Append);
+            System.Drawing.PointF[] t_Points = new System.Drawing.PointF[t_dataPoints.Length / 2];
+            for (int i = 0; i < t_Points.Length; i++)
+            {
+                t_Points[i] = new System.Drawing.PointF(t_dataPoints[2 * i], t_dataPoints[2 * i + 1]);
+            }
+            if (t_Points.Length > 0)
+            {
+                t_matrixOutline.TransformPoints(t_Points);
+            }
+            t_matrixOutline.Dispose();
                             
             for (int i = 0; i < t_dataPoints.Length; i += 4 )
             {
-                t_LorderiaLine1.StartPoint.X = t_dataPoints[i];
-                t_LorderiaLine1.StartPoint.Y = t_dataPoints[i + 1];
-                t_LorderiaLine1.EndPoint.X = t_dataPoints[i + 2];
-                t_LorderiaLine1.EndPoint.Y = t_dataPoints[i + 3];
+                t_LorderiaLine1.StartPoint.X = t_Points[i / 2].X;
+                t_LorderiaLine1.StartPoint.Y = t_Points[i / 2].Y;
+                t_LorderiaLine1.EndPoint.X = t_Points[i / 2 + 1].X;
+                t_LorderiaLine1.EndPoint.Y = t_Points[i / 2 + 1].Y;
 
                 t_ClosestPoint = t_LorderiaLine1.ClosestPointTo(point);
                 if (i == 0)
