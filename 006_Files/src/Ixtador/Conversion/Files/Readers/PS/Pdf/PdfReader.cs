@@ -407,7 +407,7 @@ namespace Ixtador.Conversion.Files.Readers.PS.Pdf
                             if (valueObj.TypeOfPdfObject == PdfObjectType.Stream)
                             {
                                 MemoryStream singleStream = ((PdfStream)valueObj).GetDecodedStream();
-                                stream.Write(singleStream.GetBuffer(), 0, singleStream.GetBuffer().Length);
+                                singleStream.WriteTo(stream);
                                 stream.Write(addBytes, 0, 2);
                             }
                         }
