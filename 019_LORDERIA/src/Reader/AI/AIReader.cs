@@ -1072,7 +1072,7 @@ namespace LORDERIA.Reader.AI
                         fLength = fstrText.IndexOf("\\");
                         if (fLength != -1)
                         {
-                            string result = string.Empty;
+                            string result = fstrText.Substring(0, fLength);
                             string remainingString = fstrText.Substring(fLength + 1);
                             // loop for the number of '\' chars so that we can replace all octal
                             // chars with their decimal equivalent
@@ -1091,6 +1091,13 @@ namespace LORDERIA.Reader.AI
 
                                 try
                                 {
+                                    // Only the leading octal digits form the code; the characters
+                                    // after them are plain text.
+                                    int digitCount = 0;
+                                    while (digitCount < octalChars.Length && digitCount < 3 && octalChars[digitCount] >= '0' && octalChars[digitCount] <= '7')
+                                        digitCount++;
+                                    string plainText = octalChars.Substring(digitCount);
+                                    octalChars = octalChars.Substring(0, digitCount);
                                     // 3 octal chars is a valid code
                                     if (octalChars.Length == 3)
                                     {
@@ -1106,6 +1113,7 @@ namespace LORDERIA.Reader.AI
                                             result = result + (char) tokenValue;
                                         }
                                     }
+                                    result = result + plainText;
                                     if (fLength == -1)
                                     {
                                         remainingString = string.Empty;
