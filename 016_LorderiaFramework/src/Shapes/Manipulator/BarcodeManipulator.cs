@@ -388,48 +388,12 @@ namespace Lorderia.Framework.Shapes.Manipulator
             // infinity as the distance.
             if (fWidth > 0.0f && fHeight > 0.0f)
             {
-                // Calculate the outline matrix.
-                System.Drawing.Drawing2D.Matrix t_matrixOutline = new System.Drawing.Drawing2D.Matrix();
-                                
-                // Flips are applied in local coordinates first, then rotation in degrees, then
-                // translation; Append makes each step follow the previous one, so this order must
-                // stay.
-                if (t_LorderiaBarcode.FlipHorizontally)
-            	{
-                    t_matrixOutline.Scale(-1, 1, System.Drawing.Drawing2D.MatrixOrder.Append);
-                    t_matrixOutline.Translate(fWidth, 0, System.Drawing.Drawing2D.MatrixOrder.Append);
-            	}
-
-                if (t_LorderiaBarcode.FlipVertically) 
-                {
-                    t_matrixOutline.Scale(1, -1, System.Drawing.Drawing2D.MatrixOrder.Append);
-                    t_matrixOutline.Translate(0, fHeight, System.Drawing.Drawing2D.MatrixOrder.Append);
-                }
-
-                t_matrixOutline.Rotate(t_LorderiaBarcode.Angle * 180.0f / Convert.ToSingle(Math.PI), System.Drawing.Drawing2D.MatrixOrder.Append);
-                t_matrixOutline.Translate(t_LorderiaBarcode.Location.X, t_LorderiaBarcode.Location.Y, System.Drawing.Drawing2D.MatrixOrder.Append);
-
                 // System.Drawing -> X Point and Y Point
                 BarcodeData t_BarcodeData = t_LorderiaBarcode.GetBarcodeData();
                 // FilledData is a flat list of X,Y pairs; an odd length would overrun the read at
                 // i + 1.
                 float[] t_dataPoints = t_BarcodeData.FilledData;
-
-                System.Collections.Generic.List<System.Drawing.PointF > t_ListPoint = 
-                    new System.Collections.Generic.List<System.Drawing.PointF >();
-
-                for (int i = 0; i < t_dataPoints.Length; i += 2)
-                {
-                    t_ListPoint.Add(new System.Drawing.PointF(t_dataPoints[i], t_dataPoints[i + 1]));
-                }
-
-                System.Drawing.PointF[] asPointTransformationTarget = t_ListPoint.ToArray();
-                // The matrix is disposed here because it wraps a GDI+ object.
-                if (t_ListPoint.Count > 0)
-                {
-                    t_matrixOutline.TransformPoints(asPointTransformationTarget);
-                }
-                t_matrixOutline.Dispose();
+                System.Drawing.PointF[] asPointTransformationTarget = TransformDataPoints(t_LorderiaBarcode, t_dataPoints, fWidth, fHeight);
                 // System.Drawing -> X Point and Y Point
 
                 if (t_BarcodeData.FilledDataType == BarcodeFilledDataType.CellAsDot)
@@ -494,6 +458,51 @@ namespace Lorderia.Framework.Shapes.Manipulator
         }
 
         /// <summary>
+        /// The barcode's data points (flat X,Y pairs) mapped to the drawing: flipped within a box of
+        /// the given width and height, turned by the angle and moved to Location.
+        /// </summary>
+        private static System.Drawing.PointF[] TransformDataPoints(LorderiaBarcode t_LorderiaBarcode, float[] t_dataPoints, float fWidth, float fHeight)
+        {
+            // Calculate the outline matrix.
+            System.Drawing.Drawing2D.Matrix t_matrixOutline = new System.Drawing.Drawing2D.Matrix();
+                            
+            // Flips are applied in local coordinates first, then rotation in degrees, then
+            // translation; Append makes each step follow the previous one, so this order must
+            // stay.
+            if (t_LorderiaBarcode.FlipHorizontally)
+        	{
+                t_matrixOutline.Scale(-1, 1, System.Drawing.Drawing2D.MatrixOrder.Append);
+                t_matrixOutline.Translate(fWidth, 0, System.Drawing.Drawing2D.MatrixOrder.Append);
+        	}
+
+            if (t_LorderiaBarcode.FlipVertically) 
+            {
+                t_matrixOutline.Scale(1, -1, System.Drawing.Drawing2D.MatrixOrder.Append);
+                t_matrixOutline.Translate(0, fHeight, System.Drawing.Drawing2D.MatrixOrder.Append);
+            }
+
+            t_matrixOutline.Rotate(t_LorderiaBarcode.Angle * 180.0f / Convert.ToSingle(Math.PI), System.Drawing.Drawing2D.MatrixOrder.Append);
+            t_matrixOutline.Translate(t_LorderiaBarcode.Location.X, t_LorderiaBarcode.Location.Y, System.Drawing.Drawing2D.MatrixOrder.Append);
+
+            System.Collections.Generic.List<System.Drawing.PointF > t_ListPoint = 
+                new System.Collections.Generic.List<System.Drawing.PointF >();
+
+            for (int i = 0; i < t_dataPoints.Length; i += 2)
+            {
+                t_ListPoint.Add(new System.Drawing.PointF(t_dataPoints[i], t_dataPoints[i + 1]));
+            }
+
+            System.Drawing.PointF[] asPointTransformationTarget = t_ListPoint.ToArray();
+            // The matrix is disposed here because it wraps a GDI+ object.
+            if (t_ListPoint.Count > 0)
+            {
+                t_matrixOutline.TransformPoints(asPointTransformationTarget);
+            }
+            t_matrixOutline.Dispose();
+            return asPointTransformationTarget;
+        }
+
+        /// <summary>
         /// Calculates the closest point on the shape's boundary.
         /// </summary>
         /// <param name="point">A point taken as coordinates origin.</param>
@@ -510,35 +519,13 @@ namespace Lorderia.Framework.Shapes.Manipulator
 
             BarcodeData t_BarcodeData = t_LorderiaBarcode.GetBarcodeData();
             // The raw data, read four floats per segment, is mapped with the same flip, rotation
-            // and location matrix as above; the outline's far corner, turned back by the angle,
-            // gives the width and height for the flips. Empty data returns the origin.
+            // and location matrix as the distance above; the outline's far corner, turned back by
+            // the angle, gives the width and height for the flips. Empty data returns the origin.
             float[] t_dataPoints = t_BarcodeData.FilledData;
             LorderiaPolyline t_Outline = GetBarcodeOutlineHexagon(t_LorderiaBarcode);
             LorderiaPoint t_Corner = t_Outline.Vertices[2].Clone();
             t_Corner.Rotate(-t_LorderiaBarcode.Angle, t_Outline.Vertices[0]);
-            System.Drawing.Drawing2D.Matrix t_matrixOutline = new System.Drawing.Drawing2D.Matrix();
-            if (t_LorderiaBarcode.FlipHorizontally)
-            {
-                t_matrixOutline.Scale(-1, 1, System.Drawing.Drawing2D.MatrixOrder.Append);
-                t_matrixOutline.Translate(t_Corner.X - t_Outline.Vertices[0].X, 0, System.Drawing.Drawing2D.MatrixOrder.Append);
-            }
-            if (t_LorderiaBarcode.FlipVertically)
-            {
-                t_matrixOutline.Scale(1, -1, System.Drawing.Drawing2D.MatrixOrder.Append);
-                t_matrixOutline.Translate(0, t_Corner.Y - t_Outline.Vertices[0].Y, System.Drawing.Drawing2D.MatrixOrder.Append);
-            }
-            t_matrixOutline.Rotate(t_LorderiaBarcode.Angle * 180.0f / Convert.ToSingle(Math.PI), System.Drawing.Drawing2D.MatrixOrder.Append);
-            t_matrixOutline.Translate(t_LorderiaBarcode.Location.X, t_LorderiaBarcode.Location.Y, System.Drawing.Drawing2D.MatrixOrder.Append);
-            System.Drawing.PointF[] t_Points = new System.Drawing.PointF[t_dataPoints.Length / 2];
-            for (int i = 0; i < t_Points.Length; i++)
-            {
-                t_Points[i] = new System.Drawing.PointF(t_dataPoints[2 * i], t_dataPoints[2 * i + 1]);
-            }
-            if (t_Points.Length > 0)
-            {
-                t_matrixOutline.TransformPoints(t_Points);
-            }
-            t_matrixOutline.Dispose();
+            System.Drawing.PointF[] t_Points = TransformDataPoints(t_LorderiaBarcode, t_dataPoints, t_Corner.X - t_Outline.Vertices[0].X, t_Corner.Y - t_Outline.Vertices[0].Y);
                             
             for (int i = 0; i < t_dataPoints.Length; i += 4 )
             {
