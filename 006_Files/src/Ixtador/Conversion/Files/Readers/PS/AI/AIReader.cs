@@ -684,50 +684,12 @@ namespace Ixtador.Conversion.Files.Readers.PS.AI
         }
 
         /// <summary>
-        /// Reades the shape quadratic bezier.
-        /// </summary>
-        /// <param name="lineSegment">The line text segment.</param>
-        /// <returns>The newly created <see cref="IxtadorBezierPath"/> object.</returns>
-        /// <exception cref="Ixtador.Conversion.Files.Misc.FileReadingException"> the exception thrown by a printing file reader class</exception> 
-        private IxtadorBezierPath ReadShapeQuadraticBezier(string lineSegment)
-        {
-            IxtadorBezierPath bezier = (IxtadorBezierPath)ShapeFactory.CreateShape(IxtadorShapeType.Bezier);
-            List<string> values = new List<string>();
-            values.AddRange(lineSegment.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
-            bezier.ControlPoints.Add(this.currentPosition.Clone());
-            if (4 == values.Count)
-            {
-                IxtadorPoint bezierTempControlPoint1 = new IxtadorPoint();
-                IxtadorPoint bezierTempControlPoint2 = new IxtadorPoint();
-                IxtadorPoint tempControlPoint = new IxtadorPoint(AIReader.ConvertToFloat(values[0]) * this.unitScalling, AIReader.ConvertToFloat(values[1]) * this.unitScalling);
-                IxtadorPoint endPoint = new IxtadorPoint(AIReader.ConvertToFloat(values[2]) * this.unitScalling, AIReader.ConvertToFloat(values[3]) * this.unitScalling);
-                // A quadratic segment is stored as an equivalent cubic. The helper fills the two
-                // new inner control points from the start, the single control point and the end.
-                FileConversionUtil.ConvertQuadraticToCubicBezier(bezier.ControlPoints[0], tempControlPoint, endPoint, bezierTempControlPoint1, bezierTempControlPoint2);
-                bezier.ControlPoints.Add(bezierTempControlPoint1);
-                bezier.ControlPoints.Add(bezierTempControlPoint2);
-                bezier.ControlPoints.Add(endPoint);
-                this.currentPosition = endPoint.Clone();
-                bezier = CheckBezierForSameControlPoints(bezier);
-            }
-            else
-            {
-                string message = string.Format(CultureInfo.InvariantCulture, LocalizingResources.ErrLog_QuadraticBezierShapeIncorrect, this.lineNo);
-                this.errorInformation.ErrorInformation.Add(message);
-                // A malformed quadratic returns null and leaves the current position unchanged,
-                // unlike the cubic reader, which logs the error and continues.
-                bezier = null;
-            }
-
-            return bezier;
-        }
-
-        /// <summary>
         /// Reads a cubic bezier whose first control point is the current point or whose second control point is the end point.
         /// </summary>
         /// <param name="lineSegment">The line text segment.</param>
         /// <param name="firstControlAtStart"><c>true</c> if the first control point is the current point, otherwise the second control point is the end point.</param>
         /// <returns>The newly created <see cref="IxtadorBezierPath"/> object.</returns>
+        /// <exception cref="Ixtador.Conversion.Files.Misc.FileReadingException"> the exception thrown by a printing file reader class</exception> 
         private IxtadorBezierPath ReadShapeReducedBezier(string lineSegment, bool firstControlAtStart)
         {
             IxtadorBezierPath bezier = (IxtadorBezierPath)ShapeFactory.CreateShape(IxtadorShapeType.Bezier);
@@ -736,10 +698,12 @@ namespace Ixtador.Conversion.Files.Readers.PS.AI
             bezier.ControlPoints.Add(this.currentPosition.Clone());
             if (4 == values.Count)
             {
-                IxtadorPoint controlPoint = new IxtadorPoint(AIReader.ConvertToFloat(values[0]) * this.unitScalling, AIReader.ConvertToFloat(values[1]) * this.unitScalling);
+                IxtadorPoint tempControlPoint = new IxtadorPoint(AIReader.ConvertToFloat(values[0]) * this.unitScalling, AIReader.ConvertToFloat(values[1]) * this.unitScalling);
                 IxtadorPoint endPoint = new IxtadorPoint(AIReader.ConvertToFloat(values[2]) * this.unitScalling, AIReader.ConvertToFloat(values[3]) * this.unitScalling);
-                bezier.ControlPoints.Add(firstControlAtStart ? this.currentPosition.Clone() : controlPoint);
-                bezier.ControlPoints.Add(firstControlAtStart ? controlPoint : endPoint.Clone());
+                // The cubic repeats the current point as its first control point ("v") or the end
+                // point as its second ("y").
+                bezier.ControlPoints.Add(firstControlAtStart ? this.currentPosition.Clone() : tempControlPoint);
+                bezier.ControlPoints.Add(firstControlAtStart ? tempControlPoint : endPoint.Clone());
                 bezier.ControlPoints.Add(endPoint);
                 this.currentPosition = endPoint.Clone();
                 bezier = CheckBezierForSameControlPoints(bezier);
@@ -748,6 +712,8 @@ namespace Ixtador.Conversion.Files.Readers.PS.AI
             {
                 string message = string.Format(CultureInfo.InvariantCulture, LocalizingResources.ErrLog_QuadraticBezierShapeIncorrect, this.lineNo);
                 this.errorInformation.ErrorInformation.Add(message);
+                // A malformed curve returns null and leaves the current position unchanged,
+                // unlike the cubic reader, which logs the error and continues.
                 bezier = null;
             }
 
