@@ -689,11 +689,18 @@ namespace Ixtador.Conversion.Files.Readers.PS
 
                         case "v":
                         case "V":
+                            if (method.IndexOf('%') < 0)
+                            {
+                                shape = ReadShapeReducedBezier(method, true);
+                            }
+
+                            break;
+
                         case "Y":
                         case "y":
                             if (method.IndexOf('%') < 0)
                             {
-                                shape = ReadShapeQuadraticBezier(method);
+                                shape = ReadShapeReducedBezier(method, false);
                             }
 
                             break;
@@ -1000,11 +1007,13 @@ namespace Ixtador.Conversion.Files.Readers.PS
         }
 
         /// <summary>
-        /// Read the line segment and returns a quadratic bezier object
+        /// Read the line segment and returns a cubic bezier object whose first control point is the
+        /// current point ("v") or whose second control point is the end point ("y")
         /// </summary>
         /// <param name="lineSegment">Line segment to process</param>
+        /// <param name="firstControlAtStart">true for "v", false for "y"</param>
         /// <returns>Bezier shape</returns>
-        private IxtadorBezierPath ReadShapeQuadraticBezier(string lineSegment)
+        private IxtadorBezierPath ReadShapeReducedBezier(string lineSegment, bool firstControlAtStart)
         {
             var bezier = (IxtadorBezierPath)ShapeFactory.CreateShape(IxtadorShapeType.Bezier);
             var values = new List<string>();
@@ -1012,15 +1021,12 @@ namespace Ixtador.Conversion.Files.Readers.PS
             bezier.ControlPoints.Add(currentPosition.Clone());
             if (values.Count == 4)
             {
-                var firstControlPoint = new IxtadorPoint();
-                var secondControlPoint = new IxtadorPoint();
                 var quadCp = new IxtadorPoint(ConvertToFloat(values[0]), ConvertToFloat(values[1]));
                 var endPoint = new IxtadorPoint(ConvertToFloat(values[2]), ConvertToFloat(values[3]));
-                // A curve given with one control point is converted to an equivalent cubic curve.
-                // The start point and end point are unchanged.
-                FileConversionUtil.ConvertQuadraticToCubicBezier(bezier.ControlPoints[0], quadCp, endPoint, firstControlPoint, secondControlPoint);
-                bezier.ControlPoints.Add(firstControlPoint);
-                bezier.ControlPoints.Add(secondControlPoint);
+                // A curve given with one control point is a cubic curve that repeats the current
+                // point or the end point as its other control point.
+                bezier.ControlPoints.Add(firstControlAtStart ? currentPosition.Clone() : quadCp);
+                bezier.ControlPoints.Add(firstControlAtStart ? quadCp : endPoint.Clone());
                 bezier.ControlPoints.Add(endPoint);
                 currentPosition = endPoint.Clone();
 
