@@ -524,56 +524,12 @@ namespace Ixtador.Framework.Shapes.Manipulator
             // stays and the method returns positive infinity.
             if (width > 0 && height > 0)
             {
-                // The matrix maps the barcode's own module coordinates to the drawing. Append
-                // order applies the flips first in the local box, then the rotation, then the move
-                // to Location, the same frame that GetAreaPolyline builds.
-                System.Drawing.Drawing2D.Matrix matrix = new System.Drawing.Drawing2D.Matrix();
-
-                // flip horizontal
-                if (barcode.FlipHorizontally)
-                {
-                    // Mirroring X and then shifting by the width keeps the mirrored modules inside
-                    // the box from 0 to width. Example: x = 2 in a box of width 10 becomes 8.
-                    matrix.Scale(-1f, 1, MatrixOrder.Append);
-                    matrix.Translate(width, 0, MatrixOrder.Append);
-                }
-
-                // flip vertical
-                if (barcode.FlipVertically)
-                {
-                    matrix.Scale(1f, -1f, MatrixOrder.Append);
-                    matrix.Translate(0, height, MatrixOrder.Append);
-                }
-
-                // Angle is stored in radians, but Matrix.Rotate takes degrees. Example: π/2
-                // becomes 90.
-                matrix.Rotate((barcode.Angle * 180) / (float)(Math.PI), MatrixOrder.Append);
-                matrix.Translate(barcode.Location.X, barcode.Location.Y, MatrixOrder.Append);
-
                 int totalNumberOfRowsPlusColumns;
                 BarcodeData barcodeData = barcode.GetBarcodeData(out totalNumberOfRowsPlusColumns);
                 // FilledData is read as flat x,y pairs, so an even length is expected. An odd
                 // length makes index + 1 run past the end.
                 float[] pathPoints = barcodeData.FilledData;
-
-                System.Collections.Generic.List<System.Drawing.PointF> pointsList = new System.Collections.Generic.List<System.Drawing.PointF>();
-
-                for (int index = 0; index < pathPoints.Length; index += 2)
-                {
-                    pointsList.Add(new System.Drawing.PointF(pathPoints[index], pathPoints[index + 1]));
-                }
-
-                System.Drawing.PointF[] points = pointsList.ToArray();
-
-                // TransformPoints is called only when there are points to transform.
-                if (pointsList.Count > 0)
-                {
-                    matrix.TransformPoints(points);
-                }
-
-                // The matrix holds a GDI+ handle, so it is disposed once the points are
-                // transformed.
-                matrix.Dispose();
+                System.Drawing.PointF[] points = TransformDataPoints(barcode, pathPoints, width, height);
 
                 // For dot styles each point is a module centre, so the distance is taken to the
                 // nearest centre. Squared distances are compared to avoid a square root in the
@@ -658,6 +614,59 @@ namespace Ixtador.Framework.Shapes.Manipulator
         }
 
         /// <summary>
+        /// Maps the barcode's data points (flat x,y pairs) to the drawing: flipped within a box of
+        /// the given width and height, turned by the angle and moved to Location.
+        /// </summary>
+        private static System.Drawing.PointF[] TransformDataPoints(IxtadorBarcode barcode, float[] pathPoints, float width, float height)
+        {
+            // The matrix maps the barcode's own module coordinates to the drawing. Append
+            // order applies the flips first in the local box, then the rotation, then the move
+            // to Location, the same frame that GetAreaPolyline builds.
+            System.Drawing.Drawing2D.Matrix matrix = new System.Drawing.Drawing2D.Matrix();
+
+            // flip horizontal
+            if (barcode.FlipHorizontally)
+            {
+                // Mirroring X and then shifting by the width keeps the mirrored modules inside
+                // the box from 0 to width. Example: x = 2 in a box of width 10 becomes 8.
+                matrix.Scale(-1f, 1, MatrixOrder.Append);
+                matrix.Translate(width, 0, MatrixOrder.Append);
+            }
+
+            // flip vertical
+            if (barcode.FlipVertically)
+            {
+                matrix.Scale(1f, -1f, MatrixOrder.Append);
+                matrix.Translate(0, height, MatrixOrder.Append);
+            }
+
+            // Angle is stored in radians, but Matrix.Rotate takes degrees. Example: π/2
+            // becomes 90.
+            matrix.Rotate((barcode.Angle * 180) / (float)(Math.PI), MatrixOrder.Append);
+            matrix.Translate(barcode.Location.X, barcode.Location.Y, MatrixOrder.Append);
+
+            System.Collections.Generic.List<System.Drawing.PointF> pointsList = new System.Collections.Generic.List<System.Drawing.PointF>();
+
+            for (int index = 0; index < pathPoints.Length; index += 2)
+            {
+                pointsList.Add(new System.Drawing.PointF(pathPoints[index], pathPoints[index + 1]));
+            }
+
+            System.Drawing.PointF[] points = pointsList.ToArray();
+
+            // TransformPoints is called only when there are points to transform.
+            if (pointsList.Count > 0)
+            {
+                matrix.TransformPoints(points);
+            }
+
+            // The matrix holds a GDI+ handle, so it is disposed once the points are
+            // transformed.
+            matrix.Dispose();
+            return points;
+        }
+
+        /// <summary>
         /// Returns the closest point of the shape of a reference point.
         /// </summary>
         /// <param name="shape">The shape manipulated.</param>
@@ -692,34 +701,7 @@ namespace Ixtador.Framework.Shapes.Manipulator
                 float width = corner.X - areaPoly.Vertices[0].X;
                 float height = corner.Y - areaPoly.Vertices[0].Y;
 
-                System.Drawing.Drawing2D.Matrix matrix = new System.Drawing.Drawing2D.Matrix();
-                if (barcode.FlipHorizontally)
-                {
-                    matrix.Scale(-1f, 1, MatrixOrder.Append);
-                    matrix.Translate(width, 0, MatrixOrder.Append);
-                }
-
-                if (barcode.FlipVertically)
-                {
-                    matrix.Scale(1f, -1f, MatrixOrder.Append);
-                    matrix.Translate(0, height, MatrixOrder.Append);
-                }
-
-                matrix.Rotate((barcode.Angle * 180) / (float)(Math.PI), MatrixOrder.Append);
-                matrix.Translate(barcode.Location.X, barcode.Location.Y, MatrixOrder.Append);
-
-                System.Drawing.PointF[] points = new System.Drawing.PointF[pathPoints.Length / 2];
-                for (int j = 0; j < points.Length; j++)
-                {
-                    points[j] = new System.Drawing.PointF(pathPoints[2 * j], pathPoints[2 * j + 1]);
-                }
-
-                if (points.Length > 0)
-                {
-                    matrix.TransformPoints(points);
-                }
-
-                matrix.Dispose();
+                System.Drawing.PointF[] points = TransformDataPoints(barcode, pathPoints, width, height);
 
                 // FilledData is read here four floats at a time, as segment start and end. The
                 // coordinates are mapped with the flips, rotation and move of the barcode.
