@@ -810,6 +810,10 @@ namespace Ixtador.Framework.Shapes.Manipulator
 		public bool BoundaryWidth(IxtadorShape shape, ref float width)
 		{
 			IxtadorPathText text = (IxtadorPathText) shape;
+			if (text.CbnLowerLeft == null || text.CbnUpperRight == null)
+			{
+				return false;
+			}
 			IxtadorPoint[] rectangle = new IxtadorPoint[4];
 			//Get transformation matrix.
 			Matrix matrix = new Matrix();
@@ -851,6 +855,10 @@ namespace Ixtador.Framework.Shapes.Manipulator
 		public bool BoundaryHeight(IxtadorShape shape, ref float height)
 		{
 			IxtadorPathText text = (IxtadorPathText) shape;
+			if (text.CbnLowerLeft == null || text.CbnUpperRight == null)
+			{
+				return false;
+			}
 			IxtadorPoint[] rectangle = new IxtadorPoint[4];
 			//Get transformation matrix.
 			Matrix matrix = new Matrix();
