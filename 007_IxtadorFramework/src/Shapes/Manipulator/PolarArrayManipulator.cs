@@ -34,10 +34,10 @@ namespace Ixtador.Framework.Shapes.Manipulator
 
 		public void	Rotate(IxtadorShape shape, float angle)
 		{
-			// Without a reference point only Center is rotated with the shapes, and
-			// ShapeListBasePoint is left as it was.
+			// Without a reference point Center and ShapeListBasePoint are rotated with the shapes.
 			IxtadorPolarArray arr = (IxtadorPolarArray)shape;
 			arr.Center			.Rotate(angle);
+			arr.ShapeListBasePoint.Rotate(angle);
 			ShapeUtil.Rotate(arr.BasicShapeList, angle);
 		}
 
