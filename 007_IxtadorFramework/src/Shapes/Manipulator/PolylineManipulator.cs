@@ -204,10 +204,11 @@ namespace Ixtador.Framework.Shapes.Manipulator
 				{
 					// Ray-casting to the left: the edge flips the flag when it spans the point's Y
 					// and meets the horizontal through the point to the right of the point's X.
-					// Strict comparisons skip a point level with a vertex. Example: edge
+					// Each edge includes its lower end and excludes its upper end, so a vertex
+					// level with the point is counted once. Example: edge
 					// (0,0)-(0,4) and point (-1,2) flip the flag.
-					if (((point.Y < y1 && point.Y > y2) || 
-					    (point.Y < y2 && point.Y > y1)) &&
+					if (((point.Y < y1 && point.Y >= y2) || 
+					    (point.Y < y2 && point.Y >= y1)) &&
 					    point.X < (point.Y - y1) * (x1 - x2) / (y1 - y2) + x1)
 					{
 						// flip the polygon inside flag.
