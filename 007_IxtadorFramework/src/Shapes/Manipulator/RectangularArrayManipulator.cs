@@ -314,9 +314,12 @@ namespace Ixtador.Framework.Shapes.Manipulator
             foreach (IxtadorShape subShape in arrayShapes)
             {
                 shapeClosestPoint = subShape.ClosestPointTo(point);
-                // This dereferences each copy's closest point without a check, so every copy must
-                // return a non-null point. Copies handled by the rectangle manipulator return
-                // null. If there are no copies, null is returned.
+                // A copy whose closest point is null, such as one handled by the rectangle
+                // manipulator, is skipped. If there are no copies, null is returned.
+                if (shapeClosestPoint == null)
+                {
+                    continue;
+                }
                 distance = shapeClosestPoint.DistanceTo(point);
                 if (distance < leastDistance)
                 {
