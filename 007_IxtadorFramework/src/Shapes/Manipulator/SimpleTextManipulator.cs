@@ -356,8 +356,8 @@ namespace Ixtador.Framework.Shapes.Manipulator
 
         /// <summary>
         /// Returns -1 when the outline and marker polygon are both empty. Otherwise it returns the
-        /// smallest distance found. If no segment projection falls within its segment and there is
-        /// no polygon point, the result stays positive infinity.
+        /// smallest distance found. When a projection falls outside its segment, the nearer
+        /// segment endpoint is measured instead.
         /// </summary>
         public float ShortestDistanceFromPoint(IxtadorShape shape, IxtadorPoint point)
         {
@@ -395,19 +395,17 @@ namespace Ixtador.Framework.Shapes.Manipulator
                     float qpVecY = point.Y - y1;
                     float dotProd = vecX * qpVecX + vecY * qpVecY;
                     // Calculates the projection of v along u
+                    float vecULen = vecX * vecX + vecY * vecY;
+                    float k = 0;
                     if (dotProd > 0)
                     {
-                        float vecULen = vecX * vecX + vecY * vecY;
-                        if (vecULen > dotProd)
-                        {
-                            float k = (float)dotProd / vecULen;
-                            float dist = (k * vecX + x1 - point.X) * (k * vecX + x1 - point.X) +
-                                   (k * vecY + y1 - point.Y) * (k * vecY + y1 - point.Y);
-                            if (minSquareDist > dist)
-                            {
-                                minSquareDist = dist;
-                            }
-                        }
+                        k = vecULen > dotProd ? (float)dotProd / vecULen : 1;
+                    }
+                    float dist = (k * vecX + x1 - point.X) * (k * vecX + x1 - point.X) +
+                           (k * vecY + y1 - point.Y) * (k * vecY + y1 - point.Y);
+                    if (minSquareDist > dist)
+                    {
+                        minSquareDist = dist;
                     }
                 }
 
