@@ -111,11 +111,11 @@ namespace Ixtador.Framework.Shapes.Manipulator
 			// keeps the spiral circular.
 			if (Math.Abs(scaleY) == 1f && Math.Abs(scaleX) != 1f)
 			{
-				scaleY = (float)Math.Sign(scaleY) * scaleX;
+				scaleY = (float)Math.Sign(scaleY) * Math.Abs(scaleX);
 			}
 			if (Math.Abs(scaleX) == 1f && Math.Abs(scaleY) != 1f)
 			{
-				scaleX = (float)Math.Sign(scaleX) * scaleY;
+				scaleX = (float)Math.Sign(scaleX) * Math.Abs(scaleY);
 			}
 			// Radii and pitch use |scaleX| only, so unequal non-unit factors still scale the
 			// spiral uniformly. Only the centre sees both factors.
@@ -420,6 +420,7 @@ namespace Ixtador.Framework.Shapes.Manipulator
 			// at least one point, because index 0 is read.
 			IxtadorPoint[] spiralPoints = ixtadorSpiral.GetSpiralPoints(ixtadorSpiral.Pitch / 2f);
 			float num = point.DistanceTo(spiralPoints[0]);
+			result = spiralPoints[0].Clone();
 			IxtadorPoint[] array = spiralPoints;
 			for (int i = 0; i < array.Length; i++)
 			{
