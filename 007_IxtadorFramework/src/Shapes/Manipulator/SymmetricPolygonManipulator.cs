@@ -165,10 +165,10 @@ namespace Ixtador.Framework.Shapes.Manipulator
                     // dividing by zero.
                     if (y2 != y1)
                     {
-                        // Strict bounds: an edge whose end lies exactly at the point's height does
-                        // not count at that end.
-                        if (((point.Y < y2) && (point.Y > y1)) ||
-                            ((point.Y < y1) && (point.Y > y2)))
+                        // Half-open bounds: an edge counts at its lower end but not at its upper
+                        // end, so a vertex at the point's height is crossed exactly once.
+                        if (((point.Y < y2) && (point.Y >= y1)) ||
+                            ((point.Y < y1) && (point.Y >= y2)))
                         {
                             // The X where the edge meets the point's height. For j=(0,0), i=(4,4)
                             // and point.Y=2 it gives (2-0)*(0-4)/(0-4)+0 = 2, so a point with X
