@@ -594,25 +594,22 @@ namespace Ixtador.Framework.Shapes.Manipulator
                     float diffPDot1X = point.X - segmentPoint1X;
                     float diffPDot1Y = point.Y - segmentPoint1Y;
                     float innerProduct = diffX * diffPDot1X + diffY * diffPDot1Y;
-                    // A segment counts only when the foot of the perpendicular falls strictly
-                    // between its ends. A projection at or before the start, or at or past the
-                    // end, is skipped.
+                    // The foot of the perpendicular is clamped to the segment. A projection at or
+                    // before the start uses the start, and one at or past the end uses the end.
+                    float normSquared = diffX * diffX + diffY * diffY;
+                    float r = 0;
                     if (innerProduct > 0)
                     {
-                        float normSquared = diffX * diffX + diffY * diffY;
                         // innerProduct below normSquared means r = innerProduct / normSquared is
                         // under 1. The foot is then before the far end.
-                        if (normSquared > innerProduct)
-                        {
-                            float r = innerProduct / normSquared;
-                            // This is the squared distance from the point to its foot on the
-                            // segment, at start + r * direction.
-                            float tempDistance = ((r * diffX + segmentPoint1X - point.X) * (r * diffX + segmentPoint1X - point.X) 
-                                + (r * diffY + segmentPoint1Y - point.Y) * (r * diffY + segmentPoint1Y - point.Y));
-                            if (minDistance > tempDistance)
-                                minDistance = tempDistance;
-                        }
+                        r = normSquared > innerProduct ? innerProduct / normSquared : 1;
                     }
+                    // This is the squared distance from the point to its foot on the
+                    // segment, at start + r * direction.
+                    float tempDistance = ((r * diffX + segmentPoint1X - point.X) * (r * diffX + segmentPoint1X - point.X) 
+                        + (r * diffY + segmentPoint1Y - point.Y) * (r * diffY + segmentPoint1Y - point.Y));
+                    if (minDistance > tempDistance)
+                        minDistance = tempDistance;
                 }
 
                 ar.kk();
@@ -625,8 +622,8 @@ namespace Ixtador.Framework.Shapes.Manipulator
                         minDistance = tempDistance;
                 }
 
-                // If every segment was skipped and there are no isolated points, minDistance is
-                // still infinity, and so is the result.
+                // minDistance now holds the smallest squared distance to any segment or isolated
+                // point.
                 result = (float)Math.Sqrt(minDistance);
             }
             return result;
