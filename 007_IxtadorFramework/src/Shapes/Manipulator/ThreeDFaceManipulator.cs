@@ -207,7 +207,7 @@ namespace Ixtador.Framework.Shapes.Manipulator
             // A horizontal edge cannot cross a horizontal ray and would make the division by y1 -
             // y2 undefined, so it is skipped.
             if (y1 != y2)
-                if ((point.Y < y1 && point.Y > y2) || (point.Y < y2 && point.Y > y1))
+                if ((point.Y < y1 && point.Y >= y2) || (point.Y < y2 && point.Y >= y1))
                     if (point.X < (point.Y - y1) * (x1 - x2) / (y1 - y2) + x1)
                         inSide = !inSide;
             x1 = face.FirstCornerPoint.X;
@@ -215,7 +215,7 @@ namespace Ixtador.Framework.Shapes.Manipulator
             x2 = face.SecondCornerPoint.X;
             y2 = face.SecondCornerPoint.Y;
             if (y1 != y2)
-                if ((point.Y < y1 && point.Y > y2) || (point.Y < y2 && point.Y > y1))
+                if ((point.Y < y1 && point.Y >= y2) || (point.Y < y2 && point.Y >= y1))
                     if (point.X < (point.Y - y1) * (x1 - x2) / (y1 - y2) + x1)
                         inSide = !inSide;
             x1 = face.SecondCornerPoint.X;
@@ -223,7 +223,7 @@ namespace Ixtador.Framework.Shapes.Manipulator
             x2 = face.ThirdCornerPoint.X;
             y2 = face.ThirdCornerPoint.Y;
             if (y1 != y2)
-                if ((point.Y < y1 && point.Y > y2) || (point.Y < y2 && point.Y > y1))
+                if ((point.Y < y1 && point.Y >= y2) || (point.Y < y2 && point.Y >= y1))
                     if (point.X < (point.Y - y1) * (x1 - x2) / (y1 - y2) + x1)
                         inSide = !inSide;
             if (inSide)
