@@ -298,8 +298,8 @@ namespace Ixtador.Framework.Text
             {
                 // Uses the pending setting after the first character, so the new text takes the
                 // formatting in force after that character, including any state change that
-                // follows it. This assumes NextCharacterSetting was created during parsing.
-                defaultCharacterSetting = sourceCharacterSettingList[0].NextCharacterSetting.Clone();
+                // follows it. Without a pending setting, the first character's own formatting is used.
+                defaultCharacterSetting = (sourceCharacterSettingList[0].NextCharacterSetting ?? sourceCharacterSettingList[0]).Clone();
                 // The parsed characters are dropped; only the formatting and indent positions
                 // carry over to textToSet.
                 sourceCharacterSettingList.Clear();
