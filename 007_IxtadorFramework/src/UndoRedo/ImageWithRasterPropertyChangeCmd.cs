@@ -238,11 +238,18 @@ namespace Ixtador.Framework.UndoRedo
         private void RestoreImage(IxtadorImage IxtadorImage)
         {
             int length = m_Stride * m_BitmapHeight;
-            // The Bitmap made from a scan pointer uses this unmanaged buffer directly. It must
-            // stay allocated for as long as the bitmap is in use, so it is not freed here.
-            IntPtr ptr = System.Runtime.InteropServices.Marshal.AllocHGlobal(length);
-            System.Runtime.InteropServices.Marshal.Copy(m_RawBitmapBits, 0, ptr, length);
-            System.Drawing.Bitmap m_Image = new System.Drawing.Bitmap(m_BitmapWidth, m_BitmapHeight, m_Stride, m_pixelFormat, ptr);
+            // The pixel bytes are copied row by row into a bitmap that owns its own memory.
+            System.Drawing.Bitmap m_Image = new System.Drawing.Bitmap(m_BitmapWidth, m_BitmapHeight, m_pixelFormat);
+            System.Drawing.Imaging.BitmapData bitmapData = m_Image.LockBits(
+              new System.Drawing.Rectangle(0, 0, m_BitmapWidth, m_BitmapHeight),
+              System.Drawing.Imaging.ImageLockMode.WriteOnly,
+              m_pixelFormat);
+            int rowLength = Math.Min(Math.Abs(m_Stride), Math.Abs(bitmapData.Stride));
+            for (int y = 0; y < m_BitmapHeight; y++)
+            {
+                System.Runtime.InteropServices.Marshal.Copy(m_RawBitmapBits, y * m_Stride, new IntPtr(bitmapData.Scan0.ToInt64() + (long)y * bitmapData.Stride), rowLength);
+            }
+            m_Image.UnlockBits(bitmapData);
 
             if (m_pixelFormat == System.Drawing.Imaging.PixelFormat.Format1bppIndexed
                 || m_pixelFormat == System.Drawing.Imaging.PixelFormat.Format4bppIndexed
