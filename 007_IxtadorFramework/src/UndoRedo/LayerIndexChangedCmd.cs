@@ -140,7 +140,7 @@ namespace Ixtador.Framework.UndoRedo
             {
                 m_redoFirstExecution = false;
                 ShapeDocument targetDocument = (ShapeDocument)undoRedoInfoProvider.GetTargetById(m_undoRedoTargetDocumentId);
-                m_IndexChangedLayer = targetDocument.LayerList[m_layerAfterIndex];
+                m_IndexChangedLayer = targetDocument.LayerList[m_hasShapeBeenUndone ? m_layerBeforeIndex : m_layerAfterIndex];
                 m_redoFirstExecution = false;
             }
             if (m_hasShapeBeenUndone)
