@@ -18,8 +18,7 @@ namespace Lorderia.Framework.UndoRedo
     public class ShapeAssociationDeletionCmd : ISerializable, ICommand
     {
         /// <summary>
-        /// Lost on restore; Undo decodes it from the saved bytes and Redo rebuilds it from the two
-        /// shape indices.
+        /// Lost on restore; Undo and Redo both decode it from the saved bytes.
         /// </summary>
         IShapeAssociationHandler _associationHandler;
         LorderiaAssociationHandlerType _handlerType;
@@ -110,11 +109,12 @@ namespace Lorderia.Framework.UndoRedo
             if (_isNeedReset)
             {
                 ShapeDocument shapeDoc = (ShapeDocument)undoRedoInfoProvider.GetTargetById(_targetDocId);
-                LorderiaShape shape1 = shapeDoc.FindShape(_associatedShapeIndex);
-                LorderiaShape shape2 = shapeDoc.FindShape(_dependentShapeIndex);
-                // Redo only has to unregister, for which the shape pair is enough.
+                // Decoded in full, since a later Undo registers this same handler again.
                 _associationHandler = ShapeFactory.GetAssociationHandler(_handlerType, shapeDoc);
-                _associationHandler.Initialize(shape1, shape2);
+                MemoryStream memStreamForAssocID = new MemoryStream(_associationHandlerInfo);
+                BinaryReader br = new BinaryReader(memStreamForAssocID);
+                _associationHandler.Deserialize(shapeDoc, br, LorderiaVersion.LatestVersion);
+                br.Close();
                 _isNeedReset = false;
             }
 
