@@ -277,7 +277,7 @@ namespace Ixtador.Framework.UndoRedo
 
                 // Entries with an index above this bound go to disk. It can be negative, which
                 // sends everything to disk.
-                int indexUpperLevelToSave = maximumUndoEntriesInMemory - numberOfUndoEntriesSaveToDiskAtOnce;
+                int indexUpperLevelToSave = Math.Max(maximumUndoEntriesInMemory - numberOfUndoEntriesSaveToDiskAtOnce, -1);
 
                 //Serialize on when out of the memory limit (in a batch)
                 while (indexBoundary > indexUpperLevelToSave)
@@ -409,7 +409,7 @@ namespace Ixtador.Framework.UndoRedo
                 //Find the top which boundary for serializing to disk file
                 int indexBoundary = redoTokenStack.Count - 1;
 
-                int indexUpperLevelToSave = maximumUndoEntriesInMemory - numberOfUndoEntriesSaveToDiskAtOnce;
+                int indexUpperLevelToSave = Math.Max(maximumUndoEntriesInMemory - numberOfUndoEntriesSaveToDiskAtOnce, -1);
 
                 //Serialize on when out of the memory limit (in a batch)
                 while (indexBoundary > indexUpperLevelToSave)
@@ -762,10 +762,17 @@ namespace Ixtador.Framework.UndoRedo
                 // isUndoRun stays set while the target is being reverted, so IssueNewToken and
                 // ReturnToken called from inside Undo are rejected.
                 isUndoRun = true;
-                undoActionToken = undoTokenStack.Pop();
-                undoActionToken.Undo(this);
-                redoTokenStack.Push(undoActionToken);
-                isUndoRun = false;
+                try
+                {
+                    undoActionToken = undoTokenStack.Peek();
+                    undoActionToken.Undo(this);
+                    undoTokenStack.Pop();
+                    redoTokenStack.Push(undoActionToken);
+                }
+                finally
+                {
+                    isUndoRun = false;
+                }
 
                 // An undone entry moves to the redo stack, which has the same memory limit and may
                 // spill to the redo file.
@@ -794,10 +801,17 @@ namespace Ixtador.Framework.UndoRedo
                     throw new UndoRedoException("Can not Redo while an Undo-Redo Group is open.");
 
                 isRedoRun = true;
-                redoCAtionToken = redoTokenStack.Pop();
-                redoCAtionToken.Redo(this);
-                undoTokenStack.Push(redoCAtionToken);
-                isRedoRun = false;
+                try
+                {
+                    redoCAtionToken = redoTokenStack.Peek();
+                    redoCAtionToken.Redo(this);
+                    redoTokenStack.Pop();
+                    undoTokenStack.Push(redoCAtionToken);
+                }
+                finally
+                {
+                    isRedoRun = false;
+                }
 
                 // A redone entry goes back to the undo stack without clearing redo, so later redos
                 // are kept.
@@ -891,6 +905,9 @@ namespace Ixtador.Framework.UndoRedo
         {
             undoTokenStack.Clear();
             undoFileNames.Clear();
+            undoPointer = 0;
+            if (File.Exists(undoFilePath) && undoSerializationStream != null)
+                undoSerializationStream.SetLength(undoPointer);
             //Clear the serialized lists, when the file exists
             CleanUpRedoStacks();
         }
