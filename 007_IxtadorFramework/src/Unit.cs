@@ -155,7 +155,7 @@ namespace Ixtador.Framework
                 Unit unit = (Unit) obj;
                 // Two units are equal only when type, scale and name all match, so a Custom unit
                 // is not equal to a preset one even if the scales agree.
-                if (((unit.UnitType == this.UnitType) && (unit.CustomUnitsPerInch == this.CustomUnitsPerInch)) && unit.UnitName.Equals(this.UnitName))
+                if (((unit.UnitType == this.UnitType) && (unit.CustomUnitsPerInch == this.CustomUnitsPerInch)) && string.Equals(unit.UnitName, this.UnitName))
                 {
                     return true;
                 }
@@ -172,9 +172,8 @@ namespace Ixtador.Framework
 
         public static bool operator ==(Unit u1, Unit u2)
         {
-            // This throws when the left unit's name is null, which can happen for a
-            // default-constructed Unit.
-            if ((((u1.UnitType == u2.UnitType) && (u1.CustomUnitsPerInch == u2.CustomUnitsPerInch)) && u1.UnitName.Equals(u2.UnitName)))
+            // The name comparison accepts a null name, which a default-constructed Unit has.
+            if ((((u1.UnitType == u2.UnitType) && (u1.CustomUnitsPerInch == u2.CustomUnitsPerInch)) && string.Equals(u1.UnitName, u2.UnitName)))
             {
                 return true;
             }
@@ -183,7 +182,7 @@ namespace Ixtador.Framework
 
         public static bool operator !=(Unit u1, Unit u2)
         {
-            if ((((u1.UnitType != u2.UnitType) || (u1.CustomUnitsPerInch != u2.CustomUnitsPerInch)) || !u1.UnitName.Equals(u2.UnitName)))
+            if ((((u1.UnitType != u2.UnitType) || (u1.CustomUnitsPerInch != u2.CustomUnitsPerInch)) || !string.Equals(u1.UnitName, u2.UnitName)))
             {
                 return true;
             }
