@@ -66,6 +66,12 @@ namespace Ixtador.Framework.Util
 
                     case 42:
                     {
+                        if (!started && ((startX != 0f) || (startY != 0f)))
+                        {
+                            list.Add(40f);
+                            list.Add(currentX);
+                            list.Add(currentY);
+                        }
                         // Both arc points are measured from the point before the arc, so the
                         // second arc point must be computed before the current point moves.
                         float arcPointX = currentX + cbnData[i + 3];
@@ -152,8 +158,8 @@ namespace Ixtador.Framework.Util
         }
 
         /// <summary>
-        /// The integer version also inserts a leading move before a first dot or arc, unlike the
-        /// float version, which only does this before a line.
+        /// The integer version also inserts a leading move before a first dot, unlike the
+        /// float version, which only does this before a line or an arc.
         /// </summary>
         public static int[] ConvertToAbsoluteCbn(int[] cbnData, int startX, int startY)
         {
