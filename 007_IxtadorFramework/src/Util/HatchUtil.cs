@@ -235,24 +235,24 @@ namespace Ixtador.Framework.Util
                 {
                     // If the last emitted command was a 40 move and no pen-up followed, it is
                     // folded into the new position instead of adding a second move.
-                    if (!prevPenUp && result.Count >= 4 && result[result.Count - 4] == 40f)
+                    if (!prevPenUp && result.Count >= 3 && result[result.Count - 3] == 40f)
                     {
                         if (query.Length >= 3 && query[0] == 40f)
                         {
                             // Merge the pending move into the stream's own leading 40, e.g.
                             // pending (5,3) with offset (2,1) and leading (4,4) gives (7,6), then
                             // drop the pending move's opcode and coordinates.
-                            query[1] = query[1] + (result[result.Count - 3] - movedx);
-                            query[2] = query[2] + (result[result.Count - 2] - movedy);
+                            query[1] = query[1] + (result[result.Count - 2] - movedx);
+                            query[2] = query[2] + (result[result.Count - 1] - movedy);
                             //이력을 제거해준다.
-                            result.RemoveRange(result.Count - 4, 3);
+                            result.RemoveRange(result.Count - 3, 3);
                         }
                         else
                         {
                             // No leading 40 to merge into, so the pending move itself is shifted
                             // back by the offset.
-                            result[result.Count - 3] = result[result.Count - 3] - movedx;
-                            result[result.Count - 2] = result[result.Count - 2] - movedy;
+                            result[result.Count - 2] = result[result.Count - 2] - movedx;
+                            result[result.Count - 1] = result[result.Count - 1] - movedy;
                         }
                     }
                     else
