@@ -18,10 +18,17 @@ namespace Ixtador.Framework.Util
             {
                 return result;
             }
+            if (ReferenceEquals(bitmap1, bitmap2))
+            {
+                return true;
+            }
             // Both bitmaps stay locked until the end of the method, so they cannot be locked
             // elsewhere meanwhile.
             BitmapData bitmapData = bitmap1.LockBits(new Rectangle(0, 0, bitmap1.Width, bitmap1.Height), ImageLockMode.ReadOnly, bitmap1.PixelFormat);
-            BitmapData bitmapData2 = bitmap2.LockBits(new Rectangle(0, 0, bitmap2.Width, bitmap2.Height), ImageLockMode.ReadOnly, bitmap2.PixelFormat);
+            BitmapData bitmapData2 = null;
+            try
+            {
+            bitmapData2 = bitmap2.LockBits(new Rectangle(0, 0, bitmap2.Width, bitmap2.Height), ImageLockMode.ReadOnly, bitmap2.PixelFormat);
             int stride = bitmapData.Stride;
             PixelFormat pixelFormat = bitmapData.PixelFormat;
             int arrayLength = stride * bitmapData.Height;
@@ -78,8 +85,15 @@ namespace Ixtador.Framework.Util
                     result = false;
                 }
             }
-            bitmap1.UnlockBits(bitmapData);
-            bitmap2.UnlockBits(bitmapData2);
+            }
+            finally
+            {
+                bitmap1.UnlockBits(bitmapData);
+                if (bitmapData2 != null)
+                {
+                    bitmap2.UnlockBits(bitmapData2);
+                }
+            }
             return result;
         }
     }
