@@ -69,12 +69,16 @@ namespace Ixtador.Framework.Util
             int endIndex = polyline.Closed ? pointList.Count : pointList.Count - 1;
             for (int index = 0; index < endIndex; index++)
             {
-                // No parametric check is made here, so this adds whatever the line intersection
-                // returns for each segment without testing t.
+                // The line intersection is tested against t, so only crossings between the two
+                // vertices, ends included, are added.
                 IxtadorPoint intersection = line.Intersection(pointList[index], pointList[(index + 1) % pointList.Count]);
                 if (intersection != null)
                 {
-                    intersectionPointList.Add(intersection);
+                    float t = PointUtil.FindParametricTOfAPointOnLine(intersection, pointList[index], pointList[(index + 1) % pointList.Count]);
+                    if (t >= 0.0f && t <= 1.0f)
+                    {
+                        intersectionPointList.Add(intersection);
+                    }
                 }
             }
         }
@@ -130,10 +134,10 @@ namespace Ixtador.Framework.Util
                     double t = tList[index];
 
                     // The point is rebuilt from the original arc's axis angle, length and centre,
-                    // so it lies in unrotated coordinates. No start/sweep check is made here, so
-                    // points on the rest of the full ellipse are added too.
+                    // so it lies in unrotated coordinates. Only solutions within the rotated
+                    // clone's start and sweep are added, so the rest of the full ellipse is skipped.
                     IxtadorPoint point = EllipseUtil.FindPointOnEllipticalArc((float)t, arcToFindIntersect.AxisAngle, arcToFindIntersect.MajorLength, arcToFindIntersect.MajorLength * arcToFindIntersect.RatioMinorMajor, arcToFindIntersect.CenterPoint);
-                    if (point != null)
+                    if (point != null && MathUtil.AngleOnOrInsideRange(t, cloneArc.StartAngle, cloneArc.SweepAngle))
                     {
                         intersectionPointList.Add(point);
                     }
