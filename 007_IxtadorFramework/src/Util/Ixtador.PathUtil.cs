@@ -79,8 +79,8 @@ namespace Ixtador.Framework.Util
             IList<Subpath> outList = new List<Subpath>();
 
             // The last subpath's end point is the first point of the reversed list. It is cloned
-            // so the per-subpath Copy calls below overwrite this new point and not the path's own
-            // end point.
+            // so it is not the path's own end point, and each subpath gets a clone of it, so the
+            // per-subpath Copy calls below leave it as it is.
             startPointOfReversedSubpathList = subpathList[subpathList.Count - 1].SubpathEndPoint.Clone();
             IxtadorPoint startPointOfSubpath = null;
             // Subpaths are walked from last to first so the output order is reversed as well. Each
@@ -95,7 +95,7 @@ namespace Ixtador.Framework.Util
                 // If GetReversedSubpath fails, reversedSubpath keeps the original subpath, so that
                 // piece is added without being reversed.
                 Subpath reversedSubpath = subpath;
-                GetReversedSubpath(subpath, startPointOfSubpath, startPointOfReversedSubpathList, 
+                GetReversedSubpath(subpath, startPointOfSubpath, startPointOfReversedSubpathList.Clone(), 
                     ref reversedSubpath);
                 outList.Add(reversedSubpath);
             }
@@ -298,11 +298,10 @@ namespace Ixtador.Framework.Util
                     {
                         IxtadorEllipticalArc arc = (IxtadorEllipticalArc)lshape;
                         IxtadorPoint pointRotTraslated = pointToFindParameter.Clone();
-                        // The point is rotated and then translated into the ellipse's own frame
-                        // before its parametric angle is taken. This order of steps is kept as
-                        // written.
-                        pointRotTraslated.Rotate(-arc.AxisAngle); 
+                        // The point is translated and then rotated into the ellipse's own frame
+                        // before its parametric angle is taken.
 						pointRotTraslated.Move(-arc.CenterPoint.X, -arc.CenterPoint.Y);
+                        pointRotTraslated.Rotate(-arc.AxisAngle); 
                         float parameterAngle = (float)EllipseUtil.ParametricAngleOfPointOnEllipticalArc(
 							pointRotTraslated, arc.MajorLength, arc.MajorLength * arc.RatioMinorMajor);
                         // If the projected angle falls outside the arc's sweep, the default
