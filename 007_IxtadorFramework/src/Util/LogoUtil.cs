@@ -163,12 +163,15 @@ namespace Ixtador.Framework.Util
                     arc.StartAngle = (float)beginAngle;
                     arc.SweepAngle = (float)(endAngle - beginAngle);
                     break;
-                // Full circles and undecidable directions give no shape. This return comes before
-                // the current point is advanced, so for these arcs the end offset is not applied
-                // to the current point.
+                // Full circles and undecidable directions give no shape. The current point is
+                // still advanced by the end offset before null is returned.
                 case LogoArcDirection.Circle:
+                    currentPoint.X += intermediateX;
+                    currentPoint.Y += intermediateY;
                     return null;
                 case LogoArcDirection.Error:
+                    currentPoint.X += intermediateX;
+                    currentPoint.Y += intermediateY;
                     return null;
                 default:
                     break;
@@ -323,7 +326,7 @@ namespace Ixtador.Framework.Util
                                         currentPoint.Y + Convert.ToSingle(logoParts[2], CultureInfo.CurrentCulture);
                                     polyToDraw.Vertices.Add(newPoint);
                                 }
-                                else if (shapeToDraw.ShapeType == IxtadorShapeType.EllipticalArc) {
+                                else if (shapeToDraw.ShapeType == IxtadorShapeType.EllipticalArc || shapeToDraw.ShapeType == IxtadorShapeType.Dot) {
                                     shapeList.Add(shapeToDraw);
                                     shapeToDraw = LineFromLogoStatic(logoParts, currentPoint);
                                 }
@@ -348,6 +351,7 @@ namespace Ixtador.Framework.Util
                         // A point always ends the pending shape and becomes the new pending shape.
                         // The next command then commits it.
                         case "PT":
+                        case "POINTTO":
                             if (shapeToDraw != null) {
                                 shapeList.Add(shapeToDraw);
 
@@ -450,8 +454,7 @@ namespace Ixtador.Framework.Util
                             cbnList.Add(deltaCenterX);
                             cbnList.Add(deltaCenterY);
                             // The arc is built only to measure its bounding box. This call also
-                            // advances the current point by the end offset, unless it returns
-                            // null.
+                            // advances the current point by the end offset.
                             shapeToDraw = ArcFromLogoStaic(logoParts, currentPoint);
                             if (shapeToDraw != null) {
                                 shapeToDraw.Boundary(arcBoundary);
@@ -460,6 +463,7 @@ namespace Ixtador.Framework.Util
                             }
                             break;
                         case "PT":
+                        case "POINTTO":
                             cbnList.Add(LogoPoint);
                             float cx = Convert.ToSingle(logoParts[1], CultureInfo.CurrentCulture);
                             float cy = Convert.ToSingle(logoParts[2], CultureInfo.CurrentCulture);
@@ -522,8 +526,12 @@ namespace Ixtador.Framework.Util
                         CultureInfo currentInfo = Thread.CurrentThread.CurrentCulture;
                         CultureInfo newInfo = new CultureInfo("en-US");
                         Thread.CurrentThread.CurrentCulture = newInfo;
-                        ReadLogoStatic(iFile, shapeList);
-                        Thread.CurrentThread.CurrentCulture = currentInfo;
+                        try {
+                            ReadLogoStatic(iFile, shapeList);
+                        }
+                        finally {
+                            Thread.CurrentThread.CurrentCulture = currentInfo;
+                        }
                         // The result reports that the file was opened and read. It does not
                         // reflect the return value of ReadLogoStatic.
                         retval = true;
@@ -583,8 +591,12 @@ namespace Ixtador.Framework.Util
                     CultureInfo currentInfo = Thread.CurrentThread.CurrentCulture;
                     CultureInfo newInfo = new CultureInfo("en-US");
                     Thread.CurrentThread.CurrentCulture = newInfo;
-                    ReadLogoStatic(iFile, out cbnData, inputBoundary);
-                    Thread.CurrentThread.CurrentCulture = currentInfo;
+                    try {
+                        ReadLogoStatic(iFile, out cbnData, inputBoundary);
+                    }
+                    finally {
+                        Thread.CurrentThread.CurrentCulture = currentInfo;
+                    }
                     retval = true;
                 }
                 else {
@@ -1179,7 +1191,7 @@ namespace Ixtador.Framework.Util
             const string PointTo = "PointTo {0},{1}";
             // The format text is built from writingAccuracy, and the values are formatted in the
             // current culture, so the decimal separator follows the thread culture.
-            string format = ",0." + writingAccuracy.ToString(CultureInfo.CurrentCulture);
+            string format = "F" + writingAccuracy.ToString(CultureInfo.CurrentCulture);
             for (int i = 0; i < cbnData.Length; i += 3) {
                 if (cbnData[i] == LogoDraw) {
                     textWriter.WriteLine(LineTo,
@@ -1221,7 +1233,7 @@ namespace Ixtador.Framework.Util
             const string MoveTo = "MoveTo {0},{1}";
             const string ArcTo = "ArcTo {0},{1},{2},{3}";
             const string PointTo = "PointTo {0},{1}";
-            string format = ",0." + writingAccuracy.ToString(CultureInfo.CurrentCulture);
+            string format = "F" + writingAccuracy.ToString(CultureInfo.CurrentCulture);
             for (int i = 0; i < cbnData.Length; i += 3) {
                 if (cbnData[i] == LogoDraw) {
                     textWriter.WriteLine(LineTo,
