@@ -359,7 +359,7 @@ namespace Ixtador.Framework.Util
             }
 
             //eger hicbir point bulunamamis ise ilk veya son segment secilmelidir
-            if (!hasProjectedPoint)
+            if (!hasProjectedPoint && vertices.Count > 0)
             {
                 // With no projection inside any segment, the point lies beyond the ends, so the
                 // choice is made by whichever end vertex is nearer.
@@ -371,10 +371,9 @@ namespace Ixtador.Framework.Util
                 }
                 else
                 {
-                    // This gives count - 1, which is one higher than the last segment index chosen
-                    // inside the loop. For an open polyline with four vertices it is 3, equal to
-                    // vertices.Count, and so the offset method adds nothing for it and returns 0.
-                    segment = count - 1;
+                    // This gives count - 2, the last segment index the loop can choose. For an
+                    // open polyline with four vertices it is 2, the segment ending at the last vertex.
+                    segment = Math.Max(count - 2, 0);
                 }
             }
             return segment;
