@@ -377,9 +377,9 @@ namespace Ixtador.Framework.Util
                 pLower = parameter2;
                 pHigher = parameter1;
             }
-            // When pLower.T is 1, its point equals vertex pLower.Segment+1, which the loop adds
-            // anyway.
-            if (pLower.T != 1)
+            // When pLower.T is 1 on a segment of nonzero length, its point equals vertex
+            // pLower.Segment+1, which the loop adds anyway.
+            if (pLower.T != 1 || AreParametersSame(polyline, pLower, new PolylineParameter(pLower.Segment, 0)))
                 nPolyline.Vertices.Add(PointOnPolyline(polyline, pLower));
             for (int si = pLower.Segment; si < pHigher.Segment; ++si)
             {
