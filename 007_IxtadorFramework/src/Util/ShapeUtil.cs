@@ -930,8 +930,8 @@ namespace Ixtador.Framework.Util
 					return true;
 				}
 			}
-			// Sides run 0-1, 1-2 and 2-3; the closing side from corner 3 back to corner 0 is not
-			// tested.
+			// Sides run 0-1, 1-2 and 2-3; the closing side from corner 3 back to corner 0 is
+			// tested after the loop.
 			for (int cornerCount = 1; cornerCount < cornerList.Count; cornerCount++)
 			{
 				// A side can cross the reference rectangle while none of its corners lies inside.
@@ -943,6 +943,10 @@ namespace Ixtador.Framework.Util
 				{
 					return true;
 				}
+			}
+			if (refRectangle.CrossesLine(cornerList[cornerList.Count - 1], cornerList[0]))
+			{
+				return true;
 			}
 			return false;
 		}
@@ -1012,10 +1016,16 @@ namespace Ixtador.Framework.Util
 			// caller's points.
 			IxtadorPoint startPoint = lowerLeftPoint;
 			IxtadorPoint endPoint = upperRightPoint;
-			// The start point goes into the lower-left point and the end point into the
-			// upper-right point, unsorted, so the two need not be the true minimum and maximum.
+			// The end points are copied and then sorted on each axis, so the lower-left point
+			// holds the minimum and the upper-right point the maximum.
 			startPoint.Copy(line.StartPoint);
 			endPoint.Copy(line.EndPoint);
+			float swap = Math.Min(startPoint.X, endPoint.X);
+			endPoint.X = Math.Max(startPoint.X, endPoint.X);
+			startPoint.X = swap;
+			swap = Math.Min(startPoint.Y, endPoint.Y);
+			endPoint.Y = Math.Max(startPoint.Y, endPoint.Y);
+			startPoint.Y = swap;
 			return true;
 		}
 		/// <summary>
