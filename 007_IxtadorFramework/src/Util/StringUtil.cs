@@ -67,9 +67,9 @@ namespace Ixtador.Framework.Util
 			// allowed.
 			for (int i = 0; i < ansiText.Length && ansiText[i] != 0; i++)
 			{
-				// Negative bytes become chars in the high surrogate-free upper range through sign
-				// extension, so they do not round-trip with UnicodeToAnsi for values above 127.
-				sb.Append((char)ansiText[i]);
+				// Each byte is read as unsigned, so negative bytes map to Latin-1 characters
+				// and round-trip with UnicodeToAnsi for values up to 255.
+				sb.Append((char)(byte)ansiText[i]);
 			}
 			return sb.ToString();
 		}
