@@ -66,10 +66,9 @@ namespace Ixtador.Framework.Util
             double bearing = 0;
             // The circumradius is the distance from the centre to the old vertex 0.
             r = Math.Sqrt((point0X - xOrigin) * (point0X - xOrigin) + (point0Y - yOrigin) * (point0Y - yOrigin));
-            // Atan, not Atan2, folds the bearing into (-pi/2, pi/2). A vertex 0 left of the centre
-            // gives a bearing turned by pi. When point0X equals xOrigin the division by zero gives
-            // plus or minus infinity, and Atan maps that to plus or minus pi/2.
-            bearing = Math.Atan((point0Y - yOrigin) / (point0X - xOrigin));
+            // Atan2 keeps the bearing in the quadrant of vertex 0, including when point0X equals
+            // xOrigin.
+            bearing = Math.Atan2(point0Y - yOrigin, point0X - xOrigin);
             if (ccw == true)
             {
                 for (int i = 0; i < numberOfSides; i++)
@@ -125,7 +124,7 @@ namespace Ixtador.Framework.Util
             double r = 0;
             double bearing = 0;
             r = Math.Sqrt((point0X - xOrigin) * (point0X - xOrigin) + (point0Y - yOrigin) * (point0Y - yOrigin));
-            bearing = Math.Atan((point0Y - yOrigin) / (point0X - xOrigin));
+            bearing = Math.Atan2(point0Y - yOrigin, point0X - xOrigin);
             if (outerPolygon)
             {
                 // The circumradius is inradius / cos(delta/2). For a square, delta/2 = pi/4, so r
@@ -234,7 +233,7 @@ namespace Ixtador.Framework.Util
             double angle;
             IxtadorPoint point = new IxtadorPoint( 0, 0 );
             double deltaAngle = 2 * Math.PI / vertexCount;
-            double bearing = Math.Atan( ( point0Y - yOrigin ) / ( point0X - xOrigin ) );
+            double bearing = Math.Atan2( point0Y - yOrigin, point0X - xOrigin );
 
             // The inradius is converted to a circumradius, the inverse of GetInnerRadius.
             radius = ( float )( radius / Math.Cos( deltaAngle / 2 ) );
@@ -269,7 +268,7 @@ namespace Ixtador.Framework.Util
             double angle;
             IxtadorPoint point = new IxtadorPoint( 0, 0 );
             double deltaAngle = 2 * Math.PI / vertexCount;
-            double bearing = Math.Atan( ( point0Y - yOrigin ) / ( point0X - xOrigin ) );
+            double bearing = Math.Atan2( point0Y - yOrigin, point0X - xOrigin );
 
             for( int i = 0 ; i < vertexCount ; i++ )
             {
