@@ -256,9 +256,10 @@ namespace Ixtador.Framework.Util
             parser.TextStateChanged += new EventHandler<TextStateChangeEventArgs>( this_TextStateChanged );
             parser.TextAppended += new EventHandler<TextAppendEventArgs>( this_TextAppended );
             int countCharacterAppended = 0;
-            // Counts the characters by the length of each appended text. Variables are not
-            // counted, so their characters get no entry of their own.
+            // Counts the characters by the length of each appended text and variable, so each
+            // character appended to the engine gets an entry of its own.
             parser.TextAppended += delegate( Object sender, TextAppendEventArgs e ) { countCharacterAppended += e.Text.Length; };
+            parser.VariableAppended += delegate( Object sender, VariableAppendEventArgs e ) { countCharacterAppended += e.VariableName.Length; };
             parser.VariableAppended += new EventHandler<VariableAppendEventArgs>( this_VariableAppended );
             parser.ParseRtf( rtfText );
 
