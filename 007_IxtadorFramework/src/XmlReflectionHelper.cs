@@ -20,7 +20,7 @@ internal static class XmlReflectionHelper {
 
     internal static string GetRootName(Type type) {
         XmlRootAttribute root = ak.hf<object>(type.GetCustomAttributes(typeof(XmlRootAttribute), false)) as XmlRootAttribute;
-        if (root != null) {
+        if (root != null && !string.IsNullOrEmpty(root.ElementName)) {
             return root.ElementName;
         }
         return type.Name;
