@@ -46,7 +46,7 @@ namespace TORMENEX
         /// counter-clockwise false.
         /// </summary>
         [ReadOnly(true)]
-        public bool CounterClockWise        { get { return m_angleSweep.Value < 0; } }
+        public bool CounterClockWise        { get { return m_angleSweep.Value > 0; } }
 
         public new CmpDouble StartX
         {
