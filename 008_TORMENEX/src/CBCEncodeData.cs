@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
         using Excel.Xml;
         using Dradefen.Barcodes;
 		namespace TORMENEX
@@ -234,9 +235,9 @@ using System;
 				for (int i = 0; i < data.Length; i++)
 				{
 					if (i == data.Length -1)
-						sData += data[i].ToString();
+						sData += data[i].ToString(CultureInfo.InvariantCulture);
 					else
-						sData = sData + data[i].ToString() + ",";
+						sData = sData + data[i].ToString(CultureInfo.InvariantCulture) + ",";
 				}
 
 				return sData;
@@ -253,7 +254,7 @@ using System;
 
 				for (int i = 0; i < szDouble.Length; i++)
 				{
-					szDouble[i] = double.Parse(szSeparatedStr[i]);
+					szDouble[i] = double.Parse(szSeparatedStr[i], CultureInfo.InvariantCulture);
 				}
 				return szDouble;
 			}
