@@ -95,12 +95,14 @@ namespace TORMENEX
             }
             set
             {
-                // This re-checks the current data against the old subset, because SetData reads
-                // m_Type before it changes. The new subset is therefore accepted only if the data
-                // suits the old one.
-                if (SetData(m_DataString.Value))
+                // This re-checks the current data against the new subset, because SetData reads
+                // m_Type. The new subset is therefore accepted only if the data suits it; otherwise
+                // the old subset is restored.
+                EBarcode128Type OldType = m_Type;
+                m_Type = value;
+                if (!SetData(m_DataString.Value))
                 {
-                    m_Type = value;
+                    m_Type = OldType;
                 }
             }
         }
