@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Excel.Xml;
 
 namespace TORMENEX
@@ -103,11 +104,11 @@ namespace TORMENEX
         {
             // widths
             string strBarcodeString =
-                m_NarrowElement.ToString("F4") + "," +
-                m_NarrowElement.ToString("F4") + "," +
-                m_RatioWideToNarrow.ToString("F4") + "," +
-                m_RatioWideToNarrow.ToString("F4") + "," +
-                BeamWidth.ToString("F4") + ",";
+                m_NarrowElement.ToString("F4", CultureInfo.InvariantCulture) + "," +
+                m_NarrowElement.ToString("F4", CultureInfo.InvariantCulture) + "," +
+                m_RatioWideToNarrow.ToString("F4", CultureInfo.InvariantCulture) + "," +
+                m_RatioWideToNarrow.ToString("F4", CultureInfo.InvariantCulture) + "," +
+                BeamWidth.ToString("F4", CultureInfo.InvariantCulture) + ",";
 
             // polar
             string strTemp = IsInverted ? "N," : "P,";
@@ -130,10 +131,10 @@ namespace TORMENEX
             strBarcodeString += strTemp;
 
             // height
-            strBarcodeString += Height.ToString("F4") + ",";
+            strBarcodeString += Height.ToString("F4", CultureInfo.InvariantCulture) + ",";
             // Unlike Code 39 and Code 128, the overlap is sent with four decimals, for example
             // "75.0000".
-            strBarcodeString += PercentageOverlap.ToString("F4") + ",";
+            strBarcodeString += PercentageOverlap.ToString("F4", CultureInfo.InvariantCulture) + ",";
 
             // barcode string
             strBarcodeString = strBarcodeString + m_DataString.Value;
