@@ -104,19 +104,18 @@ namespace TORMENEX
         //---------------------------------------------------------------------------------------
         public override string GetBarcodeString()
         {
-            // objNumberFormat is built but never passed to any ToString call here. The "F4"
-            // formatting uses the current culture, so the decimal separator follows the system
-            // settings.
+            // objNumberFormat is passed to each ToString call here, so the decimal separator is
+            // always a point whatever the system settings.
             NumberFormatInfo objNumberFormat = new NumberFormatInfo();
             objNumberFormat.NumberDecimalDigits = 4;
 
             // widths
             string strBarcodeString =
-                m_NarrowElement.ToString("F4") + "," +
-                m_NarrowElement.ToString("F4") + "," +
-                m_RatioWideToNarrow.ToString("F4") + "," +
-                m_RatioWideToNarrow.ToString("F4") + "," +
-                BeamWidth.ToString("F4") + ",";
+                m_NarrowElement.ToString("F4", objNumberFormat) + "," +
+                m_NarrowElement.ToString("F4", objNumberFormat) + "," +
+                m_RatioWideToNarrow.ToString("F4", objNumberFormat) + "," +
+                m_RatioWideToNarrow.ToString("F4", objNumberFormat) + "," +
+                BeamWidth.ToString("F4", objNumberFormat) + ",";
 
             // polar
             string strTemp = IsInverted ? "N," : "P,";
@@ -138,10 +137,10 @@ namespace TORMENEX
             strBarcodeString += strTemp;
 
             // height
-            strBarcodeString += Height.ToString("F4") + ",";
+            strBarcodeString += Height.ToString("F4", objNumberFormat) + ",";
             // Overlap has no fixed format here, unlike the other lengths, so 75 is sent as "75"
             // rather than "75.0000".
-            strBarcodeString += PercentageOverlap.ToString() + ",";
+            strBarcodeString += PercentageOverlap.ToString(objNumberFormat) + ",";
 
             // no of quite bars
             for (int idx = 0; idx < NoOfQuiteBars; idx++)
