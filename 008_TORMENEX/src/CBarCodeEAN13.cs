@@ -162,12 +162,12 @@ namespace TORMENEX
 			// The positional field order must match what the print side expects: data, guard
 			// height, height, bar width, quiet bars, magnification, beam width, inverted.
 			barcodeString = "0," + m_DataString.Value + "," +
-				dGuardHeight.ToString("F4") + "," +
-				dHeight.ToString("F4") + "," +
-				dBarWidth.ToString("F4") + "," +
-				m_NoOfQuiteBars.ToString() + "," +
-				nMagnification.ToString("F4") + "," +
-				dDPI.ToString("F4") + ",";
+				dGuardHeight.ToString("F4", System.Globalization.CultureInfo.InvariantCulture) + "," +
+				dHeight.ToString("F4", System.Globalization.CultureInfo.InvariantCulture) + "," +
+				dBarWidth.ToString("F4", System.Globalization.CultureInfo.InvariantCulture) + "," +
+				m_NoOfQuiteBars.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," +
+				nMagnification.ToString("F4", System.Globalization.CultureInfo.InvariantCulture) + "," +
+				dDPI.ToString("F4", System.Globalization.CultureInfo.InvariantCulture) + ",";
 
 			string bIsInverted = IsInverted ? "1" : "0";
 
