@@ -23,9 +23,9 @@ namespace TORMENEX
 
 			xmlElem.AppendChild( base.GetXmlElement(xmlDocument,""));
 
-			// YMagnification is not written, so it is not restored on load and keeps the value set
-			// by the constructor.
+			// Both magnifications are written so they are restored on load.
 			xmlElem.SetAttributeDouble( "xmagnification",m_XMagnification);
+			xmlElem.SetAttributeDouble( "ymagnification",m_YMagnification);
 			xmlElem.SetAttributeEnum("datatype",m_DataType);
 			xmlElem.SetAttributeEnum("errorecorection",m_ECCCode);
 			return xmlElem;
@@ -39,6 +39,8 @@ namespace TORMENEX
 			base.SetXmlElement(listNode);
 
 			m_XMagnification = xmlElement.GetAttributeDouble( "xmagnification");
+			if (xmlElement.HasAttribute("ymagnification"))
+				m_YMagnification = xmlElement.GetAttributeDouble( "ymagnification");
 			// Passes the current value as the fallback text for the enum read.
 			m_DataType = (EDataType) xmlElement.GetAttributeEnum( "datatype",m_DataType.GetType(),m_DataType.ToString());
 			m_ECCCode = (EErrorEcorection) xmlElement.GetAttributeEnum( "errorecorection",m_ECCCode.GetType(),m_ECCCode.ToString());
