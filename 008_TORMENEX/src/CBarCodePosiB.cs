@@ -164,9 +164,10 @@ namespace TORMENEX
         public override void ToInch()
         {
             base.ToInch();
-            // GridX is not scaled by ToInch or ToMM, even though it is written in the same length
+            // GridX is scaled by ToInch and ToMM, as it is written in the same length
             // units as BarWidth.
             m_BarWidth = m_BarWidth / 25.4;
+            m_GridX = m_GridX / 25.4;
         }
 
         //---------------------------------------------------------------------------------------
@@ -174,6 +175,7 @@ namespace TORMENEX
         {
             base.ToMM();
             m_BarWidth = m_BarWidth * 25.4;
+            m_GridX = m_GridX * 25.4;
         }
         //---------------------------------------------------------------------------------------
         public override XmlElementPlus GetXmlElement(XmlDataDocumentPlus xmlDocument, string name)
