@@ -159,12 +159,12 @@ namespace TORMENEX
 			// Fields are sent in a fixed order (data, guard height, height, bar width, quiet bars,
 			// magnification, beam width, inverted flag) that the printer side reads by position.
 			barcodeString = "0," + m_DataString.Value + "," +
-				m_GuardHeight.ToString("F4") + "," +
-				Height.ToString("F4") + "," +
-				m_BarWidth.ToString("F4") + "," +
+				m_GuardHeight.ToString("F4", System.Globalization.CultureInfo.InvariantCulture) + "," +
+				Height.ToString("F4", System.Globalization.CultureInfo.InvariantCulture) + "," +
+				m_BarWidth.ToString("F4", System.Globalization.CultureInfo.InvariantCulture) + "," +
 				m_NoOfQuiteBars.ToString() + "," +
-				nMagnification.ToString("F4") + "," +
-				BeamWidth.ToString("F4") + ",";
+				nMagnification.ToString("F4", System.Globalization.CultureInfo.InvariantCulture) + "," +
+				BeamWidth.ToString("F4", System.Globalization.CultureInfo.InvariantCulture) + ",";
 
 			string bIsInverted = IsInverted ? "1" : "0";
 
