@@ -267,10 +267,10 @@ namespace TORMENEX
 						Directory.CreateDirectory(Defaults.LMSDirectory);
 					// An existing file of the same name in the folder is never overwritten, yet
 					// FileName is still pointed at it below.
-					if(!System.IO.File.Exists(Defaults.LMSDirectory + "\\" + sFile))
+					if(!System.IO.File.Exists(Defaults.LMSDirectory + "\\" + sFile) && System.IO.File.Exists(this.FileName.Value))
 					{
-						// File.Copy throws if the source file does not exist, which ends the save
-						// at this point.
+						// The copy is skipped when the source file does not exist, so the save
+						// goes on.
 						System.IO.File.Copy(this.FileName.Value, Defaults.LMSDirectory + "\\" + sFile); 
 					}
 					// Saving changes FileName on this object itself, not only in the written XML.
