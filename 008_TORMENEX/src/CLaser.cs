@@ -879,8 +879,8 @@ namespace TORMENEX
 				m_bCWSuppressOverride = xmlElement.GetAttributeBool("CWSupressOverride");
 				m_bApertureOverride = xmlElement.GetAttributeBool("ApertureOverride");
 			}
-			// The pass count is only read from version 6 on. The loop below still adds one for
-			// each Border item it loads, on top of the stored count.
+			// The pass count is only read from version 6 on. The loop below recounts it from the
+			// Border items it loads.
 			if (xmlElement.Version > 5)
 				this.PassesCount = xmlElement.GetAttributeInt("passescount");
 			Speed.SetXmlElement(xmlElement.SelectSingleNode("Speed"));
@@ -896,6 +896,7 @@ namespace TORMENEX
 			}
 
 			BeamEndX.SetXmlElement(xmlElement.SelectSingleNode("BeamEndX"));
+			BeamEndY.SetXmlElement(xmlElement.SelectSingleNode("BeamEndY"));
 			LineWidth.SetXmlElement(xmlElement.SelectSingleNode("LineWidth"));
 			NumberOfRepetition.SetXmlElement(xmlElement.SelectSingleNode("NumberOfRepetition"));
 			SkipSpeed.SetXmlElement(xmlElement.SelectSingleNode("SkipSpeed"));
@@ -922,13 +923,14 @@ namespace TORMENEX
 			if (xmlElement.Version > 5)
 			{
 				pNodeLaserList = xmlElement.SelectSingleNode("ProcessParamList");
+				PassesCount = 0;
 				foreach (XmlElementPlus pElement in pNodeLaserList.SelectNodes("LaserEx"))
 				{
 
 					pLaserEx = new CLaserEx();
 					pLaserEx.SetXmlElement(pElement);
-					// Each loaded Border item raises PassesCount, so the count grows with the
-					// Border entries in the list as well as with the stored attribute.
+					// Each loaded Border item raises PassesCount, so the count equals the number
+					// of Border entries in the list.
 					if (pLaserEx.ProcessParaObjType == EProParaObjType.Border)
 						PassesCount++;
 					PPObjectList.Add(pLaserEx);
