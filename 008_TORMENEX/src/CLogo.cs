@@ -316,7 +316,7 @@ namespace TORMENEX
                 // When the logo is not already in the shared folder it is copied there; a name
                 // clash gets a numbered name instead of overwriting. FileName is rewritten, so
                 // saving changes this object's path.
-                if (Defaults.LMSDirectory + "\\" + file != FileName.Value)
+                if (Defaults.LMSDirectory + "\\" + file != FileName.Value && File.Exists(FileName.Value))
                 {
                     if (!Directory.Exists(Defaults.LMSDirectory))
                         Directory.CreateDirectory(Defaults.LMSDirectory);
@@ -345,12 +345,12 @@ namespace TORMENEX
         }
         /// <summary>
         /// Drops the extension and appends the first free counter plus ".log", e.g. "brand.png"
-        /// becomes "brand1.log", then "brand2.log". A name without a dot makes Substring throw.
+        /// becomes "brand1.log", then "brand2.log". A name without a dot is used whole.
         /// </summary>
         private string CreateUniqueLogoFile(string filename)
         {
             int i = 1;
-            string file_extension = filename.Substring(0, filename.LastIndexOf('.'));
+            string file_extension = filename.LastIndexOf('.') >= 0 ? filename.Substring(0, filename.LastIndexOf('.')) : filename;
             string savefile = file_extension + i.ToString() + ".log";
             while (File.Exists(Defaults.LMSDirectory + "\\" + savefile))
             {
