@@ -139,9 +139,9 @@ namespace TORMENEX
             XmlElementPlus node = xmlDocument.CreateElement("Polyline", Version);
             node.SetAttributeBool("closed", Closed);
             node.AppendChild(base.GetXmlElement(xmlDocument, ""));
-            // Writes Angle, a base member, under the "PolarAngle" tag; loading reads the tag into
-            // m_Angle, which is the PolarAngle property instead.
-            node.AppendChild(Angle.GetXmlElement(xmlDocument, "PolarAngle"));
+            // Writes m_Angle, the PolarAngle property, under the "PolarAngle" tag; loading reads
+            // the tag back into m_Angle.
+            node.AppendChild(m_Angle.GetXmlElement(xmlDocument, "PolarAngle"));
             XmlElementPlus points = xmlDocument.CreateElement("Points", 1);
             node.AppendChild(points);
             foreach (PointF pt in m_aLines)
