@@ -402,15 +402,15 @@ namespace TORMENEX
         zLibCmd = zLibCmd.Replace("\\", "\\\\");
         if (LibraryCmdList.CmdList.LastIndexOf(zLibCmd) == -1)
         {
-            // Here the counter advances before writing, so the line carries the value IncludeSlot
-            // returns afterwards, and the axis controller is given that same number.
-            m_nIncludeSlot += 1;
+            // The line carries the current slot, the axis controller is given that same number,
+            // and the counter then advances.
             LibraryCmdList.WriteLine(zLibCmd + m_nIncludeSlot);
             Defaults.m_AxisControl.SetCommandFileIndex_21(axis, m_nIncludeSlot);  // update slot to match cmd text
+            m_nIncludeSlot += 1;
         }
         else
         {
-            Defaults.m_AxisControl.SetCommandFileIndex_21(axis, m_nIncludeSlot);
+            Defaults.m_AxisControl.SetCommandFileIndex_21(axis, m_nIncludeSlot - 1);
         }
     }
     public CCmdText AxisCommands
