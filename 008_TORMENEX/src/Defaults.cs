@@ -330,55 +330,71 @@ namespace TORMENEX
             try
             {
                 m_System.ReadXml(XmlReader);
-                // The reader created here replaces the previous one without closing it; only the
+                XmlReader.Close();
+                // Each reader is closed before the next one replaces it; the
                 // last reader is closed in finally.
                 XmlReader = OpenSettingsReader(zFileName); 
                 
                 m_Marking.ReadXml(XmlReader);
+                XmlReader.Close();
                 XmlReader = OpenSettingsReader(zFileName);   
 
                 m_RearSettings.ReadXml(XmlReader);
+                XmlReader.Close();
                 XmlReader = OpenSettingsReader(zFileName);   
 
                 m_Login.ReadXml(XmlReader);
+                XmlReader.Close();
                 XmlReader = OpenSettingsReader(zFileName);  
 
                 m_Initialize.ReadXml(XmlReader);
+                XmlReader.Close();
                 XmlReader = OpenSettingsReader(zFileName);  
 
                 AppearanceNavigator.ReadXml(XmlReader);
+                XmlReader.Close();
                 XmlReader = OpenSettingsReader(zFileName);   
 
                 AppearanceHwStatus.ReadXml(XmlReader);
+                XmlReader.Close();
                 XmlReader = OpenSettingsReader(zFileName);   
 
                 AppearanceCMDEditor.ReadXml(XmlReader);
+                XmlReader.Close();
                 XmlReader = OpenSettingsReader(zFileName);  
 
                 AppearanceVisualEditor.ReadXml(XmlReader);
+                XmlReader.Close();
                 XmlReader = OpenSettingsReader(zFileName); 
 
                 AppearanceSimulator.ReadXml(XmlReader);  
+                XmlReader.Close();
                 XmlReader = OpenSettingsReader(zFileName); 
 
                 AppearanceMCC.ReadXml(XmlReader);  
+                XmlReader.Close();
                 XmlReader = OpenSettingsReader(zFileName); 
 
                 m_UserIO.ReadXml(XmlReader);
+                XmlReader.Close();
                 XmlReader = OpenSettingsReader(zFileName);
 
                 m_EWS.ReadXml(XmlReader);
+                XmlReader.Close();
                 XmlReader = OpenSettingsReader(zFileName);
 
 
                 m_AxisControl.ReadXml(XmlReader);
+                XmlReader.Close();
                 XmlReader = OpenSettingsReader(zFileName);
 
                 m_AutoMaticLoading.ReadXml(XmlReader);
+                XmlReader.Close();
                 XmlReader = OpenSettingsReader(zFileName);
 
 
 				jobWizSettings.ReadXml(XmlReader);
+				XmlReader.Close();
 				XmlReader = OpenSettingsReader(zFileName);
 
 
