@@ -95,7 +95,9 @@ namespace TORMENEX
 			{
 				//We Need to Do Comparing do avoid duplication,so that we should get the reference string from eunum value
 				//value could be a Our declared descstring,local desc string or original declared Unchanged string
-				value		=	GetDeclaredDescFromLocalDesc(value.ToString());
+				string zDecl	=	GetDeclaredDescFromLocalDesc(value.ToString());
+				if(zDecl.Length > 0)
+					value	=	zDecl;
 				// The local description is first mapped back to the declared one, which
 				// GetEnumValue then matches. For example, Small (.060) gives Aperture Size SMALL,
 				// which gives the Aperture1 value.
