@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.Xml;
 
 using MultiLang;
@@ -54,20 +55,20 @@ namespace Excel.Xml {
       }
     }
     /// <summary>
-    /// Written and read with the current culture's number format.
+    /// Written and read with the invariant culture's number format.
     /// </summary>
-    public void SetAttributeDouble( string name, double value ) { this.SetAttribute( name, value.ToString() ); }
+    public void SetAttributeDouble( string name, double value ) { this.SetAttribute( name, value.ToString( CultureInfo.InvariantCulture ) ); }
     public double GetAttributeDouble( string name, double defaultVal ) {
       double val = 0D;
       try {
-        val = Convert.ToDouble( this.GetAttribute( name ) );
+        val = Convert.ToDouble( this.GetAttribute( name ), CultureInfo.InvariantCulture );
       }
       catch {
         val = defaultVal;
       }
       return val;
     }
-    public double GetAttributeDouble( string name ) { return Convert.ToDouble( this.GetAttribute( name ) ); }
+    public double GetAttributeDouble( string name ) { return Convert.ToDouble( this.GetAttribute( name ), CultureInfo.InvariantCulture ); }
     /// <summary>
     /// Stored as "True" or "False", which Convert.ToBoolean reads back in any letter case.
     /// </summary>
