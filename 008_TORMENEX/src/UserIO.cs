@@ -280,6 +280,7 @@ namespace TORMENEX
         {
             // Accepts an optional leading minus and digits only, e.g. "-23" and "345" but not
             // "+5", "1.0" or "".
+            if (strNumber == null) return false;
             System.Text.RegularExpressions.Regex notIntPattern = new System.Text.RegularExpressions.Regex("[^0-9-]");
             System.Text.RegularExpressions.Regex intPattern = new System.Text.RegularExpressions.Regex("^-[0-9]+$|^[0-9]+$");
             return
@@ -292,6 +293,7 @@ namespace TORMENEX
         {
             // Accepts plain or signed decimals such as "-1.35", ".5" or "23"; strings with two
             // dots or two minus signs are rejected.
+            if (strNumber == null) return false;
             System.Text.RegularExpressions.Regex notNumPattern = new System.Text.RegularExpressions.Regex("[^0-9.-]");
             System.Text.RegularExpressions.Regex illegalPattern1 = new System.Text.RegularExpressions.Regex("[0-9]*[.][0-9]*[.][0-9]*");
             System.Text.RegularExpressions.Regex illegalPattern2 = new System.Text.RegularExpressions.Regex("[0-9]*[-][0-9]*[-][0-9]*");
@@ -314,7 +316,7 @@ namespace TORMENEX
         {
             // StringDictionary returns null for a missing key, and the check must reject that
             // value before Parse runs.
-            if (IsNumber(optionsDic[ANGLEOFFSET])) Defaults.System.AngleOffset = System.Double.Parse(optionsDic[ANGLEOFFSET]);
+            if (IsNumber(optionsDic[ANGLEOFFSET])) Defaults.System.AngleOffset = System.Double.Parse(optionsDic[ANGLEOFFSET], CultureInfo.InvariantCulture);
             if (IsInteger(optionsDic[DACSTEPS])) m_nDacsize = Int32.Parse(optionsDic[DACSTEPS]);
             if (IsInteger(optionsDic[DACSTEPSLIMIT])) m_nDacStepsLimit = Int32.Parse(optionsDic[DACSTEPSLIMIT]);
             // Caps the limit so a value of 65500 or more becomes 65500.
@@ -329,21 +331,21 @@ namespace TORMENEX
             if (IsInteger(optionsDic[IOIGNOR])) m_nIOIgnore = Int16.Parse(optionsDic[IOIGNOR]);
             if (IsInteger(optionsDic[FALIT_IR_INIT_TIMEOUT])) m_DiodePumpControlerDelay = Int32.Parse(optionsDic[FALIT_IR_INIT_TIMEOUT]);
             Defaults.System.DiodePumpControlerDelay = m_DiodePumpControlerDelay;
-            if (IsNumber(optionsDic[HENE_ANGLEOFFSET])) Defaults.System.HeNeAngleOffset = System.Double.Parse(optionsDic[HENE_ANGLEOFFSET]);
-            if (IsNumber(optionsDic[HENE_XOFFSET])) Defaults.System.HeNeXOffset = System.Double.Parse(optionsDic[HENE_XOFFSET]);
-            if (IsNumber(optionsDic[HENE_XSCALE])) Defaults.System.HeNeXScale = System.Double.Parse(optionsDic[HENE_XSCALE]);
-            if (IsNumber(optionsDic[HENE_YOFFSET])) Defaults.System.HeNeYOffset = System.Double.Parse(optionsDic[HENE_YOFFSET]);
-            if (IsNumber(optionsDic[HENE_YSCALE])) Defaults.System.HeNeYScale = System.Double.Parse(optionsDic[HENE_YSCALE]);
-            if (IsNumber(optionsDic[XOFFSET])) Defaults.System.XOffset = System.Double.Parse(optionsDic[XOFFSET]);
-            if (IsNumber(optionsDic[YOFFSET])) Defaults.System.YOffset = System.Double.Parse(optionsDic[YOFFSET]);
-            if (IsNumber(optionsDic[LENSSIZE])) m_dLensSize = System.Double.Parse(optionsDic[LENSSIZE]);
+            if (IsNumber(optionsDic[HENE_ANGLEOFFSET])) Defaults.System.HeNeAngleOffset = System.Double.Parse(optionsDic[HENE_ANGLEOFFSET], CultureInfo.InvariantCulture);
+            if (IsNumber(optionsDic[HENE_XOFFSET])) Defaults.System.HeNeXOffset = System.Double.Parse(optionsDic[HENE_XOFFSET], CultureInfo.InvariantCulture);
+            if (IsNumber(optionsDic[HENE_XSCALE])) Defaults.System.HeNeXScale = System.Double.Parse(optionsDic[HENE_XSCALE], CultureInfo.InvariantCulture);
+            if (IsNumber(optionsDic[HENE_YOFFSET])) Defaults.System.HeNeYOffset = System.Double.Parse(optionsDic[HENE_YOFFSET], CultureInfo.InvariantCulture);
+            if (IsNumber(optionsDic[HENE_YSCALE])) Defaults.System.HeNeYScale = System.Double.Parse(optionsDic[HENE_YSCALE], CultureInfo.InvariantCulture);
+            if (IsNumber(optionsDic[XOFFSET])) Defaults.System.XOffset = System.Double.Parse(optionsDic[XOFFSET], CultureInfo.InvariantCulture);
+            if (IsNumber(optionsDic[YOFFSET])) Defaults.System.YOffset = System.Double.Parse(optionsDic[YOFFSET], CultureInfo.InvariantCulture);
+            if (IsNumber(optionsDic[LENSSIZE])) m_dLensSize = System.Double.Parse(optionsDic[LENSSIZE], CultureInfo.InvariantCulture);
             Defaults.System.FieldSize = m_dLensSize;
             // DemoMode passes an IsNumber check but is parsed as an integer, so a value like "1.5"
             // throws here.
             if (IsNumber(optionsDic[DemoMode])) Defaults.System.DesktopMode = (Int32.Parse(optionsDic[DemoMode]) == 1);
             string strLensNoTemp = "1";
-            // A missing EDATA key gives null, and ToUpper then throws.
-            string edata = optionsDic[EDATA].ToUpper();
+            // A missing EDATA key is read as an empty string.
+            string edata = (optionsDic[EDATA] ?? string.Empty).ToUpper();
             int nDotIndex = edata.IndexOf(".");
             // The lens number is the single character just before the first dot; e.g. "X2.DAT"
             // gives "2". A dot at index 0 or no dot keeps "1".
