@@ -139,7 +139,15 @@ namespace TORMENEX
 		}
 		public static bool isTtfPresent(string chFontFace)
 		{
-			FontFamily family = new FontFamily(chFontFace);
+			FontFamily family;
+			try
+			{
+				family = new FontFamily(chFontFace);
+			}
+			catch (ArgumentException)
+			{
+				return false;
+			}
 
 			FontFamily[] fam1 = FontFamily.Families;
 			bool bResult=false;
