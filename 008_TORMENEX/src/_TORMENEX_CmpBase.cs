@@ -752,6 +752,14 @@ namespace TORMENEX
 			}
 			return zRes;	
 		}
+
+		public override string ToString(CVariableManager VarManager, bool bufferNumberOnly)
+		{
+			string zRes="";
+			if ((zRes = base.ToString(VarManager, bufferNumberOnly))=="")
+				zRes = Value ? "1" : "0";
+			return zRes;
+		}
 		#endregion OVERRIDES
 	}
 }
