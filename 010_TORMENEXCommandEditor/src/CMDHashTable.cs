@@ -25,6 +25,7 @@ namespace TORMENEX.CommandEditor
 
 					foreach (XmlNode n in children)
 					{
+						if (!(n is XmlElement)) continue;
 						string desc = n.InnerText;
 						string cmdStr = ((XmlElement) n).GetAttribute("cmd");
 						string fileName = @"English\" + ((XmlElement) n).GetAttribute("file");
