@@ -262,6 +262,7 @@ namespace TORMENEX.CommandEditor
                     // runs CmdEditorChild_Closing, which asks about saving only if Modified is
                     // true.
                     textEditor.Clear();
+                    textEditor.Modified = false;
 					MessageBox.Show(e.Message, Localizer.ml_string(82, "File Open Error!"));
                     this.Close();
                 }
@@ -539,11 +540,12 @@ namespace TORMENEX.CommandEditor
 		}
 
         /// <summary>
-        /// Uses m_printDocument, which nothing in this class assigns, so it must be set before this
-        /// method is called.
+        /// Uses m_printDocument, which is created on first use if nothing has assigned it.
         /// </summary>
         public void ShowPageSettings()
         {
+            if (m_printDocument == null)
+                m_printDocument = new PrintDocument();
             PageSetupDialog psdlg = new PageSetupDialog();
             psdlg.PageSettings = m_printDocument.DefaultPageSettings;
             psdlg.PrinterSettings = m_printDocument.PrinterSettings;
@@ -593,14 +595,15 @@ namespace TORMENEX.CommandEditor
         {
             // Yes saves and lets the window close. No discards the changes. Cancel keeps the
             // window open. If the user picks Yes but the save is cancelled or fails, the window
-            // still closes.
+            // stays open.
             if (textEditor.Modified)
             {
                 DialogResult dlgResult = MessageBox.Show(Localizer.ml_string(92, "Do you want to Save existing files in CMD Editor ?"),
                                         Localizer.ml_string(93, "Saving Changes in CMD Editor"), MessageBoxButtons.YesNoCancel);
                 if (dlgResult == DialogResult.Yes)
                 {
-                    SaveCommandFile();
+                    if (!SaveCommandFile())
+                        dlgResult = DialogResult.Cancel;
                 }
                 e.Cancel = dlgResult == DialogResult.Cancel;
             }
