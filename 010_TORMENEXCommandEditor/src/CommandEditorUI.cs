@@ -2011,11 +2011,12 @@ namespace TORMENEX.CommandEditor
 		{
 			if (this.ParentForm != null)
 			{
-				while (this.ParentForm.MdiChildren.Length > 0)
+				Form[] children = this.ParentForm.MdiChildren;
+				for (int i = 0; i < children.Length; i++)
 				{
-					if (this.ParentForm.MdiChildren[0].GetType() == typeof(CmdEditorChild))
+					if (children[i].GetType() == typeof(CmdEditorChild))
 					{
-						((CmdEditorChild)this.ParentForm.MdiChildren[0]).Close();
+						((CmdEditorChild)children[i]).Close();
 					}
 				}
 			}
@@ -2741,9 +2742,9 @@ namespace TORMENEX.CommandEditor
 				case 2:
 					Save();
 					break;
-					// Save all file	
+					// Save as file	
 				case 3:
-					SaveAll(); 
+					SaveAs(); 
 					SetRecentFiles();
 					break;
 
