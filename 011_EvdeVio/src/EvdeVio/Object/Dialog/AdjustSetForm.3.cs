@@ -119,9 +119,10 @@ namespace EvdeVio.Object.Dialog
             for (res = m_adjustList.Count - 1; res >= 0; --res)
             {
                 fBoxArea = m_adjustList[res].m_boxArea;
-                // A zero scale or box area stops generation with a message. The zero area is also
-                // rejected because it would divide by zero in the ring formulas.
-                if (m_adjustList[res].m_ScalsX == 0 || m_adjustList[res].m_ScalsY == 0 || fBoxArea == 0)
+                // A zero scale or box area stops generation with a message, as does a box equal
+                // to the next entry's box. Both are rejected because they would divide by zero
+                // in the ring formulas.
+                if (m_adjustList[res].m_ScalsX == 0 || m_adjustList[res].m_ScalsY == 0 || fBoxArea == 0 || (res < m_adjustList.Count - 1 && fBoxArea == m_adjustList[res + 1].m_boxArea))
                 {
                     MessageBox.Show(OblaTia.DialogResource._65);
                     return false;
@@ -169,8 +170,8 @@ namespace EvdeVio.Object.Dialog
                     // Each ring sets the quadratic a*r*r + b*r + c between the inner box
                     // half-width (fInnerArea/2) and this box's half-width (fBoxArea/2).
                     // fDenominator is (B/2)^2 - (I/2)^2 times 2/(B-I), which is B/2 + I/2, minus
-                    // I, so it comes to (B - I)/2. It is zero when two adjacent boxes have the
-                    // same area, and the division then yields infinity or NaN.
+                    // I, so it comes to (B - I)/2. It would be zero when two adjacent boxes have
+                    // the same area, which is rejected above.
                     fDenominator = (fBoxArea / 2 * (fBoxArea / 2) - fInnerArea / 2 * (fInnerArea / 2)) * 2 / (fBoxArea - fInnerArea) - fInnerArea;
 
                     // The slope a*2r + b at the inner edge is continued from the previous ring's
@@ -268,11 +269,12 @@ namespace EvdeVio.Object.Dialog
                     aNConcaveY_Old = aNConcaveY;
                     bNConcaveY_Old = bNConcaveY;
 
-                    // This is the skip half-width, in grid cells, for the box of entry res+1. n =
-                    // 2 converts area units to cells, so an inner box of 40 gives Half = 10, and
+                    // This is the skip half-width, in grid cells, for the box of entry res+1. The
+                    // grid pitch dRegionSize/64 converts area units to cells, so with region 128
+                    // an inner box of 40 gives Half = 10, and
                     // cells 22..42 on both axes keep the values from the earlier, smaller-box
                     // pass. Integer truncation drops any partial cell.
-                    Half = (int)(m_adjustList[res + 1].m_boxArea / n / 2f);
+                    Half = (int)(m_adjustList[res + 1].m_boxArea / (float)(dRegionSize / 64) / 2f);
                 }
                 fRadius = 0.0f;
                 xMax = 100.0f;
@@ -463,9 +465,8 @@ namespace EvdeVio.Object.Dialog
             structUdmPos[,] cAdjustTablePointAfter = new structUdmPos[65, 65];
             structUdmPos[,] cAdjustTablePointResult = null;
             bool res = false;
-            // Entry 0 starts from the base calibration file. Every later entry reads back the file
-            // written by the previous iteration, so each stage corrects the output of the one
-            // before it.
+            // Every entry starts from the base calibration file, so the rotation and offset that
+            // Calibrate applies are applied only once to each stage.
             for (int index = 0; index < m_adjustList.Count; index++)
             {
                 if (index == 0)
@@ -474,13 +475,16 @@ namespace EvdeVio.Object.Dialog
                 }
                 else
                 {
-                    res = ReadCalibrate(strPath, out cAdjustTablePointBefore);
+                    res = ReadCalibrate(strCaliPath, out cAdjustTablePointBefore);
                 }
                 if (!res)
                 {
                     return false;
                 }
-                Calibrate(m_adjustList[index], cAdjustTablePointBefore, out cAdjustTablePointResult);
+                if (!Calibrate(m_adjustList[index], cAdjustTablePointBefore, out cAdjustTablePointResult))
+                {
+                    return false;
+                }
                 if (index == 0)
                 {
                     for (i = 0; i < 65; ++i)
@@ -498,12 +502,16 @@ namespace EvdeVio.Object.Dialog
                     // num is the half-width of the box in half-cells, rounded up to an even
                     // number, so (i1+64)/2 lands on whole grid indices. Example: region 128, box
                     // 40 gives m = 1 and num = 20, which covers indices 22..42. A box wider than
-                    // the region would index outside the 65x65 table.
+                    // the region is limited to the whole 65x65 table.
                     m = dRegionSize / 128;
                     int num = (int)Math.Ceiling((m_adjustList[index].m_boxArea / 2) / m);
                     if (num % 2 != 0)
                     {
                         num++;
+                    }
+                    if (num > 64)
+                    {
+                        num = 64;
                     }
                     // Later entries only replace points inside their own box and keep the earlier
                     // result outside it.
@@ -516,8 +524,8 @@ namespace EvdeVio.Object.Dialog
                         }
                     }
                 }
-                // The file is rewritten after each entry because the next iteration reads it back
-                // through ReadCalibrate.
+                // The file is rewritten after each entry so that it holds the table combined so
+                // far.
                 writeCrt(strPath, cAdjustTablePointAfter);
             }
 
