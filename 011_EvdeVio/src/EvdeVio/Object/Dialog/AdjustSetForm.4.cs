@@ -346,10 +346,10 @@ namespace EvdeVio.Object.Dialog
                 this.m_clsDeviceManager.HM_UploadStart_QSPIFlash(sPath, tPtr, length, this.Handle, 0u);
                 // SendStatue = 2 makes the stream-end message in DefWndProc set m_bUpload. The
                 // loop pumps messages until then, because otherwise that message would never be
-                // handled. Nothing in this method ends the wait if that message never comes.
+                // handled. The wait also ends if the device connection is lost.
                 SendStatue = 2;
                 m_bUpload = false;
-                while(!m_bUpload)
+                while(!m_bUpload && m_clsDeviceManager._CheckConnectionState() == enumResult.HM_OK)
                     {
                         Application.DoEvents();
                     }  
