@@ -637,7 +637,6 @@ namespace EvdeVio.Object.Dialog
         /// </summary>
         public string GetVisionInfo(uint uData)
         {
-            uData = 0x00060211;
             string strVisionInfo = "版本详细信息为：";
             string strData = "";
             // The value is rendered in binary. A 19-digit result gets a leading zero, so that
