@@ -319,6 +319,7 @@ namespace EvdeVio.Object.Dialog
 
         private void RefreshUI()
         {
+            string savedFontType = ttfInfo.fontType;
             // Any style other than these three, such as Bold | Italic, checks both boxes. Each box
             // change runs setFont.
             if (FontStyle.Regular == ttfInfo.font_Style)
@@ -360,7 +361,7 @@ namespace EvdeVio.Object.Dialog
             this.selectCHFont = ttfInfo.selectCHFont;
             // The family is restored after the check boxes, so the setFont run it triggers records
             // the restored style together with the family.
-            this.SelectedFontFamily = ttfInfo.fontType;
+            this.SelectedFontFamily = savedFontType;
             // A zero or negative size shows 5, and the TextChanged handler then stores 5 back into
             // fontSize.
             if (ttfInfo.fontSize <= 0)
