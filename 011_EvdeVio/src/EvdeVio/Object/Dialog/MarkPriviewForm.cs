@@ -258,7 +258,7 @@ namespace EvdeVio.Object.Dialog
         {
             OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.InitialDirectory = "d:\\";//注意这里写路径时要用c:\\而不是c:\
-            openFileDialog.Filter = "*.bmp|*.jpg";
+            openFileDialog.Filter = "*.bmp|*.bmp|*.jpg|*.jpg";
             openFileDialog.RestoreDirectory = true;
             openFileDialog.FilterIndex = 1;
             if (openFileDialog.ShowDialog() == DialogResult.OK)
@@ -308,7 +308,7 @@ namespace EvdeVio.Object.Dialog
             this.chartPos.Draw(this.panelEx1);
             // Aborting the current thread from inside itself raises ThreadAbortException and ends
             // the thread here.
-            thread.Abort();
+            Thread.CurrentThread.Abort();
         }//private void Draw()
 
         /// <summary>
@@ -683,9 +683,9 @@ namespace EvdeVio.Object.Dialog
         {
             // The block spans the "func" header line, the body lines and the "end" line, so two
             // lines are excluded and the body runs from nStartIndex + 1 for nCount lines. Example:
-            // header at 10 and end at 15 give 3 body lines, 11 to 13. A negative count only shows
+            // header at 10 and end at 15 give 4 body lines, 11 to 14. A negative count only shows
             // a message; the array allocation that follows then throws.
-            int nCount = nEndIndex - nStartIndex - 2;
+            int nCount = nEndIndex - nStartIndex - 1;
             if (nCount < 0)
             {
                 MessageBox.Show(DialogResource._87);
@@ -1058,15 +1058,14 @@ namespace EvdeVio.Object.Dialog
                         count++;
                         if (nPtCount == 2)
                         {
-                            // pt already holds negated Y, so negating it again here restores the
-                            // file's original sign. This differs from the first point written
-                            // above, which is negated only once.
+                            // pt already holds negated Y, so it is used as is, matching the first
+                            // point written above.
                             prct[count].X = pt[0].X;
-                            prct[count].Y = -pt[0].Y;
+                            prct[count].Y = pt[0].Y;
                             _mtypes[count] = 2;
                             count++;
                             prct[count].X = pt[1].X;
-                            prct[count].Y = -pt[1].Y;
+                            prct[count].Y = pt[1].Y;
                             _mtypes[count] = 2;
                             count++;
                         }
@@ -1105,11 +1104,10 @@ namespace EvdeVio.Object.Dialog
                                     float v1 = u1 - u2 + j;
                                     float v = -u1 - v1 + j;
                                     float y = 1 - v;
-                                    // pt[].Y is already negated, and this result is negated again.
-                                    // The curve samples therefore carry the file's Y sign, while
-                                    // the start jump uses the flipped sign.
+                                    // pt[].Y is already negated, so the curve samples carry the
+                                    // same flipped sign as the start jump.
                                     prct[count].X = y * pt[i - 1].X + v * pt[i].X + v1 * osX + u1 * fdX;
-                                    prct[count].Y = -(y * pt[i - 1].Y + v * pt[i].Y + v1 * osY + u1 * fdY);
+                                    prct[count].Y = (y * pt[i - 1].Y + v * pt[i].Y + v1 * osY + u1 * fdY);
                                     _mtypes[count] = 2;
                                     count++;
                                 }
@@ -1190,7 +1188,7 @@ namespace EvdeVio.Object.Dialog
                                 t1 = (float)(step * step);
                                 t2 = (float)(t1 * step);
                                 prct[count].X = (float)(cx * t2 + bx * t1 + ax * step + pt[i - 3].X);
-                                prct[count].Y = -(float)(cy * t2 + by * t1 + ay * step + pt[i - 3].Y);
+                                prct[count].Y = (float)(cy * t2 + by * t1 + ay * step + pt[i - 3].Y);
                                 _mtypes[count] = 2;
                                 count++;
                             }
