@@ -65,10 +65,9 @@ namespace EvdeVio.Object.Dialog
                 // Screen coordinates are used because the form moves under the cursor, which would
                 // make client coordinates shift as the window moves.
                 newPoint = this.PointToScreen(e.Location);
-                // If the cursor moves along only one axis, the window does not move and oldPoint
-                // is kept, so that change is applied with the next move that changes both
-                // coordinates.
-                if (newPoint.X == oldPoint.X || newPoint.Y == oldPoint.Y) return;
+                // If the cursor has not moved on either axis, the window does not move and
+                // oldPoint is kept.
+                if (newPoint.X == oldPoint.X && newPoint.Y == oldPoint.Y) return;
                 this.Location = new Point(this.Location.X + newPoint.X - oldPoint.X, this.Location.Y + newPoint.Y - oldPoint.Y);
                 oldPoint = newPoint;
             }
