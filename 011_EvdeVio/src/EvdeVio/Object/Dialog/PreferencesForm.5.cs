@@ -554,6 +554,12 @@ namespace EvdeVio.Object.Dialog
                     return;
                 }
             }
+            if (textBox_FPKDelay.SelectionStart == 0 && textBox_FPKDelay.SelectedText.Length == 0 &&
+                textBox_FPKDelay.Text.Length > 0 && textBox_FPKDelay.Text[0] == '-' && e.KeyChar != (char)Keys.Back)
+            {
+                e.Handled = true;
+                return;
+            }
             if ((Char.IsNumber(e.KeyChar) || (e.KeyChar == '.') || e.KeyChar == (char)Keys.Back) || e.KeyChar == '.')
             {
                 e.Handled = false;
