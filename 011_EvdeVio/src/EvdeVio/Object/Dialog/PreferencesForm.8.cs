@@ -331,9 +331,9 @@ namespace EvdeVio.Object.Dialog
 			}
 			else
 			{
-				checkBoxX_AxisXSpeed.Enabled = true;
-				checkBoxX_AxisYSpeed.Enabled = true;
-				checkBoxX_AxisZSpeed.Enabled = true;
+				textBoxAxisXSpeed.Enabled = true;
+				textBoxAxisYSpeed.Enabled = true;
+				textBoxAxisZSpeed.Enabled = true;
 				textBoxAxisXSpeed.Text = "10000";
 				textBoxAxisYSpeed.Text = "10000";
 			}
