@@ -313,7 +313,13 @@ namespace EvdeVio.Object.Dialog
 			}
             else
             {
-                float f = (float)Convert.ToDouble(this.textBox_MarkWidth.Text);
+                double d;
+                if (!double.TryParse(this.textBox_MarkWidth.Text, out d))
+                {
+                    errorProvider1.SetError(this.textBox_MarkWidth, "Input not valid...");
+                    return;
+                }
+                float f = (float)d;
 
                 // The width is accepted only within 1..3000 inclusive. Outside that range the
                 // error mark stays and the height box is left unchanged.
@@ -421,7 +427,13 @@ namespace EvdeVio.Object.Dialog
 			}
             else
             {
-                float f = (float)Convert.ToDouble(this.textBox_MarkHeight.Text);
+                double d;
+                if (!double.TryParse(this.textBox_MarkHeight.Text, out d))
+                {
+                    errorProvider1.SetError(this.textBox_MarkHeight, "Input not valid...");
+                    return;
+                }
+                float f = (float)d;
 
                 // The same 1..3000 range as the width applies, and a valid height is copied into
                 // the width.
@@ -524,7 +536,13 @@ namespace EvdeVio.Object.Dialog
 			}
             else
             {
-                float f = (float)Convert.ToDouble(this.textBox_OffsetX.Text);
+                double d;
+                if (!double.TryParse(this.textBox_OffsetX.Text, out d))
+                {
+                    errorProvider1.SetError(this.textBox_OffsetX, "Input not valid...");
+                    return;
+                }
+                float f = (float)d;
 
                 // Offsets accept 0..3000, so zero is allowed here, unlike the mark size. Nothing
                 // is copied to another box.
@@ -627,7 +645,13 @@ namespace EvdeVio.Object.Dialog
 			}
             else
             {
-                float f = (float)Convert.ToDouble(this.textBox_OffsetY.Text);
+                double d;
+                if (!double.TryParse(this.textBox_OffsetY.Text, out d))
+                {
+                    errorProvider1.SetError(this.textBox_OffsetY, "Input not valid...");
+                    return;
+                }
+                float f = (float)d;
 
                 if (f < 0 || f > 3000)
                 {
@@ -726,7 +750,13 @@ namespace EvdeVio.Object.Dialog
 			}
             else
             {
-                float f = (float)Convert.ToDouble(this.textBox_OffsetZ.Text);
+                double d;
+                if (!double.TryParse(this.textBox_OffsetZ.Text, out d))
+                {
+                    errorProvider1.SetError(this.textBox_OffsetZ, "Input not valid...");
+                    return;
+                }
+                float f = (float)d;
 
                 if (f < 0 || f > 3000)
                 {
@@ -825,7 +855,13 @@ namespace EvdeVio.Object.Dialog
 			}
             else
             {
-                float f = (float)Convert.ToDouble(this.textBox_RotationAngle.Text);
+                double d;
+                if (!double.TryParse(this.textBox_RotationAngle.Text, out d))
+                {
+                    errorProvider1.SetError(this.textBox_RotationAngle, "Input not valid...");
+                    return;
+                }
+                float f = (float)d;
 
                 // The angle is accepted only within 1..3000, so 0 gets the error mark.
                 if (f < 1 || f > 3000)
@@ -925,7 +961,13 @@ namespace EvdeVio.Object.Dialog
 			}
             else
             {
-                float f = (float)Convert.ToDouble(this.textBox_RotationRefX.Text);
+                double d;
+                if (!double.TryParse(this.textBox_RotationRefX.Text, out d))
+                {
+                    errorProvider1.SetError(this.textBox_RotationRefX, "Input not valid...");
+                    return;
+                }
+                float f = (float)d;
 
                 // Accepted range is 1..3000 inclusive.
                 if (f < 1 || f > 3000)
