@@ -213,7 +213,15 @@ namespace EvdeVio.Object.Dialog
         {
             if (this.errorProvider1.GetError(this.textBoxX_Value) == "")
             {
-                this.m_nDocSignal = Convert.ToInt32(this.textBoxX_Value.Text, 2);
+                try
+                {
+                    this.m_nDocSignal = Convert.ToInt32(this.textBoxX_Value.Text.Trim(), 2);
+                }
+                catch (OverflowException)
+                {
+                    errorProvider1.SetError(this.textBoxX_Value, OblaTia.DialogResource._27);
+                    return;
+                }
                 this.Close();
             }
             else
