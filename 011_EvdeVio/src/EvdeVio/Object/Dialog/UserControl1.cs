@@ -785,13 +785,12 @@ namespace EvdeVio.Object.Dialog
 			m_stLineHatchData._lineHatchBorderGap = float.Parse(textBoxX_BorderGap.Text);
 			m_stLineHatchData._lineHatchWithOffset = m_bWithOffset;
 			m_stLineHatchData._lineHatchEqualDistance = m_bEqualDistance;
-			// Fill times and end line offset go through int.Parse, so both boxes must hold
-			// whole-number text here.
+			// Fill times goes through int.Parse, so that box must hold whole-number text here.
 			m_stLineHatchData._nFillTimes = int.Parse(textBoxX_FillTimes.Text);
 			m_stLineHatchData._nOffsetAngle = float.Parse(textBoxX_offsetAngle.Text);
 			m_stLineHatchData._nFirstLineOffset = float.Parse(textBoxX_firstLineOffset.Text);
 			m_stLineHatchData._nInwardScale = float.Parse(textBoxX_inwardScale.Text);
-			m_stLineHatchData._nEndLineOffset = int.Parse(textBoxX_endLineOffset.Text);
+			m_stLineHatchData._nEndLineOffset = float.Parse(textBoxX_endLineOffset.Text);
 			m_stLineHatchData._b3Dstyle = checkBoxX_3D.Checked;
 			m_stLineHatchData._nConnectFrame = checkBoxX_connectFrame.Checked;
 			m_stLineHatchData._nGlobal = checkBoxX_globalCal.Checked;
