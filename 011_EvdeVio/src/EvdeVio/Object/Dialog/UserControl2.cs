@@ -46,9 +46,8 @@ namespace EvdeVio.Object.Dialog
         {
             HatchPatternOffset OffsetPattern = new HatchPatternOffset();
 
-            // float.Parse uses the current culture and throws on empty or non-numeric text.
-            // GetOffsetHatchData reads TextBoxValue instead.
-            OffsetPattern.OffsetGap = float.Parse(this.textBox_OffsetSpace.Text);
+            // Reads TextBoxValue, as GetOffsetHatchData does.
+            OffsetPattern.OffsetGap = this.textBox_OffsetSpace.TextBoxValue;
             OffsetPattern.OffsetStyle = GetHatchDirection();
             OffsetPattern.CornerStyle = GetConnerStyle();
             return OffsetPattern;
@@ -101,12 +100,17 @@ namespace EvdeVio.Object.Dialog
 
         private string SetOffsetCornerStyleText(HatchCornerStyle CornerStyle)
         {
-            // Every style other than CornerRound shows comboItem4's text.
+            // CornerBevel clears the selection, which reads back as bevel. Every other style
+            // except CornerRound shows comboItem4's text.
             switch (CornerStyle)
             {
                 case HatchCornerStyle.CornerRound:
 
                     return comboItem3.Text.ToString();
+
+                case HatchCornerStyle.CornerBevel:
+
+                    return null;
 
                 default:
 
