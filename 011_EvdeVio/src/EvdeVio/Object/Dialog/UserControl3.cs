@@ -125,8 +125,8 @@ namespace EvdeVio.Object.Dialog
             return bTextempty;
         }
         /// <summary>
-        /// Every style except NotRounded selects the second item, which GetConnerStyle then reads
-        /// back as Free, so a Circular pattern shows and returns as Free.
+        /// NotRounded selects the first item and Free the second; Circular returns null, which
+        /// clears the selection so GetConnerStyle reads it back as Circular.
         /// </summary>
         private string SetOffsetCornerStyleText(HatchCornerStyle CornerStyle)
         {
@@ -134,6 +134,9 @@ namespace EvdeVio.Object.Dialog
             {
                 case HatchCornerStyle.NotRounded:
                     return comboItem3.Text.ToString();
+
+                case HatchCornerStyle.Circular:
+                    return null;
 
                 default:
                     return comboItem4.Text.ToString();
