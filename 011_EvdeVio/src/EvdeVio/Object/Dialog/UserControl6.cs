@@ -212,6 +212,8 @@ namespace EvdeVio.Object.Dialog
             if (!textBox_pArrayNum.Enabled)
             {
                 float textBoxValue2 = textBox_pArrayTotalAngle.TextBoxValue;
+                if (textBoxValue == 0f)
+                    return;
                 if (textBoxValue2 / textBoxValue < 0.5)
                     textBox_pArrayNum.TextBoxValue = 0.5f;
                 else
@@ -235,7 +237,7 @@ namespace EvdeVio.Object.Dialog
             int num = Convert.ToInt32(textBox_pArrayNum.TextBoxValue);
             if (!textBox_pArraySpace.Enabled)
                 textBox_pArraySpace.TextBoxValue = textBoxValue / num;
-            else if (!textBox_pArrayNum.Enabled)
+            else if (!textBox_pArrayNum.Enabled && textBoxValue2 != 0f)
             {
                 if (textBoxValue / textBoxValue2 < 0.5)
                     textBox_pArrayNum.TextBoxValue = 0.5f;
