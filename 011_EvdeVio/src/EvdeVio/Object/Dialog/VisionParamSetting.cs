@@ -633,7 +633,10 @@ namespace EvdeVio.Object.Dialog
         {
             // The value is read straight from the text with no range check, and then the
             // background is refreshed.
-            this.m_HorizontalDPI_mmPerPixel = float.Parse(this.textBoxX_HorizontalDPI.Text);
+            float fValue;
+            if (!float.TryParse(this.textBoxX_HorizontalDPI.Text, out fValue))
+                return;
+            this.m_HorizontalDPI_mmPerPixel = fValue;
 
             BgRefresh();
         }
@@ -660,7 +663,10 @@ namespace EvdeVio.Object.Dialog
         private void textBoxX_VerticalDPI_TextChanged(object sender, EventArgs e)
         {
             // The vertical mm-per-pixel value follows the same rule as the horizontal one.
-            this.m_VerticalDPI_mmPerPixel = float.Parse(this.textBoxX_VerticalDPI.Text);
+            float fValue;
+            if (!float.TryParse(this.textBoxX_VerticalDPI.Text, out fValue))
+                return;
+            this.m_VerticalDPI_mmPerPixel = fValue;
 
             BgRefresh();
         }
@@ -698,7 +704,10 @@ namespace EvdeVio.Object.Dialog
         {
             // The centre X offset is taken directly from the text, and then the background is
             // refreshed.
-            this.m_CenterDisdanceX = float.Parse(this.textBoxX_CenterDisdanceX.Text);
+            float fValue;
+            if (!float.TryParse(this.textBoxX_CenterDisdanceX.Text, out fValue))
+                return;
+            this.m_CenterDisdanceX = fValue;
             BgRefresh();
         }
 
@@ -706,7 +715,10 @@ namespace EvdeVio.Object.Dialog
         {
             // The centre Y offset is taken directly from the text, and then the background is
             // refreshed.
-            this.m_CenterDisdanceY = float.Parse(this.textBoxX_CenterDisdanceY.Text);
+            float fValue;
+            if (!float.TryParse(this.textBoxX_CenterDisdanceY.Text, out fValue))
+                return;
+            this.m_CenterDisdanceY = fValue;
             BgRefresh();
         }
 
