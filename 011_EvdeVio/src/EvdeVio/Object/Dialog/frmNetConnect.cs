@@ -40,6 +40,7 @@ namespace EvdeVio.Object.Dialog
         public frmNetConnect()
         {
             this.InitializeComponent();
+            aTimer.SynchronizingObject = this;
             aTimer.Elapsed += new ElapsedEventHandler(OnTimedEvent);
             this.CenterToScreen();
             this.CenterToScreen();  
@@ -220,6 +221,11 @@ namespace EvdeVio.Object.Dialog
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                aTimer.Enabled = false;
+                aTimer.Dispose();
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
