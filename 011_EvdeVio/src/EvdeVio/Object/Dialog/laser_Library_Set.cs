@@ -930,8 +930,11 @@ namespace EvdeVio.Object.Dialog
         /// </summary>
         private void laser_Library_Set_Load(object sender, EventArgs e)
         {
-            comboBox_ModeSelect.SelectedIndex = 0;
-            comboBox_ModeSelect.Enabled = false;
+            if (!ModeEnable.Checked)
+            {
+                comboBox_ModeSelect.SelectedIndex = 0;
+                comboBox_ModeSelect.Enabled = false;
+            }
 
             this.CenterToParent();
 
@@ -1365,13 +1368,12 @@ namespace EvdeVio.Object.Dialog
             }
             laser.laserName = "NewLaser" + (count).ToString();
             m_laserList.Add(laser);
-            listViewEx1.Items.Add(laser.laserName);
+            ListViewItem newItem = listViewEx1.Items.Add(laser.laserName);
             listViewEx1.EndUpdate();
-            // Selects by m_laserList position. This relies on the new item being last in the list
-            // view as well.
-            listViewEx1.Items[m_laserList.Count - 1].Selected = true;
-            listViewEx1.Items[m_laserList.Count - 1].Focused = true;
-            listViewEx1.Items[m_laserList.Count - 1].EnsureVisible();
+            // Selects the item just added, wherever sorting placed it in the list view.
+            newItem.Selected = true;
+            newItem.Focused = true;
+            newItem.EnsureVisible();
             Newlaser_Count++;
 
             father_win.Add_Laser(laser);
@@ -1540,7 +1542,7 @@ namespace EvdeVio.Object.Dialog
             {
                 if(listViewEx1.SelectedItems.Count == 0)
                 {
-                    if(!listViewEx1.FocusedItem.Selected)
+                    if(listViewEx1.FocusedItem != null && !listViewEx1.FocusedItem.Selected)
                     {
                         ListViewItem Select_Item = listViewEx1.GetItemAt(e.X, e.Y);
                         if(Select_Item == null)
@@ -1651,7 +1653,12 @@ namespace EvdeVio.Object.Dialog
             }
             // Eight allowed characters can exceed the range. For example, "99999999" parses but is
             // flagged and not stored.
-            double i = Convert.ToDouble(textBoxX_MinWorkCurrent.Text);
+            double i;
+            if (!double.TryParse(textBoxX_MinWorkCurrent.Text, out i))
+            {
+                errorProvider1.SetError(textBoxX_MinWorkCurrent, "Input not valid...");
+                return;
+            }
             if (i < 0 || i > 127000)
             {
                 errorProvider1.SetError(textBoxX_MinWorkCurrent, "value should be greater than or equal to 0 and less than or equals to 127000...");
@@ -1744,7 +1751,12 @@ namespace EvdeVio.Object.Dialog
                 errorProvider1.SetError(textBoxX_MinFrequency, "Input not valid...");
                 return;
             }
-            double i = Convert.ToDouble(textBoxX_MinFrequency.Text);
+            double i;
+            if (!double.TryParse(textBoxX_MinFrequency.Text, out i))
+            {
+                errorProvider1.SetError(textBoxX_MinFrequency, "Input not valid...");
+                return;
+            }
             if (i < 0 || i > 127000)
             {
                 errorProvider1.SetError(textBoxX_MinFrequency, "value should be greater than or equal to 0 and less than or equals to 127000...");
@@ -1836,7 +1848,12 @@ namespace EvdeVio.Object.Dialog
                 errorProvider1.SetError(textBoxX_MaxWorkCurrent, "Input not valid...");
                 return;
             }
-            double i = Convert.ToDouble(textBoxX_MaxWorkCurrent.Text);
+            double i;
+            if (!double.TryParse(textBoxX_MaxWorkCurrent.Text, out i))
+            {
+                errorProvider1.SetError(textBoxX_MaxWorkCurrent, "Input not valid...");
+                return;
+            }
             if (i < 0 || i > 127000)
             {
                 errorProvider1.SetError(textBoxX_MaxWorkCurrent, "value should be greater than or equal to 0 and less than or equals to 127000...");
@@ -1928,7 +1945,12 @@ namespace EvdeVio.Object.Dialog
                 errorProvider1.SetError(textBoxX_MaxFrequency, "Input not valid...");
                 return;
             }
-            double i = Convert.ToDouble(textBoxX_MaxFrequency.Text);
+            double i;
+            if (!double.TryParse(textBoxX_MaxFrequency.Text, out i))
+            {
+                errorProvider1.SetError(textBoxX_MaxFrequency, "Input not valid...");
+                return;
+            }
             if (i < 0 || i > 127000)
             {
                 errorProvider1.SetError(textBoxX_MaxFrequency, "value should be greater than or equal to 0 and less than or equals to 127000...");
