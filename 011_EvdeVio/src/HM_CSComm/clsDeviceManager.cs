@@ -276,6 +276,8 @@ namespace HM_CSComm
             // The float parse only runs when the integer parse fails. In that case tempint stays
             // 0, so every integer data type stores 0 for text such as "1.5", and only type 6 uses
             // the float value.
+            if (eDataType == 1 && uint.TryParse(strData, out datavalue))
+                return datavalue;
             if (!int.TryParse(strData, out tempint))//转换为int类型
             {
                 if (!float.TryParse(strData, out tempfloat)) //转换为float类型
@@ -404,10 +406,14 @@ namespace HM_CSComm
             }
             else
             {
+                int tempint;
+                float tempfloat;
+                if (!int.TryParse(strData, out tempint) && !float.TryParse(strData, out tempfloat))
+                    return false;//数据错误
                 uData = StringToU32_Dec(eDataType, strData);//如果不是0x类型的16进制数，则转换成10进制数
             }
-            // This always reports success. Decimal parse failures come back as 0, and hex failures
-            // throw before this line is reached.
+            // Decimal text that is not a number reports failure above, and hex failures throw
+            // before this line is reached.
             return true;
         }
 
@@ -467,7 +473,7 @@ namespace HM_CSComm
             {
                 return RegWrite_DataOut(uAddr, eDataType, uData);
             }
-            // This branch cannot be reached, because StringToU32 always returns true.
+            // This branch is reached when decimal text is not a number.
             return 1;  //数据错误
         }
 
