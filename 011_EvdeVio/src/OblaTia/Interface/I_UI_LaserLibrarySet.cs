@@ -30,7 +30,7 @@ namespace OblaTia.Interface
                 m_stLaserLibrarySet._bPowerDepends = dlg.GetPowerDepends();
                 m_stLaserLibrarySet._fPowerMin = dlg.GetPowerMin();
                 m_stLaserLibrarySet._fPowerMax = dlg.GetPowerMax();
-                m_stLaserLibrarySet._fCycleMin = dlg.GetCycleMax();
+                m_stLaserLibrarySet._fCycleMin = dlg.GetCycleMin();
                 m_stLaserLibrarySet._fCycleMax = dlg.GetCycleMax();
                 m_stLaserLibrarySet._fFreqMin = dlg.GetFreqMin();
                 m_stLaserLibrarySet._fFreqMax = dlg.GetFreqMax();
