@@ -1337,8 +1337,8 @@ namespace OblaTia.form
         {
             try
             {
-                // FileMode.Create truncates an existing file. Because the catch below is empty, a
-                // failure part-way can leave a partial file with no message to the operator.
+                // FileMode.Create truncates an existing file. A failure part-way can leave a
+                // partial file; the catch below reports the error to the operator.
                 System.IO.FileStream fsNodes = new System.IO.FileStream(strPath, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite);
 
                 int count = dataGridViewX1.Rows.Count;
@@ -1417,6 +1417,7 @@ namespace OblaTia.form
             }
             catch (Exception e)
             {
+                System.Windows.Forms.MessageBox.Show(e.Message);
             }
             
                 
