@@ -327,9 +327,9 @@ namespace OblaTia.form
                 dataArray[i].a = 0;
 
                 // Each measured row contributes a scale ratio of nominal size over measured size.
-                // For example, boxSize 100 with a measured x of 98 gives 1.0204. Rows where both x
-                // and y are 0 count as unmeasured and are left out of the fit.
-                if (dataArray[i].x > 0 || dataArray[i].y > 0)
+                // For example, boxSize 100 with a measured x of 98 gives 1.0204. Rows where either x
+                // or y is still 0 count as unmeasured and are left out of the fit.
+                if (dataArray[i].x > 0 && dataArray[i].y > 0)
                 {
                     testListX.Add(layerBoxStruct.boxSize / dataArray[i].x);
                     testListY.Add(layerBoxStruct.boxSize / dataArray[i].y);
