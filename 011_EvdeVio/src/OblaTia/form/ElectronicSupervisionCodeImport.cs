@@ -96,7 +96,7 @@ namespace OblaTia.form
             if (char.IsNumber(e.KeyChar) || e.KeyChar == (char)8)
             {
                 bit = this.textBoxX_DataBit.Text.Length;
-                if (bit < 2 || bit > 7)
+                if (bit > 7)
                 {
                     if (e.KeyChar != (char)8)
                     {
