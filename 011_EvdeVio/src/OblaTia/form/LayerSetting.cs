@@ -49,8 +49,9 @@ namespace OblaTia.form
         private void LayerSetting_Load(object sender, EventArgs e)
         {
             // Setting index 0 throws ArgumentOutOfRangeException when the dialog was built from an
-            // empty layer list.
-            this.comboBoxEx1_LayerSetting.SelectedIndex = 0;
+            // empty layer list, so it is only set when there are items.
+            if (this.comboBoxEx1_LayerSetting.Items.Count > 0)
+                this.comboBoxEx1_LayerSetting.SelectedIndex = 0;
             this.comboBoxEx1_LayerSetting.DropDownStyle = ComboBoxStyle.DropDownList;
         }
 
