@@ -148,9 +148,8 @@ namespace OblaTia.user_control
             this.textBoxX_StepLength.Text = m_jumpNumParameter.m_nStepLength.ToString();
             this.textBoxX_Distance.Text = m_jumpNumParameter.m_nGapDistance.ToString();
             this.textBoxX_JumpNumTotalLength.Text = m_jumpNumParameter.m_nJumpTotalLength.ToString();
-            // Unlike prefix and suffix, this has no null check. A null m_appendPreStr throws here,
-            // and refreshUI falls back to its defaults.
-            this.textBoxX_appendPrifix.Text = m_jumpNumParameter.m_appendPreStr.ToString();
+            // As with prefix and suffix, a null m_appendPreStr is shown as empty text.
+            this.textBoxX_appendPrifix.Text = m_jumpNumParameter.m_appendPreStr == null ? "" : m_jumpNumParameter.m_appendPreStr.ToString();
             this.checkBoxX_appendTimes.Checked = m_jumpNumParameter.m_bNeedAppend;
             // Setting Checked raises CheckedChanged only when the value changes, so the enabling
             // is repeated here for the unchanged case.
