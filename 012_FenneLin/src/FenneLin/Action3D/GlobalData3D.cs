@@ -55,15 +55,14 @@ namespace FenneLin.Action3D
         }
 
         /// <summary>
-        /// The history holds at most one entry in effect. A non-empty list has its entry at the
-        /// computed index swapped for the given shape, and an empty list gets the shape as its
-        /// first entry.
+        /// The history holds at most one entry in effect. A non-empty list has its last entry
+        /// swapped for the given shape, and an empty list gets the shape as its first entry.
         /// </summary>
         public void GetModelShapeList(LorderiaShape3D currentModelShape, ref  List<LorderiaShape3D> modelShapeList)
         {
             if (m_modelShapeList.Count > 0)
             {
-                m_modelShapeList.RemoveAt(modelShapeList.Count - 1);
+                m_modelShapeList.RemoveAt(m_modelShapeList.Count - 1);
                 m_modelShapeList.Add(currentModelShape);
             }
             else if (m_modelShapeList.Count == 0)
