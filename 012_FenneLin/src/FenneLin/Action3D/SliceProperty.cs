@@ -165,6 +165,7 @@ namespace FenneLin.Action3D
 
             sliceproperty_temp.sliceColor = sliceColor;
             sliceproperty_temp.layerName = layerName;
+            sliceproperty_temp.hatchLayerName = hatchLayerName;
 
             if (PatternList != null)
             {
