@@ -92,6 +92,7 @@ namespace FenneLin
                 m_undoIndex -= 1;
                 UndoActionList.Clear();
                 m_view.ShapeList.Clear();
+                m_view.Invalidate();
 
                 m_globalData = actionRedo.m_globalData.Clone();
                 m_globalData.m_currentModelShape = new LorderiaShape3D();
