@@ -240,10 +240,16 @@ namespace FenneLin.Algorithm
             }
 
             // With no heights there is nothing to cut. sliceLayers keeps its previous content, and
-            // the points stay scaled by dataScale because the method returns before the restoring
-            // loop.
+            // the points are scaled back before returning.
             if (layerHeights == null || layerHeights.Count == 0)
             {
+                foreach (var pointItem in modelPointList)
+                {
+                    PointF3D item = pointItem;
+                    item.X /= dataScale;
+                    item.Y /= dataScale;
+                    item.Z /= dataScale;
+                }
                 return;
             }
             int layerNum = layerHeights.Count;
