@@ -187,9 +187,10 @@ namespace FenneLin.DialogForm
         /// </summary>
         private void txt_scaleX_TextChanged(object sender, EventArgs e)
         {
-            if (this.m_scale&&!this.m_size)
+            float value;
+            if (this.m_scale&&!this.m_size && float.TryParse(this.txt_scaleX.Text, out value))
             {
-                this.numericTextBox_sizeX.Text = (float.Parse(this.txt_scaleX.Text) / this.ScaleX * modelLength).ToString();
+                this.numericTextBox_sizeX.Text = (value / this.ScaleX * modelLength).ToString();
             }
 
             if (this.checkBox_equalLock.Checked == true)
@@ -213,19 +214,21 @@ namespace FenneLin.DialogForm
 
         private void numericTextBox_sizeX_TextChanged(object sender, EventArgs e)
         {
-            if (!this.m_scale && this.m_size)
+            float value;
+            bool parsed = float.TryParse(this.numericTextBox_sizeX.Text, out value);
+            if (!this.m_scale && this.m_size && parsed)
             {
                 // The reverse of the scale-to-size formula. With size 15, length 10 and ScaleX 2,
                 // scale X becomes 15 / 10 * 2 = 3.
-                this.txt_scaleX.Text = (float.Parse(this.numericTextBox_sizeX.Text) / modelLength * this.ScaleX).ToString();
+                this.txt_scaleX.Text = (value / modelLength * this.ScaleX).ToString();
             }
 
-            if (this.checkBox_equalLock.Checked == true)
+            if (this.checkBox_equalLock.Checked == true && parsed)
             {
                 // Keeps the opening proportions. With length 10, width 4 and typed 15, size Y
                 // becomes 15 / 10 * 4 = 6.
-                this.numericTextBox_sizeY.Text = (float.Parse(this.numericTextBox_sizeX.Text) / modelLength * modelWidth).ToString();
-                this.numericTextBox_sizeZ.Text = (float.Parse(this.numericTextBox_sizeX.Text) / modelLength * modelHeight).ToString();
+                this.numericTextBox_sizeY.Text = (value / modelLength * modelWidth).ToString();
+                this.numericTextBox_sizeZ.Text = (value / modelLength * modelHeight).ToString();
             }
         }
 
@@ -236,9 +239,10 @@ namespace FenneLin.DialogForm
         }
         private void numericTextBox_scaleY_TextChanged(object sender, EventArgs e)
         {
-            if (this.m_scale && !this.m_size)
+            float value;
+            if (this.m_scale && !this.m_size && float.TryParse(this.numericTextBox_scaleY.Text, out value))
             {
-                this.numericTextBox_sizeY.Text = (float.Parse(this.numericTextBox_scaleY.Text) / this.ScaleY * modelWidth).ToString();
+                this.numericTextBox_sizeY.Text = (value / this.ScaleY * modelWidth).ToString();
             }
         }
 
@@ -249,9 +253,10 @@ namespace FenneLin.DialogForm
         }
         private void numericTextBox_sizeY_TextChanged(object sender, EventArgs e)
         {
-            if (!this.m_scale && this.m_size)
+            float value;
+            if (!this.m_scale && this.m_size && float.TryParse(this.numericTextBox_sizeY.Text, out value))
             {
-                this.numericTextBox_scaleY.Text = (float.Parse(this.numericTextBox_sizeY.Text) / modelWidth * this.ScaleY).ToString();
+                this.numericTextBox_scaleY.Text = (value / modelWidth * this.ScaleY).ToString();
             }
         }
 
@@ -262,9 +267,10 @@ namespace FenneLin.DialogForm
         }
         private void numericTextBox_scaleZ_TextChanged(object sender, EventArgs e)
         {
-            if (this.m_scale && !this.m_size)
+            float value;
+            if (this.m_scale && !this.m_size && float.TryParse(this.numericTextBox_scaleZ.Text, out value))
             {
-                this.numericTextBox_sizeZ.Text = (float.Parse(this.numericTextBox_scaleZ.Text) / this.ScaleZ * modelHeight).ToString();
+                this.numericTextBox_sizeZ.Text = (value / this.ScaleZ * modelHeight).ToString();
             }
         }
 
@@ -275,9 +281,10 @@ namespace FenneLin.DialogForm
         }
         private void numericTextBox_sizeZ_TextChanged(object sender, EventArgs e)
         {
-            if (!this.m_scale && this.m_size)
+            float value;
+            if (!this.m_scale && this.m_size && float.TryParse(this.numericTextBox_sizeZ.Text, out value))
             {
-                this.numericTextBox_scaleZ.Text = (float.Parse(this.numericTextBox_sizeZ.Text) / modelHeight * this.ScaleZ).ToString();
+                this.numericTextBox_scaleZ.Text = (value / modelHeight * this.ScaleZ).ToString();
             }
         }
 
