@@ -385,17 +385,17 @@ namespace FenneLin.Shapes3D
                 else
                 {
                     // Past the slant band the point is laid on the base plane. It is pulled in by
-                    // l - length so it stays continuous with the outer rim.
+                    // l minus the radius difference so it stays continuous with the outer rim.
                     if (point.X <= 0)
                     {
-                        point.X = -(x - (l - length));
-                        // Z is set to 0 here without Offset.Z, unlike the other branches.
-                        point.Z = 0;
+                        point.X = -(x - (l - (radius1 - radius)));
+                        // Z is set to the base plane at Offset.Z, like the other branches.
+                        point.Z = Offset.Z;
                     }
                     else
                     {
-                        point.X = x - (l - length);
-                        point.Z = 0;
+                        point.X = x - (l - (radius1 - radius));
+                        point.Z = Offset.Z;
                     }
                 }
             }
@@ -424,13 +424,13 @@ namespace FenneLin.Shapes3D
                 {
                     if (point.X <= 0)
                     {
-                        point.X = -(x - (l - length));
-                        point.Z = 0;
+                        point.X = -(x - (l - (radius - radius1)));
+                        point.Z = length + Offset.Z;
                     }
                     else
                     {
-                        point.X = x - (l - length);
-                        point.Z = 0;
+                        point.X = x - (l - (radius - radius1));
+                        point.Z = length + Offset.Z;
                     }
                 }
             }
