@@ -605,7 +605,7 @@ namespace FenneLin.Shapes3D
                         point.X = x * (float)Math.Cos((360 - EndAngle) * Math.PI / 180);
                         if (Math.Abs(point.Y) <= length / 2)
                         {
-                            point.Z = -x * (float)Math.Sin((360 - EndAngle) * Math.PI / 180);
+                            point.Z = -x * (float)Math.Sin((360 - EndAngle) * Math.PI / 180) + Offset.Z;
                         }
                     }
 
@@ -647,10 +647,10 @@ namespace FenneLin.Shapes3D
 
             if (EndAngle > 180 && EndAngle <= 270)      //结束点在第三象限
             {
-                // Same layout as the second-quadrant case, with both angles shifted down by 90°
-                // and Z negated.
-                float angleStart = StartAngle - 90;
-                float angleEnd = EndAngle - 90;
+                // Same layout as the second-quadrant case, with both angles mirrored across the X
+                // axis (360° minus each, swapped) and Z negated.
+                float angleStart = 360 - EndAngle;
+                float angleEnd = 360 - StartAngle;
                 
                 double circleLength = 2 * radius * Math.PI * (angleEnd - angleStart) / 360;
                 double lineLength = radius * Math.Sin((angleStart - 90) * Math.PI / 180);
