@@ -269,7 +269,7 @@ namespace FenneLin.Shapes3D
             float shortLengthRemain = 0;
             // Dividing by the cosine at 90 or 270 degrees would overflow, so the slope length is
             // set to zero there.
-            if (angleButtom == 0)
+            if (angleButtom == 0 || Math.Abs(angle % 180) == 90)
             {
                 shortLengthRemain = 0;
             }
