@@ -359,6 +359,8 @@ namespace FenneLin
 
         #endregion
 
+        private Viewer.PolygonDisplayMode? hiddenDisplayMode = null;
+
         /// <summary>
         /// 显示显示3D数据有无切片图层的数据
         /// </summary>
@@ -368,7 +370,16 @@ namespace FenneLin
             Viewer.PolygonDisplayMode displayMode = viewer.DisplayMode;
             if (!display)
             {
+                if (displayMode != Viewer.PolygonDisplayMode.NoDisplay)
+                {
+                    hiddenDisplayMode = displayMode;
+                }
                 viewer.DisplayMode = Viewer.PolygonDisplayMode.NoDisplay;
+            }
+            else if (hiddenDisplayMode.HasValue)
+            {
+                viewer.DisplayMode = hiddenDisplayMode.Value;
+                hiddenDisplayMode = null;
             }
             viewer.Invalidate(true);
         }
