@@ -331,7 +331,11 @@ namespace FenneLin
 
         public override bool Equals(object obj)
         {
-            Vector v2 = (Vector)obj;
+            Vector v2 = obj as Vector;
+            if (v2 == null)
+            {
+                return false;
+            }
             // Every call records both operands in LastV1 and LastV2 and increments Count. This is
             // shared static state across all instances and threads.
             lastV11 = this;
