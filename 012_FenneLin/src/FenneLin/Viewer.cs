@@ -604,7 +604,7 @@ namespace FenneLin
                 }
                 if (useOrtho)
                 {
-                    float minXY = Math.Min(Math.Abs(BoundingBoxMin.X), Math.Abs(BoundingBoxMin.Y));
+                    float minXY = Math.Max(Math.Abs(BoundingBoxMin.X), Math.Abs(BoundingBoxMin.Y));
                     float maxXY = Math.Max(Math.Abs(BoundingBoxMax.X), Math.Abs(BoundingBoxMax.Y));
                     float maxLen = Math.Max(minXY, maxXY);
                     // The half-width is 2.8 times the largest absolute X/Y extent of the bounding
@@ -1751,12 +1751,13 @@ namespace FenneLin
                 float sina = (float)Math.Sin(MW_D2R * newYAngle);
                 float cosa = (float)Math.Cos(MW_D2R * newYAngle);
 
-                // Each rotation block starts from the eye captured at entry, not from the result
-                // of an earlier block.
+                // This block starts from the eye direction and up vector left by the tilt block,
+                // if it ran, so both rotations combine.
                 Vector dirTmp = eyeVec - position;
                 float rM = dirTmp.Length;
                 float r = (rM * wVec).Length;
-                Vector wn1 = cosa * wVec;
+                Vector yawW = CrossProduct(normalVec, CameraUpDir.Normalized());
+                Vector wn1 = cosa * yawW;
                 Vector nVec1 = sina * normalVec;
                 Vector ws1 = wn1 + nVec1;
                 CameraEye = position + r * ws1;
