@@ -52,15 +52,24 @@ namespace FenneLin._3DDialog
             }
             else
             {
-                // For a non-cone shape, m_current stays the cone the panel already held, the check
-                // boxes keep their state, and these defaults (length 30, radii 10 and 40, angles 0
+                // For a non-cone shape, m_current becomes a fresh cone, the check boxes keep their
+                // state, and these defaults (length 30, radii 10 and 40, angles 0
                 // to 180) pass IsValidateTextBoxes.
+                m_current = new LorderiaCone3D();
                 txt_ConeLenth.Text = "30";
                 txt_ConeRadius.Text = "10";
 
                 txt_ConeRadius1.Text = "40";
                 txt_ConeEndAngle.Text = "180";
                 txt_ConeStarAngle.Text = "0";
+
+                m_current.Length = txt_ConeLenth.TextBoxValue;
+                m_current.Radius = txt_ConeRadius.TextBoxValue;
+                m_current.Radius1 = txt_ConeRadius1.TextBoxValue;
+                m_current.EndAngle = txt_ConeEndAngle.TextBoxValue;
+                m_current.StartAngle = txt_ConeStarAngle.TextBoxValue;
+                m_current.InnerFlag = checkBox_innerFlag.Checked;
+                m_current.IsVertical = checkBox_Vertical.Checked;
             }
         }
         /// <summary>
