@@ -92,8 +92,22 @@ namespace FenneLin._3DDialog
             }
         }
 
+        private bool gapIsValid()
+        {
+            if (!NumericTextBox.NumericTextBox.ValidateTextBoxesAndShowError(new NumericTextBox.NumericTextBox[] { this.numeric_Gap }))
+            {
+                MessageBox.Show(TDResource._1);
+                return false;
+            }
+            return true;
+        }
+
         private void buttonX1_Click(object sender, EventArgs e)
         {
+            if (!this.gapIsValid())
+            {
+                return;
+            }
             // The gap is stored as a signed per-axis step, and the other two axes are zeroed so
             // SetModelValue moves along this axis only. The text box is bumped by stepGap, which
             // follows the gap box, so the shown offset matches the step.
@@ -111,6 +125,10 @@ namespace FenneLin._3DDialog
 
         private void buttonX2_Click(object sender, EventArgs e)
         {
+            if (!this.gapIsValid())
+            {
+                return;
+            }
             this.xGap = -float.Parse(this.numeric_Gap.Text);
             this.yGap = 0f;
             this.zGap = 0f;
@@ -120,6 +138,10 @@ namespace FenneLin._3DDialog
 
         private void buttonX3_Click(object sender, EventArgs e)
         {
+            if (!this.gapIsValid())
+            {
+                return;
+            }
             this.yGap = -float.Parse(this.numeric_Gap.Text);
             this.xGap = 0f;
             this.zGap = 0f;
@@ -129,6 +151,10 @@ namespace FenneLin._3DDialog
 
         private void buttonX4_Click(object sender, EventArgs e)
         {
+            if (!this.gapIsValid())
+            {
+                return;
+            }
             this.xGap = float.Parse(this.numeric_Gap.Text);
             this.yGap = 0f;
             this.zGap = 0f;
@@ -138,6 +164,10 @@ namespace FenneLin._3DDialog
 
         private void buttonX5_Click(object sender, EventArgs e)
         {
+            if (!this.gapIsValid())
+            {
+                return;
+            }
             this.zGap = -float.Parse(this.numeric_Gap.Text);
             this.xGap = 0f;
             this.yGap = 0f;
@@ -147,6 +177,10 @@ namespace FenneLin._3DDialog
 
         private void buttonX6_Click(object sender, EventArgs e)
         {
+            if (!this.gapIsValid())
+            {
+                return;
+            }
             this.zGap = float.Parse(this.numeric_Gap.Text);
             this.xGap = 0f;
             this.yGap = 0f;
