@@ -24,7 +24,7 @@ namespace LORDERIA.ObjectLibrary.Algorithm
 				// steps back so the chord has nonzero length. Each stepped-over index is kept too.
 				pointIndexsToKeep.Add(lastPoint);
 				// Release the first and last vertices if they are the same
-				while(PointsEqual((LORDERIAPointEx)vertices[firstPoint], (LORDERIAPointEx)vertices[lastPoint]))
+				while(lastPoint > firstPoint && PointsEqual((LORDERIAPointEx)vertices[firstPoint], (LORDERIAPointEx)vertices[lastPoint]))
 				{
 					lastPoint--;
 					pointIndexsToKeep.Add(lastPoint);
@@ -108,6 +108,11 @@ namespace LORDERIA.ObjectLibrary.Algorithm
 				}
 
 				DouglasPeuckerReduction(vertices, smoothTolerance);
+
+				if((polyline.Flag & 0x1) > 0)
+				{
+					vertices.RemoveAt(vertices.Count - 1);
+				}
 
 				// The rebuilt vertices take only X and Y from the reduced points.
 				polyline.VerticesAray.Clear();
