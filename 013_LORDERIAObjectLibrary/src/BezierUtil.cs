@@ -69,15 +69,12 @@ namespace LORDERIA.ObjectLibrary
                             g = 1.0f/f;
                             for (int j = 1; j <= n; j++)
                             {
-                                // The scaled value stays in a local copy, so the matrix entries
-                                // keep their values.
-                                float hMVal = hessMatrix[i, j];
-                                hMVal *= g;
+                                // The row is scaled by g here and the column by f below.
+                                hessMatrix[i, j] *= g;
                             }
                             for (int j = 1; j <= n; j++)
                             {
-                                float hMVal = hessMatrix[j, i];
-                                hMVal *= f;
+                                hessMatrix[j, i] *= f;
                             }
                         }
                     }
@@ -296,13 +293,10 @@ namespace LORDERIA.ObjectLibrary
                                         if (k != nn - 1)
                                         {
                                             y += r*hessMatrix[k + 2, j];
-                                            float value = hessMatrix[k + 2, j];
-                                            value -= y*verticalSum;
+                                            hessMatrix[k + 2, j] -= y*verticalSum;
                                         }
-                                        float hMvd = hessMatrix[k + 1, j];
-                                        hMvd -= y*z;
-                                        float hMxd = hessMatrix[k, j];
-                                        hMxd -= y*x;
+                                        hessMatrix[k + 1, j] -= y*z;
+                                        hessMatrix[k, j] -= y*x;
                                     }
                                     // The column update stops at row k+3 or at nn, whichever is
                                     // smaller, because the Hessenberg form holds zeros below that.
@@ -313,11 +307,9 @@ namespace LORDERIA.ObjectLibrary
                                         if (k != nn - 1)
                                         {
                                             y += verticalSum*hessMatrix[i, k + 2];
-                                            float value = hessMatrix[i, k + 2];
-                                            value -= y*r;
+                                            hessMatrix[i, k + 2] -= y*r;
                                         }
-                                        float hMi_kvalue = hessMatrix[i, k + 1];
-                                        hMi_kvalue -= y*oVal;
+                                        hessMatrix[i, k + 1] -= y*oVal;
                                         hessMatrix[i, k] -= y;
                                     }
                                 }
@@ -390,23 +382,23 @@ namespace LORDERIA.ObjectLibrary
                     PointF Q5 = Lerp(Q2, Q3, t);
 
                     PointF Q6 = Lerp(Q4, Q5, t);
-                    // A vertical segment is checked by Y alone, and the range test assumes a1.Y <=
-                    // a2.Y.
+                    // A vertical segment is checked by Y alone, in either direction.
                     if (a1.X == a2.X)
                     {
-                        if ((Q6.Y >= a1.Y) && (Q6.Y <= a2.Y))
+                        if ((Q6.Y >= Math.Min(a1.Y, a2.Y)) && (Q6.Y <= Math.Max(a1.Y, a2.Y)))
                         {
                             results.Add(Q6);
                         }
                     }
                     else if (a1.Y == a2.Y)
                     {
-                        if (a1.X <= Q6.X && Q6.X <= a2.X)
+                        if (Math.Min(a1.X, a2.X) <= Q6.X && Q6.X <= Math.Max(a1.X, a2.X))
                         {
                             results.Add(Q6);
                         }
                     }
-                    else if (GreaterThan(Q6, a1) && LessThan(Q6, a2))
+                    else if (GreaterThan(Q6, new PointF(Math.Min(a1.X, a2.X), Math.Min(a1.Y, a2.Y))) &&
+                             LessThan(Q6, new PointF(Math.Max(a1.X, a2.X), Math.Max(a1.Y, a2.Y))))
                     {
                         results.Add(Q6);
                     }
@@ -502,20 +494,26 @@ namespace LORDERIA.ObjectLibrary
             coeffs[0] = (float) (D*C + H*G - C*Px - G*Py);
 
             // Only the real parts of the roots are used. Complex roots still give candidate
-            // points, and roots outside [-1, 1] are not clamped.
+            // points, and roots outside [-1, 1] are clamped to the ends.
+            while (count > 0 && coeffs[count] == 0.0f)
+            {
+                count--;
+            }
             zrhqr(coeffs, count, xr, xi);
 
-            float[] temp = new float[6];
-            for (int i = 1; i < 6; i++)
+            float[] temp = new float[count + 3];
+            temp[count + 1] = (float) Math.Sqrt((Ax - Px)*(Ax - Px) + (Ay - Py)*(Ay - Py));
+            temp[count + 2] = (float) Math.Sqrt((Dx - Px)*(Dx - Px) + (Dy - Py)*(Dy - Py));
+            for (int i = 1; i <= count; i++)
             {
-                float t = xr[i];
+                float t = Math.Max(-1.0f, Math.Min(1.0f, xr[i]));
                 double x = A*t*t*t + B*t*t + C*t + D;
                 double y = E*t*t*t + F*t*t + G*t + H;
                 temp[i] = (float) Math.Sqrt((x - Px)*(x - Px) + (y - Py)*(y - Py));
             }
             // Slot 0 is unused because the root finder is 1-based.
             float shortestDistance = temp[1];
-            for (int i = 2; i < 6; i++)
+            for (int i = 2; i < count + 3; i++)
             {
                 if (temp[i] < shortestDistance)
                 {
