@@ -655,9 +655,8 @@ namespace LORDERIA.ObjectLibrary.DataStructures
                 }
             }
             catch (Exception exc) { String s = exc.ToString(); }
-            // Counts and indices are read as 16-bit values, so meshes with more than 32767 items
-            // overflow on load.
-            int listCount = Convert.ToInt16(xmlReader.GetAttribute("verticescount"));
+            // Counts and indices are read as 32-bit values.
+            int listCount = Convert.ToInt32(xmlReader.GetAttribute("verticescount"));
             for (int i = 0; i < listCount; i++)
             {
                 while (!xmlReader.EOF && (xmlReader.NodeType != XmlNodeType.Element || xmlReader.LocalName != "Vertex"))
@@ -665,7 +664,7 @@ namespace LORDERIA.ObjectLibrary.DataStructures
                     xmlReader.Read();
                 }
                 tempVertex = new HEVertex();
-                vertIndex.Add(Convert.ToInt16(xmlReader.GetAttribute("edgeindex")));
+                vertIndex.Add(Convert.ToInt32(xmlReader.GetAttribute("edgeindex")));
                 tempVertex.x = Convert.ToDouble(xmlReader.GetAttribute("x"));
                 tempVertex.y = Convert.ToDouble(xmlReader.GetAttribute("y"));
                 vertices.Add(tempVertex);
@@ -675,7 +674,7 @@ namespace LORDERIA.ObjectLibrary.DataStructures
             {
                 xmlReader.Read();
             }
-            listCount = Convert.ToInt16(xmlReader.GetAttribute("edgescount"));
+            listCount = Convert.ToInt32(xmlReader.GetAttribute("edgescount"));
             for (int i = 0; i < listCount; i++)
             {
                 while (!xmlReader.EOF && (xmlReader.NodeType != XmlNodeType.Element || xmlReader.LocalName != "HalfEdge"))
@@ -684,11 +683,11 @@ namespace LORDERIA.ObjectLibrary.DataStructures
                 }
                 tempEdge = new HalfEdge();
                 // Vertices are read before edges, so each edge's vertex can be resolved at once.
-                tempEdge.vert = (HEVertex)vertices[Convert.ToInt16(xmlReader.GetAttribute("vertexindex"))];
-                pairIndex.Add(Convert.ToInt16(xmlReader.GetAttribute("pairindex")));
-                nextIndex.Add(Convert.ToInt16(xmlReader.GetAttribute("nextindex")));
-                prevIndex.Add(Convert.ToInt16(xmlReader.GetAttribute("previousindex")));
-                faceIndex.Add(Convert.ToInt16(xmlReader.GetAttribute("faceindex")));
+                tempEdge.vert = (HEVertex)vertices[Convert.ToInt32(xmlReader.GetAttribute("vertexindex"))];
+                pairIndex.Add(Convert.ToInt32(xmlReader.GetAttribute("pairindex")));
+                nextIndex.Add(Convert.ToInt32(xmlReader.GetAttribute("nextindex")));
+                prevIndex.Add(Convert.ToInt32(xmlReader.GetAttribute("previousindex")));
+                faceIndex.Add(Convert.ToInt32(xmlReader.GetAttribute("faceindex")));
                 edges.Add(tempEdge);
                 xmlReader.Read();
             }
@@ -696,7 +695,7 @@ namespace LORDERIA.ObjectLibrary.DataStructures
             {
                 xmlReader.Read();
             }
-            listCount = Convert.ToInt16(xmlReader.GetAttribute("facescount"));
+            listCount = Convert.ToInt32(xmlReader.GetAttribute("facescount"));
             for (int i = 0; i < listCount; i++)
             {
                 while (!xmlReader.EOF && (xmlReader.NodeType != XmlNodeType.Element || xmlReader.LocalName != "Face"))
@@ -704,7 +703,7 @@ namespace LORDERIA.ObjectLibrary.DataStructures
                     xmlReader.Read();
                 }
                 HEFace tempFace = new HEFace();
-                tempFace.edge = (HalfEdge)edges[Convert.ToInt16(xmlReader.GetAttribute("edgeindex"))];
+                tempFace.edge = (HalfEdge)edges[Convert.ToInt32(xmlReader.GetAttribute("edgeindex"))];
                 faces.Add(tempFace);
                 xmlReader.Read();
             }
@@ -716,15 +715,15 @@ namespace LORDERIA.ObjectLibrary.DataStructures
             for (int i = 0; i < edges.Count; i++)
             {
                 tempEdge = (HalfEdge)edges[i];
-                tempEdge.pair = (HalfEdge)edges[(short)pairIndex[i]];
-                tempEdge.next = (HalfEdge)edges[(short)nextIndex[i]];
-                tempEdge.previous = (HalfEdge)edges[(short)prevIndex[i]];
-                tempEdge.face = (HEFace)faces[(short)faceIndex[i]];
+                tempEdge.pair = (HalfEdge)edges[(int)pairIndex[i]];
+                tempEdge.next = (HalfEdge)edges[(int)nextIndex[i]];
+                tempEdge.previous = (HalfEdge)edges[(int)prevIndex[i]];
+                tempEdge.face = (HEFace)faces[(int)faceIndex[i]];
             }
             for (int i = 0; i < vertices.Count; i++)
             {
                 tempVertex = (HEVertex)vertices[i];
-                tempVertex.edge = (HalfEdge)edges[(short)vertIndex[i]];
+                tempVertex.edge = (HalfEdge)edges[(int)vertIndex[i]];
             }
         }
 
