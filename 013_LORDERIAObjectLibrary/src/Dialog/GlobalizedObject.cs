@@ -83,7 +83,8 @@ namespace LORDERIA.ObjectLibrary.Dialog
                             PropertyDescriptor dependProperty = allProperties[globalizedAttr.PropertyName];
                             if (dependProperty != null)
                             {
-                                if (globalizedAttr.ShowOn.IndexOf(dependProperty.GetValue(this).ToString()) > -1)
+                                object dependValue = dependProperty.GetValue(this);
+                                if (dependValue != null && globalizedAttr.ShowOn.IndexOf(dependValue.ToString()) > -1)
                                 {
                                     visible = true;
                                 }
