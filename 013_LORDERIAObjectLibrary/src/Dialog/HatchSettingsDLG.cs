@@ -63,7 +63,7 @@ namespace LORDERIA.ObjectLibrary.Dialog
                 // Uses the angle and gap set through DegAngle and LineGap. The perpendicular
                 // direction is the angle plus 90 degrees, so the offset is one gap across the
                 // lines, e.g. angle 0 and gap 2 give offset (0, 2).
-                hpl.Angle = degAngle + (patLineCount * 5.0);
+                hpl.Angle = degAngle;
                 hpl.OffsetX = lGap * Math.Cos((degAngle+90.0) * Math.PI / 180.0);
                 hpl.OffsetY = lGap * Math.Sin((degAngle + 90.0) * Math.PI / 180.0);
                 // Custom values apply to one added line only. Lines added after this one use the
@@ -408,12 +408,16 @@ namespace LORDERIA.ObjectLibrary.Dialog
                 string name = (string)e.ChangedItem.Value;
 
                 bool nameUnique = true;
+                ListViewItem editedItem = null;
                 foreach (ListViewItem item in this.lstViewPatterns.Items)
                 {
                     // Skips the item being edited, so keeping its own name is not counted as a
                     // duplicate.
-                    if (lstViewPatterns.SelectedItems[0] == item)
+                    if (item.Tag == prpGridParams.SelectedObject)
+                    {
+                        editedItem = item;
                         continue;
+                    }
                     // The comparison ignores case and surrounding spaces, so "Line A" and " line
                     // a" count as the same name.
                     if ((((VisualPattern)item.Tag).Name).Trim().ToUpper() == name.Trim().ToUpper())
@@ -424,13 +428,13 @@ namespace LORDERIA.ObjectLibrary.Dialog
                 }
                 if (nameUnique)
                 {
-                    this.lstViewPatterns.SelectedItems[0].Text = (string)e.ChangedItem.Value;
+                    editedItem.Text = (string)e.ChangedItem.Value;
                 }
                 else
                 {
                     // Puts the old name back on the edited object so no two patterns share a name.
                     e.ChangedItem.PropertyDescriptor.SetValue(
-                        lstViewPatterns.SelectedItems[0].Tag, e.OldValue);
+                        prpGridParams.SelectedObject, e.OldValue);
                     MessageBox.Show(this, " Name already defined! ", "Invalid Parameter",
                         MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
