@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using LORDERIA.ObjectLibrary;
 
@@ -44,11 +45,15 @@ namespace LORDERIA.ObjectLibrary.Dialog
 		#region Implementation of IDialogValueGetter
         public object GetProperty(string propertyName)
         {
-            // The key is matched case-sensitively. Double.Parse throws FormatException on empty
-            // text, or on a second '.', which the key filter lets through.
+            // The key is matched case-sensitively. Text that is empty, or has a second '.', which the
+            // key filter lets through, does not parse and yields null.
             if (propertyName == "tolerance")
             {
-                return Double.Parse(textBox1.Text);
+                double value;
+                if (Double.TryParse(textBox1.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+                {
+                    return value;
+                }
             }
             return null;
         }
