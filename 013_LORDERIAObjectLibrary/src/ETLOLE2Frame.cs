@@ -7,6 +7,7 @@ namespace LORDERIA.ObjectLibrary
 	/// <summary>
 	/// Summary description for ETLOLE2FRame.
 	/// </summary>
+	[Serializable]
 	public class ETLOLE2Frame:LORDERIAEntity
 	{
 		private int lengthVal;
@@ -25,11 +26,15 @@ namespace LORDERIA.ObjectLibrary
 		}
 		
 		/// <summary>
-		/// Only the base entity data is restored; the frame's points, length, version and type name
-		/// keep whatever the base constructor leaves in them.
+		/// The base entity data is restored, then the frame's points, length, version and type name.
 		/// </summary>
 		protected ETLOLE2Frame(SerializationInfo info, StreamingContext context) : base (info, context)
 		{
+			insertPt		= (LORDERIAPointEx)info.GetValue("upperLeftPt", typeof(LORDERIAPointEx));
+			secondPt		= (LORDERIAPointEx)info.GetValue("lowerRightPt", typeof(LORDERIAPointEx));
+			lengthVal		= info.GetInt32("lengthVal");
+			oleVersionNo	= info.GetInt32("oleVersionNo");
+			objectTypeName	= info.GetString("objectTypeName");
 		}
 		
 		public override Object Clone()
@@ -109,12 +114,16 @@ namespace LORDERIA.ObjectLibrary
 		}
 
 		/// <summary>
-		/// Only base entity data is written, so the frame's points, length, version and type name
-		/// are not saved.
+		/// Base entity data is written, followed by the frame's points, length, version and type name.
 		/// </summary>
 		public override void GetObjectData(SerializationInfo info,StreamingContext context)
 		{
 			base.GetObjectData (info, context);
+			info.AddValue("upperLeftPt", insertPt, typeof(LORDERIAPointEx));
+			info.AddValue("lowerRightPt", secondPt, typeof(LORDERIAPointEx));
+			info.AddValue("lengthVal", lengthVal);
+			info.AddValue("oleVersionNo", oleVersionNo);
+			info.AddValue("objectTypeName", objectTypeName);
 		}
 	}
 }
