@@ -34,6 +34,10 @@ namespace LORDERIA.ObjectLibrary
                 directionYVal = info.GetDouble("directionYVal");
                 startPt = (LORDERIAPointEx)info.GetValue("startPt", typeof(LORDERIAPointEx));
             }
+            else
+            {
+                startPt = new LORDERIAPointEx();
+            }
         }
         #endregion
         #region Methods
