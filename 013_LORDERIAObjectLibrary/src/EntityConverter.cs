@@ -98,11 +98,11 @@ namespace LORDERIA.ObjectLibrary
         {
             LORDERIAPolyLine plyLine = new LORDERIAPolyLine();
             int numOfPts = 18; //no of vertices
-            for (int i = 0; i < numOfPts; i++)
+            for (int i = 0; i <= numOfPts; i++)
             {
-                // The 18 points are spaced 20 degrees apart. The first point is not repeated, so
-                // the polyline is left open.
-                double fAngle = ((double) i/numOfPts)*(2*Math.PI);
+                // The 18 points are spaced 20 degrees apart. The first point is repeated at the
+                // end, so the polyline is closed.
+                double fAngle = ((double) (i % numOfPts)/numOfPts)*(2*Math.PI);
                 LORDERIAVertex pt;
                 pt = new LORDERIAVertex();
                 pt.Vertex = new LORDERIAPointEx(circ.CenterPoint.X + circ.Radius*Math.Cos(fAngle),
