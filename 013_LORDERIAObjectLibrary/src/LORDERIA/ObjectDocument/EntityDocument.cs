@@ -590,7 +590,7 @@ namespace LORDERIA.ObjectDocument
                     newExtMax.Y = Double.NegativeInfinity;
                 }
                 // A layer adds to the extents only when FindExtents returns true. If no layer
-                // does, the values stay at plus and minus infinity.
+                // does, the values are set to the defaults below.
                 if (LORDERIAUtility.FindExtents(lyr.EntityList, PtMin, PtMax) == true)
                 {
                     newExtMin.X = Math.Min(newExtMin.X, PtMin.X);
@@ -601,9 +601,9 @@ namespace LORDERIA.ObjectDocument
             }   //foreach
 
 
-            // extFirst is still true only when layerList is empty. In that case the extents
+            // When layerList is empty or no layer yields extents, the extents
             // default to a 6 by 6 square centred on the origin.
-            if (extFirst)
+            if (extFirst || Double.IsPositiveInfinity(newExtMin.X))
             {
                 //then newExts have never been set
                 newExtMin.X = -3.0;     //use LogoCAD default values
