@@ -575,8 +575,9 @@ namespace LORDERIA.Writer
 			firstMove = true;
 
 			// Scale and accuracy are stored before the export; the scale goes into the header,
-			// which the checks of the other overloads read.
+			// which the checks of the other overloads read, and into the field the entity writers use.
 			docAccessInterface.GetHeader().ScaleFactor = scale;
+			ScaleFactor = scale;
 			writingAccuracy = accuracy;
 
 			BeforeExportFile();
