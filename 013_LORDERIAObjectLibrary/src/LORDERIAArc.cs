@@ -134,11 +134,13 @@ namespace LORDERIA.ObjectLibrary
         /// <param name="angle">The Given angle.</param>
         public override void SetNewAngle(double angle)
         {
-            // Only the centre is turned for a circular arc; the start and end angles stay as they
-            // are.
+            // For a circular arc the centre is turned and the start and end angles, in radians,
+            // are turned by the same angle, which is given in degrees.
             if (this.entityType == EN_EntityType.ARC)
             {
                 centerPt.SetNewAngle(angle);
+                startAngle += angle * Math.PI / 180;
+                endAngle += angle * Math.PI / 180;
             }
             else
             {
