@@ -38,6 +38,7 @@ namespace LORDERIA.ObjectLibrary
             basePt = (LORDERIAPointEx) info.GetValue("blockBase", typeof (LORDERIAPointEx));
             blockName = info.GetString("blockName");
             blockType = info.GetInt32("blockType");
+            EntityList = new ArrayList();
         }
 
         /// <summary>
