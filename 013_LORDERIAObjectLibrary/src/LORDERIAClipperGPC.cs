@@ -121,6 +121,7 @@ namespace LORDERIA.ObjectLibrary
                 // Clip frees the previous thickLinePoly, so only the returned union may be kept.
                 LORDERIAClipperGPC.thickLinePoly =
                     Clip(EN_ClipperOperation.Union, contour, thickLinePoly);
+                streamPolyNative = true;
             }
             else
             {
@@ -138,6 +139,7 @@ namespace LORDERIA.ObjectLibrary
             {
                 thickLinePoly =
                     Clip(EN_ClipperOperation.Union, p1, p2, p3, p4, thickLinePoly);
+                streamPolyNative = true;
             }
             else
             {
@@ -162,7 +164,7 @@ namespace LORDERIA.ObjectLibrary
             LORDERIAClipperGPC.gpc_polygon_clip(operation,
                 ref gpc_ss_polygon, ref gpc_clip_polygon, ref result_polygon);
             LORDERIAClipperGPC.Free_gpc_polygon(gpc_ss_polygon);
-            LORDERIAClipperGPC.Free_gpc_polygon(gpc_clip_polygon);
+            FreeStreamPolygon(gpc_clip_polygon);
             return result_polygon;
         }
 
@@ -177,7 +179,7 @@ namespace LORDERIA.ObjectLibrary
             LORDERIAClipperGPC.gpc_polygon_clip(operation,
                 ref gpc_ss_polygon, ref gpc_clip_polygon, ref result_polygon);
             LORDERIAClipperGPC.Free_gpc_polygon(gpc_ss_polygon);
-            LORDERIAClipperGPC.Free_gpc_polygon(gpc_clip_polygon);
+            FreeStreamPolygon(gpc_clip_polygon);
             return result_polygon;
         }
 
@@ -189,9 +191,21 @@ namespace LORDERIA.ObjectLibrary
         {
             LORDERIAEntity[] thickLines =
                 LORDERIAClipperGPC.gpc_polygon_ToPolygons(thickLinePoly);
-            LORDERIAClipperGPC.Free_gpc_polygon(thickLinePoly);
+            FreeStreamPolygon(thickLinePoly);
             streamPolyActive = false;
+            streamPolyNative = false;
             return thickLines;
+        }
+
+        /// <summary>
+        /// Frees the running polygon with the allocator that produced it.
+        /// </summary>
+        private static void FreeStreamPolygon(gpc_polygon polygon)
+        {
+            if (streamPolyNative)
+                gpc_free_polygon(ref polygon);
+            else
+                Free_gpc_polygon(polygon);
         }
 
         /// <summary>
@@ -361,17 +375,17 @@ namespace LORDERIA.ObjectLibrary
         }
 
         /// <summary>
-        /// The file handle is not checked, so a missing file goes straight to the native reader.
+        /// A file that cannot be opened raises an IOException.
         /// </summary>
         public static LORDERIAClipperGPC.gpc_polygon ReadPolygon(string filename, bool readHoleFlags)
         {
             IntPtr fp = fopen(filename, "rb");
+            if (fp == IntPtr.Zero)
+                throw new System.IO.IOException("Cannot open " + filename);
             gpc_polygon polygon = new gpc_polygon();
             polygon = default(gpc_polygon);
             gpc_read_polygon(fp, readHoleFlags ? 1 : 0, ref polygon);
-            // gpc_free_polygon runs before the struct is returned, so the returned pointers refer
-            // to memory the native library has already released.
-            gpc_free_polygon(ref polygon);
+            // The returned polygon is allocated by the native library; release it with gpc_free_polygon.
             fclose(fp);
             return polygon;
         }
@@ -387,6 +401,8 @@ namespace LORDERIA.ObjectLibrary
         public static void SavePolygon(string filename, gpc_polygon polygon)
         {
             IntPtr fp = fopen(filename, "wb");
+            if (fp == IntPtr.Zero)
+                throw new System.IO.IOException("Cannot open " + filename);
             gpc_write_polygon(fp, 1, ref polygon);
             fclose(fp);
         }
@@ -406,6 +422,8 @@ namespace LORDERIA.ObjectLibrary
         /// True while thickLinePoly holds a polygon from an earlier AddContourToPolygon call.
         /// </summary>
         static bool streamPolyActive = false;
+        // True once thickLinePoly holds a union result allocated by the native library.
+        static bool streamPolyNative = false;
         static LORDERIAClipperGPC.gpc_polygon thickLinePoly = new gpc_polygon();
     }
 }
