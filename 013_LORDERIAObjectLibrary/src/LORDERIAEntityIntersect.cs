@@ -170,6 +170,10 @@ namespace LORDERIA.ObjectLibrary
 
 					x=(b2-b1)/(k1-k2);
 					y=(k1*b2-k2*b1)/(k1-k2);
+					if(k1==0)
+						y=y1;
+					else if(k2==0)
+						y=y3;
 
 					// The crossing must lie within the box of both segments; each product is zero
 					// or negative only when the value lies between the two ends.
@@ -188,6 +192,8 @@ namespace LORDERIA.ObjectLibrary
 					double x,y;
 					x=x3;
 					y=k1*b2+b1;
+					if(k1==0)
+						y=y1;
 					if(((x-x1)*(x-x2)<=0)&&((y-y1)*(y-y2)<=0)&&((y-y3)*(y-y4)<=0))
 					{
 						retValue = new LORDERIAPointEx();
@@ -208,6 +214,8 @@ namespace LORDERIA.ObjectLibrary
 				double x,y;
 				x=x1;
 				y=k2*x1+b2;
+				if(k2==0)
+					y=y3;
 				if(((y-y1)*(y-y2)<=0)&&((x-x3)*(x-x4)<=0)&&((y-y3)*(y-y4)<=0))
 				{
 					retValue = new LORDERIAPointEx();
