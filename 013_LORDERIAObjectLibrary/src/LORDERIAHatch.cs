@@ -65,8 +65,8 @@ namespace LORDERIA.ObjectLibrary
             : base(info, context)
         {
             // Fields are read only when the current file version is at least FirstModifiedVersion.
-            // For older versions every hatch field keeps its C# default, so the arrays and patName
-            // stay null rather than empty, unlike in the default constructor.
+            // For older versions the other hatch fields keep their C# default, while the arrays and
+            // patName start empty, as in the default constructor.
             if (LORDERIAVersion.CurrentFileVersion >= LORDERIAVersion.FirstModifiedVersion)
             {
                 associativityFlag = info.GetBoolean("associativityFlag");
@@ -87,6 +87,13 @@ namespace LORDERIA.ObjectLibrary
                 seedPts = (LORDERIAPointEx[])info.GetValue("seedPts", typeof(LORDERIAPointEx[]));
                 solidFillFlag = info.GetBoolean("solidFillFlag");
 
+            }
+            else
+            {
+                patName = "";
+                hatchBoundaryPaths = new LORDERIAHatchBoundary[0];
+                patLines = new LORDERIAHatchPatternLine[0];
+                seedPts = new LORDERIAPointEx[0];
             }
         }
 
