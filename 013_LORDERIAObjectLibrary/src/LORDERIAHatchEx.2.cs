@@ -27,11 +27,16 @@ namespace LORDERIA.ObjectLibrary
         protected LORDERIAHatchEx(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // For older files both lists stay null, so enumerating them would throw.
+            // For older files both lists start empty.
             if (LORDERIAVersion.CurrentFileVersion >= LORDERIAVersion.FirstModifiedVersion)
             {
                 boundaryList = (ArrayList)info.GetValue("boundaryList", typeof(ArrayList));
                 patternList = (ArrayList)info.GetValue("patternList", typeof(ArrayList));
+            }
+            else
+            {
+                boundaryList = new ArrayList();
+                patternList = new ArrayList();
             }
         }
         /// <summary>
