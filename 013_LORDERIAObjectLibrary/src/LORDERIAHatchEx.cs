@@ -66,9 +66,10 @@ namespace LORDERIA.ObjectLibrary
 
     }
     /// <summary>
-    /// Unlike its sibling classes this type has no Serializable attribute, so the formatter may
-    /// refuse it even though it defines a deserialization constructor.
+    /// Like its sibling classes this type carries its own Serializable attribute, since the
+    /// attribute is not inherited from the base.
     /// </summary>
+    [Serializable]
     public class LORDERIAHatchExPatternLine:LORDERIAHatchExPattern
     {
         private double spaceValue;
@@ -97,8 +98,8 @@ namespace LORDERIA.ObjectLibrary
             System.Runtime.Serialization.StreamingContext context):
             base(info,context)
         {
-            // The border filling style is neither saved nor read, so after a reload it keeps its
-            // enum default whatever was set before saving.
+            // The border filling style is read only when the saved data holds it, so files
+            // written without it keep the enum default.
             if (LORDERIAVersion.CurrentFileVersion >= LORDERIAVersion.FirstModifiedVersion)
             {
                 this.angleVal = info.GetDouble("angleVal");
@@ -109,6 +110,11 @@ namespace LORDERIA.ObjectLibrary
                 this.borderGapDirection = (HatchLineBorderGapDirection)info.GetValue("borderGapDirection", typeof(HatchLineBorderGapDirection));
                 this.styleType = (HatchLineStyleType)info.GetValue("styleType", typeof(HatchLineStyleType));
                 this.withOffset = info.GetBoolean("withOffset");
+            }
+            foreach (System.Runtime.Serialization.SerializationEntry entry in info)
+            {
+                if (entry.Name == "borderFillingStyle")
+                    this.borderFillingStyle = (BorderFillingStyles)info.GetValue("borderFillingStyle", typeof(BorderFillingStyles));
             }
         }
         public override object Clone()
@@ -143,6 +149,7 @@ namespace LORDERIA.ObjectLibrary
             info.AddValue("borderGapDirection", this.borderGapDirection);
             info.AddValue("styleType", this.styleType);
             info.AddValue("withOffset", this.withOffset);
+            info.AddValue("borderFillingStyle", this.borderFillingStyle);
         }
 
         public double Angle
@@ -212,8 +219,8 @@ namespace LORDERIA.ObjectLibrary
 
 
         /// <summary>
-        /// Gap defaults to 0.01, and the deserialization constructor resets it to that value
-        /// because the gap is never saved.
+        /// Gap defaults to 0.01, and the deserialization constructor keeps that value when the
+        /// saved data holds no gap.
         /// </summary>
         public LORDERIAHatchExPatternHelix()
         {
@@ -223,9 +230,13 @@ namespace LORDERIA.ObjectLibrary
             System.Runtime.Serialization.StreamingContext context)
             : base(info,context)
         {
-            // The gap is not written by GetObjectData, so every reloaded helix pattern ends up
-            // with 0.01.
+            // Files written without the gap end up with 0.01.
             this.offSetGap = 0.01;
+            foreach (System.Runtime.Serialization.SerializationEntry entry in info)
+            {
+                if (entry.Name == "offSetGap")
+                    this.offSetGap = info.GetDouble("offSetGap");
+            }
             double HelixFile = LORDERIAVersion.FirstModifiedVersion;
             double currentFile = LORDERIAVersion.CurrentFileVersion;
         }
@@ -234,6 +245,7 @@ namespace LORDERIA.ObjectLibrary
              System.Runtime.Serialization.StreamingContext context)
         {
             base.GetObjectData(info, context);
+            info.AddValue("offSetGap", this.offSetGap);
         }
         public double OffSetGap
         {
@@ -268,6 +280,10 @@ namespace LORDERIA.ObjectLibrary
                 this.edgeEntities = (LORDERIAEntity[])info.GetValue("edgeEntities", typeof(LORDERIAEntity[]));
                 this.edgesCount = info.GetInt32("edgesCount");
                 this.hatchBoundaryType = info.GetInt32("hatchBoundaryType");            
+            }
+            else
+            {
+                this.edgeEntities = new LORDERIAEntity[0];
             }
         }
 
