@@ -168,12 +168,17 @@ namespace LORDERIA.ObjectLibrary
                 case EN_EntityType.ARC:
                     {
                         LORDERIAArc lorderiaArc = (LORDERIAArc)lorderiaEntity;
-                        // The sweep is EndParam - StartParam with no wrapping, so it is negative
-                        // when EndParam is the smaller value. For example, start 0 and end π/2
+                        // The sweep is EndParam - StartParam, with 2π added when EndParam is the
+                        // smaller value. For example, start 0 and end π/2
                         // give a sweep of about 1.5708.
+                        double arcSweep = lorderiaArc.EndParam - lorderiaArc.StartParam;
+                        if (arcSweep < 0)
+                        {
+                            arcSweep += 2 * Math.PI;
+                        }
                         AddEllipse((float)lorderiaArc.CenterPoint.X, (float)lorderiaArc.CenterPoint.Y,
                             (float)lorderiaArc.Radius, 0, 1,
-                            (float)lorderiaArc.StartParam, (float)(lorderiaArc.EndParam - lorderiaArc.StartParam));
+                            (float)lorderiaArc.StartParam, (float)arcSweep);
                     }
                     break;
                 case EN_EntityType.ELLIPSE:
@@ -187,8 +192,7 @@ namespace LORDERIA.ObjectLibrary
                 case EN_EntityType.ELLIPTICALARC:
                     {
                         // Elliptical arcs are read through LORDERIAEllipse, so the object must be
-                        // of that type. The sweep is EndParam - StartParam, unwrapped as in the
-                        // arc case.
+                        // of that type. The sweep is EndParam - StartParam, unwrapped.
                         LORDERIAEllipse lorderiaEllipse = (LORDERIAEllipse)lorderiaEntity;
                         AddEllipse((float)lorderiaEllipse.CenterPoint.X, (float)lorderiaEllipse.CenterPoint.Y,
                             (float)lorderiaEllipse.EndMajorPoint.X, (float)lorderiaEllipse.EndMajorPoint.Y,
