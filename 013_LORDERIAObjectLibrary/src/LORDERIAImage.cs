@@ -33,7 +33,7 @@ namespace LORDERIA.ObjectLibrary
         protected double ImageHeight;
         protected LORDERIAPointEx ImageLowerLeftPt;
  
-        protected ArrayList verticesInfo = null;
+        protected ArrayList verticesInfo = new ArrayList();
 		public LORDERIAImage()
 		{
 			entityType=EN_EntityType.IMAGE;
@@ -184,20 +184,20 @@ namespace LORDERIA.ObjectLibrary
 			imgEntity.UVectorY=this.UVectorY;
 			imgEntity.VVectorX=this.VVectorX;
 			imgEntity.VVectorY=this.VVectorY;
-			// The int cast drops the fraction, so a size of 640.7 becomes 640 in the copy. This
-			// throws if ImageData is null.
+			// The int cast drops the fraction, so a size of 640.7 becomes 640 in the copy.
 			imgEntity.SizeU=(int)this.SizeU;
 			imgEntity.SizeV=(int)this.SizeV;
 			imgEntity.ImagedefRef=this.ImagedefRef;
 			imgEntity.DispProperties=this.DispProperties;
 			imgEntity.ClipState=this.ClipState;
 			imgEntity.BoundryType=this.BoundryType;
-			imgEntity.ImageData=(Bitmap)this.ImageData.Clone();
+			imgEntity.ImageData=this.ImageData == null ? null : (Bitmap)this.ImageData.Clone();
+            imgEntity.imgAngle = this.imgAngle;
+            imgEntity.verticesInfo = this.verticesInfo == null ? null : (ArrayList)this.verticesInfo.Clone();
             imgEntity.ImageWidth = this.ImageWidth;
             imgEntity.ImageHeight = this.ImageHeight;
-            // The lower-left point is assigned, not cloned, so the copy and the original share one
-            // point object.
-            imgEntity.ImageLowerLeftPt = ImageLowerLeftPt;
+            // The lower-left point is cloned, so the copy has its own point object.
+            imgEntity.ImageLowerLeftPt = (LORDERIAPointEx)ImageLowerLeftPt.Clone();
 			return imgEntity;
 		}
 
