@@ -1,8 +1,10 @@
 using CGlobalDataManager;
+using System;
 using System.Runtime.Serialization;
 
 namespace LORDERIA.ObjectLibrary
 {
+	[Serializable]
 	public class LORDERIAInsert: LORDERIAEntity
 	{
 
@@ -26,10 +28,10 @@ namespace LORDERIA.ObjectLibrary
 			this.rotAngle	= 0.0;
 		}
 		/// <summary>
-		/// This constructor does not call the base deserializing constructor, so only the fields
-		/// below are restored from the stream.
+		/// This constructor calls the base deserializing constructor, then restores the fields
+		/// below from the stream.
 		/// </summary>
-		protected LORDERIAInsert(SerializationInfo info,StreamingContext context)
+		protected LORDERIAInsert(SerializationInfo info,StreamingContext context) : base(info, context)
 		{
 			if (LORDERIAVersion.CurrentFileVersion >= LORDERIAVersion.FirstModifiedVersion)
 			{
