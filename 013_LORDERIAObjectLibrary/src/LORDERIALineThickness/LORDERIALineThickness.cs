@@ -486,9 +486,13 @@ namespace LORDERIA.ObjectLibrary.LORDERIALineThickness
                 if (Math.Abs(midPt.X - endPt.X) <= skipThreshold
                     && Math.Abs(midPt.Y - endPt.Y) <= skipThreshold)
                 {
-                    midPt = startPt;
-                    endPt = midPt;
-                    startPt = ((LORDERIAVertex)poly.VerticesAray[poly.VerticesAray.Count - 3]).Vertex;
+                    endPt = ((LORDERIAVertex)poly.VerticesAray[1]).Vertex;
+                    SetRectaglePoints(midPt, endPt, thickness);
+                    if (IsOnLeft(midPt, newP1, endPt))
+                    {
+                        SwapPoints(newP1, newP2);
+                        SwapPoints(newP3, newP4);
+                    }
                 }
                 else
                 {
@@ -561,11 +565,11 @@ namespace LORDERIA.ObjectLibrary.LORDERIALineThickness
                                 steps = (int)(turnAngle / STEP_ANGLE);
                                 LORDERIAPointEx[] Points = new LORDERIAPointEx[steps + 4];
                                 LORDERIAPointEx cntrPt = midPt;
-                                anFst = Math.Atan2((lastP4.Y - cntrPt.Y), (lastP4.X - cntrPt.X));
+                                anFst = Math.Atan2((newP2.Y - cntrPt.Y), (newP2.X - cntrPt.X));
                                 int i = 0;
                                 for (i = 0; i < steps; i++)
                                 {
-                                    anScd = anFst - (i + 1) * STEP_ANGLE;
+                                    anScd = anFst + (i + 1) * STEP_ANGLE;
                                     if (anScd < Math.PI)
                                         anScd += 2.0 * Math.PI;
 
