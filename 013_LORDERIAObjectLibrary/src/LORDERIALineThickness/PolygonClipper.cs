@@ -248,10 +248,10 @@ namespace LORDERIA.ObjectLibrary.LORDERIALineThickness
                 }
             }
 
-            // The point lies on a segment if it is between the ends in x or in y. The "or" allows
-            // for horizontal or vertical segments, where one of the two products is always zero.
-            if ((((ptA1.x - ptcross.x) * (ptA2.x - ptcross.x) <= 0.0f) || ((ptA1.y - ptcross.y) * (ptA2.y - ptcross.y) <= 0.0f)) &&//交点同时位于两条线段上
-                (((ptB1.x - ptcross.x) * (ptB2.x - ptcross.x) <= 0.0f) || ((ptB1.y - ptcross.y) * (ptB2.y - ptcross.y) <= 0.0f)))
+            // The point lies on a segment if it is between the ends in both x and y. For
+            // horizontal or vertical segments one of the two products is zero, which passes.
+            if ((((ptA1.x - ptcross.x) * (ptA2.x - ptcross.x) <= 0.0f) && ((ptA1.y - ptcross.y) * (ptA2.y - ptcross.y) <= 0.0f)) &&//交点同时位于两条线段上
+                (((ptB1.x - ptcross.x) * (ptB2.x - ptcross.x) <= 0.0f) && ((ptB1.y - ptcross.y) * (ptB2.y - ptcross.y) <= 0.0f)))
                 return ptcross;
             else
                 return null;
