@@ -20,8 +20,8 @@ namespace LORDERIA.ObjectLibrary.LORDERIALineThickness
         /// </summary>
         public IntersectPoint intersectPoints;
         /// <summary>
-        /// Tail of the same list, kept only by AddIntersectToEnd so appends need no walk;
-        /// AddIntersectToStart leaves it unchanged.
+        /// Tail of the same list, kept so appends need no walk; AddIntersectToStart sets it
+        /// only when the list was empty.
         /// </summary>
         public IntersectPoint intersectPointsEnd;
         public LineType lineType;
@@ -107,8 +107,10 @@ namespace LORDERIA.ObjectLibrary.LORDERIALineThickness
         /// <param name="intersectPoint"></param>
         public void AddIntersectToStart(IntersectPoint intersectPoint)
         {
-            // Prepends by pointing the new item at the old head; on an empty list the tail stays
-            // null, so a later AddIntersectToEnd takes the first branch and drops this item.
+            // Prepends by pointing the new item at the old head; on an empty list the new item
+            // also becomes the tail.
+            if (intersectPoints == null)
+                intersectPointsEnd = intersectPoint;
             intersectPoint.next = intersectPoints;
             intersectPoints = intersectPoint;
         }
