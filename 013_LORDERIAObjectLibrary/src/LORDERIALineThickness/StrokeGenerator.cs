@@ -111,9 +111,8 @@ namespace LORDERIA.ObjectLibrary.LORDERIALineThickness
             }
 
             ts = System.DateTime.Now.Subtract(startTime);
-            // This shows the elapsed milliseconds part only, not the whole time, and blocks until
-            // the box is closed.
-            MessageBox.Show("generate Stroke " + ts.Milliseconds.ToString());
+            // This writes the whole elapsed time in milliseconds to the debug output.
+            System.Diagnostics.Debug.WriteLine("generate Stroke " + ts.TotalMilliseconds.ToString());
 
             if (tg1.Count > 0)
                 veritices = PolygonClipper.GetUnion(tg1, contour, penWidth, false);
