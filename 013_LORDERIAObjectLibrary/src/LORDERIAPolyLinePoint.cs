@@ -32,9 +32,9 @@ namespace LORDERIA.ObjectLibrary
                 buldgeVal = info.GetDouble("polypointBuldge");
                 endWidthVal = info.GetInt32("polypointEnd");
                 startWidthVal = info.GetInt32("polypointStart");
-                // vertexPosition.GetType() runs on a field that is still null at this point, so it
-                // would throw; the declared type must be known before the call.
-                vertexPosition = (LORDERIAPointEx)info.GetValue("polypointVertex", vertexPosition.GetType());
+                // vertexPosition is still null at this point, so the declared type is passed
+                // rather than taken from the field.
+                vertexPosition = (LORDERIAPointEx)info.GetValue("polypointVertex", typeof(LORDERIAPointEx));
             }
         }
 
