@@ -141,9 +141,21 @@ namespace LORDERIA.ObjectLibrary
 
             // The point is cloned so that moving the copy does not move the original.
             retObject.locationPt = (LORDERIAPointEx)locationPt.Clone();
-            // Only size, name, angles and the scale factor are copied here. entityList,
-            // shapeHeight and shapeWidth keep their constructor values, so the clone starts with
-            // an empty child list and zero bounds.
+            // Each child entity is cloned so that transforming the copy does not change the original.
+            if (entityList == null)
+            {
+                retObject.entityList = null;
+            }
+            else
+            {
+                retObject.entityList = new ArrayList(entityList.Count);
+                foreach (LORDERIAEntity etyObj in entityList)
+                {
+                    retObject.entityList.Add(etyObj.Clone());
+                }
+            }
+            retObject.shapeHeight = shapeHeight;
+            retObject.shapeWidth = shapeWidth;
             retObject.shapeSize = shapeSize;
 
             // Data members of reference type
