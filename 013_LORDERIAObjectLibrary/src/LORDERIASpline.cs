@@ -228,6 +228,11 @@ namespace LORDERIA.ObjectLibrary {
             foreach (LORDERIAPointEx CaPoint in ControlPoints) {
                 CaPoint.SetNewAngle(Angle);
             }
+            if (fitPointSet != null) {
+                foreach (LORDERIAPointEx FIPoint in fitPointSet) {
+                    FIPoint.SetNewAngle(Angle);
+                }
+            }
         }
 
         /// <summary>
@@ -254,6 +259,11 @@ namespace LORDERIA.ObjectLibrary {
         public override void SetNewScaleFac(double ScaleFacX, double ScaleFacY) {
             foreach (LORDERIAPointEx CaPoint in ControlPoints) {
                 CaPoint.SetNewScaleFac(ScaleFacX, ScaleFacY);
+            }
+            if (fitPointSet != null) {
+                foreach (LORDERIAPointEx FIPoint in fitPointSet) {
+                    FIPoint.SetNewScaleFac(ScaleFacX, ScaleFacY);
+                }
             }
         }
 
