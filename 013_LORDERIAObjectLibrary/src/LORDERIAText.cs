@@ -64,6 +64,7 @@ namespace LORDERIA.ObjectLibrary
 			txtThickness=info.GetDouble("textT");		
 			vertTxtJustification=info.GetInt32("textVTJ");
 			xWidthFactor=info.GetDouble("textWF");
+			vtexPt=new LORDERIAPointEx();
 			verticesInfo=(ArrayList)info.GetValue("polyVertices",typeof(ArrayList));
 		}
 		
