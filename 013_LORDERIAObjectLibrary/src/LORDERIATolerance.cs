@@ -30,8 +30,9 @@ namespace LORDERIA.ObjectLibrary
             : base(info, context)
         {
             // Files older than the first modified version keep the constructor defaults;
-            // insertionPt then stays null, since the base serialization constructor does not
+            // insertionPt is created here, since the base serialization constructor does not
             // create it.
+            insertionPt = new LORDERIAPointEx();
             if (LORDERIAVersion.CurrentFileVersion >= LORDERIAVersion.FirstModifiedVersion)
             {
                 dimStyleName = info.GetString("dimStyleName");
