@@ -28,14 +28,21 @@ namespace LORDERIA.ObjectLibrary
         public LORDERIATrace(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // Older file versions carry none of these keys and leave the corners at their
-            // defaults. Keys are looked up by name, so their order need not match GetObjectData.
+            // Older file versions carry none of these keys, so the corners start as new points.
+            // Keys are looked up by name, so their order need not match GetObjectData.
             if (LORDERIAVersion.CurrentFileVersion >= LORDERIAVersion.FirstModifiedVersion)
             {
                 frstCornerPt = (LORDERIAPointEx)info.GetValue("frstCornerPt", typeof(LORDERIAPointEx));
                 frthCornerPt = (LORDERIAPointEx)info.GetValue("frthCornerPt", typeof(LORDERIAPointEx));
                 scndCornerPt = (LORDERIAPointEx)info.GetValue("scndCornerPt", typeof(LORDERIAPointEx));
                 thrdCornerPt = (LORDERIAPointEx)info.GetValue("thrdCornerPt", typeof(LORDERIAPointEx));
+            }
+            else
+            {
+                frstCornerPt = new LORDERIAPointEx();
+                frthCornerPt = new LORDERIAPointEx();
+                scndCornerPt = new LORDERIAPointEx();
+                thrdCornerPt = new LORDERIAPointEx();
             }
         }
         #endregion 
