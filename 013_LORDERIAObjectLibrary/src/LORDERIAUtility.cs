@@ -562,7 +562,7 @@ namespace LORDERIA.ObjectLibrary
                         {
                             ex4.X = x + (num3 * Math.Cos(num36));
                             ex4.Y = y + (num4 * Math.Sin(num36));
-                            num37 = ((((num5 * num9) * (num22 + (num3 * Math.Cos(num36)))) + ((num5 * num8) * (num23 + (num4 * Math.Sin(num36))))) / ((num6 * num5) * ((num9 * num9) + (num8 * num8))));
+                            num37 = ((((-num5 * num9) * (num22 + (num3 * Math.Cos(num36)))) + ((num5 * num8) * (num23 + (num4 * Math.Sin(num36))))) / ((num6 * num5) * ((num9 * num9) + (num8 * num8))));
                             num38 = (((num6 * num8) * (num22 + (num3 * Math.Cos(num36)))) + ((num6 * num9) * (num23 + (num4 * Math.Sin(num36))))) / ((num6 * num5) * ((num9 * num9) + (num8 * num8)));
                             ex5.X = ((num12 + (num5 * num8) * num38) - (num6 * num9) * num37);
                             ex5.Y = ((num13 + (num5 * num9) * num38) + (num6 * num8) * num37);
@@ -2071,6 +2071,7 @@ namespace LORDERIA.ObjectLibrary
                             if ((num6 == point2.index) || (num6 == point.index))
                             {
                                 IsolatedEtys.RemoveAt(i);
+                                i--;
                             }
                         }
                         list.Add(point2);
@@ -3094,16 +3095,20 @@ namespace LORDERIA.ObjectLibrary
                         pointExArray4[0] = new LORDERIAPointEx();
                         pointExArray4[0].X = cubicBezierCtrlPts[0].X / cubicBezierCtrlPts[0].W;
                         pointExArray4[0].Y = cubicBezierCtrlPts[0].Y / cubicBezierCtrlPts[0].W;
+                        pointExArray4[0].W = cubicBezierCtrlPts[0].W;
                         pointExArray4[1] = new LORDERIAPointEx();
                         pointExArray4[1].X = cubicBezierCtrlPts[1].X / cubicBezierCtrlPts[1].W;
                         pointExArray4[1].Y = cubicBezierCtrlPts[1].Y / cubicBezierCtrlPts[1].W;
+                        pointExArray4[1].W = cubicBezierCtrlPts[1].W;
                         pointExArray4[2] = new LORDERIAPointEx();
                         pointExArray4[2].X = cubicBezierCtrlPts[2].X / cubicBezierCtrlPts[2].W;
                         pointExArray4[2].Y = cubicBezierCtrlPts[2].Y / cubicBezierCtrlPts[2].W;
+                        pointExArray4[2].W = cubicBezierCtrlPts[2].W;
                         pointExArray4[3] = new LORDERIAPointEx();
                         pointExArray4[3].X = cubicBezierCtrlPts[3].X / cubicBezierCtrlPts[3].W;
                         pointExArray4[3].Y = cubicBezierCtrlPts[3].Y / cubicBezierCtrlPts[3].W;
-                        CreateDegreeThreeBeziers(cubicBezierCtrlPts, spline, curves);
+                        pointExArray4[3].W = cubicBezierCtrlPts[3].W;
+                        CreateDegreeThreeBeziers(pointExArray4, spline, curves);
                     }
                     break;
                 }
@@ -4296,7 +4301,7 @@ namespace LORDERIA.ObjectLibrary
                         num = num3 + 1;
                         num2 = p - 2;
                     }
-                    for (int k = num; k <= num2; k++)
+                    for (int k = num2; k >= num; k--)
                     {
                         num5 = ((double) (k + 1)) / ((double) p);
                         exArray2[k] = new LORDERIAPointEx();
@@ -4561,9 +4566,9 @@ namespace LORDERIA.ObjectLibrary
                     ex = (LORDERIAPointEx) list[j];
                     ex2 = (LORDERIAPointEx) list[j + 1];
                     ex4.W = ex.W + (t * (ex2.W - ex.W));
-                    ex4.X = ex.X + (t * ((ex2.X * ex2.W) - (ex.X * ex.W)));
+                    ex4.X = (ex.X * ex.W) + (t * ((ex2.X * ex2.W) - (ex.X * ex.W)));
                     ex4.X /= ex4.W;
-                    ex4.Y = ex.Y + (t * ((ex2.Y * ex2.W) - (ex.Y * ex.W)));
+                    ex4.Y = (ex.Y * ex.W) + (t * ((ex2.Y * ex2.W) - (ex.Y * ex.W)));
                     ex4.Y /= ex4.W;
                     list2.Add(ex4);
                 }
