@@ -596,9 +596,9 @@ namespace LORDERIA.ObjectLibrary
             double yTopLeft = this.headerInfo.ExtMax.Y;
             double xStart = ray.StartPoint.X;
             double yStart = ray.StartPoint.Y;
-            // A vertical ray is handled directly only when the start x lies strictly between the
-            // extent edges. The product of the two differences is negative only in that case.
-            if ((ray.DirectionX == 0.0) && ((xTopLeft - xStart) * (xBottomRight - xStart)) < 0.0)
+            // A vertical or horizontal ray is handled directly, wherever its start lies, so the
+            // slope branches below never divide by a zero direction component.
+            if (ray.DirectionX == 0.0)
             {
                 LORDERIAPointEx ex4 = new LORDERIAPointEx {
                     X = ray.StartPoint.X,
@@ -606,7 +606,7 @@ namespace LORDERIA.ObjectLibrary
                 };
                 entityNode = ex4;
             }
-            else if ((ray.DirectionY == 0.0) && ((yBottomRight - yStart) * (yTopLeft - yStart)) < 0.0)
+            else if (ray.DirectionY == 0.0)
             {
                 LORDERIAPointEx ex5 = new LORDERIAPointEx {
                     X = (ray.DirectionX > 0.0) ? xBottomRight : xTopLeft,
