@@ -215,8 +215,8 @@ namespace HM_CSComm
 
 
         /// <summary>
-        /// Returns 0 for text that Int32.TryParse rejects, including values above 2147483647, so a
-        /// failed parse cannot be told apart from "0". Example: "-1" gives 0xFFFFFFFF for int16 and
+        /// Returns 0 for text that Int32.TryParse rejects, except uint32 text that UInt32.TryParse
+        /// accepts, so a failed parse cannot be told apart from "0". Example: "-1" gives 0xFFFFFFFF for int16 and
         /// 0x0000FFFF for uint16.
         /// </summary>
         public UInt32 StringToU32_Dec(byte eDataType, string strData)
@@ -226,6 +226,11 @@ namespace HM_CSComm
             Int32 data = 0;
             if (false == Int32.TryParse(strData, out data))
             {
+                UInt32 u32Data = 0;
+                if (eDataType == (byte)emDataFormat.DF_uint32 && true == UInt32.TryParse(strData, out u32Data))
+                {
+                    return u32Data;
+                }
                 return 0;
             }
 
@@ -240,6 +245,7 @@ namespace HM_CSComm
                 case (byte)emDataFormat.DF_uint16: ret = (UInt16)data; break;//uint16
                 case (byte)emDataFormat.DF_int8: ret = (UInt32)(sbyte)data; break;//int8
                 case (byte)emDataFormat.DF_uint8: ret = (byte)data; break;//uint8
+                case (byte)emDataFormat.DF_bool: ret = (UInt32)(data != 0 ? 1 : 0); break;//bool
 
                 // error
                 case (byte)emDataFormat.DF_fp32: break;
@@ -365,9 +371,9 @@ namespace HM_CSComm
         }
 
         /// <summary>
-        /// A "0x" or "0X" prefix selects hex parsing; any other text is parsed as decimal. The
-        /// return value is true on every path, so parse problems show up as 0 or an exception, not
-        /// as false.
+        /// A "0x" or "0X" prefix selects hex parsing; any other text is parsed as decimal. Decimal
+        /// text that is not a valid number returns false; hex parse problems show up as an
+        /// exception.
         /// </summary>
         public bool StringToU32(string strData, byte eDataType, ref UInt32 uData)
         {
@@ -383,6 +389,24 @@ namespace HM_CSComm
             }
             else
             {
+                Int32 nCheck = 0;
+                UInt32 uCheck = 0;
+                float fData = 0;
+                bool bData = false;
+                if (eDataType == (byte)emDataFormat.DF_fp32 && true == float.TryParse(strData, out fData))
+                {
+                    uData = dllConfigData.HM_DataConfig_fp32_to_u32(fData);
+                    return true;
+                }
+                if (eDataType == (byte)emDataFormat.DF_bool && true == bool.TryParse(strData, out bData))
+                {
+                    uData = bData ? 1u : 0u;
+                    return true;
+                }
+                if (false == Int32.TryParse(strData, out nCheck) && false == UInt32.TryParse(strData, out uCheck))
+                {
+                    return false;
+                }
                 uData = StringToU32_Dec(eDataType, strData);
             }
 
@@ -444,7 +468,7 @@ namespace HM_CSComm
             return RegWrite_DataOut(uAddr, eDataType, uData);
         }
         /// <summary>
-        /// The else branch cannot be reached while StringToU32 always returns true.
+        /// The else branch runs when StringToU32 rejects the text.
         /// </summary>
         public int HM_RegWrite_AsString(UInt32 uAddr, byte eDataType, string strData)
         {
