@@ -28,9 +28,9 @@ namespace Lorderia.Framework.Algorithms
         }
         public override int GetHashCode()
         {
-            // Hash is the value times 10000 cut to an int, e.g. 1.23456 gives 12345;
-            // equal-tolerance values close to a cut boundary may still hash differently.
-            int num = (int)(numberValue * 10000);
+            // Equality within a tolerance is not transitive, so no hash taken from the value can
+            // agree with Equals; every instance shares one hash code.
+            int num = 0;
             return num;
         }
     }
