@@ -40,7 +40,9 @@ namespace Lorderia.Framework.Algorithms
                     // The first segment is passed forward and the last segment backward (last
                     // vertex, then the one before it). Both then run outward from the gap, so the
                     // parametric t values below are measured from the open ends.
-                    IntersectionTypes intersectionType = PointUtil.CheckLineIntersection(
+                    IntersectionTypes intersectionType = IntersectionTypes.None;
+                    if (firstPolyline.Vertices.Count > 1 && lastPolyline.Vertices.Count > 1)
+                        intersectionType = PointUtil.CheckLineIntersection(
                                     firstPolyline.Vertices[0], firstPolyline.Vertices[1],
                                     lastPolyline.Vertices[lastPolyline.Vertices.Count - 1], lastPolyline.Vertices[lastPolyline.Vertices.Count - 2],
                                     intersection);
@@ -224,14 +226,14 @@ namespace Lorderia.Framework.Algorithms
                         if (distanceToLastEnd < _tolerance && distanceToFirstStart < _tolerance)
                         {
                             // Accepts the point only if it lies before the first arc's end and
-                            // before the last arc's start, going in each arc's sweep direction.
+                            // after the last arc's start, going in each arc's sweep direction.
                             // Both comparisons use angles normalized to [0, 2π). A sweep that
                             // wraps past 0 can therefore compare differently from the raw angles.
                             if (((firstArc.SweepAngle >= 0 && MathUtil.GetAngleInZeroTo2PI(angle) < MathUtil.GetAngleInZeroTo2PI(firstArc.StartAngle + firstArc.SweepAngle)) ||
                                 (firstArc.SweepAngle < 0 && MathUtil.GetAngleInZeroTo2PI(angle) > MathUtil.GetAngleInZeroTo2PI(firstArc.StartAngle + firstArc.SweepAngle)))
                                 &&
-                                ((lastArc.SweepAngle >= 0 && MathUtil.GetAngleInZeroTo2PI(angleOnLastArc) < MathUtil.GetAngleInZeroTo2PI(lastArc.StartAngle)) ||
-                                (lastArc.SweepAngle < 0 && MathUtil.GetAngleInZeroTo2PI(angleOnLastArc) > MathUtil.GetAngleInZeroTo2PI(lastArc.StartAngle))))
+                                ((lastArc.SweepAngle >= 0 && MathUtil.GetAngleInZeroTo2PI(angleOnLastArc) > MathUtil.GetAngleInZeroTo2PI(lastArc.StartAngle)) ||
+                                (lastArc.SweepAngle < 0 && MathUtil.GetAngleInZeroTo2PI(angleOnLastArc) < MathUtil.GetAngleInZeroTo2PI(lastArc.StartAngle))))
                             {
                                 LorderiaEllipticalArc trimmedFirstArc = GapFunction40(firstArc, angle, true);
                                 subpaths[0].SetShape(trimmedFirstArc);
@@ -556,6 +558,7 @@ namespace Lorderia.Framework.Algorithms
                                     break;
                                 }
                                 GapFunction51(currentShape, startPoint, endPoint);
+                                continue;
                             }
                         }
                         else
@@ -574,6 +577,7 @@ namespace Lorderia.Framework.Algorithms
                                     break;
                                 }
                                 GapFunction51(currentShape, startPoint, endPoint);
+                                continue;
                             }
                         }
 
