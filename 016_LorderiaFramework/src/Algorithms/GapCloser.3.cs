@@ -183,14 +183,14 @@ namespace Lorderia.Framework.Algorithms
                     }
                     else
                     {
-                        // The polyline is reversed and the line's start is appended last. After
+                        // The polyline is reversed and the line's start is put in front. After
                         // reversal the first vertex equals the line's end, so the result runs from
-                        // that point back along the polyline and then to the line's start.
+                        // the line's start to that point and then back along the polyline.
                         p = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
                         List<LorderiaPoint> etllist = PointUtil.CreateClone(_eltPolyline.Vertices);
                         etllist.Reverse();
                         p.Vertices.AddRange(etllist);
-                        p.Vertices.Add(_lorderiaLine.StartPoint.Clone2D());
+                        p.Vertices.Insert(0, _lorderiaLine.StartPoint.Clone2D());
                     }
                 }
             }
