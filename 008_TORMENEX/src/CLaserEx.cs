@@ -289,7 +289,6 @@ namespace TORMENEX
 		static int Version = 4;
 		public override	XmlElementPlus GetXmlElement(XmlDataDocumentPlus xmlDocument, string name)
 		{
-			// BeamEndY is written, but SetXmlElement does not read it back.
 			XmlElementPlus xmlElement 	= xmlDocument.CreateElement("LaserEx", Version); 	
 			xmlElement.SetAttributeString	( "name",				lstItemName );
 			xmlElement.SetAttributeEnum		( "lstitemtype",		(Enum)proLstItemType );
@@ -381,6 +380,7 @@ namespace TORMENEX
 			Current.SetXmlElement				(xmlElement.SelectSingleNode("Current"));
 			QSwitch.SetXmlElement				(xmlElement.SelectSingleNode("QSwitch"));
 			BeamEndX.SetXmlElement				(xmlElement.SelectSingleNode("BeamEndX"));
+			BeamEndY.SetXmlElement				(xmlElement.SelectSingleNode("BeamEndY"));
 			LineWidth.SetXmlElement				(xmlElement.SelectSingleNode("LineWidth"));
 			NumberOfRepetition.SetXmlElement	(xmlElement.SelectSingleNode("NumberOfRepetition"));
 			SkipSpeed.SetXmlElement				(xmlElement.SelectSingleNode("SkipSpeed"));
