@@ -112,7 +112,7 @@ namespace TORMENEX
         {
             XmlElementPlus node = xmlDocument.CreateElement("RegularPolygon", Version);
             node.AppendChild(base.GetXmlElement(xmlDocument, ""));
-            node.AppendChild(Angle.GetXmlElement(xmlDocument, "PolarAngle"));
+            node.AppendChild(m_Angle.GetXmlElement(xmlDocument, "PolarAngle"));
             node.AppendChild(Radius.GetXmlElement(xmlDocument, "Radius"));
             XmlElementPlus points = xmlDocument.CreateElement("Points", 1);
             node.AppendChild(points);
