@@ -147,11 +147,11 @@ namespace TORMENEX
         {
             // widths
             string strBarcodeString =
-                m_NarrowElement.ToString("F4") + "," +
-                m_NarrowElement.ToString("F4") + "," +
-                m_RatioWideToNarrow.ToString("F4") + "," +
-                m_RatioWideToNarrow.ToString("F4") + "," +
-                BeamWidth.ToString("F4") + ",";
+                m_NarrowElement.ToString("F4", CultureInfo.InvariantCulture) + "," +
+                m_NarrowElement.ToString("F4", CultureInfo.InvariantCulture) + "," +
+                m_RatioWideToNarrow.ToString("F4", CultureInfo.InvariantCulture) + "," +
+                m_RatioWideToNarrow.ToString("F4", CultureInfo.InvariantCulture) + "," +
+                BeamWidth.ToString("F4", CultureInfo.InvariantCulture) + ",";
 
             // polar
             string strTemp = IsInverted ? "N," : "P,";
@@ -174,8 +174,8 @@ namespace TORMENEX
             strBarcodeString += strTemp;
 
             // height
-            strBarcodeString += Height.ToString("F4") + ",";
-            strBarcodeString += PercentageOverlap.ToString("F4") + ",";
+            strBarcodeString += Height.ToString("F4", CultureInfo.InvariantCulture) + ",";
+            strBarcodeString += PercentageOverlap.ToString("F4", CultureInfo.InvariantCulture) + ",";
 
             return strBarcodeString;
         }
