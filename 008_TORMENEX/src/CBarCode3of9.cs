@@ -170,11 +170,11 @@ namespace TORMENEX
 
             // widths
             string strBarcodeString1 =
-                m_NarrowElement.ToString("F4") + "," +
-                m_NarrowElement.ToString("F4") + "," +
-                m_RatioWideToNarrow.ToString("F4") + "," +
-                m_RatioWideToNarrow.ToString("F4") + "," +
-                BeamWidth.ToString("F4") + ",";
+                m_NarrowElement.ToString("F4", objNumberFormat) + "," +
+                m_NarrowElement.ToString("F4", objNumberFormat) + "," +
+                m_RatioWideToNarrow.ToString("F4", objNumberFormat) + "," +
+                m_RatioWideToNarrow.ToString("F4", objNumberFormat) + "," +
+                BeamWidth.ToString("F4", objNumberFormat) + ",";
 
             // polar
             string strTemp = IsInverted ? "N," : "P,";
@@ -196,8 +196,8 @@ namespace TORMENEX
             strBarcodeString1 += strTemp;
 
             // height
-            strBarcodeString1 += Height.ToString("F4") + ",";
-            strBarcodeString1 += PercentageOverlap.ToString() + ",";
+            strBarcodeString1 += Height.ToString("F4", objNumberFormat) + ",";
+            strBarcodeString1 += PercentageOverlap.ToString(objNumberFormat) + ",";
 
             // no of quite bars
             for (int idx = 0; idx < NoOfQuiteBars; idx++)
