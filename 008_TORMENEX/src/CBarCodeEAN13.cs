@@ -193,12 +193,12 @@ namespace TORMENEX
 			barcodeString[0] =  "0,";
 
 			barcodeString[1] =
-				"," + dGuardHeight.ToString("F4") + "," +
-				dHeight.ToString("F4") + "," +
-				dBarWidth.ToString("F4") + "," +
+				"," + dGuardHeight.ToString("F4", System.Globalization.CultureInfo.InvariantCulture) + "," +
+				dHeight.ToString("F4", System.Globalization.CultureInfo.InvariantCulture) + "," +
+				dBarWidth.ToString("F4", System.Globalization.CultureInfo.InvariantCulture) + "," +
 				m_NoOfQuiteBars.ToString() + "," +
-				nMagnification.ToString("F4") + "," +
-				dDPI.ToString("F4") + ",";
+				nMagnification.ToString("F4", System.Globalization.CultureInfo.InvariantCulture) + "," +
+				dDPI.ToString("F4", System.Globalization.CultureInfo.InvariantCulture) + ",";
 
 			string bIsInverted = IsInverted ? "1" : "0";
 
