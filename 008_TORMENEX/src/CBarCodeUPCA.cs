@@ -185,12 +185,12 @@ namespace TORMENEX
 			barcodeString[0] =  "0,";
 
 			barcodeString[1] = "," +
-				m_GuardHeight.ToString("F4") + "," +
-				Height.ToString("F4") + "," +
-				m_BarWidth.ToString("F4") + "," +
+				m_GuardHeight.ToString("F4", System.Globalization.CultureInfo.InvariantCulture) + "," +
+				Height.ToString("F4", System.Globalization.CultureInfo.InvariantCulture) + "," +
+				m_BarWidth.ToString("F4", System.Globalization.CultureInfo.InvariantCulture) + "," +
 				m_NoOfQuiteBars.ToString() + "," +
-				nMagnification.ToString("F4") + "," +
-				BeamWidth.ToString("F4") + ",";
+				nMagnification.ToString("F4", System.Globalization.CultureInfo.InvariantCulture) + "," +
+				BeamWidth.ToString("F4", System.Globalization.CultureInfo.InvariantCulture) + ",";
 
 			String bIsInverted = IsInverted ? "1" : "0";
 
