@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Excel.Xml;
 
 namespace TORMENEX
@@ -159,11 +160,11 @@ namespace TORMENEX
         {
             // widths
             string strBarcodeString =
-                m_NarrowElement.ToString("F4") + "," +
-                m_NarrowElement.ToString("F4") + "," +
-                m_RatioWideToNarrow.ToString("F4") + "," +
-                m_RatioWideToNarrow.ToString("F4") + "," +
-                BeamWidth.ToString("F4") + ",";
+                m_NarrowElement.ToString("F4", CultureInfo.InvariantCulture) + "," +
+                m_NarrowElement.ToString("F4", CultureInfo.InvariantCulture) + "," +
+                m_RatioWideToNarrow.ToString("F4", CultureInfo.InvariantCulture) + "," +
+                m_RatioWideToNarrow.ToString("F4", CultureInfo.InvariantCulture) + "," +
+                BeamWidth.ToString("F4", CultureInfo.InvariantCulture) + ",";
 
             // polar
             string strTemp = IsInverted ? "N," : "P,";
@@ -185,9 +186,9 @@ namespace TORMENEX
             strBarcodeString += strTemp;
 
             // height
-            strBarcodeString += Height.ToString("F4") + ",";
+            strBarcodeString += Height.ToString("F4", CultureInfo.InvariantCulture) + ",";
             // Overlap has no fixed format here, as in Code 39.
-            strBarcodeString += PercentageOverlap.ToString() + ",";
+            strBarcodeString += PercentageOverlap.ToString(CultureInfo.InvariantCulture) + ",";
 
             // barcode type
             switch (m_Type)
@@ -214,11 +215,11 @@ namespace TORMENEX
         {
             // widths
             string strBarcodeString =
-                m_NarrowElement.ToString("F4") + "," +
-                m_NarrowElement.ToString("F4") + "," +
-                m_RatioWideToNarrow.ToString("F4") + "," +
-                m_RatioWideToNarrow.ToString("F4") + "," +
-                BeamWidth.ToString("F4") + ",";
+                m_NarrowElement.ToString("F4", CultureInfo.InvariantCulture) + "," +
+                m_NarrowElement.ToString("F4", CultureInfo.InvariantCulture) + "," +
+                m_RatioWideToNarrow.ToString("F4", CultureInfo.InvariantCulture) + "," +
+                m_RatioWideToNarrow.ToString("F4", CultureInfo.InvariantCulture) + "," +
+                BeamWidth.ToString("F4", CultureInfo.InvariantCulture) + ",";
 
             // polar
             string strTemp = IsInverted ? "N," : "P,";
@@ -240,8 +241,8 @@ namespace TORMENEX
             strBarcodeString += strTemp;
 
             // height
-            strBarcodeString += Height.ToString("F4") + ",";
-            strBarcodeString += PercentageOverlap.ToString() + ",";
+            strBarcodeString += Height.ToString("F4", CultureInfo.InvariantCulture) + ",";
+            strBarcodeString += PercentageOverlap.ToString(CultureInfo.InvariantCulture) + ",";
 
             // barcode type
             switch (m_Type)
