@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace TORMENEX
 {
@@ -212,9 +213,9 @@ namespace TORMENEX
 			int nECCCode = (int) Enum.Parse(m_ECCCode.GetType(), m_ECCCode.ToString());
 			int nDataType = (int) Enum.Parse(m_DataType.GetType(), m_DataType.ToString());
 
-			string barcodeString = m_XMagnification.ToString("F4") + "," + m_YMagnification.ToString("F4") +
+			string barcodeString = m_XMagnification.ToString("F4", CultureInfo.InvariantCulture) + "," + m_YMagnification.ToString("F4", CultureInfo.InvariantCulture) +
 			                       "," + nDataType.ToString() + "," + nECCCode.ToString() + "," +
-			                       Height.ToString("F4") + "," + BeamWidth.ToString("F4") + ",";
+			                       Height.ToString("F4", CultureInfo.InvariantCulture) + "," + BeamWidth.ToString("F4", CultureInfo.InvariantCulture) + ",";
 
 			barcodeString += (IsInverted) ? "N," : "P,";
 
@@ -229,7 +230,7 @@ namespace TORMENEX
 			}
 			// The data comes last, after the overlap, so commas in the data do not shift the
 			// earlier fields.
-			barcodeString += PercentageOverlap.ToString("F4") + "," + m_DataString.Value;
+			barcodeString += PercentageOverlap.ToString("F4", CultureInfo.InvariantCulture) + "," + m_DataString.Value;
 			return barcodeString;
 		}
 
@@ -257,9 +258,9 @@ namespace TORMENEX
 			int nECCCode = (int) Enum.Parse(m_ECCCode.GetType(), m_ECCCode.ToString());
 			int nDataType = (int) Enum.Parse(m_DataType.GetType(), m_DataType.ToString());
 
-			string barcodeString = m_XMagnification.ToString("F4") + "," + m_YMagnification.ToString("F4") +
+			string barcodeString = m_XMagnification.ToString("F4", CultureInfo.InvariantCulture) + "," + m_YMagnification.ToString("F4", CultureInfo.InvariantCulture) +
 			                       "," + nDataType.ToString() + "," + nECCCode.ToString() + "," +
-			                       Height.ToString("F4") + "," + BeamWidth.ToString("F4") + ",";
+			                       Height.ToString("F4", CultureInfo.InvariantCulture) + "," + BeamWidth.ToString("F4", CultureInfo.InvariantCulture) + ",";
 
 			barcodeString += (IsInverted) ? "N," : "P,";
 
@@ -272,7 +273,7 @@ namespace TORMENEX
 				default:
 					barcodeString += "I,"; break;
 			}
-			barcodeString += PercentageOverlap.ToString("F3") + "," ;
+			barcodeString += PercentageOverlap.ToString("F3", CultureInfo.InvariantCulture) + "," ;
 			return barcodeString;
 		}
 
