@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Excel.Xml;
 
 namespace TORMENEX
@@ -75,10 +76,10 @@ namespace TORMENEX
         {
             // widths
             string strBarcodeString =
-                m_BarWidth.ToString("F4") + "," +
-                m_GridX.ToString("F4") + "," +
+                m_BarWidth.ToString("F4", CultureInfo.InvariantCulture) + "," +
+                m_GridX.ToString("F4", CultureInfo.InvariantCulture) + "," +
                 "4,0.002," +
-                BeamWidth.ToString("F4") + ",";
+                BeamWidth.ToString("F4", CultureInfo.InvariantCulture) + ",";
 
             // polar
             string strTemp = IsInverted ? "N," : "P,";
@@ -100,9 +101,9 @@ namespace TORMENEX
             strBarcodeString += strTemp;
 
             // height
-            strBarcodeString += Height.ToString("F4") + ",";
+            strBarcodeString += Height.ToString("F4", CultureInfo.InvariantCulture) + ",";
             // Overlap is sent with four decimals here, as in 2 of 5.
-            strBarcodeString += PercentageOverlap.ToString("F4") + ",";
+            strBarcodeString += PercentageOverlap.ToString("F4", CultureInfo.InvariantCulture) + ",";
 
             // # barcode string
             strBarcodeString = strBarcodeString + m_DataString.Value;
@@ -115,10 +116,10 @@ namespace TORMENEX
         {
             // widths
             string strBarcodeString =
-                m_BarWidth.ToString("F4") + "," +
-                m_GridX.ToString("F4") + "," +
+                m_BarWidth.ToString("F4", CultureInfo.InvariantCulture) + "," +
+                m_GridX.ToString("F4", CultureInfo.InvariantCulture) + "," +
                 "4,0.002," +
-                BeamWidth.ToString("F4") + ",";
+                BeamWidth.ToString("F4", CultureInfo.InvariantCulture) + ",";
 
             // polar
             string strTemp = IsInverted ? "N," : "P,";
@@ -140,8 +141,8 @@ namespace TORMENEX
             strBarcodeString += strTemp;
 
             // height
-            strBarcodeString += Height.ToString("F4") + ",";
-            strBarcodeString += PercentageOverlap.ToString("F4") + ",";
+            strBarcodeString += Height.ToString("F4", CultureInfo.InvariantCulture) + ",";
+            strBarcodeString += PercentageOverlap.ToString("F4", CultureInfo.InvariantCulture) + ",";
 
             return strBarcodeString;
         }
