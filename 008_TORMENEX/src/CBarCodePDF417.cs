@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace TORMENEX
 {
@@ -129,8 +130,8 @@ namespace TORMENEX
 			string barcodeString;
 
 			// Sending current measures
-			barcodeString = m_ModuleWidth.ToString("F4") + "," + m_ModuleHeight.ToString("F4") +
-			                ",1,0,0,9,0," + BeamWidth.ToString("F4") + ",";
+			barcodeString = m_ModuleWidth.ToString("F4", CultureInfo.InvariantCulture) + "," + m_ModuleHeight.ToString("F4", CultureInfo.InvariantCulture) +
+			                ",1,0,0,9,0," + BeamWidth.ToString("F4", CultureInfo.InvariantCulture) + ",";
 			barcodeString += (IsInverted) ? "N," : "P,";
 			string Sending_Unit_Type = "";
 
@@ -145,8 +146,8 @@ namespace TORMENEX
 			}
 
 			// Height and overlap follow the unit letter, and the data comes last.
-			barcodeString = barcodeString + Sending_Unit_Type + Height.ToString("F4") + "," +
-			                PercentageOverlap.ToString("F4") + "," + m_DataString.Value;
+			barcodeString = barcodeString + Sending_Unit_Type + Height.ToString("F4", CultureInfo.InvariantCulture) + "," +
+			                PercentageOverlap.ToString("F4", CultureInfo.InvariantCulture) + "," + m_DataString.Value;
 			return barcodeString;
 		}
 		/// <summary>
@@ -157,8 +158,8 @@ namespace TORMENEX
 			string barcodeString;
 
 
-			barcodeString = m_ModuleWidth.ToString("F4") + "," + m_ModuleHeight.ToString("F4") +
-			                ",1,0,0,9,0," + BeamWidth.ToString("F4") + ",";
+			barcodeString = m_ModuleWidth.ToString("F4", CultureInfo.InvariantCulture) + "," + m_ModuleHeight.ToString("F4", CultureInfo.InvariantCulture) +
+			                ",1,0,0,9,0," + BeamWidth.ToString("F4", CultureInfo.InvariantCulture) + ",";
 			barcodeString += (IsInverted) ? "N," : "P,";
 			string Sending_Unit_Type = "";
 
@@ -172,8 +173,8 @@ namespace TORMENEX
 					Sending_Unit_Type = "I,"; break;
 			}
 
-			barcodeString = barcodeString + Sending_Unit_Type + Height.ToString("F4") + "," +
-			                PercentageOverlap.ToString("F4") + ",";
+			barcodeString = barcodeString + Sending_Unit_Type + Height.ToString("F4", CultureInfo.InvariantCulture) + "," +
+			                PercentageOverlap.ToString("F4", CultureInfo.InvariantCulture) + ",";
 
 			return barcodeString;
 		}
