@@ -67,6 +67,25 @@ namespace Tests.Part008
         }
 
         [Fact]
+        public void ALaserKeepsItsBeamEndAndPassCountThroughTheProjectFile()
+        {
+            Project project = new Project();
+            project.BeamEndY.Value = 2.5;
+            CLaserEx border = new CLaserEx();
+            border.ProcessParaObjType = EProParaObjType.Border;
+            border.BeamEndY.Value = 1.5;
+            project.PPObjectList.Add(border);
+            project.PassesCount = 1;
+            string zFile = Path.Combine(m_zDir, "laser.xml");
+            project.Save(zFile);
+
+            Project loaded = Project.Load(zFile);
+            Assert.Equal(2.5, loaded.BeamEndY.Value);
+            Assert.Equal(1, loaded.PassesCount);
+            Assert.Equal(1.5, ((CLaserEx)loaded.PPObjectList[0]).BeamEndY.Value);
+        }
+
+        [Fact]
         public void ASerialTextTakesEachNewNumberFromItsFile()
         {
             string zSerialFile = Path.Combine(m_zDir, "serial.txt");
