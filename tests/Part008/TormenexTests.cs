@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using TORMENEX;
 using TormenexExample;
 using Xunit;
@@ -83,6 +85,27 @@ namespace Tests.Part008
             Assert.Equal(2.5, loaded.BeamEndY.Value);
             Assert.Equal(1, loaded.PassesCount);
             Assert.Equal(1.5, ((CLaserEx)loaded.PPObjectList[0]).BeamEndY.Value);
+        }
+
+        [Fact]
+        public void AProjectSavedUnderACommaDecimalCultureLoadsUnderAnother()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Project project = new Project();
+            project.AddLayer("Marks").AddText("A").X.Value = 12.5;
+            string zFile = Path.Combine(m_zDir, "culture.xml");
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                project.Save(zFile);
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+                Text loadedText = (Text)((Layer)Project.Load(zFile).Layers[0]).Elements[0];
+                Assert.Equal(12.5, loadedText.X.Value);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
