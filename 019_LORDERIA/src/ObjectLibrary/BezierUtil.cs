@@ -37,10 +37,7 @@ namespace LORDERIA.ObjectLibrary
 			 *		
 			 **/
 			PointF secondPt = new PointF(bottomRight.X, topLeft.Y);
-			// secondPt is the top-right corner and thirdPt the bottom-left. Each edge is passed
-			// lower end first, because IntersectBezier3Line keeps a point only between a1 and a2
-			// in increasing order; this holds when topLeft.X <= bottomRight.X and bottomRight.Y <=
-			// topLeft.Y.
+			// secondPt is the top-right corner and thirdPt the bottom-left.
 			PointF thirdPt = new PointF(topLeft.X, bottomRight.Y);
 			ArrayList intPts = new ArrayList();
 			ArrayList pts = IntersectBezier3Line(controlPts, thirdPt, bottomRight);
@@ -104,20 +101,26 @@ namespace LORDERIA.ObjectLibrary
 			coefs[2] = (float)(3 * (cx * bx + dx * ax + cy * by + dy * ay - ax * m - ay * n));
 			coefs[1] = (float)(cx * cx + cy * cy + 2 * dx * bx + 2 * dy * by - 2 * bx * m - 2 * by * n);
 			coefs[0] = (float)(dx * cx + dy * cy - cx * m - cy * n);
+			// Vanishing leading terms lower the degree, so zrhqr never divides by zero.
+			while (count > 0 && coefs[count] == 0)
+				count--;
 			//use rootFinder to find the roots of the polynomial
 			zrhqr(coefs, count, outReal, outImagine);
-			float[] distances = new float[6];
-			// Only the real part of each of the five roots is used as a parameter value;
-			// distances[0] is never filled and is left out of the minimum.
-			for (int i = 1; i < 6; i++)
+			float[] distances = new float[count + 3];
+			// The two end points are candidates too. Only the real part of each root is used as a
+			// parameter value, clamped to the curve's [-1, 1]; distances[0] is never filled and is
+			// left out of the minimum.
+			distances[count + 1] = (float)System.Math.Sqrt((x1 - m) * (x1 - m) + (y1 - n) * (y1 - n));
+			distances[count + 2] = (float)System.Math.Sqrt((x4 - m) * (x4 - m) + (y4 - n) * (y4 - n));
+			for (int i = 1; i <= count; i++)
 			{
-				float z = outReal[i];
+				float z = System.Math.Max(-1, System.Math.Min(1, outReal[i]));
 				double xx = ax * z * z * z + bx * z * z + cx * z + dx;
 				double yy = ay * z * z * z + by * z * z + cy * z + dy;
 				distances[i] = (float)System.Math.Sqrt((xx - m) * (xx - m) + (yy - n) * (yy - n));
 			}
 			float min = distances[1];
-			for (int k = 2; k < 6; k++)
+			for (int k = 2; k < count + 3; k++)
 			{
 				if (distances[k] < min)
 				{
@@ -542,12 +545,11 @@ namespace LORDERIA.ObjectLibrary
 					PointF d = Lerp(a, b, t);
 					PointF e = Lerp(b, c, t);
 					PointF intPt = Lerp(d, e, t);
-					// The bounds test needs a1 to be the smaller end: ascending Y for a vertical
-					// line, ascending X for a horizontal one, both for any other. With the ends
-					// reversed no point is kept.
+					// The bounds test takes the ends in either order: Y for a vertical line, X for a
+					// horizontal one, both for any other.
 					if (a1.X == a2.X)
 					{
-						if (a1.Y <= intPt.Y && intPt.Y <= a2.Y)
+						if (System.Math.Min(a1.Y, a2.Y) <= intPt.Y && intPt.Y <= System.Math.Max(a1.Y, a2.Y))
 						{
 							intPts.Add(intPt);
 						}
@@ -556,14 +558,15 @@ namespace LORDERIA.ObjectLibrary
 					{
 						if (a1.Y == a2.Y)
 						{
-							if (a1.X <= intPt.X && intPt.X <= a2.X)
+							if (System.Math.Min(a1.X, a2.X) <= intPt.X && intPt.X <= System.Math.Max(a1.X, a2.X))
 							{
 								intPts.Add(intPt);
 							}
 						}
 						else
 						{
-							if (GreaterThan(intPt, a1) && LessThan(intPt, a2))
+							if (GreaterThan(intPt, new PointF(System.Math.Min(a1.X, a2.X), System.Math.Min(a1.Y, a2.Y))) &&
+								LessThan(intPt, new PointF(System.Math.Max(a1.X, a2.X), System.Math.Max(a1.Y, a2.Y))))
 							{
 								intPts.Add(intPt);
 							}
