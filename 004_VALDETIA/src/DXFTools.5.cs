@@ -486,7 +486,7 @@ namespace VALDETIA
 
       /// <summary>
       /// Replaces the current mesh with the one in the file and closes the reader when done. Counts
-      /// and indexes are read as Int16, so they must lie between -32768 and 32767.
+      /// and indexes are read as Int32.
       /// </summary>
       public void LoadMeshFile(XmlTextReader xmlReader)
       {
@@ -512,14 +512,14 @@ namespace VALDETIA
 				{
 					e.ToString();
 				}
-				int vertCount = Convert.ToInt16(xmlReader.GetAttribute("verticescount"));
+				int vertCount = Convert.ToInt32(xmlReader.GetAttribute("verticescount"));
 				for (int i = 0; i < vertCount; i++)
 				{
 					while(!(xmlReader.EOF) && 
 						(xmlReader.NodeType != XmlNodeType.Element || xmlReader.LocalName!="Vertex"))
 						xmlReader.Read();
 					HEVertex hv = new HEVertex();
-					edgeInVertexList.Add(Convert.ToInt16(xmlReader.GetAttribute("edgeindex")));
+					edgeInVertexList.Add(Convert.ToInt32(xmlReader.GetAttribute("edgeindex")));
           hv.x = Convert.ToDouble(xmlReader.GetAttribute("x"));
           hv.y = Convert.ToDouble(xmlReader.GetAttribute("y"));
 					vertices.Add(hv);
@@ -528,7 +528,7 @@ namespace VALDETIA
 				while(!(xmlReader.EOF) && 
 					(xmlReader.NodeType != XmlNodeType.Element || xmlReader.LocalName!="HalfEdges"))
 					xmlReader.Read();
-				int edgesCount = Convert.ToInt16(xmlReader.GetAttribute("edgescount"));
+				int edgesCount = Convert.ToInt32(xmlReader.GetAttribute("edgescount"));
         
 				for (int i = 0; i < edgesCount; i++)
 				{
@@ -538,25 +538,25 @@ namespace VALDETIA
 					HalfEdge hf = new HalfEdge();
 					// A half edge's vertex can be resolved immediately because all vertices have
 					// already been read.
-					hf.vert = (HEVertex)vertices[Convert.ToInt16(xmlReader.GetAttribute("vertexindex"))];
-					edgeInPairList.Add(Convert.ToInt16(xmlReader.GetAttribute("pairindex")));
-					edgeInNextList.Add(Convert.ToInt16(xmlReader.GetAttribute("nextindex")));
-					edgeInPreviousList.Add(Convert.ToInt16(xmlReader.GetAttribute("previousindex")));
-					edgeInFaceList.Add(Convert.ToInt16(xmlReader.GetAttribute("faceindex")));
+					hf.vert = (HEVertex)vertices[Convert.ToInt32(xmlReader.GetAttribute("vertexindex"))];
+					edgeInPairList.Add(Convert.ToInt32(xmlReader.GetAttribute("pairindex")));
+					edgeInNextList.Add(Convert.ToInt32(xmlReader.GetAttribute("nextindex")));
+					edgeInPreviousList.Add(Convert.ToInt32(xmlReader.GetAttribute("previousindex")));
+					edgeInFaceList.Add(Convert.ToInt32(xmlReader.GetAttribute("faceindex")));
 					edges.Add(hf);
 					xmlReader.Read();
 				}
 				while(!(xmlReader.EOF) && 
 					(xmlReader.NodeType != XmlNodeType.Element || xmlReader.LocalName!="Faces"))
 					xmlReader.Read();
-				int facesCount = Convert.ToInt16(xmlReader.GetAttribute("facescount"));
+				int facesCount = Convert.ToInt32(xmlReader.GetAttribute("facescount"));
 				for (int i = 0; i < facesCount; i++)
 				{
 					while(!(xmlReader.EOF) && 
 						(xmlReader.NodeType != XmlNodeType.Element || xmlReader.LocalName!="Face"))
 						xmlReader.Read();
 					HEFace hf = new HEFace();
-					hf.edge = (HalfEdge)edges[Convert.ToInt16(xmlReader.GetAttribute("edgeindex"))];
+					hf.edge = (HalfEdge)edges[Convert.ToInt32(xmlReader.GetAttribute("edgeindex"))];
 					faces.Add(hf);
 					xmlReader.Read();
 				}
@@ -568,16 +568,16 @@ namespace VALDETIA
 				for (int i = 0; i < edges.Count; i++)
 				{
 					HalfEdge hf = (HalfEdge)edges[i];
-					hf.pair = (HalfEdge)edges[(Int16)edgeInPairList[i]];
-					hf.next = (HalfEdge)edges[(Int16)edgeInNextList[i]];
-					hf.previous = (HalfEdge)edges[(Int16)edgeInPreviousList[i]];
-					hf.face = (HEFace)faces[(Int16)edgeInFaceList[i]];
+					hf.pair = (HalfEdge)edges[(Int32)edgeInPairList[i]];
+					hf.next = (HalfEdge)edges[(Int32)edgeInNextList[i]];
+					hf.previous = (HalfEdge)edges[(Int32)edgeInPreviousList[i]];
+					hf.face = (HEFace)faces[(Int32)edgeInFaceList[i]];
 				}
         
 				for (int i = 0; i < vertices.Count; i++)
 				{
 					HEVertex vt = (HEVertex)vertices[i];
-					vt.edge = (HalfEdge)edges[(Int16)edgeInVertexList[i]];
+					vt.edge = (HalfEdge)edges[(Int32)edgeInVertexList[i]];
 				}
       }
 
