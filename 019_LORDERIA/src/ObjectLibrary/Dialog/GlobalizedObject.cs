@@ -80,8 +80,8 @@ namespace LORDERIA.ObjectLibrary.Dialog
 							{
 								// Visible only when the owner's value, as a string, occurs within
 								// ShowOn. This is a substring match, so a value that is part of a
-								// longer entry also counts.
-								if (att.ShowOn.IndexOf(pdOwner.GetValue(this).ToString()) > -1)
+								// longer entry also counts; a null value is not shown.
+								if (pdOwner.GetValue(this) != null && att.ShowOn.IndexOf(pdOwner.GetValue(this).ToString()) > -1)
 									hasAttr = true;
 							}
 							else
