@@ -103,9 +103,8 @@ namespace LORDERIA.ObjectLibrary.Dialog
             }
             else
             {
-                // Each new line is turned a further 5 degrees. For example, with DegAngle 30 the
-                // third line (count 2) gets an angle of 40.
-                patLine.Angle = degAngle + (patLineCount * 5);
+                // The line takes the angle set through DegAngle.
+                patLine.Angle = degAngle;
                 // The offset is perpendicular to the base angle, with length LineGap. For example,
                 // LineGap 2 and DegAngle 0 give an offset of about (0, 2).
                 patLine.OffsetX = lGap * Math.Cos((degAngle + 90) * Math.PI / 180.0);
@@ -203,7 +202,7 @@ namespace LORDERIA.ObjectLibrary.Dialog
 
         /// <summary>
         /// Pattern names must be unique, ignoring case and surrounding spaces. A duplicate is
-        /// rejected by writing the old value back onto the selected pattern.
+        /// rejected by writing the old value back onto the pattern the grid shows.
         /// </summary>
         private void prpGridParams_PropertyValueChanged(object s, System.Windows.Forms.PropertyValueChangedEventArgs e)
         {
@@ -212,10 +211,12 @@ namespace LORDERIA.ObjectLibrary.Dialog
             {
                 name = (string)e.ChangedItem.Value;
                 bool isOK = true;
+                ListViewItem editedItem = null;
                 foreach (ListViewItem item in lstViewPatterns.Items)
                 {
-                    // Skips the item being edited, so keeping its own name is allowed.
-                    if (lstViewPatterns.SelectedItems[0] != item)
+                    // Skips the item being edited, the one the grid shows, so keeping its own name
+                    // is allowed.
+                    if (item.Tag != prpGridParams.SelectedObject)
                     {
                         VisualPattern pat = (VisualPattern)item.Tag;
                         if (pat.Name.Trim().ToUpper() == name.Trim().ToUpper())
@@ -224,14 +225,16 @@ namespace LORDERIA.ObjectLibrary.Dialog
                             break;
                         }
                     }
+                    else
+                        editedItem = item;
                 }
                 if (isOK)
                 {
-                    lstViewPatterns.SelectedItems[0].Text = (string)e.ChangedItem.Value;
+                    editedItem.Text = (string)e.ChangedItem.Value;
                 }
                 else
                 {
-                    e.ChangedItem.PropertyDescriptor.SetValue(lstViewPatterns.SelectedItems[0].Tag, e.OldValue);
+                    e.ChangedItem.PropertyDescriptor.SetValue(prpGridParams.SelectedObject, e.OldValue);
                     MessageBox.Show(this, " Name already defined! ", "Invalid Parameter", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
             }
