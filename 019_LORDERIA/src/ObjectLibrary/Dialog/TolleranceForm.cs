@@ -141,11 +141,12 @@ namespace LORDERIA.ObjectLibrary.Dialog
 		/// <returns></returns>
 		public object GetProperty(string propertyName)
 		{			
-			// The key is matched exactly and is case-sensitive; any other name returns null.
-			// double.Parse uses the current culture's number format.
-			if(propertyName == "tolerance")
+			// The key is matched exactly and is case-sensitive; any other name returns null, and so
+			// does text that is no number in the '.' form that the key filter lets through.
+			double tolerance;
+			if(propertyName == "tolerance" && double.TryParse(textBox1.Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out tolerance))
 			{
-				return double.Parse(textBox1.Text);
+				return tolerance;
 			}
 			return null;			
 		}
