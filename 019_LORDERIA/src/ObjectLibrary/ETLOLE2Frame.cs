@@ -1,3 +1,4 @@
+using System;
 using System.Text;
 using System.Runtime.Serialization;
 
@@ -7,6 +8,7 @@ namespace LORDERIA.ObjectLibrary
     /// An embedded frame, stored as the two opposite corners of its box along with the object's
     /// metadata.
     /// </summary>
+    [Serializable]
     public class ETLOLE2Frame : LORDERIAEntity
     {
         // data members
@@ -110,8 +112,8 @@ namespace LORDERIA.ObjectLibrary
         protected ETLOLE2Frame(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // For files older than FirstModifiedVersion the points stay null and the type name
-            // stays null, not "". The normal constructor does not run.
+            // For files older than FirstModifiedVersion the points and the type name start empty,
+            // as in the normal constructor.
             if (LORDERIAVersion.CurrentFileVersion >= LORDERIAVersion.FirstModifiedVersion)
             {
                 this.lengthVal = info.GetInt32("lengthVal");
@@ -119,6 +121,12 @@ namespace LORDERIA.ObjectLibrary
                 this.objectTypeName = info.GetString("objectTypeName");
                 this.oleVersionNo = info.GetInt32("oleVersionNo");
                 this.upperLeftPt = (LORDERIAPointEx)info.GetValue("upperLeftPt", typeof(LORDERIAPointEx));
+            }
+            else
+            {
+                upperLeftPt = new LORDERIAPointEx();
+                lowerRightPt = new LORDERIAPointEx();
+                objectTypeName = "";
             }
         }
     }
