@@ -139,14 +139,17 @@ namespace LORDERIA.ObjectLibrary
         protected ETLXLine(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // Files older than FirstModifiedVersion skip these reads. The fields are then left at
-            // their language defaults, with startPt null, because this constructor does not run
-            // the default one.
+            // Files older than FirstModifiedVersion skip these reads. The direction is then left
+            // at 0 and startPt starts at the origin, as in the default constructor.
             if (LORDERIAVersion.CurrentFileVersion >= LORDERIAVersion.FirstModifiedVersion)
             {
                 directionXVal = info.GetDouble("directionXVal");
                 directionYVal = info.GetDouble("directionYVal");
                 startPt = (LORDERIAPointEx)info.GetValue("startPt", typeof(LORDERIAPointEx));
+            }
+            else
+            {
+                startPt = new LORDERIAPointEx();
             }
         }
         #endregion
