@@ -123,12 +123,12 @@ namespace LORDERIA.ObjectLibrary
         public static LORDERIAPolyLine ConvertToPolyLine(LORDERIACircle circ)
         {
             LORDERIAPolyLine p = new LORDERIAPolyLine();
-            // 18 points are placed 20 degrees apart. The last one sits at 340 degrees, and the
-            // first point is not repeated at the end.
+            // 18 points are placed 20 degrees apart, and the first point is repeated at the end,
+            // so the polyline is closed.
             int num = 18;
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i <= num; i++)
             {
-                double ang =(double) i / (double)num * 2 * Math.PI;
+                double ang =(double) (i % num) / (double)num * 2 * Math.PI;
                 LORDERIAVertex v = new LORDERIAVertex();
                 v.Vertex = new LORDERIAPointEx((circ.CenterPoint.X + circ.Radius * Math.Cos(ang)), (circ.CenterPoint.Y + circ.Radius * Math.Sin(ang)));
                 p.AddVertex(ref v);
