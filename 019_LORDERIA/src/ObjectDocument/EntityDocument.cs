@@ -513,9 +513,9 @@ namespace LORDERIA.ObjectDocument
                 }
             }
             
-            // With no layers at all, the extents fall back to a fixed 6 by 6 box centred on the
-            // origin.
-            if( firstFlg )
+            // With no layers at all, or no layer that yields extents, the extents fall back to a
+            // fixed 6 by 6 box centred on the origin.
+            if( firstFlg || double.IsPositiveInfinity(aExtMin.X) )
             {
                 aExtMin.X = -3;
                 aExtMin.Y = -3;
