@@ -1014,8 +1014,10 @@ namespace LORDERIA.Writer
 
             
             // Writes the scale into the shared document header, so the change outlives this export
-            // and is visible to anyone else using that header.
+            // and is visible to anyone else using that header, and into the field the entity
+            // writers use.
             docAccessInterface.GetHeader().ScaleFactor = scale;
+            ScaleFactor = scale;
             // Only the writer's own accuracy field changes here; the header's accuracy, which
             // AdjustWritingNumberFormat prefers, is left alone.
             writingAccuracy = accuracy;
