@@ -61,7 +61,7 @@ namespace LORDERIA.ObjectLibrary
         }
 
         /// <summary>
-        /// The entity list is not rebuilt here, so it is null after loading.
+        /// The entity list is not stored, so it starts empty after loading.
         /// </summary>
         public LORDERIABlock(SerializationInfo info, StreamingContext context)
             : base(info, context)
@@ -72,6 +72,7 @@ namespace LORDERIA.ObjectLibrary
                 this.blockName = (string)info.GetString("blockName");
                 this.blockType = (int)info.GetInt32("blockType");
             }          
+            EntityList = new ArrayList();
         }
 
         #endregion
