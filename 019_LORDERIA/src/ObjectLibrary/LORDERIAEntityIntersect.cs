@@ -54,6 +54,10 @@ namespace LORDERIA.ObjectLibrary
 
                         x = (b2 - b1) / (k1 - k2);
                         y = (k1 * b2 - k2 * b1) / (k1 - k2);
+                        if (k1 == 0)
+                            y = Line1Point1Y;
+                        else if (k2 == 0)
+                            y = Line2Point1Y;
 
                         // A product that is at most zero means the value lies between the two
                         // endpoints; for example x = 2 with ends 1 and 3 gives (1)(-1) = -1.
@@ -71,6 +75,8 @@ namespace LORDERIA.ObjectLibrary
                         b2 = Line2Point1X;
                         x = Line2Point1X;
                         y = k1 * b2 + b1;
+                        if (k1 == 0)
+                            y = Line1Point1Y;
 
                         if ((b2 - Line1Point1X) * (b2 - Line1Point2X) <= 0 && (y - Line1Point1Y) * (y - Line1Point2Y) <= 0 &&
                             (y - Line2Point1Y) * (y - Line2Point2Y) <= 0)
@@ -96,6 +102,8 @@ namespace LORDERIA.ObjectLibrary
                     b2 = (Line2Point1X * Line2Point2Y - Line2Point2X * Line2Point1Y) / (Line2Point1X - Line2Point2X);
                     x = Line1Point1X;
                     y = k2 * b1 + b2;
+                    if (k2 == 0)
+                        y = Line2Point1Y;
 
                     if ((y - Line1Point1Y) * (y - Line1Point2Y) <= 0 && (x - Line2Point1X) * (x - Line2Point2X) <= 0 &&
                         (y - Line2Point1Y) * (y - Line2Point2Y) <= 0)
