@@ -107,6 +107,27 @@ namespace Tests.Part013
             Assert.Equal(2.5, loadedCircle.Radius);
         }
 
+        [Fact]
+        public void Ole2FrameKeepsItsCornersThroughBinarySerialization()
+        {
+            LORDERIALayer layer = new LORDERIALayer();
+            ETLOLE2Frame frame = new ETLOLE2Frame();
+            frame.PointUpLeft = new LORDERIAPointEx(1, 8);
+            frame.PointLowerRight = new LORDERIAPointEx(6, 2);
+            frame.ObjectType = "Paint";
+            LORDERIAEntity entity = frame;
+            layer.Add(ref entity);
+
+            MemoryStream stream = new MemoryStream();
+            new BinaryFormatter().Serialize(stream, layer);
+            stream.Position = 0;
+            ETLOLE2Frame loaded = (ETLOLE2Frame)((LORDERIALayer)new BinaryFormatter().Deserialize(stream)).EntityList[0];
+
+            Assert.Equal(new[] { 1.0, 8.0, 6.0, 2.0 },
+                new[] { loaded.PointUpLeft.X, loaded.PointUpLeft.Y, loaded.PointLowerRight.X, loaded.PointLowerRight.Y });
+            Assert.Equal("Paint", loaded.ObjectType);
+        }
+
         // A normal SHX font: header, shape index (font info shape 0 and 'L'), then the shape definitions.
         [Fact]
         public void ShxFontIsReadAndItsShapeDrawnAsLines()
