@@ -128,6 +128,20 @@ namespace Tests.Part013
             Assert.Equal("Paint", loaded.ObjectType);
         }
 
+        // SetNewAngle takes degrees; the arc's start and end angles are radians and turn with the centre.
+        [Fact]
+        public void ArcTurnedByNinetyDegreesTurnsItsCentreAndAngles()
+        {
+            LORDERIAArc arc = new LORDERIAArc();
+            arc.CenterPoint = new LORDERIAPointEx(1, 0);
+            arc.Radius = 2;
+            arc.StartParam = 0;
+            arc.EndParam = Math.PI / 2;
+            arc.SetNewAngle(90);
+            Assert.Equal(new[] { 0.0, 1.0, Math.PI / 2, Math.PI },
+                new[] { arc.CenterPoint.X, arc.CenterPoint.Y, arc.StartParam, arc.EndParam }, new Near());
+        }
+
         // A normal SHX font: header, shape index (font info shape 0 and 'L'), then the shape definitions.
         [Fact]
         public void ShxFontIsReadAndItsShapeDrawnAsLines()
