@@ -106,11 +106,16 @@ namespace LORDERIA.ObjectLibrary
         protected LORDERIAHatchEx(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // Older files leave both lists null, and any later transform or Clone will then throw.
+            // Older files start with both lists empty.
             if (LORDERIAVersion.CurrentFileVersion >= LORDERIAVersion.FirstModifiedVersion)
             {
                 this.boundaryList = (ArrayList)info.GetValue("boundaryList", typeof(ArrayList));
                 this.patternList = (ArrayList)info.GetValue("patternList", typeof(ArrayList));
+            }
+            else
+            {
+                this.boundaryList = new ArrayList();
+                this.patternList = new ArrayList();
             }
         }
     }
