@@ -218,6 +218,10 @@ namespace LORDERIA.ObjectLibrary
 				this.edgesCount = (int)info.GetInt32("edgesCount");
 				this.hatchBoundaryType = (int)info.GetInt32("hatchBoundaryType");
 			}
+			else
+			{
+				edgeEntities = new LORDERIAEntity[0];
+			}
 		}
 		#endregion	
 	}
