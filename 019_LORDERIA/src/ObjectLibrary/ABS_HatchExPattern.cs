@@ -78,6 +78,7 @@ namespace LORDERIA.ObjectLibrary
     #endregion
 
     #region LinePattern
+    [Serializable]
     public class LORDERIAHatchExPatternLine : LORDERIAHatchExPattern
     {
         #region Fields
@@ -169,6 +170,7 @@ namespace LORDERIA.ObjectLibrary
             info.AddValue("borderGapDirection", borderGapDirection);
             info.AddValue("styleType", styleType);
             info.AddValue("withOffset", withOffset);
+            info.AddValue("borderFillingStyle", borderFillingStyle);
         }
 
         protected LORDERIAHatchExPatternLine(SerializationInfo info, StreamingContext context) : base(info, context)
@@ -183,6 +185,12 @@ namespace LORDERIA.ObjectLibrary
                 borderGapDirection = (HatchLineBorderGapDirection)info.GetValue("borderGapDirection", typeof(HatchLineBorderGapDirection));
                 styleType = (HatchLineStyleType)info.GetValue("styleType", typeof(HatchLineStyleType));
                 withOffset = info.GetBoolean("withOffset");
+            }
+            // Files written without the border filling style keep its enum default.
+            foreach (SerializationEntry entry in info)
+            {
+                if (entry.Name == "borderFillingStyle")
+                    borderFillingStyle = (BorderFillingStyles)info.GetValue("borderFillingStyle", typeof(BorderFillingStyles));
             }
         }
 
