@@ -26,8 +26,8 @@ namespace LORDERIA.ObjectLibrary
 			}
 		}
 		/// <summary>
-		/// Gap between offsets, 0.01 by default; it is not written by GetObjectData, so it returns
-		/// to 0.01 after deserialising.
+		/// Gap between offsets, 0.01 by default; files written without the gap keep 0.01 when
+		/// deserialising.
 		/// </summary>
 		double offSetGap = 0.01;
 
@@ -38,11 +38,17 @@ namespace LORDERIA.ObjectLibrary
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			base.GetObjectData(info, context);		
+			info.AddValue("offSetGap", offSetGap);
 		}
 
 		protected LORDERIAHatchExPatternHelix (SerializationInfo info, StreamingContext context) 
 			:base(info,context)
 		{
+			foreach (SerializationEntry entry in info)
+			{
+				if (entry.Name == "offSetGap")
+					offSetGap = info.GetDouble("offSetGap");
+			}
 		}
 	}
 }
