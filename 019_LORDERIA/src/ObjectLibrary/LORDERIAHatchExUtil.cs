@@ -155,8 +155,13 @@ namespace LORDERIA.ObjectLibrary
 				case EN_EntityType.ARC:
 					LORDERIAArc arc = (LORDERIAArc)lorderiaEntity;
 					// an circle:
+					double arcSweep = arc.EndParam-arc.StartParam;
+					if (arcSweep < 0)
+					{
+						arcSweep += 2.0*Math.PI;
+					}
 					AddEllipse( (float)arc.CenterPoint.X, (float)arc.CenterPoint.Y, (float)arc.Radius,0.0F,1.0F, (float)arc.StartParam, 
-                        (float)(arc.EndParam-arc.StartParam));
+                        (float)arcSweep);
 				break;
 
 				case EN_EntityType.ELLIPSE:
