@@ -766,6 +766,7 @@ namespace LORDERIA.ObjectLibrary
 			clonedObject.DispProperties = DispProperties;
 			clonedObject.ClipState = ClipState;
 			clonedObject.BoundryType = BoundryType;
+			clonedObject.ImageAngle = ImageAngle;
 			// A null bitmap stays null. Otherwise the clone gets its own bitmap copy, so disposing
 			// one does not affect the other.
 			clonedObject.ImageData = ImageData != null ? (Bitmap)ImageData.Clone() : null;
