@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.Serialization;
 
 namespace LORDERIA.ObjectLibrary
@@ -6,6 +7,7 @@ namespace LORDERIA.ObjectLibrary
 		/// Reference to a block placed at InsertionPoint with per-axis scale and a rotation in
 		/// degrees.
 		/// </summary>
+		[Serializable]
 		public class LORDERIAInsert : LORDERIAEntity
 		{
 		    #region block Name
@@ -149,10 +151,10 @@ namespace LORDERIA.ObjectLibrary
                 info.AddValue("scaleFacY", this.scaleFacY);
              }
             /// <summary>
-            /// This constructor does not call the base serialization constructor, so the fields
-            /// held by the base class are not read back.
+            /// This constructor calls the base serialization constructor, so the fields held by
+            /// the base class are read back too.
             /// </summary>
-            protected LORDERIAInsert(SerializationInfo info, StreamingContext context)
+            protected LORDERIAInsert(SerializationInfo info, StreamingContext context) : base(info, context)
             {
                 // On older file versions all fields stay at their defaults: null name, block and
                 // insertion point, and zero scales.
