@@ -134,14 +134,17 @@ namespace LORDERIA.ObjectLibrary.LORDERIALineThickness
 				fstVertex = ((LORDERIAVertex)poly.VerticesAray[poly.VerticesAray.Count - 2]).Vertex;
 				midVertex = ((LORDERIAVertex)poly.VerticesAray[poly.VerticesAray.Count - 1]).Vertex;
 				LORDERIAPointEx endVertex = ((LORDERIAVertex)poly.VerticesAray[0]).Vertex;
-				// When the closing point repeats the first vertex, the closing join is measured
-				// against the segment before it, using the third-from-last vertex. This assumes
-				// the polyline has at least three vertices.
+				// When the closing point repeats the first vertex there is no closing segment, so
+				// only the rectangle from the first vertex to the second is rebuilt for the join.
 				if (Math.Abs(midVertex.X - endVertex.X) <= 0.0001D && Math.Abs(midVertex.Y - endVertex.Y) <= 0.0001D)
 				{
-					midVertex = fstVertex;
-					endVertex = midVertex;
-					fstVertex = ((LORDERIAVertex)poly.VerticesAray[poly.VerticesAray.Count - 3]).Vertex;
+					endVertex = ((LORDERIAVertex)poly.VerticesAray[1]).Vertex;
+					SetRectaglePoints(midVertex, endVertex, thickness);
+					if (IsOnLeft(midVertex, newP1, endVertex))
+					{
+						SwapPoints(newP1, newP2);
+						SwapPoints(newP3, newP4);
+					}
 				}
 				else
 				{
@@ -216,11 +219,11 @@ namespace LORDERIA.ObjectLibrary.LORDERIALineThickness
 						{
 							LORDERIALineThickness.steps = (int)(LORDERIALineThickness.turnAngle / LORDERIALineThickness.STEP_ANGLE);
 							LORDERIAPointEx[] rightArc = new LORDERIAPointEx[LORDERIALineThickness.steps + 4];
-							double arcStart = Math.Atan2(lastP4.Y - midVertex.Y, lastP4.X - midVertex.X);
+							double arcStart = Math.Atan2(newP2.Y - midVertex.Y, newP2.X - midVertex.X);
 							int l;
 							for (l = 0; l < LORDERIALineThickness.steps; l++)
 							{
-								double angle = arcStart - (l + 1) * 0.7853981633974483D;
+								double angle = arcStart + (l + 1) * 0.7853981633974483D;
 								// Angles below pi are shifted up by a full turn. This does not
 								// change the cosine or sine.
 								if (angle < 3.141592653589793D)
