@@ -609,9 +609,9 @@ namespace LORDERIA.ObjectLibrary.LORDERIALineThickness
 				}
 			}
 
-			// The point is rejected if it lies strictly outside either segment on both axes.
-			if ((ptA1.x-result.x)*(ptA2.x-result.x) > 0 && (ptA1.y-result.y)*(ptA2.y-result.y) > 0 ||
-				(ptB1.x-result.x)*(ptB2.x-result.x) > 0 && (ptB1.y-result.y)*(ptB2.y-result.y) > 0)
+			// The point is rejected if it lies strictly outside either segment on either axis.
+			if ((ptA1.x-result.x)*(ptA2.x-result.x) > 0 || (ptA1.y-result.y)*(ptA2.y-result.y) > 0 ||
+				(ptB1.x-result.x)*(ptB2.x-result.x) > 0 || (ptB1.y-result.y)*(ptB2.y-result.y) > 0)
 			{
 				result = null;
 			}
