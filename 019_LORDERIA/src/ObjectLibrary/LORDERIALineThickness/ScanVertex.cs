@@ -103,11 +103,14 @@ namespace LORDERIA.ObjectLibrary.LORDERIALineThickness
 		}
 
 		/// <summary>
-		/// intersectPointsEnd is not touched here, so when the list starts empty it stays null and
-		/// a later AddIntersectToEnd on a non-empty list would fail on it.
+		/// When the list starts empty the new item also becomes intersectPointsEnd.
 		/// </summary>
 		public void AddIntersectToStart(IntersectPoint intersectPoint)
 		{
+			if(intersectPoints == null)
+			{
+				this.intersectPointsEnd = intersectPoint;
+			}
 			intersectPoint.next = this.intersectPoints;
 			this.intersectPoints = intersectPoint;
 		}
