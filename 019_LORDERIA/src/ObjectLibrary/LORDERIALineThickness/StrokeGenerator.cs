@@ -58,9 +58,8 @@ namespace LORDERIA.ObjectLibrary.LORDERIALineThickness
             eTime = DateTime.Now;
 
 
-            // This blocks the caller with a dialog on every call; Milliseconds holds only the
-            // millisecond part of the elapsed time, not the whole duration.
-            MessageBox.Show("generate Stroke " + eTime.Subtract(sTime).Milliseconds.ToString());
+            // This writes the whole elapsed time in milliseconds to the debug output.
+            System.Diagnostics.Debug.WriteLine("generate Stroke " + eTime.Subtract(sTime).TotalMilliseconds.ToString());
 
             if (tempList.Count > 0)
             {
