@@ -12,10 +12,6 @@ namespace LORDERIA.ObjectLibrary
 	{
         // data members
         private LORDERIAPointEx locationPt;
-        /// <summary>
-        /// BoundHeight and BoundWidth are saved to file. Clone does not copy them, and neither does
-        /// entityList.
-        /// </summary>
         private double shapeSize;
         private string name;
         private double rotationAngle;
@@ -108,6 +104,12 @@ namespace LORDERIA.ObjectLibrary
             cloneObj.rotationAngle = rotationAngle;
             cloneObj.xScaleFac = xScaleFac;
             cloneObj.obliqueAngleVal = obliqueAngleVal;
+            cloneObj.shapeHeight = shapeHeight;
+            cloneObj.shapeWidth = shapeWidth;
+            foreach (LORDERIAEntity g in entityList)
+            {
+                cloneObj.entityList.Add(g.Clone());
+            }
 
             return cloneObj;
         }
