@@ -434,26 +434,33 @@ namespace LORDERIA.ObjectLibrary
 				}
 			}
 		}
-		/// <summary>
-		/// Only the control points are scaled, so after this the fit points no longer match the
-		/// curve.
-		/// </summary>
 		public override void SetNewScaleFac(double ScaleFacX,double ScaleFacY)
 		{
 			foreach(LORDERIAPointEx pt in this.ControlPoints)
 			{
 				pt.SetNewScaleFac(ScaleFacX,ScaleFacY);
 			}
+			if (fitPointSet!=null)
+			{
+				foreach(LORDERIAPointEx pt in this.fitPointSet)
+				{
+					pt.SetNewScaleFac(ScaleFacX,ScaleFacY);
+				}
+			}
 		}
 
-		/// <summary>
-		/// As with scaling, only the control points are rotated.
-		/// </summary>
 		public override void  SetNewAngle(double Angle)
 		{
 			foreach(LORDERIAPointEx pt in this.ControlPoints)
 			{
 				pt.SetNewAngle(Angle);
+			}
+			if (fitPointSet!=null)
+			{
+				foreach(LORDERIAPointEx pt in this.fitPointSet)
+				{
+					pt.SetNewAngle(Angle);
+				}
 			}
 		}
 
