@@ -456,9 +456,6 @@ namespace VALDETIA
 
             }
 
-            /// <summary>
-            /// Only control points are scaled; fit points keep their old coordinates.
-            /// </summary>
             public override void SetNewScaleFac(double ScaleFacX, double ScaleFacY)
             {
 
@@ -469,11 +466,20 @@ namespace VALDETIA
 
                 }
 
+                if(this.fitPointSet != null)
+                {
+
+                    foreach (LORDERIAPointEx fitSet in this.fitPointSet)
+                    {
+
+                        fitSet.SetNewScaleFac(ScaleFacX, ScaleFacY);
+
+                    }
+
+                }
+
             }
 
-            /// <summary>
-            /// Only control points are rotated; fit points are not.
-            /// </summary>
             public override void SetNewAngle(double Angle)
             {
 
@@ -481,6 +487,18 @@ namespace VALDETIA
                 {
 
                     cpSet.SetNewAngle(Angle);
+
+                }
+
+                if(this.fitPointSet != null)
+                {
+
+                    foreach (LORDERIAPointEx fitSet in this.fitPointSet)
+                    {
+
+                        fitSet.SetNewAngle(Angle);
+
+                    }
 
                 }
             
