@@ -166,7 +166,7 @@ namespace LORDERIA.ObjectLibrary
         protected LORDERIATolerance(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // Older files leave every field at its language default, including a null insertionPt.
+            // Older files leave every field at its language default, apart from a new insertionPt.
             if (LORDERIAVersion.CurrentFileVersion >= LORDERIAVersion.FirstModifiedVersion)
             {
                 dimStyleName = (string)info.GetString("dimStyleName");
@@ -174,6 +174,10 @@ namespace LORDERIA.ObjectLibrary
                 directionYVal = (double)info.GetDouble("directionYVal");
                 insertionPt = (LORDERIAPointEx)info.GetValue("insertionPt", typeof(LORDERIAPointEx));
                 textString = (string)info.GetString("textString");
+            }
+            else
+            {
+                insertionPt = new LORDERIAPointEx();
             }
         }
         #endregion
