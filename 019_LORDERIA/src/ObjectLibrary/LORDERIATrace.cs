@@ -173,14 +173,21 @@ namespace LORDERIA.ObjectLibrary
         /// <param name="context"></param>
         public LORDERIATrace(SerializationInfo info, StreamingContext context) : base(info, context)
         {
-            // For files older than FirstModifiedVersion the corners stay null, because the default
-            // constructor is not run on this path.
+            // For files older than FirstModifiedVersion the corners start as new points, because
+            // the default constructor is not run on this path.
             if (LORDERIAVersion.CurrentFileVersion >= LORDERIAVersion.FirstModifiedVersion)
             {
                 this.frstCornerPt = (LORDERIAPointEx)info.GetValue("frstCornerPt", typeof(LORDERIAPointEx));
                 this.frthCornerPt = (LORDERIAPointEx)info.GetValue("frthCornerPt", typeof(LORDERIAPointEx));
                 this.scndCornerPt = (LORDERIAPointEx)info.GetValue("scndCornerPt", typeof(LORDERIAPointEx));
                 this.thrdCornerPt = (LORDERIAPointEx)info.GetValue("thrdCornerPt", typeof(LORDERIAPointEx));
+            }
+            else
+            {
+                this.frstCornerPt = new LORDERIAPointEx();
+                this.frthCornerPt = new LORDERIAPointEx();
+                this.scndCornerPt = new LORDERIAPointEx();
+                this.thrdCornerPt = new LORDERIAPointEx();
             }
         }
     }
