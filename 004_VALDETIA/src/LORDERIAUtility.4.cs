@@ -225,14 +225,13 @@ namespace VALDETIA
                             double y1 = fnP.Y;
                             double y2 = nP.Y;
                             // Entities that gain a pair are removed from the isolated list.
-                            // RemoveAt shifts later items down, so the item after a removed one is
-                            // not tested in this pass.
                             for (int i = 0; i < IsolatedEtys.Count; i++)
                             {
                                 int val = (int)IsolatedEtys[i];
                                 if (val == fnP.index || val == nP.index)
                                 {
                                     IsolatedEtys.RemoveAt(i);
+                                    i--;
                                 }
                             }
                             vertexPair.Add(fnP);
@@ -596,19 +595,23 @@ namespace VALDETIA
                         weightedPts[0] = new LORDERIAPointEx();
                         weightedPts[0].X = bezierCntrlPoints[0].X / bezierCntrlPoints[0].W;
                         weightedPts[0].Y = bezierCntrlPoints[0].Y / bezierCntrlPoints[0].W;
+                        weightedPts[0].W = bezierCntrlPoints[0].W;
 
                         weightedPts[1] = new LORDERIAPointEx();
                         weightedPts[1].X = bezierCntrlPoints[1].X / bezierCntrlPoints[1].W;
                         weightedPts[1].Y = bezierCntrlPoints[1].Y / bezierCntrlPoints[1].W;
+                        weightedPts[1].W = bezierCntrlPoints[1].W;
 
                         weightedPts[2] = new LORDERIAPointEx();
                         weightedPts[2].X = bezierCntrlPoints[2].X / bezierCntrlPoints[2].W;
                         weightedPts[2].Y = bezierCntrlPoints[2].Y / bezierCntrlPoints[2].W;
+                        weightedPts[2].W = bezierCntrlPoints[2].W;
 
                         weightedPts[3] = new LORDERIAPointEx();
                         weightedPts[3].X = bezierCntrlPoints[3].X / bezierCntrlPoints[3].W;
                         weightedPts[3].Y = bezierCntrlPoints[3].Y / bezierCntrlPoints[3].W;
-                        CreateDegreeThreeBeziers(bezierCntrlPoints, spline, curves);
+                        weightedPts[3].W = bezierCntrlPoints[3].W;
+                        CreateDegreeThreeBeziers(weightedPts, spline, curves);
                     }
                 }
                 else

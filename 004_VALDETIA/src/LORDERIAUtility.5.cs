@@ -149,9 +149,9 @@ namespace VALDETIA
                         ex = (LORDERIAPointEx) list[j];
                         ex2 = (LORDERIAPointEx) list[j + 1];
                         ex4.W = ex.W + (t * (ex2.W - ex.W));
-                        ex4.X = ex.X + (t * ((ex2.X * ex2.W) - (ex.X * ex.W)));
+                        ex4.X = (ex.X * ex.W) + (t * ((ex2.X * ex2.W) - (ex.X * ex.W)));
                         ex4.X /= ex4.W;
-                        ex4.Y = ex.Y + (t * ((ex2.Y * ex2.W) - (ex.Y * ex.W)));
+                        ex4.Y = (ex.Y * ex.W) + (t * ((ex2.Y * ex2.W) - (ex.Y * ex.W)));
                         ex4.Y /= ex4.W;
                         list2.Add(ex4);
                     }
