@@ -526,14 +526,14 @@ namespace LORDERIA.ObjectLibrary
 
             LORDERIAPointEx endPt;
 
-            if (ray.DirectionX == 0 && (xMin - xl1) * (xMax - xl1) < 0)
+            if (ray.DirectionX == 0)
             {
                 endPt = new LORDERIAPointEx();
 
                 endPt.X = ray.StartPoint.X;
                 endPt.Y = (ray.DirectionY > 0.0) ? yMax : yMin;
             }
-            else if (ray.DirectionY == 0 && (yMin - yl1) * (yMax - yl1) < 0)
+            else if (ray.DirectionY == 0)
             {
                 endPt = new LORDERIAPointEx();
 
