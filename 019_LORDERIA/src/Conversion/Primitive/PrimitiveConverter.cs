@@ -723,7 +723,7 @@ namespace LORDERIA.Conversion.Primitive
 			double tempx = ray.StartPoint.X;
 			double tempy = ray.StartPoint.Y;
 
-			if ( ray.DirectionX == 0 && (minx-tempx)*(maxx-tempx) < 0 )
+			if ( ray.DirectionX == 0 )
 			{
 				endBorderPoint = new LORDERIAPointEx();
 				endBorderPoint.X = ray.StartPoint.X;
@@ -733,7 +733,7 @@ namespace LORDERIA.Conversion.Primitive
 				else
 					endBorderPoint.Y = miny;
 			}
-			else if ( ray.DirectionY == 0 && (miny-tempy)*(maxy-tempy) < 0 )
+			else if ( ray.DirectionY == 0 )
 			{
 				endBorderPoint = new LORDERIAPointEx();
 				if ( ray.DirectionX > 0 )
