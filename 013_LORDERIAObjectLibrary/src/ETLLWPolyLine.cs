@@ -43,8 +43,8 @@ namespace LORDERIA.ObjectLibrary
             : base(info, context)
         {
             // Files older than FirstModifiedVersion carry none of these keys, so the fields keep
-            // their defaults. The key strings, spelling included, must match GetObjectData or
-            // saved drawings stop loading.
+            // their defaults apart from an empty segment list. The key strings, spelling included,
+            // must match GetObjectData or saved drawings stop loading.
             if (LORDERIAVersion.CurrentFileVersion >= LORDERIAVersion.FirstModifiedVersion)
             {
                 etyList = (ArrayList)info.GetValue("lwpolyEtyList", typeof(ArrayList));
@@ -52,6 +52,10 @@ namespace LORDERIA.ObjectLibrary
                 plFlag = info.GetInt32("lwpolyFlag");
                 verticesCount = info.GetInt32("lwpolyVeticesCount");
                 verticesInfo = (LORDERIAPointEx[])info.GetValue("lwpolyVerticeInfo", typeof(LORDERIAPointEx[]));
+            }
+            else
+            {
+                etyList = new ArrayList();
             }
         }
         #endregion
