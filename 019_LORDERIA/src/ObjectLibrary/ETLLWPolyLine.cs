@@ -419,7 +419,7 @@ namespace LORDERIA.ObjectLibrary
 		protected ETLLWPolyLine (SerializationInfo info, StreamingContext context) : base (info, context)
 		{
 			// Fields are read only for file versions at or after FirstModifiedVersion; older files
-			// leave them at default, with etyList and verticesInfo null.
+			// leave them at default, with verticesInfo null and etyList empty.
 			if (LORDERIAVersion.CurrentFileVersion >= LORDERIAVersion.FirstModifiedVersion)
 			{
 				etyList = (ArrayList)info.GetValue("lwpolyEtyList", typeof(ArrayList));
@@ -427,6 +427,10 @@ namespace LORDERIA.ObjectLibrary
 				plFlag = (int)info.GetInt32("lwpolyFlag");
 				verticesCount = (int)info.GetInt32("lwpolyVeticesCount");
 				verticesInfo = (LORDERIAPointEx[])info.GetValue("lwpolyVerticeInfo", typeof(LORDERIAPointEx[]));
+			}
+			else
+			{
+				etyList = new ArrayList();
 			}
 		}
 	}
