@@ -492,7 +492,7 @@ namespace VALDETIA
 				base(info, context)
 			{
 				// Older file versions carry none of these fields. They then stay at their
-				// defaults, so etyList and verticesInfo are null, not empty.
+				// defaults, apart from an empty etyList; verticesInfo stays null.
 				if (LORDERIAVersion.CurrentFileVersion >= LORDERIAVersion.FirstModifiedVersion)
 				{
 					// deserializing local data
@@ -501,6 +501,10 @@ namespace VALDETIA
 					plFlag = (Int32)info.GetInt32("lwpolyFlag");
 					verticesCount = (Int32)info.GetInt32("lwpolyVeticesCount");
 					verticesInfo = (LORDERIAPointEx[])info.GetValue("lwpolyVerticeInfo", typeof(LORDERIAPointEx[]));
+				}
+				else
+				{
+					etyList = new ArrayList();
 				}
 			}
 		} //Class ETLLWPolyLine
