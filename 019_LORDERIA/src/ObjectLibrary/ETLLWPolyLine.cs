@@ -166,6 +166,9 @@ namespace LORDERIA.ObjectLibrary
 					{
 						this[vcount].X *= magaNorth;
 						this[vcount].Y *= magaArbitrary;
+						// A mirrored vertex list reverses the turning direction of its arcs.
+						if (magaNorth * magaArbitrary < 0)
+							this[vcount].Buldge = -this[vcount].Buldge;
 					}
 				}
             }
