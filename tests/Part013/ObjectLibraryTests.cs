@@ -142,6 +142,40 @@ namespace Tests.Part013
                 new[] { arc.CenterPoint.X, arc.CenterPoint.Y, arc.StartParam, arc.EndParam }, new Near());
         }
 
+        // A hatch saves its pattern list with the binary formatter; each pattern keeps its settings.
+        [Fact]
+        public void HatchPatternsKeepTheirBorderStyleAndGapThroughBinarySerialization()
+        {
+            LORDERIAHatchExPatternLine line = new LORDERIAHatchExPatternLine();
+            line.BorderFillingStyle = BorderFillingStyles.FILL_THEN_BORDER;
+            LORDERIAHatchExPatternHelix helix = new LORDERIAHatchExPatternHelix();
+            helix.OffSetGap = 0.5;
+
+            MemoryStream stream = new MemoryStream();
+            new BinaryFormatter().Serialize(stream, new ArrayList { line, helix });
+            stream.Position = 0;
+            ArrayList loaded = (ArrayList)new BinaryFormatter().Deserialize(stream);
+
+            Assert.Equal(BorderFillingStyles.FILL_THEN_BORDER, ((LORDERIAHatchExPatternLine)loaded[0]).BorderFillingStyle);
+            Assert.Equal(0.5, ((LORDERIAHatchExPatternHelix)loaded[1]).OffSetGap);
+        }
+
+        // A copied shape (as the G-code writer copies one before writing it) keeps its own lines and bounds.
+        [Fact]
+        public void ClonedShapeKeepsItsOwnLinesAndBounds()
+        {
+            LORDERIAShape shape = new LORDERIAShape();
+            shape.ShapeEntityList.Add(new LORDERIALine(0, 0, 6, 0));
+            shape.BoundWidth = 6;
+
+            LORDERIAShape copy = (LORDERIAShape)shape.Clone();
+            copy.SetNewPos(new LORDERIAPointEx(0, 0), new LORDERIAPointEx(1, 1));
+
+            Assert.Equal(6, copy.BoundWidth);
+            Assert.Equal(1, ((LORDERIALine)copy.ShapeEntityList[0]).StartPoint.X);
+            Assert.Equal(0, ((LORDERIALine)shape.ShapeEntityList[0]).StartPoint.X);
+        }
+
         // A normal SHX font: header, shape index (font info shape 0 and 'L'), then the shape definitions.
         [Fact]
         public void ShxFontIsReadAndItsShapeDrawnAsLines()
