@@ -47,7 +47,9 @@ namespace Ixtador.Framework.Algorithms
                     // The first segment runs from the path's first vertex to its second and the
                     // last segment from the final vertex back to the one before it, so both
                     // parameters measure distance away from the open end.
-                    IntersectionTypes intType = PointUtil.CheckLineIntersection(firstSubpath.Vertices[0],
+                    IntersectionTypes intType = IntersectionTypes.NotIntersecting;
+                    if (firstSubpath.Vertices.Count > 1 && lastSubpath.Vertices.Count > 1)
+                        intType = PointUtil.CheckLineIntersection(firstSubpath.Vertices[0],
                         firstSubpath.Vertices[1], lastSubpath.Vertices[lastSubpath.Vertices.Count - 1], lastSubpath.Vertices[lastSubpath.Vertices.Count - 2],
                         intPoint);
 
