@@ -240,15 +240,15 @@ namespace Ixtador.Framework.Algorithms
                         float distStart    = intPoint.DistanceTo(startPoint);
 
                         // Besides both distances being within tolerance, the intersection angle
-                        // must lie before the first arc's end in its sweep direction and before
+                        // must lie before the first arc's end in its sweep direction and after
                         // the last arc's start in the last arc's own direction, so each arc is
                         // trimmed inward rather than wrapped round. Angles are normalised into 0
                         // to 2π before they are compared.
                         if ((distEnd < closingTolerance && distStart < closingTolerance) &&
                             ((firstSubpath.SweepAngle >= 0 && MathUtil.GetAngleInZeroTo2PI(tparam) < MathUtil.GetAngleInZeroTo2PI(firstSubpath.StartAngle + firstSubpath.SweepAngle)) ||
                              (firstSubpath.SweepAngle < 0 && MathUtil.GetAngleInZeroTo2PI(tparam) > MathUtil.GetAngleInZeroTo2PI(firstSubpath.StartAngle + firstSubpath.SweepAngle))) && 
-                            ((lastSubpath.SweepAngle >= 0 && MathUtil.GetAngleInZeroTo2PI(tparam1) < MathUtil.GetAngleInZeroTo2PI(lastSubpath.StartAngle)) ||
-                             (lastSubpath.SweepAngle < 0 && MathUtil.GetAngleInZeroTo2PI(tparam1) > MathUtil.GetAngleInZeroTo2PI(lastSubpath.StartAngle))))
+                            ((lastSubpath.SweepAngle >= 0 && MathUtil.GetAngleInZeroTo2PI(tparam1) > MathUtil.GetAngleInZeroTo2PI(lastSubpath.StartAngle)) ||
+                             (lastSubpath.SweepAngle < 0 && MathUtil.GetAngleInZeroTo2PI(tparam1) < MathUtil.GetAngleInZeroTo2PI(lastSubpath.StartAngle))))
                         {
                             IxtadorEllipticalArc firstRemaining = GetEllipseBetweenAngles(firstSubpath, tparam, true);
                             stemp[0].SetShape(firstRemaining);
