@@ -18,8 +18,8 @@ namespace Ixtador.Framework.UndoRedo
     public class ShapeAssociationAdditionCmd : ISerializable, ICommand
     {
         /// <summary>
-        /// Lost on restore, since it is not written; Undo rebuilds it from the shape indices and
-        /// Redo from the saved handler bytes.
+        /// Lost on restore, since it is not written; Undo and Redo both decode it from the saved
+        /// handler bytes.
         /// </summary>
         IShapeAssociationHandler _associationHandler;
         /// <summary>
@@ -89,12 +89,12 @@ namespace Ixtador.Framework.UndoRedo
             if (_isNeedReset)
             {
                 ShapeDocument shapeDoc = (ShapeDocument)undoRedoInfoProvider.GetTargetById(_targetDocId);
-                IxtadorShape shape1 = shapeDoc.FindShape(_shapeCompIndex1);
-                IxtadorShape shape2 = shapeDoc.FindShape(_shapeCompIndex2);
-                // A fresh handler that only knows the two shapes is enough for Undo, which needs
-                // nothing but the shape pair to unregister.
+                // Decoded in full, since a later Redo registers this same handler again.
                 _associationHandler = ShapeFactory.GetAssociationHandler(_handlerType, shapeDoc);
-                _associationHandler.Initialize(shape1, shape2);
+                MemoryStream memStreamForAssocID = new MemoryStream(_associationHandlerInfo);
+                BinaryReader br = new BinaryReader(memStreamForAssocID);
+                _associationHandler.Deserialize(shapeDoc, br, IxtadorVersion.LatestVersion);
+                br.Close();
                 _isNeedReset = false;
             }
 
