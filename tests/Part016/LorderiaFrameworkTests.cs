@@ -142,6 +142,13 @@ namespace Tests.Part016
             List<LorderiaPoint> ends = new List<LorderiaPoint> { polyline.Vertices[0], polyline.Vertices[polyline.Vertices.Count - 1] };
             Assert.Contains(ends, p => p.X == 0f && p.Y == 0f);
             Assert.Contains(ends, p => p.X == 5f && p.Y == 5f);
+
+            // A line whose end lies on the polyline's last vertex runs on from there to its start.
+            result = GapCloser.JoinShapes(new LorderiaShape[] { Polyline(false, 0, 0, 5, 0, 5, 5), Line(0, 5, 5, 5) }, 0.1f, ClosingOption.JoinWithLine);
+
+            polyline = Assert.IsType<LorderiaPolyline>(Assert.Single(result.ResultShapes));
+            Assert.Equal(new float[] { 0, 5, 5, 0 }, polyline.Vertices.Select(p => p.X));
+            Assert.Equal(new float[] { 5, 5, 0, 0 }, polyline.Vertices.Select(p => p.Y));
         }
 
         [Fact]
