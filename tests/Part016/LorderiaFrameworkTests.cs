@@ -149,6 +149,13 @@ namespace Tests.Part016
             polyline = Assert.IsType<LorderiaPolyline>(Assert.Single(result.ResultShapes));
             Assert.Equal(new float[] { 0, 5, 5, 0 }, polyline.Vertices.Select(p => p.X));
             Assert.Equal(new float[] { 5, 5, 0, 0 }, polyline.Vertices.Select(p => p.Y));
+
+            // Two outlines far apart, each nearly closed, are both closed.
+            result = GapCloser.JoinShapes(new LorderiaShape[] { Polyline(false, 0, 0, 5, 0, 5, 5, 0.02f, 0.01f), Polyline(false, 20, 0, 25, 0, 25, 5, 20.02f, 0.01f) }, 0.1f, ClosingOption.JoinWithLine);
+
+            Assert.Empty(result.NonJoinedShapes);
+            Assert.Equal(2, result.ResultShapes.Count);
+            Assert.All(result.ResultShapes, s => Assert.True(((LorderiaPolyline)s).Closed));
         }
 
         [Fact]
