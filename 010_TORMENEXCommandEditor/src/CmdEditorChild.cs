@@ -540,12 +540,13 @@ namespace TORMENEX.CommandEditor
 		}
 
         /// <summary>
-        /// Uses m_printDocument, which is created on first use if nothing has assigned it.
+        /// Uses m_printDocument, which is the editor's own document, so the settings apply to
+        /// printing and print preview.
         /// </summary>
         public void ShowPageSettings()
         {
             if (m_printDocument == null)
-                m_printDocument = new PrintDocument();
+                m_printDocument = textEditor.PrintDocument;
             PageSetupDialog psdlg = new PageSetupDialog();
             psdlg.PageSettings = m_printDocument.DefaultPageSettings;
             psdlg.PrinterSettings = m_printDocument.PrinterSettings;

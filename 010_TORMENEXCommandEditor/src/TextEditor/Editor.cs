@@ -118,6 +118,14 @@ namespace TORMENEX.TextEditor
 			set { m_Box.ReadOnly = m_SplitBox.ReadOnly = value; }
 		}
 
+		/// <summary>
+		/// The document that Print and PrintPreview print; page setup changes its settings.
+		/// </summary>
+		public PrintDocument PrintDocument
+		{
+			get { return m_PrintDocument; }
+		}
+
 		public bool ShowLineNumbers
 		{
 			get { return m_Gutter.Visible; }
