@@ -229,5 +229,19 @@ namespace Tests.Part012
             ClickMenu(view, "toolStripMenuItem_Edit", "toolStripMenuItem_Redo");
             Assert.Equal(0f, view.ModelShapeList[0].GetBottomZ(), 3);
         }
+
+        // Slice mark hides the models while it marks and shows them again afterwards in the mode the user chose.
+        [Fact]
+        public void ModelsShowAgainInTheirModeAfterSliceMarking()
+        {
+            UserControl3D view = ViewWith(new LorderiaSphere3D { Radius = 5 });
+            ClickMenu(view, "ModeToolStripMenuItem", "WireframeToolStripMenuItem");
+
+            view.Show3DSliceLayerData(false);
+            Assert.Equal(Viewer.PolygonDisplayMode.NoDisplay, view.viewer.DisplayMode);
+            view.Show3DSliceLayerData(false);
+            view.Show3DSliceLayerData(true);
+            Assert.Equal(Viewer.PolygonDisplayMode.Wireframe, view.viewer.DisplayMode);
+        }
     }
 }
