@@ -230,6 +230,34 @@ namespace Tests.Part012
             Assert.Equal(0f, view.ModelShapeList[0].GetBottomZ(), 3);
         }
 
+        // Model Add on the current slope: Cancel leaves it as it was, OK puts the edited slope in its place.
+        [Fact]
+        public void ModelAddChangesTheCurrentSlopeOnOkOnly()
+        {
+            UserControl3D view = ViewWith(new LorderiaSlope3D { Length = 40, Width = 50, SlopeAngle = 45, DrawMethod = 1, SurroundX = true });
+            foreach (string button in new[] { "button_Cancel", "button_OK" })
+            {
+                Timer dialog = new Timer { Interval = 100 };
+                dialog.Tick += (sender, e) =>
+                {
+                    foreach (Form form in Application.OpenForms)
+                        if (form is FenneLin.DialogForm.Load3DModel)
+                        {
+                            dialog.Stop();
+                            object slopePanel = ((Array)Field(form, "panels")).GetValue(1);
+                            ((NumericTextBox.NumericTextBox)Field(slopePanel, "TextBox_Angle")).Text = "20";
+                            ((Button)Field(form, button)).PerformClick();
+                            break;
+                        }
+                };
+                dialog.Start();
+                ((ToolStripMenuItem)view.Controls.OfType<MenuStrip>().Single().Items["ToolStripMenuItem_ModelAdd"]).PerformClick();
+                dialog.Dispose();
+                LorderiaSlope3D slope = Assert.IsType<LorderiaSlope3D>(Assert.Single(view.ModelShapeList));
+                Assert.Equal(button == "button_OK" ? 20f : 45f, slope.SlopeAngle);
+            }
+        }
+
         // Slice mark hides the models while it marks and shows them again afterwards in the mode the user chose.
         [Fact]
         public void ModelsShowAgainInTheirModeAfterSliceMarking()
