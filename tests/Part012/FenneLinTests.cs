@@ -230,6 +230,23 @@ namespace Tests.Part012
             Assert.Equal(0f, view.ModelShapeList[0].GetBottomZ(), 3);
         }
 
+        // Scale: the scale box may be emptied while a new value is typed; the size follows the new value.
+        [Fact]
+        public void ScaleBoxMayBeEmptiedWhileANewScaleIsTyped()
+        {
+            LorderiaSphere3D sphere = new LorderiaSphere3D { Radius = 5 };
+            ViewWith(sphere);
+            using (FenneLin.DialogForm.ModelScale dialog = new FenneLin.DialogForm.ModelScale(sphere.scaleProperty))
+            {
+                dialog.Show();
+                TextBox scaleX = (TextBox)Field(dialog, "txt_scaleX");
+                Invoke(dialog, "txt_scaleX_KeyPress", scaleX, new KeyPressEventArgs('\b'));
+                scaleX.Text = "";
+                scaleX.Text = "2";
+                Assert.Equal(2 * sphere.scaleProperty.Length, float.Parse(((TextBox)Field(dialog, "numericTextBox_sizeX")).Text), 3);
+            }
+        }
+
         // Model Add on the current slope: Cancel leaves it as it was, OK puts the edited slope in its place.
         [Fact]
         public void ModelAddChangesTheCurrentSlopeOnOkOnly()
