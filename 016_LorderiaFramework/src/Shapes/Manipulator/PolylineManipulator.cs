@@ -185,9 +185,9 @@ namespace Lorderia.Framework.Shapes.Manipulator
                 float y1 = p.Vertices[i].Y;
                 float x2 = p.Vertices[j].X;
                 float y2 = p.Vertices[j].Y;
-                // Even-odd ray test along +X. The strict comparisons skip horizontal edges and
-                // crossings exactly at a vertex's Y.
-                if ((y1 != y2) && ((point.Y < y1 && point.Y > y2) || (point.Y < y2 && point.Y > y1)))
+                // Even-odd ray test along +X. Horizontal edges are skipped; each edge includes its
+                // lower end and excludes its upper end, so a vertex level with the point counts once.
+                if ((y1 != y2) && ((point.Y < y1 && point.Y >= y2) || (point.Y < y2 && point.Y >= y1)))
                 {
                     // This is the X where the edge meets the horizontal line at point.Y. For the
                     // edge (0,0)-(2,4) and point.Y = 2: 2 * (0 - 2) / (0 - 4) + 0 = 1.
