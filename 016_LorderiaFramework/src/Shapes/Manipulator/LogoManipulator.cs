@@ -503,9 +503,10 @@ namespace Lorderia.Framework.Shapes.Manipulator
                 float curY = corners[i].Y;
                 // An even-odd ray cast to the left: each edge that straddles point.Y and whose
                 // crossing lies to the right of the point toggles the state. Horizontal edges are
-                // skipped to avoid dividing by zero, and points exactly on an edge may fall either
-                // way.
-                if (prevY != curY && (point.Y < prevY && point.Y > curY || (point.Y < curY && point.Y > prevY)) && point.X < (point.Y - prevY) * (prevX - curX) / (prevY - curY) + prevX) {
+                // skipped to avoid dividing by zero; an edge includes its lower end and excludes its
+                // upper end, so a corner level with the point counts once. Points exactly on an
+                // edge may fall either way.
+                if (prevY != curY && (point.Y < prevY && point.Y >= curY || (point.Y < curY && point.Y >= prevY)) && point.X < (point.Y - prevY) * (prevX - curX) / (prevY - curY) + prevX) {
                     inside = !inside;
                 }
                 prev = i;
