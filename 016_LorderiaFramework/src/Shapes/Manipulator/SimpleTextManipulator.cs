@@ -420,8 +420,6 @@ namespace Lorderia.Framework.Shapes.Manipulator
             PointF[] reserved;
             PointF[] points = LogoUtil.ConvertCbnToPoints(cbns, transform, out reserved);
             transform.Dispose();
-            // If points exist but none of them qualify below, the result is the square root of
-            // infinity, which is infinity.
             if (points.Length > 0 || reserved.Length > 0)
             {
                 for (int i = 0; i < points.Length; i += 2)
@@ -435,24 +433,22 @@ namespace Lorderia.Framework.Shapes.Manipulator
                     float pointX = point.X - x1;
                     float pointY = point.Y - y1;
                     float innerProduct = vecX * pointX + vecY * pointY;
-                    // A segment counts only when the perpendicular foot falls strictly between its
-                    // ends, that is, when 0 < innerProduct < |vec|². For example, the segment
+                    // The perpendicular foot is clamped to the segment: t = innerProduct / |vec|²,
+                    // 0 before the start and 1 past the end. For example, the segment
                     // (0,0)-(10,0) with the point (4,3) gives innerProduct 40 and norm 100, so t =
                     // 0.4. The foot is then (4,0), the squared distance 9, and the distance 3.
+                    float normVec = vecX * vecX + vecY * vecY;
+                    float timesMin1 = 0;
                     if (innerProduct > 0)
                     {
-                        float normVec = vecX * vecX + vecY * vecY;
-                        if (normVec > innerProduct)
-                        {
-                            float timesMin1 = innerProduct / normVec;
-                            float vecMinX = timesMin1 * vecX + x1;
-                            float vecMinY = timesMin1 * vecY + y1;
-                            float squaredDistance = (float)((vecMinX - point.X) * (vecMinX - point.X) + (vecMinY - point.Y) * (vecMinY - point.Y));
-                            if (timesMin > squaredDistance)
-                            {
-                                timesMin = squaredDistance;
-                            }
-                        }
+                        timesMin1 = normVec > innerProduct ? innerProduct / normVec : 1;
+                    }
+                    float vecMinX = timesMin1 * vecX + x1;
+                    float vecMinY = timesMin1 * vecY + y1;
+                    float squaredDistance = (float)((vecMinX - point.X) * (vecMinX - point.X) + (vecMinY - point.Y) * (vecMinY - point.Y));
+                    if (timesMin > squaredDistance)
+                    {
+                        timesMin = squaredDistance;
                     }
                 }
                 // Isolated points use the plain point-to-point distance.
