@@ -487,25 +487,17 @@ namespace Lorderia.Framework.Shapes.Manipulator
                     // start to the point, not a perpendicular length; zero or less means the point
                     // projects before the segment start.
                     float perpendicular = segmentDivisionX * pointDivisionX + segmentDivisionY * pointDivisionY;
-                    if (perpendicular <= 0.0f)
-                        continue;
-                    else
-                    {
-                        float segmentDivisionRadiusSquare = segmentDivisionX * segmentDivisionX + segmentDivisionY * segmentDivisionY;
-                        // A projection at or past the squared segment length falls beyond the
-                        // segment end; such segments are skipped rather than measured to their end
-                        // points.
-                        if (perpendicular >= segmentDivisionRadiusSquare)
-                            continue;
-                        // factor is the position of the foot of the perpendicular along the
-                        // segment, from 0 to 1. For a segment from (0,0) to (10,0) and point (4,3)
-                        // the dot product is 40, the squared length 100, factor 0.4, the foot
-                        // (4,0) and the squared distance 9.
-                        float factor = perpendicular / segmentDivisionRadiusSquare;
-                        float distanceSquare = (factor * segmentDivisionX + ax - point.X) * (factor * segmentDivisionX + ax - point.X) + (factor * segmentDivisionY + ay - point.Y) * (factor * segmentDivisionY + ay - point.Y);
-                        if (shortestDistanceSquare > distanceSquare)
-                            shortestDistanceSquare = distanceSquare;
-                    }
+                    float segmentDivisionRadiusSquare = segmentDivisionX * segmentDivisionX + segmentDivisionY * segmentDivisionY;
+                    // factor is the position of the foot of the perpendicular along the segment,
+                    // clamped to 0 before the start and to 1 at or past the end. For a segment from
+                    // (0,0) to (10,0) and point (4,3) the dot product is 40, the squared length
+                    // 100, factor 0.4, the foot (4,0) and the squared distance 9.
+                    float factor = 0.0f;
+                    if (perpendicular > 0.0f)
+                        factor = perpendicular < segmentDivisionRadiusSquare ? perpendicular / segmentDivisionRadiusSquare : 1.0f;
+                    float distanceSquare = (factor * segmentDivisionX + ax - point.X) * (factor * segmentDivisionX + ax - point.X) + (factor * segmentDivisionY + ay - point.Y) * (factor * segmentDivisionY + ay - point.Y);
+                    if (shortestDistanceSquare > distanceSquare)
+                        shortestDistanceSquare = distanceSquare;
                 }
 
                 for (int i = 0; i < remainPoints.Length; i++)
@@ -515,8 +507,6 @@ namespace Lorderia.Framework.Shapes.Manipulator
                         shortestDistanceSquare = distanceSquare;
                 }
 
-                // If every segment was skipped and there are no lone points, the result stays
-                // infinity, because the square root of infinity is infinity.
                 d = (float)Math.Sqrt(shortestDistanceSquare);
             }
 
