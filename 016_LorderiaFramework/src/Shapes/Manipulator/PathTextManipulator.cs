@@ -826,9 +826,8 @@ namespace Lorderia.Framework.Shapes.Manipulator
         public bool BoundaryWidth(LorderiaShape shape, ref float width)
         {
             LorderiaPathText pathText = (LorderiaPathText)shape;
-            // Unlike the other boundary methods there is no check for missing corners here, so
-            // this method requires CbnLowerLeft and CbnUpperRight to be set and always returns
-            // true.
+            if ((pathText.CbnLowerLeft == null) || (pathText.CbnUpperRight == null))
+                return false;
             LorderiaPoint[] points = new LorderiaPoint[4];
             System.Drawing.Drawing2D.Matrix ctm = new System.Drawing.Drawing2D.Matrix();
             ctm.Scale(pathText.ScaleX / TextNativeMethods.IntegerScale, pathText.ScaleY / TextNativeMethods.IntegerScale, System.Drawing.Drawing2D.MatrixOrder.Append);
@@ -868,7 +867,8 @@ namespace Lorderia.Framework.Shapes.Manipulator
         public bool BoundaryHeight(LorderiaShape shape, ref float height)
         {
             LorderiaPathText pathText = (LorderiaPathText)shape;
-            // Like BoundaryWidth this needs both corners to be present and always returns true.
+            if ((pathText.CbnLowerLeft == null) || (pathText.CbnUpperRight == null))
+                return false;
             LorderiaPoint[] points = new LorderiaPoint[4];
             System.Drawing.Drawing2D.Matrix ctm = new System.Drawing.Drawing2D.Matrix();
             ctm.Scale(pathText.ScaleX / TextNativeMethods.IntegerScale, pathText.ScaleY / TextNativeMethods.IntegerScale, System.Drawing.Drawing2D.MatrixOrder.Append);
