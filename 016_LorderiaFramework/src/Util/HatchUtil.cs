@@ -665,11 +665,11 @@ namespace Lorderia.Framework.Util
                 // stream the sum is zero and nothing is inserted.
                 if (dirCenterX1 != 0 || dirCenterY1 != 0)
                 {
-                    // When the merged output already ends with a move record (a 40 four floats
+                    // When the merged output already ends with a move record (a 40 three floats
                     // from the end), that move is reused instead of appending another one, so two
                     // moves never sit back to back. This is skipped after a 42 record, because its
                     // five-float layout would make the lookback land on the wrong slot.
-                    if (!isLastFill && hatvhDataList1.Count >= 4 && hatvhDataList1[hatvhDataList1.Count - 4] == 40)
+                    if (!isLastFill && hatvhDataList1.Count >= 3 && hatvhDataList1[hatvhDataList1.Count - 3] == 40)
                     {
                         // If the new stream also opens with a move, both moves fold into the new
                         // stream's first record and the trailing move is removed. Example: a
@@ -677,19 +677,18 @@ namespace Lorderia.Framework.Util
                         // give (1+2-10, 1+3-5) = (-7,-1).
                         if (hatvhData.Length >= 3 && hatvhData[0] == 40)
                         {
-                            hatvhData[1] += hatvhDataList1[hatvhDataList1.Count - 3] - dirCenterX1;
-                            hatvhData[2] += hatvhDataList1[hatvhDataList1.Count - 2] - dirCenterY1;
-                            // This removes three of the last four floats, which are the op, dx and
-                            // dy of the trailing move, leaving whatever float followed them in
-                            // place.
-                            hatvhDataList1.RemoveRange(hatvhDataList1.Count - 4, 3);
+                            hatvhData[1] += hatvhDataList1[hatvhDataList1.Count - 2] - dirCenterX1;
+                            hatvhData[2] += hatvhDataList1[hatvhDataList1.Count - 1] - dirCenterY1;
+                            // This removes the last three floats, the op, dx and dy of the trailing
+                            // move.
+                            hatvhDataList1.RemoveRange(hatvhDataList1.Count - 3, 3);
                         }
                         else
                         {
                             // Otherwise the return to the origin is subtracted straight from the
                             // trailing move.
-                            hatvhDataList1[hatvhDataList1.Count - 3] -= dirCenterX1;
-                            hatvhDataList1[hatvhDataList1.Count - 2] -= dirCenterY1;
+                            hatvhDataList1[hatvhDataList1.Count - 2] -= dirCenterX1;
+                            hatvhDataList1[hatvhDataList1.Count - 1] -= dirCenterY1;
                         }
                     }
                     else
