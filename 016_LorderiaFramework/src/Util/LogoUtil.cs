@@ -1035,9 +1035,8 @@ namespace Lorderia.Framework.Util
 
         /// <summary>
         /// Builds the arc used for the boundary while reading a file. Start angles are normalised
-        /// to [0, 2π) in double precision before computing the sweep. On success the pen startPos
-        /// is advanced by the end offset. A Circle or Error result returns null before the advance,
-        /// so the pen does not move.
+        /// to [0, 2π) in double precision before computing the sweep. The pen startPos is advanced
+        /// by the end offset, also for a Circle or Error result, which returns null.
         /// </summary>
         private static Lorderia.Framework.Shapes.LorderiaEllipticalArc GetEllipticalArc(string[] aCmds, LorderiaPoint startPos)
         {
@@ -1092,9 +1091,13 @@ namespace Lorderia.Framework.Util
                     break;
 
                 case LogoArcDirection.Circle:
+                    startPos.X += num;
+                    startPos.Y += num2;
                     return null;
 
                 case LogoArcDirection.Error:
+                    startPos.X += num;
+                    startPos.Y += num2;
                     return null;
             }
             startPos.X += num;
