@@ -85,16 +85,15 @@ namespace Lorderia.Framework.Util
                 }
             }
             // When no foot falls inside any segment, the segment is chosen by which end vertex is
-            // closer. The "end" choice yields end-1, which for an open polyline is one past the
-            // last segment index.
-            if (!found)
+            // closer. The "end" choice yields end-2, the last segment index the loop can choose.
+            if (!found && vertices.Count > 0)
             {
                 float distanceToStart = vertices[0].DistanceTo(point);
                 float distanceToEnd = vertices[(end - 1) % vertices.Count].DistanceTo(point);
                 if (distanceToStart < distanceToEnd)
                     segment = 0;
                 else
-                    segment = end - 1;
+                    segment = Math.Max(end - 2, 0);
             }
             return segment;
         }
@@ -120,8 +119,6 @@ namespace Lorderia.Framework.Util
             List<LorderiaPoint> vertices = polyline.Vertices;
             int segment = FindProjectedPointSegment(polyline, point);
             float offset = 0f;
-            // The index check drops the out-of-range result from FindProjectedPointSegment, which
-            // then yields 0.
             if (segment > -1 && segment < vertices.Count)
             {
                 for (int i = 1; i <= segment; i++)
