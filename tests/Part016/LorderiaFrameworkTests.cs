@@ -10,6 +10,7 @@ using Lorderia.Framework.Algorithms;
 using Lorderia.Framework.Factory;
 using Lorderia.Framework.Hatch;
 using Lorderia.Framework.Shapes;
+using Lorderia.Framework.Util;
 using Xunit;
 
 namespace Tests.Part016
@@ -99,6 +100,29 @@ namespace Tests.Part016
                 Assert.Equal(hatch[i].Y, hatch[i + 1].Y, 3);
                 Assert.Equal(10f, Math.Abs(hatch[i + 1].X - hatch[i].X), 2);
             }
+        }
+
+        [Fact]
+        public void HatchStreamsOfTwoPatternsAreJoinedWithTheirLinesUnchanged()
+        {
+            // Each stream is relative records from the origin: 40 moves, 41 draws.
+            float[] first = { 40, 0, 0, 41, 10, 40, 41, 5, 0 };
+            float[] second = { 40, 1, 1, 41, 2, 0 };
+
+            float[] joined = HatchUtil.function_qCS(new List<float[]> { first, second });
+
+            List<float> lines = new List<float>();
+            float x = 0, y = 0;
+            for (int i = 0; i < joined.Length; i += 3)
+            {
+                if (joined[i] == 41)
+                {
+                    lines.AddRange(new[] { x, y, x + joined[i + 1], y + joined[i + 2] });
+                }
+                x += joined[i + 1];
+                y += joined[i + 2];
+            }
+            Assert.Equal(new float[] { 0, 0, 10, 40, 10, 40, 15, 40, 1, 1, 3, 1 }, lines);
         }
 
         [Fact]
