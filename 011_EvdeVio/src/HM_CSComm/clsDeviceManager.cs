@@ -308,7 +308,7 @@ namespace HM_CSComm
                 case 7: break;
                 case 8: break;
                 case 9: break;
-                case 10: break;
+                case 10: datavalue = (UInt32)(tempint != 0 ? 1 : 0); break;
                 case 11: datavalue = 0; break;
                 default: datavalue = 0; break;
             }
