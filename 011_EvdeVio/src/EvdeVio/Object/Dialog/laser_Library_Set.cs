@@ -881,8 +881,8 @@ namespace EvdeVio.Object.Dialog
         }
         /// <summary>
         /// Drags the window by the mouse offset in screen coordinates. For example, a press at
-        /// (100,50) and a move to (110,60) shift the form by (10,10). A move that changes only X or
-        /// only Y returns before oldPoint is updated.
+        /// (100,50) and a move to (110,60) shift the form by (10,10). A move that changes neither X
+        /// nor Y returns before oldPoint is updated.
         /// </summary>
         private void EasyMove_MouseMove(object sender, MouseEventArgs e)
         {
@@ -890,7 +890,7 @@ namespace EvdeVio.Object.Dialog
                 return;
 
             Point poPoint = this.PointToScreen(e.Location);
-            if (poPoint.X == oldPoint.X || poPoint.Y == oldPoint.Y)
+            if (poPoint.X == oldPoint.X && poPoint.Y == oldPoint.Y)
                 return;
 
             this.Location = new Point(this.Location.X + poPoint.X - oldPoint.X, this.Location.Y + poPoint.Y - oldPoint.Y);
