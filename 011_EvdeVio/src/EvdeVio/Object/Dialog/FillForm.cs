@@ -339,10 +339,8 @@ namespace EvdeVio.Object.Dialog
 				// Screen coordinates are used because client coordinates shift as the form itself
 				// moves.
 				Point newPoint = PointToScreen(e.Location);
-				// The form moves only when X and Y both changed. On a purely horizontal or
-				// vertical step oldPoint is kept, so the skipped distance is applied at the next
-				// diagonal step.
-				if (newPoint.X != oldPoint.X && newPoint.Y != oldPoint.Y)
+				// The form moves when X or Y changed.
+				if (newPoint.X != oldPoint.X || newPoint.Y != oldPoint.Y)
 				{
 					Location = new Point(Location.X + newPoint.X - oldPoint.X,
 						Location.Y + newPoint.Y - oldPoint.Y);
