@@ -73,7 +73,7 @@ namespace JalraNex
             // e.Location is relative to the form and shifts as the form moves, so the drag is
             // tracked in screen coordinates.
             Point newPoint = this.PointToScreen(e.Location);//相对于屏幕的坐标
-            if (newPoint.X == oldPoint.X || newPoint.Y == oldPoint.Y) { return; }//避免触发同坐标系的，就退出。
+            if (newPoint.X == oldPoint.X && newPoint.Y == oldPoint.Y) { return; }//避免触发同坐标系的，就退出。
             // Moves the form by the pointer's screen delta. For example, oldPoint (100,100) and
             // newPoint (110,105) shift the form by (+10,+5).
             this.Location = new Point(this.Location.X + newPoint.X - this.oldPoint.X, this.Location.Y + newPoint.Y - this.oldPoint.Y);
