@@ -1272,6 +1272,12 @@ namespace OblaTia.user_control
                     return;
                 }
             }
+            if (textBox_JumpSpeed.SelectionStart == 0 && textBox_JumpSpeed.SelectedText.Length == 0 &&
+                textBox_JumpSpeed.Text.Length > 0 && textBox_JumpSpeed.Text[0] == '-' && e.KeyChar != (char)8)
+            {
+                e.Handled = true;
+                return;
+            }
             if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)8 || e.KeyChar == '.')
             {
                 e.Handled = false;
@@ -1758,6 +1764,12 @@ namespace OblaTia.user_control
                 {
                     return;
                 }
+            }
+            if (textBox_FPKDelay.SelectionStart == 0 && textBox_FPKDelay.SelectedText.Length == 0 &&
+                textBox_FPKDelay.Text.Length > 0 && textBox_FPKDelay.Text[0] == '-' && e.KeyChar != (char)8)
+            {
+                e.Handled = true;
+                return;
             }
             if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)8 || e.KeyChar == '.')
             {
@@ -2348,6 +2360,12 @@ namespace OblaTia.user_control
                     return;
                 }
             }
+            if (textBox_laserOffDelay.SelectionStart == 0 && textBox_laserOffDelay.SelectedText.Length == 0 &&
+                textBox_laserOffDelay.Text.Length > 0 && textBox_laserOffDelay.Text[0] == '-' && e.KeyChar != (char)8)
+            {
+                e.Handled = true;
+                return;
+            }
 
             //只能输入数字和小数点和后退键
             if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)8 || e.KeyChar == '.')
@@ -2452,6 +2470,12 @@ namespace OblaTia.user_control
                 {
                     return;
                 }
+            }
+            if (textBox_laserOnDelay.SelectionStart == 0 && textBox_laserOnDelay.SelectedText.Length == 0 &&
+                textBox_laserOnDelay.Text.Length > 0 && textBox_laserOnDelay.Text[0] == '-' && e.KeyChar != (char)8)
+            {
+                e.Handled = true;
+                return;
             }
             //只能输入数字和小数点和后退键
             if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)8 || e.KeyChar == '.')
