@@ -228,6 +228,12 @@ namespace EvdeVio.Object.Dialog
                     return;
                 }
             }
+            if (textBox_laserOffDelay.SelectionStart == 0 && textBox_laserOffDelay.SelectedText.Length == 0 &&
+                textBox_laserOffDelay.Text.Length > 0 && textBox_laserOffDelay.Text[0] == '-' && e.KeyChar != 8)
+            {
+                e.Handled = true;
+                return;
+            }
             if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == 8 || e.KeyChar=='.')
             {
                 e.Handled = false;
@@ -337,6 +343,12 @@ namespace EvdeVio.Object.Dialog
                     
                     return;
                 }
+            }
+            if (textBox_laserOnDelay.SelectionStart == 0 && textBox_laserOnDelay.SelectedText.Length == 0 &&
+                textBox_laserOnDelay.Text.Length > 0 && textBox_laserOnDelay.Text[0] == '-' && e.KeyChar != 8)
+            {
+                e.Handled = true;
+                return;
             }
             if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == 8 || e.KeyChar=='.')
             {
@@ -448,6 +460,12 @@ namespace EvdeVio.Object.Dialog
                    
                     return;
                 }
+            }
+            if (textBox_JumpSpeed.SelectionStart == 0 && textBox_JumpSpeed.SelectedText.Length == 0 &&
+                textBox_JumpSpeed.Text.Length > 0 && textBox_JumpSpeed.Text[0] == '-' && e.KeyChar != 8)
+            {
+                e.Handled = true;
+                return;
             }
             if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == 8 || e.KeyChar=='.')
             {
