@@ -415,6 +415,12 @@ namespace EvdeVio.Object.Dialog
                     return;
                 }
             }
+            if (textBoxX_RotateAngle.SelectionStart == 0 && textBoxX_RotateAngle.SelectedText.Length == 0 &&
+                textBoxX_RotateAngle.Text.Length > 0 && textBoxX_RotateAngle.Text[0] == '-' && e.KeyChar != 8)
+            {
+                e.Handled = true;
+                return;
+            }
 
             if (Char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == 8 || e.KeyChar == '.')
             {
@@ -520,6 +526,12 @@ namespace EvdeVio.Object.Dialog
                     return;
                 }
             }
+            if (textBoxX_OffsetX.SelectionStart == 0 && textBoxX_OffsetX.SelectedText.Length == 0 &&
+                textBoxX_OffsetX.Text.Length > 0 && textBoxX_OffsetX.Text[0] == '-' && e.KeyChar != 8)
+            {
+                e.Handled = true;
+                return;
+            }
 
             if (Char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == 8 || e.KeyChar == '.')
             {
@@ -618,6 +630,12 @@ namespace EvdeVio.Object.Dialog
                 {
                     return;
                 }
+            }
+            if (textBoxX_OffsetY.SelectionStart == 0 && textBoxX_OffsetY.SelectedText.Length == 0 &&
+                textBoxX_OffsetY.Text.Length > 0 && textBoxX_OffsetY.Text[0] == '-' && e.KeyChar != 8)
+            {
+                e.Handled = true;
+                return;
             }
 
             if (Char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == 8 || e.KeyChar == '.')
