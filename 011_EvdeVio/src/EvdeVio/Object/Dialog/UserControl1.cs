@@ -1435,11 +1435,16 @@ namespace EvdeVio.Object.Dialog
 
 		private string SetOffsetCornerStyleText(HatchCornerStyle CornerStyle)
 		{
-			// Any corner style other than Curve, Bevel included, shows as the second item.
+			// Bevel clears the selection, which reads back as Bevel. Any other corner style
+			// than Curve shows as the second item.
 			HatchCornerStyle hatchCornerStyle = CornerStyle;
 			if (hatchCornerStyle == HatchCornerStyle.Curve)
 			{
 				return comboItem5.Text.ToString();
+			}
+			if (hatchCornerStyle == HatchCornerStyle.Bevel)
+			{
+				return null;
 			}
 			return comboItem6.Text.ToString();
 		}
