@@ -105,6 +105,37 @@ namespace Tests.Part011
             }
         }
 
+        // Two levels with an X offset: the offset moves the table once, the inner level's box too.
+        [Fact]
+        public void CorrectionTableOfTwoLevelsMovesByTheOffsetOnce()
+        {
+            string crt = Path.Combine(Base, "part011_levels.crt");
+            using (AdjustSetForm form = new AdjustSetForm())
+            {
+                List<AdjustParameterStruct> levels = new List<AdjustParameterStruct>();
+                foreach (float box in new[] { 100f, 50f })
+                {
+                    AdjustParameterStruct level = new AdjustParameterStruct();
+                    level.m_GradeNum = levels.Count + 1;
+                    level.m_boxArea = box;
+                    level.m_ScalsX = level.m_ScalsY = 1;
+                    level.m_PositiveScaleX = level.m_NegativeScaleX = level.m_PositiveScaleY = level.m_NegativeScaleY = 1;
+                    levels.Add(level);
+                }
+                Set(form, "m_adjustList", levels);
+                Set(form, "dRegionSize", 256.0);
+                Set(form, "dX_Offset", 10.0);
+
+                Assert.True(form._generateCorrection_new(crt));
+
+                object[] args = { crt, null };
+                Assert.True((bool)Call(form, "ReadCalibrate", args));
+                structUdmPos[,] table = (structUdmPos[,])args[1];
+                Assert.Equal(10, table[32, 32].x, 3);
+                Assert.Equal(-90, table[0, 32].x, 3);
+            }
+        }
+
         // Copy again as the canvas opens it: OK gives the offsets the boxes hold, Z starting at 0.
         [Fact]
         public void CopyAgainOkGivesTheTypedOffsets()
