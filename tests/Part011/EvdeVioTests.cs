@@ -254,6 +254,28 @@ namespace Tests.Part011
             Assert.Equal(2, inOut.OutsideOffsetCount);
         }
 
+        // The fill editor opened on hatches whose corners its lists do not name (bevel, circular): OK gives each
+        // back with the corners it had.
+        [Fact]
+        public void FillEditorKeepsCornersItsListsDoNotName()
+        {
+            Lorderia.Framework.Hatch.HatchPatternLine line = new Lorderia.Framework.Hatch.HatchPatternLine { Spacing = 1, CornerStyle = Lorderia.Framework.Hatch.HatchCornerStyle.Bevel };
+            Lorderia.Framework.Hatch.HatchPatternOffset offset = new Lorderia.Framework.Hatch.HatchPatternOffset { OffsetGap = 1, CornerStyle = Lorderia.Framework.Hatch.HatchCornerStyle.CornerBevel };
+            Lorderia.Framework.Hatch.HatchPatternOffsetInOut inOut = new Lorderia.Framework.Hatch.HatchPatternOffsetInOut { InsideOffsetGap = 1, InsideOffsetCount = 1, OutsideOffsetGap = 1, OutsideOffsetCount = 1, CornerStyle = Lorderia.Framework.Hatch.HatchCornerStyle.Circular };
+            int type = 1;
+            foreach (Lorderia.Framework.Hatch.HatchPattern pattern in new Lorderia.Framework.Hatch.HatchPattern[] { line, offset, inOut })
+            {
+                object corners = pattern.GetType().GetProperty("CornerStyle").GetValue(pattern);
+                OblaTia.Interface.I_UI_FillForm editor = new OblaTia.Interface.I_UI_FillForm();
+                editor.PatternList = new List<Lorderia.Framework.Hatch.HatchPattern> { pattern };
+
+                Assert.Equal(0, PressOkInFillEditor(editor, type++));
+                Lorderia.Framework.Hatch.HatchPattern back = Assert.Single(editor.PatternList);
+                Assert.Equal(pattern.GetType(), back.GetType());
+                Assert.Equal(corners, back.GetType().GetProperty("CornerStyle").GetValue(back));
+            }
+        }
+
         // The 3D calibration table shipped next to the program, read as the 3D mark jobs read it: no correction,
         // so the focus motor stays at its base for any height (A * (base - z) + B - offset).
         [Fact]
