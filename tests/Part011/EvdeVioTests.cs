@@ -428,6 +428,23 @@ namespace Tests.Part011
             Assert.Equal("-2", text.ToString());
         }
 
+        // A register written as text: an unsigned value past the signed range is kept whole, and text that is no
+        // number is refused and leaves the register as it was.
+        [Fact]
+        public void RegisterTextPastTheSignedRangeIsKeptAndTextThatIsNoNumberIsRefused()
+        {
+            clsDeviceManager card = new clsDeviceManager();
+            Assert.Equal(0, card.HM_CommInit(IntPtr.Zero, 0));
+            Assert.Equal(0, card.HM_Connect(0));
+            byte uint32 = HM_Common.clsEnumDataType.ENUM_DataType_UINT32;
+
+            Assert.Equal(0, card.HM_RegWrite_AsString(0x1FE10718, uint32, "3000000000"));
+            Assert.Equal(1, card.HM_RegWrite_AsString(0x1FE10718, uint32, "3x"));
+            uint value = 0;
+            Assert.Equal(0, card.HM_RegRead_AsUInt(0x1FE10718, uint32, ref value));
+            Assert.Equal(3000000000u, value);
+        }
+
         // The layer-box calibration on a fresh grid: a measured size with decimals is taken in the X and Y cells,
         // and the table it builds gives the ratio nominal over measured at that height (Y as X).
         [Fact]
