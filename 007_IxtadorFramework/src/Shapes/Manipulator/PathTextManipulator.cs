@@ -426,28 +426,21 @@ namespace Ixtador.Framework.Shapes.Manipulator
 					float XminusX1 = point.X - x1;
 					float YminusY1 = point.Y - y1;
 					// The dot product is the projection of the point onto the segment, scaled by
-					// its length. Only a foot strictly between the endpoints (0 < dot <
-					// |segment|²) is counted here. Points beyond either end, and zero-length
-					// segments, are not measured against this segment.
+					// its length. A foot before the start or past the end is moved to that end.
 					float dotProduct = X2minusX1 * XminusX1 + Y2minusY1 * YminusY1;
+					float Ssquare = X2minusX1 * X2minusX1 + Y2minusY1 * Y2minusY1;
+					// u is in [0, 1] and locates the foot of the perpendicular. For example, a
+					// segment from (0,0) to (10,0) and a point at (4,3) give dot 40 and S² 100, so
+					// u is 0.4. The foot is (4,0) and the squared distance is 9.
+					float u = 0.0f;
 					if (dotProduct > 0.0f)
-					{
-						float Ssquare = X2minusX1 * X2minusX1 + Y2minusY1 * Y2minusY1;
-						if (Ssquare > dotProduct)
-						{
-							// u is in (0, 1) and locates the foot of the perpendicular. For
-							// example, a segment from (0,0) to (10,0) and a point at (4,3) give
-							// dot 40 and S² 100, so u is 0.4. The foot is (4,0) and the squared
-							// distance is 9.
-							float u = dotProduct / Ssquare;
-							float tmp = (u * X2minusX1 + x1 - point.X) * (u * X2minusX1 + x1 - point.X) + (u * Y2minusY1 + y1 - point.Y) *
-								(u * Y2minusY1 + y1 - point.Y);
+						u = Ssquare > dotProduct ? dotProduct / Ssquare : 1.0f;
+					float tmp = (u * X2minusX1 + x1 - point.X) * (u * X2minusX1 + x1 - point.X) + (u * Y2minusY1 + y1 - point.Y) *
+						(u * Y2minusY1 + y1 - point.Y);
 
-							if (shortestDist > tmp)
-							{
-								shortestDist = tmp;
-							}
-						}
+					if (shortestDist > tmp)
+					{
+						shortestDist = tmp;
 					}
 				}
 				for (int j = 0; j < nondeterministicVertices.Length; j++)
@@ -459,8 +452,6 @@ namespace Ixtador.Framework.Shapes.Manipulator
 						shortestDist = tmp;
 					}
 				}
-				// If no segment had an interior foot and there were no loose vertices,
-				// shortestDist is still +∞ and the result is +∞.
 				shPtDist = (float) Math.Sqrt(shortestDist);
 			}
 			return shPtDist;
