@@ -2,7 +2,7 @@
  * LORDERIAClipperGPC calls: gpc_polygon_clip (difference, intersection, xor, union of two polygons
  * with holes), gpc_free_polygon and the text form read and written by gpc_read_polygon and
  * gpc_write_polygon. The clipping is handed on to Clipper (Debian's libpolyclipping). Results are
- * allocated with malloc, which the caller frees with Marshal.FreeCoTaskMem. */
+ * allocated with malloc, which the caller frees with gpc_free_polygon. */
 #include <clipper.hpp>
 #include <cstdio>
 #include <cstdlib>
