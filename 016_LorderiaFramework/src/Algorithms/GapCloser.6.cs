@@ -76,7 +76,7 @@ namespace Lorderia.Framework.Algorithms
 						lorderiaPath.StartPointOfPath = (arcEndPoint.Clone2D());
 						lorderiaPath.AddSubpaths(list3);
 					}
-					if ((_closeoption == ClosingOption.JoinWithLine) || (_closeoption == ClosingOption.ShiftOneEnd) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim)))
+					if ((_closeoption == ClosingOption.JoinWithLine) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ShiftOneEnd)) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim)))
 					{
 						lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
 						LorderiaEllipticalArc shape = GapFunction46(_lorderiaEllipticalArc);
@@ -127,7 +127,7 @@ namespace Lorderia.Framework.Algorithms
 							lorderiaPath.StartPointOfPath = (pStart.Clone2D());
 							lorderiaPath.AddSubpaths(list3);
 						}
-						if ((_closeoption == ClosingOption.JoinWithLine) || (_closeoption == ClosingOption.ShiftOneEnd) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim)))
+						if ((_closeoption == ClosingOption.JoinWithLine) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ShiftOneEnd)) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim)))
 						{
 							lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
 							EllipticalArcSubpath item = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
@@ -174,7 +174,7 @@ namespace Lorderia.Framework.Algorithms
 								lorderiaPath.StartPointOfPath = (arcStartPoint.Clone2D());
 								lorderiaPath.AddSubpaths(list3);
 							}
-							if ((_closeoption == ClosingOption.JoinWithLine) || (_closeoption == ClosingOption.ShiftOneEnd) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim)))
+							if ((_closeoption == ClosingOption.JoinWithLine) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ShiftOneEnd)) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim)))
 							{
 								lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
 								EllipticalArcSubpath item = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
@@ -220,7 +220,7 @@ namespace Lorderia.Framework.Algorithms
 									lorderiaPath.StartPointOfPath = (pStart.Clone2D());
 									lorderiaPath.AddSubpaths(list3);
 								}
-								if ((_closeoption == ClosingOption.JoinWithLine) || (_closeoption == ClosingOption.ShiftOneEnd) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim)))
+								if ((_closeoption == ClosingOption.JoinWithLine) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ShiftOneEnd)) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim)))
 								{
 									lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
 									LorderiaEllipticalArc shape = GapFunction46(_lorderiaEllipticalArc);
