@@ -175,7 +175,7 @@ public sealed partial class GapCloser {
         var _start1 = GapFunction27 (_lorderiaEllipticalArc1, _lorderiaEllipticalArc1.StartAngle);
         var _startTempDist0 = _lorderiaPoint.DistanceTo (_start0);
         var _startTempDist1 = _lorderiaPoint.DistanceTo (_start1);
-        if (_startTempDist1 < _index1 && _startTempDist0 < _index1) {
+        if (_startTempDist1 < _Num && _startTempDist0 < _Num) {
           var _lorderiaPath = (Lorderia.Framework.Shapes.LorderiaPath)Lorderia.Framework.Factory.ShapeFactory.CreateShape (Lorderia.Framework.Shapes.LorderiaShapeType.Path);
           var _lorderiaEllipticalArc2 = GapFunction40 (_lorderiaEllipticalArc, _index0, true);
           _zLorderiaEllipticalArc = (Lorderia.Framework.Shapes.LorderiaEllipticalArc)_lorderiaEllipticalArc2.Clone ();
@@ -206,7 +206,7 @@ public sealed partial class GapCloser {
         var _start1 = GapFunction27 (_lorderiaEllipticalArc1, _lorderiaEllipticalArc1.StartAngle);
         var _startTempDist0 = _lorderiaPoint.DistanceTo (_start0);
         var _startTempDist1 = _lorderiaPoint.DistanceTo (_start1);
-        if (_startTempDist1 < _index1 && _startTempDist0 < _index1) {
+        if (_startTempDist1 < _Num && _startTempDist0 < _Num) {
           var _lorderiaPath = (Lorderia.Framework.Shapes.LorderiaPath)Lorderia.Framework.Factory.ShapeFactory.CreateShape (Lorderia.Framework.Shapes.LorderiaShapeType.Path);
           // False trims at the first arc's end. The Start_* cases pass true.
           var _lorderiaEllipticalArc2 = GapFunction40 (_lorderiaEllipticalArc, _index0, false);
@@ -231,7 +231,7 @@ public sealed partial class GapCloser {
         var _start1 = GapFunction27 (_lorderiaEllipticalArc1, _lorderiaEllipticalArc1.StartAngle + _lorderiaEllipticalArc1.SweepAngle);
         var _startTempDist0 = _lorderiaPoint.DistanceTo (_start0);
         var _startTempDist1 = _lorderiaPoint.DistanceTo (_start1);
-        if (_startTempDist1 < _index1 && _startTempDist0 < _index1) {
+        if (_startTempDist1 < _Num && _startTempDist0 < _Num) {
           var _lorderiaPath = (Lorderia.Framework.Shapes.LorderiaPath)Lorderia.Framework.Factory.ShapeFactory.CreateShape (Lorderia.Framework.Shapes.LorderiaShapeType.Path);
           var _lorderiaEllipticalArc2 = GapFunction40 (_lorderiaEllipticalArc, _index0, true);
           _zLorderiaEllipticalArc = (Lorderia.Framework.Shapes.LorderiaEllipticalArc)_lorderiaEllipticalArc2.Clone ();
@@ -254,7 +254,7 @@ public sealed partial class GapCloser {
         var _start1 = GapFunction27 (_lorderiaEllipticalArc1, _lorderiaEllipticalArc1.StartAngle + _lorderiaEllipticalArc1.SweepAngle);
         var _startTempDist0 = _lorderiaPoint.DistanceTo (_start0);
         var _startTempDist1 = _lorderiaPoint.DistanceTo (_start1);
-        if (_startTempDist1 < _index1 && _startTempDist0 < _index1) {
+        if (_startTempDist1 < _Num && _startTempDist0 < _Num) {
           var _lorderiaPath = (Lorderia.Framework.Shapes.LorderiaPath)Lorderia.Framework.Factory.ShapeFactory.CreateShape (Lorderia.Framework.Shapes.LorderiaShapeType.Path);
           var _lorderiaEllipticalArc2 = GapFunction40 (_lorderiaEllipticalArc, _index0, false);
           _zLorderiaEllipticalArc = (Lorderia.Framework.Shapes.LorderiaEllipticalArc)_lorderiaEllipticalArc2.Clone ();
