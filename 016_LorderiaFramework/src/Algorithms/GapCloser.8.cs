@@ -437,7 +437,7 @@ namespace Lorderia.Framework.Algorithms {
             LorderiaEllipticalArc _lorderiaEllipticalArc3 = null;
             float _num1 = _lorderiaEllipticalArc1.StartAngle;
             float _num2 = _lorderiaEllipticalArc2.StartAngle; 
-            float _num3 = _lorderiaEllipticalArc2.StartAngle;
+            float _num3 = _lorderiaEllipticalArc2.StartAngle + _lorderiaEllipticalArc2.SweepAngle;
             // Only manipulator identity, major length and ratio are compared, and the floats are
             // compared exactly. Arcs built from separate computations with tiny rounding
             // differences never merge.
