@@ -193,8 +193,8 @@ namespace Lorderia.Framework.Algorithms
                                 // angle is added per root.
                                 point.X = (float)(centerX + major * Math.Cos(dt1));
                                 point.Y = (float)(centerY + minor * Math.Sin(dt1));
-                                // The sign of the first term differs from the dt branch above.
-                                cosTheta = ((major1 * sina * (vt_a1 + major * Math.Cos(dt1)) + major1 * cosa * (vt_b1 + minor * Math.Sin(dt1)))) / (minor1 * major1 * (sina * sina + cosa * cosa));
+                                // The same mapping as in the dt branch above, applied to dt1.
+                                cosTheta = ((-major1 * sina * (vt_a1 + major * Math.Cos(dt1)) + major1 * cosa * (vt_b1 + minor * Math.Sin(dt1)))) / (minor1 * major1 * (sina * sina + cosa * cosa));
                                 sinTheta = (minor1 * cosa * (vt_a1 + major * Math.Cos(dt1)) + minor1 * sina * (vt_b1 + minor * Math.Sin(dt1))) / (minor1 * major1 * (sina * sina + cosa * cosa));
 
                                 point1.X = (float)(centerX1 + major1 * cosa * sinTheta - minor1 * sina * cosTheta);
