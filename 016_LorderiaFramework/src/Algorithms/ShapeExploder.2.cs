@@ -38,8 +38,8 @@ namespace Lorderia.Framework.Algorithms
 				if (!Vertexs[i].EqualXY(Vertexs[i + 1]))
 				{
 					LorderiaPolyline p_line = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
-					p_line.Vertices.Add(Vertexs[i].Clone2D());
-					p_line.Vertices.Add(Vertexs[i + 1].Clone2D());
+					p_line.Vertices.Add(Vertexs[i].Clone());
+					p_line.Vertices.Add(Vertexs[i + 1].Clone());
 
 					p_line.Closed = false;
 
@@ -767,7 +767,7 @@ namespace Lorderia.Framework.Algorithms
 				}
 				else
 				{
-					for (int j = lNodeList.Count - 4; j >= 3; j -= 2)
+					for (int j = lNodeList.Count - 4; j >= 0; j -= 2)
 					{
 						LorderiaLine etlline = ShapeFactory.CreateShape(LorderiaShapeType.Line) as LorderiaLine;
 						etlline.StartPoint.Copy(lNodeList[j], lNodeList[j + 1], lorderiaSpiral.CenterPoint.Z);
