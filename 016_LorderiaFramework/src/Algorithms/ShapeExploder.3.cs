@@ -129,7 +129,7 @@ namespace Lorderia.Framework.Algorithms
                         float pQy = lorderiaSpiral_qAL.Pitch * delta_r * (float)Math.Sin(2 * Math.PI * delta_r );
                         float pMx = lorderiaSpiral_qAL.Pitch * float_qJ2b * (float)Math.Cos(2 * Math.PI * float_qJ2b );
                         float pMy = lorderiaSpiral_qAL.Pitch * float_qJ2b * (float)Math.Sin(2 * Math.PI * float_qJ2b );
-                        sita_delta = PointUtil.DistanceToProjection(px, py, (Single)Math.Tan((pQy - py) / (pQx - px)), pMx, pMy);
+                        sita_delta = PointUtil.DistanceToProjection(px, py, (Single)Math.Atan2(pQy - py, pQx - px), pMx, pMy);
 
                         float_qbDMi *= 1.1F;
                     }
