@@ -86,7 +86,7 @@ namespace Lorderia.Framework.Algorithms
                     {
                         if(listLorderiaPoints.Count == 0)
                         {
-                            listLorderiaPoints.Add(new Shapes.LorderiaPoint(fCurrX,fCurrY));
+                            listLorderiaPoints.Add(new Shapes.LorderiaPoint(fCurrX,fCurrY,fZValue));
                         }
                         fCurrX += fCbnData[i + 1];
                         fCurrY += fCbnData[i + 2];
@@ -430,6 +430,7 @@ namespace Lorderia.Framework.Algorithms
             bool bClosed = lorderiaPath.Closed;
             foreach(Shapes.LorderiaShape aShape in shapes)
             {
+                bExploded = false;
                 switch(aShape.ShapeType)
                 {
                     // The vertices of a polyline piece are taken as they are, with no smoothing or
