@@ -804,10 +804,10 @@ namespace Lorderia.Framework.Algorithms
 			double halfWidth = (double)beamWidth / 2.0;
 			if (halfWidth < (double)circularArc.MajorLength)
 			{
-				// The end circles are centered on the ends of arc, not of circularArc, and the
-				// angles come from arc's own parameterization.
-				LorderiaPoint startPoint = ShapeIntersectionRemoving.PointOnArc(arc.StartAngle, arc);
-				LorderiaPoint endPoint = ShapeIntersectionRemoving.PointOnArc(arc.StartAngle + arc.SweepAngle, arc);
+				// The end circles are centered on the ends of circularArc, and the angles come
+				// from circularArc's own parameterization.
+				LorderiaPoint startPoint = ShapeIntersectionRemoving.PointOnArc(circularArc.StartAngle, circularArc);
+				LorderiaPoint endPoint = ShapeIntersectionRemoving.PointOnArc(circularArc.StartAngle + circularArc.SweepAngle, circularArc);
 				LorderiaEllipticalArc outerArc = (LorderiaEllipticalArc)ShapeFactory.CreateShape(LorderiaShapeType.EllipticalArc);
 				LorderiaEllipticalArc innerArc = (LorderiaEllipticalArc)ShapeFactory.CreateShape(LorderiaShapeType.EllipticalArc);
 				LorderiaEllipticalArc startCircle = (LorderiaEllipticalArc)ShapeFactory.CreateShape(LorderiaShapeType.EllipticalArc);
@@ -1012,7 +1012,7 @@ namespace Lorderia.Framework.Algorithms
 									{
 										arcPoint.X = (float)(centerX + (double)majorAxis * Math.Cos(oppositeAngle));
 										arcPoint.Y = (float)(centerY + (double)minorAxis * Math.Sin(oppositeAngle));
-										otherSin = ((double)otherMajor * sinAxis * (deltaX + (double)majorAxis * Math.Cos(oppositeAngle)) + (double)otherMajor * cosAxis * (deltaY + (double)minorAxis * Math.Sin(oppositeAngle))) / ((double)(otherMinor * otherMajor) * (sinAxis * sinAxis + cosAxis * cosAxis));
+										otherSin = ((double)(-(double)otherMajor) * sinAxis * (deltaX + (double)majorAxis * Math.Cos(oppositeAngle)) + (double)otherMajor * cosAxis * (deltaY + (double)minorAxis * Math.Sin(oppositeAngle))) / ((double)(otherMinor * otherMajor) * (sinAxis * sinAxis + cosAxis * cosAxis));
 										otherCos = ((double)otherMinor * cosAxis * (deltaX + (double)majorAxis * Math.Cos(oppositeAngle)) + (double)otherMinor * sinAxis * (deltaY + (double)minorAxis * Math.Sin(oppositeAngle))) / ((double)(otherMinor * otherMajor) * (sinAxis * sinAxis + cosAxis * cosAxis));
 										otherPoint.X = (float)(otherCenterX + (double)otherMajor * cosAxis * otherCos - (double)otherMinor * sinAxis * otherSin);
 										otherPoint.Y = (float)(otherCenterY + (double)otherMajor * sinAxis * otherCos + (double)otherMinor * cosAxis * otherSin);
