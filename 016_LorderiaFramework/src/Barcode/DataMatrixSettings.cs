@@ -175,14 +175,15 @@ namespace Lorderia.Framework.Barcode
         {
             // A hatched pattern forces regeneration on every call until the hatch flag is cleared
             // below.
-            if (this.m_bDataChanged || m_BarHatchPattern.GetBarcodeIsHatch())
+            if (this.m_bDataChanged || (m_BarHatchPattern != null && m_BarHatchPattern.GetBarcodeIsHatch()))
             {
                 this.m_BarcodeData = Lorderia.Framework.Native.BarcodeNativeMethods.GenerateBarcodeData(this);
                 this.m_bDataChanged = false;
 
                 // The hatch flag is cleared after generation so the next call can use the cached
                 // data.
-                m_BarHatchPattern.SetBarcodeHatch(false);
+                if (m_BarHatchPattern != null)
+                    m_BarHatchPattern.SetBarcodeHatch(false);
              }
             return this.m_BarcodeData;
         }
@@ -203,8 +204,8 @@ namespace Lorderia.Framework.Barcode
             this.m_fHeight = dataMatrixSettings.m_fHeight;
             
             // The hatch pattern is cloned so the two settings never share one pattern; a null
-            // pattern in the source throws here.
-            this.m_BarHatchPattern = dataMatrixSettings.m_BarHatchPattern.Clone();
+            // pattern in the source stays null.
+            this.m_BarHatchPattern = dataMatrixSettings.m_BarHatchPattern == null ? null : dataMatrixSettings.m_BarHatchPattern.Clone();
 
             this.m_DataMatrixSize = dataMatrixSettings.m_DataMatrixSize;
             this.m_DataMatrixFormat = dataMatrixSettings.m_DataMatrixFormat;
