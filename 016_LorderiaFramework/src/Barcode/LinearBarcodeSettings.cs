@@ -244,6 +244,7 @@ namespace Lorderia.Framework.Barcode {
         /// one side must be mirrored on the other.
         /// </summary>
         public override void Deserialize(BinaryReader reader, float deserializeVersion) {
+            m_bool1 = true;
             if (deserializeVersion > 10.03f) {
                 if (deserializeVersion >= 10.04f) {
                     this.m_BarcodeType = (BarcodeType)reader.ReadInt16();
