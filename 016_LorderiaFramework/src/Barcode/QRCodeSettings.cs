@@ -263,6 +263,7 @@ namespace Lorderia.Framework.Barcode
             m_BarcodeType = BarcodeType.QRCode;
             m_fVal1 = 1.0f;
             m_QrSize = QRCodeSize.S21x21;
+            m_bool1 = true;
         }
 
         public override BarcodeData GetBarcodeData()
@@ -355,8 +356,8 @@ namespace Lorderia.Framework.Barcode
             }
             else
                 m_BarHatchPattern = null;
-            // m_bool1 is not set here, so a cache built before loading can still be returned
-            // afterwards.
+            // m_bool1 is set here, so a cache built before loading is rebuilt afterwards.
+            m_bool1 = true;
             this.m_bool4 = reader.ReadBoolean();
             this.m_fVal2 = reader.ReadSingle();
             this.m_fVal3 = reader.ReadSingle();
