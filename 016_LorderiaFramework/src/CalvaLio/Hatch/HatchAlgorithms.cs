@@ -369,6 +369,7 @@ namespace CalvaLio.Hatch
         //连续锯齿状函数
         private static void SerpentineConnect(List<PointF> HatchDataList, List<PointF> listPointf)
         {
+            floatPrecision = FLOAT_GENERAL;
             List<LorderiaPoint> finalPointList = new List<LorderiaPoint>();               //存储去重后的轮廓点数据
             long start = System.DateTime.Now.Ticks;
 
@@ -527,6 +528,10 @@ namespace CalvaLio.Hatch
             if (uniformLine)        //均匀性 扫描线子单元，通过观察均匀性测试图分析得出，虽然软件中设置的扫描线间隔根据均匀性的要求设置
             {
                 //均匀性要求 扫描线间隔为子单元
+                if (pointList.Count == 0)
+                {
+                    return detectLorderia;
+                }
                 double minHatch = pointList[0].Y;
                 double maxHatch = pointList[0].Y;
 
