@@ -160,8 +160,8 @@ namespace CalvaLio.Shapes
         }
 
         /// <summary>
-        /// The keys here must match the ones written in GetObjectData. m_ListMode, Vertices and
-        /// verticesInfo_Vision are not restored by this constructor, so they are left null.
+        /// The keys here must match the ones written in GetObjectData. m_ListMode and Vertices are
+        /// not restored by this constructor and start empty; verticesInfo_Vision is left null.
         /// </summary>
         public LorderiaBCurvePath(SerializationInfo info, StreamingContext context)
             : base(info, context)
@@ -174,6 +174,8 @@ namespace CalvaLio.Shapes
             // List<LorderiaPoint>.
             ControlPoints = (IList<LorderiaPoint>)info.GetValue("ControlPoints", typeof(IList<LorderiaPoint>));
             this.verticesInfo = (ArrayList)info.GetValue("verticesInfo", typeof(ArrayList));
+            m_ListMode = new List<BezierConnectionMode>();
+            this.Vertices = new List<LorderiaPoint>();
 
         }
         /// <summary>
@@ -194,7 +196,7 @@ namespace CalvaLio.Shapes
 
         protected override void CopyShape(LorderiaShape sourceShape)
         {
-            LorderiaBezierPath sourceLorderiaShape = (LorderiaBezierPath)sourceShape;
+            LorderiaBCurvePath sourceLorderiaShape = (LorderiaBCurvePath)sourceShape;
 
             // ConnectionModes has no setter, so both lists are cleared and refilled in place.
             ControlPoints.Clear();
@@ -322,13 +324,25 @@ namespace CalvaLio.Shapes
         #endregion 
 
         /// <summary>
-        /// Create clone of the polyline.
+        /// Create clone of the curve path.
         /// </summary>
         public override LorderiaShape Clone()
         {
-            LorderiaPolyline retnobj = new LorderiaPolyline();
+            LorderiaBCurvePath retnobj = new LorderiaBCurvePath();
             base.entityType = this.entityType;
             this.CopyEntityFields(retnobj);
+            retnobj.CopyShape(this);
+            retnobj.curveTypeVal = this.curveTypeVal;
+            retnobj.endWidthVal = this.endWidthVal;
+            retnobj.plFlag = this.plFlag;
+            retnobj.startWidthVal = this.startWidthVal;
+            if (this.Vertices != null)
+            {
+                foreach (LorderiaPoint p in PointUtil.CreateClone(this.Vertices))
+                {
+                    retnobj.Vertices.Add(p);
+                }
+            }
             if (this.verticesInfo != null)
             {
                 double number = this.verticesInfo.Count;
