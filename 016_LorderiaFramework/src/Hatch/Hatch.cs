@@ -300,7 +300,7 @@ namespace Lorderia.Framework.Hatch
         {
             if (pointList == null || pointList.Count == 0) return;
 
-            if (Math.Abs(dx) > 0.0001 && Math.Abs(dy) > 0.0001)
+            if (Math.Abs(dx) > 0.0001 || Math.Abs(dy) > 0.0001)
             {
                 foreach (Point2D pt in pointList)
                 {

@@ -428,7 +428,7 @@ namespace LORDERIA.Hatching {
 
                 arc.CenterPoint.Y = (y1 + y2) / 2;
                 if (thisPoint.Buldge > 0) {                    
-                    if (Math.Abs(angle1) <= Math.Abs(angle2)) {
+                    if (y1 > y2) {
                         arc.CenterPoint.X = (x1 + x2) / 2 + delta;
                         arc.StartParam = (angle1 + 2 * Math.PI) % (2 * Math.PI);
                         arc.EndParam = (angle2 + 2 * Math.PI) % (2 * Math.PI);
@@ -441,7 +441,7 @@ namespace LORDERIA.Hatching {
                     }
                 }
                 else {
-                    if (Math.Abs(angle1) >= Math.Abs(angle2)) {
+                    if (y1 < y2) {
                         arc.CenterPoint.X = (x1 + x2) / 2 + delta;
                         arc.StartParam = (angle2 + 2 * Math.PI) % (2 * Math.PI);
                         arc.EndParam = (angle1 + 2 * Math.PI) % (2 * Math.PI);
