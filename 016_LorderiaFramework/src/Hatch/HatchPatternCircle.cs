@@ -172,7 +172,7 @@ namespace Lorderia.Framework.Hatch
                 int j = (int)(minAngle / deltaAngle);
                 int k = (int)(maxAngle / deltaAngle);
 
-                for (int i = j; i <= k; i++)
+                for (int i = j; i <= k && splitCount > 0; i++)
                 {
                     // The modulo wraps bins past the last slice back to the start, e.g. with 100
                     // slices bin 101 goes to slice 1.
