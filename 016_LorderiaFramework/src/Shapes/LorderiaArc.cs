@@ -38,6 +38,7 @@ namespace Lorderia.Framework.Shapes
             copyArc.ratioMinorMajor = ratioMinorMajor;
             copyArc.startAngle = startAngle;
             copyArc.sweepAngle = sweepAngle;
+            copyArc.axisAngle = axisAngle;
             // Assigned after MajorLength and RatioMinorMajor because the setter resets both of
             // them. It also copies the already-rounded three-decimal value.
             copyArc.Radius = Radius;
