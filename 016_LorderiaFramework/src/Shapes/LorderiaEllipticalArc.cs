@@ -158,6 +158,8 @@ namespace Lorderia.Framework.Shapes
             ellipticalArc.ratioMinorMajor = this.ratioMinorMajor;
             ellipticalArc.startAngle = this.startAngle;
             ellipticalArc.sweepAngle = this.sweepAngle;
+            ellipticalArc.axisAngle = this.axisAngle;
+            ellipticalArc.direction = this.direction;
 
             return ellipticalArc;
 
@@ -680,7 +682,7 @@ namespace Lorderia.Framework.Shapes
                 Math.Abs(m_angle + 2 * (float)Math.PI) < 0.00001)
                 bRemove = true;
             // Closes the outline with a new copy of the first point.
-            if (bRemove)
+            if (bRemove && lstPoint.Count > 0)
                 lstPoint.Add(new LorderiaPoint(lstPoint[0].X, lstPoint[0].Y));
             return lstPoint;
         }
