@@ -128,8 +128,10 @@ namespace Lorderia.Framework.Shapes
             this.m_location = source.Location;
             // Sized from the dimensions. The CopyTo call fails if the source buffer is larger than
             // height * width.
-            this.m_data = new float[this.m_height * this.m_width];
-            source.GetDataBuffer().CopyTo(this.m_data, 0);
+            float[] sourceData = source.GetDataBuffer();
+            this.m_data = sourceData == null ? null : new float[this.m_height * this.m_width];
+            if (sourceData != null)
+                sourceData.CopyTo(this.m_data, 0);
         }
 
         public override string ToString()
