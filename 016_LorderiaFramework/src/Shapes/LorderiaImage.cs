@@ -522,7 +522,7 @@ namespace Lorderia.Framework.Shapes
 
                         //图片边界的插值
                         byte* lastRowData = pixeldata + (lastRow * lineSize + lastRow * unmdataOffset + (int)bdouble * pixelSize);
-                        byte* prevRowEndData = pixeldata + (((int)adouble - 1) * lineSize + ((int)adouble - 1) * unmdataOffset + lineSize);
+                        byte* prevRowEndData = pixeldata + ((int)adouble * lineSize + (int)adouble * unmdataOffset + lineSize - pixelSize);
                         byte* lastPixelData = pixeldata + (unmanagedImage.Height * lineSize - pixelSize + lastRow * unmdataOffset);
 
                         // When the right or lower neighbour would lie past the last column or row,
@@ -541,8 +541,8 @@ namespace Lorderia.Framework.Shapes
                             else
                             {
                                 condition = "X超出,Y不超出";
-                                byte* nextRowData = pixeldata + ((int)(adouble + 1) * unmdataOffset + (int)adouble * lineSize + (int)bdouble * pixelSize);
-                                byte* nextRowStartData = pixeldata + ((int)(adouble + 1) * lineSize + (int)adouble * unmdataOffset);
+                                byte* nextRowData = pixeldata + (((int)adouble + 1) * unmdataOffset + ((int)adouble + 1) * lineSize + (int)bdouble * pixelSize);
+                                byte* nextRowStartData = pixeldata + (((int)adouble + 1) * lineSize + ((int)adouble + 1) * unmdataOffset + lineSize - pixelSize);
                                 x = (int)((1.0 - dt_j) * (1.0 - dt_i) * tmpsrcdata[2]
                                         + (1.0 - dt_j) * dt_i * nextRowData[2]
                                         + dt_j * (1.0 - dt_i) * prevRowEndData[2]
