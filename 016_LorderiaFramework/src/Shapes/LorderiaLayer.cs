@@ -1371,7 +1371,8 @@ namespace Lorderia.Framework.Shapes
                 lastMarkParameter.m_LaserPropritesStruct.m_FPSCurrent = MarkParameters.m_LaserPropritesStruct.m_FPSCurrent;
             }
             if (MarkParameters.m_LaserPropritesStruct.m_SimmerCurrent != lastMarkParameter.m_LaserPropritesStruct.m_SimmerCurrent
-                || MarkParameters.m_LaserPropritesStruct.m_nMarkStyle != lastMarkParameter.m_LaserPropritesStruct.m_nMarkStyle)
+                || MarkParameters.m_LaserPropritesStruct.m_nMarkStyle != lastMarkParameter.m_LaserPropritesStruct.m_nMarkStyle
+                || MarkParameters.m_LaserPropritesStruct.m_IdlePower != lastMarkParameter.m_LaserPropritesStruct.m_IdlePower)
             {
                 Temp2 = 46 << 24;
                 Temp3 = (int)(MarkParameters.m_LaserPropritesStruct.m_SimmerCurrent / MarkParameters.m_LaserPropritesStruct.m_MaxWorkCurrent * 1023);
