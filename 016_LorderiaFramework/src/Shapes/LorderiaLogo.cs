@@ -640,6 +640,7 @@ namespace Lorderia.Framework.Shapes
                 m_UpperRightPoint = null;
             }
             m_nSequenceId = IdFactory.GetUniqueId();
+            InvalidateLoadedData();
         }
 
         public void InvalidateLoadedData()
@@ -748,6 +749,7 @@ namespace Lorderia.Framework.Shapes
         /// </summary>
         public override void Deserialize(BinaryReader reader, float deserializeVersion)
         {
+            m_bUpdate = true;
             if (deserializeVersion <= 10.02f)
             {
                 LogoFunc1(reader, deserializeVersion);
