@@ -17,7 +17,7 @@ namespace Lorderia.Framework.Shapes
         public LorderiaShape Path
         {
             get { return this.m_lorderiaShape; }
-            set { m_lorderiaShape = value; }
+            set { m_lorderiaShape = value; InvalidateLoadedData(); }
         }
 
         /// <summary>
@@ -37,7 +37,7 @@ namespace Lorderia.Framework.Shapes
         public string Text
         {
             get { return m_text; }
-            set { m_text = value; }
+            set { m_text = value; InvalidateLoadedData(); }
         }
         private string m_text = null;
 
@@ -81,7 +81,7 @@ namespace Lorderia.Framework.Shapes
         public Lorderia.Framework.Util.PathTextAlign TextAlign
         {
             get { return m_PathTextAlign; }
-            set { m_PathTextAlign = value; }
+            set { m_PathTextAlign = value; InvalidateLoadedData(); }
         }
         private Lorderia.Framework.Util.PathTextAlign m_PathTextAlign
             = Lorderia.Framework.Util.PathTextAlign.Baseline;
@@ -93,7 +93,7 @@ namespace Lorderia.Framework.Shapes
         public Lorderia.Framework.Util.PathTextDirection TextDirection
         {
             get { return m_PathTextDirection; }
-            set { m_PathTextDirection = value; }
+            set { m_PathTextDirection = value; InvalidateLoadedData(); }
         }
         private Lorderia.Framework.Util.PathTextDirection m_PathTextDirection;
 
@@ -104,7 +104,7 @@ namespace Lorderia.Framework.Shapes
         public bool PathTextFlip
         {
             get { return m_PathTextFlip; }
-            set { m_PathTextFlip = value; }
+            set { m_PathTextFlip = value; InvalidateLoadedData(); }
         }
         private bool m_PathTextFlip;
 
@@ -114,7 +114,7 @@ namespace Lorderia.Framework.Shapes
         public bool PathTextDeform
         {
             get { return m_PathTextDeform; }
-            set { m_PathTextDeform = value; }
+            set { m_PathTextDeform = value; InvalidateLoadedData(); }
         }
         private bool m_PathTextDeform;
 
