@@ -151,12 +151,15 @@ namespace Lorderia.Framework.Shapes
         protected LorderiaPolyline(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-          
+            vertices = (List<LorderiaPoint>)info.GetValue("Vertices", typeof(List<LorderiaPoint>));
+            closed = info.GetBoolean("Closed");
         }
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
+            info.AddValue("Vertices", vertices, typeof(List<LorderiaPoint>));
+            info.AddValue("Closed", closed);
         }
 
         /// <summary>
