@@ -598,10 +598,10 @@ namespace Lorderia.Framework.Shapes
         /// <returns></returns>
         public override LorderiaShape Clone()
         {
-            // Copies only the text string, the vertex point and the vertex list. Layout fields
-            // such as Text, the location and the box size keep their constructor defaults;
-            // CopyShape is what carries those over.
+            // Copies the text string, the vertex point and the vertex list. Layout fields
+            // such as Text, the location and the box size are carried over by CopyShape.
             LorderiaText lorderiaShapeText = new LorderiaText();
+            lorderiaShapeText.CopyShape(this);
             lorderiaShapeText.TextString = this.TextString;
             lorderiaShapeText.Vertex = (LORDERIAPointEx)this.vtexPt.Clone();
             if (this.verticesInfo != null)
