@@ -816,7 +816,7 @@ namespace Lorderia.Framework.Shapes.Manipulator
               for (int t = 0; t < solutionSetx.Length; t++)
               {
                   // Only real roots give a point on the curve. Complex ones are ignored.
-                  if (solutionSetx[t].ImaginaryNumber == 0)
+                  if (solutionSetx[t].ImaginaryNumber == 0 && solutionSetx[t].RealNumber >= 0 && solutionSetx[t].RealNumber <= 1)
                   {
                       float x = (float)solutionSetx[t].RealNumber;
                       float points = (((1 - x) * (1 - x) * (1 - x)) * t7_lorderiaPoint1.Y +
@@ -904,7 +904,8 @@ namespace Lorderia.Framework.Shapes.Manipulator
                   }
                   approxLine.StartPoint.Copy(x, y);
                   approxLine.EndPoint.Copy(t8_lorderiaPoint3);
-                  result = approxLine.InsideRectangle(t_LorderiaRect);
+                  if (result)
+                      result = approxLine.InsideRectangle(t_LorderiaRect);
               }
           }
           return result;
