@@ -153,8 +153,8 @@ namespace Lorderia.Framework.Shapes.Manipulator
 			float currentX = 0.0f;
 			float currentY = 0.0f;
 
-			// Only move and line records advance the pen here. Any other opcode is passed over
-			// with the same step of 3.
+			// Move, line and arc records advance the pen here. An arc is not tested, and its two
+			// extra floats are skipped.
 			for (long i = 0; i < vectorData.Length; i += 3)
 			{
                 // Line
@@ -206,6 +206,14 @@ namespace Lorderia.Framework.Shapes.Manipulator
 				{
 					currentX += vectorData[i + 1];
 					currentY += vectorData[i + 2];
+				}
+
+                // Incremental arc
+				else if (vectorData[i] == 42f)
+				{
+					currentX += vectorData[i + 1];
+					currentY += vectorData[i + 2];
+					i += 2;
 				}
 			}
 
@@ -874,6 +882,14 @@ namespace Lorderia.Framework.Shapes.Manipulator
 				{
 					currentX += vectorData[i + 1];
 					currentY += vectorData[i + 2];
+				}
+
+                // Incremental arc
+				else if (vectorData[i] == 42f)
+				{
+					currentX += vectorData[i + 1];
+					currentY += vectorData[i + 2];
+					i += 2;
 				}
 			}
 
