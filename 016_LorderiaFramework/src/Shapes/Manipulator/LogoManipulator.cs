@@ -122,6 +122,8 @@ namespace Lorderia.Framework.Shapes.Manipulator
                         if (visitSegment(x, y, prevX, prevY)) {
                             return;
                         }
+                        prevX = x;
+                        prevY = y;
                     } else {
                         // Opcode 40 moves without drawing: it only advances the current point and
                         // sets the mapped start of the next segment.
