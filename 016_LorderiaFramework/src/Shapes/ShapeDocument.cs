@@ -71,10 +71,10 @@ namespace Lorderia.Framework.Shapes
         private LorderiaLayer GetLayer(string lyrName)
         {
             // Linear scan with exact, case-sensitive name comparison; the first match wins if
-            // names repeat. A null entry left by Deserialize would throw here.
+            // names repeat. Null entries left by Deserialize are skipped.
             foreach (LorderiaLayer itrEty in layerList)
             {
-                if (itrEty.LayerName == lyrName)
+                if (itrEty != null && itrEty.LayerName == lyrName)
                 {
                     return itrEty;
                 }
@@ -160,8 +160,8 @@ namespace Lorderia.Framework.Shapes
             return res;
         }
         /// <summary>
-        /// No constructor shown assigns blockList, so this throws unless the public field has been
-        /// set by the caller.
+        /// The serialization constructor does not assign blockList, so on that path this throws
+        /// unless the public field has been set by the caller.
         /// </summary>
         public bool AddToList(ref LorderiaBlock blk)
         {
@@ -226,6 +226,7 @@ namespace Lorderia.Framework.Shapes
         public ShapeDocument()
         {
             layerList = new List<LorderiaLayer>();
+            blockList = new ArrayList();
             // Units default to millimetres until Deserialize or the setter changes them.
             units = new Unit(UnitType.Millimeters);
 
@@ -258,12 +259,14 @@ namespace Lorderia.Framework.Shapes
             {
                 //Get the shape from layer.
                 LorderiaLayer layer = LayerList[layerIndex];
+                if (layer == null)
+                    continue;
 
                 IList<LorderiaShape> shapes = layer.ShapeList;
 
                 for (int shapeIndex = 0; shapeIndex < shapes.Count; shapeIndex++)
                 {
-                    // A null layer or null shape entry throws here. Null means no shape has this
+                    // A null shape entry throws here. Null means no shape has this
                     // id.
                     if (shapes[shapeIndex].Id == shapeId)
                     {
@@ -299,6 +302,8 @@ namespace Lorderia.Framework.Shapes
             {
                 //Get the shape from layer.
                 LorderiaLayer layer = layerList[layerIndex];
+                if (layer == null)
+                    continue;
 
                 for (int shapeIndex = 0; shapeIndex < layer.ShapeList.Count; shapeIndex++)
                 {
@@ -369,12 +374,13 @@ namespace Lorderia.Framework.Shapes
                 document = _shapeDocument;
 
                 // Shapes from every layer are copied into one list in layer order, then within
-                // each layer in shape order. A null layer entry throws here.
+                // each layer in shape order. Null layer entries are skipped.
                 flatShapeList = new List<LorderiaShape>();
 
                 foreach (LorderiaLayer layer in _shapeDocument.LayerList)
                 {
-                    flatShapeList.AddRange(layer.ShapeList);
+                    if (layer != null)
+                        flatShapeList.AddRange(layer.ShapeList);
                 }
 
                 // Reset is supported because the list enumerator is stored in this interface-typed
