@@ -1048,9 +1048,12 @@ namespace Lorderia.Framework.Shapes
         /// <returns></returns>
         public override LorderiaShape Clone()
         {
-            // The clone is a LorderiaText, not a LorderiaSimpleText. Only the text string, the
-            // vertex point and clones of each vertex entry are carried over.
-            LorderiaText cloneShape = new LorderiaText();
+            // The clone is a LorderiaSimpleText. The writable text properties, the vertex point and
+            // clones of each vertex entry are carried over.
+            LorderiaSimpleText cloneShape = new LorderiaSimpleText();
+            cloneShape.CopyShape(this);
+            cloneShape.LineSpace = this.LineSpace;
+            cloneShape.LineSpacingStyle = this.LineSpacingStyle;
             cloneShape.TextString = this.TextString;
             // The vertex point is cloned so that the two shapes do not share it. This throws if
             // vtexPt is null.
