@@ -527,9 +527,9 @@ namespace HM_PropertyGridView
             checkBox_OutLineFirst.Checked = anticlockwiseArc.bMarkOutLineFirst;
             checkBox_HatchFirst.Checked = !anticlockwiseArc.bMarkOutLineFirst;
 
+            this.listView_VisionTemplateList.Clear();
             if (anticlockwiseArc.VisionTemplateDataList.Count > 0)
             {
-                this.listView_VisionTemplateList.Clear();
 
                 this.listView_VisionTemplateList.BeginUpdate();
 
@@ -728,6 +728,12 @@ namespace HM_PropertyGridView
                 e.Item.Selected = false;
             }
 
+
+            if (temp_VisionTemplateList.Count != anticlockwiseArc.VisionTemplateDataList.Count)
+            {
+                temp_VisionTemplateList.Clear();
+                temp_VisionTemplateList.AddRange(anticlockwiseArc.VisionTemplateDataList);
+            }
 
             if (listView_VisionTemplateList.CheckedItems.Count > 0)
             {
