@@ -136,10 +136,7 @@ namespace HM_PropertyGridView
 
             if (listView_VisionTemplateList.Items.Count > 0)
             {
-                if (temp_VisionTemplateList.Count > 0)
-                {
-                    temp_VisionTemplateList.Clear();
-                }
+                temp_VisionTemplateList = new List<LorderiaShape.strVisionTemplateData>();
                 for (int i = 0; i < listView_VisionTemplateList.Items.Count; i++)
                 {
 
@@ -368,7 +365,7 @@ namespace HM_PropertyGridView
                 {
                     CapImageDlg = dlgCameraSetting.CatchBitmap();
                     Point Zero = new Point (0,0);
-                    m_InterfaceVisionMatch.DoMatchProcess(ety.VisionShapeModelData, CapImageDlg, out BackImageLocPoint, out dBackImageLocAngle);
+                    m_InterfaceVisionMatch.DoMatchProcess(m_InterfaceVisionMatch.m_listVisionShapeModelData[e.Item.Index], CapImageDlg, out BackImageLocPoint, out dBackImageLocAngle);
                 }
             }
             else
@@ -378,6 +375,7 @@ namespace HM_PropertyGridView
 
             if (listView_VisionTemplateList.CheckedItems.Count > 0)
             {
+                temp_VisionTemplateList = new List<LorderiaShape.strVisionTemplateData>(ety.VisionTemplateDataList);
                 for (int i = 0; i < listView_VisionTemplateList.CheckedItems.Count; i++)
                 {
                     // Entry j of temp_VisionTemplateList is replaced in place, so that list must
@@ -404,7 +402,10 @@ namespace HM_PropertyGridView
                             temp_VisionTemplateList.RemoveAt(j);
                             temp_VisionTemplateList.Insert(j, temp_strVisionTemplateData);
 
-                            ety.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[j];
+                            if (m_InterfaceVisionMatch != null)
+                            {
+                                ety.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[j];
+                            }
                         }
 
                     }
