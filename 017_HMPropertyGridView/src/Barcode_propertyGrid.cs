@@ -707,6 +707,9 @@ namespace HM_PropertyGridView
                 buttonX_Advance.Hide();
             }
 
+            temp_VisionTemplateList = new List<Lorderia.Framework.Shapes.LorderiaShape.strVisionTemplateData>(ety.VisionTemplateDataList);
+            listView_VisionTemplateList.Clear();
+
             if (ety.VisionTemplateDataList.Count > 0)
             {
                 listView_VisionTemplateList.Clear();
@@ -859,7 +862,7 @@ namespace HM_PropertyGridView
                     temp_VisionTemplateList.Add(temp_strVisionTemplateData);
                 }
 
-                ety.VisionTemplateDataList = temp_VisionTemplateList;
+                ety.VisionTemplateDataList = new List<Lorderia.Framework.Shapes.LorderiaShape.strVisionTemplateData>(temp_VisionTemplateList);
             }
         }
 
@@ -968,7 +971,17 @@ namespace HM_PropertyGridView
                 CTextChange temp = ctl.TextChange;
 
                 // IDs come from a per-panel counter and link each list item, through its Tag, to
-                // its segment. They are never reused within this panel.
+                // its segment. The counter is kept above the IDs already in the list.
+                if (textChangeList != null)
+                {
+                    foreach (CTextChange existing in textChangeList)
+                    {
+                        if (existing.ChangeTextID >= changeTextID)
+                        {
+                            changeTextID = existing.ChangeTextID + 1;
+                        }
+                    }
+                }
                 temp.ChangeTextID = changeTextID++;
 
                 // The list can be null after jump numbering was switched off, so the first added
@@ -1349,7 +1362,10 @@ namespace HM_PropertyGridView
 
                             // Shape model data is indexed in parallel with the template list, so
                             // both must share the same order.
-                            ety.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[j];
+                            if (m_InterfaceVisionMatch != null)
+                            {
+                                ety.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[j];
+                            }
                         }
                     }
                 }
@@ -1376,7 +1392,7 @@ namespace HM_PropertyGridView
                 }
             }
 
-            ety.VisionTemplateDataList = temp_VisionTemplateList;
+            ety.VisionTemplateDataList = new List<Lorderia.Framework.Shapes.LorderiaShape.strVisionTemplateData>(temp_VisionTemplateList);
         }          
         #endregion
 
