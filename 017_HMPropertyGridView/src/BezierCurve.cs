@@ -85,10 +85,10 @@ namespace HM_PropertyGridView
                 buttonX_Lock.Image = Properties.Resources.Unlock;
             }
 
-            // The list view is rebuilt only when the shape has templates.
+            listView_VisionTemplateList.Clear();
+            // The list view is refilled only when the shape has templates.
             if (ety.VisionTemplateDataList.Count > 0)
             {
-                listView_VisionTemplateList.Clear();
                 listView_VisionTemplateList.BeginUpdate();
                 for (int i = 0; i < ety.VisionTemplateDataList.Count; i++)
                 {
@@ -150,7 +150,7 @@ namespace HM_PropertyGridView
             {
                 if (temp_VisionTemplateList.Count > 0)
                 {
-                    temp_VisionTemplateList.Clear();
+                    temp_VisionTemplateList = new List<Lorderia.Framework.Shapes.LorderiaShape.strVisionTemplateData>();
                 }
                 for (int i = 0; i < listView_VisionTemplateList.Items.Count; i++)
                 {
@@ -400,6 +400,10 @@ namespace HM_PropertyGridView
 
             if (listView_VisionTemplateList.CheckedItems.Count > 0)
             {
+                if (temp_VisionTemplateList.Count < ety.VisionTemplateDataList.Count)
+                {
+                    temp_VisionTemplateList = new List<Lorderia.Framework.Shapes.LorderiaShape.strVisionTemplateData>(ety.VisionTemplateDataList);
+                }
                 for (int i = 0; i < listView_VisionTemplateList.CheckedItems.Count; i++)
                 {
                     for (int j = 0; j < ety.VisionTemplateDataList.Count; j++)
@@ -426,7 +430,10 @@ namespace HM_PropertyGridView
                             temp_VisionTemplateList.Insert(j, temp_strVisionTemplateData);
                             // Template j and m_listVisionShapeModelData[j] are taken to be the
                             // same template, so both lists must keep the same order.
-                            ety.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[j];
+                            if (m_InterfaceVisionMatch != null)
+                            {
+                                ety.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[j];
+                            }
                         }
                     }
                 }
