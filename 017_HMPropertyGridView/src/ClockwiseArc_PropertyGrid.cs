@@ -76,11 +76,10 @@ namespace HM_PropertyGridView
             checkBox_HatchFirst.Checked = !(clockwiseArc.bMarkOutLineFirst);
 
             //视觉对比方式
+            this.listView_VisionTemplateList.Clear();
             if (clockwiseArc.VisionTemplateDataList.Count > 0)
             {
-                // The list view is rebuilt only when the shape has templates. With none, the rows
-                // already shown are left in place.
-                this.listView_VisionTemplateList.Clear();
+                // The list view is cleared first and refilled only when the shape has templates.
                 // BeginUpdate and EndUpdate stop a repaint for every added row.
                 listView_VisionTemplateList.BeginUpdate();
 
@@ -168,7 +167,7 @@ namespace HM_PropertyGridView
                     temp_VisionTemplateList.Add(temp_strVisionTemplateData);
                 }
 
-                clockwiseArc.VisionTemplateDataList = temp_VisionTemplateList;
+                clockwiseArc.VisionTemplateDataList = temp_VisionTemplateList.GetRange(0, temp_VisionTemplateList.Count);
                 
             }
         }
@@ -387,10 +386,11 @@ namespace HM_PropertyGridView
 
                             temp_strVisionTemplateData.nTemplateIndex = j;
 
-                            // RemoveAt(j) needs temp_VisionTemplateList to already hold an entry
-                            // at j, from SetValue or the append branch below. Otherwise it throws
-                            // ArgumentOutOfRangeException.
-                            temp_VisionTemplateList.RemoveAt(j);
+                            // An entry already at j is replaced; otherwise the entry is added at j.
+                            if (j < temp_VisionTemplateList.Count)
+                            {
+                                temp_VisionTemplateList.RemoveAt(j);
+                            }
                             temp_VisionTemplateList.Insert(j, temp_strVisionTemplateData);
                         }
                         else
@@ -401,11 +401,17 @@ namespace HM_PropertyGridView
 
                             temp_strVisionTemplateData.nTemplateIndex = j;
 
-                            temp_VisionTemplateList.RemoveAt(j);
+                            if (j < temp_VisionTemplateList.Count)
+                            {
+                                temp_VisionTemplateList.RemoveAt(j);
+                            }
                             temp_VisionTemplateList.Insert(j, temp_strVisionTemplateData);
                             // Uses the same index j into m_listVisionShapeModelData, so that list
                             // must be in the same order as the shape's template list.
-                            clockwiseArc.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[j];
+                            if (m_InterfaceVisionMatch != null)
+                            {
+                                clockwiseArc.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[j];
+                            }
                         }
                     }
                 }
@@ -434,7 +440,7 @@ namespace HM_PropertyGridView
                 }
             }
 
-            clockwiseArc.VisionTemplateDataList = temp_VisionTemplateList;
+            clockwiseArc.VisionTemplateDataList = temp_VisionTemplateList.GetRange(0, temp_VisionTemplateList.Count);
 
         }
 
