@@ -63,6 +63,7 @@ namespace HM_PropertyGridView
         public override void setobject(LorderiaShape lorderia)
         {
             ellipse = lorderia;
+            temp_VisionTemplateList = new List<LorderiaShape.strVisionTemplateData>(ellipse.VisionTemplateDataList);
             ((HM_Ellipse2D)ellipse).RefreshLocationSystem();
 
             if (GlobalManager.HM_GlobalData.m_SetPosStyle == 0)
@@ -93,11 +94,11 @@ namespace HM_PropertyGridView
             // bMarkOutLineFirst flag.
             checkBox_HatchFirst.Checked = !ellipse.bMarkOutLineFirst;
             //显示列表视觉模板信息
+            listView_VisionTemplateList.Clear();
             if (ellipse.VisionTemplateDataList.Count > 0)
             {
-                // The list view is rebuilt only when the shape has templates. With none, the
-                // existing items are left as they are.
-                listView_VisionTemplateList.Clear();
+                // The list view is refilled only when the shape has templates. With none, it
+                // stays empty.
                 listView_VisionTemplateList.BeginUpdate();
                 for (int nTempCnt = 0; nTempCnt < ellipse.VisionTemplateDataList.Count; nTempCnt++)
                 {
@@ -375,7 +376,10 @@ namespace HM_PropertyGridView
                             temp_VisionTemplateList.Insert(Cnt, temp_strVisionTemplateData);
                             // A template's position in the list is also its index into
                             // m_listVisionShapeModelData. The two lists must keep the same order.
-                            ellipse.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[Cnt];
+                            if (m_InterfaceVisionMatch != null)
+                            {
+                                ellipse.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[Cnt];
+                            }
                         }
                     }
                 }
