@@ -101,11 +101,10 @@ namespace HM_PropertyGridView
 
             #region listview中视觉定位模板显示
 
-            // The list view is rebuilt only when the shape has templates. Otherwise the existing
-            // items are left as they are.
+            // The list view is cleared, and it is filled again only when the shape has templates.
+            listView_VisionTemplateList.Clear();
             if (ety.VisionTemplateDataList.Count > 0)
             {
-                listView_VisionTemplateList.Clear();
                 listView_VisionTemplateList.BeginUpdate();
                 for (int Index_List = 0; Index_List < ety.VisionTemplateDataList.Count; Index_List++)
                 {
@@ -218,9 +217,9 @@ namespace HM_PropertyGridView
                     temp_strVisionTemplateData.nTemplateIndex = Index_List;
                     temp_VisionTemplateList.Add(temp_strVisionTemplateData);//将对象添加到链表的尾部。增加一个模板到模板链表中
                 }
-                // The field list itself is passed to the shape, and later handlers keep editing
-                // that same field.
-                ety.VisionTemplateDataList = temp_VisionTemplateList;
+                // A copy of the field list is passed to the shape, so later edits of the field do
+                // not reach it.
+                ety.VisionTemplateDataList = new List<LorderiaShape.strVisionTemplateData>(temp_VisionTemplateList);
             }
             #endregion
 
@@ -347,6 +346,7 @@ namespace HM_PropertyGridView
             }
             if (listView_VisionTemplateList.CheckedItems.Count > 0)
             {
+                temp_VisionTemplateList = new List<LorderiaShape.strVisionTemplateData>(ety.VisionTemplateDataList);
                 for (int checkedListIndex = 0; checkedListIndex < listView_VisionTemplateList.CheckedItems.Count; checkedListIndex++)
                 {
                     // This rewrites entries in place by index i, so the temp list must hold at
@@ -371,7 +371,10 @@ namespace HM_PropertyGridView
                             temp_VisionTemplateList.Insert(i, temp_strVisionTemplateData);
                             // This assumes the matcher's model list is in the same order as the
                             // shape's templates.
-                            ety.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[i];
+                            if (m_InterfaceVisionMatch != null)
+                            {
+                                ety.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[i];
+                            }
                         }
                     }
 
@@ -404,7 +407,7 @@ namespace HM_PropertyGridView
                 }
 
             }
-            ety.VisionTemplateDataList = temp_VisionTemplateList;
+            ety.VisionTemplateDataList = new List<LorderiaShape.strVisionTemplateData>(temp_VisionTemplateList);
         }
         /// <summary>
         /// 设置坐标系。
