@@ -101,7 +101,11 @@ namespace HM_PropertyGridView.HM_PropertyGrid
         {
             // The designer allows only non-negative integers of at most 8 characters, so the text
             // fits an int (99999999 is below 2147483647). The value is in mm.
-            m_barcodeAdvPar.textWidth = Convert.ToInt32(numericTextBox_TextWidth.Text);
+            int textWidth;
+            if (int.TryParse(numericTextBox_TextWidth.Text, out textWidth))
+            {
+                m_barcodeAdvPar.textWidth = textWidth;
+            }
         }
 
         private void buttonX_Add_Click(object sender, EventArgs e)
