@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DrataTix;
@@ -88,10 +89,11 @@ namespace HM_PropertyGridView.HM_PropertyGrid
             }
 
             //视觉模板
+            listView_VisionTemplateList.Clear();
             if (circle.VisionTemplateDataList.Count > 0)
             {
-                // The list is rebuilt only when the shape has templates. Otherwise the existing
-                // entries stay.
+                // The list is refilled only when the shape has templates. Otherwise it stays
+                // empty.
                 listView_VisionTemplateList.Clear();
                 listView_VisionTemplateList.BeginUpdate();
                 for (int idx = 0; idx < circle.VisionTemplateDataList.Count; idx++)
@@ -174,9 +176,9 @@ namespace HM_PropertyGridView.HM_PropertyGrid
                     temp_strVisionTemplateData.nTemplateIndex = idx;
                     temp_VisionTemplateList.Add(temp_strVisionTemplateData);
                 }
-                // The shape now holds this same list object, so the next save clears and refills
-                // the list the shape holds.
-                circle.VisionTemplateDataList = temp_VisionTemplateList;
+                // The shape gets its own copy, so the next save does not change the list the
+                // shape holds.
+                circle.VisionTemplateDataList = temp_VisionTemplateList.ToList();
             }
         }
 
