@@ -125,9 +125,10 @@ namespace HM_PropertyGridView.HM_PropertyGrid
             {
                 buttonX_Lock.Image = HM_PropertyGridView.Properties.Resources.Lock;
             }
+            temp_VisionTemplateList = new List<LorderiaShape.strVisionTemplateData>(group.VisionTemplateDataList);
+            listView_VisionTemplateList.Clear();
             if (group.VisionTemplateDataList.Count > 0)
             {
-                listView_VisionTemplateList.Clear();
                 listView_VisionTemplateList.BeginUpdate();
                 for (int i = 0; i < group.VisionTemplateDataList.Count; i++)
                 {
@@ -211,7 +212,7 @@ namespace HM_PropertyGridView.HM_PropertyGrid
                      temp_strVisionTemplateData.nTemplateIndex = i;
                      temp_VisionTemplateList.Add(temp_strVisionTemplateData);
                 }
-                group.VisionTemplateDataList = temp_VisionTemplateList; //赋值到源数据
+                group.VisionTemplateDataList = new List<LorderiaShape.strVisionTemplateData>(temp_VisionTemplateList); //赋值到源数据
             }
 
             #endregion
@@ -253,7 +254,8 @@ namespace HM_PropertyGridView.HM_PropertyGrid
             var selectedshapes = m_view.m_SelectionManager.GetSelectedEntityList();
             foreach (var shape in selectedshapes)
             {
-                for (var i = 0; i < PatternDataList.Count; i++) shape.PatternDataList.Add(PatternDataList[i]);
+                if (!ReferenceEquals(shape, group))
+                    for (var i = 0; i < fd.PatternList.Count; i++) shape.PatternDataList.Add(fd.PatternList[i]);
                 shape.IsCalHatchDate = true;
             }
 
