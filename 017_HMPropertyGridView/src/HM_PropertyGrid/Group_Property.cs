@@ -107,9 +107,9 @@ namespace HM_PropertyGridView.HM_PropertyGrid
                 buttonX_Lock.Image = Properties.Resources.Lock;
             }
 
+            listView_VisionTemplateList.Clear();
             if (group.VisionTemplateDataList.Count > 0)
             {
-                listView_VisionTemplateList.Clear();
                 listView_VisionTemplateList.BeginUpdate();
                 for (int i = 0; i < group.VisionTemplateDataList.Count; i++)
                 {
@@ -170,7 +170,7 @@ namespace HM_PropertyGridView.HM_PropertyGrid
                     temp_strVisionTemplateData.nTemplateIndex = i;
                     temp_VisionTemplateList.Add(temp_strVisionTemplateData);
                 }
-                group.VisionTemplateDataList = temp_VisionTemplateList;
+                group.VisionTemplateDataList = new List<LorderiaShape.strVisionTemplateData>(temp_VisionTemplateList);
             }
         }
 
@@ -251,9 +251,10 @@ namespace HM_PropertyGridView.HM_PropertyGrid
         /// <param name="e"></param>
         private void checkBox_OutLine_CheckedChanged(object sender, EventArgs e)
         {
+            group.OutLine = checkBox_OutLine.Checked;
             foreach (Lorderia.Framework.Shapes.LorderiaShape lorderiaShape1 in ((DrataTix.HM_Group)group).CircleList)
             {
-                group.OutLine = checkBox_OutLine.Checked;
+                lorderiaShape1.OutLine = checkBox_OutLine.Checked;
             }
             // Each shape in OtherList takes the outline setting directly.
             foreach (Lorderia.Framework.Shapes.LorderiaShape lorderiaShape1 in ((DrataTix.HM_Group)group).OtherList)
@@ -268,9 +269,10 @@ namespace HM_PropertyGridView.HM_PropertyGrid
         /// <param name="e"></param>
         private void checkBox_HatchLine_CheckedChanged(object sender, EventArgs e)
         {
+            group.HatchLine = checkBox_HatchLine.Checked;
             foreach (Lorderia.Framework.Shapes.LorderiaShape lorderiaShape1 in ((DrataTix.HM_Group)group).CircleList)
             {
-                group.HatchLine = checkBox_HatchLine.Checked;
+                lorderiaShape1.HatchLine = checkBox_HatchLine.Checked;
             }
             // Each shape in OtherList takes the fill setting directly.
             foreach (Lorderia.Framework.Shapes.LorderiaShape lorderiaShape1 in ((DrataTix.HM_Group)group).OtherList)
@@ -412,6 +414,7 @@ namespace HM_PropertyGridView.HM_PropertyGrid
 
             if (listView_VisionTemplateList.CheckedItems.Count > 0)
             {
+                temp_VisionTemplateList = new List<LorderiaShape.strVisionTemplateData>(group.VisionTemplateDataList);
                 for (int i = 0; i < listView_VisionTemplateList.CheckedItems.Count; i++)
                 {
                     // Entry j is replaced in place by RemoveAt plus Insert. This needs
@@ -462,8 +465,8 @@ namespace HM_PropertyGridView.HM_PropertyGrid
                     }
                 }
             }
-            // The group takes this list after every check change, checked or not.
-            group.VisionTemplateDataList = temp_VisionTemplateList;
+            // The group takes a copy of this list after every check change, checked or not.
+            group.VisionTemplateDataList = new List<LorderiaShape.strVisionTemplateData>(temp_VisionTemplateList);
         }
 
         /// <summary>
