@@ -192,7 +192,7 @@ namespace HM_PropertyGridView.HM_PropertyGrid
                 OffsetX = numericTextBox_X.TextBoxValue;
                 OffsetY = numericTextBox_Y.TextBoxValue;
             }
-            if (!(Math.Abs(OffsetX - 1) <= 0.0001 && Math.Abs(OffsetY - 1) <= 0.0001))
+            if (!(Math.Abs(OffsetX) <= 0.0001 && Math.Abs(OffsetY) <= 0.0001) || Math.Abs(m_Angle) > 0.0001)
             {
                 // The rotation centre is taken from the bounds before this call's offset is added.
                 // It is the centre of the scaled box, not of the panned box.
@@ -216,7 +216,7 @@ namespace HM_PropertyGridView.HM_PropertyGrid
         {
             float OffsetX = (float)tempLocationX - (float)m_ptLocation.x;
             float OffsetY = (float)tempLocationY - (float)m_ptLocation.y;
-            if (!(Math.Abs(OffsetX - 1) <= 0.0001 && Math.Abs(OffsetY - 1) <= 0.0001))
+            if (!(Math.Abs(OffsetX) <= 0.0001 && Math.Abs(OffsetY) <= 0.0001))
             {
                 foreach (LorderiaShape shape in shapeList)
                 {
