@@ -120,40 +120,24 @@ namespace HM_PropertyGridView
                 }
             }
 
-            // Only ticks boxes. A 0 bit leaves its box as it already is. Bits 16 and up are
+            // Ticks boxes whose bit is 1 and unticks those whose bit is 0. Bits 16 and up are
             // ignored.
-            if (str[0] == '1')
-                checkBoxX_Valid0.Checked = true;
-            if (str[1] == '1')
-                checkBoxX_Valid1.Checked = true;
-            if (str[2] == '1')
-                checkBoxX_Valid2.Checked = true;
-            if (str[3] == '1')
-                checkBoxX_Valid3.Checked = true;
-            if (str[4] == '1')
-                checkBoxX_Valid4.Checked = true;
-            if (str[5] == '1')
-                checkBoxX_Valid5.Checked = true;
-            if (str[6] == '1')
-                checkBoxX_Valid6.Checked = true;
-            if (str[7] == '1')
-                checkBoxX_Valid7.Checked = true;
-            if (str[8] == '1')
-                checkBoxX_Valid8.Checked = true;
-            if (str[9] == '1')
-                checkBoxX_Valid9.Checked = true;
-            if (str[10] == '1')
-                checkBoxX_Valid10.Checked = true;
-            if (str[11] == '1')
-                checkBoxX_Valid11.Checked = true;
-            if (str[12] == '1')
-                checkBoxX_Valid12.Checked = true;
-            if (str[13] == '1')
-                checkBoxX_Valid13.Checked = true;
-            if (str[14] == '1')
-                checkBoxX_Valid14.Checked = true;
-            if (str[15] == '1')
-                checkBoxX_Valid15.Checked = true;
+            checkBoxX_Valid0.Checked = (str[0] == '1');
+            checkBoxX_Valid1.Checked = (str[1] == '1');
+            checkBoxX_Valid2.Checked = (str[2] == '1');
+            checkBoxX_Valid3.Checked = (str[3] == '1');
+            checkBoxX_Valid4.Checked = (str[4] == '1');
+            checkBoxX_Valid5.Checked = (str[5] == '1');
+            checkBoxX_Valid6.Checked = (str[6] == '1');
+            checkBoxX_Valid7.Checked = (str[7] == '1');
+            checkBoxX_Valid8.Checked = (str[8] == '1');
+            checkBoxX_Valid9.Checked = (str[9] == '1');
+            checkBoxX_Valid10.Checked = (str[10] == '1');
+            checkBoxX_Valid11.Checked = (str[11] == '1');
+            checkBoxX_Valid12.Checked = (str[12] == '1');
+            checkBoxX_Valid13.Checked = (str[13] == '1');
+            checkBoxX_Valid14.Checked = (str[14] == '1');
+            checkBoxX_Valid15.Checked = (str[15] == '1');
         }
         void setTemp_IO_Output_Value()
         {
@@ -173,38 +157,22 @@ namespace HM_PropertyGridView
 
             // Level boxes follow the same bit order. A level box for a disabled line can still be
             // ticked here.
-            if (str[0] == '1')
-                checkBoxX_Set0.Checked = true;
-            if (str[1] == '1')
-                checkBoxX_Set1.Checked = true;
-            if (str[2] == '1')
-                checkBoxX_Set2.Checked = true;
-            if (str[3] == '1')
-                checkBoxX_Set3.Checked = true;
-            if (str[4] == '1')
-                checkBoxX_Set4.Checked = true;
-            if (str[5] == '1')
-                checkBoxX_Set5.Checked = true;
-            if (str[6] == '1')
-                checkBoxX_Set6.Checked = true;
-            if (str[7] == '1')
-                checkBoxX_Set7.Checked = true;
-            if (str[8] == '1')
-                checkBoxX_Set8.Checked = true;
-            if (str[9] == '1')
-                checkBoxX_Set9.Checked = true;
-            if (str[10] == '1')
-                checkBoxX_Set10.Checked = true;
-            if (str[11] == '1')
-                checkBoxX_Set11.Checked = true;
-            if (str[12] == '1')
-                checkBoxX_Set12.Checked = true;
-            if (str[13] == '1')
-                checkBoxX_Set13.Checked = true;
-            if (str[14] == '1')
-                checkBoxX_Set14.Checked = true;
-            if (str[15] == '1')
-                checkBoxX_Set15.Checked = true;
+            checkBoxX_Set0.Checked = (str[0] == '1');
+            checkBoxX_Set1.Checked = (str[1] == '1');
+            checkBoxX_Set2.Checked = (str[2] == '1');
+            checkBoxX_Set3.Checked = (str[3] == '1');
+            checkBoxX_Set4.Checked = (str[4] == '1');
+            checkBoxX_Set5.Checked = (str[5] == '1');
+            checkBoxX_Set6.Checked = (str[6] == '1');
+            checkBoxX_Set7.Checked = (str[7] == '1');
+            checkBoxX_Set8.Checked = (str[8] == '1');
+            checkBoxX_Set9.Checked = (str[9] == '1');
+            checkBoxX_Set10.Checked = (str[10] == '1');
+            checkBoxX_Set11.Checked = (str[11] == '1');
+            checkBoxX_Set12.Checked = (str[12] == '1');
+            checkBoxX_Set13.Checked = (str[13] == '1');
+            checkBoxX_Set14.Checked = (str[14] == '1');
+            checkBoxX_Set15.Checked = (str[15] == '1');
         }
         #endregion
 
