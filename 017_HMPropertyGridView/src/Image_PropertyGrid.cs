@@ -74,10 +74,10 @@ namespace HM_PropertyGridView
                 this.buttonX_Lock.Image = global::HM_PropertyGridView.Properties.Resources.Lock;
             }
 
-            // The view is cleared and refilled only when the shape has templates.
+            // The view is always cleared, and refilled only when the shape has templates.
+            listView_VisionTemplateList.Clear();
             if (ImageProperty.VisionTemplateDataList.Count > 0)
             {
-                listView_VisionTemplateList.Clear();
                 listView_VisionTemplateList.BeginUpdate();
                 for (int item_Count = 0; item_Count < ImageProperty.VisionTemplateDataList.Count; item_Count++)
                 {
@@ -180,7 +180,7 @@ namespace HM_PropertyGridView
                     temp_strVisionTemplateData.nTemplateIndex = item_Count;
                     temp_VisionTemplateList.Add(temp_strVisionTemplateData);
                 }
-                ImageProperty.VisionTemplateDataList = temp_VisionTemplateList;
+                ImageProperty.VisionTemplateDataList = new List<LorderiaShape.strVisionTemplateData>(temp_VisionTemplateList);
             }
         }
 
@@ -303,12 +303,16 @@ namespace HM_PropertyGridView
                 e.Item.Selected = false;
             }
 
-            // Entries are replaced in place by index, so temp_VisionTemplateList must already hold
-            // one entry per template; otherwise RemoveAt throws ArgumentOutOfRangeException. The
+            // Entries are replaced in place by index, so temp_VisionTemplateList is first refilled
+            // from the shape when it does not hold one entry per template. The
             // template whose name matches the checked item is marked selected, and the rest are
             // marked unselected.
             if (listView_VisionTemplateList.CheckedItems.Count > 0)
             {
+                if (temp_VisionTemplateList.Count != ImageProperty.VisionTemplateDataList.Count)
+                {
+                    temp_VisionTemplateList = new List<LorderiaShape.strVisionTemplateData>(ImageProperty.VisionTemplateDataList);
+                }
                 for (int item_Count = 0; item_Count < listView_VisionTemplateList.CheckedItems.Count; item_Count++)
                 {
                     for (int item_Template = 0; item_Template < ImageProperty.VisionTemplateDataList.Count; item_Template++)
@@ -333,7 +337,10 @@ namespace HM_PropertyGridView
 
                             // m_listVisionShapeModelData is indexed by the template's position, so
                             // it must be in the same order as VisionTemplateDataList.
-                            ImageProperty.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[item_Template];
+                            if (m_InterfaceVisionMatch != null)
+                            {
+                                ImageProperty.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[item_Template];
+                            }
 
                         }
                     }
@@ -359,7 +366,7 @@ namespace HM_PropertyGridView
                     }
                 }
             }
-            ImageProperty.VisionTemplateDataList = temp_VisionTemplateList;
+            ImageProperty.VisionTemplateDataList = new List<LorderiaShape.strVisionTemplateData>(temp_VisionTemplateList);
         }
 
         private void buttonX_SetPos_Click(object sender, EventArgs e)
