@@ -457,21 +457,22 @@ namespace HM_PropertyGridView
             }
 
             //显示视觉匹配相关信息
+            listView_VisionTemplateList.Clear();
             if (Line.VisionTemplateDataList.Count > 0)
             {
-                listView_VisionTemplateList.Clear();
+                listView_VisionTemplateList.ItemChecked -= listView_VisionTemplateList_ItemChecked;
                 listView_VisionTemplateList.BeginUpdate();
                 for (int i = 0; i < Line.VisionTemplateDataList.Count; i++)
                 {
                     System.Windows.Forms.ListViewItem item = new System.Windows.Forms.ListViewItem(Line.VisionTemplateDataList[i].strTemplateName);
                     item.Selected = Line.VisionTemplateDataList[i].bSelected;
-                    // Setting Checked raises ItemChecked, so loading a checked template also runs
-                    // that handler, which starts a match and rewrites the template data while this
-                    // list is still being filled.
+                    // Setting Checked would raise ItemChecked, so that handler is detached while
+                    // this list is being filled.
                     item.Checked = Line.VisionTemplateDataList[i].bSelected;
                     listView_VisionTemplateList.Items.Add(item);
                 }
                 listView_VisionTemplateList.EndUpdate();
+                listView_VisionTemplateList.ItemChecked += listView_VisionTemplateList_ItemChecked;
             }
         }
 
@@ -519,7 +520,7 @@ namespace HM_PropertyGridView
                     temp_strVisionTemplateData.nTemplateIndex = i;
                     temp_VisionTemplateList.Add(temp_strVisionTemplateData);
                 }
-                Line.VisionTemplateDataList = temp_VisionTemplateList;
+                Line.VisionTemplateDataList = new List<LorderiaShape.strVisionTemplateData>(temp_VisionTemplateList);
             }
         }
 
@@ -603,14 +604,16 @@ namespace HM_PropertyGridView
                             }
                             temp_VisionTemplateList.Insert(i, temp_strVisionTemplateData);
                             //保存对应模板信息
-                            Line.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[i];
+                            if (m_InterfaceVisionMatch != null)
+                                Line.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[i];
                         }
                     }
                 }
             }
             else//全部没有勾选
             {
-                for (int i = 0; i < Line.VisionTemplateDataList.Count; i++)
+                int nTemplateCount = Line.VisionTemplateDataList.Count;
+                for (int i = 0; i < nTemplateCount; i++)
                 {
                     temp_strVisionTemplateData.strTemplateName = Line.VisionTemplateDataList[i].strTemplateName;
                     temp_strVisionTemplateData.bSelected = false;
@@ -628,7 +631,7 @@ namespace HM_PropertyGridView
                     }
                 }
             }
-            Line.VisionTemplateDataList = temp_VisionTemplateList;
+            Line.VisionTemplateDataList = new List<LorderiaShape.strVisionTemplateData>(temp_VisionTemplateList);
         }
         #endregion
         private void buttonX_SetPos_Click(object sender, EventArgs e)
