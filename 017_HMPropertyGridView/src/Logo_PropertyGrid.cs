@@ -145,11 +145,11 @@ namespace HM_PropertyGridView
             }
             #region 视觉模板参数
 
-            // The list is rebuilt only when the shape has templates. Both check and selection come
+            // The list is cleared, then rebuilt when the shape has templates. Both check and selection come
             // from bSelected.
+            this.listView_VisionTemplateList.Clear();
             if (this.LogoProperty.VisionTemplateDataList.Count > 0)
             {
-                this.listView_VisionTemplateList.Clear();
                 this.listView_VisionTemplateList.BeginUpdate();
                 for (int i = 0; i < this.LogoProperty.VisionTemplateDataList.Count; i++)
                 {
@@ -263,7 +263,7 @@ namespace HM_PropertyGridView
                     temp_strVisionTemplateData.nTemplateIndex = i1;
                     temp_VisionTemplateList.Add(temp_strVisionTemplateData);
                 }
-                this.LogoProperty.VisionTemplateDataList = temp_VisionTemplateList;
+                this.LogoProperty.VisionTemplateDataList = new List<LorderiaShape.strVisionTemplateData>(temp_VisionTemplateList);
             }
             #endregion
         }
@@ -600,6 +600,10 @@ namespace HM_PropertyGridView
             }
             else
             {
+                if (temp_VisionTemplateList.Count != this.LogoProperty.VisionTemplateDataList.Count)
+                {
+                    temp_VisionTemplateList = new List<LorderiaShape.strVisionTemplateData>(this.LogoProperty.VisionTemplateDataList);
+                }
                 for (int i1 = 0; i1 < this.listView_VisionTemplateList.CheckedItems.Count; i1++)
                 {
                     // Precondition: temp_VisionTemplateList already holds an entry for every index
@@ -626,12 +630,15 @@ namespace HM_PropertyGridView
 
                             // m_listVisionShapeModelData is indexed with the same j, so it must be
                             // in the same order as VisionTemplateDataList.
-                            this.LogoProperty.m_visionShapeModelData = this.m_InterfaceVisionMatch.m_listVisionShapeModelData[j];
+                            if (this.m_InterfaceVisionMatch != null)
+                            {
+                                this.LogoProperty.m_visionShapeModelData = this.m_InterfaceVisionMatch.m_listVisionShapeModelData[j];
+                            }
                         }
                     }
                 }
             }
-            this.LogoProperty.VisionTemplateDataList = temp_VisionTemplateList;
+            this.LogoProperty.VisionTemplateDataList = new List<LorderiaShape.strVisionTemplateData>(temp_VisionTemplateList);
         }
         /// <summary>
         /// 按钮确定参考点被点击
