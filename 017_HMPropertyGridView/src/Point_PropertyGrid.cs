@@ -416,11 +416,12 @@ namespace HM_PropertyGridView
             numeric_Time.TextBoxValue = (float)(point as DrataTix.HM_Point2D).MarkTime;
 
 
-            // An empty template list skips this block, so the list view keeps whatever items it
-            // already holds.
+            // The list view and the working list are reset for every point, so an empty template
+            // list leaves both empty.
+            this.temp_VisionTemplateList = new List<LorderiaShape.strVisionTemplateData>(point.VisionTemplateDataList);
+            this.listView_VisionTemplateList.Clear();
             if (point.VisionTemplateDataList.Count > 0)
             {
-                this.listView_VisionTemplateList.Clear();
                 this.listView_VisionTemplateList.BeginUpdate();
                 for (int i = 0; i < point.VisionTemplateDataList.Count; i++)
                 {
@@ -463,16 +464,16 @@ namespace HM_PropertyGridView
                 for (int i = 0; i < listView_VisionTemplateList.Items.Count; i++)
                 {
                     temp_strVisionTemplateData.strTemplateName = listView_VisionTemplateList.Items[i].Text;
-                    // Selected is stored as the template's chosen flag; the handlers below keep
+                    // Checked is stored as the template's chosen flag; the handlers below keep
                     // Selected and Checked in step.
-                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[i].Selected;
+                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[i].Checked;
                     temp_strVisionTemplateData.nTemplateIndex = i;
 
                     this.temp_VisionTemplateList.Add(temp_strVisionTemplateData);
                 }
-                // The point takes this list object itself, so later edits to
-                // temp_VisionTemplateList are seen through the point.
-                this.point.VisionTemplateDataList = this.temp_VisionTemplateList;
+                // The point takes a copy of this list, so later edits to
+                // temp_VisionTemplateList are not seen through the point.
+                this.point.VisionTemplateDataList = new List<LorderiaShape.strVisionTemplateData>(this.temp_VisionTemplateList);
             }
         }///public override void SetValue()
 
@@ -560,7 +561,8 @@ namespace HM_PropertyGridView
 
                             // Index j must line up with the matcher's model list, so templates
                             // must stay in the same order in both lists.
-                            point.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[j];
+                            if (m_InterfaceVisionMatch != null)
+                                point.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[j];
                         }
                     }
                 }
@@ -587,7 +589,7 @@ namespace HM_PropertyGridView
                     }
                 }
             }
-            this.point.VisionTemplateDataList = this.temp_VisionTemplateList;
+            this.point.VisionTemplateDataList = new List<LorderiaShape.strVisionTemplateData>(this.temp_VisionTemplateList);
         }
 
         #endregion
