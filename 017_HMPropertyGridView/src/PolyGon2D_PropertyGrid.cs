@@ -425,15 +425,13 @@ namespace HM_PropertyGridView
                             temp_strVisionTemplateData.strTemplateName = ety.VisionTemplateDataList[j].strTemplateName;
                             temp_strVisionTemplateData.bSelected = false;
                             temp_strVisionTemplateData.nTemplateIndex = j;
-                            // The replacement is made in place, so temp_VisionTemplateList must
-                            // already hold at least as many entries as the shape's template list.
-                            // Otherwise RemoveAt throws.
-                            this.temp_VisionTemplateList.RemoveAt(j);
+                            // Entries already held are replaced in place; a missing entry is
+                            // inserted at its index.
+                            if (j < this.temp_VisionTemplateList.Count)
+                            {
+                                this.temp_VisionTemplateList.RemoveAt(j);
+                            }
                             this.temp_VisionTemplateList.Insert(j, temp_strVisionTemplateData);
-                            // Requires m_InterfaceVisionMatch to be set and its model list to be
-                            // at least as long as the template list, with index j referring to the
-                            // same template.
-                            ety.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[j];
                             
 
                         }
@@ -442,8 +440,17 @@ namespace HM_PropertyGridView
                             temp_strVisionTemplateData.strTemplateName = this.listView_VisionTemplateList.CheckedItems[i].Text ;
                             temp_strVisionTemplateData.bSelected = true;
                             temp_strVisionTemplateData.nTemplateIndex = j;
-                            this.temp_VisionTemplateList.RemoveAt(j);
+                            if (j < this.temp_VisionTemplateList.Count)
+                            {
+                                this.temp_VisionTemplateList.RemoveAt(j);
+                            }
                             this.temp_VisionTemplateList.Insert(j, temp_strVisionTemplateData);
+                            // Requires the model list to be at least as long as the template
+                            // list, with index j referring to the same template.
+                            if (m_InterfaceVisionMatch != null)
+                            {
+                                ety.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[j];
+                            }
                         }
                     }
                 }
