@@ -582,6 +582,7 @@ namespace HM_PropertyGridView
             //绘制内填充
             checkBox_HatchLine.Checked = ety.HatchLine;
 
+            this.listView_VisionTemplateList.Clear();
             if (ety.VisionTemplateDataList.Count > 0)
             {
                 //Vision视觉模板列表显示
@@ -668,8 +669,8 @@ namespace HM_PropertyGridView
                     temp_VisionTemplateList.Add(temp_strVisionTemplateData);
                 }
 
-                // The shape is given this panel's list.
-                ety.VisionTemplateDataList = temp_VisionTemplateList;
+                // The shape is given a copy of this panel's list.
+                ety.VisionTemplateDataList = new List<LorderiaShape.strVisionTemplateData>(temp_VisionTemplateList);
             }
             
         }
@@ -928,6 +929,10 @@ namespace HM_PropertyGridView
                 // Entries are replaced by the index j of the shape's template list. This expects
                 // temp_VisionTemplateList, the shape's template list and
                 // m_listVisionShapeModelData to have the same length and order.
+                if (temp_VisionTemplateList.Count != ety.VisionTemplateDataList.Count)
+                {
+                    temp_VisionTemplateList = new List<LorderiaShape.strVisionTemplateData>(ety.VisionTemplateDataList);
+                }
                 for (int i = 0; i < listView_VisionTemplateList.CheckedItems.Count; i++)
                 {
                     for (int j = 0; j < ety.VisionTemplateDataList.Count; j++)
@@ -950,7 +955,8 @@ namespace HM_PropertyGridView
 
                             // The checked template's model data at the same index becomes the
                             // shape's vision model.
-                            ety.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[j];
+                            if (m_InterfaceVisionMatch != null)
+                                ety.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[j];
                         }
 
                     }
@@ -979,7 +985,7 @@ namespace HM_PropertyGridView
                 }
             }
 
-            ety.VisionTemplateDataList = temp_VisionTemplateList;
+            ety.VisionTemplateDataList = new List<LorderiaShape.strVisionTemplateData>(temp_VisionTemplateList);
         }
 
         private void buttonX_SetPos_Click(object sender, EventArgs e)
