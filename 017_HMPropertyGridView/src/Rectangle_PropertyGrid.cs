@@ -139,9 +139,10 @@ namespace HM_PropertyGridView
             #endregion
 
             #region 视觉信息
+            this.listView_VisionTemplateList.Clear();
+            temp_VisionTemplateList = new List<LorderiaShape.strVisionTemplateData>(rectangleProperty.VisionTemplateDataList);
             if (rectangleProperty.VisionTemplateDataList.Count > 0)
             {
-                this.listView_VisionTemplateList.Clear();
                 ListViewItem item;
                 this.listView_VisionTemplateList.BeginUpdate();
                 for (int j = 0; j < rectangleProperty.VisionTemplateDataList.Count; j++)
@@ -479,7 +480,8 @@ namespace HM_PropertyGridView
                             temp_VisionTemplateList.Insert(j, temp_strVisionTemplateData);
                             // The model data is taken from the match interface's list at the same
                             // index j, so that list has to line up with VisionTemplateDataList.
-                            this.rectangleProperty.m_visionShapeModelData = this.m_InterfaceVisionMatch.m_listVisionShapeModelData[j];
+                            if (this.m_InterfaceVisionMatch != null)
+                                this.rectangleProperty.m_visionShapeModelData = this.m_InterfaceVisionMatch.m_listVisionShapeModelData[j];
                         }
                     }
                 }
