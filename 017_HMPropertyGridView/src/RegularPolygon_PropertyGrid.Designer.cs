@@ -80,6 +80,7 @@ namespace HM_PropertyGridView
         public override void setobject(Lorderia.Framework.Shapes.LorderiaShape lorderia)
         {
             this.etyRegular = lorderia;
+            this.temp_VisionTemplateList = new List<Lorderia.Framework.Shapes.LorderiaShape.strVisionTemplateData>();
             ((DrataTix.HM_RegularPolygon)this.etyRegular).RefreshLocationSystem();
 
             if (GlobalManager.HM_GlobalData.m_SetPosStyle == 0)
@@ -298,7 +299,8 @@ namespace HM_PropertyGridView
                             temp_strVisionTemplateData.strTemplateName = this.etyRegular.VisionTemplateDataList[i].strTemplateName;
                             temp_strVisionTemplateData.bSelected = false;
                             temp_strVisionTemplateData.nTemplateIndex = i;
-                            temp_VisionTemplateList.RemoveAt(i);
+                            if (i < temp_VisionTemplateList.Count)
+                                temp_VisionTemplateList.RemoveAt(i);
                             temp_VisionTemplateList.Insert(i,temp_strVisionTemplateData);
                         }
                         else
@@ -306,7 +308,8 @@ namespace HM_PropertyGridView
                             temp_strVisionTemplateData.strTemplateName = CheckedItem.Text;
                             temp_strVisionTemplateData.bSelected = true;
                             temp_strVisionTemplateData.nTemplateIndex = i;
-                            temp_VisionTemplateList.RemoveAt(i);
+                            if (i < temp_VisionTemplateList.Count)
+                                temp_VisionTemplateList.RemoveAt(i);
                             temp_VisionTemplateList.Insert(i, temp_strVisionTemplateData);
                         }
                     }
