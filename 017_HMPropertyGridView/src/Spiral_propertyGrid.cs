@@ -99,10 +99,11 @@ namespace HM_PropertyGridView
             this.checkBox_Inner.Checked = this.SpiralProperty.InnerEnable;
             this.checkBox_Out.Checked = this.SpiralProperty.OutEnable;
             this.checkBox_Circle.Checked = this.SpiralProperty.CircleArrayEnable;
+            this.listView_VisionTemplateList.Clear();
+            this.temp_VisionTemplateList = new System.Collections.Generic.List<Lorderia.Framework.Shapes.LorderiaShape.strVisionTemplateData>(this.SpiralProperty.VisionTemplateDataList);
             if (this.SpiralProperty.VisionTemplateDataList.Count > 0)
             {
 
-                this.listView_VisionTemplateList.Clear();
                 // Batch the item adds so the list repaints once.
                 this.listView_VisionTemplateList.BeginUpdate();
 
@@ -295,7 +296,8 @@ namespace HM_PropertyGridView
                             // The shape model is taken at the same index j. This assumes
                             // m_listVisionShapeModelData is in the same order as the template
                             // list.
-                            SpiralProperty.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[j];
+                            if (m_InterfaceVisionMatch != null)
+                                SpiralProperty.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[j];
                         }
 
                     }
