@@ -133,12 +133,11 @@ namespace HM_PropertyGridView
                 buttonX_Lock.Image = HM_PropertyGridView.Properties.Resources.Lock;
             }
 
-            // The template rows are rebuilt only when the shape has templates. Otherwise the view
-            // keeps whatever rows it had.
+            // The template rows are cleared, then rebuilt when the shape has templates.
+            listView_VisionTemplateList.Clear();
             if (TextProperty.VisionTemplateDataList.Count > 0)
             {
               
-                listView_VisionTemplateList.Clear();
                 listView_VisionTemplateList.BeginUpdate();
                 for (int i = 0; i < TextProperty.VisionTemplateDataList.Count; i++)
                 {
@@ -269,7 +268,7 @@ namespace HM_PropertyGridView
                     temp_strVisionTemplateData.nTemplateIndex = i;
                     temp_VisionTemplateList.Add(temp_strVisionTemplateData);
                 }
-                TextProperty.VisionTemplateDataList = temp_VisionTemplateList;
+                TextProperty.VisionTemplateDataList = new List<LorderiaShape.strVisionTemplateData>(temp_VisionTemplateList);
             }
         }
 
@@ -299,10 +298,10 @@ namespace HM_PropertyGridView
 
         private void numeric_Height_TextChanged(object sender, EventArgs e)
         {
-            // The flags come from the last key press. This runs only when the width box was the
+            // The flags come from the last key press. This runs only when the height box was the
             // last one typed into. The flags are never cleared, so later programmatic writes to
             // numeric_Height also pass this test.
-            if (m_WidthChange && !m_HeightChange)
+            if (m_HeightChange && !m_WidthChange)
             {
                 if (((HM_Text2D)TextProperty).EqualFlag)
                 {
@@ -316,9 +315,9 @@ namespace HM_PropertyGridView
 
         private void numeric_Width_TextChanged(object sender, EventArgs e)
         {
-            // This is the mirror of the height handler. It runs only when the height box was the
+            // This is the mirror of the height handler. It runs only when the width box was the
             // last one typed into.
-            if (!m_WidthChange && m_HeightChange)
+            if (m_WidthChange && !m_HeightChange)
             {
                 if (((HM_Text2D)TextProperty).EqualFlag)
                 {
@@ -453,9 +452,16 @@ namespace HM_PropertyGridView
             if (s.DialogResult == System.Windows.Forms.DialogResult.OK)
             {
                 CTextChange newTextChange = s.TextChange;
-                // IDs come from a counter that starts at 0 for each panel instance, not from IDs
-                // already in the list. The list rows and the segments are matched only through
-                // this ID.
+                // IDs come from a counter that is kept above every ID already in the list. The
+                // list rows and the segments are matched only through this ID.
+                if (textChangeList != null)
+                {
+                    foreach (CTextChange existingChange in textChangeList)
+                    {
+                        if (existingChange.ChangeTextID >= changeTextID)
+                            changeTextID = existingChange.ChangeTextID + 1;
+                    }
+                }
                 newTextChange.ChangeTextID = changeTextID++;
                 if (textChangeList == null)
                     textChangeList = new List<CTextChange>();
@@ -853,6 +859,7 @@ namespace HM_PropertyGridView
             // the same index is replaced, which keeps its order.
             if (listView_VisionTemplateList.CheckedItems.Count > 0)//修改拷贝过来的数据状态，否则无法保存
             {
+                temp_VisionTemplateList = new List<LorderiaShape.strVisionTemplateData>(TextProperty.VisionTemplateDataList);
                 for (int i = 0; i < listView_VisionTemplateList.CheckedItems.Count; i++)
                 {
                     for (int j = 0; j < TextProperty.VisionTemplateDataList.Count; j++)
@@ -877,7 +884,8 @@ namespace HM_PropertyGridView
                             // The model is picked by the same index j, so
                             // m_listVisionShapeModelData must be in the same order as
                             // VisionTemplateDataList.
-                            TextProperty.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[j];
+                            if (m_InterfaceVisionMatch != null)
+                                TextProperty.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[j];
                         }
                     }
                 }
@@ -903,12 +911,12 @@ namespace HM_PropertyGridView
                     }
                 }
             }
-            TextProperty.VisionTemplateDataList = temp_VisionTemplateList;
+            TextProperty.VisionTemplateDataList = new List<LorderiaShape.strVisionTemplateData>(temp_VisionTemplateList);
         }
 
         /// <summary>
-        /// This list is shared by SetValue and the check handler, and is assigned to the shape by
-        /// both.
+        /// This list is shared by SetValue and the check handler, and a copy of it is assigned to
+        /// the shape by both.
         /// </summary>
         List<LorderiaShape.strVisionTemplateData> temp_VisionTemplateList = new List<LorderiaShape.strVisionTemplateData>();
         LorderiaShape.strVisionTemplateData temp_strVisionTemplateData = new LorderiaShape.strVisionTemplateData();
