@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace DrataTix
@@ -36,15 +37,15 @@ namespace DrataTix
             {
                 rotateFlag = true;
             }
-            // Set before parsing, so it stays true when parsing fails and the dialog is not
+            // Set before parsing and cleared again when parsing fails and the dialog is not
             // closed.
             IsDrawFlag = true;
             try
             {
                 // Math.Abs stores a negative entry (e.g. pasted "-2.5") as 2.5; float.Parse
-                // follows the current culture's decimal separator.
-                m_pitch = Math.Abs( float.Parse(this.PitchText.Text));
-                m_InnerRadius = Math.Abs(float.Parse(this.InnerRadiustext.Text));
+                // uses '.' as the decimal separator, as the key filter does.
+                m_pitch = Math.Abs( float.Parse(this.PitchText.Text, CultureInfo.InvariantCulture));
+                m_InnerRadius = Math.Abs(float.Parse(this.InnerRadiustext.Text, CultureInfo.InvariantCulture));
 
             }
             catch (Exception)
@@ -52,6 +53,7 @@ namespace DrataTix
 
                 // Any parse failure (empty box, a lone ".", out of range) resets both values, even
                 // if only one box was bad, and returns with the dialog still open.
+                IsDrawFlag = false;
                 m_pitch = 3;
                 m_InnerRadius = 0;
                 this.PitchText.Text = "3";
