@@ -1101,7 +1101,7 @@ namespace DrataTix
             get { return width; }
             set 
             {
-                if (value <= 0)
+                if (value <= 0 || width == 0)
                     return;
                 // The setter scales X about locationX by the ratio of the new width to the cached
                 // width. Values of zero or less are ignored. The cached width only changes in
@@ -1122,7 +1122,7 @@ namespace DrataTix
             get { return height; }
             set 
             {
-                if (value <= 0)
+                if (value <= 0 || height == 0)
                     return;
                 double m_scaleY = value / height;
                 if (m_scaleY != 1)
