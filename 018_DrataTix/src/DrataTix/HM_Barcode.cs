@@ -185,6 +185,11 @@ namespace DrataTix
             }
             result.NewLocationX = this.NewLocationX;
             result.NewLocationY = this.NewLocationY;
+            result.barcodeTextInfo = this.barcodeTextInfo;
+            result.textData = (HM_Text2D)this.textData.Clone();
+            result.m_outPutText = this.m_outPutText;
+            result.m_barAdvPar = this.m_barAdvPar;
+            result.m_barAdvPar.advParList = new List<AdvancePar>(this.m_barAdvPar.advParList);
 
             result.CreateBarcode();
 
@@ -219,14 +224,14 @@ namespace DrataTix
 
             #region text
             // The text settings are read inside a try. If the stream has no "barcodeTextInfo"
-            // entry, the object keeps the defaults that InitializeBarcodeText set in the base
-            // constructor chain.
+            // entry, the object gets the defaults that InitializeBarcodeText sets.
             try
             {
                 barcodeTextInfo = (BarcodeTextInfo)info.GetValue("barcodeTextInfo", typeof(BarcodeTextInfo));
             }
             catch (Exception)
             {
+                InitializeBarcodeText(m_view);
             }
             textData = (HM_Text2D)info.GetValue("textData", typeof(HM_Text2D));
             #endregion
