@@ -865,8 +865,8 @@ namespace DrataTix
             else
             {
                 // Hatch first: this opening path writes the loop head whenever the hatch has not
-                // yet been written, whatever the repeat count is.
-                if (HatchLine)
+                // yet been written and the repeat count is above 1.
+                if (HatchLine && MarkParameters.m_LaserPropritesStruct.m_repeatCount > 1)
                 {
                     if (0 == nUDMIndexHatch)
                     {
