@@ -269,6 +269,7 @@ namespace DrataTix
             circleList = (List<LorderiaShape>)info.GetValue("circleList", typeof(List<LorderiaShape>));
             otherList = (List<LorderiaShape>)info.GetValue("otherList", typeof(List<LorderiaShape>));
             angle = (float)info.GetDouble("Angle");
+            beforeAngle = angle;
         }
         #endregion
 
@@ -880,13 +881,17 @@ namespace DrataTix
         }
         /// <summary>
         /// Starts a Vision edit by taking cloned, edit-started snapshots of the Vision lists. The
-        /// Vision lists themselves are not changed here.
+        /// Vision lists of a loaded or cloned shape are first filled from the member lists.
         /// </summary>
         public override int Edit_Start_Vision()  //Vision下移动和旋转的过程控制
         {
             //控制Vision操作过程
             tmpcircleList_Vision.Clear();
             tmpotherList_Vision.Clear();
+            if (circleList_Vision.Count == 0)
+                circleList_Vision.AddRange(circleList);
+            if (otherList_Vision.Count == 0)
+                otherList_Vision.AddRange(otherList);
 
             LorderiaShape shape;
 
@@ -1500,7 +1505,10 @@ namespace DrataTix
                         }
                     }
                     //增加递归尾
-                    theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, noffset, Addr);
+                    if (OutLine)
+                    {
+                        theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, noffset, Addr);
+                    }
                 }
                 else
                 {
