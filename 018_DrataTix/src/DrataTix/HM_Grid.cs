@@ -11,6 +11,7 @@ using CalvaLio;
 using FileRead;
 using System.IO;
 using System.ComponentModel;
+using System.Globalization;
 using Lorderia.Framework.Shapes.Manipulator;
 
 namespace DrataTix
@@ -381,7 +382,8 @@ namespace DrataTix
                 path.StartFigure();
                 path.AddLine(first, second);
             }
-            g.DrawPath(DrawPenColor, path);
+            if (g != null)
+                g.DrawPath(DrawPenColor, path);
             ///////当指定填充图案，并且路径数据不为空时进行填充绘制
             if (PatternDataList.Count > 0)
             {
@@ -405,7 +407,8 @@ namespace DrataTix
                     GraphicsHatchPath.AddLine(first, second);
                 }
 
-                g.DrawPath(DrawPenColor, GraphicsHatchPath);
+                if (g != null)
+                    g.DrawPath(DrawPenColor, GraphicsHatchPath);
             }
             else//清空
             {
@@ -587,9 +590,8 @@ namespace DrataTix
                 width = entityUpperRightPt.X - entityLowerLeftPt.X;
                 height = entityUpperRightPt.Y - entityLowerLeftPt.Y;
                 // The angle is taken from the first outline segment (vertex 0 to vertex 1, the top
-                // edge). Atan only covers ±90°, and negative results are moved into 0-360. A top
-                // edge rotated past 90° reads back as its opposite direction.
-                gridAngle = Math.Atan((Vertices[1].Y - Vertices[0].Y) / (Vertices[1].X - Vertices[0].X)) * 180 / Math.PI;
+                // edge). Atan2 covers the full circle, and negative results are moved into 0-360.
+                gridAngle = Math.Atan2(Vertices[1].Y - Vertices[0].Y, Vertices[1].X - Vertices[0].X) * 180 / Math.PI;
                 if (gridAngle < 0) gridAngle += 360;
             }
             return Vertices.Count > 0;
@@ -947,9 +949,9 @@ namespace DrataTix
         {
             get 
             {
-                // The getter recomputes the angle from the top edge each time, with the same ±90°
-                // Atan range as FindExtents. It needs at least two vertices.
-                gridAngle = Math.Atan((Vertices[1].Y - Vertices[0].Y) / (Vertices[1].X - Vertices[0].X)) * 180 / Math.PI;
+                // The getter recomputes the angle from the top edge each time, with the same
+                // Atan2 range as FindExtents. It needs at least two vertices.
+                gridAngle = Math.Atan2(Vertices[1].Y - Vertices[0].Y, Vertices[1].X - Vertices[0].X) * 180 / Math.PI;
                 if (gridAngle < 0) gridAngle += 360;
                 return gridAngle; 
             }
@@ -1017,10 +1019,10 @@ namespace DrataTix
                     string pltRecord = "";
                     // Plotter coordinates are the vertex values times 40. Each segment is a pen-up
                     // move to its start followed by a pen-down move to its end.
-                    pltRecord += "PU" + (this.Vertices[i].X * 40).ToString() + ","
-                        + (this.Vertices[i].Y * 40).ToString() + ";";
-                    pltRecord += "PD" + (this.Vertices[i + 1].X * 40).ToString() + ","
-                       + (this.Vertices[i + 1].Y * 40).ToString() + ";";
+                    pltRecord += "PU" + (this.Vertices[i].X * 40).ToString(CultureInfo.InvariantCulture) + ","
+                        + (this.Vertices[i].Y * 40).ToString(CultureInfo.InvariantCulture) + ";";
+                    pltRecord += "PD" + (this.Vertices[i + 1].X * 40).ToString(CultureInfo.InvariantCulture) + ","
+                       + (this.Vertices[i + 1].Y * 40).ToString(CultureInfo.InvariantCulture) + ";";
 
                     sw.WriteLine(pltRecord);
                 }
@@ -1047,7 +1049,7 @@ namespace DrataTix
             try
             {
                 // Draw_Final is called only for its side effect of recomputing the cached hatch
-                // points. Any failure from the null Graphics is swallowed.
+                // points. Drawing is skipped for the null Graphics.
                 this.Draw_Final(null);
             }
             catch (Exception) { }
