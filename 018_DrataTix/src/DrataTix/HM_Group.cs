@@ -1350,8 +1350,8 @@ namespace DrataTix
             }
             set
             {
-                // Zero or negative sizes are ignored.
-                if (value <= 0)
+                // Zero or negative sizes are ignored, as is a group with almost no height.
+                if (value <= 0 || m_TopBound - m_BottomBound <= 0.001)
                     return;
                 Edit_Start();
                 // Scaling is anchored at the lower-left corner of the cached bounds, so left and
