@@ -295,9 +295,8 @@ namespace DrataTix
             HM_Hatch hatch = hmHatch;
             BinaryReader reader3 = reader2;
             float deserializeVersion1 = deserializeVersion;
-            // hatch is this, so this call is to the same method. It is not a call to the base
-            // method.
-            hatch.Deserialize(reader3, deserializeVersion1);
+            // This call goes to the base method.
+            base.Deserialize(reader3, deserializeVersion1);
             m_bAssosiate = reader.ReadBoolean();
             if (reader.ReadBoolean())
             {
@@ -306,6 +305,7 @@ namespace DrataTix
                 {
                     if (reader.ReadBoolean())
                     {
+                        reader.ReadInt32();
                     }
                     else
                     {
@@ -376,9 +376,8 @@ namespace DrataTix
             HM_Hatch hatch = hmHatch;
             BinaryWriter writer3 = writer2;
             float serializeVersion1 = serializeVersion;
-            // hatch is this, so this call is to the same method. It is not a call to the base
-            // method.
-            hatch.Serialize(writer3, serializeVersion1);
+            // This call goes to the base method.
+            base.Serialize(writer3, serializeVersion1);
             writer.Write(m_bAssosiate);
 
             if (m_EntityList == null)
@@ -573,6 +572,8 @@ namespace DrataTix
             {
                 return 0;
             }
+            temp_LorderiaShapeList.Clear();
+            temp_LorderiaShapeList.AddRange(m_blockEnty.EntityList);
             foreach (LorderiaShape eShape in m_blockEnty.EntityList)
             {
                 eShape.Edit_Start();
@@ -648,8 +649,8 @@ namespace DrataTix
         }
 
         /// <summary>
-        /// Rebuilds the block from the temporary list. If no pan, scale or rotate ran during this
-        /// edit, the list may hold segments from an earlier edit.
+        /// Rebuilds the block from the temporary list. Edit_Start seeds that list with the current
+        /// segments.
         /// </summary>
         public override int Edit_End()
         {
