@@ -220,12 +220,12 @@ namespace DrataTix
         }
 
         /// <summary>
-        /// Mirrors X about point.x: x' = 2*px - x. Example: x=3, px=5 gives 7. Only the corner
-        /// moves, so the image's extent is not mirrored.
+        /// Mirrors X about point.x: x' = 2*px - (x + width). Example: x=3, width=1, px=5 gives 6.
+        /// The whole extent is mirrored, not only the corner.
         /// </summary>
         public override int Edit_Horizontal_Turn(PointVal_t point)
         {
-            base.Location.X = (float)(location.X * -1 + (float)2 * point.x);
+            base.Location.X = (float)((location.X + imageWidth) * -1 + (float)2 * point.x);
 
             return 0;
         }
@@ -612,9 +612,9 @@ namespace DrataTix
                 if (grayList[i] >= grayLimit)
                 {
                     // Each dot counts as 3. On a resumed call, dots already sent are skipped until
-                    // tmpCount reaches curentCount.
+                    // tmpCount passes curentCount.
                     tmpCount+=3;
-                    if (tmpCount<curentCount)
+                    if (tmpCount<=curentCount)
                     {
                         continue;   
                     }
