@@ -307,9 +307,8 @@ namespace DrataTix
             {
                 foreach (List<LorderiaPoint> polyline in vertices)
                 {
-                    // Polylines with fewer than two points are not saved, so single-point marks
-                    // drop out on a save and reload.
-                    if (polyline != null && polyline.Count > 1)
+                    // Empty polylines are not saved. Single-point marks are kept.
+                    if (polyline != null && polyline.Count > 0)
                     {
                         float[] xPolyline = new float[polyline.Count];
                         float[] yPolyline = new float[polyline.Count];
@@ -974,8 +973,8 @@ namespace DrataTix
             {
                 foreach (List<LorderiaPoint> polyline in polylineList)
                 {
-                    // Polylines with one point or fewer are left untouched in every mode.
-                    if (polyline != null && polyline.Count > 1)
+                    // Empty polylines are left untouched in every mode.
+                    if (polyline != null && polyline.Count > 0)
                     {
                         foreach (LorderiaPoint pt in polyline)
                         {
@@ -992,7 +991,7 @@ namespace DrataTix
             {
                 foreach (List<LorderiaPoint> polyline in polylineList)
                 {
-                    if (polyline != null && polyline.Count > 1)
+                    if (polyline != null && polyline.Count > 0)
                     {
                         foreach (LorderiaPoint pt in polyline)
                         {
@@ -1015,7 +1014,7 @@ namespace DrataTix
 
                 foreach (List<LorderiaPoint> polyline in polylineList)
                 {
-                    if (polyline != null && polyline.Count > 1)
+                    if (polyline != null && polyline.Count > 0)
                     {
                         foreach (LorderiaPoint pt in polyline)
                         {
@@ -1064,9 +1063,9 @@ namespace DrataTix
             vertices.Clear();
             foreach (List<LorderiaPoint> polyline in newPolylineList)
             {
-                // The first point is appended again so every offset contour ends where it starts.
+                // A copy of the first point is appended so every offset contour ends where it starts.
                 // Example: A,B,C becomes A,B,C,A.
-                polyline.Add(polyline[0]);
+                polyline.Add(new LorderiaPoint(polyline[0].X, polyline[0].Y));
                 vertices.Add(polyline); //保证闭合
             }
 
@@ -1833,7 +1832,7 @@ namespace DrataTix
         /// <returns></returns>
         private int PointToPolyLine2(ref LORDERIA.ObjectLibrary.HM_DAL_UdmGenerator theUDM)
         {
-            // nIndex counts skipped polylines. The first nUDMIndex non-empty ones were sent in an
+            // nIndex counts polylines passed. The first nUDMIndex non-empty ones were sent in an
             // earlier call.
             int nIndex = 0;
 
@@ -1855,9 +1854,17 @@ namespace DrataTix
                                 genPt.Add(new PointF(pt.X, pt.Y));
                             }
 
-                            // On resume there is no buffer-full check, so the rest is sent in one
-                            // pass.
+                            // On resume the count and buffer-full check work as in PointToPolyLine.
                             theUDM.Gen_Polyline2D(genPt);
+
+                            GlobalManager.UDM_BinSet.UDM_Count++;
+                            nUDMIndex++;
+                            nIndex++;
+
+                            if ((GlobalManager.UDM_BinSet.UDM_Count) == GlobalManager.UDM_BinSet.UDM_Length)
+                            {
+                                return -1;
+                            }
                         }
                     }
                 }
@@ -2094,8 +2101,8 @@ namespace DrataTix
             {
                 foreach (List<LorderiaPoint> polyline in vertices)
                 {
-                    // Single-point polylines are not moved by either SetLocation variant.
-                    if (polyline != null && polyline.Count > 1)
+                    // Single-point polylines are moved by both SetLocation variants.
+                    if (polyline != null && polyline.Count > 0)
                     {
                         foreach (LorderiaPoint pt in polyline)
                         {
@@ -2121,7 +2128,7 @@ namespace DrataTix
             {
                 foreach (List<LorderiaPoint> polyline in vertices)
                 {
-                    if (polyline != null && polyline.Count > 1)
+                    if (polyline != null && polyline.Count > 0)
                     {
                         foreach (LorderiaPoint pt in polyline)
                         {
