@@ -1032,7 +1032,7 @@ namespace DrataTix
         {
             if (this.bTempEditPoint != null)
             {
-                double distance = m_view.Unit_pixel_to_mm(2);
+                double distance = 2;
                 PointVal_t ptTemp;
                 ptTemp = new PointVal_t();
                 ptTemp.x = m_view.GetPixelFromValueX(mouseDownPos.X);
@@ -1124,6 +1124,7 @@ namespace DrataTix
                         return;
                     }
                     DeletePointToLineNode(this.LineNodes, pPoint);
+                    LineNodeToVertices();
                 }
                 LineNodeToVertices();
             }
@@ -1690,6 +1691,8 @@ namespace DrataTix
                             noffset = (uint)theUDM.Gen_RecycleHead(scan_count,(byte)10);
                             Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                             writeUDMBin(ref theUDM);
+                            if (!this.HatchLine || nUDMIndexHatch != 0)
+                                theUDM.Gen_RecycleTail((byte)10,noffset,Addr);
                         }
                         nUDMIndex = -1;
                     }
@@ -2489,6 +2492,15 @@ namespace DrataTix
                     this.Vertices[i].X += (float)(m_locationX - this.LocationX);
                     this.Vertices[i].Y += (float)(m_locationY - this.LocationY);
                 }
+                i = 0;
+                for (; i < this.LineNodes.Count; i++)
+                {
+                    if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Curve)
+                    {
+                        this.LineNodes[i].bTemp.X += (float)(m_locationX - this.LocationX);
+                        this.LineNodes[i].bTemp.Y += (float)(m_locationY - this.LocationY);
+                    }
+                }
             }
             else
             {
@@ -2497,6 +2509,15 @@ namespace DrataTix
                 {
                     this.Vertices[i].X += m_locationX;
                     this.Vertices[i].Y += m_locationY;
+                }
+                i = 0;
+                for (; i < this.LineNodes.Count; i++)
+                {
+                    if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Curve)
+                    {
+                        this.LineNodes[i].bTemp.X += m_locationX;
+                        this.LineNodes[i].bTemp.Y += m_locationY;
+                    }
                 }
             }
             base.SetNewLocation(m_locationX, m_locationY, IsAbs);
