@@ -46,8 +46,8 @@ namespace DrataTix
             }
         }
         /// <summary>
-        /// The snapshot's own clones are handed to the shape, not re-cloned. Restoring the same
-        /// snapshot twice makes the shape share those objects with the snapshot. The selection flag
+        /// The shape receives fresh clones of the snapshot's entities, so the snapshot keeps its
+        /// own objects and can be restored more than once. The selection flag
         /// is captured on construction but never restored.
         /// </summary>
         public void RestoreParam(HM_Hatch theShape)
@@ -67,12 +67,12 @@ namespace DrataTix
             foreach (Object lordeRiaShap in m_blockEnty.EntityList)
             {
                 shap = (Lorderia.Framework.Shapes.LorderiaShape)lordeRiaShap;
-                theShape.m_blockEnty.EntityList.Add(shap);
+                theShape.m_blockEnty.EntityList.Add(shap.Clone());
             }
             foreach (Lorderia.Framework.Shapes.LorderiaShape lordeRiaShap in m_EntityList)
             {
                 shap = (Lorderia.Framework.Shapes.LorderiaShape)lordeRiaShap;
-                theShape.m_EntityList.Add(shap);
+                theShape.m_EntityList.Add(shap.Clone());
             }
         }
     }
