@@ -95,6 +95,8 @@ namespace DrataTix
 
             spiral.InnerEnable = this.InnerEnable;
             spiral.OutEnable = this.outEnable;
+            spiral.CircleArrayEnable = this.circleArrayEnable;
+            spiral.OutToInEnable = this.outToInEnable;
             spiral.spilteCount = this.spilteCount;
 
             spiral.outCircleCount = this.outCircleCount;
@@ -980,8 +982,8 @@ namespace DrataTix
 
         public override int Edit_End()
         {
-            // The angle captured in Edit_Start is added to the current angle.
-            this.SprialAngle = this.SprialAngle + this.tmpAngle;//∆Ω“∆ ±—≠Ω«∂»
+            // The angle captured in Edit_Start is kept as the spiral angle.
+            this.SprialAngle = this.tmpAngle;//∆Ω“∆ ±—≠Ω«∂»
             base.Edit_End();
 
             //------------------------------------------º”π§x æ
