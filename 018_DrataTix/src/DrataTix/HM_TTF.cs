@@ -680,9 +680,9 @@ namespace DrataTix
                 if (m_shape == null)
                     continue;
 
-                // Each glyph is rescaled so its bound height equals fontSize. A shape with zero
-                // BoundHeight would give an infinite scale here.
-                double blResScale = charHeight / m_shape.BoundHeight;
+                // Each glyph is rescaled so its bound height equals fontSize. A flat shape with zero
+                // BoundHeight keeps its fetched scale.
+                double blResScale = m_shape.BoundHeight > 0 ? charHeight / m_shape.BoundHeight : 1;
                 m_shape.SetNewScaleFac(blResScale, blResScale);
                 LORDERIA.ObjectLibrary.LORDERIAPointEx newPos = new LORDERIA.ObjectLibrary.LORDERIAPointEx();
                 newPos.X = offsetX;
@@ -1124,8 +1124,8 @@ namespace DrataTix
                     centerPoint.Add(new PointF((float)(minX + maxX) / 2, (float)(minY + maxY) / 2));
                     lorderiaPointList[i] = xBlResult;
                 }
-                //如果是空格
-                else if (strEditText[i] == ' ')
+                //如果文字空白
+                else
                 {
                     centerPoint.Add(new PointF(0, 0));
                     lorderiaPointList[i] = xBlResult;
