@@ -129,13 +129,13 @@ namespace DrataTix
         }
 
         /// <summary>
-        /// The hash truncates to hundredths, but equality uses a 0.0001 tolerance. Points like
-        /// 0.00999 and 0.01001 count as equal, yet they hash to 0 and 1. Hash-based lookups can
-        /// therefore miss points that Equals would match.
+        /// Equality uses a 0.0001 tolerance, so points near any grid boundary can be equal while
+        /// falling in different cells. Every point therefore returns the same hash, so hash-based
+        /// lookups always fall back to Equals.
         /// </summary>
         public override int GetHashCode()
         {
-            int nRet = ((int)(X * 100)) * (-7919) + ((int)(Y * 100)) * 4447;
+            int nRet = 0;
             return nRet;
         }
 
