@@ -144,6 +144,9 @@ namespace DrataTix
 
                 bEnd = true;
             }
+            catch (ThreadAbortException)
+            {
+            }
             catch (Exception)
             {
                 // Close has to be marshalled to the UI thread because this code runs on the worker
