@@ -264,10 +264,9 @@ namespace DrataTix
             }
             (lorderiaArc as LORDERIAEllipse).StartParam = fromAngle;
             (lorderiaArc as LORDERIAEllipse).EndParam = toAngle;
-            // The running point becomes the computed center point, which is the same object that
-            // was assigned as CenterPoint.
-            ptLast.X = ptEnd.X;
-            ptLast.Y = ptEnd.Y;
+            // The running point becomes the computed arc end point.
+            ptLast.X = ptStart.X;
+            ptLast.Y = ptStart.Y;
             LORDERIAPointEx pmin = new LORDERIAPointEx(0.0, 0.0);
             LORDERIAPointEx pmax = new LORDERIAPointEx(0.0, 0.0);
             // The arc's own extents are merged into the file extents. DRAW segments are merged
@@ -406,6 +405,7 @@ namespace DrataTix
             {
 
                 Console.WriteLine("LOGOReader.ReadLineFromLOGO() : " + e.Message);
+                sLine = null;
             }
 
             return sLine;
@@ -597,6 +597,7 @@ namespace DrataTix
                         // Points are committed immediately, so a point is never the pending
                         // entity.
                         entity = ReadEntityPoint(lData, ptLast);
+                        SetMaxMin(ptLast);
                         iEtyCreate.AddToList(ref entity);
                         entity = null;
                         break;
@@ -620,7 +621,7 @@ namespace DrataTix
                     }
                 }
                 entity = null;
-                // Only the last pen position goes into the extents here. Points and MOVE targets
+                // Only the last pen position goes into the extents here. MOVE targets
                 // elsewhere are not included.
                 SetMaxMin(ptLast);
             }
