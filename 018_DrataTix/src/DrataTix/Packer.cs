@@ -43,7 +43,7 @@ namespace DrataTix
             {
                 for (int i = 0; i < filenames.Length; i++)
                 {
-                    using(FileStream fs = new FileStream(filenames[i],FileMode.Open))
+                    using(FileStream fs = new FileStream(filenames[i],FileMode.Open,FileAccess.Read))
                     {
                         Header header = new Header();
                         header.length = fs.Length;
