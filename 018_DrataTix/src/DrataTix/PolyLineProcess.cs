@@ -57,9 +57,8 @@ namespace DrataTix
                   if(same)
                   {
                       tags[j] = true;
-                      // Only the first later duplicate is marked. With three identical polylines,
-                      // the third is kept as well.
-                      break;
+                      // Every later duplicate is marked, so all copies after the first are dropped.
+                      continue;
                   }
               }              
           }           
