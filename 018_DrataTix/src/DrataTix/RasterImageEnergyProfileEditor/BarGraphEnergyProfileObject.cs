@@ -19,7 +19,7 @@ namespace DrataTix.RasterImageEnergyProfileEditor
 	/// </summary>
 	public class BarGraphEnergyProfileObject : IEnergyProfileObject,IDisposable ,IBarGraphEnergyProfileServices
 	{
-		private bool isDisposed = true;
+		private bool isDisposed = false;
 	    public event EventHandler DataModified;
 	    /// <summary>
 	    /// AcceptUpdate and AcceptDataGridChanges read and write this same flag.
