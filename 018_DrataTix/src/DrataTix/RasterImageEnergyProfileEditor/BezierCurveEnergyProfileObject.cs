@@ -714,7 +714,9 @@ namespace DrataTix.RasterImageEnergyProfileEditor
                 // Priority order: a handle hit counts only while an anchor is already selected.
                 // Otherwise a click near the curve selects an anchor or inserts one, and a click
                 // anywhere else clears the selection.
-                if (PointIsNearTangent(locX, locY, energyProfile, ref tangentPointIndex) && editPointSelected)
+                if (PointIsNearTangent(locX, locY, energyProfile, ref tangentPointIndex) && editPointSelected &&
+                    energyProfile[tangentPointIndex%3 == 1 ? tangentPointIndex - 1 : tangentPointIndex + 1].X == editingPoint.X &&
+                    energyProfile[tangentPointIndex%3 == 1 ? tangentPointIndex - 1 : tangentPointIndex + 1].Y == editingPoint.Y)
                 {
                     editPointSelected = true;
                     tangentPointSelected = true;
