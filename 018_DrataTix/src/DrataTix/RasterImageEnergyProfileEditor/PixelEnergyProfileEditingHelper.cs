@@ -63,9 +63,8 @@ namespace DrataTix.RasterImageEnergyProfileEditor
             List<LorderiaPoint> list = new List<LorderiaPoint>();
             for (int i = 0; i < energyProfile.Count; i += 3)
             {
-                // This only stops when fewer than three points remain. When exactly three remain,
-                // i+3 is read below even though it lies past the end of the list.
-                if (energyProfile.Count < i + 3)
+                // This stops when fewer than four points remain, so i+3 is always inside the list.
+                if (energyProfile.Count < i + 4)
                     break;
                 LorderiaPoint P0 = energyProfile[i];
                 LorderiaPoint M = energyProfile[i + 1];
@@ -107,12 +106,12 @@ namespace DrataTix.RasterImageEnergyProfileEditor
             // skipped and left at 0.
             for (float x = 0; x <= 1; x += loopStep)
             {
+                currIndex = (int)Math.Round(x * 255);
                 // The search resumes at the last matching segment because x only increases. This
                 // relies on the sampled X values being in ascending order.
-                for (int k = lastIndex; k < list.Count; k++)
+                for (int k = lastIndex; k < list.Count - 1; k++)
                 {
-                    // k+1 is read even when k is the last index. If no earlier segment matched,
-                    // that read can go out of range.
+                    // k stops before the last index, so k+1 is always inside the list.
                     if (list[k].X <= x && list[k + 1].X >= x)
                     {
                         lastIndex = k;
@@ -123,8 +122,7 @@ namespace DrataTix.RasterImageEnergyProfileEditor
                         float y2 = list[k + 1].Y;
                         if (usedGrayLevels != null)
                         {
-                            // currIndex counts only the x values that found a segment. It is the
-                            // gray level only when every earlier x matched.
+                            // currIndex is the gray level of the current x.
                             if (ArrayContainsValue(usedGrayLevels, currIndex))
                             {
                                 // Linear interpolation between the two samples, clamped at 0. For
