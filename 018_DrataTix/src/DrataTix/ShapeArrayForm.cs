@@ -492,8 +492,8 @@ namespace DrataTix
             }
             if (pointList.Count > 0)
             {
-                // This count assumes every outline has as many points as the first one.
-                vertexCount = pointList.Count * pointList[0].Count;
+                // This count totals the points of every outline.
+                vertexCount = pointList.Sum(p => p.Count);
             }
 
             // The separate clones are discarded once their points are gathered, so after
