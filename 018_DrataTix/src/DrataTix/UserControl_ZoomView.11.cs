@@ -942,9 +942,9 @@ namespace DrataTix
             int num = 0;
             //判断文件是否已存在
             string datafilename = DestFile + ".4";
-            // With SaveAs, the source is unpacked even when the check on whether it exists fails,
-            // so the source must be a readable archive.
-            if (File.Exists(Sourcefilename)||SaveAs)
+            // The source is unpacked only when it exists, so that its extracted files can be
+            // deleted after saving.
+            if (File.Exists(Sourcefilename))
             {
                 string[] names = Packer.Unpack(Sourcefilename);
                 string[] images = Packer.Unpack(names[3]);
