@@ -56,9 +56,8 @@ namespace DrataTix
         {
             for (int i = 0; i < BoxArealist.Count; i++)
             {
-                // Each pass adds the squares for every size in the list, then the crosshair and
-                // labels for size i only.
-                Style1_Mark(ref m_CarlibateShapeList, BoxArealist);
+                // Each pass adds the square, the crosshair and the labels for size i only.
+                Style1_Mark(ref m_CarlibateShapeList, new List<double> { BoxArealist[i] });
                 //十字准线
                 LorderiaShape item_x = new HM_Line2D(this);
                 ((HM_Line2D)item_x).StartX = -BoxArealist[i] / 2;
@@ -119,8 +118,8 @@ namespace DrataTix
         {
             for (int i = 0; i < BoxArealist.Count; i++)
             {
-                // This adds everything Style2 draws, and then the two diagonals for size i.
-                Style2_Mark(ref m_CarlibateShapeList, BoxArealist);
+                // This adds everything Style2 draws for size i, and then the two diagonals for size i.
+                Style2_Mark(ref m_CarlibateShapeList, new List<double> { BoxArealist[i] });
                 //X 标记线
                 LorderiaShape item1 = new HM_Line2D(this);
                 ((HM_Line2D)item1).StartX = -BoxArealist[i] / 2;
@@ -593,6 +592,7 @@ namespace DrataTix
                                 {
                                     thread.Abort();
                                 }
+                                readOverFlag = false;
                                 thread = new Thread(LogoPreviewThread);
                                 thread.Start();
                             }
