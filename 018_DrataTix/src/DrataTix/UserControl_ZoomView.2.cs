@@ -470,6 +470,11 @@ namespace DrataTix
             // This overload stores the caller's image itself, not a clone. The caller's image is
             // also not disposed here.
             m_structBgImage.theImg = theImg;
+            if (theImg != null)
+            {
+                m_structBgImage.nImageWdth_pixel = theImg.Width;
+                m_structBgImage.nImageHeight_pixel = theImg.Height;
+            }
             m_structBgImage.nSrcPosX_pixel = nPosX_pixel;
             m_structBgImage.nSrcPoxY_pixel = nPoxY_pixel;
             m_structBgImage.nSrcWidth_pixel = nWidth_pixel;
@@ -584,8 +589,10 @@ namespace DrataTix
                         {
                             // The marked clone is cloned again before it is queued, so the saving
                             // thread gets its own copy.
+                            bit1.Dispose();
                             bit1 = (System.Drawing.Bitmap)bit.Clone();
                             System.Threading.ThreadPool.QueueUserWorkItem(new System.Threading.WaitCallback(ThreadInvoke_Re), bit1);
+                            bit1 = null;
                             FileStream Data_FS = new System.IO.FileStream("E:\\tester\\test1\\data.xls", System.IO.FileMode.Append);
                             StreamWriter Data_Np = new System.IO.StreamWriter(Data_FS);
                             // This writes one tab-separated line per match, with the fields angle,
@@ -599,6 +606,11 @@ namespace DrataTix
                             Data_Np.Close();
                             Data_FS.Close();
                         } 
+                    }
+                    bit.Dispose();
+                    if (bit1 != null)
+                    {
+                        bit1.Dispose();
                     }
                 }
                 catch (Exception e)
@@ -614,7 +626,7 @@ namespace DrataTix
             // The Excel application and workbook are created only when the counter is 0. Later
             // calls add rows to the same sheet.
             if (savePicNum == 0) {
-                strFile = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + @"E:\视觉整合\tester\Test\test.xls";
+                strFile = Path.Combine(AppDomain.CurrentDomain.SetupInformation.ApplicationBase, @"E:\视觉整合\tester\Test\test.xls");
                 if (File.Exists(strFile))
                 {
                     File.Delete(strFile);
