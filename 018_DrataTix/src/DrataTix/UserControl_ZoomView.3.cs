@@ -193,7 +193,11 @@ namespace DrataTix
 
                 grNew.Dispose();
 
-                // The previous BackGroupBmp is overwritten here without being disposed.
+                // The previous BackGroupBmp is disposed before it is replaced.
+                if (BackGroupBmp != null)
+                {
+                    BackGroupBmp.Dispose();
+                }
                 BackGroupBmp = new Bitmap(bmpNew);
                 bmpNew.Dispose();
             }
@@ -304,14 +308,14 @@ namespace DrataTix
             isDrawRotateCursor = false;
         }
         /// <summary>
-        /// Order matters: the 3D overlay and the cursor are drawn first, and _OnCanvas_Paint then
-        /// blits a full-size bitmap at (0, 0) that covers them.
+        /// Order matters: _OnCanvas_Paint first blits a full-size bitmap at (0, 0), and the 3D
+        /// overlay and the cursor are then drawn over it.
         /// </summary>
         void pictureBox_Canvas_Paint(object sender, PaintEventArgs e)
         {
+            _OnCanvas_Paint(ref sender, ref e);
             draw3DshapePic(e.Graphics);
             _drawCursor(e.Graphics);
-            _OnCanvas_Paint(ref sender, ref e);
         }
 
         void pictureBox_HorRuler_Paint(object sender, PaintEventArgs e)
