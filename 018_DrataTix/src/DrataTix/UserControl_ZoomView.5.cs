@@ -525,10 +525,11 @@ namespace DrataTix
             // measures the drag against that image.
             if (m_structBgImage.theImg != null)
             {
-                Bitmap captureBmp = new Bitmap(dlgCameraSetting.CatchBitmap());
-                GlobalManager.VisionModuleData.tmp_Capture1 = new Bitmap(captureBmp);
+                Bitmap capturedFrame = dlgCameraSetting.CatchBitmap();
+                Bitmap captureBmp = capturedFrame != null ? new Bitmap(capturedFrame) : null;
                 if (captureBmp != null)
                 {
+                    GlobalManager.VisionModuleData.tmp_Capture1 = new Bitmap(captureBmp);
                     SetCaptureRect(captureBmp, ref srcRect_Capture, ref dstRect_Capture);
 
                     // The template origin is stored before the size check, so it is updated even
