@@ -366,7 +366,6 @@ namespace DrataTix
                                     break;
                                 }
                             }
-                            break;
                         }
                     }
                 }
