@@ -415,7 +415,10 @@ namespace DrataTix
                     // At least two non-hatch shapes are needed. Fewer would also make the spacing
                     // divide by zero below.
                     if (!(ListEtyTmp.Count > 1))
+                    {
+                        this.UnlockCurrectImage();
                         return;
+                    }
 
                     double fMinLeft = 0.0;//最佳的左边界范围
                     double fMaxRight = 0.0;
@@ -555,8 +558,8 @@ namespace DrataTix
                     }
                 }
             }
-            // Runs on every path, including the early return that skips no work, except the return
-            // after the count check above.
+            // Runs on every path; the return after the count check above calls it before
+            // returning.
             this.UnlockCurrectImage();
         }
 
