@@ -105,9 +105,8 @@ namespace DrataTix
         public void GetZoomFactor_Percent(ref int nPercent) //nPercent 取值[50,100]
         {
             double dbAutoZoomFactor = m_fAutoZoomFactor;
-            // Both operands are the same field here, so the result is 100 whenever
-            // m_fAutoZoomFactor is nonzero.
-            nPercent = (int)((double)dbAutoZoomFactor / (double)m_fAutoZoomFactor * 100f);
+            // Reports the current zoom as a percentage of the auto-fit zoom.
+            nPercent = (int)((double)m_fZoomFactor / (double)dbAutoZoomFactor * 100f);
         }
 
         /// <summary>
