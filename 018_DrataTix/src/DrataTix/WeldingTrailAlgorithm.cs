@@ -341,14 +341,17 @@ namespace DrataTix
                 }
                 else
                 {
-                    float p = dis /  lenthss[i];
                     float x = vertices[i + 1].X - vertices[i].X;
                     float y = vertices[i + 1].Y - vertices[i].Y;
-                    tmp.Add(new LorderiaPoint(vertices[i].X + p * x, vertices[i].Y + p * y));
-                    // Only one sample is placed per segment even when the segment is longer than
-                    // spacing, so a long segment gets a single interior point; the leftover is
-                    // carried into the next segment.
-                    dis = spacing + dis -  lenthss[i];
+                    while (dis <= lenthss[i])
+                    {
+                        float p = dis /  lenthss[i];
+                        tmp.Add(new LorderiaPoint(vertices[i].X + p * x, vertices[i].Y + p * y));
+                        dis += spacing;
+                    }
+                    // A sample is placed every spacing along the segment, so a long segment gets
+                    // several interior points; the leftover is carried into the next segment.
+                    dis -=  lenthss[i];
                 }
             }
             tmp.Add(new LorderiaPoint(vertices[vertices.Count - 1].X,vertices[vertices.Count - 1].Y));      
@@ -1208,9 +1211,9 @@ namespace DrataTix
                         //跳出函数判断
 
                         y1 = (float)(0.5f * height * Math.Sin(temp * Math.PI / 180));
-                        // For the leftward case x1 is negative and never exceeds line, so this
-                        // break only acts on rightward seams.
-                        if (x1 > line)
+                        // For the leftward case x1 is negative, so its magnitude is compared with
+                        // line.
+                        if (Math.Abs(x1) > line)
                         {
                             break;
                         }
