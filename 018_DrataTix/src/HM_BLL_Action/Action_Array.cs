@@ -1294,11 +1294,10 @@ namespace HM_BLL_Action
                     {
                         for (int t = 0; t < shape.hatchPatternList.Count; t++)    //确定实体阵列属性后，变化数据后的属性保存
                         {
-                            // Patterns seen after the command go into hatchShape, the same
-                            // container that SetOldState fills. UnDo reads that container, so
-                            // these entries sit after the old ones.
-                            hatchShape.HatchPatternList.Add(shape.hatchPatternList[t]);
-                            hatchShape.shapeIdLsit.Add(shape.m_uID);
+                            // Patterns seen after the command go into new_hatchShape, kept apart
+                            // from the container that SetOldState fills and UnDo reads.
+                            new_hatchShape.HatchPatternList.Add(shape.hatchPatternList[t]);
+                            new_hatchShape.shapeIdLsit.Add(shape.m_uID);
                           
                         }
                     }
@@ -1328,11 +1327,16 @@ namespace HM_BLL_Action
                     if (structLayer.m_layer.ShapeList[k].ShapeType == LorderiaShapeType.Barcode)
                     {
                         HM_Barcode BarcodeShape = (HM_Barcode)structLayer.m_layer.ShapeList[k];
+                        for (int i = 0; i < Ecode_NewData.Count; i++)
                         {
-                            // Every top-level barcode gets the same m_newData, which holds the
-                            // values from the last barcode that m_newDataDeepClone captured.
-                            BarcodeShape.SetEncodeData(m_newData);
-                            BarcodeShape.CreateBarcode();
+                            // Each top-level barcode gets the snapshot that m_newDataDeepClone
+                            // captured for it, matched by layer and shape ID.
+                            if (Ecode_NewData[i].LayerId == structLayer.m_layer.LayerID && Ecode_NewData[i].ShapeId == BarcodeShape.GetID())
+                            {
+                                BarcodeShape.SetEncodeData(Ecode_NewData[i]);
+                                BarcodeShape.CreateBarcode();
+                                break;
+                            }
                         }
                     }
                  
@@ -1388,15 +1392,15 @@ namespace HM_BLL_Action
 
                                 for (int i = 0; i < new_PolylineData.Count; i++)
                                 {
-                                    // Same 5-vertex rule as the combination branch, but the first
-                                    // 4 points are overwritten in place and point 0 is then added.
-                                    // The live polyline must already hold at least 4 vertices, or
-                                    // the indexed write throws ArgumentOutOfRangeException.
+                                    // Same 5-vertex rule as the combination branch: the list is
+                                    // cleared, the first 4 points are added and point 0 is then
+                                    // added again.
                                     if ((new_PolylineData[i].m_uId == PolylineShape.GetID()) && (new_PolylineData[i].Vertices.Count == 5))
                                     {
+                                        PolylineShape.Vertices.Clear();
                                         for (int j = 0; j < new_PolylineData[i].Vertices.Count - 1; j++)
                                         {
-                                            PolylineShape.Vertices[j] = new_PolylineData[i].Vertices[j];
+                                            PolylineShape.Vertices.Add(new_PolylineData[i].Vertices[j]);
                                         }
                                         PolylineShape.Vertices.Add(new_PolylineData[i].Vertices[0]);    
                                     }
@@ -1782,11 +1786,12 @@ namespace HM_BLL_Action
                     // the type-specific restore above.
                     for (int i = 0; i < hatchShape.shapeIdLsit.Count;i++)
                      {
-                         // Saved patterns are matched to shapes by m_uID alone. Every matching
-                         // entry clears the shape's list and then adds its own pattern.
+                         // Saved patterns are matched to shapes by m_uID alone. The first matching
+                         // entry clears the shape's list, and every matching entry adds its own pattern.
                          if (hatchShape.shapeIdLsit[i] == structLayer.m_layer.ShapeList[k].m_uID)      //根据保存的Hacth实体pattern撤销,改变原来的删除所有再添加方法
                         {
-                            structLayer.m_layer.ShapeList[k].hatchPatternList.Clear();
+                            if (hatchShape.shapeIdLsit.IndexOf(hatchShape.shapeIdLsit[i]) == i)
+                                structLayer.m_layer.ShapeList[k].hatchPatternList.Clear();
                             structLayer.m_layer.ShapeList[k].hatchPatternList.Add(hatchShape.HatchPatternList[i]);
                         }
                     }
@@ -1831,7 +1836,7 @@ namespace HM_BLL_Action
             m_oldData.dBCHeight = BarcodeShape.GetEncodeData().dBCHeight;
             m_oldData.dBCWidth = BarcodeShape.GetEncodeData().dBCWidth;
             m_oldData.dBeamDiameter = BarcodeShape.GetEncodeData().dBeamDiameter;
-            m_oldData.dBorderWidth = BarcodeShape.GetEncodeData().dBeamDiameter;
+            m_oldData.dBorderWidth = BarcodeShape.GetEncodeData().dBorderWidth;
             m_oldData.dModuleHeight = BarcodeShape.GetEncodeData().dModuleHeight;
             m_oldData.dNarrowBarWidth = BarcodeShape.GetEncodeData().dNarrowBarWidth;
             m_oldData.dNarrowSpaceWidth = BarcodeShape.GetEncodeData().dNarrowSpaceWidth;
@@ -1851,7 +1856,7 @@ namespace HM_BLL_Action
             m_oldData.dLatticeBarRadius = BarcodeShape.GetEncodeData().dLatticeBarRadius;
             m_oldData.bHatchEnable = BarcodeShape.GetEncodeData().bHatchEnable;
             m_oldData.Field1Data = BarcodeShape.GetEncodeData().Field1Data;
-            m_oldData.Field1DI = BarcodeShape.GetEncodeData().Field1Data;
+            m_oldData.Field1DI = BarcodeShape.GetEncodeData().Field1DI;
             m_oldData.Field1Variable = BarcodeShape.GetEncodeData().Field1Variable;
             m_oldData.Field2Data = BarcodeShape.GetEncodeData().Field2Data;
             m_oldData.Field2DI = BarcodeShape.GetEncodeData().Field2DI;
@@ -1875,7 +1880,7 @@ namespace HM_BLL_Action
             m_oldData.nEIDVariable = BarcodeShape.GetEncodeData().nEIDVariable;
             m_oldData.nFillType = BarcodeShape.GetEncodeData().nFillType;
             m_oldData.nIncrementBy = BarcodeShape.GetEncodeData().nIncrementBy;
-            m_oldData.nIsUIDCode = BarcodeShape.GetEncodeData().nIncrementBy;
+            m_oldData.nIsUIDCode = BarcodeShape.GetEncodeData().nIsUIDCode;
             m_oldData.nNegativePolarity = BarcodeShape.GetEncodeData().nNegativePolarity;
             m_oldData.nParityByte = BarcodeShape.GetEncodeData().nParityByte;
             m_oldData.nPartNumberVariable = BarcodeShape.GetEncodeData().nPartNumberVariable;
@@ -1934,7 +1939,7 @@ namespace HM_BLL_Action
         }
         /// <summary>
         /// Fills m_newData the same way as the old-state clone, with a few extra hatch and matrix
-        /// fields. ReDo applies this buffer to every barcode.
+        /// fields. ReDo applies each snapshot to the barcode with the same layer and shape ID.
         /// </summary>
         public void m_newDataDeepClone(HM_Barcode BarcodeShape)
         {
@@ -1951,7 +1956,7 @@ namespace HM_BLL_Action
             m_newData.dBCHeight = BarcodeShape.GetEncodeData().dBCHeight;
             m_newData.dBCWidth = BarcodeShape.GetEncodeData().dBCWidth;
             m_newData.dBeamDiameter = BarcodeShape.GetEncodeData().dBeamDiameter;
-            m_newData.dBorderWidth = BarcodeShape.GetEncodeData().dBeamDiameter;
+            m_newData.dBorderWidth = BarcodeShape.GetEncodeData().dBorderWidth;
             m_newData.dModuleHeight = BarcodeShape.GetEncodeData().dModuleHeight;
             m_newData.dNarrowBarWidth = BarcodeShape.GetEncodeData().dNarrowBarWidth;
             m_newData.dNarrowSpaceWidth = BarcodeShape.GetEncodeData().dNarrowSpaceWidth;
@@ -1968,7 +1973,7 @@ namespace HM_BLL_Action
             m_newData.dTopBorderDis = BarcodeShape.GetEncodeData().dTopBorderDis;
             m_newData.dLeftBorderDis = BarcodeShape.GetEncodeData().dLeftBorderDis;
             m_newData.Field1Data = BarcodeShape.GetEncodeData().Field1Data;
-            m_newData.Field1DI = BarcodeShape.GetEncodeData().Field1Data;
+            m_newData.Field1DI = BarcodeShape.GetEncodeData().Field1DI;
             m_newData.Field1Variable = BarcodeShape.GetEncodeData().Field1Variable;
             m_newData.Field2Data = BarcodeShape.GetEncodeData().Field2Data;
             m_newData.Field2DI = BarcodeShape.GetEncodeData().Field2DI;
@@ -1992,7 +1997,7 @@ namespace HM_BLL_Action
             m_newData.nEIDVariable = BarcodeShape.GetEncodeData().nEIDVariable;
             m_newData.nFillType = BarcodeShape.GetEncodeData().nFillType;
             m_newData.nIncrementBy = BarcodeShape.GetEncodeData().nIncrementBy;
-            m_newData.nIsUIDCode = BarcodeShape.GetEncodeData().nIncrementBy;
+            m_newData.nIsUIDCode = BarcodeShape.GetEncodeData().nIsUIDCode;
             m_newData.nNegativePolarity = BarcodeShape.GetEncodeData().nNegativePolarity;
             m_newData.nParityByte = BarcodeShape.GetEncodeData().nParityByte;
             m_newData.nPartNumberVariable = BarcodeShape.GetEncodeData().nPartNumberVariable;
@@ -2039,6 +2044,7 @@ namespace HM_BLL_Action
             m_newData.LocationX = BarcodeShape.LocationX;
             m_newData.LocationY = BarcodeShape.LocationY;
             m_newData.LayerId = ((HM_Barcode)BarcodeShape).LayerID;
+            m_newData.ShapeId = ((HM_Barcode)BarcodeShape).GetID();
             m_newData.Angle = BarcodeShape.Angle;
             m_newData.dLineDistance = BarcodeShape.GetEncodeData().dLineDistance;
             m_newData.dLatticeBarRadius = BarcodeShape.GetEncodeData().dLatticeBarRadius;
