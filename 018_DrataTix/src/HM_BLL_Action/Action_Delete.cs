@@ -121,6 +121,7 @@ namespace HM_BLL_Action
                         if (tempLayer[j].LayerID == templ[i].LayerID)
                         {
                             _tempfeats = tempLayer[j].shapeList;
+                            _tempfeats.Sort((a, b) => a.m_shapeIndexWithinLayer.CompareTo(b.m_shapeIndexWithinLayer));
                             for (_k = 0; _k < _tempfeats.Count; _k++)
                             {
                                 // If the recorded index is at or past the end of the layer, the
@@ -132,8 +133,8 @@ namespace HM_BLL_Action
                                 }
                                 else
                                 {
-                                    // Shapes are inserted in the order they were grouped, so each
-                                    // insert can shift the positions of shapes placed earlier.
+                                    // Shapes are inserted in ascending order of their recorded
+                                    // index, so each lands at its recorded position.
                                     templ[i].shapeList.Insert(_tempfeats[_k].m_shapeIndexWithinLayer, _tempfeats[_k]);
                                 }
                                 _tempfeats[_k].bSelect = false; 
