@@ -33,18 +33,28 @@ namespace HM_BLL_Action
 
         public override void ReDo()
         {
-            // Applies the snapshot taken in the constructor.
-            foreach (structShapeContextInfo action in m_arrShapeContextInfo)
+            // Applies the state saved by the last UnDo and keeps the current state for the next UnDo.
+            for (int i = 0; i < m_arrShapeContextInfo.Count; i++)
             {
+                structShapeContextInfo action = m_arrShapeContextInfo[i];
+                structShapeContextInfo current = new structShapeContextInfo();
+                current.theShape = action.theShape;
+                current.theParam = action.theShape.HM_GetObjectParam();
                 action.theShape.HM_SetObjectParam(action.theParam);
+                m_arrShapeContextInfo[i] = current;
             }
         }
 
         public override void UnDo()
         {
-            foreach (structShapeContextInfo action in m_arrShapeContextInfo)
+            for (int i = 0; i < m_arrShapeContextInfo.Count; i++)
             {
+                structShapeContextInfo action = m_arrShapeContextInfo[i];
+                structShapeContextInfo current = new structShapeContextInfo();
+                current.theShape = action.theShape;
+                current.theParam = action.theShape.HM_GetObjectParam();
                 action.theShape.HM_SetObjectParam(action.theParam);
+                m_arrShapeContextInfo[i] = current;
             }
         }
 
