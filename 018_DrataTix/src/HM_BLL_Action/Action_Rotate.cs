@@ -281,7 +281,6 @@ namespace HM_BLL_Action
             m_oldCombineData.m_RightBound = combine.m_RightBound;
             m_oldCombineData.m_TopBound = combine.m_TopBound;
             m_oldCombineData.m_BottomBound = combine.m_BottomBound;
-            WriteFile("---------CombineDataClone----------\n", "d:\\old.txt");
             m_oldCombineData.m_uID = ((LorderiaShape)combine).m_uID;
             old_combineList.Add(m_oldCombineData);
         }
@@ -443,11 +442,10 @@ namespace HM_BLL_Action
                 {
                     HM_Barcode TheShape = (HM_Barcode)theShapeContextInfo.theShape;
                     // A top-level barcode takes the first post-rotation entry with the same
-                    // barcode type. With several top-level barcodes of the same type, they all get
-                    // the first matching entry.
+                    // barcode type and shape ID.
                     foreach (EncodeData enCode in Ecode_NewData)
                     {
-                        if (enCode.bcType == TheShape.GetEncodeData().bcType)
+                        if (enCode.bcType == TheShape.GetEncodeData().bcType && enCode.ShapeId == TheShape.GetID())
                         {
                             TheShape.SetEncodeData(enCode);
                             // CreateBarcode regenerates the geometry from the restored encode
@@ -743,6 +741,21 @@ namespace HM_BLL_Action
                                 // shares points with the snapshot. A later rotation then cannot
                                 // change the stored values.
                                 mPolyLine2D.Vertices.Add(new LorderiaPoint(old_PolylineData[i].Vertices[a].X, old_PolylineData[i].Vertices[a].Y));
+                            }
+                        }
+                    }
+                }
+                else if (anEntity.GetPropertyType() == "PolyGon")
+                {
+                    HM_PolyGon2D mPolyGon2D = (HM_PolyGon2D)anEntity;
+                    for (int i = 0; i < old_PolygonData.Count; i++)
+                    {
+                        if (old_PolygonData[i].m_uId == mPolyGon2D.GetID())
+                        {
+                            mPolyGon2D.Vertices.Clear();
+                            for (int a = 0; a < old_PolygonData[i].Vertices.Count; a++)
+                            {
+                                mPolyGon2D.Vertices.Add(new LorderiaPoint(old_PolygonData[i].Vertices[a].X, old_PolygonData[i].Vertices[a].Y));
                             }
                         }
                     }
