@@ -32,9 +32,9 @@ namespace HM_BLL_Action
             //  移除阵列数据
             for (int i = 0; i < m_theLayer.ShapeList.Count; ++i)
             {
-                // Matches on LayerID rather than GetID, so the first shape in the list sharing the
-                // old shape's layer ID is the one removed.
-                if (m_oldShape.LayerID == m_theLayer.ShapeList[i].LayerID)
+                // Matches on GetID, so the first shape in the list sharing the old shape's ID is
+                // the one removed.
+                if (m_oldShape.GetID() == m_theLayer.ShapeList[i].GetID())
                 {
                     // Only one shape is removed; break is required because RemoveAt shifts later
                     // items down under the running index.
