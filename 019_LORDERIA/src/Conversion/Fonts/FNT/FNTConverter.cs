@@ -80,8 +80,8 @@ namespace LORDERIA.Conversion.Fonts.FNT
 					retTelmeZoSHAPE.ShapeEntityList.Add(newEnt);
 				}
 
-				retTelmeZoSHAPE.BoundHeight = fntChar.Height * scaleWidth;
-				retTelmeZoSHAPE.BoundWidth = fntChar.Width * scaleHeight;
+				retTelmeZoSHAPE.BoundHeight = fntChar.Height * scaleHeight;
+				retTelmeZoSHAPE.BoundWidth = fntChar.Width * scaleWidth;
 			}
 			else
 			{
@@ -90,8 +90,8 @@ namespace LORDERIA.Conversion.Fonts.FNT
 				retTelmeZoSHAPE = CreateNotDefCharacter();
 				// The character is not in Bond string structure
 				retTelmeZoSHAPE.SetNewScaleFac(scaleWidth,scaleHeight);
-				retTelmeZoSHAPE.BoundHeight *= scaleWidth;
-				retTelmeZoSHAPE.BoundWidth *= scaleHeight;
+				retTelmeZoSHAPE.BoundHeight *= scaleHeight;
+				retTelmeZoSHAPE.BoundWidth *= scaleWidth;
 			}
 			return retTelmeZoSHAPE;
 		}
@@ -194,8 +194,8 @@ namespace LORDERIA.Conversion.Fonts.FNT
 				switch (logoData[0].ToUpper())
 				{
 					case "DEF":
-						// A character is completed only when the next DEF arrives. Its open entity
-						// is flushed and its bounds are taken from the pen extents.
+						// A character is completed when the next DEF arrives, the last one when the file
+						// ends. Its open entity is flushed and its bounds are taken from the pen extents.
 						if(FNTChar != null)
 						{
 							if (lastEnt != null)
@@ -372,7 +372,7 @@ namespace LORDERIA.Conversion.Fonts.FNT
 								lastEnt = CombineTwoArcs(etArc, logoData, ptLast);
 							}
 						}
-						else if (lastEnt.EntityType == EN_EntityType.LINE || lastEnt.EntityType == EN_EntityType.POLYLINE)
+						else if (lastEnt.EntityType == EN_EntityType.LINE || lastEnt.EntityType == EN_EntityType.POLYLINE || lastEnt.EntityType == EN_EntityType.CIRCLE)
 						{
 							//	New arc found store old arc and create new one.
 							FNTChar.EntityList.Add(lastEnt);
@@ -392,6 +392,12 @@ namespace LORDERIA.Conversion.Fonts.FNT
 				{
 					ClosePolylineIfPossible((LORDERIAPolyLine)lastEnt);
 				}
+			}
+			if (FNTChar != null)
+			{
+				FNTChar.Width = maxPoint.X - minPoint.X;
+				FNTChar.Height = maxPoint.Y - minPoint.Y;
+				fntData.Add(FNTChar);
 			}
 			fileInput.Close();
 		}
