@@ -966,6 +966,8 @@ namespace LORDERIA.Conversion.Primitive
 
 			if ( style != null )
 				xWidthFac	=	style.WidthFactor;
+			else
+				return;
 
 			if ( style.PrimaryFontName.ToLower().IndexOf(".ttf") > 0 )
 			{
@@ -1656,7 +1658,7 @@ namespace LORDERIA.Conversion.Primitive
 				int e = fsIn.ReadByte();
 				int f = fsIn.ReadByte();
 
-				fsIn.Seek( c*256*256*256 + d*256*256 + e*256 + f + 36, SeekOrigin.Begin );
+				fsIn.Seek( c*256*256*256 + d*256*256 + e*256 + f + 44, SeekOrigin.Begin );
 
 				c = fsIn.ReadByte();
 				d = fsIn.ReadByte();
@@ -1924,6 +1926,8 @@ namespace LORDERIA.Conversion.Primitive
 
 			string mtxt				= ety.TextString;
 			ArrayList txt			= new ArrayList();
+			if ( style == null )
+				return txt;
 
 			FontStyle fntStyle		= FontStyle.Regular;
 			string fontname			= System.Environment.GetEnvironmentVariable( "windir" ) + "\\Fonts\\" + style.PrimaryFontName;
@@ -1999,8 +2003,12 @@ namespace LORDERIA.Conversion.Primitive
 							i++;
 
 							int h = mtxt.IndexOf( ';', i );
-							string pHeight = mtxt.Substring( i, h-i-1 );
-							curHeight *= Convert.ToDouble( pHeight );
+							bool relHeight = mtxt[h-1] == 'x';
+							string pHeight = mtxt.Substring( i, relHeight ? h-i-1 : h-i );
+							if ( relHeight )
+								curHeight *= Convert.ToDouble( pHeight );
+							else
+								curHeight = Convert.ToDouble( pHeight );
 							i = h;
 							break;
 						
@@ -2238,7 +2246,9 @@ namespace LORDERIA.Conversion.Primitive
 					}
 
 					retStr += (char) ( Convert.ToInt16( text.Substring( index+3, 4 ), 16 ) );
+					startpos = index + 7;
 				}
+				retStr += ConvertToUnicode( text.Substring( startpos ), charset );
 			}
 
 			return retStr;
