@@ -415,16 +415,16 @@ namespace LORDERIA.Conversion.PrimitiveEx
                     // run metrics of the line are taken into account and the whole line is placed.
                     if ((i == TextInfoList.Count - 1) || ((TextInfo)TextInfoList[i + 1]).newLine)
                     {
-                        // Only the first run of the line (currentIndex) is checked here. The other
+                        // Only the last run of the line (i) is checked here. The other
                         // runs were already folded in by the else branch on earlier iterations.
-                        if (((TextInfo)TextInfoList[currentIndex]).tightBound.ymax > upperBound)
+                        if (((TextInfo)TextInfoList[i]).tightBound.ymax > upperBound)
                         {
-                            upperBound = ((TextInfo)TextInfoList[currentIndex]).tightBound.ymax;
+                            upperBound = ((TextInfo)TextInfoList[i]).tightBound.ymax;
                         }
                         //上一行中还有空格字符串，这一行顶着上一行画了，不是很好看
-                        if (((TextInfo)TextInfoList[currentIndex]).height > heightTemp)
+                        if (((TextInfo)TextInfoList[i]).height > heightTemp)
                         {
-                            heightTemp = ((TextInfo)TextInfoList[currentIndex]).height;
+                            heightTemp = ((TextInfo)TextInfoList[i]).height;
                         }
 
                         if (isFirstLine)
@@ -937,7 +937,7 @@ namespace LORDERIA.Conversion.PrimitiveEx
                 int n4 = ttf.ReadByte();
                 //pos移到"head"表的开头位置＋的rge位置
                 //参考TrueType_Reference_Manual
-                ttf.Seek(n1 * 256 * 256 * 256 + n2 * 256 * 256 + n3 * 256 + n4 + 36, System.IO.SeekOrigin.Begin);
+                ttf.Seek(n1 * 256 * 256 * 256 + n2 * 256 * 256 + n3 * 256 + n4 + 44, System.IO.SeekOrigin.Begin);
 
                 //得到font style
                 n1 = ttf.ReadByte();
@@ -1019,11 +1019,18 @@ namespace LORDERIA.Conversion.PrimitiveEx
                 }
             }
 
+            // An MText whose style name is not in the STYLE list uses txt.shx at full width, as
+            // single-line text does.
+            if (style == null)
+            {
+                style = new LORDERIAStyle();
+                style.PrimaryFontName = "txt.shx";
+                style.WidthFactor = 1.0;
+            }
+
             string t = ety.TextString;
             ArrayList textInfoList = new ArrayList();
             FontStyle curFntStyle = FontStyle.Regular;
-            // style is dereferenced without a null check, so an MText whose style name is not in
-            // the STYLE list throws here.
             string ffn = Environment.GetEnvironmentVariable("windir") + "\\Fonts\\" + style.PrimaryFontName;
             if (style.PrimaryFontName.ToLower().IndexOf(".ttf") > 0)
             {
@@ -1095,10 +1102,13 @@ namespace LORDERIA.Conversion.PrimitiveEx
                             }
                             i = i + 1;
                             int heightEnd = t.IndexOf(';', i);
-                            // The slice stops one character before ';'. This drops the last
-                            // character of the value (for example, an 'x' suffix like "0.7x"), and
-                            // the result multiplies the current height instead of replacing it.
-                            curHeight *= Convert.ToDouble(t.Substring(i, heightEnd - i - 1));
+                            // A value with an 'x' suffix (for example "0.7x") multiplies the
+                            // current height; any other value replaces it.
+                            string heightStr = t.Substring(i, heightEnd - i);
+                            if (heightStr.EndsWith("x"))
+                                curHeight *= Convert.ToDouble(heightStr.Substring(0, heightStr.Length - 1));
+                            else
+                                curHeight = Convert.ToDouble(heightStr);
                             i = heightEnd;
                             break;
 
