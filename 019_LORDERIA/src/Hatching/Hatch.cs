@@ -448,9 +448,9 @@ namespace LORDERIA.Hatching {
                     }
                     else {
                         arc.CenterPoint.X = (x1 + x2) / 2 - delta;
-                        arc.StartParam = (Math.Atan2(y1 - (y1 + y2) / 2, (x1 - (x1 + x2) / 2) + delta) + 2 * Math.PI) % (2 * Math.PI);
+                        arc.StartParam = (Math.Atan2(y2 - (y1 + y2) / 2, (x2 - (x1 + x2) / 2) + delta) + 2 * Math.PI) % (2 * Math.PI);
 
-                        arc.EndParam = (Math.Atan2(y2 - (y1 + y2) / 2, (x2 - (x1 + x2) / 2) + delta) + 2 * Math.PI) % (2 * Math.PI);
+                        arc.EndParam = (Math.Atan2(y1 - (y1 + y2) / 2, (x1 - (x1 + x2) / 2) + delta) + 2 * Math.PI) % (2 * Math.PI);
                     }
                 }
             }
