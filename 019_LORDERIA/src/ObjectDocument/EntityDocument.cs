@@ -100,7 +100,10 @@ namespace LORDERIA.ObjectDocument
                     aIns.BlockEty = aBlk;
                     // This recursion descends into the block just linked, so each level of nesting
                     // is handled before the walk moves on to the next entity.
-                    SerchLORDERIAInserts(ref aBlk.EntityList);
+                    if( aBlk != null )
+                    {
+                        SerchLORDERIAInserts(ref aBlk.EntityList);
+                    }
                 }
             }
         }
