@@ -180,6 +180,23 @@ namespace Tests.Part016
             Assert.Empty(result.NonJoinedShapes);
             Assert.Equal(2, result.ResultShapes.Count);
             Assert.All(result.ResultShapes, s => Assert.True(((LorderiaPolyline)s).Closed));
+
+            // ShiftOneEnd: an arc whose end nearly meets a path's polyline start leads into it,
+            // the polyline's first vertex moved onto the arc, and nothing is added twice.
+            LorderiaEllipticalArc arc = (LorderiaEllipticalArc)ShapeFactory.CreateShape(LorderiaShapeType.EllipticalArc);
+            arc.CenterPoint = new LorderiaPoint(0f, 0f, 0f);
+            arc.MajorLength = 10f;
+            arc.RatioMinorMajor = 1f;
+            arc.SweepAngle = (float)(Math.PI / 2);
+            LorderiaPath path = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
+            path.StartPointOfPath = new LorderiaPoint(0.01f, 10.02f, 0f);
+            path.SubpathList.Add(new PolylineSubpath(Polyline(false, 0.01f, 10.02f, 0, 20, 5, 20)));
+            result = GapCloser.JoinShapes(new LorderiaShape[] { arc, path }, 0.1f, ClosingOption.ShiftOneEnd);
+
+            LorderiaPath joined = Assert.IsType<LorderiaPath>(Assert.Single(result.ResultShapes));
+            Assert.Equal(new[] { SubpathType.EllipticalArc, SubpathType.Polyline }, joined.SubpathList.Select(s => s.SubpathType).ToArray());
+            Assert.Equal(0f, joined.StartPointOfPath.Y, 3);
+            Assert.Equal(new float[] { 10, 20, 20 }, ((LorderiaPolyline)joined.SubpathList[1].GetShape(joined.SubpathList[0].SubpathEndPoint)).Vertices.Select(p => (float)Math.Round(p.Y, 3)));
         }
 
         [Fact]
