@@ -140,6 +140,12 @@ namespace Tests.Part016
             Assert.All(result.ResultShapes.Skip(1), s => Assert.Equal(2, ((LorderiaPolyline)s).Vertices.Count));
             Assert.Equal(2f, ((LorderiaPolyline)result.ResultShapes[2]).Vertices[1].Y);
 
+            // The segments keep the height of the polyline's vertices.
+            LorderiaPolyline raised = Polyline(false, 0, 0, 1, 0, 1, 1);
+            raised.Vertices.ForEach(p => p.Z = 3f);
+            result = ShapeExploder.ExplodeShapes(raised, ExplodeOption.Lines, false, 0.01f);
+            Assert.All(result.ResultShapes, s => Assert.All(((LorderiaPolyline)s).Vertices, p => Assert.Equal(3f, p.Z)));
+
             // A whole circle with a coarse tolerance is cut into six steps: a regular hexagon,
             // each side as long as the radius, its last corner kept.
             LorderiaEllipticalArc circle = (LorderiaEllipticalArc)ShapeFactory.CreateShape(LorderiaShapeType.EllipticalArc);
