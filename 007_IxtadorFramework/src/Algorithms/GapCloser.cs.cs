@@ -130,10 +130,8 @@ namespace Ixtador.Framework.Algorithms
                             {
                                 pp.X = (float)(x1 + semiD1 * Math.Cos(t2));
                                 pp.Y = (float)(y1 + semiE1 * Math.Sin(t2));
-                                // The sign of the first term differs from the matching t1
-                                // expression above. The two candidates therefore use different x
-                                // formulas.
-                                x = (semiD2 * sin * (square1 + semiD1 * Math.Cos(t2)) + semiD2 * cos * (square2 + semiE1 * Math.Sin(t2))) / (semiD2 * semiE2 * (sin * sin + cos * cos));
+                                // The same mapping as for t1 above, applied to t2.
+                                x = (-semiD2 * sin * (square1 + semiD1 * Math.Cos(t2)) + semiD2 * cos * (square2 + semiE1 * Math.Sin(t2))) / (semiD2 * semiE2 * (sin * sin + cos * cos));
                                 y = (semiE2 * cos * (square1 + semiD1 * Math.Cos(t2)) + semiE2 * sin * (square2 + semiE1 * Math.Sin(t2))) / (semiD2 * semiE2 * (sin * sin + cos * cos));
                                 pp2.X = (float)(x2 + semiD2 * cos * y - semiE2 * sin * x);
                                 pp2.Y = (float)(y2 + semiD2 * sin * y + semiE2 * cos * x);
