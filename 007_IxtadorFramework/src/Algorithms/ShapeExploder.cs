@@ -1741,7 +1741,7 @@ namespace Ixtador.Framework.Algorithms
                         float midx = spiral.Pitch * mid * (float)Math.Cos(2 * Math.PI * mid);
                         float midy = spiral.Pitch * mid * (float)Math.Sin(2 * Math.PI * mid);
 
-                        deltaMag = PointUtil.DistanceToProjection(isspx, isspy, (float)Math.Tan((spPrevy - isspy) / (spPrevx - isspx)), midx, midy);
+                        deltaMag = PointUtil.DistanceToProjection(isspx, isspy, (float)Math.Atan2(spPrevy - isspy, spPrevx - isspx), midx, midy);
 
                         esp *= 1.1f;
                     }
