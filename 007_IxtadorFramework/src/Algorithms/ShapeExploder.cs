@@ -2304,11 +2304,10 @@ namespace Ixtador.Framework.Algorithms
                     if (data[i] == 41)
                     {
                         // The first draw in a run adds the current location first, so the polyline
-                        // starts where the pen is. That first point has Z 0, while later points
-                        // carry the logo Z.
+                        // starts where the pen is. All points carry the logo Z.
                         if (polylinePoints.Count == 0)
                         {
-                            polylinePoints.Add(new IxtadorPoint(currXLoc, currYLoc));
+                            polylinePoints.Add(new IxtadorPoint(currXLoc, currYLoc, zValue));
                         }
                         currXLoc = currXLoc + data[i + 1];
                         currYLoc = currYLoc + data[i + 2];
@@ -2621,8 +2620,8 @@ namespace Ixtador.Framework.Algorithms
             bool closed = path.Closed;
             foreach (IxtadorShape shape in subShapes)
             {
-                // A shape type not named here leaves explodedSuccessfully at the value from the
-                // earlier shape. Before any handled shape, it is false.
+                // A shape type not named here leaves explodedSuccessfully false.
+                explodedSuccessfully = false;
                 switch (shape.ShapeType)
                 {
                     case IxtadorShapeType.Polyline:
