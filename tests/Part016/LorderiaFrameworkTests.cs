@@ -100,6 +100,12 @@ namespace Tests.Part016
                 Assert.Equal(hatch[i].Y, hatch[i + 1].Y, 3);
                 Assert.Equal(10f, Math.Abs(hatch[i + 1].X - hatch[i].X), 2);
             }
+
+            // evenly spaced lines kept 3 from the edges leave nothing of a part 5 high
+            pattern.UniformLine = true;
+            pattern.BorderGap = 3f;
+            HatchAlgorithms.SetHatchPara(pattern);
+            Assert.Empty(HatchAlgorithms.GetHatchData(outline));
         }
 
         [Fact]
