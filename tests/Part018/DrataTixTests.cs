@@ -356,6 +356,21 @@ namespace Tests.Part018
             string[] plt = Plt(circle).Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
             Assert.StartsWith("PU200,0;", plt[0]);
             Assert.Equal(circle.HatchPointData.Count / 2, plt.Count(l => l.Trim() == "LT;"));
+
+            // circle hatch: a rectangle centred on the Y axis is filled inside its outline, and one
+            // smaller than half the spacing is left unfilled
+            foreach (float size in new[] { 10f, 0.2f })
+            {
+                HM_Rectangle2D centred = new HM_Rectangle2D(view);
+                centred.OnLButtonDown(0, new PointVal_t(-size / 2, 10));
+                Assert.True(centred.OnLButtonDown(1, new PointVal_t(size / 2, 10 + size)));
+                centred.PatternDataList.Add(new Lorderia.Framework.Hatch.HatchPatternLine { Spacing = 1, CircleHatchEnable = true });
+                centred.IsCalHatchDate = true;
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(new System.Drawing.Bitmap(10, 10)))
+                    centred.Draw_Final(g);
+                Assert.Equal(size > 1, centred.HatchPointData.Count > 0);
+                Assert.All(centred.HatchPointData, p => Assert.InRange(p.Y, 9.9, 20.1));
+            }
         }
 
         // Insert Bmp: a 24-bit BMP and an 8-bit PNG come in at their pixels at the screen's 96 dpi,
