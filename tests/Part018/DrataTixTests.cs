@@ -393,6 +393,31 @@ namespace Tests.Part018
             }
         }
 
+        // marking an image samples its grays: a 2 x 2 BMP, black left and white right, taken at 4 x 4
+        // blends the middle and keeps its right edge white
+        [Fact]
+        public void ImageIsSampledForMarkingWithItsEdgeGrays()
+        {
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "part018_edge.bmp");
+            using (System.Drawing.Bitmap file = new System.Drawing.Bitmap(2, 2, System.Drawing.Imaging.PixelFormat.Format24bppRgb))
+            {
+                for (int y = 0; y < 2; y++)
+                {
+                    file.SetPixel(0, y, System.Drawing.Color.Black);
+                    file.SetPixel(1, y, System.Drawing.Color.White);
+                }
+                file.Save(path, System.Drawing.Imaging.ImageFormat.Bmp);
+            }
+            HM_Image image = new HM_Image(OpenView(new List<EActionType>()));
+            image.SetImageData(path);
+
+            List<int> grays = image.BilinearScaleImagePixel(4, 4);
+
+            Assert.Equal(16, grays.Count);
+            Assert.Equal(new[] { 0, 127, 255, 255 }, grays.Take(4));
+            Assert.Equal(new[] { 0, 127, 255, 255 }, grays.Skip(12));
+        }
+
         // made as the barcode tool makes it, then given a new size as the property panel applies it
         [Fact]
         public void QrBarcodeIsRemadeAtTheWidthGiven()
