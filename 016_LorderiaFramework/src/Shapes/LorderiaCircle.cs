@@ -49,6 +49,7 @@ namespace Lorderia.Framework.Shapes
             result.ratioMinorMajor      =  this.ratioMinorMajor;
             result.startAngle           =  this.startAngle;
             result.sweepAngle           =  this.sweepAngle;
+            result.axisAngle            =  this.axisAngle;
             result.Radius               =  this.Radius;
             
             return result;
