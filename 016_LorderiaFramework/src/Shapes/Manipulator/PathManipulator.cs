@@ -419,14 +419,14 @@ namespace Lorderia.Framework.Shapes.Manipulator
             List<LorderiaShape> shapeLists = PathToAllShape(lorderiaPath);
             for (int i = 0; i < shapeLists.Count; i++)
             {
-                // Returns true once any single shape lies inside the rectangle, not only when all
-                // of them do.
-                if (shapeLists[i].InsideRectangle(rect))
+                // Returns true only when every shape lies inside the rectangle.
+                if (!shapeLists[i].InsideRectangle(rect))
                 {
-                    returnValue = true;
+                    returnValue = false;
                     break;
 
                 }
+                returnValue = true;
             }
             return returnValue;
 
