@@ -580,6 +580,7 @@ namespace Lorderia.Framework.Util
                 switch (((int) numArray[0]))
                 {
                     case 40:
+                    case 0x1d2:
                         num += numArray[1];
                         num2 += numArray[2];
                         num4 = 3;
@@ -1300,9 +1301,11 @@ namespace Lorderia.Framework.Util
                 if (!string.IsNullOrEmpty(fileName) && File.Exists(fileName))
                 {
                     reader = new StreamReader(fileName);
-                    // The current culture is captured before parsing and put back on the thread
-                    // afterwards.
+                    // The current culture is captured, numbers are read with en-US rules, so '.' is
+                    // the decimal separator whatever the user's settings, and the culture is put
+                    // back on the thread afterwards.
                     CultureInfo currentCulture = CultureInfo.CurrentCulture;
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
                     GetVectorImageData(reader, out cbnData, out nLength, boundary);
                     Thread.CurrentThread.CurrentCulture = currentCulture;
                     flag = true;
