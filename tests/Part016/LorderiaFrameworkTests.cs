@@ -240,10 +240,14 @@ namespace Tests.Part016
             generator.Gen_Main();
 
             Assert.Equal(0, layer.UDMGenMarkParaBin(ref generator, ref last));
+            // A next layer that differs only in idle power still sends the word that holds it.
+            parameters.m_LaserPropritesStruct.m_IdlePower = 5f;
+            Assert.Equal(0, layer.UDMGenMarkParaBin(ref generator, ref last));
             generator.End_Main();
             Assert.Equal(0, generator.SaveToFile());
 
             Assert.Equal(12.5f, last.m_LaserPropritesStruct.m_laserOnDelay);
+            Assert.Equal(5f, last.m_LaserPropritesStruct.m_IdlePower);
             byte[] program = File.ReadAllBytes(path);
             Assert.True(program.Length > 0);
         }
