@@ -500,6 +500,14 @@ namespace Lorderia.Framework.Shapes.Manipulator
 					currentX += vectorData[i + 1];
 					currentY += vectorData[i + 2];
 				}
+
+                // Incremental arc
+				else if (vectorData[i] == 42f)
+				{
+					currentX += vectorData[i + 1];
+					currentY += vectorData[i + 2];
+					i += 2;
+				}
 			}
 
             // With no line records the minimum stays at MaxValue, and Math.Sqrt(-1) yields NaN.
@@ -560,6 +568,14 @@ namespace Lorderia.Framework.Shapes.Manipulator
 					currentX += vectorData[i + 1];
 					currentY += vectorData[i + 2];
 				}
+
+                // Incremental arc
+				else if (vectorData[i] == 42f)
+				{
+					currentX += vectorData[i + 1];
+					currentY += vectorData[i + 2];
+					i += 2;
+				}
 			}
 
             minimumX = minX;
@@ -604,6 +620,14 @@ namespace Lorderia.Framework.Shapes.Manipulator
 				{
 					currentX += vectorData[i + 1];
 					currentY += vectorData[i + 2];
+				}
+
+                // Incremental arc
+				else if (vectorData[i] == 42f)
+				{
+					currentX += vectorData[i + 1];
+					currentY += vectorData[i + 2];
+					i += 2;
 				}
 			}
 
@@ -654,6 +678,14 @@ namespace Lorderia.Framework.Shapes.Manipulator
 					currentX += vectorData[i + 1];
 					currentY += vectorData[i + 2];
 				}
+
+                // Incremental arc
+				else if (vectorData[i] == 42f)
+				{
+					currentX += vectorData[i + 1];
+					currentY += vectorData[i + 2];
+					i += 2;
+				}
 			}
 
             maximumX = maxX;
@@ -699,6 +731,14 @@ namespace Lorderia.Framework.Shapes.Manipulator
 				{
 					currentX += vectorData[i + 1];
 					currentY += vectorData[i + 2];
+				}
+
+                // Incremental arc
+				else if (vectorData[i] == 42f)
+				{
+					currentX += vectorData[i + 1];
+					currentY += vectorData[i + 2];
+					i += 2;
 				}
 			}
 
@@ -757,6 +797,14 @@ namespace Lorderia.Framework.Shapes.Manipulator
 					currentX += vectorData[i + 1];
 					currentY += vectorData[i + 2];
 				}
+
+                // Incremental arc
+				else if (vectorData[i] == 42f)
+				{
+					currentX += vectorData[i + 1];
+					currentY += vectorData[i + 2];
+					i += 2;
+				}
 			}
 
             lowerLeftCorner.X = minX;
@@ -810,6 +858,14 @@ namespace Lorderia.Framework.Shapes.Manipulator
 				{
 					currentX += vectorData[i + 1];
 					currentY += vectorData[i + 2];
+				}
+
+                // Incremental arc
+				else if (vectorData[i] == 42f)
+				{
+					currentX += vectorData[i + 1];
+					currentY += vectorData[i + 2];
+					i += 2;
 				}
 			}
 
@@ -947,6 +1003,14 @@ namespace Lorderia.Framework.Shapes.Manipulator
 					currentX += vectorData[i + 1];
 					currentY += vectorData[i + 2];
 				}
+
+                // Incremental arc
+				else if (vectorData[i] == 42f)
+				{
+					currentX += vectorData[i + 1];
+					currentY += vectorData[i + 2];
+					i += 2;
+				}
 			}
 
             // On empty data this is MinValue minus MaxValue, a large negative width, so check the
@@ -1001,6 +1065,14 @@ namespace Lorderia.Framework.Shapes.Manipulator
 				{
 					currentX += vectorData[i + 1];
 					currentY += vectorData[i + 2];
+				}
+
+                // Incremental arc
+				else if (vectorData[i] == 42f)
+				{
+					currentX += vectorData[i + 1];
+					currentY += vectorData[i + 2];
+					i += 2;
 				}
 			}
 
