@@ -326,8 +326,8 @@ namespace Lorderia.Framework.Shapes.Manipulator
             PointF[] reserved;
             PointF[] points = LogoUtil.ConvertCbnToPoints(cbns, transform, out reserved);
             transform.Dispose();
-            // Returns true as soon as any one segment lies inside, not only when the whole text
-            // does.
+            // Returns false as soon as any one segment or point lies outside, so the whole text
+            // has to be inside; empty text is not inside.
             for (int i = 0; i < points.Length; i += 2)
             {
                 PointF p1 = (PointF)points[i];
@@ -336,20 +336,20 @@ namespace Lorderia.Framework.Shapes.Manipulator
                 float y1 = p1.Y;
                 float x2 = p2.X;
                 float y2 = p2.Y;
-                if (RectangleUtil.InsideRectangle(x1, y1, x2, y2, rect))
+                if (!RectangleUtil.InsideRectangle(x1, y1, x2, y2, rect))
                 {
-                    return true;
+                    return false;
                 }
             }
             // Isolated points have no segment, so they are checked as single points.
             for (int i = 0; i < reserved.Length; ++i)
             {
-                if (rect.PointIsInside(reserved[i].X, reserved[i].Y))
+                if (!rect.PointIsInside(reserved[i].X, reserved[i].Y))
                 {
-                    return true;
+                    return false;
                 }
             }
-            return false;
+            return points.Length > 0 || reserved.Length > 0;
         }
 
         /// <summary>
