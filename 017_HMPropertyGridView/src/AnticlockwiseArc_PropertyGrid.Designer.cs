@@ -589,11 +589,11 @@ namespace HM_PropertyGridView
                 for (int m = 0; m < listView_VisionTemplateList.Items.Count; m++)
                 {
                     temp_strVisionTemplateData.strTemplateName = listView_VisionTemplateList.Items[m].Text;
-                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[m].Selected;
+                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[m].Checked;
                     temp_strVisionTemplateData.nTemplateIndex = m;
                     temp_VisionTemplateList.Add(temp_strVisionTemplateData);
                 }
-                anticlockwiseArc.VisionTemplateDataList = temp_VisionTemplateList;
+                anticlockwiseArc.VisionTemplateDataList = new List<LorderiaShape.strVisionTemplateData>(temp_VisionTemplateList);
             }
         }
       
@@ -778,7 +778,7 @@ namespace HM_PropertyGridView
                     }
                 }
             }
-            anticlockwiseArc.VisionTemplateDataList = temp_VisionTemplateList;
+            anticlockwiseArc.VisionTemplateDataList = new List<LorderiaShape.strVisionTemplateData>(temp_VisionTemplateList);
 
         }
 
