@@ -78,9 +78,9 @@ namespace HM_PropertyGridView
             // means outline-first false.
             this.checkBox_HatchFirst.Checked = (!ety.bMarkOutLineFirst);
 
+            this.listView_VisionTemplateList.Clear();
             if (ety.VisionTemplateDataList.Count > 0)
             {
-                this.listView_VisionTemplateList.Clear();
                 this.listView_VisionTemplateList.BeginUpdate();
                 for (int i = 0; i < ety.VisionTemplateDataList.Count; i++)
                 {
@@ -141,7 +141,7 @@ namespace HM_PropertyGridView
                 {
 
                     temp_strVisionTemplateData.strTemplateName = listView_VisionTemplateList.Items[i].Text;
-                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[i].Selected;                 
+                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[i].Checked;                 
                     temp_strVisionTemplateData.nTemplateIndex = i;
 
                     temp_VisionTemplateList.Add(temp_strVisionTemplateData);
