@@ -844,8 +844,8 @@ namespace HM_PropertyGridView
 
 
 
-            // The template list is rebuilt from the list view. bSelected is taken from Selected,
-            // not Checked, and nTemplateIndex is the row position.
+            // The template list is rebuilt from the list view. bSelected is taken from Checked,
+            // and nTemplateIndex is the row position.
             if (listView_VisionTemplateList.Items.Count > 0)
             {
                 if (temp_VisionTemplateList.Count > 0)
@@ -856,7 +856,7 @@ namespace HM_PropertyGridView
                 for (int i = 0; i < listView_VisionTemplateList.Items.Count; i++)
                 {
                     temp_strVisionTemplateData.strTemplateName = listView_VisionTemplateList.Items[i].Text;
-                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[i].Selected;
+                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[i].Checked;
                     temp_strVisionTemplateData.nTemplateIndex = i;
 
                     temp_VisionTemplateList.Add(temp_strVisionTemplateData);
