@@ -155,9 +155,9 @@ namespace HM_PropertyGridView
                 for (int i = 0; i < listView_VisionTemplateList.Items.Count; i++)
                 {
                     temp_strVisionTemplateData.strTemplateName = listView_VisionTemplateList.Items[i].Text;
-                    // bSelected is taken from Selected, and nTemplateIndex is the item's position
+                    // bSelected is taken from Checked, and nTemplateIndex is the item's position
                     // in the list view.
-                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[i].Selected;
+                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[i].Checked;
                     temp_strVisionTemplateData.nTemplateIndex = i;
                     temp_VisionTemplateList.Add(temp_strVisionTemplateData);
                 }
