@@ -154,13 +154,12 @@ namespace HM_PropertyGridView
                     temp_VisionTemplateList.Clear();
                 }
                 // Rebuilds the template list from the list view in row order. nTemplateIndex is
-                // the row position, and bSelected comes from the row's Selected state rather than
-                // its check box.
+                // the row position, and bSelected comes from the row's check box.
                 for (int i = 0; i < listView_VisionTemplateList.Items.Count; i++)
                 {
                     temp_strVisionTemplateData.strTemplateName = listView_VisionTemplateList.Items[i].Text;
 
-                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[i].Selected;
+                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[i].Checked;
 
                     temp_strVisionTemplateData.nTemplateIndex = i;
 
