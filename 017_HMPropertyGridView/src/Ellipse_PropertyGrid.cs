@@ -171,8 +171,7 @@ namespace HM_PropertyGridView
            if (listView_VisionTemplateList.Items.Count > 0)
             {
                 // The list is rebuilt from the list view's order, so nTemplateIndex equals the
-                // item's position. The bSelected state comes from the item's Selected state, not
-                // its Checked state.
+                // item's position. The bSelected state comes from the item's Checked state.
                 if (temp_VisionTemplateList.Count > 0)
                 {
                     temp_VisionTemplateList.Clear();
@@ -180,7 +179,7 @@ namespace HM_PropertyGridView
                 for (int nTempCnt = 0; nTempCnt < listView_VisionTemplateList.Items.Count; nTempCnt++)
                 {
                     temp_strVisionTemplateData.strTemplateName = listView_VisionTemplateList.Items[nTempCnt].Text;
-                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[nTempCnt].Selected;
+                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[nTempCnt].Checked;
                     temp_strVisionTemplateData.nTemplateIndex = nTempCnt;
                     temp_VisionTemplateList.Add(temp_strVisionTemplateData);
                 }
