@@ -213,7 +213,7 @@ namespace HM_PropertyGridView
                 for (int Index_List = 0; Index_List < listView_VisionTemplateList.Items.Count; Index_List++)
                 {
                     temp_strVisionTemplateData.strTemplateName = listView_VisionTemplateList.Items[Index_List].Text;
-                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[Index_List].Selected;
+                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[Index_List].Checked;
                     temp_strVisionTemplateData.nTemplateIndex = Index_List;
                     temp_VisionTemplateList.Add(temp_strVisionTemplateData);//将对象添加到链表的尾部。增加一个模板到模板链表中
                 }
