@@ -169,9 +169,9 @@ namespace HM_PropertyGridView.HM_PropertyGrid
                 for (int idx = 0; idx < listView_VisionTemplateList.Items.Count; idx++)
                 {
                     temp_strVisionTemplateData.strTemplateName = listView_VisionTemplateList.Items[idx].Text;
-                    // The saved flag comes from Selected. Checked is set together with it on load
-                    // but is not read here.
-                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[idx].Selected;
+                    // The saved flag comes from Checked, which is set together with Selected on
+                    // load.
+                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[idx].Checked;
                     // The index is the item's position in the list view.
                     temp_strVisionTemplateData.nTemplateIndex = idx;
                     temp_VisionTemplateList.Add(temp_strVisionTemplateData);
