@@ -164,9 +164,9 @@ namespace HM_PropertyGridView.HM_PropertyGrid
                 for (int i = 0; i < listView_VisionTemplateList.Items.Count; i++)
                 {
                     // Each entry's index is its row position and its selection comes from the
-                    // row's Selected state.
+                    // row's check box.
                     temp_strVisionTemplateData.strTemplateName = listView_VisionTemplateList.Items[i].Text;
-                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[i].Selected;
+                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[i].Checked;
                     temp_strVisionTemplateData.nTemplateIndex = i;
                     temp_VisionTemplateList.Add(temp_strVisionTemplateData);
                 }
@@ -439,7 +439,10 @@ namespace HM_PropertyGridView.HM_PropertyGrid
                             temp_VisionTemplateList.Insert(j, temp_strVisionTemplateData);
                             // The active model is taken from the match interface's list at the
                             // same index j, so both lists must keep the template order.
-                            group.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[j];
+                            if (m_InterfaceVisionMatch != null)
+                            {
+                                group.m_visionShapeModelData = m_InterfaceVisionMatch.m_listVisionShapeModelData[j];
+                            }
                         }
                     }
                 }
