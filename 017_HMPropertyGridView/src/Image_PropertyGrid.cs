@@ -176,7 +176,7 @@ namespace HM_PropertyGridView
                 for (int item_Count = 0; item_Count < listView_VisionTemplateList.Items.Count; item_Count++)
                 {
                     temp_strVisionTemplateData.strTemplateName = listView_VisionTemplateList.Items[item_Count].Text;
-                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[item_Count].Selected;
+                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[item_Count].Checked;
                     temp_strVisionTemplateData.nTemplateIndex = item_Count;
                     temp_VisionTemplateList.Add(temp_strVisionTemplateData);
                 }
