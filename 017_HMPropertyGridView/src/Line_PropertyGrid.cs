@@ -514,9 +514,9 @@ namespace HM_PropertyGridView
                 for (int i = 0; i < listView_VisionTemplateList.Items.Count; i++)
                 {
                     temp_strVisionTemplateData.strTemplateName = listView_VisionTemplateList.Items[i].Text;
-                    // The saved flag comes from the item's selection, not its check box. The index
+                    // The saved flag comes from the item's check box. The index
                     // is the item's position in the list.
-                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[i].Selected;
+                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[i].Checked;
                     temp_strVisionTemplateData.nTemplateIndex = i;
                     temp_VisionTemplateList.Add(temp_strVisionTemplateData);
                 }
