@@ -259,7 +259,7 @@ namespace HM_PropertyGridView
                 for (int i1 = 0; i1 < this.listView_VisionTemplateList.Items.Count; i1++)
                 {
                     temp_strVisionTemplateData.strTemplateName = this.listView_VisionTemplateList.Items[i1].Text;
-                    temp_strVisionTemplateData.bSelected = this.listView_VisionTemplateList.Items[i1].Selected;
+                    temp_strVisionTemplateData.bSelected = this.listView_VisionTemplateList.Items[i1].Checked;
                     temp_strVisionTemplateData.nTemplateIndex = i1;
                     temp_VisionTemplateList.Add(temp_strVisionTemplateData);
                 }
