@@ -126,11 +126,10 @@ namespace HM_PropertyGridView
             }
 
 
-            // The view is rebuilt only when the shape has templates. With an empty list the items
-            // already in the view stay.
+            // The view is cleared, then rebuilt when the shape has templates.
+            this.listView_VisionTemplateList.Clear();
             if (ety.VisionTemplateDataList.Count > 0)
             {
-                this.listView_VisionTemplateList.Clear();
                 this.listView_VisionTemplateList.BeginUpdate();
                 for (int i = 0; i < ety.VisionTemplateDataList.Count; i++)
                 {
@@ -193,14 +192,14 @@ namespace HM_PropertyGridView
                 }
                 for (int i = 0; i < listView_VisionTemplateList.Items.Count; i++)
                 {
-                    // The view order becomes nTemplateIndex, and the row's selection becomes
+                    // The view order becomes nTemplateIndex, and the row's check box becomes
                     // bSelected.
                     temp_strVisionTemplateData.strTemplateName = listView_VisionTemplateList.Items[i].Text;
-                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[i].Selected;
+                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[i].Checked;
                     temp_strVisionTemplateData.nTemplateIndex = i;
                     temp_VisionTemplateList.Add(temp_strVisionTemplateData);
                 }
-                ety.VisionTemplateDataList = temp_VisionTemplateList;
+                ety.VisionTemplateDataList = new List<LorderiaShape.strVisionTemplateData>(temp_VisionTemplateList);
             }
         }
 
@@ -475,7 +474,7 @@ namespace HM_PropertyGridView
                     }
                 }
             }
-            ety.VisionTemplateDataList = temp_VisionTemplateList;
+            ety.VisionTemplateDataList = new List<LorderiaShape.strVisionTemplateData>(temp_VisionTemplateList);
         }
 
         /// <summary>
