@@ -213,7 +213,7 @@ namespace HM_PropertyGridView
                 for (int i = 0; i < this.listView_VisionTemplateList.Items.Count; i++)
                 {
                     temp_strVisionTemplateData.strTemplateName = this.listView_VisionTemplateList.Items[i].Text;
-                    temp_strVisionTemplateData.bSelected = this.listView_VisionTemplateList.Items[i].Selected;
+                    temp_strVisionTemplateData.bSelected = this.listView_VisionTemplateList.Items[i].Checked;
                     temp_strVisionTemplateData.nTemplateIndex = i;
                     temp_VisionTemplateList.Add(temp_strVisionTemplateData);
                 }
