@@ -196,7 +196,7 @@ namespace HM_PropertyGridView
                 for (i = 0; i < this.listView_VisionTemplateList.Items.Count; i++)
                 {
                     this.temp_strVisionTemplateData.strTemplateName = this.listView_VisionTemplateList.Items[i].Text;
-                    this.temp_strVisionTemplateData.bSelected = this.listView_VisionTemplateList.Items[i].Selected;
+                    this.temp_strVisionTemplateData.bSelected = this.listView_VisionTemplateList.Items[i].Checked;
                     // nTemplateIndex is the row position, so list order and template index must
                     // match.
                     this.temp_strVisionTemplateData.nTemplateIndex = i;
