@@ -264,7 +264,7 @@ namespace HM_PropertyGridView
                 for (i = 0; i < listView_VisionTemplateList.Items.Count; i++)
                 {
                     temp_strVisionTemplateData.strTemplateName = listView_VisionTemplateList.Items[i].Text;
-                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[i].Selected;
+                    temp_strVisionTemplateData.bSelected = listView_VisionTemplateList.Items[i].Checked;
                     temp_strVisionTemplateData.nTemplateIndex = i;
                     temp_VisionTemplateList.Add(temp_strVisionTemplateData);
                 }
