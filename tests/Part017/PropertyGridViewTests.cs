@@ -114,6 +114,9 @@ namespace Tests.Part017
             {
                 Field<CheckBox>(dialog, "checkBoxX_SplitStr").Checked = true;
                 Field<CheckBox>(dialog, "checkBoxX_MarkSelf").Checked = true;
+                // the width box is cleared before a new width is typed
+                Field<TextBox>(dialog, "numericTextBox_TextWidth").Text = "";
+                Field<TextBox>(dialog, "numericTextBox_TextWidth").Text = "7";
                 WhenShown<AdvancePara>(segment =>
                 {
                     Field<NumericTextBox.NumericTextBox>(segment, "numeric_Pos").TextBoxValue = 2;
@@ -128,6 +131,7 @@ namespace Tests.Part017
 
             Assert.True(barcode.m_barAdvPar.splitStrEnable);
             Assert.True(barcode.OutLine);
+            Assert.Equal(7, barcode.m_barAdvPar.textWidth);
             AdvancePar segmentPar = barcode.m_barAdvPar.advParList.Single();
             Assert.Equal(2, segmentPar.strPos);
             Assert.Equal(4, segmentPar.strLen);
