@@ -206,5 +206,37 @@ namespace Tests.Part017
                 Assert.IsType<Lorderia.Framework.Hatch.HatchPatternLine>(Assert.Single(shapes[i].PatternDataList));
             }
         }
+
+        // The several-selected panel: an angle typed with no move rotates the selection in
+        // place, and a move of one unit on both axes moves it.
+        [Fact]
+        public void SeveralSelectedPanelRotatesInPlaceAndMovesByOneUnit()
+        {
+            UserControl_ZoomView view = OpenView();
+            view.EditMode = EEditMode.Insert;
+            HM_Rectangle2D left = new HM_Rectangle2D(view);
+            left.OnLButtonDown(0, new PointVal_t(0, 0));
+            left.OnLButtonDown(1, new PointVal_t(4, 2));
+            HM_Rectangle2D right = new HM_Rectangle2D(view);
+            right.OnLButtonDown(0, new PointVal_t(10, 0));
+            right.OnLButtonDown(1, new PointVal_t(14, 2));
+            Many_PropertyGrid panel = new Many_PropertyGrid();
+            panel.setobject(new List<LorderiaShape> { left, right });
+            panel.SetView(view);
+            Func<string, NumericTextBox.NumericTextBox> box = name => Field<NumericTextBox.NumericTextBox>(panel, name);
+
+            box("numericTextBox_Angle").TextBoxValue = 90;
+            panel.SetValue();
+            Assert.Equal(2, box("numericTextBox_Width").TextBoxValue, 3);
+            Assert.Equal(14, box("numericTextBox_Height").TextBoxValue, 3);
+
+            float x = box("numericTextBox_X").TextBoxValue;
+            float y = box("numericTextBox_Y").TextBoxValue;
+            box("numericTextBox_X").TextBoxValue = x + 1;
+            box("numericTextBox_Y").TextBoxValue = y + 1;
+            panel.SetValue();
+            Assert.Equal(x + 1, box("numericTextBox_X").TextBoxValue, 3);
+            Assert.Equal(y + 1, box("numericTextBox_Y").TextBoxValue, 3);
+        }
     }
 }
