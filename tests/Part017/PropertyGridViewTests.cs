@@ -238,5 +238,39 @@ namespace Tests.Part017
             Assert.Equal(x + 1, box("numericTextBox_X").TextBoxValue, 3);
             Assert.Equal(y + 1, box("numericTextBox_Y").TextBoxValue, 3);
         }
+
+        // A shape's vision templates in its panel, as the document builds it: the shape first,
+        // then the camera and matcher. Checking a template and clicking the list's empty space,
+        // which clears the selection, keeps that template chosen on Apply.
+        [Fact]
+        public void RectanglePanelKeepsTheCheckedVisionTemplate()
+        {
+            UserControl_ZoomView view = OpenView();
+            view.EditMode = EEditMode.Insert;
+            HM_Rectangle2D rectangle = new HM_Rectangle2D(view);
+            rectangle.OnLButtonDown(0, new PointVal_t(0, 0));
+            rectangle.OnLButtonDown(1, new PointVal_t(4, 2));
+            rectangle.VisionTemplateDataList = new List<LorderiaShape.strVisionTemplateData>
+            {
+                new LorderiaShape.strVisionTemplateData { nTemplateIndex = 0, strTemplateName = "T1" },
+                new LorderiaShape.strVisionTemplateData { nTemplateIndex = 1, strTemplateName = "T2" },
+            };
+            // each template is made with its shape model
+            view.SetNewInterfaceMatch();
+            view.InterfaceVisionMatch.AddModelData();
+            view.InterfaceVisionMatch.AddModelData();
+            Rectangle_PropertyGrid panel = new Rectangle_PropertyGrid();
+            panel.setobject(rectangle);
+            panel.SetVisionHandle(view.dlgCameraSetting, view.InterfaceVisionMatch);
+            panel.SetView(view);
+            ListView list = Field<ListView>(panel, "listView_VisionTemplateList");
+
+            list.Items[1].Checked = true;
+            foreach (ListViewItem item in list.Items)
+                item.Selected = false;
+            panel.SetValue();
+
+            Assert.Equal(new[] { false, true }, rectangle.VisionTemplateDataList.Select(t => t.bSelected));
+        }
     }
 }
