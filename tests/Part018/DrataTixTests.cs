@@ -222,6 +222,31 @@ namespace Tests.Part018
             }
         }
 
+        // Lines a to e drawn and e deleted, so each line knows its place; then c and b are picked
+        // in that order and deleted, and Undo puts them back between a and d, where they stood.
+        [Fact]
+        public void UndoOfADeletePutsTheShapesBackWhereTheyStood()
+        {
+            UserControl_ZoomView view = OpenView(new List<EActionType>());
+            List<LorderiaShape> lines = new List<LorderiaShape>();
+            for (int i = 0; i < 5; i++)
+            {
+                lines.Add(Line(view, 0, i, 10, i));
+                Add(view, lines[i], i == 4);
+            }
+            view.SetTool_Del();
+            foreach (LorderiaShape picked in new[] { lines[2], lines[1] })
+            {
+                LorderiaShape shape = picked;
+                view.GetSelectionManager().AddSelectedEntity(ref shape);
+            }
+            view.SetTool_Del();
+            Assert.Equal(new[] { lines[0], lines[3] }, Shapes(view));
+
+            view.UnDo();
+            Assert.Equal(lines.GetRange(0, 4), Shapes(view));
+        }
+
         [Fact]
         public void EllipseDrawnWithItsMajorAxisUprightStandsUpright()
         {
