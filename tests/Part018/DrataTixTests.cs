@@ -247,6 +247,24 @@ namespace Tests.Part018
             Assert.Equal(lines.GetRange(0, 4), Shapes(view));
         }
 
+        // A line on the first layer and one on the second, both copied: Delete while the paste
+        // still floats removes both originals, and Undo brings both back.
+        [Fact]
+        public void DeleteDuringAPasteRemovesTheOriginalsOnEveryLayer()
+        {
+            UserControl_ZoomView view = OpenView(new List<EActionType>());
+            Add(view, Line(view, 0, 0, 10, 0), true);
+            view.GetCore().SetCurrentLayer(1);
+            Add(view, Line(view, 0, 5, 10, 5), true);
+            view.SetTool_Copy();
+            view.SetTool_Paste();
+            view.SetTool_Del();
+            Assert.Empty(Shapes(view));
+
+            view.UnDo();
+            Assert.Equal(2, Shapes(view).Count);
+        }
+
         [Fact]
         public void EllipseDrawnWithItsMajorAxisUprightStandsUpright()
         {
