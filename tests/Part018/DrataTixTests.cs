@@ -265,6 +265,24 @@ namespace Tests.Part018
             Assert.Equal(2, Shapes(view).Count);
         }
 
+        // A line with two hatch patterns grouped with another line: undoing the group gives the
+        // first line back both of its patterns.
+        [Fact]
+        public void UndoOfAGroupKeepsEveryHatchPatternOfItsShapes()
+        {
+            UserControl_ZoomView view = OpenView(new List<EActionType>());
+            HM_Line2D line = Line(view, 0, 0, 10, 0);
+            line.PatternDataList.Add(new Lorderia.Framework.Hatch.HatchPatternLine { Spacing = 1 });
+            line.PatternDataList.Add(new Lorderia.Framework.Hatch.HatchPatternLine { Spacing = 2 });
+            Add(view, line, true);
+            Add(view, Line(view, 0, 5, 10, 5), true);
+
+            view.DoGroup();
+            view.UnDo();
+            Assert.Contains(line, Shapes(view));
+            Assert.Equal(new[] { 1f, 2f }, line.PatternDataList.Select(p => ((Lorderia.Framework.Hatch.HatchPatternLine)p).Spacing).ToArray());
+        }
+
         [Fact]
         public void EllipseDrawnWithItsMajorAxisUprightStandsUpright()
         {
