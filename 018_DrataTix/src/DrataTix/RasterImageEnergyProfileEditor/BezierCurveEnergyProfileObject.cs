@@ -207,12 +207,12 @@ namespace DrataTix.RasterImageEnergyProfileEditor
             const float segmentLength = 0.003f;
             float smallestDistanceFound = Single.MaxValue;
             LorderiaPoint returnValue = new LorderiaPoint();
-            // Walks the segments by anchor index; the guard stops at the last anchor and relies on
-            // the 3n + 1 layout. If nothing is sampled, the ref arguments stay unchanged and a
-            // default point is returned.
+            // Walks the segments by anchor index; the guard stops when fewer than four points
+            // remain, so i + 3 is always inside the list. If nothing is sampled, the ref arguments
+            // stay unchanged and a default point is returned.
             for (int i = 0; i < bazierPoints.Count; i += 3)
             {
-                if (bazierPoints.Count < i + 3)
+                if (bazierPoints.Count < i + 4)
                 {
                     return returnValue;
                 }
@@ -343,7 +343,7 @@ namespace DrataTix.RasterImageEnergyProfileEditor
             float smallestDistanceFound = Single.MaxValue;
             for (int i = 0; i < bazierPoints.Count; i += 3)
             {
-                if (bazierPoints.Count < i + 3)
+                if (bazierPoints.Count < i + 4)
                 {
                     break;
                 }
@@ -635,7 +635,7 @@ namespace DrataTix.RasterImageEnergyProfileEditor
             graphics.TranslateTransform(0, pictureBoxCanvas.ClientRectangle.Height, MatrixOrder.Append);
             for (int i = 0; i < energyProfile.Count; i += 3)
             {
-                if (energyProfile.Count < i + 3)
+                if (energyProfile.Count < i + 4)
                 {
                     break;
                 }
@@ -947,7 +947,7 @@ namespace DrataTix.RasterImageEnergyProfileEditor
             var bluePen = new Pen(Color.Blue);
             for (int i = 0; i < energyProfile.Count; i += 3)
             {
-                if (energyProfile.Count < i + 3)
+                if (energyProfile.Count < i + 4)
                 {
                     return thumbnail;
                 }
