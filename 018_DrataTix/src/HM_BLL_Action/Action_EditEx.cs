@@ -745,12 +745,10 @@ namespace HM_BLL_Action
                  if (tempShape.theShape.ShapeType == LorderiaShapeType.Barcode)
                 {
                     HM_Barcode tempBarcode = tempShape.theShape as HM_Barcode;
-                    // Top-level barcodes are matched only by barcode type, and the first entry of
-                    // that type wins. With two top-level barcodes of the same type, both get the
-                    // first one's data.
+                    // Top-level barcodes are matched by barcode type and shape ID.
                     foreach (Dradefen.Barcodes.EncodeData ed in Ecode_NewData)
                     {
-                        if (ed.bcType == tempBarcode.GetEncodeData().bcType)
+                        if (ed.bcType == tempBarcode.GetEncodeData().bcType && ed.ShapeId == tempBarcode.GetID())
                         {
                             tempBarcode.SetEncodeData(ed);
                             tempBarcode.CreateBarcode();
