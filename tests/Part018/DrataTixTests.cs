@@ -479,6 +479,37 @@ namespace Tests.Part018
             Assert.Equal(new[] { 0, 127, 255, 255 }, grays.Skip(12));
         }
 
+        // Two QR codes of different text aligned to the left, then Undo and Redo: each code keeps
+        // its own text.
+        [Fact]
+        public void RedoOfAnAlignmentGivesEachBarcodeItsOwnData()
+        {
+            UserControl_ZoomView view = OpenView(new List<EActionType>());
+            List<HM_Barcode> barcodes = new List<HM_Barcode>();
+            foreach (string text in new[] { "HELLO123", "WORLD456" })
+            {
+                HM_Barcode barcode = new HM_Barcode(view);
+                Dradefen.Barcodes.EncodeData data = new Dradefen.Barcodes.EncodeData();
+                data.Init();
+                data.bcType = Dradefen.Barcodes.eBarcodeType.BCD_QRCODE;
+                data.szString = text;
+                data.nQRMask = Dradefen.Barcodes.eQRMask.QRMSK_DEFAULT;
+                data.dBCHeight = 21;
+                barcode.SetEncodeData(data);
+                barcode.CreateBarcode();
+                barcode.LocationX = 30 * barcodes.Count;
+                barcode.CreateBarcode();
+                barcodes.Add(barcode);
+                Add(view, barcode, true);
+            }
+            view.GetSelectionManager().RefreshBounds();
+
+            view.SetTool_ReLayout(HM_BLL_Action.ENUM_HM_EntityReLayoutType.ENUM_HM_EntityAlignmentType_LeftBound);
+            view.UnDo();
+            view.ReDo();
+            Assert.Equal(new[] { "HELLO123", "WORLD456" }, barcodes.Select(b => b.GetEncodeData().szString).ToArray());
+        }
+
         // made as the barcode tool makes it, then given a new size as the property panel applies it
         [Fact]
         public void QrBarcodeIsRemadeAtTheWidthGiven()
