@@ -535,13 +535,14 @@ namespace LORDERIA.ObjectDocument
                 if (etyObj.EntityType == EN_EntityType.INSERT)
                 {
                     LORDERIAInsert insEty = (LORDERIAInsert)etyObj;
-                    // If the block name is not found, blk is null and the recursive call on
-                    // blk.EntityList throws.
+                    // If the block name is not found, blk is null and there is nothing to descend
+                    // into.
                     LORDERIABlock blk = GetBlockReference(insEty.BlockName);
                     insEty.BlockEty = blk;
                     // The recursion has no visited set, so a block that inserts itself, directly
                     // or indirectly, recurses until the stack overflows.
-                    SerchLORDERIAInserts(ref blk.EntityList);
+                    if (blk != null)
+                        SerchLORDERIAInserts(ref blk.EntityList);
                 }
             }
 
