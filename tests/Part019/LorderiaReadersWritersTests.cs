@@ -67,6 +67,18 @@ namespace Tests.Part019
             Assert.Equal(new double[] { 1, 2, 10, 5 }, Ends(entities[0]));
         }
 
+        // an insert of a block the file doesn't hold must not stop the next insert from finding its block
+        [Fact]
+        public void DxfInsertAfterOneOfAMissingBlockIsLinked()
+        {
+            ArrayList entities = Read(new LORDERIA.Reader.DXF.DXFReader(), "part019-insert.dxf",
+                "0\nSECTION\n2\nBLOCKS\n0\nBLOCK\n8\n0\n2\nB\n10\n0\n20\n0\n0\nLINE\n8\n0\n10\n0\n20\n0\n11\n3\n21\n4\n0\nENDBLK\n0\nENDSEC\n" +
+                "0\nSECTION\n2\nENTITIES\n0\nINSERT\n8\nCUT\n2\nNOBLOCK\n10\n0\n20\n0\n0\nINSERT\n8\nCUT\n2\nB\n10\n5\n20\n5\n0\nENDSEC\n0\nEOF\n");
+            Assert.Equal(2, entities.Count);
+            Assert.Null(((LORDERIAInsert)entities[0]).BlockEty);
+            Assert.Equal("B", ((LORDERIAInsert)entities[1]).BlockEty.Name);
+        }
+
         // LOGO moves are relative to the pen; two joined draws make one polyline
         [Fact]
         public void LogoRelativeDrawsBecomeAPolyline()
