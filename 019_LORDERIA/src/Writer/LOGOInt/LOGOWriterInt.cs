@@ -1103,11 +1103,16 @@ namespace LORDERIA.Writer.LOGOInt
 				double widthFac    = ety.XWidthFac;
 
 				LORDERIAPointEx offset = new LORDERIAPointEx();
-				// A matching style overrides the entity width factor. No match leaves style null,
-				// and the style access below then throws into the handler.
+				// A matching style overrides the entity width factor. Without a match txt.shx is
+				// used.
 				if(style != null)
 				{
 					widthFac = style.WidthFactor;
+				}
+				else
+				{
+					style = new LORDERIAStyle();
+					style.PrimaryFontName = "txt.shx";
 				}
 
 				if(style.PrimaryFontName.ToLower().IndexOf(".ttf") > 0)
@@ -1720,9 +1725,9 @@ namespace LORDERIA.Writer.LOGOInt
 				i2 = fs.ReadByte();
 				int i3 = fs.ReadByte();
 				int i4 = fs.ReadByte();
-				// The head table offset is read big-endian, and the style bits are taken at byte
-				// 36 + 8 into that table.
-				fs.Seek(i1*256*256*256 + i2*256*256 + i3*256 + i4 + 36,System.IO.SeekOrigin.Begin);
+				// The head table offset is read big-endian, and the style bits (macStyle) are taken
+				// at byte 44 into that table.
+				fs.Seek(i1*256*256*256 + i2*256*256 + i3*256 + i4 + 44,System.IO.SeekOrigin.Begin);
 				i1 = fs.ReadByte();
 				i2 = fs.ReadByte();
 				fntStyle = (FontStyle)(i1 * 256 + i2) ;
@@ -2034,6 +2039,13 @@ namespace LORDERIA.Writer.LOGOInt
 					}
 				}
 			}
+			// An MText whose style name is not in the STYLE list uses txt.shx at full width.
+			if(style == null)
+			{
+				style = new LORDERIAStyle();
+				style.PrimaryFontName = "txt.shx";
+				style.WidthFactor = 1.0;
+			}
 
 			string sourceStr = ety.TextString;
 			ArrayList destTxtList = new ArrayList();
@@ -2165,10 +2177,14 @@ namespace LORDERIA.Writer.LOGOInt
 							}
 							i++;
 							int curIdNo = sourceStr.IndexOf(';',i);
-							// \H factors multiply the current height. The text before ';' is
-							// parsed without its last character.
-							Cheight *= System.Convert.ToDouble(
-								sourceStr.Substring(i,curIdNo-i-1));
+							// A \H value with an 'x' suffix multiplies the current height; any
+							// other value replaces it.
+							if(sourceStr[curIdNo-1]=='x')
+								Cheight *= System.Convert.ToDouble(
+									sourceStr.Substring(i,curIdNo-i-1));
+							else
+								Cheight = System.Convert.ToDouble(
+									sourceStr.Substring(i,curIdNo-i));
 							i = curIdNo;
 							break;
 						}
@@ -2362,11 +2378,13 @@ namespace LORDERIA.Writer.LOGOInt
 					{
 						retstr += (char)(dstByte[i+1]*256+dstByte[i]);
 					}
-					// Literal \U+XXXX markers are decoded inline. Text after the last marker is
-					// not converted.
+					// Literal \U+XXXX markers are decoded inline, and the text after the last
+					// marker is converted as well.
 					retstr += (char)(System.Convert.ToInt16(text.Substring(unicodeIndex+3,4),16));
+					txtIndex = unicodeIndex + 7;
 					unicodeIndex = text.IndexOf("\\U+",unicodeIndex+1);
 				}
+				retstr += ConvertToUnicode(text.Substring(txtIndex),charset);
 			}
 			return retstr;
 		}
