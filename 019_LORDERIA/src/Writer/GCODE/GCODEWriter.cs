@@ -2319,11 +2319,11 @@ namespace LORDERIA.Writer.GCODE
 	                int offset = ttfFont.ReadByte();
 	                int lower = ttfFont.ReadByte();
 
-	                // Jumps to the table offset plus 36 and reads two bytes there as a big-endian
-	                // number, which is cast straight to FontStyle. The four offset bytes are also
-	                // big-endian: bytes 0x00 0x00 0x01 0x2C give offset 300, so the read happens
-	                // at 336.
-	                ttfFont.Seek((long)(offset_subtable_size*256*256*256 + ordinal*256*256 + offset*256 + lower + 36), SeekOrigin.Begin);
+	                // Jumps to the table offset plus 44 (macStyle) and reads two bytes there as a
+	                // big-endian number, which is cast straight to FontStyle. The four offset bytes
+	                // are also big-endian: bytes 0x00 0x00 0x01 0x2C give offset 300, so the read
+	                // happens at 344.
+	                ttfFont.Seek((long)(offset_subtable_size*256*256*256 + ordinal*256*256 + offset*256 + lower + 44), SeekOrigin.Begin);
 	                offset_subtable_size = ttfFont.ReadByte();
 	                ordinal = ttfFont.ReadByte();
 
@@ -2595,6 +2595,13 @@ namespace LORDERIA.Writer.GCODE
 					}										
 					break;
 				}
+			}
+			// An MText whose style name is not in the STYLE list uses txt.shx at full width.
+			if(ptFont == null)
+			{
+				ptFont = new LORDERIAStyle();
+				ptFont.PrimaryFontName = "txt.shx";
+				ptFont.WidthFactor = 1.0;
 			}
 			string text = ety.TextString;
 			ArrayList arrReturn  = new ArrayList();
