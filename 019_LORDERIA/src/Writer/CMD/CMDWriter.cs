@@ -1244,6 +1244,11 @@ namespace LORDERIA.Writer.CMD
 				{
 					widthFactor = textStyle.WidthFactor;
 				}
+				else
+				{
+					textStyle = new LORDERIAStyle();
+					textStyle.PrimaryFontName = "txt.shx";
+				}
 				// A style whose font name contains ".ttf" is read from the Windows fonts folder. A
 				// name containing ".type1" is used as a face name once that suffix is removed. Any
 				// other name is looked up as an SHX file under the application's Fonts folder,
@@ -2158,6 +2163,13 @@ namespace LORDERIA.Writer.CMD
 					break;
 				}
 			}
+			// An MText whose style name is not in the STYLE list uses txt.shx at full width.
+			if (textStyle == null)
+			{
+				textStyle = new LORDERIAStyle();
+				textStyle.PrimaryFontName = "txt.shx";
+				textStyle.WidthFactor = 1.0;
+			}
 
 			string istring = ety.TextString;
 			ArrayList textInfo = new ArrayList();
@@ -2309,12 +2321,12 @@ namespace LORDERIA.Writer.CMD
 							++j;
 							int ii = istring.IndexOf(';', j);
 
-							// The height text excludes the character before ';', so a trailing 'x'
-							// in "\H2x;" is dropped. The current height is multiplied by the
-							// value.
-							string tempStr = istring.Substring(j, ii - j-1); 
-
-							textHeight *= Convert.ToDouble(tempStr);
+							// A value with a trailing 'x', as in "\H2x;", multiplies the current
+							// height; any other value replaces it.
+							if (istring[ii - 1] == 'x')
+								textHeight *= Convert.ToDouble(istring.Substring(j, ii - j - 1));
+							else
+								textHeight = Convert.ToDouble(istring.Substring(j, ii - j));
 							j = ii;
 							break;
 
