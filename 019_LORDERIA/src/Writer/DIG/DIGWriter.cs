@@ -1310,6 +1310,11 @@ namespace LORDERIA.Writer.DIG
                 {
                     width = style.WidthFactor;
                 }
+                else
+                {
+                    style = new LORDERIAStyle();
+                    style.PrimaryFontName = "txt.shx";
+                }
                 // A ".ttf" primary font is loaded from the Windows font folder; any other font is
                 // looked up as an SHX file under the application's Fonts folder, first by name and
                 // then with ".shx" added.
@@ -2267,6 +2272,13 @@ namespace LORDERIA.Writer.DIG
                     break;
                 }
             }
+            // An MText whose style name is not in the STYLE list uses txt.shx at full width.
+            if (style == null)
+            {
+                style = new LORDERIAStyle();
+                style.PrimaryFontName = "txt.shx";
+                style.WidthFactor = 1.0;
+            }
             string ffname = ety.TextString;
 
             ArrayList textPart = new ArrayList();
@@ -2411,11 +2423,12 @@ namespace LORDERIA.Writer.DIG
                             }
                             i++;
                             int sindex1 = ffname.IndexOf(';', i);
-                            // The \H factor is read without its last character before ';' (for
-                            // example "2x;" gives 2), and tHeight is multiplied by it
-                            // cumulatively.
-                            double fac = Convert.ToDouble(ffname.Substring(i, sindex1 - i - 1));
-                            tHeight = tHeight * fac;
+                            // A \H value with a trailing 'x' (for example "2x;") multiplies
+                            // tHeight; any other value replaces it.
+                            if (ffname[sindex1 - 1] == 'x')
+                                tHeight = tHeight * Convert.ToDouble(ffname.Substring(i, sindex1 - i - 1));
+                            else
+                                tHeight = Convert.ToDouble(ffname.Substring(i, sindex1 - i));
                             i = sindex1;
                             break;
                         case 'L':
