@@ -3650,25 +3650,24 @@ namespace LORDERIA.Writer.LOGO
 			LORDERIAStyle style = null;
 			string styleNmae = ety.TextStyle.ToLower();
 			ArrayList tmpStyleList = iAcessDoc.GetObjectList(EN_ListType.STYLE);
-			if(tmpStyleList.Count == 0)
+			foreach(LORDERIAStyle ts  in tmpStyleList)
+			{
+				if(ts.StyleName.ToLower()==styleNmae)
+				{
+					style = ts;
+					if(style.PrimaryFontName.Trim() == "")
+					{
+						style.PrimaryFontName = "txt.shx";
+					}
+					break;
+				}
+			}
+			// Without a style of that name, txt.shx is used at full width.
+			if(style == null)
 			{
 				style = new LORDERIAStyle();
 				style.PrimaryFontName = "txt.shx";
-			}
-			else
-			{
-				foreach(LORDERIAStyle ts  in tmpStyleList)
-				{
-					if(ts.StyleName.ToLower()==styleNmae)
-					{
-						style = ts;
-						if(style.PrimaryFontName.Trim() == "")
-						{
-							style.PrimaryFontName = "txt.shx";
-						}
-						break;
-					}
-				}
+				style.WidthFactor = 1.0;
 			}
 
 			string text=ety.TextString;
