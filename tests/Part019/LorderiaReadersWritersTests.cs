@@ -79,6 +79,19 @@ namespace Tests.Part019
             Assert.Equal("B", ((LORDERIAInsert)entities[1]).BlockEty.Name);
         }
 
+        // the font's last character is kept, and a width factor widens its bounds, not its height
+        [Fact]
+        public void FntFontKeepsItsLastCharacterAtItsWidth()
+        {
+            string path = TempFile("part019.fnt");
+            File.WriteAllText(path, "DEF 65\nDRAW 0,10\nDEF 66\nDRAW 4,0\n");
+            LORDERIA.Conversion.Fonts.FNT.FNTConverter font = new LORDERIA.Conversion.Fonts.FNT.FNTConverter();
+            font.ReadFNTFile(path);
+            LORDERIAShape shape = font.GetShape('B', 10, 2);   // 'A' is 10 high, so the scale is 1
+            Assert.IsType<LORDERIALine>(Assert.Single(shape.ShapeEntityList));
+            Assert.Equal(8, shape.BoundWidth, 6);
+        }
+
         // LOGO moves are relative to the pen; two joined draws make one polyline
         [Fact]
         public void LogoRelativeDrawsBecomeAPolyline()
