@@ -1386,7 +1386,8 @@ namespace DrataTix
             }
             set
             {
-                if (value <= 0)
+                // Zero or negative sizes are ignored, as is a group with almost no width.
+                if (value <= 0 || m_RightBound - m_LeftBound <= 0.001)
                     return;
                 Edit_Start();
                 LORDERIA.ObjectLibrary.PointVal_t pt = new PointVal_t(m_LeftBound, m_BottomBound);
