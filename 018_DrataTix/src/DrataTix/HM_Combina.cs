@@ -1992,14 +1992,15 @@ namespace DrataTix
         /// <summary>
         /// Scales about the lower-left corner of the stored bounds. scaleX = Width / width comes
         /// out as 1, so only the height changes; for example, going from 20 to 30 gives scaleY 1.5.
-        /// Values ≤ 0 are ignored, and the bounds must be current before assigning.
+        /// Values ≤ 0 are ignored, as is a combination with almost no height, and the bounds must
+        /// be current before assigning.
         /// </summary>
         public double Height
         {
             get { return (m_TopBound - m_BottomBound); }
             set
             {
-                if (value <= 0)
+                if (value <= 0 || m_TopBound - m_BottomBound <= 0.001)
                 {
                     return;
                 }
@@ -2032,7 +2033,7 @@ namespace DrataTix
             get { return (m_RightBound - m_LeftBound); }
             set
             {
-                if (value <= 0)
+                if (value <= 0 || m_RightBound - m_LeftBound <= 0.001)
                 {
                     return;
                 }
