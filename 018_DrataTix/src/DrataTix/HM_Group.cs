@@ -595,6 +595,11 @@ namespace DrataTix
             #region 临时编辑
             tmpcircleList_Vision.Clear();
             tmpotherList_Vision.Clear();
+            // A loaded group has no Vision lists yet; they start from its members.
+            if (circleList_Vision.Count == 0)
+                circleList_Vision.AddRange(circleList);
+            if (otherList_Vision.Count == 0)
+                otherList_Vision.AddRange(otherList);
             foreach (LorderiaShape aent in this.circleList_Vision)
             {
                 LorderiaShape shape = (LorderiaShape)aent;
