@@ -232,7 +232,7 @@ namespace DrataTix
 
         public override int Edit_Vertical_Turn(PointVal_t point)
         {
-            base.Location.Y = (float)(base.Location.Y * -1 + (float)2 * point.y);
+            base.Location.Y = (float)((base.Location.Y + imageHeight) * -1 + (float)2 * point.y);
             return 0;
         }
 
