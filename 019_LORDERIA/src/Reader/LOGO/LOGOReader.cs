@@ -237,6 +237,7 @@ namespace LORDERIA.Reader.LOGO
 							entity = null;
 						}
 						entity = ReadEntityPoint(logoData, ptLast);
+						SetMaxMin(ptLast);
 						iEtyCreate.AddToList(ref entity);
 						entity = null;
 						break;
@@ -629,10 +630,10 @@ namespace LORDERIA.Reader.LOGO
 			catch (Exception ex)
 			{
 				Console.WriteLine("LOGOReader.ReadLineFromLOGO() : " + ex.Message);
+				lSeg = null;
 			}
 			
-			// When reading throws, the value returned depends on how far the read got and may be
-			// an empty string.
+			// When reading throws, null is returned, which ends the read loop.
 			return lSeg;
 		}
 		
