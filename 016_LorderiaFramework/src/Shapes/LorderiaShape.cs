@@ -10,6 +10,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Runtime.Serialization;
+using System.Globalization;
 using Lorderia.Framework.Shapes.Manipulator;
 using Lorderia.Framework.Factory;
 using Lorderia.Framework.Serialize;
@@ -1854,8 +1855,8 @@ namespace Lorderia.Framework.Shapes
             {
                 // HPGL output with coordinates times 40. Each hatch pair becomes a pen-up move to
                 // the start and a pen-down to the end.
-                str = "PU" + (HatchPointData[i].X * 40).ToString() + "," + (HatchPointData[i].Y * 40).ToString() + ";";
-                str = str + "PD" + (HatchPointData[i + 1].X * 40).ToString() + "," + (HatchPointData[i + 1].Y * 40).ToString() + ";";
+                str = "PU" + (HatchPointData[i].X * 40).ToString(CultureInfo.InvariantCulture) + "," + (HatchPointData[i].Y * 40).ToString(CultureInfo.InvariantCulture) + ";";
+                str = str + "PD" + (HatchPointData[i + 1].X * 40).ToString(CultureInfo.InvariantCulture) + "," + (HatchPointData[i + 1].Y * 40).ToString(CultureInfo.InvariantCulture) + ";";
                 sw.WriteLine(str);
                 sw.WriteLine("LT;");
             }
