@@ -7,6 +7,7 @@ using System.Runtime.Serialization;
 using Lorderia.Framework.Shapes;
 using System.Collections;
 using System.IO;
+using System.Globalization;
 using Lorderia.Framework.Shapes.Manipulator;
 using CalvaLio.Shapes.Manipulator;
 
@@ -1165,10 +1166,10 @@ namespace DrataTix
             // Plotter coordinates are the sampled curve points scaled by 40; the first point is a
             // pen-up move and every later point a pen-down draw, all written as one line. Example:
             // a point at (2.5, 1) becomes "PU100,40;".
-            string strLine = "PU" + (tempPointList[0].X * 40).ToString() + "," + (tempPointList[0].Y * 40).ToString() + ";";
+            string strLine = "PU" + (tempPointList[0].X * 40).ToString(CultureInfo.InvariantCulture) + "," + (tempPointList[0].Y * 40).ToString(CultureInfo.InvariantCulture) + ";";
             for (int i = 1; i < tempPointList.Count; i++)
             {
-                strLine += "PD" + (tempPointList[i].X * 40).ToString() + "," + (tempPointList[i].Y * 40).ToString() + ";";
+                strLine += "PD" + (tempPointList[i].X * 40).ToString(CultureInfo.InvariantCulture) + "," + (tempPointList[i].Y * 40).ToString(CultureInfo.InvariantCulture) + ";";
             }
             sw.WriteLine(strLine);
             base.ConventToPlt(sw);
