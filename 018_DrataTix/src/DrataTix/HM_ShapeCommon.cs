@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Globalization;
 using LORDERIA.ObjectLibrary;
 using Lorderia.Framework.Shapes;
 
@@ -231,10 +232,10 @@ namespace DrataTix
             List<LorderiaPoint> points = GetPoints(arc);
             if (points.Count < 2)
                 return;
-            string info = "PU" + (points[0].X * 40).ToString() + "," + (points[0].Y * 40).ToString() + ";";
+            string info = "PU" + (points[0].X * 40).ToString(CultureInfo.InvariantCulture) + "," + (points[0].Y * 40).ToString(CultureInfo.InvariantCulture) + ";";
             for (int i = 1; i < points.Count; i++)
             {
-                info += "PD" + (points[i].X * 40).ToString() + "," + (points[i].Y * 40).ToString() + ";";
+                info += "PD" + (points[i].X * 40).ToString(CultureInfo.InvariantCulture) + "," + (points[i].Y * 40).ToString(CultureInfo.InvariantCulture) + ";";
             }
             sw.WriteLine(info);
         }
