@@ -9,6 +9,7 @@ using System.IO;
 using System.Runtime.Serialization;
 using System.Text;
 using System.Windows.Forms;
+using System.Globalization;
 using LORDERIA.ObjectLibrary;
 using Lorderia.Framework.Shapes;
 using EvdeVio.Object.Dialog;
@@ -2290,8 +2291,8 @@ namespace DrataTix
             {
                 // Writes HPGL with 40 plotter units per millimetre. PU jumps to the start of each
                 // segment and PD draws to its end.
-                strData = strData + "PU" + (PointFlist[i].X * 40).ToString() + "," + (PointFlist[i].Y * 40).ToString() + ";";
-                strData = strData + "PD" + (PointFlist[i + 1].X * 40).ToString() + "," + (PointFlist[i + 1].Y * 40).ToString() + ";";
+                strData = strData + "PU" + (PointFlist[i].X * 40).ToString(CultureInfo.InvariantCulture) + "," + (PointFlist[i].Y * 40).ToString(CultureInfo.InvariantCulture) + ";";
+                strData = strData + "PD" + (PointFlist[i + 1].X * 40).ToString(CultureInfo.InvariantCulture) + "," + (PointFlist[i + 1].Y * 40).ToString(CultureInfo.InvariantCulture) + ";";
             }
             sw.WriteLine(strData);
             base.ConventToPlt(sw);
