@@ -10,6 +10,7 @@ namespace DrataTix
     using System.Drawing.Drawing2D;
     using System.Runtime.Serialization;
     using System.Text;
+    using System.Globalization;
 
     [Serializable]
     public class HM_PolyLine2D : LorderiaPolyline, I_HM_EntityCommon
@@ -2215,11 +2216,11 @@ namespace DrataTix
                 // Groups with fewer than two points cannot form a stroke and are skipped.
                 if (vertexs == null || vertexs.Count <= 1)
                     continue;
-                strInfo = "PU" + (vertexs[0].X * 40f).ToString() + "," + (vertexs[0].Y * 40f).ToString() + ";";
+                strInfo = "PU" + (vertexs[0].X * 40f).ToString(CultureInfo.InvariantCulture) + "," + (vertexs[0].Y * 40f).ToString(CultureInfo.InvariantCulture) + ";";
 
                 for (i = 1; i < vertexs.Count; i++)
                 {
-                    strInfo = strInfo + "PD" + (vertexs[i].X * 40f).ToString() + "," + (vertexs[i].Y * 40f).ToString() + ";";
+                    strInfo = strInfo + "PD" + (vertexs[i].X * 40f).ToString(CultureInfo.InvariantCulture) + "," + (vertexs[i].Y * 40f).ToString(CultureInfo.InvariantCulture) + ";";
                 }
                 sw.WriteLine(strInfo);
                 if (this.bMarkDirection == LorderiaShapeMarkDirection.RightToLeft)
