@@ -6,6 +6,7 @@ using System.Runtime.Serialization;
 using LORDERIA.ObjectLibrary;
 
 using System.Drawing.Drawing2D;
+using System.Globalization;
 
 
 using Lorderia.Framework.Shapes;
@@ -1906,13 +1907,13 @@ namespace DrataTix
             }
 
             //第一个点
-            string plt = "PU" + (pointList[0].X * 40).ToString() + "," + (pointList[0].Y * 40).ToString() + ";";
+            string plt = "PU" + (pointList[0].X * 40).ToString(CultureInfo.InvariantCulture) + "," + (pointList[0].Y * 40).ToString(CultureInfo.InvariantCulture) + ";";
 
             //第二个点开始
             for (int i = 1; i < pointList.Count; i++)
             {
                 //第二个点开始
-                plt += "PD" + (pointList[i].X * 40).ToString() + "," + (pointList[i].Y * 40).ToString() + ";";
+                plt += "PD" + (pointList[i].X * 40).ToString(CultureInfo.InvariantCulture) + "," + (pointList[i].Y * 40).ToString(CultureInfo.InvariantCulture) + ";";
             }
 
             //历遍完毕写一整行
