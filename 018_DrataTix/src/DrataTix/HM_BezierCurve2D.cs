@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using LORDERIA.ObjectLibrary;
 using DrataTix;
 using System.Drawing;
+using System.Globalization;
 using Lorderia.Framework.Shapes;
 using Lorderia.Framework.Shapes.Manipulator;
 
@@ -1277,11 +1278,11 @@ namespace DrataTix
             }
             // The first point is written with PU and every later point with PD, so the whole curve
             // comes out as one stroke. Each coordinate is multiplied by 40.
-            string strTemp = "PU" + (points[0].X*40).ToString() + "," + (points[0].Y*40).ToString() + ";";
+            string strTemp = "PU" + (points[0].X*40).ToString(CultureInfo.InvariantCulture) + "," + (points[0].Y*40).ToString(CultureInfo.InvariantCulture) + ";";
             for (int i = 1; i < points.Count; i++)
             {
                 strTemp +=
-                              "PD" + (points[i].X*40).ToString() + "," + (points[i].Y*40) .ToString()+ ";";
+                              "PD" + (points[i].X*40).ToString(CultureInfo.InvariantCulture) + "," + (points[i].Y*40) .ToString(CultureInfo.InvariantCulture)+ ";";
             }
             sw.WriteLine(strTemp);
             //调用父类的方法
