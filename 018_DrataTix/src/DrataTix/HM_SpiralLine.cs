@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using Lorderia.Framework.Shapes.Manipulator;
 using System.Runtime.Serialization;
 using System.Drawing;
+using System.Globalization;
 
 using CalvaLio;
 
@@ -1211,15 +1212,15 @@ namespace DrataTix
 
             foreach (List<LorderiaPoint> poly in vertices)
             {
-                string data = "PU" + (poly[0].X*40).ToString() +
+                string data = "PU" + (poly[0].X*40).ToString(CultureInfo.InvariantCulture) +
                               "," +
-                              (poly[0].Y*40).ToString() +
+                              (poly[0].Y*40).ToString(CultureInfo.InvariantCulture) +
                               ";";
                 for (int i = 1; i < poly.Count; i++)
                 {
-                    data += "PD" + (poly[i].X * 40).ToString() +
+                    data += "PD" + (poly[i].X * 40).ToString(CultureInfo.InvariantCulture) +
                             "," +
-                            (poly[i].Y * 40).ToString() +
+                            (poly[i].Y * 40).ToString(CultureInfo.InvariantCulture) +
                             ";";
                 }
                 sw.WriteLine(data);
