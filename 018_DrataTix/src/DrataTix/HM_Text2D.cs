@@ -5,6 +5,7 @@ using System.Drawing.Drawing2D;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Text;
+using System.Globalization;
 using EvdeVio.Object.Dialog;
 using LORDERIA.ObjectLibrary;
 using Lorderia.Framework.Native;
@@ -653,10 +654,10 @@ namespace DrataTix
             {
                 if (stroke.Count < 2)
                     continue;
-                string info = "PU" + (stroke[0].X * 40).ToString() + "," + (stroke[0].Y * 40).ToString() + ";";
+                string info = "PU" + (stroke[0].X * 40).ToString(CultureInfo.InvariantCulture) + "," + (stroke[0].Y * 40).ToString(CultureInfo.InvariantCulture) + ";";
                 for (int i = 1; i < stroke.Count; i++)
                 {
-                    info += "PD" + (stroke[i].X * 40).ToString() + "," + (stroke[i].Y * 40).ToString() + ";";
+                    info += "PD" + (stroke[i].X * 40).ToString(CultureInfo.InvariantCulture) + "," + (stroke[i].Y * 40).ToString(CultureInfo.InvariantCulture) + ";";
                 }
                 sw.WriteLine(info);
             }
