@@ -5,6 +5,7 @@ using System.Text;
 using System.Runtime.Serialization;
 using System.Drawing;
 using System.IO;
+using System.Globalization;
 
 using LORDERIAZoomCtrl = Lorderia.Framework.Shapes;
 using PointVal_t = LORDERIA.ObjectLibrary.PointVal_t;
@@ -1037,15 +1038,15 @@ namespace DrataTix
                 Info = "";
                 // PLT coordinates are model values times 40, e.g. 2.5 becomes 100. The pen goes up
                 // at the first point and down at the second, following the mark direction.
-                Info = Info + "PU" + ((StartPoint.X) * 40).ToString() + "," + ((StartPoint.Y)*40).ToString() + ";";
-                Info = Info + "PD" + ((EndPoint.X)*40) .ToString() + "," + ((EndPoint.Y)*40).ToString() + ";";
+                Info = Info + "PU" + ((StartPoint.X) * 40).ToString(CultureInfo.InvariantCulture) + "," + ((StartPoint.Y)*40).ToString(CultureInfo.InvariantCulture) + ";";
+                Info = Info + "PD" + ((EndPoint.X)*40) .ToString(CultureInfo.InvariantCulture) + "," + ((EndPoint.Y)*40).ToString(CultureInfo.InvariantCulture) + ";";
                 sw.WriteLine(Info);
             }
             else
             {
                 Info = "";
-                Info = Info + "PU" + ((EndPoint.X)*40) .ToString() + "," + ((EndPoint.Y)*40).ToString() + ";";
-                Info = Info + "PD" + ((StartPoint.X)*40) .ToString() + "," + ((StartPoint.Y)*40).ToString() + ";";
+                Info = Info + "PU" + ((EndPoint.X)*40) .ToString(CultureInfo.InvariantCulture) + "," + ((EndPoint.Y)*40).ToString(CultureInfo.InvariantCulture) + ";";
+                Info = Info + "PD" + ((StartPoint.X)*40) .ToString(CultureInfo.InvariantCulture) + "," + ((StartPoint.Y)*40).ToString(CultureInfo.InvariantCulture) + ";";
                 sw.WriteLine(Info);
 
             }
