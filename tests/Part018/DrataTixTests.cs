@@ -106,6 +106,9 @@ namespace Tests.Part018
             view.EditMode = EEditMode.Insert;
             hexagon.OnLButtonDown(0, new PointVal_t(0, 0));
             Assert.True(hexagon.OnLButtonDown(1, new PointVal_t(3, 0)));
+            HM_Rectangle2D rectangle = new HM_Rectangle2D(view);
+            rectangle.OnLButtonDown(0, new PointVal_t(0, 0));
+            Assert.True(rectangle.OnLButtonDown(1, new PointVal_t(2, 1)));
             HM_Text2D text = new HM_Text2D(view, "I");
             OblaTia.Interface.TTF_Info ttf = text.getTTFInfo();
             ttf.fontType = "DejaVu Sans";
@@ -131,6 +134,11 @@ namespace Tests.Part018
                     Add(view, shape, false);
                     Assert.Equal(1, shape.UDMGenBin(ref gen));
                 }
+                // then a rectangle marked twice with its hatch off
+                Add(view, rectangle, false);
+                rectangle.HatchLine = false;
+                rectangle.MarkParameters.m_LaserPropritesStruct.m_repeatCount = 2;
+                Assert.Equal(1, rectangle.UDMGenBin(ref gen));
                 gen.End_Main();
                 Assert.Equal(0, gen.SaveToFile());
             }
@@ -146,6 +154,9 @@ namespace Tests.Part018
             // circle, arc, ellipse, then the hexagon as one closed polyline of 7 points and the
             // letter I as one closed outline
             Assert.Equal(new[] { 0x72, 0x73, 0x74, 0x71, 0x71 }, opcodes.GetRange(0, 5).ToArray());
+            // the rectangle's outline between the loop's head (counter, start, step) and its tail
+            // (count, jump back)
+            Assert.Equal(new[] { 0x11, 0x11, 0x11, 0x71, 0x20, 0x32 }, opcodes.GetRange(5, 6).ToArray());
             Assert.Equal(5f, BitConverter.ToSingle(job, data));
             Assert.Equal(7f, BitConverter.ToSingle(job, data + 20));
             Assert.Equal(7, BitConverter.ToUInt16(job, ins + 8 * 4 + 2));
