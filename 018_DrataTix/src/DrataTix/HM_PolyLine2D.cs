@@ -2123,7 +2123,7 @@ namespace DrataTix
                     }
 
                     i = 0;
-                    for (; i < this.LineNodes.Count; i++)
+                    for (; this.LineNodes != null && i < this.LineNodes.Count; i++)
                     {
                         if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Curve)
                         {
@@ -2159,7 +2159,7 @@ namespace DrataTix
                         this.Vertices[i].Y = (float)(locationY + (this.Vertices[i].Y - LocationY) * heightScale);
                     }
                     i = 0;
-                    for (; i < this.LineNodes.Count; i++)
+                    for (; this.LineNodes != null && i < this.LineNodes.Count; i++)
                     {
                         if (this.LineNodes[i].bStyle == AlviRia.Shapes.LineStyle.Curve)
                         {
