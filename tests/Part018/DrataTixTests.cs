@@ -521,6 +521,19 @@ namespace Tests.Part018
             Assert.Equal(new[] { "HELLO123", "WORLD456" }, barcodes.Select(b => b.GetEncodeData().szString).ToArray());
         }
 
+        // Calibration marks of style 3 for the sizes 10 and 20: each size gets its square, its two
+        // axes, its X and Y labels and its two diagonals, once
+        [Fact]
+        public void CalibrationMarksHoldEachSizeOnce()
+        {
+            List<LorderiaShape> marks = new List<LorderiaShape>();
+            OpenView(new List<EActionType>()).GetCarlibateShapeList(ref marks, new List<double> { 10, 20 }, 3);
+
+            Assert.Equal(14, marks.Count);
+            Assert.Equal(new[] { 10.0, 20.0 }, marks.OfType<HM_Rectangle2D>().Select(r => r.Width));
+            Assert.Equal(8, marks.OfType<HM_Line2D>().Count());
+        }
+
         // made as the barcode tool makes it, then given a new size as the property panel applies it
         [Fact]
         public void QrBarcodeIsRemadeAtTheWidthGiven()
