@@ -1153,6 +1153,7 @@ namespace LORDERIA.ObjectLibrary.Dialog
 			if(hatchPatList.SelectedNode != null)
 			{
 				patternList.Remove(hatchPatList.SelectedNode.Tag);
+				selectedHatch=null;
 				hatchPatList.Nodes.Remove(hatchPatList.SelectedNode);
 
 				if(hatchPatList.Nodes.Count > 0)
