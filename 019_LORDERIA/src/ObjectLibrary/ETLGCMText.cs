@@ -175,14 +175,15 @@ namespace LORDERIA.ObjectLibrary
 
         public override void SetNewPos(LORDERIAPointEx BasePos, LORDERIAPointEx InsertPos)
         {
-            // Only the first alignment point moves. scndAllignPt keeps its old position after a
-            // move, scale or rotate.
+            // Both alignment points follow a move, scale or rotate.
             frstAllignPt.SetNewPos(BasePos, InsertPos);
+            scndAllignPt.SetNewPos(BasePos, InsertPos);
         }
 
         public override void SetNewScaleFac(double ScaleFacX, double ScaleFacY)
         {
             frstAllignPt.SetNewScaleFac(ScaleFacX, ScaleFacY);
+            scndAllignPt.SetNewScaleFac(ScaleFacX, ScaleFacY);
             // Only ScaleFacY changes the height, and XWidthFac is left as it is. Unequal X and Y
             // scales therefore do not stretch the glyphs.
             this.TextHeight = this.TextHeight * ScaleFacY;
@@ -191,6 +192,7 @@ namespace LORDERIA.ObjectLibrary
         public override void SetNewAngle(double angle)
         {
             frstAllignPt.SetNewAngle(angle);
+            scndAllignPt.SetNewAngle(angle);
             // Angles add up with no wrap. For example, 350 + 20 gives 370 and not 10.
             this.rotationAngle = this.rotationAngle + angle;
         }
