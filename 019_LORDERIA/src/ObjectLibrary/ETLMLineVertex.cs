@@ -180,7 +180,7 @@ namespace LORDERIA.ObjectLibrary
 		{
 			// Halving the array length gives back the line count, so the copy gets an array of the
 			// same size before its values are copied over.
-			ETLMLineVertex newObj = new ETLMLineVertex(offsetValues.Length/2);
+			ETLMLineVertex newObj = new ETLMLineVertex(offsetValues == null ? 0 : offsetValues.Length/2);
           
 			newObj.BaseX = this.BaseX;
 			newObj.BaseY = this.BaseY;
@@ -191,7 +191,7 @@ namespace LORDERIA.ObjectLibrary
 			
 			// Copies the array itself, so changing an offset on the clone leaves this object
 			// unchanged.
-			newObj.offsetValues = (double[])this.offsetValues.Clone();
+			newObj.offsetValues = this.offsetValues == null ? null : (double[])this.offsetValues.Clone();
 
 			return newObj;
 		}
