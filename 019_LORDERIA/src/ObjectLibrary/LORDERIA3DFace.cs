@@ -271,8 +271,8 @@ namespace LORDERIA.ObjectLibrary
         public LORDERIA3DFace(SerializationInfo info,StreamingContext context):base(info,context)
         {
             // This reads the file version set by the enclosing layer's deserialization rather than
-            // one stored with the face. For older files the corners stay null, so the transform
-            // and extents methods would throw on them.
+            // one stored with the face. For older files the corners start as default points, as
+            // in the default constructor.
             if(LORDERIAVersion.CurrentFileVersion >= LORDERIAVersion.FirstModifiedVersion)
             {
                 // The keys must match those in GetObjectData exactly. Their write order (1, 4, 2,
@@ -282,6 +282,14 @@ namespace LORDERIA.ObjectLibrary
                 frthCornerPt = (LORDERIAPointEx)info.GetValue("3Dface4",typeof(LORDERIAPointEx));
                 scndCornerPt = (LORDERIAPointEx)info.GetValue("3Dface2",typeof(LORDERIAPointEx));
                 thdCornerPt = (LORDERIAPointEx)info.GetValue("3Dface3",typeof(LORDERIAPointEx));
+            }
+            else
+            {
+                frstCornerPt = new LORDERIAPointEx();
+                scndCornerPt = new LORDERIAPointEx();
+                thdCornerPt = new LORDERIAPointEx();
+                frthCornerPt = new LORDERIAPointEx();
+                edgeFlag = 0;
             }
         }
         #endregion
