@@ -57,7 +57,7 @@ namespace LORDERIA.ObjectLibrary
 
 		public override void SetNewAngle(double angle)
 		{
-			if (this.entityType == EN_EntityType.ARC || this.entityType == EN_EntityType.ELLIPTICALARC) 
+			if (this.entityType == EN_EntityType.ARC) 
 		    {
 			    this.centerPt.SetNewAngle(angle);
 				//save major axis as radius
