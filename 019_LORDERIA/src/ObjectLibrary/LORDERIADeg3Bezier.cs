@@ -251,6 +251,29 @@ namespace LORDERIA.ObjectLibrary
                         tOld = t1R;
 
                     }
+                    if ((t2L < 1.0) && (tOld < t2R))
+                    {
+                        if (t2L > tOld)
+                        {
+                            OffsetBezierPortion(P, tOld, t2L, offset, r, flatness);
+                        }
+                        if (t2R < 1.0)
+                        {
+                            pOld = LORDERIAUtility.BezierCurveFunc(P, t2R, 3);
+                            pOld.X += r*GetNormal(P,t2R).X;
+                            pOld.Y += r*GetNormal(P,t2R).Y;
+                            offset.Add(pOld);
+                            tOld = t2R;
+                        }
+                        else
+                        {
+                            pOld = LORDERIAUtility.BezierCurveFunc(P, 1, 3);
+                            pOld.X += r*GetNormal(P,1).X;
+                            pOld.Y += r*GetNormal(P,1).Y;
+                            offset.Add(pOld);
+                            tOld = 1.0;
+                        }
+                    }
 				}
                 // The remaining part from tOld to 1 is always sampled last, so the points in the
                 // list run in increasing t.
@@ -412,12 +435,12 @@ namespace LORDERIA.ObjectLibrary
 				Q[0].X = 3*(P[1].X - P[0].X);
 				Q[0].Y = 3*(P[1].Y - P[0].Y);
 			}
-			Q[1].X = 6*(P[2].X - P[1].X);
-			Q[1].Y = 6*(P[2].Y - P[1].Y);
+			Q[1].X = 3*(P[2].X - P[1].X);
+			Q[1].Y = 3*(P[2].Y - P[1].Y);
 			if ((P[3].X - P[2].X==0.0) && (P[3].Y - P[2].Y==0.0))
 			{
-				Q[2].X = Q[1].X/2;
-				Q[2].Y = Q[1].Y/2;
+				Q[2].X = Q[1].X;
+				Q[2].Y = Q[1].Y;
 			}
 			else
 			{
@@ -500,10 +523,10 @@ namespace LORDERIA.ObjectLibrary
 				{
 					temp1 = temp2 = cur.ControlPoints;
 					double newT = tArr[i];
-					// The global root is mapped to the parameter of the remaining piece; this line
-					// as written adds newT*(1-tOld) to tOld each pass.
-					tOld += newT * (1-tOld);
-					LORDERIAUtility.SubdivideBezier(temp1, out temp2, out t1, tOld);
+					// The global root is mapped to the parameter of the remaining piece, which
+					// starts at the previous root tOld.
+					LORDERIAUtility.SubdivideBezier(temp1, out temp2, out t1, (newT - tOld)/(1 - tOld));
+					tOld = newT;
 					LORDERIADeg3Bezier bez1 = new LORDERIADeg3Bezier(t1);
 					bezList.Add(bez1);
 					LORDERIADeg3Bezier bez2 = new LORDERIADeg3Bezier(temp2);
@@ -604,16 +627,16 @@ namespace LORDERIA.ObjectLibrary
 			double PY2 = 2.0*Dy2;
 			double PY1 = Dy1;
 
-			// These are the roots of dy/dt; when PY3 is zero or the discriminant is negative the
-			// results are infinite or NaN, and the range checks below discard them.
-			double RY1 =(-(PY2)+Math.Sqrt((PY2)*(PY2)-(4*PY3*PY1)))/(2*PY3);
-			double RY2 =(-(PY2)-Math.Sqrt((PY2)*(PY2)-(4*PY3*PY1)))/(2*PY3);
+			// These are the roots of dy/dt; when PY3 is zero the root of the linear equation is
+			// used, and a negative discriminant gives NaN, which the range checks below discard.
+			double RY1 = (PY3 != 0.0) ? (-(PY2)+Math.Sqrt((PY2)*(PY2)-(4*PY3*PY1)))/(2*PY3) : -PY1/PY2;
+			double RY2 = (PY3 != 0.0) ? (-(PY2)-Math.Sqrt((PY2)*(PY2)-(4*PY3*PY1)))/(2*PY3) : -PY1/PY2;
 
 			double PX3 = 3*Dx3;
 			double PX2 = 2*Dx2;
 			double PX1 = Dx1;
-			double RX1=(-PX2+Math.Sqrt((PX2)*(PX2)-(4*PX3*PX1)))/(2*PX3);
-			double RX2=(-PX2-Math.Sqrt((PX2)*(PX2)-(4*PX3*PX1)))/(2*PX3);
+			double RX1 = (PX3 != 0.0) ? (-PX2+Math.Sqrt((PX2)*(PX2)-(4*PX3*PX1)))/(2*PX3) : -PX1/PX2;
+			double RX2 = (PX3 != 0.0) ? (-PX2-Math.Sqrt((PX2)*(PX2)-(4*PX3*PX1)))/(2*PX3) : -PX1/PX2;
 
 			//now init the data
 			if (numOfPt > 0)
