@@ -347,15 +347,15 @@ namespace LORDERIA.ObjectLibrary
         {
             LORDERIADimension newDim = new LORDERIADimension();
             this.CopyEntityFields(newDim);
-            // The points are cloned so the copy and the original never share point objects; each
-            // Clone throws if that point is null.
-            newDim.DefPoint0 = (LORDERIAPointEx)this.DefPoint0.Clone();
-            newDim.TextMidPoint = (LORDERIAPointEx)this.TextMidPoint.Clone();
-            newDim.InsertPoint = (LORDERIAPointEx)this.InsertPoint.Clone();
-            newDim.DefPoint3 = (LORDERIAPointEx)this.DefPoint3.Clone();
-            newDim.DefPoint4 = (LORDERIAPointEx)this.DefPoint4.Clone();
-            newDim.DefPoint5 = (LORDERIAPointEx)this.DefPoint5.Clone();
-            newDim.DefPoint6 = (LORDERIAPointEx)this.DefPoint6.Clone();
+            // The points are cloned so the copy and the original never share point objects; a
+            // null point stays null in the copy.
+            newDim.DefPoint0 = (this.DefPoint0 == null) ? null : (LORDERIAPointEx)this.DefPoint0.Clone();
+            newDim.TextMidPoint = (this.TextMidPoint == null) ? null : (LORDERIAPointEx)this.TextMidPoint.Clone();
+            newDim.InsertPoint = (this.InsertPoint == null) ? null : (LORDERIAPointEx)this.InsertPoint.Clone();
+            newDim.DefPoint3 = (this.DefPoint3 == null) ? null : (LORDERIAPointEx)this.DefPoint3.Clone();
+            newDim.DefPoint4 = (this.DefPoint4 == null) ? null : (LORDERIAPointEx)this.DefPoint4.Clone();
+            newDim.DefPoint5 = (this.DefPoint5 == null) ? null : (LORDERIAPointEx)this.DefPoint5.Clone();
+            newDim.DefPoint6 = (this.DefPoint6 == null) ? null : (LORDERIAPointEx)this.DefPoint6.Clone();
             // Null strings stay null; string.Clone returns the same instance, which is harmless
             // because strings cannot change.
             newDim.BlockRef = (this.BlockRef == null) ? null : (string)this.BlockRef.Clone();
