@@ -126,9 +126,9 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         public virtual ArrayList ADDProximityPoint(ArrayList proximityList) { return proximityList; }
 
-        public bool IsBlcok() { return true; }
+        public bool IsBlcok() { return entityType == EN_EntityType.BLOCK; }
 
-        public bool IsInsert() { return true; }
+        public bool IsInsert() { return entityType == EN_EntityType.INSERT; }
 
         public void SetLineCapType(EN_LineEndType endCapType)
         {
