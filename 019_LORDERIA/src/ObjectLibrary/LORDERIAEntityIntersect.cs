@@ -200,6 +200,9 @@ namespace LORDERIA.ObjectLibrary
 
             d = Math.Sqrt(dx * dx + dy * dy);
 
+            if (d == 0)
+                return intersections;
+
             if (radius1 + radius2 <= d)   //checks case 1, 2 and 7 
                 return intersections;
 
