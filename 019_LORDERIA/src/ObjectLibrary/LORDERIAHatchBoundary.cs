@@ -193,9 +193,13 @@ namespace LORDERIA.ObjectLibrary
 		public object Clone()
 		{
 			LORDERIAHatchBoundary retHatchBoundary = new LORDERIAHatchBoundary();
-			// This is a shallow array copy, so the clone shares the same edge entities with the
-			// original.
-			retHatchBoundary.edgeEntities = (LORDERIAEntity[])this.edgeEntities.Clone();
+			// Each edge entity is cloned, so the clone does not share edges with the original.
+			retHatchBoundary.edgeEntities = new LORDERIAEntity[this.edgeEntities.Length];
+			for(int i = 0; i < this.edgeEntities.Length; i++)
+			{
+				if(this.edgeEntities[i] != null)
+					retHatchBoundary.edgeEntities[i] = (LORDERIAEntity)((ICloneable)this.edgeEntities[i]).Clone();
+			}
 			retHatchBoundary.hatchBoundaryType = this.hatchBoundaryType;
 			retHatchBoundary.edgesCount = this.edgesCount;
 			return retHatchBoundary;
