@@ -191,9 +191,9 @@ namespace LORDERIA.ObjectLibrary
         #region ISerializable Members
 
         /// <summary>
-        /// Only these fields are written. Writing accuracy, reader type, dynamic properties, the
-        /// move and smoothing flags and the original extents hold their type defaults after
-        /// loading.
+        /// Only these fields are written. Writing accuracy, reader type, dynamic properties and the
+        /// move and smoothing flags take the defaults of a new header after loading; the original
+        /// extents hold their type defaults.
         /// </summary>
         public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
         {
@@ -211,6 +211,12 @@ namespace LORDERIA.ObjectLibrary
 
         protected LORDERIAHeader(SerializationInfo info, StreamingContext context)
         {
+            writingAccuracy = 12;
+            readerType = "";
+            dynamicPropertyHolder = new DynamicPropertyHolder();
+            addStartingMove = true;
+            addEndingMove = true;
+            polylineSmooth = true;
             // Values are restored only when the current file version is at least the first
             // modified version.
             if (LORDERIAVersion.CurrentFileVersion >= LORDERIAVersion.FirstModifiedVersion)
