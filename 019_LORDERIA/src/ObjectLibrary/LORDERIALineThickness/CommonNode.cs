@@ -51,13 +51,14 @@ namespace LORDERIA.ObjectLibrary.LORDERIALineThickness
             this.visited = false;
         }
         /// <summary>
-        /// This overload ignores the nodeType argument, so nodeType keeps its default value.
+        /// This overload stores the nodeType argument along with the next link.
         /// </summary>
         public CommonNode(double x, double y, CommonNode next, NodeType nodeType)
         {
             this.x = x;
             this.y = y;
             this.next = next;
+            this.nodeType = nodeType;
             this.visited = false;
         }
 
