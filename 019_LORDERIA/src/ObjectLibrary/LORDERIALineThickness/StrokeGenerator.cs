@@ -161,9 +161,8 @@ namespace LORDERIA.ObjectLibrary.LORDERIALineThickness
         {
             LORDERIAPolyLine polyLine = new LORDERIAPolyLine();
 
-            // arr holds x, y pairs; an odd length overruns the array, and the length argument is
-            // not used.
-            for (int i = 0; i < arr.Length; i += 2)
+            // arr holds x, y pairs; only complete pairs within the first length values are read.
+            for (int i = 0; i + 1 < length && i + 1 < arr.Length; i += 2)
             {
                 LORDERIAVertex vertex = new LORDERIAVertex(arr[i], arr[i + 1]);
                 polyLine.VerticesAray.Add(vertex);
