@@ -71,10 +71,13 @@ namespace LORDERIA.ObjectLibrary
 			if(LORDERIAVersion.CurrentFileVersion >= LORDERIAVersion.FirstModifiedVersion)
 			{
 				// Only files at or past the first modified version carry "locationPoint"; older
-				// files keep the origin point set by the base constructor path is not run here, so
-				// locationPt stays null for them.
+				// files get a default location in the else branch below.
 				locationPt = (LORDERIAPointEx)info.GetValue("locationPoint",typeof(LORDERIAPointEx));
 				
+			}
+			else
+			{
+				locationPt = new LORDERIAPointEx();
 			}
 		
 		}
