@@ -207,8 +207,8 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         public override bool FindExtents(LORDERIAPointEx entityLowerLeftPt, LORDERIAPointEx entityUpperRightPt)
         {
-            // Throws when verticesInfo is null, although other members guard against null.
-            if (this.verticesInfo.Count > 0)
+            // A null verticesInfo is treated like an empty one, as other members guard against null.
+            if (this.verticesInfo != null && this.verticesInfo.Count > 0)
             {
                 // Bounds start at the first vertex, not at zero, so a polyline lying wholly at
                 // negative coordinates still gets correct extents.
@@ -228,7 +228,7 @@ namespace LORDERIA.ObjectLibrary
 
             // An empty polyline returns false and leaves both output points untouched; callers
             // must not use them then.
-            return (this.verticesInfo.Count > 0);
+            return (this.verticesInfo != null && this.verticesInfo.Count > 0);
         }
 
         /// <summary>
@@ -784,7 +784,10 @@ namespace LORDERIA.ObjectLibrary
                 }
             }
 
-            DetectValidPolygons(offsetList, count);
+            if (offsetList.Count > count)
+            {
+                DetectValidPolygons(offsetList, count);
+            }
         }
 
         private void CalculateOutwardOffset(double offsetVal, ArrayList offsetList)
