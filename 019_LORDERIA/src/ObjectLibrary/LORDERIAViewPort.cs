@@ -124,10 +124,10 @@ namespace LORDERIA.ObjectLibrary
             // Copy fields common to all entities.
             CopyEntityFields(viewPt);
             // The points are cloned rather than assigned so the copy and the original never share
-            // a point object. This throws if either point is null, as happens after loading a file
-            // older than the modified version.
-            viewPt.CenterPoint = (LORDERIAPointEx)this.CenterPoint.Clone();
-            viewPt.VwTargetPt = (LORDERIAPointEx)this.VwTargetPt.Clone();
+            // a point object. A null point, as left after loading a file older than the modified
+            // version, is copied as null.
+            viewPt.CenterPoint = this.CenterPoint == null ? null : (LORDERIAPointEx)this.CenterPoint.Clone();
+            viewPt.VwTargetPt = this.VwTargetPt == null ? null : (LORDERIAPointEx)this.VwTargetPt.Clone();
             viewPt.VpStatusFlag = this.VpStatusFlag;
             viewPt.BoundryPointer = this.BoundryPointer;
             viewPt.VpStatusField = this.VpStatusField;
