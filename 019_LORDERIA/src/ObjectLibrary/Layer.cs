@@ -159,7 +159,8 @@ namespace LORDERIA.ObjectLibrary
             // this layer's entity list are checked against the same version.
             LORDERIAVersion.CurrentFileVersion = info.GetDouble("version");
             // Files older than the first modified version carry none of these keys; such a layer
-            // is left with a null entity list, a null name and zero or false for the other fields.
+            // is left with an empty entity list, a null name and zero or false for the other fields.
+            EntityList = new ArrayList();
             if(LORDERIAVersion.CurrentFileVersion >= LORDERIAVersion.FirstModifiedVersion)
             {
                    // The entity list is restored as one whole ArrayList, holding the entities in
