@@ -40,6 +40,10 @@ namespace LORDERIA.Reader.DIG
             maxpoint.X = Double.MinValue;
             maxpoint.Y = Double.MinValue;
 
+            fileIndex = 0;
+            cPoint.X = 0.0;
+            cPoint.Y = 0.0;
+
             try
             {
                 LORDERIALayer curLayer = (LORDERIALayer)iEtyCreate.CreateEntity(EN_OtherObjectType.LAYER);
