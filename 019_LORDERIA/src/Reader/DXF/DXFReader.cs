@@ -274,12 +274,12 @@ namespace LORDERIA.Reader.DXF
         private void ReadStyles()
         {
             string lineSeg = "";
-            while((lineSeg = ReadLineFromDXF()) != "0")
+            while((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
             {
             	string lineSeg1 = ReadLineFromDXF();
             }
 
-            while((lineSeg = ReadLineFromDXF()) != "ENDTAB")
+            while((lineSeg = ReadLineFromDXF()) != "ENDTAB" && lineSeg != null)
             {
                 ReadStyle();
             }
@@ -293,12 +293,12 @@ namespace LORDERIA.Reader.DXF
         private void ReadLayers()
         {
             string lineSeg = "";
-            while((lineSeg = ReadLineFromDXF()) != "0")
+            while((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
             {
             	string lineSeg1 = ReadLineFromDXF();
             }
 
-            while((lineSeg = ReadLineFromDXF()) != "ENDTAB")
+            while((lineSeg = ReadLineFromDXF()) != "ENDTAB" && lineSeg != null)
             {
                 ReadLayer();
             }
@@ -316,7 +316,7 @@ namespace LORDERIA.Reader.DXF
                 if (layer != null)
                 {
                     string lineSeg = "";
-                    while((lineSeg = ReadLineFromDXF()) != "0")
+                    while((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                     {
                         string nextSeg = ReadLineFromDXF();
                         switch (lineSeg)
@@ -357,7 +357,7 @@ namespace LORDERIA.Reader.DXF
                 if (style != null)
                 {
                     string lineSeg = "";
-                    while((lineSeg = ReadLineFromDXF()) != "0")
+                    while((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                     {
                         string nextSeg = ReadLineFromDXF();
                         switch (lineSeg)
@@ -472,7 +472,7 @@ namespace LORDERIA.Reader.DXF
                 if (block != null)
                 {
                     string strLine  = "";
-                    while ((strLine = ReadLineFromDXF()) != "0")
+                    while ((strLine = ReadLineFromDXF()) != "0" && strLine != null)
                     {
                         string value    = ReadLineFromDXF();
                     
@@ -518,7 +518,7 @@ namespace LORDERIA.Reader.DXF
             {
                 string ety;
                 //Read until inner end of block
-                while ((ety = ReadLineFromDXF()) != "ENDBLK")
+                while ((ety = ReadLineFromDXF()) != "ENDBLK" && ety != null)
                 {
                     frozenEntity = false;
                     LORDERIAEntity entity = ReadEntity(ety);
@@ -1937,7 +1937,7 @@ namespace LORDERIA.Reader.DXF
                                     flag = true;
                                     break;
 
-                        case "340": ety.BoundryPointer  = (int)Convert.ToDouble(nextSeg);
+                        case "340": ety.BoundryPointer  = (int)Convert.ToInt64(nextSeg, 16);
                                     flag = true;
                                     break;                                                                                        
                     }
