@@ -34,6 +34,7 @@ namespace LORDERIA.Reader.DirectX
 
 				if (ret)
 				{
+					vertices.Clear();
 					ReadInMeshOnly();
 					Unravel(GetMeshASCII());
 				}
@@ -131,7 +132,7 @@ namespace LORDERIA.Reader.DirectX
 
 					// Keeps only text from a line starting with the word Mesh through its first
 					// brace and up to the next brace, so only the vertex and face lists are left.
-					string matchEx = @"^\bMesh\b[^{}]*?{[^{}]*[{}]";
+					string matchEx = @"^\s*\bMesh\b[^{}]*?{[^{}]*[{}]";
 					Regex rgx = new Regex(matchEx, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Singleline);
 					inputText = rgx.Match(inputText).ToString();
 
