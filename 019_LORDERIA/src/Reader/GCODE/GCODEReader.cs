@@ -72,11 +72,11 @@ namespace LORDERIA.Reader.GCODE
                     firstChar = (char)(firstChar + 32);
                 if (firstChar == 'n')
                 {
-                    // If the line holds no space, IndexOf returns -1 and Substring(-1) throws;
+                    // If the line holds no space, the whole line is dropped;
                     // ReadLineFromGCODE normally strips uppercase N words already, so this mainly
                     // covers a lowercase n.
                     int nPos = line.IndexOf(' ');
-                    line = line.Substring(nPos);
+                    line = nPos >= 0 ? line.Substring(nPos) : "";
                 }
                 switch (firstChar)
                 {
@@ -151,15 +151,16 @@ namespace LORDERIA.Reader.GCODE
                 case "G01":
                     #region G01_01
                     lastCmd = GCommand.cmdLinearIntpol;
-                    // G1 and G01 both skip three characters, so "G1X5" loses the X and passes "5";
+                    // G1 and G01 skip the command word, so "G1X5" passes "X5";
                     // "G1 X5" works.
-                    sline = sline.Substring(3, sline.Length - 3);
+                    sline = sline.Substring(strGCode.Length);
                     LinearIntpol(sline);
                     break;
                     #endregion
+                case "G2":
                 case "G02":
                     #region G02_01
-                    sline = sline.Substring(3, sline.Length - 3);
+                    sline = sline.Substring(strGCode.Length);
                     // G02 and G03 share one routine; the direction argument decides whether start
                     // and end angles are swapped.
                     CCWCirculerIntpol(sline, EN_EllipseDirection.CW);
@@ -167,14 +168,14 @@ namespace LORDERIA.Reader.GCODE
                     #endregion
                 case "G03":
                     #region G03_01
-                    sline = sline.Substring(3, sline.Length - 3);
+                    sline = sline.Substring(strGCode.Length);
                     CCWCirculerIntpol(sline, EN_EllipseDirection.CCW);
                     break;
                     #endregion
-                // G2 has no case and is ignored, while G3 is handled like G03.
+                // G2 is handled like G02, and G3 like G03.
                 case "G3":
                     #region G3_01
-                    sline = sline.Substring(3, sline.Length - 3);
+                    sline = sline.Substring(strGCode.Length);
                     CCWCirculerIntpol(sline, EN_EllipseDirection.CCW);
                     break;
                     #endregion
@@ -212,8 +213,8 @@ namespace LORDERIA.Reader.GCODE
         /// </summary>
         private void LinearIntpol(string sParam)
         {
-            // x, y and z stay 0 when their word is missing, and the extent updates below still use
-            // them, so a move with only X also counts Y=0 and Z=0 in the extents.
+            // x, y and z stay 0 when their word is missing; the extent updates below use the
+            // resulting position, so unlisted axes keep their current value there.
             double x = 0, y = 0, z = 0;
             double currentPosX = cx;
             double currentPosY = cy;
@@ -297,23 +298,21 @@ namespace LORDERIA.Reader.GCODE
 
 
                 #region MinMax Extent Setting
-                // The else-if means a value that lowers the minimum is never also tested against
-                // the maximum; with fresh extents the first value only sets the minimum.
-                if (minX > x)
-                    minX = x;
-                else
-                    if (maxX < x)
-                    maxX = x;
+                // Each value is tested against both the minimum and the maximum, so with fresh
+                // extents the first value sets both.
+                if (minX > currentPosX)
+                    minX = currentPosX;
+                if (maxX < currentPosX)
+                    maxX = currentPosX;
 
-                if (minY > y)
-                    minY = y;
-                else
-                    if (maxY < y)
-                    maxY = y;
+                if (minY > currentPosY)
+                    minY = currentPosY;
+                if (maxY < currentPosY)
+                    maxY = currentPosY;
 
                 // Only minZ is updated here; maxZ grows only through rapid moves.
-                if (minZ > z)
-                    minZ = z;
+                if (minZ > currentPosZ)
+                    minZ = currentPosZ;
                 #endregion
                 // The position is advanced only after the start point has been copied from the old
                 // cx, cy, cz.
@@ -361,7 +360,7 @@ namespace LORDERIA.Reader.GCODE
         private void CCWCirculerIntpol(string sParam, EN_EllipseDirection dir)
         {
             bool fullCircle = true;
-            double x = 0, y = 0, z = 0, i = 0, j = 0, r = 0;
+            double x = cx, y = cy, z = 0, i = cx, j = cy, r = 0;
 
             sParam = sParam.TrimEnd(' ');
             string[] arrCoord = sParam.Split(' ');
@@ -442,14 +441,12 @@ namespace LORDERIA.Reader.GCODE
                     #region MinMax Extent Setting
                     if (minX > x)
                         minX = x;
-                    else
-                        if (maxX < x)
+                    if (maxX < x)
                         maxX = x;
 
                     if (minY > y)
                         minY = y;
-                    else
-                        if (maxY < y)
+                    if (maxY < y)
                         maxY = y;
                     #endregion
                     cx = x;
@@ -501,19 +498,17 @@ namespace LORDERIA.Reader.GCODE
             // Extents include rapid moves, so travel moves count toward the drawing extents.
             if (minX > cx)
                 minX = cx;
-            else
-                if (maxX < cx)
+            if (maxX < cx)
                 maxX = cx;
 
             if (minY > cy)
                 minY = cy;
-            else
-                if (maxY < cy)
+            if (maxY < cy)
                 maxY = cy;
 
             if (minZ > cz)
                 minZ = cz;
-            else if (maxZ < cz)
+            if (maxZ < cz)
                 maxZ = cz;
             #endregion
         }
