@@ -22,6 +22,7 @@ namespace LORDERIA.Reader.IGES
 
 		int linesGlobalCount;
 		string lineGlobal;
+		bool readSucceeded;
 
 		ArrayList matrixInformation=new ArrayList();
 		LORDERIALayer	lorderiaLayer;
@@ -52,6 +53,7 @@ namespace LORDERIA.Reader.IGES
 
 		public void	ReadIGESFile()
 		{
+			this.readSucceeded=false;
 			try
 			{
 				ReadLineSegements();				
@@ -59,6 +61,7 @@ namespace LORDERIA.Reader.IGES
 				{
 					ReadHollerithLines();
 					ReadDirectoryEntries();
+					this.readSucceeded=true;
 				}
 			}
 			catch(Exception ex)
@@ -79,6 +82,7 @@ namespace LORDERIA.Reader.IGES
 			StringBuilder stb4 = new StringBuilder();
 			StringBuilder stb5 = new StringBuilder();
 			string strLine;
+			this.linesGlobalCount=0;
 
 			do
 			{
@@ -836,7 +840,9 @@ namespace LORDERIA.Reader.IGES
 
 				double axisA = double.Parse(parameter[1]);
 				double axisB = double.Parse(parameter[3]);
-				double.Parse(parameter[6]);
+				double coefF = double.Parse(parameter[6]);
+				double semiX = Math.Sqrt(-coefF/axisA);
+				double semiY = Math.Sqrt(-coefF/axisB);
 				double cX = double.Parse(parameter[8]);
 				double cY = double.Parse(parameter[9]);
 				double sX = double.Parse(parameter[10]);
@@ -847,8 +853,8 @@ namespace LORDERIA.Reader.IGES
 				// Coincident points mean a closed ellipse, and 360 marks the full sweep.
 				if(cX==sX && cY==sY) arc.EndParam=360; else
 					arc.EndParam=Math.Atan2(sY,sX);
-				arc.EndMajorPoint = new LORDERIAPointEx(cX,cY);
-				arc.RatioMinorMajor = axisA/axisB;
+				arc.EndMajorPoint = semiX>=semiY ? new LORDERIAPointEx(semiX,0) : new LORDERIAPointEx(0,semiY);
+				arc.RatioMinorMajor = Math.Min(semiX,semiY)/Math.Max(semiX,semiY);
 
 				if(matrixNo!=0)
 				{
@@ -945,9 +951,16 @@ namespace LORDERIA.Reader.IGES
 			char[] ch;			
 			string temp;
 
-			index=original.IndexOf("H");
-			delimCount=int.Parse(original.Substring(0,index));
-			parameterDelimiter=System.Convert.ToChar(original.Substring(index+1,delimCount));		
+			if(original.StartsWith(","))
+			{
+				parameterDelimiter=',';
+			}
+			else
+			{
+				index=original.IndexOf("H");
+				delimCount=int.Parse(original.Substring(0,index));
+				parameterDelimiter=System.Convert.ToChar(original.Substring(index+1,delimCount));
+			}
 
 			ch = original.ToCharArray();
 			temp="";
@@ -982,7 +995,7 @@ namespace LORDERIA.Reader.IGES
 				}
 			}
 			// Field 1 is the record delimiter. Fields beyond 26 overflow globalValues and throw.
-			this.recordDelimiter=System.Convert.ToChar(this.globalValues[1]);
+			this.recordDelimiter=this.globalValues[1]!=null ? System.Convert.ToChar(this.globalValues[1]) : ';';
 		}
 
 		private bool IsNumeric(string original)
@@ -1023,7 +1036,7 @@ namespace LORDERIA.Reader.IGES
 							LORDERIAHeader header=this.iEtyCreate.GetHeader();
 							header.ImportFileName=this.IGESFileName;
 							this.ReadIGESFile();
-							ret=true;
+							ret=this.readSucceeded;
 						}
 						else
 						{
@@ -1050,7 +1063,7 @@ namespace LORDERIA.Reader.IGES
 				fileStreamReader=fileStream;
 				LORDERIAHeader header=this.iEtyCreate.GetHeader();
 				this.ReadIGESFile();
-				ret=true;
+				ret=this.readSucceeded;
 			}
 			return ret;
 		}
