@@ -175,7 +175,7 @@ namespace LORDERIA.Reader.STL
 
         /// <summary>
         /// Scan-line rasterises each triangle into m_pHeightMatrix. A pixel covered by several
-        /// triangles keeps the value of the last triangle drawn, not the highest. max is the
+        /// triangles keeps the highest value drawn. max is the
         /// largest height written and is used for the gray scaling.
         /// </summary>
         private void DirectHeightMap()
@@ -294,7 +294,8 @@ namespace LORDERIA.Reader.STL
                             // not read afterwards.
                             if (iTotalDataBufLength < l_b)
                                 iTotalDataBufLength = l_b;	// track max length
-                            m_pHeightMatrix[l_b] = b;
+                            if (b > m_pHeightMatrix[l_b])
+                                m_pHeightMatrix[l_b] = b;
                         }
                     }
                 }
@@ -347,7 +348,8 @@ namespace LORDERIA.Reader.STL
                                 max = b;		//track the maximum height
 
                             int l_b = p1 * m_nBmpWidht + m_nBmpWidht - 1 - p2;
-                            m_pHeightMatrix[l_b] = b;
+                            if (b > m_pHeightMatrix[l_b])
+                                m_pHeightMatrix[l_b] = b;
                         }
                     }
                 }
