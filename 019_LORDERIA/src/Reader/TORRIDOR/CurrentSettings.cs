@@ -212,6 +212,10 @@ namespace LORDERIA.Reader.TORRIDOR
             angleAbs = 0;
             angleRel = 0;
             CurrentSettings.cmdUnit = EN_UnitType.INCHES;
+            textMode = TextMode.Normal;
+            radius = 0;
+            isLongArc = false;
+            ccwRingMrking = false;
             SlantAngleList = new System.Collections.ArrayList();
         }
 
