@@ -111,7 +111,7 @@ namespace LORDERIA.Reader.TORRIDOR
             int scaleFac);
 
         [DllImport("LORDERIAHatching.dll", EntryPoint = "DoHatchInFloats", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
-        public static extern float DoHatchInFloats(ref int length);
+        public static extern IntPtr DoHatchInFloats(ref int length);
 
         /// <summary>
         /// Clears only the added entities; the hatch patterns stay registered for the next DoHatch.
