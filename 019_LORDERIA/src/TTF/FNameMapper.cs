@@ -262,7 +262,7 @@ namespace LORDERIA.TTF
 			fp.Seek(210, SeekOrigin.Begin);
 			int ch = fp.ReadByte();
 			string str = "";
-			while(ch != 0)
+			while(ch > 0)
 			{
 				str = str + ((char)ch).ToString();
 				ch = fp.ReadByte();
@@ -273,7 +273,7 @@ namespace LORDERIA.TTF
 			
 			ch = fp.ReadByte();
 			str = "";
-			while(ch != 0)
+			while(ch > 0)
 			{
 				str = str + ((char)ch).ToString();
 				ch = fp.ReadByte();
