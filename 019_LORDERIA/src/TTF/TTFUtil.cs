@@ -14,6 +14,8 @@ namespace LORDERIA.TTF
         public const int GGO_NATIVE = 2;
         public const int GGO_BEZIER = 3;
 
+        private static readonly System.Collections.Generic.List<PrivateFontCollection> mLoadedCollections = new System.Collections.Generic.List<PrivateFontCollection>();
+
         /// <summary>
         /// DLL for Getting Character widths
         /// </summary>
@@ -313,10 +315,12 @@ namespace LORDERIA.TTF
                 fCollection.AddFontFile(ttfPath);
 
                 System.Drawing.FontFamily fFamily = fCollection.Families[0];
-                // The Font is created before the collection is disposed, which fixes the order of
-                // these two lines.
+                // The collection is kept alive, because the returned Font uses its font data.
                 Font fnt = new System.Drawing.Font(fFamily, fFamily.GetEmHeight(fntStyle), fntStyle);
-                fCollection.Dispose();
+                lock (mLoadedCollections)
+                {
+                    mLoadedCollections.Add(fCollection);
+                }
 
                 return fnt;
             }
