@@ -135,6 +135,7 @@ namespace LORDERIA.Text.Shx2Fnt
 
 			LORDERIAShape shape = new LORDERIAShape();
 			shapeEntityList = shape.ShapeEntityList;
+			mulfac = 1;
 			ProcessShape(shpInfo, 0, 0, 1, 1);
 			shape.BoundWidth = curx * scaleX;
 			shape.BoundHeight = maxy - miny;
@@ -433,6 +434,11 @@ namespace LORDERIA.Text.Shx2Fnt
 
 				if(shapeInfo.Length - bytesRead - 2 < 1)
 				{
+					for(int k = 0; k < shapeInfo.Length - bytesRead - 1; k++)
+						reader.ReadByte();
+					nextbyte = reader.ReadByte();
+					shapeInfo.Length = 0;
+					i++;
 					continue;
 				}
 
@@ -525,6 +531,7 @@ namespace LORDERIA.Text.Shx2Fnt
 				writer.WriteLine();
 				writer.WriteLine("def {0}", info.shapeNo);
 
+				mulfac = 1;
 				ProcessShape(info, 0, 0, 1, 1);
 			}
 			writer.Close();
@@ -1063,7 +1070,10 @@ namespace LORDERIA.Text.Shx2Fnt
 		{
 			if(buldge == 0)
 			{
+				double savedMulfac = mulfac;
+				mulfac = 1;
 				Process8(X, Y, 1, 1);
+				mulfac = savedMulfac;
 			}
 			else
 			{
