@@ -93,7 +93,7 @@ namespace TorvaTo
                                         if (sqSym[0] == '0')
                                             sqSym[0] = a.IndexOf(" ") >= 0 ? ' ' : ',';
 
-                                        string[] pltParse = a.Split(sqSym);
+                                        string[] pltParse = a.Split(sqSym, StringSplitOptions.RemoveEmptyEntries);
                                         for (int j = 0; j < pltParse.Length; j++)
                                         {
                                             pltParse[j] = pltParse[j].Replace(",", "");
