@@ -64,7 +64,7 @@ namespace LORDERIA.Writer.DIG
     /// value 0} is 0.5.
     /// </summary>
     public struct FIXED {
-        public short  fract; 
+        public ushort  fract; 
         
         public short  value; 
     };
