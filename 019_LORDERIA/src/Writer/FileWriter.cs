@@ -1018,9 +1018,10 @@ namespace LORDERIA.Writer
             // writers use.
             docAccessInterface.GetHeader().ScaleFactor = scale;
             ScaleFactor = scale;
-            // Only the writer's own accuracy field changes here; the header's accuracy, which
-            // AdjustWritingNumberFormat prefers, is left alone.
+            // Changes the accuracy in both places, because AdjustWritingNumberFormat reads the
+            // header first.
             writingAccuracy = accuracy;
+            docAccessInterface.GetHeader().WritingAccuracy = accuracy;
             
             this.BeforeExportFile();
 
