@@ -63,7 +63,7 @@ namespace LORDERIA.Writer.GCODE
     /// The whole value is value plus fract/65536, so {fract 49152, value 1} is 1.75.
     /// </summary>
     public struct FIXED {
-        public short  fract; 
+        public ushort  fract; 
         
         public short  value; 
     };
