@@ -1386,7 +1386,7 @@ namespace NumericTextBox
 					}
 					else
 					{
-						str+=result;
+						str+=result.Replace(getDotChar().ToString(),string.Empty);
 					}
 				}
 			}
@@ -1405,7 +1405,7 @@ namespace NumericTextBox
 					}
 					else
 					{
-						str = float1.ToString("0."+(TextFormatFloat-1),CultureInfo.CurrentCulture);
+						str = float1.ToString("F"+(TextFormatFloat-1),CultureInfo.CurrentCulture);
 					}
 				}
 			}
