@@ -310,11 +310,15 @@ namespace JalraNex
 
         private void m_progressTimer_Tick(object sender, EventArgs e)
         {
+            if (m_clsDeviceManager == null)
+                return;
             m_clsDeviceManager.HM_QueryExecProcess();
         }
 
         private void timer_CheckFootUp_Tick(object sender, EventArgs e)
         {
+            if (m_clsDeviceManager == null)
+                return;
             UInt32 value = 0;
             m_clsDeviceManager.HM_RegRead_AsUInt(0x7C620008, 1, ref value);
             // Once the bit with value 2 in register 0x7C620008 reads clear, m_bFootUp latches and
