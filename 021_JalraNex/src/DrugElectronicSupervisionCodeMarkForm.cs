@@ -344,15 +344,16 @@ namespace JalraNex
             if (!m_bMarkStatue)
             {
                 UInt32 uRegVal = 0;
-                // Bit 0x2 of this register is polled as the trigger input. m_bMarkStatue is set
-                // after StartMark, so later ticks skip polling until the 6035 message clears it
-                // again.
+                // Bit 0x2 of this register is polled as the trigger input. m_bMarkStatue stays set
+                // once StartMark has started a cycle, so later ticks skip polling until the 6035
+                // message clears it again.
                 if ((int)enumResult.HM_OK == m_clsDeviceManager.HM_RegRead_AsUInt(0x7C620008, 1, ref uRegVal))
                 {
                     if ((uRegVal & 0x2) == 0x2)
                     {
-                        StartMark();
                         m_bMarkStatue = true;
+                        StartMark();
+                        m_bMarkStatue = m_bStartMarkFlag;
                     }
                 }
                 //等待触发信号释放
@@ -919,7 +920,11 @@ namespace JalraNex
             if (checkBoxX_LimitMarkNum.Checked)
             {
 
-                GlobalManager.ElectronicSupervisionCodeMark.nLimitRecordNum = int.Parse(textBoxX_MaxMarkNum.Text);
+                int nLimit;
+                if (int.TryParse(textBoxX_MaxMarkNum.Text, out nLimit))
+                {
+                    GlobalManager.ElectronicSupervisionCodeMark.nLimitRecordNum = nLimit;
+                }
                 GlobalManager.ElectronicSupervisionCodeMark.bLimitRecordEnable = true;
             }
             else
