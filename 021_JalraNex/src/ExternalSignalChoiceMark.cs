@@ -192,8 +192,11 @@ namespace JalraNex
             {
                 // In manual mode the next document in rotation is preselected. With 3 documents
                 // and markCount 4 this is item 1.
-                int nValue = markCount % m_DocList.Count;
-                listViewEx1.Items[nValue].Selected = true;
+                int nValue = m_DocList.Count > 0 ? markCount % m_DocList.Count : -1;
+                if (nValue >= 0 && nValue < listViewEx1.Items.Count)
+                {
+                    listViewEx1.Items[nValue].Selected = true;
+                }
             }
             
         }
@@ -947,12 +950,12 @@ namespace JalraNex
             }
 
             // Input 0x100 stops the running job whatever the interlock setting. In trigger mode,
-            // polling is re-armed for the next signal.
+            // polling is re-armed for the next signal unless the interlock reports the door open.
             if ((cardInput & 0x100) != 0)
             {
                 _processStopMark();
                 this.timer_ExeProcess.Enabled = false; 
-                if (checkBoxX_triggerMark.Checked)
+                if (checkBoxX_triggerMark.Checked && (m_SafeDoor != 1 || bSafeDoorClose))
                 {
                     timer_Foot.Enabled = true; 
                 }
@@ -1162,6 +1165,10 @@ namespace JalraNex
         {
             // A list item must be selected, because SelectedItems[0] throws when none is. Codes
             // are padded to four digits: "11" becomes "0011" and empty text becomes "0000".
+            if (listViewEx1.SelectedItems.Count == 0)
+            {
+                return;
+            }
             string markStr = listViewEx1.SelectedItems[0].Text;
             int ioLength = 4;//二进制长  
             string str = textBoxX_IOInfo.Text.Trim();
@@ -1252,12 +1259,12 @@ namespace JalraNex
 
         private void textBoxX_IOInfo_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Below four characters only '0' and '1' are accepted. Backspace and '.' pass at any
+            // Below four characters only '0' and '1' are accepted. Backspace passes at any
             // length, and every other key is swallowed. Pasted text does not go through this
             // handler.
             if ((this.textBoxX_IOInfo.Text.Length >= 4) || !Char.IsNumber(e.KeyChar))    //判断是否是数字
             {
-                if ((e.KeyChar == '.') || (e.KeyChar == (char)8))   //判断是否是小数点和删除键
+                if (e.KeyChar == (char)8)   //判断是否是删除键
                 {
                     e.Handled = false;
                 }
