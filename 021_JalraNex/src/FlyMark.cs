@@ -235,7 +235,10 @@ namespace JalraNex
         {
             GlobalManager.FlyMarkData.OutDevice.IPAdress = ipAddressInput1.Value;
             GlobalManager.FlyMarkData.OutDevice.ServerPort = (int)numeric_ServerPort.TextBoxValue;
-            client.Connect(GlobalManager.FlyMarkData.OutDevice.IPAdress, GlobalManager.FlyMarkData.OutDevice.ServerPort);
+            if (client == null)
+                initializeTcp();
+            else
+                client.Connect(GlobalManager.FlyMarkData.OutDevice.IPAdress, GlobalManager.FlyMarkData.OutDevice.ServerPort);
         }
         #endregion
 
