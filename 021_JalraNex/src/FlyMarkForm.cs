@@ -144,6 +144,7 @@ namespace JalraNex
             cdTimer.Enabled = true;
             cdTimer.Interval = 1;
             cdTimer.Tick += new EventHandler(timerCD_Tick);
+            this.FormClosed += (s, args) => cdTimer.Dispose();
             this.CenterToScreen();
             textBoxX_MarkDistance.Text = GlobalManager.FlyMarkData.m_fMarkSpace.ToString("F1");
             checkBoxX_SameSpaceMark.Checked = GlobalManager.FlyMarkData.m_SameDistanceMarkEnable;
@@ -222,7 +223,7 @@ namespace JalraNex
         {
             if (m_clsDeviceManager._CheckConnectionState() == 0)
             {
-                timer_WorkStatue.Enabled = false;
+                timer_SafeDoorStatue.Enabled = false;
             }
         }
         /// <summary>
@@ -765,7 +766,7 @@ namespace JalraNex
         /// </summary>
         private void _processStreamEndMsg()
         {
-            while (Environment.TickCount < 200000) Application.DoEvents();
+            while ((uint)Environment.TickCount < 200000) Application.DoEvents();
             // If the connection is gone, the lamps and exec mode are left as they are.
             if (HM_Common.enumResult.HM_OK != m_clsDeviceManager._CheckConnectionState())
                 return;
@@ -786,7 +787,7 @@ namespace JalraNex
         {
             m_MarkIndicateStatue = Statue.free;
             DisplayStatue(Action.MarkIndicate);
-            while (Environment.TickCount < 20000)
+            while ((uint)Environment.TickCount < 20000)
                 Application.DoEvents();
             // Stop and disconnect both clear m_isRecycleMark, which ends this reload loop.
             if (m_isRecycleMark)
@@ -1224,7 +1225,8 @@ namespace JalraNex
             }
             else
             {
-                double dTemp = Convert.ToDouble(this.textBoxX_WaitTime.Text);
+                uint uTemp;
+                double dTemp = UInt32.TryParse(this.textBoxX_WaitTime.Text, out uTemp) ? uTemp : -1.0;
                 if ((dTemp < 0.0) || (dTemp > 10000.0))
                 {
 
@@ -1587,7 +1589,9 @@ namespace JalraNex
         {
             if (checkBoxX_SameSpaceMark.Checked == true)
             {
-                GlobalManager.FlyMarkData.m_fMarkSpace = (float)Convert.ToDouble(this.textBoxX_MarkDistance.Text);
+                double dSpace;
+                if (double.TryParse(this.textBoxX_MarkDistance.Text, out dSpace))
+                    GlobalManager.FlyMarkData.m_fMarkSpace = (float)dSpace;
                 GlobalManager.FlyMarkData.m_SameDistanceMarkEnable = true;
             }
             else
@@ -1606,7 +1610,7 @@ namespace JalraNex
                 // handled while the previous tick's register reads are in progress.
                 timer_WorkStatue.Enabled = false;
                 MarkStatue();
-                timer_WorkStatue.Enabled = true;
+                timer_WorkStatue.Enabled = textBoxX_MarkStatue.BackColor != Color.Red;
             }
             else
             {
