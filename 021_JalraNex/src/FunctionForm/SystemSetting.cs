@@ -198,9 +198,9 @@ namespace JalraNex.FunctionForm
             InitializeComponent();
 
             laserList = GlobalManager.DefaultMarkParemeterStruct.openExistsLaser();
-            // Sorting by m_laserType gives the combo box items the same order as the enum values,
-            // which the SelectedIndex assignment below depends on. List.Sort is not stable, so two
-            // profiles with the same type may come out in either order.
+            // Sorting by m_laserType gives the combo box items the same order as the enum values.
+            // List.Sort is not stable, so two profiles with the same type may come out in either
+            // order.
             laserList.Sort(delegate(GlobalManager.DefaultMarkParemeterStruct laser1, GlobalManager.DefaultMarkParemeterStruct laser2)
             {
                 return laser1.m_laserType.CompareTo(laser2.m_laserType);
@@ -211,11 +211,9 @@ namespace JalraNex.FunctionForm
                 comboBox_lasertype.Items.Add(laser.m_laserType.ToString());
             }
             currentLaser = defaultPara;
-            // The cast laser type is used directly as a position in comboBox_lasertype, so this
-            // picks the matching entry only when the sorted list holds exactly one profile per
-            // type, numbered from 0 with no gaps. A type at or beyond the item count makes the
-            // assignment throw ArgumentOutOfRangeException.
-            comboBox_lasertype.SelectedIndex = (int)currentLaser.m_laserType;
+            // The entry is found by matching the laser type in laserList, whose order matches
+            // comboBox_lasertype. When no profile has that type, nothing is selected.
+            comboBox_lasertype.SelectedIndex = laserList.FindIndex(l => l.m_laserType == currentLaser.m_laserType);
         }
 
         private void SystemSetting_Load(object sender, EventArgs e)
