@@ -818,17 +818,23 @@ namespace JalraNex
                 }
             }
 
+            int nResult = 1;
             switch (m_workMode)
             {
                 case 1:
-                    processCommonMarkMode(m_workMode, binfileStr, m_nJumpNumCount);
+                    nResult = processCommonMarkMode(m_workMode, binfileStr, m_nJumpNumCount);
                     break;
                 case 2:
-                    processRedLightPriviewWorkMode(m_workMode, binfileStr, m_nJumpNumCount);
+                    nResult = processRedLightPriviewWorkMode(m_workMode, binfileStr, m_nJumpNumCount);
                     break;
                 case 3:
                     processBoundPriviewWorkMode(m_workMode, binfileStr, m_nJumpNumCount);
                     break;
+            }
+
+            if (-1 == nResult)
+            {
+                return;
             }
 
             int nStatue = -1;
@@ -1482,8 +1488,8 @@ namespace JalraNex
             string binfileStr = AppDomain.CurrentDomain.BaseDirectory + "udm1.bin";
 
             // When a repeat reuses the files of the previous run, bRecycleMarkEnable is true and
-            // the existing udm1.bin is sent again without rebuilding. There is no case for mode 4
-            // here, so this method does not rebuild its file.
+            // the existing udm1.bin is sent again without rebuilding. Otherwise the file is
+            // rebuilt for the current mode.
             if (false == bRecycleMarkEnable)
             {
                 //根据 相应的模式 加载 跳转序列号 标刻的图元等相关信息
@@ -1497,6 +1503,9 @@ namespace JalraNex
                         break;
                     case 3:
                         processBoundPriviewWorkMode(m_workMode, binfileStr, m_nJumpNumCount);
+                        break;
+                    case 4:
+                        ProcessSingleFrameWorkMode(m_workMode, binfileStr, m_nJumpNumCount);
                         break;
                     default:
                         break;
@@ -1514,7 +1523,10 @@ namespace JalraNex
             }), null);
 
             //主要用于 处理 单次标刻时 多包发送的按钮状态处理。
-            m_nMarkDataCreateStatue = 0;
+            if (bRecycleMarkEnable)
+            {
+                m_nMarkDataCreateStatue = 0;
+            }
             if (0 == nResult)
             {
                 if (m_workMode == 1)
