@@ -34,6 +34,7 @@ namespace JalraNex
             }
             // The list is filled after InitializeComponent, so it is drawn here.
             refreshListView();
+            currentDoc = _doc.GetCurrentDoc();
 
             this.CenterToScreen();
 
