@@ -42,7 +42,7 @@ namespace JalraNex
         /// <summary>
         /// 控制下载线程，需要外部insert操作
         /// </summary>
-        private int solidFlag = 1;
+        private volatile int solidFlag = 1;
         /// <summary>
         /// bin文件名字符串
         /// </summary>
@@ -236,7 +236,7 @@ namespace JalraNex
                         binFileNameStr = null;
                         // This is the same name StartMark gave this document's output.
                         binFileNameStr = AppDomain.CurrentDomain.BaseDirectory + "udm" + m_DocIndexList[downloadIndex].ToString() + ".bin";
-                        progressBarX1.Value = 0;
+                        this.Invoke(new MethodInvoker(delegate() { progressBarX1.Value = 0; }));
                         DownLoadUdmAndRun(binFileNameStr);
                         Console.WriteLine("DownLoadUdmAndRun : " + binFileNameStr);
                     }
