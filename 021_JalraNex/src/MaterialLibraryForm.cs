@@ -68,9 +68,10 @@ namespace JalraNex
             if (this.profileList.Count > 0)
             {
                 // The first profile becomes current, so OK can return it without a click.
-                this.advTree_lib.SelectedNode = this.advTree_lib.Nodes[0];
-                this.m_currectNode = this.advTree_lib.Nodes[0];
+                this.advTree_lib.SelectedNode = this.node_ProfileLibrary.Nodes[0];
+                this.m_currectNode = this.node_ProfileLibrary.Nodes[0];
                 this.m_currectProfile = this.profileList[0];
+                this.markParameterControl1.Lead_Display_Control(this.m_currectProfile.m_laser);
             }
             this.Display_Hide();
             base.CenterToScreen();
@@ -143,9 +144,9 @@ namespace JalraNex
                 {
                     // Clearing the store before saving means only what is in profileList survives.
                     // That list already lacks deleted profiles.
+                    this.m_currectProfile.m_laser = this.markParameterControl1.Get_laser();
                     GlobalManager.ProfileLibrary.Del_All_Profile();
                     GlobalManager.ProfileLibrary.Save_All_Profile(this.profileList);
-                    this.m_currectProfile.m_laser = this.markParameterControl1.Get_laser();
                     base.DialogResult = DialogResult.OK;
                 }
                 else
