@@ -122,6 +122,7 @@ namespace JalraNex
             // latest start message to this halt.
             startTime = System.DateTime.Now.Ticks;
             timer_ExeProcess.Enabled = true;
+            m_runningDevices.Add(ipIndex);
 
             m_clsDeviceManager.HM_DebugEnterExecMode_Index(ipIndex); //下载完成准备开始标刻
 
@@ -149,7 +150,9 @@ namespace JalraNex
             endTime = System.DateTime.Now.Ticks;
 
             refreshScreen();
-            timer_ExeProcess.Enabled = false;
+            m_runningDevices.Remove(ipIndex);
+            if (m_runningDevices.Count == 0)
+                timer_ExeProcess.Enabled = false;
 
             progressBarX1.Value = 0;
 
@@ -298,6 +301,7 @@ namespace JalraNex
 
             progressBarX1.Value = 0;
             timer_ExeProcess.Enabled = false;
+            m_runningDevices.Clear();
 
             button_Mark.Enabled = true;
         }
@@ -679,6 +683,7 @@ namespace JalraNex
         List<frmCadDoc> m_DocList = new List<frmCadDoc>();
 
         bool bStopFlag = false;//标记是否是停止打标
+        HashSet<int> m_runningDevices = new HashSet<int>();
         private int nShowIPIndex = 0;
 
         private System.ComponentModel.IContainer components = null;
