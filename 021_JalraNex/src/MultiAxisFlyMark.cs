@@ -1795,14 +1795,14 @@ namespace JalraNex
             // 2.
             float colRatio = (xMax - xMin) / regionX;
             int colCount = (int)colRatio;
-            if (colRatio - colCount > 1e-05f)
+            if (colRatio - colCount > 1e-05f || colCount == 0)
             {
                 colCount++;
             }
             float cellWidth = regionX;
             float rowRatio = (yMax - yMin) / regionY;
             int rowCount = (int)rowRatio;
-            if (rowRatio - rowCount > 1e-05f)
+            if (rowRatio - rowCount > 1e-05f || rowCount == 0)
             {
                 rowCount++;
             }
@@ -2112,14 +2112,14 @@ namespace JalraNex
 
             float colRatio = (xMax - xMin) / regionX;
             int colCount = (int)colRatio;
-            if (colRatio - colCount > 1e-05f)
+            if (colRatio - colCount > 1e-05f || colCount == 0)
             {
                 colCount++;
             }
             float cellWidth = regionX;
             float rowRatio = (yMax - yMin) / regionY;
             int rowCount = (int)rowRatio;
-            if (rowRatio - rowCount > 1e-05f)
+            if (rowRatio - rowCount > 1e-05f || rowCount == 0)
             {
                 rowCount++;
             }
