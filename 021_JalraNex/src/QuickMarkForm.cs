@@ -551,7 +551,7 @@ namespace JalraNex
 
             // 写入对象数据
             int axisZero = 0;
-            m_doc.writeShapeMarkData_bin(ref udm, nMarkCount, m_bChoiceMarkEnable);
+            axisZero = m_doc.writeShapeMarkData_bin(ref udm, nMarkCount, m_bChoiceMarkEnable);
 
             // 全部写入文件后才能退出
             if (axisZero != -1)
