@@ -160,10 +160,20 @@ namespace JalraNex
             //计时循环
             if (true == checkBox_Repeat.Checked && true == isRecycleMark)
             {
-                // Loop marking waits WaitTime ms on the UI thread and then restarts. stopMark
+                // Loop marking waits WaitTime ms on a one-shot UI timer and then restarts. stopMark
                 // clears isRecycleMark, and that ends the loop.
-                Thread.Sleep((int)numeric_WaitTime.TextBoxValue);
-                StartMark();    //循环
+                System.Windows.Forms.Timer waitTimer = new System.Windows.Forms.Timer();
+                waitTimer.Interval = Math.Max(1, (int)numeric_WaitTime.TextBoxValue);
+                waitTimer.Tick += (s, ev) =>
+                {
+                    waitTimer.Stop();
+                    waitTimer.Dispose();
+                    if (true == checkBox_Repeat.Checked && true == isRecycleMark)
+                    {
+                        StartMark();    //循环
+                    }
+                };
+                waitTimer.Start();
             }
         }
         //计算次数与时间
