@@ -111,7 +111,10 @@ namespace JalraNex
             {
                 MessageBox.Show(EvdeVioResource._9);
                 value = -1;
-                this.Close();
+                this.Invoke(new EventHandler((s, ex) =>
+                {
+                    this.Close();
+                }));
             }
             else
             {
@@ -186,10 +189,10 @@ namespace JalraNex
             GlobalManager.UDM_BinSet.UDM_PacketIndex++;
             string strDir = AppDomain.CurrentDomain.BaseDirectory;
             string strSetFilePath = strDir + "udm1.bin";
+            m_nMarkDataCreateStatue = 0;
             processCommonMarkMode(1, strSetFilePath, 0);
             int m_value = -1;
             m_value = DownLoadUdmAndRun(strSetFilePath);
-            m_nMarkDataCreateStatue = 0;
         }
         private void processCommonMarkMode(int nMode, string binfileStr, int nMarkCount)
         {
