@@ -444,6 +444,10 @@ namespace JalraNex
         /// </summary>
         private void startMark()
         {
+            if (shape3DList == null || layer3DList.Count == 0)
+            {
+                return;
+            }
             this.m_CurrectMarkDoc.ReBackIndex();
             isRecycleMark = true;//表示能循环打标
             
