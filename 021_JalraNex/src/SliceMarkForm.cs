@@ -811,7 +811,7 @@ namespace JalraNex
                         timer_Delay.Enabled = false;
 
                         // A stop during the wait cleared recycling, so no rerun follows.
-                        if (!m_isRecycleMark && !m_bPauseSta)
+                        if (((!m_isRecycleMark && m_workMode == 1) || !m_bReciveEnable) && !m_bPauseSta)
                         {
                             this.Invoke(new EventHandler(delegate
                             {
@@ -856,7 +856,7 @@ namespace JalraNex
                         setCompentDisable();
                     }
 
-                    if (m_workMode == 1)
+                    if (m_workMode == 1 && checkBoxX_triggerMark.Checked == false)
                     {
                         // Only the total count grows; the per-drawing count stays at the number of
                         // starts.
@@ -960,7 +960,8 @@ namespace JalraNex
                 System.Console.WriteLine("Next DownLoad!");
             }));
 
-            m_nMarkDataCreateStatue = 0;
+            if (bRecycleMarkEnable)
+                m_nMarkDataCreateStatue = 0;
             this.Invoke(new EventHandler(delegate
             {
 
