@@ -120,6 +120,7 @@ namespace JalraNex
                             if (index < 0)
                             {
                                 MessageBox.Show(EvdeVioResource._53);
+                                return;
                             }
 
                             //设置为起始图层
@@ -182,6 +183,7 @@ namespace JalraNex
                         if (index < 0)
                         {
                             MessageBox.Show(EvdeVioResource._50);
+                            return;
                         }
 
                         //设置为起始图层
@@ -274,7 +276,10 @@ namespace JalraNex
                         }//对指定ID的层进行对等
 
                         if (index == -1)
+                        {
                             MessageBox.Show(EvdeVioResource._53);
+                            return;
+                        }
 
                         theLayer.MarkParameters.m_bUseParentSetting = false;
                         markParameter1.RefrehUI(theLayer.MarkParameters);
