@@ -589,6 +589,7 @@ namespace JalraNex
                             {
                                 // The delete action is put into the undo history before the layer
                                 // leaves the document list and the tree.
+                                layer.m_layerIndexWithinObjectList = i;
                                 action = new ActionDeleteLayer(layer);
                                 action.SetView(this.m_HansZoomCtrl);
                                 this.m_HansZoomCtrl.GetActionManager().AddAction(ref action);
@@ -872,9 +873,9 @@ namespace JalraNex
                 node.CheckBoxVisible = true;
                 node.Checked = alyer.EnableMarking;
               
-                // The node is reinserted at the position saved by _addLayerNode. The name is used
-                // as it is, because the counter suffix was already added when the layer was first
-                // created.
+                // The node is reinserted at the position saved by _addLayerNode or, for a
+                // deleted layer, by _ProcessDeleteNode. The name is used as it is, because the
+                // counter suffix was already added when the layer was first created.
                 rootNode.Nodes.Insert(alyer.m_layerIndexWithinObjectList, node);
                 
             }
