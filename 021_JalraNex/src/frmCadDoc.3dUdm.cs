@@ -821,6 +821,7 @@ namespace JalraNex
                         {
                             bUdmOver = true;
                             buildCommon3DUDMForMarkPoint(ref theUDM, tempPointList, param3d, box);
+                            theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, recyclecount, udmpackageindex);
                             return -1;
                         }
                     }
