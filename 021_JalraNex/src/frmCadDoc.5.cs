@@ -254,6 +254,7 @@ namespace JalraNex
 
             inData2 = (int)GlobalManager.WordAddr.LASER_POWER;
             inData3 = inData2 + inData12;
+            theUDM.Gen_Immove((UInt32)inData3, 0);
             m_CurrentMarkParameterStruct.m_LaserPropritesStruct.m_power = m_rootParameterStruct.m_LaserPropritesStruct.m_power;
 
 
