@@ -33,9 +33,8 @@ namespace JalraNex
             if (bSort)
             {
                 // sortMul clears and refills the same list object, so the caller's list is
-                // reordered too. It reads Vertices[0] of every line, so each line must be non-null
-                // with at least one vertex before sorting, even though the loop below skips such
-                // lines.
+                // reordered too. Null or vertex-less lines, and lines whose first vertex falls
+                // outside the grid, are kept at the end of the list unsorted.
                 sortMul(ref shapeList);
             }
             double d = calibrateParameter3D.m_BaseFocalDistance;
@@ -196,9 +195,13 @@ namespace JalraNex
                     zList.Add(zs);
                 }
             }
+            if (zList.Count == 0)
+            {
+                return 1;
+            }
             // This is integer division, so a setting of 25 gives 2 and anything below 10 gives 0.
             int waitTime = GlobalData._SystemParam.m_WaitTimeZ / 10;
-            // At least one line with a vertex is needed here, because with none zList[0] throws.
+            // At this point at least one line with a vertex has been collected.
             // Version 1 issues a 3D jump ending at the XY origin with the first focus value. Other
             // versions jump to the first point with its focus value and then wait.
             if (GlobalData._SystemParam.m_Version == 1)
@@ -379,6 +382,10 @@ namespace JalraNex
                     zList.Add(zs);
                 }
             }
+            if (zList.Count == 0)
+            {
+                return 1;
+            }
             int waitTime = GlobalData._SystemParam.m_WaitTimeZ / 10;
             if (GlobalData._SystemParam.m_Version == 1)
                 theUDM.Gen_JumpLine3D(new PointVal_t(), new PointVal_t(0, 0, zList[0][0]));
@@ -421,11 +428,22 @@ namespace JalraNex
             {
                 mulArr.Add(new List<Polyline3D>());
             }
+            List<Polyline3D> restList = new List<Polyline3D>();
             for (int i = 0; i < mulLineList.Count; i++)
             {
+                if (mulLineList[i] == null || mulLineList[i].Vertices == null || mulLineList[i].Vertices.Count < 1)
+                {
+                    restList.Add(mulLineList[i]);
+                    continue;
+                }
                 //找出第i条线段属于第index分组
                 int indexX = (int)(mulLineList[i].Vertices[0].X / mulWidth) + xyNum / 2;
                 int indexY = (int)(mulLineList[i].Vertices[0].Y / mulWidth) + xyNum / 2;
+                if (indexX < 0 || indexY < 0 || indexY * xyNum + indexX >= mulArr.Count)
+                {
+                    restList.Add(mulLineList[i]);
+                    continue;
+                }
                 if ((indexY * xyNum + indexX) > xyNum * xyNum)
                 {
                     Console.WriteLine((indexX*xyNum+indexY).ToString());
@@ -456,6 +474,7 @@ namespace JalraNex
                     }
                 }
             }
+            mulLineList.AddRange(restList);
         }
 
         /// <summary>
