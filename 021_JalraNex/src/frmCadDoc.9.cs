@@ -461,7 +461,7 @@ namespace JalraNex
         public virtual void GetObjectData(SerializationInfo info,
             StreamingContext context)
         {
-            // Any exception is shown and swallowed, so the caller cannot tell that the save
+            // Any exception is shown and then rethrown, so the caller sees that the save
             // failed.
             try
             {
@@ -479,6 +479,7 @@ namespace JalraNex
             catch (Exception ex)
             {
                 MessageBox.Show("document save error " + ex.Message);
+                throw;
             }
         }
 
