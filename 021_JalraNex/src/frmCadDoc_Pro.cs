@@ -315,11 +315,10 @@ namespace JalraNex
 
             for (int j = 0; j < layerShape.Count; j++)
             {
-                string strLayerName = layerShape[j].LayerName;
-                // Only the last character of the layer name gives the list index. A name ending in
-                // "3" goes to list 2, and a name ending in "12" also goes to list 1. A final "0"
-                // gives -1, and a non-digit makes int.Parse throw.
-                int nLayerNum = int.Parse(strLayerName.Substring(strLayerName.Length - 1, 1)) - 1;
+                uint uLayerID = layerShape[j].LayerID;
+                // The list index is the position of the shape's layer in the layer list, matching
+                // the slots created above. The layer is found by ID, which a rename leaves alone.
+                int nLayerNum = m_HansZoomCtrl.GetCore().Get_Layers().FindIndex(l => l.LayerID == uLayerID);
                 from3D.ShapeList2D[nLayerNum].Add(layerShape[j]);
             }
 
@@ -349,10 +348,10 @@ namespace JalraNex
 
             for (int j = 0; j < layerShape.Count; j++)
             {
-                string strLayerName = layerShape[j].LayerName;
+                uint uLayerID = layerShape[j].LayerID;
                 // Uses the same layer mapping as Refresh3DSelectShapeData. getProjectDataFromModel
                 // runs on these lists before the mark point data is read.
-                int nLayerNum = int.Parse(strLayerName.Substring(strLayerName.Length - 1, 1)) - 1;
+                int nLayerNum = m_HansZoomCtrl.GetCore().Get_Layers().FindIndex(l => l.LayerID == uLayerID);
                 from3D.ShapeList2D[nLayerNum].Add(layerShape[j]);
             }
 
@@ -441,7 +440,16 @@ namespace JalraNex
         private void buttonItem_OpenParameter_Click(object sender, EventArgs e)
         {
             // Null means the open dialog was cancelled, so the current layer keeps its parameters.
-            DefaultMarkParemeterStruct pStruct = Open_LaserParameter();
+            DefaultMarkParemeterStruct pStruct;
+            try
+            {
+                pStruct = Open_LaserParameter();
+            }
+            catch (Exception exception)
+            {
+                MessageBox.Show(exception.Message);
+                return;
+            }
             if (pStruct == null)
             {
                 return;
@@ -502,10 +510,16 @@ namespace JalraNex
                 // different root type makes the cast throw InvalidCastException. A type the binder
                 // rejects throws SerializationException.
                 System.IO.Stream stream = System.IO.File.Open(fileName, System.IO.FileMode.Open);
-                BinaryFormatter binaryread = new BinaryFormatter();
-                binaryread.Binder = new LaserParameterBinder();
-                MarkPara = (DefaultMarkParemeterStruct)binaryread.Deserialize(stream);  // 读标刻参数
-                stream.Close();
+                try
+                {
+                    BinaryFormatter binaryread = new BinaryFormatter();
+                    binaryread.Binder = new LaserParameterBinder();
+                    MarkPara = (DefaultMarkParemeterStruct)binaryread.Deserialize(stream);  // 读标刻参数
+                }
+                finally
+                {
+                    stream.Close();
+                }
             }
             return MarkPara;
         }
