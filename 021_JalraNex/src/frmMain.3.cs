@@ -699,19 +699,29 @@ namespace JalraNex
         private void Save_DocumentNew(string path)
         {
             Refresh_SaveAs_Display(GetCurrentDoc());
-            BinaryFormatter m_binary = new BinaryFormatter();
-            FileStream fs = new FileStream(path, FileMode.Create);
-            string filename = Path.GetFileName(path);
-            Refresh_DocView(GetCurrentDoc(), filename);
-            GetCurrentDoc().Doc_Name = filename;
-            GetCurrentDoc().File_Load = path;
-            GetCurrentDoc().Is_Save = true;
-            GetCurrentDoc().Text = filename;
-            m_binary.Serialize(fs, GetCurrentDoc());
-            fs.Close();
-            ReLoad_Display();
-            Judge_FrmCadDoc_View_Item(this.GetCurrentDoc());
-            m_lstCadDoc.Insert(m_docIndex, GetCurrentDoc());
+            FileStream fs = null;
+            try
+            {
+                BinaryFormatter m_binary = new BinaryFormatter();
+                fs = new FileStream(path, FileMode.Create);
+                string filename = Path.GetFileName(path);
+                Refresh_DocView(GetCurrentDoc(), filename);
+                GetCurrentDoc().Doc_Name = filename;
+                GetCurrentDoc().File_Load = path;
+                GetCurrentDoc().Is_Save = true;
+                GetCurrentDoc().Text = filename;
+                m_binary.Serialize(fs, GetCurrentDoc());
+            }
+            finally
+            {
+                if (fs != null)
+                {
+                    fs.Close();
+                }
+                ReLoad_Display();
+                Judge_FrmCadDoc_View_Item(this.GetCurrentDoc());
+                m_lstCadDoc.Insert(m_docIndex, GetCurrentDoc());
+            }
             // the list holds only the documents that have a file: past its end, the path goes last
             if (Open_Dialog_List.Count <= m_docIndex)
             {
