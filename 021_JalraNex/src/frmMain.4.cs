@@ -813,8 +813,8 @@ namespace JalraNex
         #endregion
         #region 检查文档是否需要保存
         /// <summary>
-        /// Needs a current document. True lets the caller go on; false comes only from the third
-        /// dialog result, treated as cancel.
+        /// Needs a current document. True lets the caller go on; false comes from the third
+        /// dialog result, treated as cancel, or from a save that did not complete.
         /// </summary>
         public bool Save_Or_Not()
         {
@@ -839,6 +839,11 @@ namespace JalraNex
                                 string fp = savefiledialog.FileName;
                                 Save_DocumentNew(fp);//保存
                             }
+                            else
+                            {
+                                saveOrNot.Dispose();
+                                return false;
+                            }
                             saveOrNot.Dispose();
                         }
                         else
@@ -851,6 +856,7 @@ namespace JalraNex
                     {
 
                         MessageBox.Show("Exception:" + Ex.ToString(), "Save error:");
+                        return false;
                     }
                 }
                 else if (_DialogResult == DialogResult.No)
