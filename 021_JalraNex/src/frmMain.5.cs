@@ -42,6 +42,10 @@ namespace JalraNex
             m_clsDeviceManager. HM_RegRead_AsInt( 0x1FE10004u, 0 , ref temp);//0 ChannelIndex
         
             string str =Convert.ToString( temp );
+            if (str.Length < 5)
+            {
+                return;
+            }
             string str2 = "";
             // The first digit selects the board-type prefix. Any digit other than 1 to 3 leaves
             // the prefix empty.
@@ -335,6 +339,11 @@ namespace JalraNex
 
         private bool saveUdm(string path)
         {
+            if (null == GetCurrentDoc())
+            {
+                _MessageBox_Show_NoDoc();
+                return false;
+            }
             int udmLength = GlobalManager.UDM_BinSet.UDM_Length;
             // Every return path below must restore the saved UDM_Length value; it is raised to
             // Int32.MaxValue only for the duration of this export.
