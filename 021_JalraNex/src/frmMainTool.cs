@@ -30,9 +30,9 @@ namespace JalraNex
                 subKey = subKey.CreateSubKey("shell");
                 subKey = subKey.CreateSubKey("open");
                 subKey = subKey.CreateSubKey("command");
-                // The shell replaces %1 with the opened file's path. For example, "C:\App\prog.exe
-                // %1" runs the program with that path as its first argument.
-                subKey.SetValue("", string.Format("{0} %1", strAppFullPath));
+                // The shell replaces %1 with the opened file's path. For example, "C:\App\prog.exe"
+                // "%1" (each part quoted) runs the program with that path as its first argument.
+                subKey.SetValue("", string.Format("\"{0}\" \"%1\"", strAppFullPath));
 
                 //指定该扩展名文件类型所对应的图标。将该图标资源设置为当前应用程序的第一个图标资源。
                 subKey = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(strEntryName, true);
