@@ -66,10 +66,10 @@ namespace CyveLin
         [DllImport("HM_TordarexScan.dll", CallingConvention = CallingConvention.Cdecl)]
         public static extern int HM_RegRead8(UInt32 uAddr, ref byte pcDate);
         /// <summary>
-        /// The result buffer here is a managed string, unlike the ref byte of HM_RegRead8.
+        /// The result buffer here is a ref byte, as in HM_RegRead8.
         /// </summary>
         [DllImport("HM_TordarexScan.dll", CallingConvention = CallingConvention.Cdecl)]
-        public static extern int HM_RegRead8_ByIndex(UInt32 nDeviceIndex, UInt32 uAddr, string pcDate);
+        public static extern int HM_RegRead8_ByIndex(UInt32 nDeviceIndex, UInt32 uAddr, ref byte pcDate);
         [DllImport("HM_TordarexScan.dll", CallingConvention = CallingConvention.Cdecl)]
         public static extern int HM_RegRead16(UInt32 uAddr, ref Int16 ptDate);
         [DllImport("HM_TordarexScan.dll", CallingConvention = CallingConvention.Cdecl)]
