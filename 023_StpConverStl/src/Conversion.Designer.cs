@@ -140,9 +140,9 @@ namespace StpConverStl
                     MessageBox.Show(srcPath + "文件不存在 is no exists");
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -158,7 +158,10 @@ namespace StpConverStl
                 dstPath = sfd.FileName;
 
                 convert();
-                MessageBox.Show("OK");
+                if (System.IO.File.Exists(dstPath))
+                {
+                    MessageBox.Show("OK");
+                }
             }
         }
 
