@@ -315,9 +315,13 @@ namespace LORDERIA.ObjectLibrary
         public object Clone()
         {
             LORDERIAHatchBoundary boundary = new LORDERIAHatchBoundary();
-            // Array.Clone copies only the references, so the copy shares its edge entities with
-            // the original and a transform on one moves both.
-            boundary.edgeEntities = (LORDERIAEntity[])this.edgeEntities.Clone();
+            // Each edge is cloned, so a transform on the copy leaves the original's edges alone.
+            boundary.edgeEntities = new LORDERIAEntity[this.edgeEntities.Length];
+            for (int i = 0; i < this.edgeEntities.Length; i++)
+            {
+                if (this.edgeEntities[i] != null)
+                    boundary.edgeEntities[i] = (LORDERIAEntity)this.edgeEntities[i].Clone();
+            }
             boundary.hatchBoundaryType=this.hatchBoundaryType;
             boundary.edgesCount=this.edgesCount;
             return boundary;
