@@ -5,8 +5,9 @@ namespace LORDERIA.ObjectLibrary
 {
     /// <summary>
     /// Header for one conversion run: input and output paths, output type, units, scale and drawing
-    /// bounds. Only the fields written in GetObjectData survive serialisation; the rest are left at
-    /// their type defaults after a load, not at the constructor defaults.
+    /// bounds. Only the fields written in GetObjectData survive serialisation; after a load the
+    /// accuracy, reader type, dynamic properties and the move and smoothing flags take the
+    /// constructor defaults, and the original extents their type defaults.
     /// </summary>
     [Serializable()]
     public class LORDERIAHeader : ISerializable
@@ -44,7 +45,7 @@ namespace LORDERIA.ObjectLibrary
             realTimeFlag = false;
             scaleFac = 1.0;
             writerList = new System.Collections.ArrayList();
-            // The constructor default; it is not serialised, so a deserialised header has 0 here.
+            // The constructor default; it is not serialised, so a deserialised header takes it too.
             writingAccuracy = 12;
             readerType = "";
             dynamicPropertyHolder = new DynamicPropertyHolder();
@@ -55,10 +56,16 @@ namespace LORDERIA.ObjectLibrary
 
         /// <summary>
         /// Fields are read only when the current file version is at least FirstModifiedVersion;
-        /// otherwise every field, including the lists and points, stays null or zero.
+        /// otherwise the stored fields, including the lists and points, stay null or zero.
         /// </summary>
         protected LORDERIAHeader(SerializationInfo info, StreamingContext context)
         {
+            writingAccuracy = 12;
+            readerType = "";
+            dynamicPropertyHolder = new DynamicPropertyHolder();
+            addStartingMove = true;
+            addEndingMove = true;
+            polylineSmooth = true;
             if (LORDERIAVersion.CurrentFileVersion >= LORDERIAVersion.FirstModifiedVersion)
             {
                 boundaryMaxPt = (LORDERIAPointEx)info.GetValue("boundaryMaxPt", typeof(LORDERIAPointEx));
@@ -70,9 +77,6 @@ namespace LORDERIA.ObjectLibrary
                 realTimeFlag = info.GetBoolean("realTimeFlag");
                 scaleFac = info.GetDouble("scaleFac");
                 typeOfUnits = (EN_UnitType)info.GetValue("typeOfUnits", typeof(EN_UnitType));
-                // After a load, addStartingMove, addEndingMove and polylineSmooth are false,
-                // readerType and dynamicPropertyHolder are null, and writingAccuracy is 0, because
-                // none of them are stored.
                 writerList = (System.Collections.ArrayList)info.GetValue("writerList", typeof(System.Collections.ArrayList));
             }
         }
