@@ -24,13 +24,14 @@ namespace LORDERIA.ObjectLibrary.LORDERIALineThickness
 		{
 		}
 		/// <summary>
-		/// This overload ignores nodeType and leaves index and polygonNumber unset.
+		/// This overload leaves index and polygonNumber unset.
 		/// </summary>
 		public CommonNode(double x,double y, CommonNode next, NodeType nodeType)
 		{
 			this.x=x;
 			this.y=y;
 			this.next=next;
+			this.nodeType = nodeType;
 			this.visited = false;
 		}
 		/// <summary>
