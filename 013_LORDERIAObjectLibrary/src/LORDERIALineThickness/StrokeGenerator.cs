@@ -28,9 +28,9 @@ namespace LORDERIA.ObjectLibrary.LORDERIALineThickness
         public void AddPolyLine(float[] arr, int length)
         {
             LORDERIAPolyLine polyline = new LORDERIAPolyLine();
-            // The values are read as x, y pairs. An odd count throws on the last pair, and length
-            // is not used.
-            for (int i = 0; i < arr.Length; i += 2)
+            // The values are read as x, y pairs; only complete pairs within the first length
+            // values are used.
+            for (int i = 0; i + 1 < length && i + 1 < arr.Length; i += 2)
             {
                 LORDERIAVertex vertex = new LORDERIAVertex(arr[i], arr[i + 1]);
                 polyline.VerticesAray.Add(vertex);
