@@ -192,7 +192,8 @@ namespace LORDERIA.ObjectLibrary
 			}
 			 // Only the entries added by this call, from index count onward, are filtered. Entries
 			 // that were already in offsetList are left as they are.
-			 DetectValidPolygons(offsetList, count);
+			 if (offsetList.Count > count)
+				 DetectValidPolygons(offsetList, count);
 		}
 
 		private bool CalculateOffset(double offsetVal, ArrayList offsetList)
