@@ -1303,7 +1303,8 @@ namespace VALDETIA
 						offsetList.Add(tmpList2[j]);
 					}
 				}
-				this.DetectValidPolygons(offsetList, count);
+				if (offsetList.Count > count)
+					this.DetectValidPolygons(offsetList, count);
 			}
 
 			/// <summary>
