@@ -742,8 +742,8 @@ namespace VALDETIA
 			/// <returns></returns>
 			public override bool FindExtents(LORDERIAPointEx entityLowerLeftPt, LORDERIAPointEx entityUpperRightPt)
 			{
-				// verticesInfo is read without a null check, unlike the indexer and VerticesNo.
-				if (this.verticesInfo.Count > 0)
+				// A null verticesInfo counts as empty, as in the indexer and VerticesNo.
+				if (this.verticesInfo != null && this.verticesInfo.Count > 0)
 				{
 					entityLowerLeftPt.X = ((LORDERIAVertex)this.verticesInfo[0]).Vertex.X;
 					entityLowerLeftPt.Y = ((LORDERIAVertex)this.verticesInfo[0]).Vertex.Y;
@@ -759,7 +759,7 @@ namespace VALDETIA
 					}
 				}
 				// False for an empty polyline, in which case the passed points are left unchanged.
-				return (this.verticesInfo.Count > 0);
+				return (this.verticesInfo != null && this.verticesInfo.Count > 0);
 			}
 
 			/// <summary>
