@@ -1308,8 +1308,8 @@ namespace VALDETIA
             }
             /// <summary>
             /// Only these fields are stored. Accuracy, reader type, dynamic properties, the move
-            /// flags, PolylineSmooth and the original extents are not saved, and after
-            /// deserialization they hold their type defaults rather than the values the public
+            /// flags, PolylineSmooth and the original extents are not saved; after deserialization
+            /// the original extents hold their type defaults and the others the values the public
             /// constructor sets.
             /// </summary>
             public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -1327,7 +1327,13 @@ namespace VALDETIA
             }
             protected LORDERIAHeader(SerializationInfo info, StreamingContext context)
             {
-                // As in WriterFileType, older file versions leave every field at its type default.
+                this.writingAccuracy = 12;
+                this.readerType = "";
+                this.dynamicPropertyHolder = new DynamicPropertyHolder();
+                this.addStartingMove = true;
+                this.addEndingMove = true;
+                this.polylineSmooth = true;
+                // As in WriterFileType, older file versions leave every stored field at its type default.
                 if (LORDERIAVersion.CurrentFileVersion >= LORDERIAVersion.FirstModifiedVersion)
                 {
                      this.boundaryMaxPt = (LORDERIAPointEx)info.GetValue("boundaryMaxPt", typeof(LORDERIAPointEx));
