@@ -66,15 +66,16 @@ namespace LORDERIA.ObjectLibrary
         # region Public method
 
         /// <summary>
-        /// The two points are cloned so the copy can be moved without changing the original; the
-        /// other fields are value types and copy directly.
+        /// The two points are cloned so the copy can be moved without changing the original; a null
+        /// point, as left by loading an older file, stays null. The other fields are value types
+        /// and copy directly.
         /// </summary>
         public override object Clone()
         {
             LORDERIAViewPort clone= new LORDERIAViewPort();
             this.CopyEntityFields(clone);
-            clone.CenterPoint=(LORDERIAPointEx)this.CenterPoint.Clone();
-            clone.VwTargetPt=(LORDERIAPointEx)this.VwTargetPt.Clone();
+            clone.CenterPoint=this.CenterPoint==null ? null : (LORDERIAPointEx)this.CenterPoint.Clone();
+            clone.VwTargetPt=this.VwTargetPt==null ? null : (LORDERIAPointEx)this.VwTargetPt.Clone();
             clone.VpStatusFlag=this.VpStatusFlag;
             clone.BoundryPointer=this.BoundryPointer;
             clone.VpStatusField=this.VpStatusField;
