@@ -107,6 +107,19 @@ namespace Tests.Part013
             Assert.Equal(2.5, loadedCircle.Radius);
         }
 
+        // The header stores neither its writing accuracy nor its move flags; a reloaded document keeps their defaults.
+        [Fact]
+        public void ReloadedDocumentHeaderKeepsItsWritingAccuracyAndEndingMove()
+        {
+            MemoryStream stream = new MemoryStream();
+            new BinaryFormatter().Serialize(stream, new LORDERIA.ObjectDocument.EntityDocument());
+            stream.Position = 0;
+            LORDERIAHeader header = ((IEntityDocumentAccess)new BinaryFormatter().Deserialize(stream)).GetHeader();
+
+            Assert.Equal(12, header.WritingAccuracy);
+            Assert.True(header.AddEndingMove);
+        }
+
         [Fact]
         public void Ole2FrameKeepsItsCornersThroughBinarySerialization()
         {
