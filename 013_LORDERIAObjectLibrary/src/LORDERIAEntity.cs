@@ -306,11 +306,11 @@ namespace LORDERIA.ObjectLibrary
 		}
 		public bool IsBlcok()
 		{
-			return true;
+			return entityType == EN_EntityType.BLOCK;
 		}
 		public bool IsInsert()
 		{
-			return true;
+			return entityType == EN_EntityType.INSERT;
 		}
 	    //编辑Start
         public virtual int Edit_Start()
