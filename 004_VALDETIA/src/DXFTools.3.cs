@@ -1461,12 +1461,12 @@ namespace VALDETIA
 
 			public bool IsBlcok()
 			{
-				return true ;
+				return entityType == EN_EntityType.BLOCK;
 			}
 
 			public bool IsInsert()
 			{
-				return true ;
+				return entityType == EN_EntityType.INSERT;
 			}
 
 			public void SetLineCapType(EN_LineEndType endCapType)
