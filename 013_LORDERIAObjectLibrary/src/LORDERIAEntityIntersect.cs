@@ -27,8 +27,8 @@ namespace LORDERIA.ObjectLibrary
 			double dy = C2.Y - C1.Y;
 			double d = System.Math.Sqrt(dx*dx + dy*dy);
 			// The test is strict, so circles touching from outside (r1 + r2 == d) return no
-			// points.
-			if (r1+r2 > d)
+			// points, and circles with a shared center none either.
+			if ((r1+r2 > d) && (d != 0))
 			{
 				if (radius1 > radius2)
 				{
@@ -49,8 +49,6 @@ namespace LORDERIA.ObjectLibrary
 				// a is the distance from C1 along the center line to the chord; with d=10,
 				// r1=r2=10 this gives a=5 and h=sqrt(75).
 				double a = ((System.Math.Pow(d, 2.0) + System.Math.Pow(r1, 2.0) - System.Math.Pow(r2, 2.0)) / ( 2 * d ));
-				// Equal circles at the same center give d = 0, which divides by zero in a and
-				// leads to NaN points.
 				double h = System.Math.Sqrt(System.Math.Pow(r1, 2.0) - System.Math.Pow(a, 2.0) );
 				double xb = C1.X + dx * a / d;
 				double yb = C1.Y + dy * a / d;
