@@ -42,8 +42,8 @@ namespace LORDERIA.ObjectLibrary
 									insertPt;
 		
 		/// <summary>
-		/// Points start as new instances and strings as null. Clone relies on the points being
-		/// non-null but checks each string.
+		/// Points start as new instances and strings as null. Clone checks each point and string
+		/// for null.
 		/// </summary>
 		public LORDERIADimension() 
 		{
@@ -129,13 +129,13 @@ namespace LORDERIA.ObjectLibrary
 
 			CopyEntityFields(clonedEntity);
 			
-			clonedEntity.DefPoint0 = (LORDERIAPointEx)DefPoint0.Clone();
-			clonedEntity.TextMidPoint = (LORDERIAPointEx)TextMidPoint.Clone();
-			clonedEntity.InsertPoint = (LORDERIAPointEx)InsertPoint.Clone();
-			clonedEntity.DefPoint3 = (LORDERIAPointEx)DefPoint3.Clone();
-			clonedEntity.DefPoint4 = (LORDERIAPointEx)DefPoint4.Clone();
-			clonedEntity.DefPoint5 = (LORDERIAPointEx)DefPoint5.Clone();
-			clonedEntity.DefPoint6 = (LORDERIAPointEx)DefPoint6.Clone();
+			clonedEntity.DefPoint0 = (DefPoint0 == null) ? null : (LORDERIAPointEx)DefPoint0.Clone();
+			clonedEntity.TextMidPoint = (TextMidPoint == null) ? null : (LORDERIAPointEx)TextMidPoint.Clone();
+			clonedEntity.InsertPoint = (InsertPoint == null) ? null : (LORDERIAPointEx)InsertPoint.Clone();
+			clonedEntity.DefPoint3 = (DefPoint3 == null) ? null : (LORDERIAPointEx)DefPoint3.Clone();
+			clonedEntity.DefPoint4 = (DefPoint4 == null) ? null : (LORDERIAPointEx)DefPoint4.Clone();
+			clonedEntity.DefPoint5 = (DefPoint5 == null) ? null : (LORDERIAPointEx)DefPoint5.Clone();
+			clonedEntity.DefPoint6 = (DefPoint6 == null) ? null : (LORDERIAPointEx)DefPoint6.Clone();
 			clonedEntity.BlockRef = (BlockRef == null) ? null : (string)BlockRef.Clone();
 			clonedEntity.DimText = (DimText == null) ? null : (string)DimText.Clone();
 			clonedEntity.DimStyle = (DimStyle == null) ? null : (string)DimStyle.Clone();
