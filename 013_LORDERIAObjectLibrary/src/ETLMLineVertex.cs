@@ -46,7 +46,7 @@ namespace LORDERIA.ObjectLibrary
 		{
 			// The line count is recovered by halving the array length, so an offset array of 6
 			// yields a vertex built for 3 lines.
-			ETLMLineVertex newLorderiaMLineVertex = new ETLMLineVertex(this.offsetValues.Length/2);
+			ETLMLineVertex newLorderiaMLineVertex = new ETLMLineVertex(this.offsetValues == null ? 0 : this.offsetValues.Length/2);
             newLorderiaMLineVertex.BaseX = this.BaseX;
             newLorderiaMLineVertex.BaseY = this.BaseY;
             newLorderiaMLineVertex.MiterDirectionX = this.MiterDirectionX;
@@ -55,7 +55,7 @@ namespace LORDERIA.ObjectLibrary
             newLorderiaMLineVertex.SegmentDirectionY = this.SegmentDirectionY;
             // The offsets get their own array, so editing the clone's offsets leaves this vertex
             // unchanged.
-            newLorderiaMLineVertex.offsetValues = (double[])this.offsetValues.Clone();
+            newLorderiaMLineVertex.offsetValues = this.offsetValues == null ? null : (double[])this.offsetValues.Clone();
 			return newLorderiaMLineVertex;
 		}
 	
