@@ -32,8 +32,8 @@ namespace LORDERIA.ObjectLibrary
         {
             double LORDERIA3DFaceFile = LORDERIAVersion.FirstModifiedVersion;
             double currentFile = LORDERIAVersion.CurrentFileVersion;
-            // Older files skip this block, and the corners then stay null because this constructor
-            // does not create them, so FindExtents and the transforms would throw.
+            // Older files skip this block, and the corners then start as default points, as in the
+            // default constructor.
             if (currentFile >= LORDERIA3DFaceFile)
             {
                 this.edgeFlag = info.GetInt32("3DfaceEdgeflag");
@@ -41,6 +41,13 @@ namespace LORDERIA.ObjectLibrary
                 this.frthCornerPt = (LORDERIAPointEx)info.GetValue("3Dface4", typeof(LORDERIAPointEx));
                 this.scndCornerPt = (LORDERIAPointEx)info.GetValue("3Dface2", typeof(LORDERIAPointEx));
                 this.thdCornerPt = (LORDERIAPointEx)info.GetValue("3Dface3", typeof(LORDERIAPointEx));
+            }
+            else
+            {
+                this.frstCornerPt = new LORDERIAPointEx();
+                this.scndCornerPt = new LORDERIAPointEx();
+                this.thdCornerPt = new LORDERIAPointEx();
+                this.frthCornerPt = new LORDERIAPointEx();
             }
         }
 
