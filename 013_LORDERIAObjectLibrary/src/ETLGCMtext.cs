@@ -45,22 +45,24 @@ namespace LORDERIA.ObjectLibrary
         #region Methods
 
         /// <summary>
-        /// Only the first alignment point is rotated, and the second keeps its coordinates. The
-        /// angle is added to RotationAngle, so repeated calls accumulate.
+        /// Both alignment points are rotated. The angle is added to RotationAngle, so repeated
+        /// calls accumulate.
         /// </summary>
         public override void SetNewAngle(double angle)
         {
             this.frstAllignPt.SetNewAngle(angle);
+            this.scndAllignPt.SetNewAngle(angle);
             this.rotationAngle += angle;
             
         }
 
         /// <summary>
-        /// Moves only the first alignment point.
+        /// Moves both alignment points.
         /// </summary>
         public override void SetNewPos(LORDERIAPointEx BasePos, LORDERIAPointEx InsertPos)
         {
             this.frstAllignPt.SetNewPos(BasePos, InsertPos);
+            this.scndAllignPt.SetNewPos(BasePos, InsertPos);
         }
 
         /// <summary>
@@ -70,6 +72,7 @@ namespace LORDERIA.ObjectLibrary
         public override void SetNewScaleFac(double ScaleFacX, double ScaleFacY)
         {
             this.frstAllignPt.SetNewScaleFac(ScaleFacX, ScaleFacY);
+            this.scndAllignPt.SetNewScaleFac(ScaleFacX, ScaleFacY);
             this.TextHeight *= ScaleFacY;
         }
         #endregion
