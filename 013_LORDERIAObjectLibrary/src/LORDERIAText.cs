@@ -187,20 +187,22 @@ namespace LORDERIA.ObjectLibrary
 		}
 
 		/// <summary>
-		/// Turns only the first alignment point and adds the angle to the rotation. The second
-		/// point and the vertices stay where they were.
+		/// Turns both alignment points and adds the angle to the rotation. The vertices stay where
+		/// they were.
 		/// </summary>
 		public override void SetNewAngle(double angle)
 		{
 			frstAllignPt.SetNewAngle(angle);
+			scndAllignPt.SetNewAngle(angle);
 			RotAngle=RotAngle+angle;
 		}
 		/// <summary>
-		/// Moves only the first alignment point; the vertices and the second point are not moved.
+		/// Moves both alignment points; the vertices are not moved.
 		/// </summary>
 		public override void SetNewPos(LORDERIAPointEx BasePos, LORDERIAPointEx InsertPos)
 		{
 			frstAllignPt.SetNewPos(BasePos,InsertPos);
+			scndAllignPt.SetNewPos(BasePos,InsertPos);
 		}
 
 		/// <summary>
@@ -210,6 +212,7 @@ namespace LORDERIA.ObjectLibrary
 		public override void SetNewScaleFac(double ScaleFacX, double ScaleFacY)
 		{
 			frstAllignPt.SetNewScaleFac(ScaleFacX,ScaleFacY);
+			scndAllignPt.SetNewScaleFac(ScaleFacX,ScaleFacY);
 			TextHeight=TextHeight*ScaleFacY;
 		}
 
