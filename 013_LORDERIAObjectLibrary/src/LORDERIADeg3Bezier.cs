@@ -389,12 +389,12 @@ namespace LORDERIA.ObjectLibrary
 				PC[0].X = 3 * (P[1].X - P[0].X);
 				PC[0].Y = 3 * (P[1].Y - P[0].Y);
 			}
-			PC[1].X = 6 * (P[2].X - P[1].X);
-			PC[1].Y = 6 * (P[2].Y - P[1].Y);
+			PC[1].X = 3 * (P[2].X - P[1].X);
+			PC[1].Y = 3 * (P[2].Y - P[1].Y);
 			if(P[3].X - P[2].X == 0 && P[3].Y - P[2].Y == 0)
 			{
-				PC[2].X = PC[1].X / 2;
-				PC[2].Y = PC[1].Y / 2;
+				PC[2].X = PC[1].X;
+				PC[2].Y = PC[1].Y;
 			}
 			else
 			{
