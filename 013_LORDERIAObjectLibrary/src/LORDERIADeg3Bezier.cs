@@ -348,12 +348,10 @@ namespace LORDERIA.ObjectLibrary
                     newCtrlPoints = ctrlPoints = bez.ControlPoints;
 
                     ptT = (double)ptTList[ptListCount];		
-                    // This accumulates the splits into one absolute parameter measured along the
-                    // original curve.
-                    ptTTemp += ptT * (1 - ptTTemp);
-                    // Each pass splits the original points again, because the curve rebuilt below
-                    // is assigned to bez while ctrlPoints keeps the same points.
-                    LORDERIAUtility.SubdivideBezier(ctrlPoints,out newCtrlPoints,out rightCtrlPoints,ptTTemp);
+                    // The remaining piece starts at the previous split ptTTemp, so the split is
+                    // made at the parameter of ptT on that piece.
+                    LORDERIAUtility.SubdivideBezier(ctrlPoints,out newCtrlPoints,out rightCtrlPoints,(ptT - ptTTemp) / (1 - ptTTemp));
+                    ptTTemp = ptT;
                     bezList.Add ((LORDERIADeg3Bezier)(new LORDERIADeg3Bezier(rightCtrlPoints)));
                     bez = new LORDERIADeg3Bezier(newCtrlPoints);
                 }
