@@ -582,17 +582,33 @@ namespace LORDERIA.ObjectLibrary
 						prev_t = 1.0;
 					}
 				}
-				else if((first_t > 0) && (first_t < 1))
+				else
 				{
-					BezierPoint = LORDERIAUtility.BezierCurveFunc(ctrlPoints,0.0,3);
-					BezierPoint.X += r * GetNormal(ctrlPoints,0.0).X;
-					BezierPoint.Y += r * GetNormal(ctrlPoints,0.0).Y;
-					offset.Add(BezierPoint);
-					BezierPoint = LORDERIAUtility.BezierCurveFunc(ctrlPoints,first_t,3);
-					BezierPoint.X += r * GetNormal(ctrlPoints,first_t).X;
-					BezierPoint.Y += r * GetNormal(ctrlPoints,first_t).Y;
-					offset.Add(BezierPoint);
-					prev_t = first_t;
+					if((first_t > 0) && (first_t < 1))
+					{
+						BezierPoint = LORDERIAUtility.BezierCurveFunc(ctrlPoints,0.0,3);
+						BezierPoint.X += r * GetNormal(ctrlPoints,0.0).X;
+						BezierPoint.Y += r * GetNormal(ctrlPoints,0.0).Y;
+						offset.Add(BezierPoint);
+						BezierPoint = LORDERIAUtility.BezierCurveFunc(ctrlPoints,first_t,3);
+						BezierPoint.X += r * GetNormal(ctrlPoints,first_t).X;
+						BezierPoint.Y += r * GetNormal(ctrlPoints,first_t).Y;
+						offset.Add(BezierPoint);
+						prev_t = first_t;
+					}
+					// The second window is then stepped over as in the branch above.
+					if((t10_C2 < 1) && (prev_t < t11_C2))
+					{
+						if(t10_C2 > prev_t)
+						{
+							OffsetBezierPortion(ctrlPoints,prev_t,t10_C2,offset,r,flatness);
+						}
+						prev_t = (t11_C2 < 1) ? t11_C2 : 1.0;
+						BezierPoint = LORDERIAUtility.BezierCurveFunc(ctrlPoints,prev_t,3);
+						BezierPoint.X += r * GetNormal(ctrlPoints,prev_t).X;
+						BezierPoint.Y += r * GetNormal(ctrlPoints,prev_t).Y;
+						offset.Add(BezierPoint);
+					}
 				}
 				if(prev_t < 1)
 				{
