@@ -272,6 +272,19 @@ namespace VALDETIA
 
                             t4 = t2;
                         }
+                        // The second window is then stepped over as in the branch above.
+                        if ((t3 < 1) && (t4 < t3a))
+                        {
+                            if (t3 > t4)
+                            {
+                                OffsetBezierPortion(P, t4, t3, offsetCurve, r, flatness);
+                            }
+                            t4 = (t3a < 1) ? t3a : 1;
+                            objOffset = LORDERIAUtility.BezierCurveFunc(P, t4, 3);
+                            objOffset.X = objOffset.X + r * GetNormal(P, t4).X;
+                            objOffset.Y = objOffset.Y + r * GetNormal(P, t4).Y;
+                            offsetCurve.Add(objOffset);
+                        }
                     }
 
                     if (t4 < 1)
