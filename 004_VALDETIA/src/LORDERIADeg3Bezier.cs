@@ -617,8 +617,8 @@ namespace VALDETIA
 
             /// <summary>
             /// The box covers both endpoints plus every interior extremum with t in [0,1], found
-            /// from the roots of the derivative. A NaN root from a negative discriminant or a zero
-            /// leading term fails the range test and is skipped.
+            /// from the roots of the derivative. A NaN root from a negative discriminant fails the
+            /// range test and is skipped; with a zero leading term the derivative's one root is used.
             /// </summary>
             public override bool FindExtents(LORDERIAPointEx entityLowerLeftPt, LORDERIAPointEx entityUpperRightPt)
             {
@@ -646,14 +646,14 @@ namespace VALDETIA
                     double tx10 = 3 * ay3;
                     double tx20 = 2 * by3;
                     double tx30 = cy3;
-                    double tx1 = (-tx20 + System.Math.Sqrt((tx20 * tx20) - 4 * (tx10 * tx30))) / (2 * tx10);
-                    double tx2 = (-tx20 - System.Math.Sqrt((tx20 * tx20) - 4 * (tx10 * tx30))) / (2 * tx10);
+                    double tx1 = tx10 == 0 ? -tx30 / tx20 : (-tx20 + System.Math.Sqrt((tx20 * tx20) - 4 * (tx10 * tx30))) / (2 * tx10);
+                    double tx2 = tx10 == 0 ? tx1 : (-tx20 - System.Math.Sqrt((tx20 * tx20) - 4 * (tx10 * tx30))) / (2 * tx10);
 
                     double ty10 = 3 * ax3;
                     double ty20 = 2 * bx3;
                     double ty30 = cx3;
-                    double ty1 = (-ty20 + System.Math.Sqrt((ty20 * ty20) - (4 * ty10 * ty30))) / (2 * ty10);
-                    double ty2 = (-ty20 - System.Math.Sqrt((ty20 * ty20) - (4 * ty10 * ty30))) / (2 * ty10);
+                    double ty1 = ty10 == 0 ? -ty30 / ty20 : (-ty20 + System.Math.Sqrt((ty20 * ty20) - (4 * ty10 * ty30))) / (2 * ty10);
+                    double ty2 = ty10 == 0 ? ty1 : (-ty20 - System.Math.Sqrt((ty20 * ty20) - (4 * ty10 * ty30))) / (2 * ty10);
 
 
                     if (numPts > 0)
