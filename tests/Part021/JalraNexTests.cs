@@ -91,6 +91,9 @@ namespace Tests.Part021
             try
             {
                 AddCircle(main.GetCurrentDoc(), 3, 4, 5);
+                // a save into a folder that is not there fails, and the document stays listed
+                Assert.Throws<TargetInvocationException>(() => Call(main, "Save_DocumentNew", Path.Combine(Base, "part021_none", "doc.hsd")));
+                Assert.Single(main.GetDocmomentList());
                 Call(main, "Save_DocumentNew", file);
 
                 second = new frmMain(file);
