@@ -444,6 +444,34 @@ namespace Tests.Part021
             }
         }
 
+        // The second and third layers deleted in the object tree come back in their places with two
+        // undos.
+        [Fact]
+        public void DeletedLayersComeBackInTheirPlacesOnUndo()
+        {
+            frmMain main = StartMainWindow();
+            try
+            {
+                frmCadDoc doc = main.GetCurrentDoc();
+                var tree = (DevComponents.AdvTree.AdvTree)Get(doc, "advTree_ObjectList");
+                List<LorderiaLayer> layers = doc.m_core.Get_Layers().ToList();
+                foreach (int i in new[] { 1, 2 })
+                {
+                    tree.SelectedNode = tree.FindNodeByDataKey(layers[i].LayerID.ToString());
+                    Call(doc, "_ProcessDeleteNode", doc, EventArgs.Empty);
+                }
+                Assert.Single(doc.m_core.Get_Layers());
+                doc.UnDo();
+                doc.UnDo();
+                Assert.Equal(layers, doc.m_core.Get_Layers());
+                Assert.Equal(layers.Select(layer => layer.LayerName), tree.FindNodeByDataKey("ObjectRoot").Nodes.Cast<DevComponents.AdvTree.Node>().Select(node => node.Text));
+            }
+            finally
+            {
+                main.Dispose();
+            }
+        }
+
         // The Windows tab lists the open documents by name; clicking the first one's item makes it the
         // active document again, with its item checked.
         [Fact]
