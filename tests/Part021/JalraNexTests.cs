@@ -472,6 +472,28 @@ namespace Tests.Part021
             }
         }
 
+        // With ten layers, a circle selected in the tenth goes to the tenth layer's list of the 3D
+        // tab's selected shapes.
+        [Fact]
+        public void SelectedShapeOfTheTenthLayerGoesToItsListFor3D()
+        {
+            frmMain main = StartMainWindow();
+            try
+            {
+                frmCadDoc doc = main.GetCurrentDoc();
+                while (doc.m_core.Get_Layers().Count < 10)
+                    Call(doc, "buttonItem_AddLayer_Click", doc, EventArgs.Empty);
+                LorderiaShape circle = AddCircle(doc, 0, 0, 2);
+                doc.m_HansZoomCtrl.SetTool_SelectAll(0);
+                doc.Refresh3DSelectShapeData();
+                Assert.Same(circle, Assert.Single(doc.from3D.ShapeList2D[9]));
+            }
+            finally
+            {
+                main.Dispose();
+            }
+        }
+
         // The Windows tab lists the open documents by name; clicking the first one's item makes it the
         // active document again, with its item checked.
         [Fact]
