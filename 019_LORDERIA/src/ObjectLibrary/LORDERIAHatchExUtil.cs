@@ -28,11 +28,7 @@ namespace LORDERIA.ObjectLibrary
 			int length
 			);
 
-		/// <summary>
-		/// This entry alone has no calling convention set, so it uses the platform default instead
-		/// of Cdecl.
-		/// </summary>
-		[DllImport(HatchingDllPath,CharSet=CharSet.Ansi)]
+		[DllImport(HatchingDllPath,CharSet=CharSet.Ansi,CallingConvention=CallingConvention.Cdecl)]
 		public static extern void AddEllipse(float centerX, float centerY, float endMajorX, 
 			float endMajorY, float ratioMinorMajor, float startAngle, float sweepAngle);
 
@@ -175,7 +171,7 @@ namespace LORDERIA.ObjectLibrary
                     LORDERIAEllipse ellArc = (LORDERIAEllipse)lorderiaEntity;
 					// an ellipse:
 					AddEllipse( (float)ellArc.CenterPoint.X, (float)ellArc.CenterPoint.Y, (float)ellArc.EndMajorPoint.X,
-						(float)ellArc.EndMajorPoint.Y, (float)ellArc.RatioMinorMajor, (float)ellArc.StartParam, (float)(-(float)ellArc.StartParam+ellArc.EndParam) );
+						(float)ellArc.EndMajorPoint.Y, (float)ellArc.RatioMinorMajor, (float)ellArc.StartParam, (float)(ellArc.EndParam < ellArc.StartParam ? -(float)ellArc.StartParam+ellArc.EndParam+2.0*Math.PI : -(float)ellArc.StartParam+ellArc.EndParam) );
 
 				break;
 
