@@ -192,12 +192,18 @@ namespace LORDERIA.ObjectLibrary
                 case EN_EntityType.ELLIPTICALARC:
                     {
                         // Elliptical arcs are read through LORDERIAEllipse, so the object must be
-                        // of that type. The sweep is EndParam - StartParam, unwrapped.
+                        // of that type. The sweep is EndParam - StartParam, with 2π added when
+                        // EndParam is the smaller value, as in the arc case.
                         LORDERIAEllipse lorderiaEllipse = (LORDERIAEllipse)lorderiaEntity;
+                        double ellipseSweep = lorderiaEllipse.EndParam - lorderiaEllipse.StartParam;
+                        if (ellipseSweep < 0)
+                        {
+                            ellipseSweep += 2 * Math.PI;
+                        }
                         AddEllipse((float)lorderiaEllipse.CenterPoint.X, (float)lorderiaEllipse.CenterPoint.Y,
                             (float)lorderiaEllipse.EndMajorPoint.X, (float)lorderiaEllipse.EndMajorPoint.Y,
                             (float)lorderiaEllipse.RatioMinorMajor, (float)lorderiaEllipse.StartParam,
-                            (float)(-lorderiaEllipse.StartParam + lorderiaEllipse.EndParam));
+                            (float)ellipseSweep);
                     }
                     break;
                 case EN_EntityType.POLYLINE:
