@@ -76,17 +76,14 @@ namespace LORDERIA.ObjectLibrary.LORDERIALineThickness
 			{
 				endType = EN_LineEndType.BUTT;
 			}
-			// This check runs before duplicates are removed. A polyline made only of coincident
-			// points can fall below two vertices afterwards, and the index of vertex 1 would then
-			// be out of range.
-			if (poly.VerticesAray.Count < 2)
-			{
-				return new ArrayList();
-			}
 			// Points closer than 0.0001 on both axes are dropped so that later steps never take an
 			// angle or a slope between two coincident points. This changes the caller's vertex
 			// list in place.
 			RemoveRedundantPoints(poly);
+			if (poly.VerticesAray.Count < 2)
+			{
+				return new ArrayList();
+			}
 			ProcessStartingEnd(poly, endType, thickness);
 			// Keeps the first segment's start edge so that the closing join of a closed polyline
 			// can link back to it.
@@ -362,7 +359,7 @@ namespace LORDERIA.ObjectLibrary.LORDERIALineThickness
 					};
 				}
 				endCapPoints[m++] = newP4;
-				endCapPoints[m++] = GetPointInsideLine(beforeLastVertex, lastVertex, thickness);
+				endCapPoints[m++] = GetPointInsideLine(lastVertex, beforeLastVertex, thickness);
 				endCapPoints[m] = newP3;
 				AddContour(endCapPoints, ref noOfCont);
 			}
@@ -527,15 +524,15 @@ namespace LORDERIA.ObjectLibrary.LORDERIALineThickness
 		}
 
 		/// <summary>
-		/// Returns the point half the thickness back from end toward stt along the segment. It is
+		/// Returns the point half the thickness forward from stt toward end along the segment. It is
 		/// used as the inner point of a cap contour.
 		/// </summary>
 		private static LORDERIAPointEx GetPointInsideLine(LORDERIAPointEx stt, LORDERIAPointEx end, double thickness)
 		{
 			return new LORDERIAPointEx
 			{
-				X = end.X - thickness * Math.Cos(Math.Atan2(end.Y - stt.Y, end.X - stt.X)) / 2.0D,
-				Y = end.Y - thickness * Math.Sin(Math.Atan2(end.Y - stt.Y, end.X - stt.X)) / 2.0D
+				X = stt.X + thickness * Math.Cos(Math.Atan2(end.Y - stt.Y, end.X - stt.X)) / 2.0D,
+				Y = stt.Y + thickness * Math.Sin(Math.Atan2(end.Y - stt.Y, end.X - stt.X)) / 2.0D
 			};
 		}
 
@@ -954,6 +951,7 @@ namespace LORDERIA.ObjectLibrary.LORDERIALineThickness
 			}
 			else if (newP1.X == lastP3.X && newP1.Y == lastP3.Y)
 			{
+				AddContour(lastP1, lastP3, lastP4, lastP2, ref noOfCont);
 				return;
 			}
 			if (TurnsToLeft(sttPt, midPt, endPt))
