@@ -912,6 +912,10 @@ namespace LORDERIA.ObjectLibrary.LORDERIALineThickness
                             }
                         }
                     }
+                    else
+                    {
+                        AddContour(lastP1, lastP3, lastP4, lastP2, ref noOfCont);
+                    }
                 }
             }
         }
