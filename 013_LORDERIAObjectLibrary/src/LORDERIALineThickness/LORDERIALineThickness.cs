@@ -250,16 +250,16 @@ namespace LORDERIA.ObjectLibrary.LORDERIALineThickness
         }
 
         /// <summary>
-        /// Point half the thickness back from end toward stt, on the line itself. Example: stt
-        /// (0,0), end (10,0), thickness 2 gives (9,0). It closes the round caps so the wedge
+        /// Point half the thickness forward from stt toward end, on the line itself. Example: stt
+        /// (0,0), end (10,0), thickness 2 gives (1,0). It closes the round caps so the wedge
         /// reaches the segment's centre line.
         /// </summary>
         private static LORDERIAPointEx GetPointInsideLine(LORDERIAPointEx stt, LORDERIAPointEx end, double thickness)
         {
             LORDERIAPointEx newPt = new LORDERIAPointEx();
             double anLine = Math.Atan2((end.Y - stt.Y), (end.X - stt.X));
-            newPt.X = end.X - thickness * Math.Cos(anLine) / 2.0;
-            newPt.Y = end.Y - thickness * Math.Sin(anLine) / 2.0;
+            newPt.X = stt.X + thickness * Math.Cos(anLine) / 2.0;
+            newPt.Y = stt.Y + thickness * Math.Sin(anLine) / 2.0;
             return newPt;
         }
 
@@ -701,7 +701,7 @@ namespace LORDERIA.ObjectLibrary.LORDERIALineThickness
                         }
 						
                         Points[i++] = newP4;
-                        Points[i++] = GetPointInsideLine(pt2, pt1, thickness);
+                        Points[i++] = GetPointInsideLine(pt1, pt2, thickness);
                         Points[i] = newP3;
                         AddContour(Points, ref noOfCont);
                     }
