@@ -144,7 +144,6 @@ namespace LORDERIA.ObjectLibrary.LORDERIALineThickness
 				}
 			}
 
-			noOfCountour = 0;
 			// A second pass picks up contours that never crossed another polygon and so were never
 			// visited in the first pass.
 			for (int i=0;i<comSVNodes.Length;i++)
