@@ -189,6 +189,24 @@ namespace Tests.Part013
             Assert.Equal(0, ((LORDERIALine)shape.ShapeEntityList[0]).StartPoint.X);
         }
 
+        // The PLT outline job strokes a straight three-point run with mitred joins: the outline's parts cover both stretches.
+        [Fact]
+        public void ThickStraightPolylineHasPartsAlongItsWholeLength()
+        {
+            LORDERIAPolyLine poly = new LORDERIAPolyLine();
+            foreach (double x in new double[] { 0, 5, 10 })
+            {
+                LORDERIAVertex vertex = new LORDERIAVertex(x, 0);
+                poly.AddVertex(ref vertex);
+            }
+            int contours = 0;
+            double minX = double.MaxValue;
+            foreach (LORDERIA.ObjectLibrary.LORDERIALineThickness.ScanVertex corner in
+                LORDERIA.ObjectLibrary.LORDERIALineThickness.LORDERIALineThickness.GetThickLine(poly, 1, EN_LineBendType.MITER, EN_LineEndType.BUTT, ref contours))
+                minX = Math.Min(minX, corner.x);
+            Assert.Equal(0, minX, 3);
+        }
+
         // A normal SHX font: header, shape index (font info shape 0 and 'L'), then the shape definitions.
         [Fact]
         public void ShxFontIsReadAndItsShapeDrawnAsLines()
