@@ -694,7 +694,6 @@ namespace LORDERIA.ObjectLibrary.LORDERIALineThickness
                         LORDERIAPolygons.Add(currLORDERIAPolygon);
                 }
             }
-            ctr = 0;
             //处理线 Line和TwoVerticesPolyLine
             for (int i = 0; i < comSVNodes.Length; i++)
             {
