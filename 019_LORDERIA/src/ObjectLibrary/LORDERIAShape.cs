@@ -99,8 +99,8 @@ namespace LORDERIA.ObjectLibrary
             //application fields
             cloneObj.locationPt = (LORDERIAPointEx)locationPt.Clone();
             cloneObj.shapeSize = shapeSize;
-            // Throws if name is null, because the copy calls name.Clone().
-            cloneObj.name = (String)name.Clone();
+            // A null name stays null in the copy.
+            cloneObj.name = (name == null) ? null : (String)name.Clone();
             cloneObj.rotationAngle = rotationAngle;
             cloneObj.xScaleFac = xScaleFac;
             cloneObj.obliqueAngleVal = obliqueAngleVal;
