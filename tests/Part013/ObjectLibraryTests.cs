@@ -207,6 +207,35 @@ namespace Tests.Part013
             Assert.Equal(0, minX, 3);
         }
 
+        // A hatch bounded by the right half of a circle, an elliptical arc running from 270 to 90 degrees, and its
+        // diameter, as the writers hand a hatch's boundary to the native engine: every hatch point lies on the right.
+        [Fact]
+        public void HatchOfAnEllipticalArcCrossingZeroFillsTheArcsOwnSide()
+        {
+            LORDERIAEllipse arc = new LORDERIAEllipse();
+            arc.EndMajorPoint = new LORDERIAPointEx(2, 0);
+            arc.RatioMinorMajor = 1;
+            arc.StartParam = 1.5 * Math.PI;
+            arc.EndParam = 0.5 * Math.PI;
+            LORDERIAHatchExPatternLine pattern = new LORDERIAHatchExPatternLine();
+            pattern.SpaceValue = 0.5;
+            LORDERIAHatchExUtil.AddLORDERIAElement(arc);
+            LORDERIAHatchExUtil.AddLORDERIAElement(new LORDERIALine(0, 2, 0, -2));
+            LORDERIAHatchExUtil.AddHatchPattern(pattern);
+            int length = 0;
+            IntPtr data = LORDERIAHatchExUtil.DoHatch(ref length, 1000);
+            int[] records = new int[length];
+            System.Runtime.InteropServices.Marshal.Copy(data, records, 0, length);
+            LORDERIAHatchExUtil.DeleteHatchData(data);
+            LORDERIAHatchExUtil.ClearAll();
+
+            // move (40) and draw (41) records, each by x and y in thousandths from the last point
+            Assert.NotEmpty(records);
+            int x = 0;
+            for (int n = 0; n + 2 < records.Length; n += 3)
+                Assert.InRange(x += records[n + 1], 0, 2000);
+        }
+
         // A normal SHX font: header, shape index (font info shape 0 and 'L'), then the shape definitions.
         [Fact]
         public void ShxFontIsReadAndItsShapeDrawnAsLines()
