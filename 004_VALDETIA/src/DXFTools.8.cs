@@ -807,9 +807,7 @@ namespace VALDETIA
 				fileStream.Seek((long)210, SeekOrigin.Begin);
 				int value = fileStream.ReadByte();
 				string name = "";
-				// ReadByte returns -1 at end of file, which is not 0, so a missing terminator
-				// keeps this loop running.
-				while (value != 0)
+				while (value > 0)
 				{
 					name = string.Concat(name, ((char)value).ToString());
 					value = fileStream.ReadByte();
@@ -818,7 +816,7 @@ namespace VALDETIA
 				lpFontProps.fileName = string.Concat(name, ".type1");
 				value = fileStream.ReadByte();
 				name = "";
-				while (value != 0)
+				while (value > 0)
 				{
 					name = string.Concat(name, ((char)value).ToString());
 					value = fileStream.ReadByte();
