@@ -242,6 +242,7 @@ namespace LORDERIA.Text.Shx2Fnt
 			}
 			LORDERIAShape shapeobj = new LORDERIAShape();
 			shapeEntityList = shapeobj.ShapeEntityList;
+			mulfac = 1;
 			ProcessShape(shape, locationX, locationY, 1, 1);
 			shapeobj.BoundWidth = curx * scaleX;
 			shapeobj.BoundHeight = maxy - miny;
@@ -479,7 +480,10 @@ namespace LORDERIA.Text.Shx2Fnt
 		{
 			if (buldge == 0)
 			{
+				double savedMulfac = mulfac;
+				mulfac = 1;
 				Process8(X, Y, 1, 1);
+				mulfac = savedMulfac;
 			}
 			else
 			{
@@ -1156,7 +1160,13 @@ namespace LORDERIA.Text.Shx2Fnt
 				}
 				else
 				{
-					break;
+					for (int k = 0; k < shape.Length - l - 1; k++)
+					{
+						reader.ReadByte();
+					}
+					temp = reader.ReadByte();
+					shape.Length = 0;
+					i++;
 				}
 			}
 		}
@@ -1354,6 +1364,7 @@ namespace LORDERIA.Text.Shx2Fnt
 			{
 				writer.WriteLine();
 				writer.WriteLine("def {0}", i.shapeNo);
+				mulfac = 1;
 				ProcessShape(i, 0, 0, 1, 1);
 			}
 			writer.Close();
