@@ -576,9 +576,11 @@ namespace LORDERIA.Writer
 
 			// Scale and accuracy are stored before the export; the scale goes into the header,
 			// which the checks of the other overloads read, and into the field the entity writers use.
+			// The accuracy goes into both the field and the header, which AdjustWritingNumberFormat prefers.
 			docAccessInterface.GetHeader().ScaleFactor = scale;
 			ScaleFactor = scale;
 			writingAccuracy = accuracy;
+			docAccessInterface.GetHeader().WritingAccuracy = accuracy;
 
 			BeforeExportFile();
 			FileName = fileName;
