@@ -104,13 +104,34 @@ namespace Tests.Part019
         [Fact]
         public void GcodeFeedMovesBecomeLines()
         {
-            // two feed moves, then a lone block number, a numbered block and a modal line that gives only Y
-            ArrayList entities = Read(new LORDERIA.Reader.GCODE.GCODEReader(), "part019.nc", "G00 X0 Y0\nG01 X10 Y0\nG01 X10 Y10\nN20\nN30G01 X20 Y10\nY20\n");
-            Assert.Equal(4, entities.Count);
+            // two feed moves, then a lone block number, a numbered block and a modal line that gives only Y,
+            // then a short-form clockwise arc written against its X, with J left out (zero offset)
+            ArrayList entities = Read(new LORDERIA.Reader.GCODE.GCODEReader(), "part019.nc", "G00 X0 Y0\nG01 X10 Y0\nG01 X10 Y10\nN20\nN30G01 X20 Y10\nY20\nG2X30 Y20 I5\n");
+            Assert.Equal(5, entities.Count);
             Assert.Equal(new double[] { 0, 0, 10, 0 }, Ends(entities[0]));
             Assert.Equal(new double[] { 10, 0, 10, 10 }, Ends(entities[1]));
             Assert.Equal(new double[] { 10, 10, 20, 10 }, Ends(entities[2]));
             Assert.Equal(new double[] { 20, 10, 20, 20 }, Ends(entities[3]));
+            LORDERIAArc arc = (LORDERIAArc)entities[4];
+            Assert.Equal(new double[] { 25, 20, 5 }, new[] { arc.CenterPoint.X, arc.CenterPoint.Y, arc.Radius });
+        }
+
+        // a file that ends inside a block definition is read to its end, not forever
+        [Fact]
+        public void DxfEndingInsideABlockIsReadToItsEnd()
+        {
+            System.Threading.Tasks.Task<ArrayList> read = System.Threading.Tasks.Task.Run(() => Read(new LORDERIA.Reader.DXF.DXFReader(), "part019-cut.dxf",
+                "0\nSECTION\n2\nBLOCKS\n0\nBLOCK\n8\n0\n2\nB\n10\n0\n20\n0\n0\nLINE\n8\n0\n10\n0\n20\n0\n11\n3\n21\n4\n"));
+            Assert.True(read.Wait(10000));
+        }
+
+        // a mesh nested in a frame, as exporters write it, is indented; its triangle is still read
+        [Fact]
+        public void DirectXMeshInsideAFrameIsRead()
+        {
+            ArrayList entities = Read(new LORDERIA.Reader.DirectX.DirectXReader(), "part019.x",
+                "xof 0302txt 0032\nFrame Body {\n  Mesh {\n    3;\n    0.0;0.0;0.0;,\n    4.0;0.0;0.0;,\n    0.0;3.0;0.0;;\n    1;\n    3;0,1,2;;\n  }\n}\n");
+            Assert.Equal(new double[] { 0, 0, 4, 0, 0, 3, 0, 0 }, Vertices(Assert.Single(entities)));
         }
 
         // "v" repeats the current point as the first control point, "y" the end point as the second
