@@ -244,15 +244,18 @@ namespace Tests.Part013
             MemoryStream shx = new MemoryStream();
             byte[] header = Encoding.ASCII.GetBytes("AutoCAD-86 shapes 1.0\r\n\x1A");
             shx.Write(header, 0, header.Length);
-            shx.Write(new byte[] { 76, 0, 76, 0, 2, 0 }, 0, 6);           // first, last, count
-            shx.Write(new byte[] { 0, 0, 7, 0, 76, 0, 8, 0 }, 0, 8);        // index: number, length
+            shx.Write(new byte[] { 76, 0, 76, 0, 4, 0 }, 0, 6);           // first, last, count
+            shx.Write(new byte[] { 0, 0, 7, 0, 69, 0, 3, 0, 68, 0, 6, 0, 76, 0, 8, 0 }, 0, 16);   // index: number, length
             shx.Write(new byte[] { (byte)'T', 0, 10, 2, 0, 0 }, 0, 6);      // font: name, above, below, modes
+            // 'E' has no commands; 'D' doubles the scale, then 1 north
+            shx.Write(new byte[] { (byte)'E', 0, 0, (byte)'D', 0, 4, 2, 0x14, 0 }, 0, 9);
             // 'L': pen up, 10 north, pen down, 10 south, 6 east
             shx.Write(new byte[] { (byte)'L', 0, 2, 0xA4, 1, 0xAC, 0x60, 0 }, 0, 8);
             File.WriteAllBytes(path, shx.ToArray());
 
             Shx2FNTConverter converter = new Shx2FNTConverter();
             Assert.True(converter.ReadSHXFile(path));
+            converter.GetShape('D', 10, 1);   // its doubled scale ends with it
             LORDERIAShape shape = converter.GetShape('L', 10, 1);
 
             Assert.Equal(2, shape.ShapeEntityList.Count);
