@@ -134,6 +134,23 @@ namespace Tests.Part019
             Assert.Equal(new double[] { 0, 0, 4, 0, 0, 3, 0, 0 }, Vertices(Assert.Single(entities)));
         }
 
+        // 80-column cards: data, section letter, sequence number
+        static string Card(string data, char section, int number)
+        {
+            return data.PadRight(72) + section + number.ToString().PadLeft(7) + "\n";
+        }
+
+        // a global section that leaves both delimiters at their defaults (",,") still gives the line
+        [Fact]
+        public void IgesWithDefaultDelimitersGivesItsLine()
+        {
+            string entry = string.Concat(new[] { "110", "1", "0", "0", "0", "0", "0", "0", "0" }.Select(f => f.PadLeft(8)));
+            ArrayList entities = Read(new LORDERIA.Reader.IGES.IGESReader(), "part019.igs",
+                Card("part019", 'S', 1) + Card(",,2HMM;", 'G', 1) + Card(entry, 'D', 1) + Card(entry, 'D', 2) +
+                Card("110,0.,0.,0.,10.,5.,0.;".PadRight(64) + "1".PadLeft(8), 'P', 1) + Card("S      1G      1D      2P      1", 'T', 1));
+            Assert.Equal(new double[] { 0, 0, 10, 5 }, Ends(Assert.Single(entities)));
+        }
+
         // "v" repeats the current point as the first control point, "y" the end point as the second
         [Fact]
         public void AiReducedCurvesKeepTheirCubicControlPoints()
