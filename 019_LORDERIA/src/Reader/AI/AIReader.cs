@@ -858,13 +858,11 @@ namespace LORDERIA.Reader.AI
                             double f_newLineNegAngle = Convert.ToDouble(sWords[3]);
                             newX = Convert.ToDouble(sWords[4]);
                             newY = Convert.ToDouble(sWords[5]);
-                            // This equals Atan2(s,c)/2 in radians, so for a 90° rotation (s=1,
-                            // c=0) angRad is PI/4; the angle is halved before the 57 factor used
-                            // later.
-                            angRad = Math.PI/2.0*((10.0*Math.Atan2(s,c)) / (18.0*10.0));
+                            // The angle in radians, before the 57 factor used later.
+                            angRad = Math.Atan2(s,c);
                             //since angRad goes between -PI/2 and PI/2
                             //we need to triger segment handling
-                            if(f_newLineNegAngle == -1.0 * (float)c)
+                            if(c != 0 && f_newLineNegAngle == -1.0 * (float)c)
                             {
                                 lastRotationAngleNegative = true;
                                 angRad = Math.PI + angRad;  
@@ -1406,23 +1404,19 @@ namespace LORDERIA.Reader.AI
                                 curY += newY;
                                 newY = 0;
                                 stmp = SearchForPs(sWords[0], ref matchedFont);
-                                // fstrText is overwritten with the font family name here and then
-                                // measured, so text gathered before this font change is lost.
-                                fstrText = matchedFont.csName;
                                 fname = TTFUtil.GetFileFromAnyFace(sWords[0], ref matchedFont);
                                 fheight = TTFUtil.AItoDXFScaler(matchedFont.csName) * Convert.ToDouble(sWords[1]);
 
                                 //adjust newX by the factor before creating the new line
-                                TTFText fText_LooseBBox = new TTFText(fstrText, FontStyle.Regular, fstrText, fheight);
+                                TTFText fText_LooseBBox = new TTFText(matchedFont.csName, FontStyle.Regular, fstrText, fheight);
 
-                                // The measured width of that name shifts the next line's start
+                                // The measured width of the gathered text shifts the next line's start
                                 // horizontally.
                                 newX += fText_LooseBBox.GetLooseBoundingBox().xmax;
                             }
                             else
                             {
                                 fname = SearchForPs(sWords[0], ref matchedFont);
-                                fstrText = matchedFont.csName;
                                 fheight = TTFUtil.AItoDXFScaler(matchedFont.csName) * Convert.ToDouble(sWords[1]);
                             }
                             break;
@@ -1537,9 +1531,6 @@ namespace LORDERIA.Reader.AI
                         }
                         if(b_updateHeight)
                         {
-                            // fheight is replaced by the stored horizontal offset after a Td or TX
-                            // line break.
-                            fheight = newX;
                             newX = 0;
                             b_updateHeight = false;
                         }
@@ -1615,8 +1606,8 @@ namespace LORDERIA.Reader.AI
             strTemp = tmp.Split(' ');
             int iTemp;
 
-            // Word 0 is the visible flag and word 2 the locked flag, mapped to Enabled and Frozen;
-            // only the value 1 means true.
+            // Word 0 is the visible flag (1 means Enabled) and word 2 the editable flag (0 means
+            // Frozen).
             iTemp = Convert.ToInt32(strTemp[0]);
             if(iTemp == 1)
                 lyr.Enabled = true;
@@ -1624,7 +1615,7 @@ namespace LORDERIA.Reader.AI
                 lyr.Enabled = false;
 
             iTemp = Convert.ToInt32(strTemp[2]);
-            if (iTemp == 1)
+            if (iTemp == 0)
                 lyr.Frozen = true;
             else
                 lyr.Frozen = false;
@@ -1772,7 +1763,7 @@ namespace LORDERIA.Reader.AI
 
         private bool GetFontProp(string fileName, ref FONT_PROPERTIES lpFontProps)
         {
-            // The stream is never closed here, and an exception while reading leaves it open.
+            // An exception while reading leaves the stream open.
             FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read);
             bool result = false;
             
@@ -1800,7 +1791,10 @@ namespace LORDERIA.Reader.AI
 
             //Verify the TTF Header. If the version number is not 1.0 we are dealing with a wrongly formatted file
             if(ttOffsetTable.uMajorVersion != 1 || ttOffsetTable.uMinorVersion != 0)
+            {
+                fs.Close();
                 return result;
+            }
 
             //Initialize the table directory, but do not yet read it...we will get to that 
             //shortly
@@ -1881,6 +1875,7 @@ namespace LORDERIA.Reader.AI
                     }
                 }
             }
+            fs.Close();
             return result;
         }
 
@@ -1918,6 +1913,7 @@ namespace LORDERIA.Reader.AI
 
             lpFontProps.psName = str;		// postscript name
 
+            fs.Close();
             return result;
         }
 
