@@ -459,7 +459,7 @@ namespace LORDERIA.Reader.EMF
 		{
 			windowExt[0] = ConvertByteValueToInt(buff, 0, 4);
 			windowExt[1] = ConvertByteValueToInt(buff, 4, 4);
-			if (viewportExt[1] < 0) 
+			if (windowExt[1] < 0) 
 			{
 				yAxis = YAxis.BottomToTop;
 				windowOrgPostn = WindowOrg.LowerLeft;
@@ -536,8 +536,10 @@ namespace LORDERIA.Reader.EMF
 								LORDERIAEntity temp = this.iEtyCreate.CreateEntity(EN_EntityType.CIRCLE);
 								LORDERIACircle circle = (LORDERIACircle)temp;
 
-								circle.CenterPoint.X = etyCircle.CenterPoint.X;
-								circle.CenterPoint.Y = etyCircle.CenterPoint.Y;
+								double x = etyCircle.CenterPoint.X;
+								double y = heightOfDrawing - etyCircle.CenterPoint.Y;
+								circle.CenterPoint.X = x * xForm.eM11 + y * xForm.eM21 + xForm.eDx;
+								circle.CenterPoint.Y = heightOfDrawing - (x * xForm.eM12 + y * xForm.eM22 + xForm.eDy);
 								circle.Radius = 0;
 								circle.EndMajorPoint.X = etyCircle.Radius;
 								circle.EndMajorPoint.Y = 0;
@@ -566,7 +568,7 @@ namespace LORDERIA.Reader.EMF
 
 									polyLine.VerticesAray.Add(new LORDERIAVertex(x, y));
 								}
-								if (this.isClosedPolyline == true)
+								if (etyPolyLine.Flag == 1)
 								{
 									polyLine.Flag = 1;
 									this.isClosedPolyline = false;
@@ -660,10 +662,15 @@ namespace LORDERIA.Reader.EMF
 			int iMode = ConvertByteValueToInt(buff, 24, 4);
 			if (iMode == 1)
 			{
-				xForm = xFormIn;
+				xForm.eM11 = 1; xForm.eM12 = 0; xForm.eM21 = 0; xForm.eM22 = 1; xForm.eDx = 0; xForm.eDy = 0;
 				applyWorldTransform = false;		// Do not transform
 			}
-			else if (iMode == 2)
+			else if (iMode == 4)
+			{
+				xForm = xFormIn;
+				applyWorldTransform = true;
+			}
+			else if (iMode == 3)
 			{
 				xFormTemp.eM11 = xForm.eM11 * xFormIn.eM11 + xForm.eM12 * xFormIn.eM21;
 				xFormTemp.eM12 = xForm.eM11 * xFormIn.eM12 + xForm.eM12 * xFormIn.eM22;
@@ -1179,7 +1186,8 @@ namespace LORDERIA.Reader.EMF
 
 			// Cast to LORDERIAText
 			LORDERIAText etyText = (LORDERIAText)entity;
-			etyText.TextStyle = etyStyle.StyleName;
+			if (etyStyle != null)
+				etyText.TextStyle = etyStyle.StyleName;
 			etyText.RotAngle = createFontIndirect.Escapement;
 			
 			int bufsize = buff.Length;
@@ -1222,7 +1230,8 @@ namespace LORDERIA.Reader.EMF
 
 			// Cast to LORDERIAText
 			LORDERIAText etyText = (LORDERIAText)entity;
-			etyText.TextStyle = etyStyle.StyleName;
+			if (etyStyle != null)
+				etyText.TextStyle = etyStyle.StyleName;
 			etyText.RotAngle = createFontIndirect.Escapement;
 			
 			int bufsize = buff.Length;
@@ -1233,12 +1242,11 @@ namespace LORDERIA.Reader.EMF
 			
 			etyText.TextHeight = this.createFontIndirect.Height;
 			
-			do
+			while (p < sizeOfString)
 			{
 				str[p++] = (char)BitConverter.ToUInt16(buff, s);
 				s += 2;
 			}
-			while (p < sizeOfString);
 			etyText.TextString = new string(str);
 		}
 
