@@ -207,7 +207,7 @@ namespace LORDERIA.Reader.LOGO
 							}
 						}
 						else
-						if (entity.EntityType == EN_EntityType.LINE || entity.EntityType == EN_EntityType.POLYLINE)
+						if (entity.EntityType == EN_EntityType.LINE || entity.EntityType == EN_EntityType.POLYLINE || entity.EntityType == EN_EntityType.CIRCLE)
 						{
 							iEtyCreate.AddToList(ref entity);
 							entity = ReadEntityArc(logoData, ptLast);
@@ -668,13 +668,19 @@ namespace LORDERIA.Reader.LOGO
 							head.ImportFileName = logoFileName;
 							
 							// Numbers are parsed under en-US so '.' is the decimal separator
-							// whatever the user's locale; the culture is restored only when
-							// ReadLOGOFile returns normally.
+							// whatever the user's locale; the culture is restored when
+							// ReadLOGOFile ends.
 							CultureInfo cultInfo = CultureInfo.CurrentCulture;
 							CultureInfo enUs = new CultureInfo("en-US");
 							Thread.CurrentThread.CurrentCulture = enUs;
-							status = ReadLOGOFile();
-							Thread.CurrentThread.CurrentCulture = cultInfo;
+							try
+							{
+								status = ReadLOGOFile();
+							}
+							finally
+							{
+								Thread.CurrentThread.CurrentCulture = cultInfo;
+							}
 						}
 						else
 						{
@@ -712,10 +718,15 @@ namespace LORDERIA.Reader.LOGO
 				CultureInfo enUs = new CultureInfo("en-US");
 				// Set current culture to en-US
 				Thread.CurrentThread.CurrentCulture = enUs;
-				status = ReadLOGOFile();
-
-				// Restore CurrentCulture to previously selected culture
-				Thread.CurrentThread.CurrentCulture = cultInfo;
+				try
+				{
+					status = ReadLOGOFile();
+				}
+				finally
+				{
+					// Restore CurrentCulture to previously selected culture
+					Thread.CurrentThread.CurrentCulture = cultInfo;
+				}
 			}
 			return status;
 		}
