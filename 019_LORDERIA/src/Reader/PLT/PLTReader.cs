@@ -93,6 +93,7 @@ namespace LORDERIA.Reader.PLT {
 		private double scaleY;
 
 		private bool lastIsLine = false;
+		private bool readFailed = false;
 
 		private int streamLineCount = 0;
 		private LORDERIAPolyLine streamPoly;
@@ -1228,6 +1229,7 @@ namespace LORDERIA.Reader.PLT {
 		/// PLTReader.ReadPLTFile reads the HPGL/PLT file. 
 		/// </summary>
 		private void ReadPLTFile() {
+			readFailed = false;
 			try {
 				SetInitialValues();
 				SetPLTDefaults();
@@ -1364,6 +1366,7 @@ namespace LORDERIA.Reader.PLT {
 				ReadComplete();
 			} catch(Exception ee) {
 				System.Console.WriteLine("PLTReader.ReadPLTFile() : " + ee.Message + ee.StackTrace);
+				readFailed = true;
 			}
 		}
 
@@ -1782,7 +1785,7 @@ namespace LORDERIA.Reader.PLT {
 						jstate++;
 					} else if (NoMatch == 4 && jstate == 3) {
 						// the selected language
-						result = ((ln.IndexOf("HPGL")) > 0) ? 1 : 0;
+						result = ((ln.IndexOf("HPGL")) >= 0) ? 1 : 0;
 					}
 					NoMatch++;
 				}
@@ -2029,7 +2032,7 @@ namespace LORDERIA.Reader.PLT {
 						LORDERIAHeader header = iEtyCreate.GetHeader();
 						header.ImportFileName = fileName;
 						ReadPLTFile();
-						success = true;
+						success = !readFailed;
 					} else {
 						success = false;
 					}
@@ -2055,7 +2058,7 @@ namespace LORDERIA.Reader.PLT {
 				fileStreamReader = fileStream;
 				iEtyCreate.GetHeader();
 				ReadPLTFile();
-				success = true;
+				success = !readFailed;
 			}
 			return success;
 		}
