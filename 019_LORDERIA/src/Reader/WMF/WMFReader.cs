@@ -835,9 +835,11 @@ namespace LORDERIA.Reader.WMF
             char[] text = new char[len];
             LORDERIAText txt = (LORDERIAText)entity;
 
-            // Text takes the style and font of the latest font record, so a font record must come
-            // first.
-            txt.TextStyle = this.etyStyle.StyleName;
+            // Text takes the style and font of the latest font record, when one has been read.
+            if (this.etyStyle != null)
+            {
+                txt.TextStyle = this.etyStyle.StyleName;
+            }
             txt.RotAngle = this.createFontIndirect.Escapement;
             txt.FirstAllignPt.X = this.ConvertByteValueToInt(buff, 4, 2);
             txt.FirstAllignPt.Y = this.YCoordinate(this.ConvertByteValueToInt(buff, 2, 2));
@@ -860,7 +862,10 @@ namespace LORDERIA.Reader.WMF
             char[] text = new char[len];
             LORDERIAText txt = (LORDERIAText)entity;
 
-            txt.TextStyle = this.etyStyle.StyleName;
+            if (this.etyStyle != null)
+            {
+                txt.TextStyle = this.etyStyle.StyleName;
+            }
             txt.RotAngle = this.createFontIndirect.Escapement;
 
             int buffLen = buff.Length;
