@@ -614,20 +614,20 @@ namespace LORDERIA.Writer.CMD
 					// last run. Only then are its runs placed and written.
 					if (i == textInfos.Count - 1 || ((TextInfo)textInfos[i + 1]).newLine)
 					{
-						if (((TextInfo)textInfos[firstIdx]).tightBound.ymax > minLooseBoundY)
+						if (((TextInfo)textInfos[i]).tightBound.ymax > minLooseBoundY)
 						{
-							minLooseBoundY = ((TextInfo)textInfos[firstIdx]).tightBound.ymax;
+							minLooseBoundY = ((TextInfo)textInfos[i]).tightBound.ymax;
 						}
 
-						if (((TextInfo)textInfos[firstIdx]).height > maxAscent)
+						if (((TextInfo)textInfos[i]).height > maxAscent)
 						{
-							maxAscent = ((TextInfo)textInfos[firstIdx]).height;
+							maxAscent = ((TextInfo)textInfos[i]).height;
 						}
 
 						if (IsFixedWidher)
 						{
 							// The first row is lifted by the gap between its nominal height and
-							// the glyph top. The same amount is subtracted again after the row, so
+							// the glyph top. The same amount is added back after the row, so
 							// only the first row is affected.
 							totalHeight -= (maxAscent - minLooseBoundY);
 						}
@@ -675,7 +675,7 @@ namespace LORDERIA.Writer.CMD
 						if (IsFixedWidher)
 						{
 							IsFixedWidher = false;
-							totalHeight -= maxAscent - minLooseBoundY;
+							totalHeight += maxAscent - minLooseBoundY;
 						}
 						
 						minLooseBoundY = 0;
