@@ -686,7 +686,7 @@ namespace LORDERIA.Writer.DIG
                         if (isFirstString)
                         {
                             isFirstString = false;
-                            offsetY -= tempMaxHeight - maxHeight;
+                            offsetY += tempMaxHeight - maxHeight;
                         }
                         maxHeight = 0;
                         tempMaxHeight = 0;
@@ -1918,7 +1918,7 @@ namespace LORDERIA.Writer.DIG
             FontStyle fStyle;
             try
             {
-                FileStream fstream = new FileStream(ttfPath, FileMode.Open);
+                FileStream fstream = new FileStream(ttfPath, FileMode.Open, FileAccess.Read);
                 // Reads numTables from the big-endian offset-table header. It then scans the
                 // 16-byte table records for the 'head' tag and takes that table's offset.
                 fstream.Position = 4;
