@@ -627,13 +627,13 @@ namespace LORDERIA.Writer.DIG
                     // from left to right.
                     if ((i == textPart.Count - 1) || ((TextInfo)textPart[i + 1]).newLine)
                     {
-                        if (((TextInfo)textPart[startIndex]).tightBound.ymax > maxHeight)
+                        if (((TextInfo)textPart[i]).tightBound.ymax > maxHeight)
                         {
-                            maxHeight = ((TextInfo)textPart[startIndex]).tightBound.ymax;
+                            maxHeight = ((TextInfo)textPart[i]).tightBound.ymax;
                         }
-                        if (((TextInfo)textPart[startIndex]).height > tempMaxHeight)
+                        if (((TextInfo)textPart[i]).height > tempMaxHeight)
                         {
-                            tempMaxHeight = ((TextInfo)textPart[startIndex]).height;
+                            tempMaxHeight = ((TextInfo)textPart[i]).height;
                         }
                         // Only the first line is shifted up by the difference between its nominal
                         // height and its tallest glyph, so its top aligns with the insert point.
