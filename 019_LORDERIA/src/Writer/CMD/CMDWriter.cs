@@ -1798,7 +1798,7 @@ namespace LORDERIA.Writer.CMD
 
 			try
 			{
-				FileStream fs = new FileStream(ttfPath, FileMode.Open);
+				FileStream fs = new FileStream(ttfPath, FileMode.Open, FileAccess.Read);
 				//Read number of tables
 				fs.Position = 4;
 
