@@ -225,7 +225,7 @@ namespace LORDERIA.Writer.GCODE
 				LORDERIAPoint Point=(LORDERIAPoint)entity.Clone();
 				LORDERIAPointEx PointPos=Point.PointLoc;
 				
-				WriteLine(PointPos,scale);
+				WriteMove(PointPos,scale);
 				
 				CurrentPos = currentPos;
 				ret = true;
@@ -312,8 +312,10 @@ namespace LORDERIA.Writer.GCODE
 								WritePointListAfterSmoothing(tessilateEtyList,error, CurrentPos, scale);
 							else
 								WritePointList(tessilateEtyList, CurrentPos, scale);
-							// The segment that caused the break is not added to any list.
-							first = true;
+							// The segment that caused the break starts a new list.
+							tempPt = (LORDERIAPointEx)(((LORDERIALine)etyTemp).EndPoint.Clone());
+							tessilateEtyList.Add((LORDERIAPointEx)(((LORDERIALine)etyTemp).StartPoint.Clone()));
+							tessilateEtyList.Add(tempPt);
 						}
 					}
 					else
@@ -2634,9 +2636,7 @@ namespace LORDERIA.Writer.GCODE
 						{
 							j = j + 1;
 							int endIndex = text.IndexOf(';',j);
-							// Takes the text before ';' except its last character, which is the
-							// trailing unit letter.
-							finalFontHeight = finalFontHeight * Convert.ToDouble(text.Substring(j,endIndex-j-1));
+							// The alignment value does not change the height and is skipped up to ';'.
 							j = endIndex;
 							break;
 						}
@@ -3184,7 +3184,7 @@ namespace LORDERIA.Writer.GCODE
 					double x = temp.CenterPoint.X + temp.Radius*Math.Cos(temp.EndParam);
 					double y = temp.CenterPoint.Y + temp.Radius*Math.Sin(temp.EndParam);
 
-					WriteArc(temp,scale);
+					WriteArc(absoluteMode ? temp : arc,scale);
 					
 					//Here we move to the where the last point was, since we are writing an arc, the entire thing will shift
 					//to the EndPoint not the EndPoint as it was drafted.
@@ -3499,10 +3499,10 @@ namespace LORDERIA.Writer.GCODE
 				case(EN_UnitType.MILIMETERS): 					
 					break;
 				case(EN_UnitType.CENTIMETERS):
-					unitConversionFactor = 0.397;
+					unitConversionFactor = 0.3937;
 					break;
 				case(EN_UnitType.METERS):
-					unitConversionFactor = 39.3;
+					unitConversionFactor = 39.37;
 					break;
 				case(EN_UnitType.MICROINCHES):
 					unitConversionFactor = 0.000001;
