@@ -2274,7 +2274,7 @@ namespace LORDERIA.Writer.GCODE
 	            {
 
 	                //now open the TTF file for reading
-	                FileStream ttfFont = new FileStream(ttfPath, FileMode.Open);
+	                FileStream ttfFont = new FileStream(ttfPath, FileMode.Open, FileAccess.Read);
 
 	                //Bytes 4 and 5 contain the number of tables
 	                ttfFont.Position = 4;
