@@ -3706,9 +3706,7 @@ namespace LORDERIA.Writer.LOGO
 						case 'A':
 							++i;
 							pos=text.IndexOf(';', i);
-							// \A takes its value up to the semicolon, minus the character before
-							// it, as a factor on the current height.
-							curHeight*=Convert.ToDouble(text.Substring(i, pos-i-1));
+							// The alignment value does not change the height and is skipped up to ';'.
 							i=pos;
 							break;
 						case 'C':
