@@ -314,8 +314,8 @@ namespace LORDERIA.Writer.LOGOInt
                 }
                 else
                 {
-                    CurrentPos.X = ety[0].Vertex.X;
-                    CurrentPos.Y = ety[0].Vertex.Y;
+                    CurrentPos.X = ety[vertNo - 1].Vertex.X;
+                    CurrentPos.Y = ety[vertNo - 1].Vertex.Y;
                 }
 				retVal = true;
 			}
@@ -797,11 +797,11 @@ namespace LORDERIA.Writer.LOGOInt
 					{srtPnt = new LORDERIAPointEx();srtPnt.X = calx ;srtPnt.Y = extMiny;}
 
 				}
-				// Only the draw to the start point is written, and it goes from CurrentPos without
-				// a pen-up move.
+				// A pen-up move to the clipped start, then a single draw to the clipped end.
 				if(srtPnt!= null && endPnt!= null)
 				{
-					WriteDraw(CurrentPos, srtPnt, scale);
+					WriteMove(CurrentPos, srtPnt, scale);
+					WriteDraw(srtPnt, endPnt, scale);
 				}
 				retVal = true;
 			}
@@ -951,12 +951,11 @@ namespace LORDERIA.Writer.LOGOInt
 
 				double arcSt  = ety.StartParam;
 				double arcEnd = ety.EndParam;
-				// These points are relative to the centre, not absolute, and the ellipse is drawn
-				// relative to the centre after the move below.
-				double sx	= majRad * Math.Cos(arcSt) * Math.Cos(rotAng) - minRad * Math.Sin(arcSt) * Math.Sin(rotAng);
-				double sy	= majRad * Math.Cos(arcSt) * Math.Sin(rotAng) + minRad * Math.Sin(arcSt) * Math.Cos(rotAng);
-				double ex	= majRad * Math.Cos(arcEnd) * Math.Cos(rotAng) - minRad * Math.Sin(arcEnd) * Math.Sin(rotAng);
-				double ey	= majRad * Math.Cos(arcEnd) * Math.Sin(rotAng) + minRad * Math.Sin(arcEnd) * Math.Cos(rotAng);
+				// These points are absolute: the rotated offsets are added to the centre.
+				double sx	= ety.CenterPoint.X + majRad * Math.Cos(arcSt) * Math.Cos(rotAng) - minRad * Math.Sin(arcSt) * Math.Sin(rotAng);
+				double sy	= ety.CenterPoint.Y + majRad * Math.Cos(arcSt) * Math.Sin(rotAng) + minRad * Math.Sin(arcSt) * Math.Cos(rotAng);
+				double ex	= ety.CenterPoint.X + majRad * Math.Cos(arcEnd) * Math.Cos(rotAng) - minRad * Math.Sin(arcEnd) * Math.Sin(rotAng);
+				double ey	= ety.CenterPoint.Y + majRad * Math.Cos(arcEnd) * Math.Sin(rotAng) + minRad * Math.Sin(arcEnd) * Math.Cos(rotAng);
 
 				// Same full-turn normalisation as arcs. A full ellipse ends where it starts.
 				if(Math.Abs(ety.EndParam - ety.StartParam) >= 2.0 * Math.PI)
@@ -976,7 +975,7 @@ namespace LORDERIA.Writer.LOGOInt
 				arcEnd = arcEnd < arcSt ? (2.0 * Math.PI + arcEnd) : arcEnd;
 
 				double ang = 2.0;//Resolution
-				this.WriteMove(CurrentPos, ety.CenterPoint, scale);
+				this.WriteMove(CurrentPos, new LORDERIAPointEx(sx, sy), scale);
 
 				LORDERIAPointEx point1 = new LORDERIAPointEx();
 				LORDERIAPointEx point2 = new LORDERIAPointEx();
@@ -1004,8 +1003,8 @@ namespace LORDERIA.Writer.LOGOInt
                     arcSt = (arcSt + angStep) >= arcEnd ? arcEnd : (arcSt + angStep);
                     
                     double xx, yy;
-                    xx = majRad * Math.Cos(arcSt) * Math.Cos(rotAng) - minRad * Math.Sin(arcSt) * Math.Sin(rotAng);
-                    yy = majRad * Math.Cos(arcSt) * Math.Sin(rotAng) + minRad * Math.Sin(arcSt) * Math.Cos(rotAng);
+                    xx = ety.CenterPoint.X + majRad * Math.Cos(arcSt) * Math.Cos(rotAng) - minRad * Math.Sin(arcSt) * Math.Sin(rotAng);
+                    yy = ety.CenterPoint.Y + majRad * Math.Cos(arcSt) * Math.Sin(rotAng) + minRad * Math.Sin(arcSt) * Math.Cos(rotAng);
 
                     point1.X = sx;
                     point1.Y = sy;
