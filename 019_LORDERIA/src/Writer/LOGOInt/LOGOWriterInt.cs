@@ -495,13 +495,13 @@ namespace LORDERIA.Writer.LOGOInt
 					// whole line is then positioned and written in one pass.
 					if(xx == textStrList.Count-1 || ((TextInfo)textStrList[xx+1]).newLine == true )
 					{
-						if((((TextInfo)textStrList[start])).tightBound.ymax > fSLnHt)
+						if((((TextInfo)textStrList[xx])).tightBound.ymax > fSLnHt)
 						{
-							fSLnHt = (((TextInfo)textStrList[start])).tightBound.ymax;
+							fSLnHt = (((TextInfo)textStrList[xx])).tightBound.ymax;
 						}
-						if((((TextInfo)textStrList[start])).height > fMax)
+						if((((TextInfo)textStrList[xx])).height > fMax)
 						{
-							fMax = (((TextInfo)textStrList[start])).height;
+							fMax = (((TextInfo)textStrList[xx])).height;
 						}
 						if(firstLn == true)
 						{
