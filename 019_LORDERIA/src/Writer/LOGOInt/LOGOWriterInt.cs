@@ -563,7 +563,7 @@ namespace LORDERIA.Writer.LOGOInt
 						if(firstLn == true)
 						{
 							firstLn = false;
-							tmpOffsetY -= (fMax - fSLnHt);
+							tmpOffsetY += (fMax - fSLnHt);
 						}
 						fSLnHt = 0;
 						fMax   = 0;
