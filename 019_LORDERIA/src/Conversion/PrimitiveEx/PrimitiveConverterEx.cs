@@ -491,7 +491,7 @@ namespace LORDERIA.Conversion.PrimitiveEx
                         if (isFirstLine)
                         {
                             isFirstLine = false;
-                            totalHeight -= (heightTemp - upperBound);
+                            totalHeight += (heightTemp - upperBound);
                         }
 
                         upperBound = 0;
