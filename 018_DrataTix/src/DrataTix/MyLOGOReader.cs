@@ -333,8 +333,14 @@ namespace DrataTix
                 CultureInfo oldCI = CultureInfo.CurrentCulture;
                 CultureInfo newCI = new CultureInfo("en-US");
                 System.Threading.Thread.CurrentThread.CurrentCulture = newCI;
-                bRes = ReadLOGOFile();
-                System.Threading.Thread.CurrentThread.CurrentCulture = oldCI;
+                try
+                {
+                    bRes = ReadLOGOFile();
+                }
+                finally
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = oldCI;
+                }
             }
 
             return bRes;
@@ -373,8 +379,14 @@ namespace DrataTix
                     CultureInfo oldCI = CultureInfo.CurrentCulture;
                     CultureInfo newCI = new CultureInfo("en-US");
                     System.Threading.Thread.CurrentThread.CurrentCulture = newCI;
-                    bRes = ReadLOGOFile();
-                    System.Threading.Thread.CurrentThread.CurrentCulture = oldCI;
+                    try
+                    {
+                        bRes = ReadLOGOFile();
+                    }
+                    finally
+                    {
+                        System.Threading.Thread.CurrentThread.CurrentCulture = oldCI;
+                    }
                     return bRes;
                 }
                 else
