@@ -233,11 +233,12 @@ namespace Tests.Part019
             Assert.InRange(Convert.ToDouble(header.DynamicProperties.GetProperty("maxHeight")), 0.9, 1.0);
         }
 
-        static string Write(FileWriter writer, string name)
+        static string Write(FileWriter writer, string name, EN_UnitType units = EN_UnitType.UNITLESS)
         {
             string path = TempFile(name);
             EntityDocument doc = new EntityDocument();
             ((IEntityDocumentAccess)doc).GetHeader().ScaleFactor = 1;
+            ((IEntityDocumentAccess)doc).GetHeader().Units = units;
             LORDERIAEntity first = new LORDERIALine(0, 0, 10, 0), second = new LORDERIALine(10, 0, 10, 5);
             doc.AddToList(ref first);
             doc.AddToList(ref second);
@@ -284,6 +285,12 @@ namespace Tests.Part019
             string[] lines = File.ReadAllLines(Write(writer, "part019w.nc"));
             Assert.Contains("G90", lines);
             Assert.Contains("G1 X10.000000000000 Y5.000000000000", lines.Select(l => l.Trim()));
+
+            // a drawing in meters is written in inches
+            writer = new LORDERIA.Writer.GCODE.GCODEWriter();
+            writer.AddExportingSetting(EN_FileExportSettings.GcodeAbsoluteMode, true);
+            lines = File.ReadAllLines(Write(writer, "part019w-m.nc", EN_UnitType.METERS));
+            Assert.Contains("G1 X393.700000000000 Y196.850000000000", lines.Select(l => l.Trim()));
         }
     }
 }
