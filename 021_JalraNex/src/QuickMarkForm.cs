@@ -508,7 +508,6 @@ namespace JalraNex
             int errorCode = -1;
             errorCode = DownLoadUdmAndRun(binFileNameStr);
             
-            m_nMarkDataCreateStatue = 0;
             // The form cannot be closed from this thread, so only the flag is set.
             // timer_Process_Tick stops the run and closes the form on the UI thread.
             if (errorCode == -1)
