@@ -213,9 +213,19 @@ namespace JalraNex
             //显示结果与循环打标
             if (checkBox_Repeat.Checked == true && isRecycleMark == true)
             {
-                // Waits the set number of milliseconds on the UI thread before the next run.
-                System.Threading.Thread.Sleep((int)numeric_WaitTime.TextBoxValue);
-                StartMark();
+                // Waits the set number of milliseconds on a one-shot UI timer before the next run.
+                System.Windows.Forms.Timer waitTimer = new System.Windows.Forms.Timer();
+                waitTimer.Interval = Math.Max(1, (int)numeric_WaitTime.TextBoxValue);
+                waitTimer.Tick += (s, ev) =>
+                {
+                    waitTimer.Stop();
+                    waitTimer.Dispose();
+                    if (checkBox_Repeat.Checked == true && isRecycleMark == true)
+                    {
+                        StartMark();
+                    }
+                };
+                waitTimer.Start();
             } 
         }
         void calculateMarkInfo()
