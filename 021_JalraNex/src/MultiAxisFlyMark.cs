@@ -328,9 +328,19 @@ namespace JalraNex
             // even if the Repeat box stays checked.
             if (checkBox_Repeat.Checked && isRecycleMark)
             {
-                // Blocks the UI thread for the wait time in ms before the next run.
-                System.Threading.Thread.Sleep((int)numeric_WaitTime.TextBoxValue);
-                StartMark();
+                // Waits the wait time in ms on a one-shot UI timer before the next run.
+                System.Windows.Forms.Timer waitTimer = new System.Windows.Forms.Timer();
+                waitTimer.Interval = Math.Max(1, (int)numeric_WaitTime.TextBoxValue);
+                waitTimer.Tick += (s, ev) =>
+                {
+                    waitTimer.Stop();
+                    waitTimer.Dispose();
+                    if (checkBox_Repeat.Checked && isRecycleMark)
+                    {
+                        StartMark();
+                    }
+                };
+                waitTimer.Start();
             }
         }
 
