@@ -209,6 +209,47 @@ namespace Tests.Part021
             }
         }
 
+        // 4-axis fly mark of a drawing with no width, a single vertical line, sorted X first and
+        // then Y first: the grid still gets one column, and the line goes out whole after the
+        // platform's move to its cell.
+        [Fact]
+        public void FourAxisFlyMarkSendsAVerticalLine()
+        {
+            frmMain main = JalraNexTests.StartMainWindow();
+            bool debug = GlobalManager.HM_GlobalData.MulAxisDebugEnable, xFirst = GlobalManager.FlyMarkData.FourAxis.SortXFirst;
+            GlobalManager.HM_GlobalData.MulAxisDebugEnable = true;
+            try
+            {
+                UserControl_ZoomView view = main.GetCurrentDoc().m_HansZoomCtrl;
+                view.EditMode = EEditMode.Insert;
+                LorderiaShape line = new HM_Line2D(view);
+                line.OnLButtonDown(0, new PointVal_t(5, -5));
+                line.OnLButtonDown(1, new PointVal_t(5, 5));
+                Assert.True(main.GetCurrentDoc().m_core.AddNewEntity(ref line));
+                view.EditMode = EEditMode.Default;
+                HM_CSComm.clsDeviceManager card = (HM_CSComm.clsDeviceManager)Field(main, "m_clsDeviceManager");
+                foreach (bool sortXFirst in new[] { true, false })
+                {
+                    GlobalManager.FlyMarkData.FourAxis.SortXFirst = sortXFirst;
+                    using (MultiAxisFlyMark form = new MultiAxisFlyMark())
+                    {
+                        form.setDevicemange(ref card);
+                        form.setDoc(main.GetCurrentDoc());
+                        form.Show();
+                        Call(form, "button_Mark_Click", null, EventArgs.Empty);
+                        int circles;
+                        Assert.Equal(10 + Math.Sqrt(250), MarkedLength(AppDomain.CurrentDomain.BaseDirectory + "udm.bin", out circles), 2);
+                    }
+                }
+            }
+            finally
+            {
+                GlobalManager.HM_GlobalData.MulAxisDebugEnable = debug;
+                GlobalManager.FlyMarkData.FourAxis.SortXFirst = xFirst;
+                main.Dispose();
+            }
+        }
+
         // Fly mark (Mark > Fly general mark) sends the drawing, the circle with it, each shape
         // once and whole: the laser marks each segment of the shapes' (start, end) pairs and is off
         // on the moves between them.
