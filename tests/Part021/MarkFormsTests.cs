@@ -250,6 +250,50 @@ namespace Tests.Part021
             }
         }
 
+        // Quick mark of a job that needs two packets: a 10 mm square hatched 1 mm apart, nine
+        // lines, with four hatch lines a packet. The first packet ends with more to come, so the
+        // second follows with the five lines left.
+        [Fact]
+        public void QuickMarkSendsTheSecondPacketOfAJob()
+        {
+            frmMain main = JalraNexTests.StartMainWindow();
+            int packetLength = GlobalManager.UDM_BinSet.UDM_Length;
+            GlobalManager.UDM_BinSet.UDM_Length = 4;
+            string last = AppDomain.CurrentDomain.BaseDirectory + "udm1.bin";
+            File.Delete(last);
+            try
+            {
+                UserControl_ZoomView view = main.GetCurrentDoc().m_HansZoomCtrl;
+                view.EditMode = EEditMode.Insert;
+                LorderiaShape square = new HM_Rectangle2D(view);
+                square.OnLButtonDown(0, new PointVal_t(0, 0));
+                square.OnLButtonDown(1, new PointVal_t(10, 10));
+                Assert.True(main.GetCurrentDoc().m_core.AddNewEntity(ref square));
+                view.EditMode = EEditMode.Default;
+                square.PatternDataList.Add(new Lorderia.Framework.Hatch.HatchPatternLine { Spacing = 1 });
+                square.IsCalHatchDate = true;
+                using (Graphics g = Graphics.FromImage(new Bitmap(10, 10)))
+                    square.Draw_Final(g);
+                HM_CSComm.clsDeviceManager card = (HM_CSComm.clsDeviceManager)Field(main, "m_clsDeviceManager");
+                using (QuickMarkForm form = new QuickMarkForm(main.GetCurrentDoc()))
+                {
+                    Assert.Equal(0, form.setDevicemange(ref card));
+                    form.Show();
+                    // the second packet is built and sent on a worker thread; Stop waits for it
+                    Pump(() => Field(form, "thread") is System.Threading.Thread t && !t.IsAlive, 10);
+                    Call(form, "_processStopMark");
+                }
+                int circles;
+                Assert.True(File.Exists(last));
+                Assert.Equal(50, MarkedLength(last, out circles), 2);
+            }
+            finally
+            {
+                GlobalManager.UDM_BinSet.UDM_Length = packetLength;
+                main.Dispose();
+            }
+        }
+
         // Fly mark (Mark > Fly general mark) sends the drawing, the circle with it, each shape
         // once and whole: the laser marks each segment of the shapes' (start, end) pairs and is off
         // on the moves between them.
