@@ -989,6 +989,7 @@ namespace JalraNex
                 {
                     m_bMarkStatue = true;
                     this.StartMark();
+                    m_bMarkStatue = m_bStartMarkFlag;
                 }
             }
         }
