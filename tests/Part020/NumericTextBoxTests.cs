@@ -21,6 +21,22 @@ namespace Tests.Part020
             Assert.False(box.ValueIsValid);
         }
 
+        // A value too small for the "g" format is written out in full, as a number the box reads
+        // back: with zero not allowed from its mantissa, else rounded to the format's digits.
+        [Fact]
+        public void SmallValueIsWrittenOutAsANumber()
+        {
+            NumericTextBox.NumericTextBox box = new NumericTextBox.NumericTextBox();
+            box.ZeroNotAllowed = true;
+            box.TextBoxValue = 0.000012f;
+            Assert.Equal(0.000012f, box.TextBoxValue);
+
+            box.ZeroNotAllowed = false;
+            box.TextFormat = "g8";
+            box.TextBoxValue = 0.0000123f;
+            Assert.Equal(0.0000123f, box.TextBoxValue);
+        }
+
         // An entry the box refuses (0 where zero is not allowed) is replaced, on leaving, by the value it held.
         [Fact]
         public void RefusedEntryGivesBackTheOldValueOnLeave()
