@@ -42,6 +42,14 @@ namespace Tests.Part021
                 laserTypes.SelectedIndex = mopa;
                 Assert.Equal(GlobalManager.LaserType.MOPA, setting.CurrentLaser.m_laserType);
                 setting.Dispose();
+
+                // a laser type that no profile holds (the first start makes the first eight) opens
+                // the dialog with no entry chosen
+                GlobalManager.DefaultMarkParemeterStruct yag = new GlobalManager.DefaultMarkParemeterStruct();
+                yag.m_laserType = GlobalManager.LaserType.HM_LASER_YAG;
+                setting = new SystemSetting(yag);
+                Assert.Equal(-1, Field<ComboBoxEx>(setting, "comboBox_lasertype").SelectedIndex);
+                setting.Dispose();
             }
             finally
             {
