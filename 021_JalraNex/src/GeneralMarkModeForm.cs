@@ -1358,7 +1358,7 @@ namespace JalraNex
                         {
                             this.Invoke(new EventHandler(delegate
                             {
-                            }), null);
+                            }));
                             return;
                         }
                         else if ((false == m_isRecycleMark) && (true == m_bPauseSta))
@@ -1467,7 +1467,7 @@ namespace JalraNex
                 {
                     thread = new Thread(ContinueMark);
                     thread.Start();
-                }), null);
+                }));
             }
         }
 
@@ -1520,7 +1520,7 @@ namespace JalraNex
             {
                 nResult = DownLoadUdmAndRun(binfileStr);
                 Console.WriteLine("Next DownLoad!");
-            }), null);
+            }));
 
             //主要用于 处理 单次标刻时 多包发送的按钮状态处理。
             if (bRecycleMarkEnable)
