@@ -325,6 +325,40 @@ namespace Tests.Part021
             }
         }
 
+        // General mark: a hatch with more lines than a packet of the card holds (here four) is
+        // sent in two: when the first packet is in, the rest is built into udm1.bin and sent.
+        [Fact]
+        public void GeneralMarkSendsTheRestOfALargeJobInAFollowOnPacket()
+        {
+            frmMain main = JalraNexTests.StartMainWindow();
+            int packetLength = GlobalManager.UDM_BinSet.UDM_Length;
+            GlobalManager.UDM_BinSet.UDM_Length = 4;
+            string rest = AppDomain.CurrentDomain.BaseDirectory + "udm1.bin";
+            File.Delete(rest);
+            try
+            {
+                LorderiaShape circle = JalraNexTests.AddCircle(main.GetCurrentDoc(), 0, 0, 5);
+                circle.PatternDataList.Add(new Lorderia.Framework.Hatch.HatchPatternLine { Spacing = 1 });
+                circle.IsCalHatchDate = true;
+                using (Graphics g = Graphics.FromImage(new Bitmap(10, 10)))
+                    circle.Draw_Final(g);
+                HM_CSComm.clsDeviceManager card = (HM_CSComm.clsDeviceManager)Field(main, "m_clsDeviceManager");
+                using (GeneralMarkModeForm form = new GeneralMarkModeForm(main.GetCurrentDoc()))
+                {
+                    form.setDevicemange(ref card);
+                    form.Show();
+                    Call(form, "buttonX_StartMark_Click", null, EventArgs.Empty);
+                    Pump(() => File.Exists(rest), 20);
+                    Assert.True(File.Exists(rest));
+                }
+            }
+            finally
+            {
+                GlobalManager.UDM_BinSet.UDM_Length = packetLength;
+                main.Dispose();
+            }
+        }
+
         // Multi-card mark with Recycle ticked: one click on Mark marks again each time the card
         // halts, until Stop.
         [Fact]
