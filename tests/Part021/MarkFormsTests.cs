@@ -359,6 +359,33 @@ namespace Tests.Part021
             }
         }
 
+        // Fly mark settings: an alarm that the status poll reads from the controller stops the
+        // poll (it resets the controller each time it reads it) until Reset.
+        [Fact]
+        public void FlyMarkStatusPollStopsOnAnAlarm()
+        {
+            frmMain main = JalraNexTests.StartMainWindow();
+            HM_CSComm.clsDeviceManager card = (HM_CSComm.clsDeviceManager)Field(main, "m_clsDeviceManager");
+            card.HM_RegWrite_AsUInt(0x7C600064, 1, 1);
+            try
+            {
+                using (FlyMarkForm form = new FlyMarkForm((List<frmCadDoc>)Field(main, "m_lstCadDoc"), card))
+                {
+                    form.Show();
+                    Timer poll = (Timer)Field(form, "timer_WorkStatue");
+                    poll.Enabled = true;
+                    Call(form, "timer_WorkStatue_Tick", null, EventArgs.Empty);
+                    Assert.False(poll.Enabled);
+                    form.Close();
+                }
+            }
+            finally
+            {
+                card.HM_RegWrite_AsUInt(0x7C600064, 1, 0);
+                main.Dispose();
+            }
+        }
+
         // Multi-card mark with Recycle ticked: one click on Mark marks again each time the card
         // halts, until Stop.
         [Fact]
