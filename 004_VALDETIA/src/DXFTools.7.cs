@@ -1284,6 +1284,11 @@ namespace VALDETIA
                 this.realTimeFlag = false;
                 this.scaleFac = 1.0;
                 this.writerList = new ArrayList();
+                this.SetUnsavedDefaults();
+            }
+            /// <summary>The fields that are not serialised: a new and a loaded header both take these.</summary>
+            private void SetUnsavedDefaults()
+            {
                 this.writingAccuracy = 12;
                 this.readerType = "";
                 this.dynamicPropertyHolder = new DynamicPropertyHolder();
@@ -1327,12 +1332,7 @@ namespace VALDETIA
             }
             protected LORDERIAHeader(SerializationInfo info, StreamingContext context)
             {
-                this.writingAccuracy = 12;
-                this.readerType = "";
-                this.dynamicPropertyHolder = new DynamicPropertyHolder();
-                this.addStartingMove = true;
-                this.addEndingMove = true;
-                this.polylineSmooth = true;
+                this.SetUnsavedDefaults();
                 // As in WriterFileType, older file versions leave every stored field at its type default.
                 if (LORDERIAVersion.CurrentFileVersion >= LORDERIAVersion.FirstModifiedVersion)
                 {

@@ -45,7 +45,12 @@ namespace LORDERIA.ObjectLibrary
             realTimeFlag = false;
             scaleFac = 1.0;
             writerList = new System.Collections.ArrayList();
-            // The constructor default; it is not serialised, so a deserialised header takes it too.
+            SetUnsavedDefaults();
+        }
+
+        /// <summary>The fields that are not serialised: a new and a loaded header both take these.</summary>
+        private void SetUnsavedDefaults()
+        {
             writingAccuracy = 12;
             readerType = "";
             dynamicPropertyHolder = new DynamicPropertyHolder();
@@ -60,12 +65,7 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         protected LORDERIAHeader(SerializationInfo info, StreamingContext context)
         {
-            writingAccuracy = 12;
-            readerType = "";
-            dynamicPropertyHolder = new DynamicPropertyHolder();
-            addStartingMove = true;
-            addEndingMove = true;
-            polylineSmooth = true;
+            SetUnsavedDefaults();
             if (LORDERIAVersion.CurrentFileVersion >= LORDERIAVersion.FirstModifiedVersion)
             {
                 boundaryMaxPt = (LORDERIAPointEx)info.GetValue("boundaryMaxPt", typeof(LORDERIAPointEx));

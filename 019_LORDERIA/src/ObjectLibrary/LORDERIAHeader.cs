@@ -164,6 +164,12 @@ namespace LORDERIA.ObjectLibrary
             realTimeFlag = false;
             scaleFac = 1.0;
             writerList = new ArrayList();
+            SetUnsavedDefaults();
+        }
+
+        /// <summary>The fields that are not serialised: a new and a loaded header both take these.</summary>
+        private void SetUnsavedDefaults()
+        {
             writingAccuracy = 12;
             readerType = "";
             dynamicPropertyHolder = new DynamicPropertyHolder();
@@ -211,12 +217,7 @@ namespace LORDERIA.ObjectLibrary
 
         protected LORDERIAHeader(SerializationInfo info, StreamingContext context)
         {
-            writingAccuracy = 12;
-            readerType = "";
-            dynamicPropertyHolder = new DynamicPropertyHolder();
-            addStartingMove = true;
-            addEndingMove = true;
-            polylineSmooth = true;
+            SetUnsavedDefaults();
             // Values are restored only when the current file version is at least the first
             // modified version.
             if (LORDERIAVersion.CurrentFileVersion >= LORDERIAVersion.FirstModifiedVersion)
