@@ -7,7 +7,7 @@ using HM_Common;
 namespace JalraNex
 {
     /// <summary>
-    /// The ribbon commands that had no handler; each calls what the program has for that command.
+    /// Ribbon commands; each calls what the program has for that command.
     /// </summary>
     public partial class frmMain : Office2007RibbonForm
     {
