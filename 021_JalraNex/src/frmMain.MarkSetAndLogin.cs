@@ -35,37 +35,37 @@ namespace JalraNex
             {
                 return;
             }
-            String str1 = "";//input control board version
-            Int32 temp = 0;
+            String versionText = "";//input control board version
+            Int32 versionValue = 0;
             // Reads register 0x1FE10004 on channel 0; the decimal digits of the returned integer
             // carry the board version.
-            m_clsDeviceManager. HM_RegRead_AsInt( 0x1FE10004u, 0 , ref temp);//0 ChannelIndex
+            m_clsDeviceManager. HM_RegRead_AsInt( 0x1FE10004u, 0 , ref versionValue);//0 ChannelIndex
         
-            string str =Convert.ToString( temp );
-            if (str.Length < 5)
+            string versionDigits =Convert.ToString( versionValue );
+            if (versionDigits.Length < 5)
             {
                 return;
             }
-            string str2 = "";
+            string boardType = "";
             // The first digit selects the board-type prefix. Any digit other than 1 to 3 leaves
             // the prefix empty.
-            switch (str[0])
+            switch (versionDigits[0])
             {
                 case '1':
-                    str2 = EvdeVioResource._108;
+                    boardType = EvdeVioResource._108;
                     break;
                 case '2':
-                    str2 = EvdeVioResource._107;
+                    boardType = EvdeVioResource._107;
                     break;
                 case '3':
-                    str2 = @"3D";
+                    boardType = @"3D";
                     break;
                 
             }
             // Each of the first five digits becomes one version field, e.g. 21034 gives the _107
             // text followed by " V_2_1_0_3_4".
-            str1 = str2 + " V_" + str[0] + "_" + str[1] + "_" + str[2] + "_" + str[3] + "_" + str[4];
-            System.Windows.Forms.MessageBox.Show(EvdeVioResource._81 + str1);
+            versionText = boardType + " V_" + versionDigits[0] + "_" + versionDigits[1] + "_" + versionDigits[2] + "_" + versionDigits[3] + "_" + versionDigits[4];
+            System.Windows.Forms.MessageBox.Show(EvdeVioResource._81 + versionText);
         }
      
         private void buttonItem_MultiIpMultiDoc_Click(object sender, EventArgs e)
@@ -100,10 +100,10 @@ namespace JalraNex
             if (null != frmDoc)
             {
                 bool bFlag = OpenDialogMarkWin();
-                OblaTia.form.Adjust_3D obj = new OblaTia.form.Adjust_3D();
-                obj.MarkAction += new  OblaTia.form.Adjust_3D.ObjectMarkAction(adjust_3D_MarkAction);
-                obj.SetDeviceManager(m_clsDeviceManager);
-                obj.ShowDialog();
+                OblaTia.form.Adjust_3D adjust3DForm = new OblaTia.form.Adjust_3D();
+                adjust3DForm.MarkAction += new  OblaTia.form.Adjust_3D.ObjectMarkAction(adjust_3D_MarkAction);
+                adjust3DForm.SetDeviceManager(m_clsDeviceManager);
+                adjust3DForm.ShowDialog();
                 CloseDialogMarkWin();
             }
             else
@@ -451,10 +451,10 @@ namespace JalraNex
             if (null != frmDoc)
             {
                 bool bFlag = OpenDialogMarkWin();
-                OblaTia.form.Adjust_LayerBox obj = new OblaTia.form.Adjust_LayerBox();
-                obj.MarkAction += new OblaTia.form.Adjust_LayerBox.ObjectMarkAction(adjust_LayerBox_MarkAction);
-                obj.SetDeviceManager(m_clsDeviceManager);
-                obj.ShowDialog();
+                OblaTia.form.Adjust_LayerBox layerBoxForm = new OblaTia.form.Adjust_LayerBox();
+                layerBoxForm.MarkAction += new OblaTia.form.Adjust_LayerBox.ObjectMarkAction(adjust_LayerBox_MarkAction);
+                layerBoxForm.SetDeviceManager(m_clsDeviceManager);
+                layerBoxForm.ShowDialog();
                 CloseDialogMarkWin();
             }
             else
@@ -570,26 +570,26 @@ namespace JalraNex
         {
             // Converts the configured idle limit to seconds by stripping its unit suffix.
             long freeTime = 0;
-            string str = HM_GlobalData._SystemParam.nSysFreeTime;
+            string freeTimeText = HM_GlobalData._SystemParam.nSysFreeTime;
 
-            if (str.Contains(EvdeVioResource._120))
+            if (freeTimeText.Contains(EvdeVioResource._120))
             {
-                string str1 = str.Replace(EvdeVioResource._120, "");
+                string amount = freeTimeText.Replace(EvdeVioResource._120, "");
                 // Convert.ToInt64 throws FormatException if the text left after removing the
                 // suffix is not a whole number.
-                freeTime = Convert.ToInt64(str1);
+                freeTime = Convert.ToInt64(amount);
             }
-            else if (str.Contains(EvdeVioResource._121))
+            else if (freeTimeText.Contains(EvdeVioResource._121))
             {
-                string str1 = str.Replace(EvdeVioResource._121, "");
+                string amount = freeTimeText.Replace(EvdeVioResource._121, "");
                 // The _121 suffix means minutes, e.g. "5" plus _121 gives 300 seconds.
-                freeTime = Convert.ToInt64(str1) * 60;
+                freeTime = Convert.ToInt64(amount) * 60;
 
             }
-            else if (str.Contains(EvdeVioResource._121))
+            else if (freeTimeText.Contains(EvdeVioResource._121))
             {
-                string str1 = str.Replace(EvdeVioResource._121, "");
-                freeTime = Convert.ToInt64(str1) * 60 * 60;
+                string amount = freeTimeText.Replace(EvdeVioResource._121, "");
+                freeTime = Convert.ToInt64(amount) * 60 * 60;
 
             }
             else

@@ -668,42 +668,42 @@ namespace JalraNex
         #region 区域填充-线条填充
         /// <summary>
         /// Decides whether one shape may be hatched. Points, barcodes, timers and existing hatch
-        /// fills are rejected. Text is accepted only when its font style is LINE. Every other type
+        /// fills are rejected. Text is accepted only when its font style is TTF. Every other type
         /// is accepted.
         /// </summary>
         private bool ProcessAboutHatch(Lorderia.Framework.Shapes.LorderiaShape ety)
         {
-            bool flag = true;
+            bool canHatch = true;
             if (ety == null)
             {
-                flag = false;
+                canHatch = false;
             }
             if (ety.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.Dot)
             {
-                flag = false;
+                canHatch = false;
             }
             if (ety.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.Text)
             {
                 DrataTix.HM_Text2D txt = (ety as DrataTix.HM_Text2D);
-                // Any font style other than LINE rejects the text shape.
+                // Any font style other than TTF rejects the text shape.
                 if (txt.getTTFInfo().selectFontStyle != OblaTia.Interface.SelectFontStyle.TTF)
                 {
-                    flag = false;
+                    canHatch = false;
                 }
             }
             if (ety.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.Barcode)
             {
-                flag = false;
+                canHatch = false;
             }
             if (ety.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.TalsaRa_Timer)
             {
-                flag = false;
+                canHatch = false;
             }
             if (ety.ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.Hatch)
             {
-                flag = false;
+                canHatch = false;
             }
-            return flag;
+            return canHatch;
         }
 
         /// <summary>
@@ -728,8 +728,8 @@ namespace JalraNex
         private void _On_HatchLine()
         {
             frmCadDoc cadDoc = GetCurrentDoc();
-            bool flag = JudgeHatchType(cadDoc);
-            if (cadDoc != null && flag)
+            bool canHatch = JudgeHatchType(cadDoc);
+            if (cadDoc != null && canHatch)
             {
                 // Style 1 is line hatching. The offset, in-out and helix handlers pass 2, 3 and 4.
                 cadDoc.DoHatch(1);
@@ -788,8 +788,8 @@ namespace JalraNex
         private void _On_HatchOffSet()
         {
             frmCadDoc cadDoc = GetCurrentDoc();
-            bool flag = JudgeHatchType(cadDoc);
-            if (cadDoc != null && flag)
+            bool canHatch = JudgeHatchType(cadDoc);
+            if (cadDoc != null && canHatch)
             {
                 cadDoc.DoHatch(2);
             }
@@ -813,8 +813,8 @@ namespace JalraNex
         private void _On_HatchInOut()
         {
             frmCadDoc cadDoc = GetCurrentDoc();
-            bool flag = JudgeHatchType(cadDoc);
-            if (cadDoc != null && flag)
+            bool canHatch = JudgeHatchType(cadDoc);
+            if (cadDoc != null && canHatch)
             {
                 cadDoc.DoHatch(3);
             }
@@ -840,8 +840,8 @@ namespace JalraNex
         private void _On_HatchHelix()
         {
             frmCadDoc cadDoc = GetCurrentDoc();
-            bool flag = JudgeHatchType(cadDoc);
-            if (cadDoc != null && flag)
+            bool canHatch = JudgeHatchType(cadDoc);
+            if (cadDoc != null && canHatch)
             {
                 cadDoc.DoHatch(4);
             }
