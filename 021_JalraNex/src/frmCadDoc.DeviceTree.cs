@@ -206,31 +206,31 @@ namespace JalraNex
             bool bIsExist = false;
             for (int i = 0; i < nLen; i++)
             {
-                Node temp = m_nodeDeviceRoot.Nodes[i];
-                if (uIP == (uint)temp.Tag)
+                Node deviceNode = m_nodeDeviceRoot.Nodes[i];
+                if (uIP == (uint)deviceNode.Tag)
                 {
-                    temp.DataKey = nIndex;
+                    deviceNode.DataKey = nIndex;
                     // Image 0 is the fallback when the status is not 0, 1 or 2.
-                    temp.ImageIndex = 0;
+                    deviceNode.ImageIndex = 0;
                     bIsExist = true;
                     int devStatus = m_clsDeviceManager.HM_GetDeviceStatusByIndex(nIndex);
                     switch (devStatus)
                     {
                         case 0: // "连接":
-                            temp.Checked = true;
-                            temp.ImageIndex = 0;
+                            deviceNode.Checked = true;
+                            deviceNode.ImageIndex = 0;
                             break;
                         case 1://"断开":
-                            temp.Enabled = true;
-                            temp.ImageIndex = 1;
+                            deviceNode.Enabled = true;
+                            deviceNode.ImageIndex = 1;
                             break;
                         case 2://"脱机":
 
-                            temp.Enabled = false;
-                            temp.ImageIndex = 2;
+                            deviceNode.Enabled = false;
+                            deviceNode.ImageIndex = 2;
                             // An offline device is dropped from both the tree and m_lstDeviceInfo,
                             // so a later message with the same IP adds it back as a new node.
-                            temp.Remove();
+                            deviceNode.Remove();
                             int i2 = 0;
                             for (; i2 < m_lstDeviceInfo.Count; i2++)
                             {

@@ -335,15 +335,15 @@ namespace JalraNex
             // length 50 with 20 gives num = 3 and a step of 16.67. Points go at 0, 16.67 and
             // 33.33, plus the end point appended below, so 3 pieces. A zero-length line gives its
             // start and end, the same point twice.
-            int num = (int)(dis / offseValue) + 1;
+            int stepCount = (int)(dis / offseValue) + 1;
 
             // Near-vertical lines step along Y, because the slope below would divide by a
             // near-zero X difference.
             if (Math.Abs((double)(startPoint.X - endPoint.X)) < 0.00001)
             {
-                offseValue = (endPoint.Y - startPoint.Y) / num;
+                offseValue = (endPoint.Y - startPoint.Y) / stepCount;
 
-                for (int j = 0; j < num; j++)
+                for (int j = 0; j < stepCount; j++)
                 {
                     pInsert = new PointF();
                     pInsert.X = startPoint.X;
@@ -353,13 +353,13 @@ namespace JalraNex
             }
             else
             {
-                offseValue = (endPoint.X - startPoint.X) / num;
+                offseValue = (endPoint.X - startPoint.X) / stepCount;
                 // Other lines step evenly in X and take Y from y = kx + b, so the pieces are equal
                 // in length.
                 double k = (endPoint.Y - startPoint.Y) / (endPoint.X - startPoint.X);
                 double b = startPoint.Y - k * startPoint.X;
 
-                for (int j = 0; j < num; j++)
+                for (int j = 0; j < stepCount; j++)
                 {
                     pInsert = new PointF();
                     pInsert.X = (float)(startPoint.X + j * offseValue);
@@ -460,20 +460,20 @@ namespace JalraNex
             // at least 1. The row height is then shrunk so the rows fill the height exactly.
             // Example: height 45 with SortRegion 20 gives 3 rows of 15, and height 40 gives 2 rows
             // of 20. SortRegion is expected to be positive.
-            float temp = (yMax - yMin) / sortRegion;
-            int num = (int)temp;
-            if (temp - num > 0.001f)
+            float exactRegionCount = (yMax - yMin) / sortRegion;
+            int regionCount = (int)exactRegionCount;
+            if (exactRegionCount - regionCount > 0.001f)
             {
-                num++;
+                regionCount++;
             }
-            if (num < 1)
+            if (regionCount < 1)
             {
-                num = 1;
+                regionCount = 1;
             }
 
-            sortRegion = (yMax - yMin) / num;
+            sortRegion = (yMax - yMin) / regionCount;
 
-            List<MulLines>[] partLine = new List<MulLines>[num];
+            List<MulLines>[] partLine = new List<MulLines>[regionCount];
             for (int i = 0; i < partLine.Length; i++)
             {
                 partLine[i] = new List<MulLines>();
@@ -486,9 +486,9 @@ namespace JalraNex
                 // A corner on the top edge would index one past the last row, so it is clamped. A
                 // zero height puts everything in row 0.
                 int index = sortRegion > 0 ? (int)((dataLine.BoundaryPoint.Y - yMin) / sortRegion) : 0;
-                if (index >= num)
+                if (index >= regionCount)
                 {
-                    index = num - 1;
+                    index = regionCount - 1;
                 }
                 partLine[index].Add(dataLine);
             }
@@ -572,20 +572,20 @@ namespace JalraNex
 
             //确定分段的个数
             float sortRegion = GlobalManager.FlyMarkData.FourAxis.SortRegion;
-            float temp = (xMax - xMin) / sortRegion;
-            int num = (int)temp;
-            if (temp - num > 0.001f)
+            float exactRegionCount = (xMax - xMin) / sortRegion;
+            int regionCount = (int)exactRegionCount;
+            if (exactRegionCount - regionCount > 0.001f)
             {
-                num++;
+                regionCount++;
             }
-            if (num < 1)
+            if (regionCount < 1)
             {
-                num = 1;
+                regionCount = 1;
             }
 
-            sortRegion = (xMax - xMin) / num;
+            sortRegion = (xMax - xMin) / regionCount;
 
-            List<MulLines>[] partLine = new List<MulLines>[num];
+            List<MulLines>[] partLine = new List<MulLines>[regionCount];
             for (int i = 0; i < partLine.Length; i++)
             {
                 partLine[i] = new List<MulLines>();
@@ -596,9 +596,9 @@ namespace JalraNex
             {
                 MulLines dataLine = tempLine;
                 int index = sortRegion > 0 ? (int)((dataLine.BoundaryPoint.X - xMin) / sortRegion) : 0;
-                if (index >= num)
+                if (index >= regionCount)
                 {
-                    index = num - 1;
+                    index = regionCount - 1;
                 }
                 partLine[index].Add(dataLine);
             }
@@ -682,9 +682,9 @@ namespace JalraNex
 
             //确定分段的个数
             float sortRegion = GlobalManager.FlyMarkData.FourAxis.SortRegion;
-            float temp = (xMax - xMin) / sortRegion;
-            int numX = (int)temp;
-            if (temp - numX > 0.001f)
+            float exactRegionCount = (xMax - xMin) / sortRegion;
+            int numX = (int)exactRegionCount;
+            if (exactRegionCount - numX > 0.001f)
             {
                 numX++;
             }
@@ -695,9 +695,9 @@ namespace JalraNex
 
             float sortRegionX = (xMax - xMin) / numX;
 
-            temp = (yMax - yMin) / sortRegion;
-            int numY = (int)temp;
-            if (temp - numY > 0.001f)
+            exactRegionCount = (yMax - yMin) / sortRegion;
+            int numY = (int)exactRegionCount;
+            if (exactRegionCount - numY > 0.001f)
             {
                 numY++;
             }
@@ -711,13 +711,13 @@ namespace JalraNex
             List<List<List<MulLines>>> partLine = new List<List<List<MulLines>>>();
             for (int i = 0; i < numY; i++)
             {
-                List<List<MulLines>> temp1 = new List<List<MulLines>>();
+                List<List<MulLines>> rowCells = new List<List<MulLines>>();
                 for (int j = 0; j < numX; j++)
                 {
-                    List<MulLines> temp2 = new List<MulLines>();
-                    temp1.Add(temp2);
+                    List<MulLines> cell = new List<MulLines>();
+                    rowCells.Add(cell);
                 }
-                partLine.Add(temp1);
+                partLine.Add(rowCells);
             }
 
             //将折线分至不同的区域
@@ -810,9 +810,9 @@ namespace JalraNex
 
             //确定分段的个数
             float sortRegion = GlobalManager.FlyMarkData.FourAxis.SortRegion;
-            float temp = (xMax - xMin) / sortRegion;
-            int numX = (int)temp;
-            if (temp - numX > 0.001f)
+            float exactRegionCount = (xMax - xMin) / sortRegion;
+            int numX = (int)exactRegionCount;
+            if (exactRegionCount - numX > 0.001f)
             {
                 numX++;
             }
@@ -823,9 +823,9 @@ namespace JalraNex
 
             float sortRegionX = (xMax - xMin) / numX;
 
-            temp = (yMax - yMin) / sortRegion;
-            int numY = (int)temp;
-            if (temp - numY > 0.001f)
+            exactRegionCount = (yMax - yMin) / sortRegion;
+            int numY = (int)exactRegionCount;
+            if (exactRegionCount - numY > 0.001f)
             {
                 numY++;
             }
@@ -839,13 +839,13 @@ namespace JalraNex
             List<List<List<MulLines>>> partLine = new List<List<List<MulLines>>>();
             for (int i = 0; i < numX; i++)
             {
-                List<List<MulLines>> temp1 = new List<List<MulLines>>();
+                List<List<MulLines>> rowCells = new List<List<MulLines>>();
                 for (int j = 0; j < numY; j++)
                 {
-                    List<MulLines> temp2 = new List<MulLines>();
-                    temp1.Add(temp2);
+                    List<MulLines> cell = new List<MulLines>();
+                    rowCells.Add(cell);
                 }
-                partLine.Add(temp1);
+                partLine.Add(rowCells);
             }
 
             //将折线分至不同的区域
@@ -909,14 +909,14 @@ namespace JalraNex
                     {
                         break;
                     }
-                    float temp1 = partMulLines[i].PointList[partMulLines[i].PointList.Count - 1].X - partMulLines[j].PointList[0].X;
-                    float temp2 = partMulLines[i].PointList[partMulLines[i].PointList.Count - 1].Y - partMulLines[j].PointList[0].Y;
-                    float temp = temp1 * temp1 + temp2 * temp2;
+                    float dx = partMulLines[i].PointList[partMulLines[i].PointList.Count - 1].X - partMulLines[j].PointList[0].X;
+                    float dy = partMulLines[i].PointList[partMulLines[i].PointList.Count - 1].Y - partMulLines[j].PointList[0].Y;
+                    float distSquared = dx * dx + dy * dy;
                     // A closer start found later swaps with whatever sits at i + 1. After the
                     // inner loop, position i + 1 therefore holds the nearest remaining start.
-                    if (temp < min)
+                    if (distSquared < min)
                     {
-                        min = temp;
+                        min = distSquared;
                         MulLines templine = new MulLines();
                         templine = partMulLines[i + 1];
                         partMulLines[i + 1] = partMulLines[j];

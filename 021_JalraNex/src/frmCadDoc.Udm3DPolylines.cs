@@ -58,10 +58,10 @@ namespace JalraNex
 
                 List<PointF> pts = new List<PointF>();
                 List<float> zs = new List<float>();
-				int num = line.Vertices.Count;
+				int vertexCount = line.Vertices.Count;
 				// ptf is reused for every vertex; PointF is a struct, so each Add stores a copy.
 				PointF ptf = new PointF();
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < vertexCount; i++)
                 {
                     float lensSpace = calibrateParameter3D.m_XYLensSpace;
                     double dist = 0;
@@ -275,9 +275,9 @@ namespace JalraNex
 
                 List<PointF> pts = new List<PointF>();
                 List<float> zs = new List<float>();
-                int num = line.Vertices.Count;
+                int vertexCount = line.Vertices.Count;
                 PointF ptf = new PointF();
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < vertexCount; i++)
                 {
                     float lensSpace = calibrateParameter3D.m_XYLensSpace;
                     double dist = 0;
@@ -459,18 +459,18 @@ namespace JalraNex
                 {
                     for (int k = 0; k < xyNum; k++)
                     {
-                        int num = i * xyNum + k;
-                        if (num >= mulArr.Count) continue;
-                        Sort(mulArr[num], ref mulLineList);
+                        int blockIndex = i * xyNum + k;
+                        if (blockIndex >= mulArr.Count) continue;
+                        Sort(mulArr[blockIndex], ref mulLineList);
                     }
                 }
                 else
                 {
                     for (int k = xyNum - 1; k >= 0; k--)
                     {
-                        int num = i * xyNum + k;
-                        if (num >= mulArr.Count) continue;
-                        Sort(mulArr[num], ref mulLineList);
+                        int blockIndex = i * xyNum + k;
+                        if (blockIndex >= mulArr.Count) continue;
+                        Sort(mulArr[blockIndex], ref mulLineList);
                     }
                 }
             }
@@ -633,7 +633,7 @@ namespace JalraNex
             for (int j = 0; j < rankNum * 2 + 1; j++)
             {
                 bool toSort = false;
-                int num = 0;
+                int blockIndex = 0;
                 #region 第一轮形成路径
                 if (numCount % 2 == 0)
                 {
@@ -641,20 +641,20 @@ namespace JalraNex
                     {
                         if (toRight)
                         {
-                            num = j * (2 * rankNum + 1) + i;
+                            blockIndex = j * (2 * rankNum + 1) + i;
                         }
                         else
                         {
-                            num = i * (2 * rankNum + 1) + j;
+                            blockIndex = i * (2 * rankNum + 1) + j;
                         }
-                        if (num == 220 || num == 223)
+                        if (blockIndex == 220 || blockIndex == 223)
                         {
                             Console.WriteLine("");
                         }
-                        removeValidPoly(num, ref mulArr, ref multiSaveList);
-                        if (mulArr[num] != null && mulArr[num].Count > 0)
+                        removeValidPoly(blockIndex, ref mulArr, ref multiSaveList);
+                        if (mulArr[blockIndex] != null && mulArr[blockIndex].Count > 0)
                         {
-                            Sort2(mulArr[num], ref mulLineList);
+                            Sort2(mulArr[blockIndex], ref mulLineList);
                             toSort = true;
                         }
                     }
@@ -665,20 +665,20 @@ namespace JalraNex
                     {
                         if (toRight)
                         {
-                            num = j * (2 * rankNum + 1) + i;
+                            blockIndex = j * (2 * rankNum + 1) + i;
                         }
                         else
                         {
-                            num = i * (2 * rankNum + 1) + j;
+                            blockIndex = i * (2 * rankNum + 1) + j;
                         }
-                        if (num == 220 || num == 223)
+                        if (blockIndex == 220 || blockIndex == 223)
                         {
                             Console.WriteLine("");
                         }
-                        removeValidPoly(num, ref mulArr, ref multiSaveList);
-                        if (mulArr[num] != null && mulArr[num].Count > 0)
+                        removeValidPoly(blockIndex, ref mulArr, ref multiSaveList);
+                        if (mulArr[blockIndex] != null && mulArr[blockIndex].Count > 0)
                         {
-                            Sort2(mulArr[num], ref mulLineList);
+                            Sort2(mulArr[blockIndex], ref mulLineList);
                             toSort = true;
                         }
                     }
@@ -703,7 +703,7 @@ namespace JalraNex
         {
             if (partMulLines == null || partMulLines.Count == 0) return;
             float minDist = float.MaxValue;
-            int num = 0;
+            int nearestLineIndex = 0;
             int lineIndexNum = 0;
             #region 这里之前有问题 需要加上前一个块的终点到这个块各条线段的起始点 
             if (mulLineList != null && mulLineList.Count > 0)
@@ -719,18 +719,18 @@ namespace JalraNex
                     if (lastDis > dis)
                     {
                         lastDis = dis;
-                        num = i;
+                        nearestLineIndex = i;
                         lineIndexNum = nIndex;
                     }
                 }
             }
             // Nothing moves when the first line is already nearest and is entered at its start.
             // This also covers the case where mulLineList is empty.
-            if (num > 0 || lineIndexNum !=0 )
+            if (nearestLineIndex > 0 || lineIndexNum !=0 )
             {
                 Polyline3D changeLine = new Polyline3D();
-                changeLine = changeSort(lineIndexNum, partMulLines[num]);
-                partMulLines.RemoveAt(num);
+                changeLine = changeSort(lineIndexNum, partMulLines[nearestLineIndex]);
+                partMulLines.RemoveAt(nearestLineIndex);
                 partMulLines.Insert(0, changeLine);
             }
             #endregion

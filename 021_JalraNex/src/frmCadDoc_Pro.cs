@@ -211,7 +211,7 @@ namespace JalraNex
         /// <returns></returns>
         public int GetMarkEntityCount()
         {
-            int num = 0;
+            int markCount = 0;
             List<LorderiaShape> lstShape = new List<LorderiaShape>();
             // Counts only shapes with EnableMarking set. An empty document gives 0.
             m_core.GetAllEntities(ref lstShape);
@@ -219,10 +219,10 @@ namespace JalraNex
             {
                 if (shape.EnableMarking)
                 {
-                    num++;
+                    markCount++;
                 }
             }
-            return num;
+            return markCount;
         }
 
         private void markParameterControl1_Leave(object sender, EventArgs e)
