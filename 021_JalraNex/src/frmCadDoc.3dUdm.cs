@@ -617,9 +617,8 @@ namespace JalraNex
         /// </summary>
         public int write3DSlicedData_bin_UDM(ref HM_DAL_UdmGenerator theUDM)
         {
-            System.Collections.Generic.List<Shapes3D.LorderiaShape3D> t1 = from3D.GetModelShapeList();
-            int t2 = write3DSlicedData_bin(ref theUDM, t1, true);
-            return t2;
+            System.Collections.Generic.List<Shapes3D.LorderiaShape3D> modelShapes = from3D.GetModelShapeList();
+            return write3DSlicedData_bin(ref theUDM, modelShapes, true);
         }
 
         public System.Collections.Generic.List<Shapes3D.LorderiaShape3D> Get3DShapeList()

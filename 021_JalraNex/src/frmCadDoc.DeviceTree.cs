@@ -737,8 +737,7 @@ namespace JalraNex
             }
             // The new grid is returned without being added to panelEx1, so the caller has to place
             // it.
-            PropertyGrid m_CurrectProperty_Gird = Create_Gird(shape);
-            return m_CurrectProperty_Gird;
+            return Create_Gird(shape);
 
         }
 

@@ -32,7 +32,7 @@ namespace JalraNex
         private void SelectShapeLayer(LorderiaShape shape)
         {
             LorderiaLayer tempLayer = null;
-            IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.LAYER));
+            IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
             int listIndexLayer = -1;
             for (int i = 0; i < theNames.Count; i++)
             {
@@ -79,7 +79,7 @@ namespace JalraNex
         private void _DelEntity(List<LorderiaShape> shapeList)
         {
             Node rootNode = advTree_ObjectList.FindNodeByDataKey("ObjectRoot");
-            IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.LAYER));
+            IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
             // BeginUpdate and EndUpdate hold back repainting until every layer has been rebuilt.
             advTree_ObjectList.BeginUpdate();
 
@@ -155,7 +155,7 @@ namespace JalraNex
         private void Set_CurrectLayer(LorderiaShape theEntity)
         {
             LorderiaLayer tempLayer = null;
-            IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.LAYER));
+            IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
             int listIndexLayer = -1;
             for (int i = 0; i < theNames.Count; i++)
             {
@@ -241,7 +241,7 @@ namespace JalraNex
             else if (theNode.TagString.Equals(EN_OtherObjectType.LAYER.ToString()))
             {
                 LorderiaLayer tempLayer = null;
-                IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.LAYER));
+                IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
                 int listIndexLayer = -1;
                 for (int i = 0; i < theNames.Count; i++)
                 {
@@ -329,7 +329,7 @@ namespace JalraNex
 
                 //找的图元所在的图层
                 LorderiaLayer tempLayer = null;
-                IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.LAYER));
+                IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
                 int listIndexLayer = -1;
                 for (int i = 0; i < theNames.Count; i++)
                 {
@@ -426,7 +426,7 @@ namespace JalraNex
                 if(!m_bHoldSelectNode)
                 {
                     LorderiaLayer tempLayer = null;
-                    IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.LAYER));
+                    IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
                     int listIndexLayer = -1;
                     for (int i = 0; i < theNames.Count; i++)
                     {
@@ -463,7 +463,7 @@ namespace JalraNex
                 else
                 {
                     LorderiaLayer tempLayer = null;
-                    IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.LAYER));
+                    IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
                     int listIndexLayer = -1;
                     for (int i = 0; i < theNames.Count; i++)
                     {
@@ -539,7 +539,7 @@ namespace JalraNex
                         }
 
                         LorderiaLayer tempLayer = null;
-                        IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.LAYER));
+                        IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
                         int listIndexLayer = -1;
                         for (int i = 0; i < theNames.Count; i++)
                         {
@@ -658,7 +658,7 @@ namespace JalraNex
                         }
 
                         LorderiaLayer tempLayer = null;
-                        IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.LAYER));
+                        IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
                         int listIndexLayer = -1;
                         for (int i = 0; i < theNames.Count; i++)
                         {
@@ -736,7 +736,7 @@ namespace JalraNex
             if (this.advTree_ObjectList.SelectedNode.TagString.Equals(EN_OtherObjectType.LAYER.ToString()))
             {
                 LorderiaLayer tempLayer = null;
-                List<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.LAYER));
+                List<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
                 int listIndexLayer = -1;
                 for (int i = 0; i < theNames.Count; i++)
                 {
@@ -793,7 +793,7 @@ namespace JalraNex
 
                 LorderiaLayer tempLayer = null;
                 int listIndexLayer = -1;
-                IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList((EN_ListType)((int)EN_ListType.LAYER));
+                IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
                 for (i = 0; i < theNames.Count; i++)
                 {
                     tempLayer = theNames[i];

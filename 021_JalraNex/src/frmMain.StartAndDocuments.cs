@@ -309,8 +309,7 @@ namespace JalraNex
         {
             if (this.ActiveMdiChild != null)
             {
-                frmCadDoc doc = (frmCadDoc)(this.ActiveMdiChild);
-                return doc;
+                return (frmCadDoc)(this.ActiveMdiChild);
             }
 
             return null;

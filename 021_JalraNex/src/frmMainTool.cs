@@ -606,7 +606,7 @@ namespace JalraNex
                 float boxAreaSize = e.m_boxArea / 2;
                 // The value is also stored globally, so later SetNewCanvasDim calls in the
                 // settings handlers use the same area. Only the current document is resized here.
-                GlobalManager.HM_GlobalData.m_fDrawBoxArea = (double)(boxAreaSize);
+                GlobalManager.HM_GlobalData.m_fDrawBoxArea = boxAreaSize;
 
                 cadDoc.SetNewCanvasDim(boxAreaSize);
                 cadDoc._ReCalcLayOut();
