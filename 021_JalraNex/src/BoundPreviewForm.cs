@@ -133,7 +133,7 @@ namespace JalraNex
             // Invoke needs that handle to exist already.
             this.Invoke(new EventHandler(delegate
             {
-                nDownloadRes = m_clsDeviceManager.HM_StreamDownloadStart_DDR_UDM(binFileNameStr, 0, this.Handle, (System.UInt32)m_nCreateMarkPackerCount);
+                nDownloadRes = m_clsDeviceManager.HM_StreamDownloadStart_DDR_UDM(binFileNameStr, 0, this.Handle, m_nCreateMarkPackerCount);
             }));
 
             if (nDownloadRes != 0)

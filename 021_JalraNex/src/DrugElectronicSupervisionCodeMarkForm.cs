@@ -605,7 +605,7 @@ namespace JalraNex
         #region 实现重载的Definition的消息处理过程
         protected override void DefWndProc(ref System.Windows.Forms.Message m)
         {
-            switch ((Int32)m.Msg)
+            switch (m.Msg)
             {
                 // After _processStreamEndMsg returns, the mark indicator turns green.
                 case 6012:
@@ -723,7 +723,7 @@ namespace JalraNex
 
             foreach (LorderiaShape tmp in LorderiaShapeList)
             {
-                LorderiaShape es = (LorderiaShape)tmp;
+                LorderiaShape es = tmp;
                 if (es.ShapeType == LorderiaShapeType.Barcode)
                 {
                     BarCodeShapeList.Add(es);

@@ -349,7 +349,7 @@ namespace JalraNex
         }
         void OnMsg_StreamProgress(IntPtr wParam)
         {
-            progressBarX1.Value = (int)(IntPtr)wParam;
+            progressBarX1.Value = (int)wParam;
         }
 
 

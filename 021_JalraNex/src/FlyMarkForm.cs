@@ -1004,7 +1004,7 @@ namespace JalraNex
         //Read
         private int RegRead_DataIn(uint uAddr, byte eDataType, ref uint u32Data)
         {
-            return HM_CSComm.dllComm.HM_RegRead_Single(m_nActiveIndex, uAddr, ref u32Data, (short)eDataType);
+            return HM_CSComm.dllComm.HM_RegRead_Single(m_nActiveIndex, uAddr, ref u32Data, eDataType);
         }
 
         #region CkknergyProgress
@@ -1014,7 +1014,7 @@ namespace JalraNex
         {
             // The encoder register holds a 24-bit signed count. Bit 23 is the sign. A negative
             // value is widened to 32 bits by filling the top byte with ones.
-            m_clsDeviceManager.HM_RegRead_AsInt(0x7C600060, (byte)(0), ref m_nTrailPosition);
+            m_clsDeviceManager.HM_RegRead_AsInt(0x7C600060, 0, ref m_nTrailPosition);
             int nPositionValue = (int)(m_nTrailPosition | 0xff000000L);
 
             // Worked example: raw 0x000800 gives +2048. Raw 0xFFFC00 has bit 23 set, so OR-ing
@@ -1283,15 +1283,15 @@ namespace JalraNex
                 // The speed tick reads the register once a second, so each reading covers one
                 // second of travel.
                 timer_SpeedStatus.Interval = 1000;
-                m_clsDeviceManager.HM_RegRead_AsInt(0x7C600060, (byte)(0), ref m_nHeadPosition);//编码器数值刷新
+                m_clsDeviceManager.HM_RegRead_AsInt(0x7C600060, 0, ref m_nHeadPosition);//编码器数值刷新
                 // This is the same per-pulse distance × 1,000,000 × 1024, truncated to int.
                 // Diameter 50 and 1000 lines give (PI*50*1e6*1024)/4000 ≈ 40,212,386.
                 int Scale = (int)((System.Math.PI * GlobalManager.FlyMarkData.m_fEncorderDiameter * 1000000 * 1024) / (GlobalManager.FlyMarkData.m_nEncordLineCount * 4));
-                m_clsDeviceManager.HM_RegWrite_AsInt(0x7C600068, (byte)(0), Scale);
+                m_clsDeviceManager.HM_RegWrite_AsInt(0x7C600068, 0, Scale);
                 // Bit 0x02 is OR-ed onto the stored fly mode. The mode bits the controller already
                 // uses stay as they are.
                 int finalValue = GlobalManager.FlyMarkData.m_nFlyMarkMode | 0x02;   //  m_nFlyMarkMode编码器开始工作
-                m_clsDeviceManager.HM_RegWrite_AsInt(0x7C60006E, (byte)(0x04), finalValue);
+                m_clsDeviceManager.HM_RegWrite_AsInt(0x7C60006E, 0x04, finalValue);
                 buttonX_EncordTest.Text = EvdeVioResource._46; ;
             }
         }
@@ -1309,8 +1309,8 @@ namespace JalraNex
             m_CurrectMarkDoc.AlterFlyMarkAngle(GlobalManager.FlyMarkData.dAngle);        //Doc setting file angle
              uint u32MarkCount = 0;
             uint u32MarkTime = 0;
-            m_clsDeviceManager.HM_RegWrite_AsUInt(0x1FE10708, (byte)6, u32MarkCount);
-            m_clsDeviceManager.HM_RegWrite_AsUInt(0x1FE10710, (byte)6, u32MarkTime);      
+            m_clsDeviceManager.HM_RegWrite_AsUInt(0x1FE10708, 6, u32MarkCount);
+            m_clsDeviceManager.HM_RegWrite_AsUInt(0x1FE10710, 6, u32MarkTime);      
         }
         private void FlyMarkForm_KeyDown(object sender, KeyEventArgs e)
         {
@@ -1660,7 +1660,7 @@ namespace JalraNex
                 uint u32Time = 0;
                 m_clsDeviceManager.HM_RegRead_AsUInt(0x1FE10710, (byte)HM_CSComm.clsDeviceManager.enumRegDataType.HMREG_UINT, ref u32Time);
                 MarkTimeSolve(u32Time);
-                m_nMarkNumCount = (UInt32)MarkCount;
+                m_nMarkNumCount = MarkCount;
             }
         }
         /// <summary>
@@ -1685,7 +1685,7 @@ namespace JalraNex
                 xH = xM / 60;
                 xM = xM % 60;
             }
-           textBoxX_PerTime.Text = xH.ToString() + ":" + xM.ToString() + ":" + ((float)xS+(float)xMS/1000).ToString("F3");
+           textBoxX_PerTime.Text = xH.ToString() + ":" + xM.ToString() + ":" + (xS + (float)xMS/1000).ToString("F3");
         }
         /// <summary>
         /// Resets the host side only. It does not call the drawing's stopMark or stop the door

@@ -139,7 +139,7 @@ namespace JalraNex
                     int iSec = 0;
                     int iNSec = 0;
                     // 获取当前时间戳数量                   
-                    fSec = (float)(this.endTime - this.startTime) / 10000000.0f;// 单位换算为 秒
+                    fSec = (this.endTime - this.startTime) / 10000000.0f;// 单位换算为 秒
                     iMin = (int)(fSec / 60.0f);//得到 分钟
                     iSec = (int)(fSec - (iMin * 60));
                     iNSec = (int)((fSec - (int)(fSec)) * 1000); //得到 毫秒
@@ -199,7 +199,7 @@ namespace JalraNex
             if (listViewEx1.Items.Count == 0) return;
             this.button_Mark.Enabled = false;
             //清除加工完成标志
-            m_clsDeviceManager.HM_RegWrite_AsInt(534840916u, (byte)0, 4);
+            m_clsDeviceManager.HM_RegWrite_AsInt(534840916u, 0, 4);
             if (checkBoxX_triggerMark.Checked)
             {
                 timer_Foot.Enabled = true;
@@ -223,7 +223,7 @@ namespace JalraNex
             if (HM_Common.enumResult.HM_OK == this.m_clsDeviceManager._CheckConnectionState())
             {
                 //清除加工完成标志
-                m_clsDeviceManager.HM_RegWrite_AsInt(534840916u, (byte)0, 4);
+                m_clsDeviceManager.HM_RegWrite_AsInt(534840916u, 0, 4);
 
                 this.button_Mark.Enabled = false;
                 if (checkBoxX_hsd.Checked)
@@ -306,7 +306,7 @@ namespace JalraNex
         /// </summary>
         private void timer_Foot_Tick(object sender, EventArgs e)
         {
-            uint uiValue = (uint)0;
+            uint uiValue = 0;
             // Polled every 50 ms. Only bit 1 (mask 0x2) is tested. A failed read is ignored and
             // tried again on the next tick.
             int iRet = m_clsDeviceManager.HM_RegRead_AsUInt(2086797320u, 6, ref uiValue);

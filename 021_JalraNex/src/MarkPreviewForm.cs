@@ -441,9 +441,9 @@ namespace JalraNex
                     }
                     else
                     {
-                        *(intPtrVoid + 1) = (byte)247;
-                        *intPtrVoid = (byte)217;
-                        *(intPtrVoid + 2) = (byte)194;
+                        *(intPtrVoid + 1) = 247;
+                        *intPtrVoid = 217;
+                        *(intPtrVoid + 2) = 194;
                     }
                 }
             }

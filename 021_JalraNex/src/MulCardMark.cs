@@ -286,7 +286,7 @@ namespace JalraNex
         {
             button_Mark.Enabled = false;
             // The same register is also cleared for every listed device in StartMark.
-            m_clsDeviceManager.HM_RegWrite_AsInt(0x1FE10654, (byte)0, 4); 
+            m_clsDeviceManager.HM_RegWrite_AsInt(0x1FE10654, 0, 4); 
 
             bStopFlag = false;
             StartMark();
@@ -335,7 +335,7 @@ namespace JalraNex
                     // Set before building the job because processCommonMarkMode reads deviceIndex
                     // to pick this device's document.
                     deviceIndex = i;
-                    m_clsDeviceManager.RegWrite_DataOut_index(m_lstDeviceInfo[i].Index, 0x1FE10654, (byte)0, 4);
+                    m_clsDeviceManager.RegWrite_DataOut_index(m_lstDeviceInfo[i].Index, 0x1FE10654, 0, 4);
                     // Each list position writes its own udm file, so jobs for different devices do
                     // not overwrite each other. The number is the list position, not the device
                     // Index.

@@ -288,12 +288,12 @@ namespace JalraNex
             int markState = 0;
             // Polls on the UI thread without sleeping until the register reads 1 or just over 3 s
             // have passed. Cleanup below runs either way.
-            m_clsDeviceManager.HM_RegRead_AsInt(534841408u, (byte)0, ref markState);
+            m_clsDeviceManager.HM_RegRead_AsInt(534841408u, 0, ref markState);
             DateTime waitStart = DateTime.Now;
             double waitSeconds = 0;
             while (markState != 1 && waitSeconds <= 3)
             {
-                m_clsDeviceManager.HM_RegRead_AsInt(534841408u, (byte)0, ref markState);
+                m_clsDeviceManager.HM_RegRead_AsInt(534841408u, 0, ref markState);
                 waitSeconds = (DateTime.Now - waitStart).TotalSeconds;
             }
 
@@ -438,7 +438,7 @@ namespace JalraNex
             if (m_clsDeviceManager._CheckConnectionState() == HM_Common.enumResult.HM_OK)
             {
                 UInt32 EMIOEnableSignal = 0;
-                m_clsDeviceManager.HM_RegRead_AsUInt(2086666340u, (byte)6, ref EMIOEnableSignal);
+                m_clsDeviceManager.HM_RegRead_AsUInt(2086666340u, 6, ref EMIOEnableSignal);
 
                 // Bit 0 of this register blocks the start and turns the status red.
                 // timer_WorkStatue_Tick and buttonX_ReSet_Click read the same bit.
@@ -537,7 +537,7 @@ namespace JalraNex
                 if (!GlobalManager.HM_GlobalData.MulAxisDebugEnable)
                 {
                     int globalFlag = 0;
-                    m_clsDeviceManager.HM_RegRead_AsInt(2086797320u, (byte)0, ref globalFlag);
+                    m_clsDeviceManager.HM_RegRead_AsInt(2086797320u, 0, ref globalFlag);
                     if ((globalFlag & 0xC) != 0xC)
                     {
                         MessageBox.Show("平台回零未完成");
@@ -550,7 +550,7 @@ namespace JalraNex
                 }
             }
 
-            m_clsDeviceManager.HM_RegWrite_AsString(534841460u, (byte)6, "500.0");
+            m_clsDeviceManager.HM_RegWrite_AsString(534841460u, 6, "500.0");
         }
 
         /// <summary>
@@ -576,7 +576,7 @@ namespace JalraNex
             UDMGenBin_FlyMarkParameter_MulAxis(ref theUDM,mulAxiSprecisionX,mulAxiSprecisionY, (int)numeric_DelayCompensate.TextBoxValue, (int)numeric_MmTopluse.TextBoxValue,checkBox_motoEnable.Checked);
             theUDM.Gen_StartFly_IxvaRia(0x0);
 
-            theUDM.Gen_Irmove(534839296u, (byte)128);
+            theUDM.Gen_Irmove(534839296u, 128);
             theUDM.Gen_Immove(0x0u, 1872);
             theUDM.Gen_Immove(0x0u, 1632);
 
@@ -615,7 +615,7 @@ namespace JalraNex
                 double mulAxiSprecisionX = numeric_scaleX.TextBoxValue / 1000;
                 double mulAxiSprecisionY = numeric_scaleY.TextBoxValue / 1000;
                 UDMGenBin_FlyMarkParameter_MulAxis(ref theUDM, mulAxiSprecisionX, mulAxiSprecisionY, (int)numeric_DelayCompensate.TextBoxValue, (int)numeric_MmTopluse.TextBoxValue,checkBox_motoEnable.Checked);
-                theUDM.Gen_Irmove(534839296u, (byte)128);
+                theUDM.Gen_Irmove(534839296u, 128);
                 theUDM.Gen_Immove(0x01u, 1916);
                 theUDM.Gen_Immove((uint)numeric_AxisJumpV.TextBoxValue, 2128);
                 theUDM.Gen_Immove((uint)numeric_AxisFlyMarkV.TextBoxValue, 1648);
@@ -636,7 +636,7 @@ namespace JalraNex
                 UInt32 axisFlayDirection = 0;
                 // Bit 0 is X reverse and bit 1 Y reverse. Both reversed gives 1 + 2 = 3.
                 axisFlayDirection = (UInt32)(GlobalManager.FlyMarkData.FourAxis.XDirectionReverse + (GlobalManager.FlyMarkData.FourAxis.YDirectionReverse << 1));
-                theUDM.Gen_Immove((UInt32)axisFlayDirection, 1840);      //平台反向
+                theUDM.Gen_Immove(axisFlayDirection, 1840);      //平台反向
                 theUDM.Gen_Immove((uint)numeric_Recycle.TextBoxValue, 2172);
                 // Half a cell. A region of 20 writes 10.
                 theUDM.Gen_Immovefp32(regionX * 0.5f, 2064);                      //标刻区域X轴中心点偏移量
@@ -678,7 +678,7 @@ namespace JalraNex
             }
             else
             {
-                theUDM.Gen_Irmove(534839296u, (byte)128);
+                theUDM.Gen_Irmove(534839296u, 128);
                 theUDM.Gen_Immove(0x01u, 2348);
                 theUDM.Gen_Immove(0x0u, 1916);
                 theUDM.Gen_Jump(0, 0, 0);
@@ -702,7 +702,7 @@ namespace JalraNex
         /// <returns></returns>
         public int UDMGenBin_FlyMarkParameter_MulAxis(ref LORDERIA.ObjectLibrary.HM_DAL_UdmGenerator theUDM, double mulAxiSprecisionX, double mulAxiSprecisionY, int delayCompensate, int mmTopulses, Boolean motoEnable)
         {
-            theUDM.Gen_Irmove(2086666240u, (byte)128);
+            theUDM.Gen_Irmove(2086666240u, 128);
             theUDM.Gen_Immove((uint)delayCompensate, 0);
 
             // Converts mm to a 2^30 fixed-point value, and the + 0.5 rounds before the uint cast
@@ -716,11 +716,11 @@ namespace JalraNex
            
             // Writes 3 to the slot at 108, waits 100 and writes 0 back to the same slot. Removing
             // the second write leaves 3 in place.
-            theUDM.Gen_Irmove(0x3u, (byte)1);
-            theUDM.Gen_Rmmove((byte)1, 108u, 1);
+            theUDM.Gen_Irmove(0x3u, 1);
+            theUDM.Gen_Rmmove(1, 108u, 1);
             theUDM.Gen_Waitt(100);
-            theUDM.Gen_Irmove(0x0u, (byte)1);
-            theUDM.Gen_Rmmove((byte)1, 108u, 1);
+            theUDM.Gen_Irmove(0x0u, 1);
+            theUDM.Gen_Rmmove(1, 108u, 1);
 
             UInt32 XAxisFlayDirection = (UInt32)GlobalManager.FlyMarkData.FourAxis.XDirectionReverse;
             UInt32 YAxisFlayDirection = (UInt32)(GlobalManager.FlyMarkData.FourAxis.YDirectionReverse << 1);
@@ -731,8 +731,8 @@ namespace JalraNex
             // PlusMode. Summing matches OR only while each source is 0 or 1. The checkbox handlers
             // only ever store 0 or 1. Example: X reverse with Y feedback gives 1 + 8 = 9.
             UInt32 commandValue = XAxisFlayDirection + YAxisFlayDirection +XAxisFeedBackControl + YAxisFeedBackControl + MarkDirectionControl;
-            theUDM.Gen_Irmove(commandValue, (byte)1);//正反向，调转、钝化控制、标刻方向
-            theUDM.Gen_Rmmove((byte)1, 8u, 1);
+            theUDM.Gen_Irmove(commandValue, 1);//正反向，调转、钝化控制、标刻方向
+            theUDM.Gen_Rmmove(1, 8u, 1);
        
             UInt32 flyMarkModeValue = (UInt32)GlobalManager.FlyMarkData.m_nFlyMarkMode;               // 1--静态打标/启用  2--飞行打标模式
             UInt32 flyBitParameter = 0x2;       // bit2=1--飞行打标模式
@@ -750,10 +750,10 @@ namespace JalraNex
             // in processCommonMarkMode, and UDMGenBin_FlyMarkParameter_MulAxis_Test then resends
             // the block with both bits set. The order is clear, jump, set.
             UInt32 controlParameterValue = flyMarkModeValue + flyBitParameter + XAxisMarDirectionControl + axisCoordinateControl + XAxisCorrectionCoefficient + YAxisCorrectionCoefficient;
-            theUDM.Gen_Irmove(controlParameterValue, (byte)1);                      // 控制字
-            theUDM.Gen_Rmmove((byte)1, 110u, 1);
+            theUDM.Gen_Irmove(controlParameterValue, 1);                      // 控制字
+            theUDM.Gen_Rmmove(1, 110u, 1);
 
-            theUDM.Gen_Irmove(534839296u, (byte)128);
+            theUDM.Gen_Irmove(534839296u, 128);
             theUDM.Gen_Immove(0x0u, 2348);
             theUDM.Gen_Immove((UInt32)mmTopulses, 2072);
             // Written as 1 when the servo linkage box is checked, otherwise 0.
@@ -782,7 +782,7 @@ namespace JalraNex
             // Same sequence as UDMGenBin_FlyMarkParameter_MulAxis. The only difference is that
             // with vision 1 both correction bits are written as set (16 and 32) instead of
             // cleared.
-            theUDM.Gen_Irmove(2086666240u, (byte)128);
+            theUDM.Gen_Irmove(2086666240u, 128);
             theUDM.Gen_Immove((uint)delayCompensate, 0);
 
             double temp = mulAxiSprecisionX * 1024 * 1024 * 1024 + 0.5;                     //transform from float to int
@@ -791,11 +791,11 @@ namespace JalraNex
             temp = mulAxiSprecisionY * 1024 * 1024 * 1024 + 0.5;
             theUDM.Gen_Immove((uint)temp, 104);
 
-            theUDM.Gen_Irmove(0x3u, (byte)1);
-            theUDM.Gen_Rmmove((byte)1, 108u, 1);
+            theUDM.Gen_Irmove(0x3u, 1);
+            theUDM.Gen_Rmmove(1, 108u, 1);
             theUDM.Gen_Waitt(100);
-            theUDM.Gen_Irmove(0x0u, (byte)1);
-            theUDM.Gen_Rmmove((byte)1, 108u, 1);
+            theUDM.Gen_Irmove(0x0u, 1);
+            theUDM.Gen_Rmmove(1, 108u, 1);
 
             UInt32 XAxisFlayDirection = (UInt32)GlobalManager.FlyMarkData.FourAxis.XDirectionReverse;
             UInt32 YAxisFlayDirection = (UInt32)(GlobalManager.FlyMarkData.FourAxis.YDirectionReverse << 1);
@@ -804,8 +804,8 @@ namespace JalraNex
             UInt32 MarkDirectionControl = (UInt32)(GlobalManager.FlyMarkData.FourAxis.PlusMode << 4);
             UInt32 commandValue = XAxisFlayDirection + YAxisFlayDirection + XAxisFeedBackControl + YAxisFeedBackControl + MarkDirectionControl;
 
-            theUDM.Gen_Irmove(commandValue, (byte)1);                          // 正反转
-            theUDM.Gen_Rmmove((byte)1, 8u, 1);
+            theUDM.Gen_Irmove(commandValue, 1);                          // 正反转
+            theUDM.Gen_Rmmove(1, 8u, 1);
 
             UInt32 flyMarkModeValue = (UInt32)GlobalManager.FlyMarkData.m_nFlyMarkMode;                    // 1--静态打标/启用  2--飞行打标模式
             UInt32 flyBitParameter = 0x2;       // bit2=1--飞行打标模式
@@ -819,10 +819,10 @@ namespace JalraNex
                 YAxisCorrectionCoefficient = 32;
             }
             UInt32 controlParameterValue = flyMarkModeValue + flyBitParameter + XAxisMarDirectionControl + axisCoordinateControl + XAxisCorrectionCoefficient + YAxisCorrectionCoefficient;
-            theUDM.Gen_Irmove(controlParameterValue, (byte)1);                      // 控制字 
-            theUDM.Gen_Rmmove((byte)1, 110u, 1);
+            theUDM.Gen_Irmove(controlParameterValue, 1);                      // 控制字 
+            theUDM.Gen_Rmmove(1, 110u, 1);
 
-            theUDM.Gen_Irmove(534839296u, (byte)128);
+            theUDM.Gen_Irmove(534839296u, 128);
             theUDM.Gen_Immove(0x0u, 2348);
             theUDM.Gen_Immove((UInt32)mmTopulses, 2072);
            
@@ -841,7 +841,7 @@ namespace JalraNex
         {
             // type 1 sets both correction bits (16 + 32 = 48) and type 0 clears both. The trailing
             // call restores the 534839296 setting for the writes that follow.
-            theUDM.Gen_Irmove(2086666240u, (byte)128);
+            theUDM.Gen_Irmove(2086666240u, 128);
             
             UInt32 flyMarkModeValue = (UInt32)GlobalManager.FlyMarkData.m_nFlyMarkMode;               // 1--静态打标/启用  2--飞行打标模式
             UInt32 flyBitParameter = 0x2;       // bit2=1--飞行打标模式
@@ -850,9 +850,9 @@ namespace JalraNex
             UInt32 XAxisCorrectionCoefficient = (UInt32)(type << 4);
             UInt32 YAxisCorrectionCoefficient = (UInt32)(type << 5);
             UInt32 controlParameterValue = flyMarkModeValue + flyBitParameter + XAxisMarDirectionControl + axisCoordinateControl  + XAxisCorrectionCoefficient + YAxisCorrectionCoefficient;
-            theUDM.Gen_Irmove(controlParameterValue, (byte)1);                      // 控制字 
-            theUDM.Gen_Rmmove((byte)1, 110u, 1);
-            theUDM.Gen_Irmove(534839296u, (byte)128);
+            theUDM.Gen_Irmove(controlParameterValue, 1);                      // 控制字 
+            theUDM.Gen_Rmmove(1, 110u, 1);
+            theUDM.Gen_Irmove(534839296u, 128);
         }
        
         private void ContinueMark()
@@ -900,7 +900,7 @@ namespace JalraNex
             // Returns false when no enabled (and, with checkBox_Select, selected) shape has
             // points. The field bounds then keep their previous values.
             bool bSelect = checkBox_Select.Checked;
-            List<Lorderia.Framework.Shapes.LorderiaLayer> layerCollect = ((Lorderia.Framework.Shapes.ShapeDocument)this.m_CurrectMarkDoc.m_core.GetEntityDocument()).GetObjectList(LORDERIA.ObjectLibrary.EN_ListType.LAYER);
+            List<Lorderia.Framework.Shapes.LorderiaLayer> layerCollect = this.m_CurrectMarkDoc.m_core.GetEntityDocument().GetObjectList(LORDERIA.ObjectLibrary.EN_ListType.LAYER);
             byte PacketIndex = GlobalManager.UDM_BinSet.UDM_PacketIndex;
             List<PointF> pointList = new List<PointF>();
 
@@ -950,7 +950,7 @@ namespace JalraNex
             // and only selected ones when checkBox_Select is on).
             glavoPositionList = new List<PointF>();
             bool bSelect = checkBox_Select.Checked;
-            List<Lorderia.Framework.Shapes.LorderiaLayer> layerCollect = ((Lorderia.Framework.Shapes.ShapeDocument)this.m_CurrectMarkDoc.m_core.GetEntityDocument()).GetObjectList(LORDERIA.ObjectLibrary.EN_ListType.LAYER);
+            List<Lorderia.Framework.Shapes.LorderiaLayer> layerCollect = this.m_CurrectMarkDoc.m_core.GetEntityDocument().GetObjectList(LORDERIA.ObjectLibrary.EN_ListType.LAYER);
             // Mark parameters go into the file before the loop head, so they are written once
             // rather than on every repeat.
             this.m_CurrectMarkDoc.m_core.GetCurrentLayer().UDMGenMarkParaBin(ref theUDM, ref this.m_CurrectMarkDoc.m_CurrentMarkParameterStruct);
@@ -958,7 +958,7 @@ namespace JalraNex
             UInt32 waitF = (UInt32)(this.m_CurrectMarkDoc.m_core.GetCurrentLayer().MarkParameters.m_LaserPropritesStruct.m_repeatCount);
             // The repeat count comes from the current layer's laser parameters. The returned
             // address must reach Gen_RecycleTail unchanged.
-            UInt32 markAddr = (UInt32)theUDM.Gen_RecycleHead(waitF, (byte)10);//reCycleMarkCalc
+            UInt32 markAddr = (UInt32)theUDM.Gen_RecycleHead(waitF, 10);//reCycleMarkCalc
             byte PacketIndex = GlobalManager.UDM_BinSet.UDM_PacketIndex;
             List<PointF> pointList = new List<PointF>();
 
@@ -1009,7 +1009,7 @@ namespace JalraNex
                 // row's, so i = 2 with a region of 20 moves from 20 to 40.
                 if (i > 0)
                 {
-                    theUDM.Gen_Irmove(534839296u, (byte)128);
+                    theUDM.Gen_Irmove(534839296u, 128);
                     theUDM.Gen_Immove(0x1u, 1872);   // 回零
                     List<PointF> tmp = new List<PointF>();
                     tmp.Add(new PointF(0.0f, 0.0f));
@@ -1045,7 +1045,7 @@ namespace JalraNex
                     // Estimated time for this cell only, already multiplied by the repeat count in
                     // calMarkTime.
                     float markTime = calMarkTime(cube[j], m_CurrectMarkDoc.m_CurrentMarkParameterStruct);//获取大概的标刻时间   
-                    theUDM.Gen_Irmove(534839296u, (byte)128);
+                    theUDM.Gen_Irmove(534839296u, 128);
                     theUDM.Gen_Immovefp32(markTime, 1692);
 
                     if (j == 0)
@@ -1102,7 +1102,7 @@ namespace JalraNex
                     // below, so the platform steps through them.
                     if (mulLineList != null && mulLineList.Count > 0)
                     {
-                        theUDM.Gen_Irmove(534839296u, (byte)128);
+                        theUDM.Gen_Irmove(534839296u, 128);
                         theUDM.Gen_Immove(0x0u, 1872);
                         theUDM.Gen_Immove(0x0u, 1632);
                         foreach (var pLine in mulLineList)
@@ -1116,10 +1116,10 @@ namespace JalraNex
                     if (j == cube.Count - 2)
                     {
                         //闭光
-                        theUDM.Gen_Irmove(534839296u, (byte)128);
+                        theUDM.Gen_Irmove(534839296u, 128);
                         theUDM.Gen_Immove(0x1u, 1680);
                     }
-                    theUDM.Gen_Irmove(534839296u, (byte)128);
+                    theUDM.Gen_Irmove(534839296u, 128);
                     theUDM.Gen_Immove(0x0u, 1872);
                     theUDM.Gen_Immove(0x01u, 1632);
                     PointF AxisPos = nextAxisPos(mulGrid, i, j);
@@ -1130,7 +1130,7 @@ namespace JalraNex
             }
             // Closes the loop opened by Gen_RecycleHead, using its returned address and the packet
             // index captured before the shapes were read.
-            theUDM.Gen_RecycleTail((byte)10, markAddr, PacketIndex);
+            theUDM.Gen_RecycleTail(10, markAddr, PacketIndex);
             writeExcel();
     
             return 0;
@@ -2314,7 +2314,7 @@ namespace JalraNex
             timer_WorkStatue.Enabled = false;
 
             UInt32 EMIOEnableSignal = 0;
-            m_clsDeviceManager.HM_RegRead_AsUInt(2086666340u, (byte)6, ref EMIOEnableSignal);
+            m_clsDeviceManager.HM_RegRead_AsUInt(2086666340u, 6, ref EMIOEnableSignal);
             if ((EMIOEnableSignal & 1) == 1)
             {
                 m_clsDeviceManager.HM_DebugReset();
@@ -2336,7 +2336,7 @@ namespace JalraNex
                 Application.DoEvents();
                 m_clsDeviceManager.HM_MotorReEnable();
 
-                m_clsDeviceManager.HM_RegRead_AsUInt(2086666340u, (byte)6, ref regValue);
+                m_clsDeviceManager.HM_RegRead_AsUInt(2086666340u, 6, ref regValue);
 
                 if ((regValue & 1) != 1)
                 {
@@ -2413,29 +2413,29 @@ namespace JalraNex
         {
             // All three homing buttons write 0 to the first register and an axis value to the
             // second, then start timer_MoveZero.
-            m_clsDeviceManager.HM_RegWrite_AsInt(2086666350u, (byte)4, 0);  // 回零
-            m_clsDeviceManager.HM_RegWrite_AsInt(534841416u, (byte)0, 0x3);        //paramr
+            m_clsDeviceManager.HM_RegWrite_AsInt(2086666350u, 4, 0);  // 回零
+            m_clsDeviceManager.HM_RegWrite_AsInt(534841416u, 0, 0x3);        //paramr
             timer_MoveZero.Enabled = true;
         }
 
         private void button_XMoveZero_Click(object sender, EventArgs e)
         {
-            m_clsDeviceManager.HM_RegWrite_AsInt(2086666350u, (byte)4, 0);  // 回零
-            m_clsDeviceManager.HM_RegWrite_AsInt(534841416u, (byte)0, 0x2);        //paramr
+            m_clsDeviceManager.HM_RegWrite_AsInt(2086666350u, 4, 0);  // 回零
+            m_clsDeviceManager.HM_RegWrite_AsInt(534841416u, 0, 0x2);        //paramr
             timer_MoveZero.Enabled = true;
         }
 
         private void button_YMoveZero_Click(object sender, EventArgs e)
         {
-            m_clsDeviceManager.HM_RegWrite_AsInt(2086666350u, (byte)4, 0);  // 回零
-            m_clsDeviceManager.HM_RegWrite_AsInt(534841416u, (byte)0, 0x1);        //paramr
+            m_clsDeviceManager.HM_RegWrite_AsInt(2086666350u, 4, 0);  // 回零
+            m_clsDeviceManager.HM_RegWrite_AsInt(534841416u, 0, 0x1);        //paramr
             timer_MoveZero.Enabled = true;
         }
 
         private void timer_MoveZero_Tick(object sender,EventArgs e)
         {
             int nResult = 0;
-            m_clsDeviceManager.HM_RegRead_AsInt(2086797320u, (byte)0, ref nResult);
+            m_clsDeviceManager.HM_RegRead_AsInt(2086797320u, 0, ref nResult);
             // Completion needs both bits of 0xC, including after a single-axis homing. The timer
             // keeps polling every 20 ms until then.
             if ((nResult & 0xC) == 0xC)
@@ -2443,9 +2443,9 @@ namespace JalraNex
                 timer_MoveZero.Enabled = false;
                 // Clears the homing request and writes "0.0" to both position registers before
                 // reporting success.
-                m_clsDeviceManager.HM_RegWrite_AsInt(534841416u, (byte)0, 0);
-                m_clsDeviceManager.HM_RegWrite_AsString(534841436u, (byte)6, "0.0");
-                m_clsDeviceManager.HM_RegWrite_AsString(534841440u, (byte)6, "0.0");
+                m_clsDeviceManager.HM_RegWrite_AsInt(534841416u, 0, 0);
+                m_clsDeviceManager.HM_RegWrite_AsString(534841436u, 6, "0.0");
+                m_clsDeviceManager.HM_RegWrite_AsString(534841440u, 6, "0.0");
                 MessageBox.Show("回零完成，可以开始打标");
             }
         }

@@ -206,7 +206,7 @@ namespace JalraNex
         {
             // The packet counter tells the card which packet this file is. A non-zero return shows
             // an error and gives -1.
-            Int32 ret = m_clsDeviceManager.HM_StreamDownloadStart_DDR_UDM(binFileNameStr, (Int32)ControlRepeat, 
+            Int32 ret = m_clsDeviceManager.HM_StreamDownloadStart_DDR_UDM(binFileNameStr, ControlRepeat, 
                                                                                     this.Handle, m_nCreateMarkPackerCount);
             if (ret != 0)
             {
@@ -362,7 +362,7 @@ namespace JalraNex
             }
             // Every block of Gen_Immove writes in this file follows this same call. Keep that
             // pairing when adding writes.
-            theUDM.Gen_Irmove(0x1FE10000, (byte)0x80);
+            theUDM.Gen_Irmove(0x1FE10000, 0x80);
             if (checkBox_Reserve.Checked)
             {
                 theUDM.Gen_Immove(1, 0x730);
@@ -383,7 +383,7 @@ namespace JalraNex
             // false. downLoadOver then starts ContinueMark for that packet.
             if (-1 != iRet)
             {
-                theUDM.Gen_Irmove(0x1FE10000, (byte)0x80);
+                theUDM.Gen_Irmove(0x1FE10000, 0x80);
                 if (checkBox_MoveZero.Checked)
                 {
                     theUDM.Gen_Immove(1, 0x788);
@@ -441,7 +441,7 @@ namespace JalraNex
         private int creatUdm( ref HM_DAL_UdmGenerator  theUDM)
         {
             bool selectOnly = checkBox_Select.Checked;
-            List<LorderiaLayer> objectList = ((ShapeDocument)m_CurrectMarkDoc.m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER);//整个文档的ShapeList都装到一起了
+            List<LorderiaLayer> objectList = m_CurrectMarkDoc.m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);//整个文档的ShapeList都装到一起了
             // The mark parameters come only from the current layer, while the points come from
             // every layer in the document.
             m_CurrectMarkDoc.m_core.GetCurrentLayer().UDMGenMarkParaBin(ref theUDM,
@@ -451,7 +451,7 @@ namespace JalraNex
             // The strip commands are wrapped in a card-side repeat loop of the current layer's
             // repeat count. The tail must get the head's address, the packet index taken before
             // the strips, and the same tag 10.
-            uint indexTopAdd = (uint)theUDM.Gen_RecycleHead((UInt32)repeatCount, (byte)10);
+            uint indexTopAdd = (uint)theUDM.Gen_RecycleHead(repeatCount, 10);
             byte indexTop = GlobalManager.UDM_BinSet.UDM_PacketIndex;
 
             List<PointF> lines = new List<PointF>();
@@ -488,7 +488,7 @@ namespace JalraNex
                 List<PointF> line2 = lineList[i];
                 if (line2 != null && line2.Count > 1)
                 {
-                    theUDM.Gen_Irmove(0x1FE10000, (byte)0x80);
+                    theUDM.Gen_Irmove(0x1FE10000, 0x80);
                     theUDM.Gen_Immove(1, 0x788);     //复位   
                     theUDM.Gen_Immove((uint)jumpNum, 0x740);
                     theUDM.Gen_Jump(line2[0].X, line2[0].Y, 0);
@@ -502,13 +502,13 @@ namespace JalraNex
                     // A strip with fewer than two points still sends the reset and rotation writes
                     // and a jump to the origin. This keeps every later strip at the same angle it
                     // would have if this one had content.
-                    theUDM.Gen_Irmove(0x1FE10000, (byte)0x80);
+                    theUDM.Gen_Irmove(0x1FE10000, 0x80);
                     theUDM.Gen_Immove(1, 0x788);     //复位   
                     theUDM.Gen_Immove((uint)jumpNum, 0x740);
                     theUDM.Gen_Jump(0, 0, 0);
                 }
             }           
-            theUDM.Gen_RecycleTail((byte)10, indexTopAdd, indexTop);
+            theUDM.Gen_RecycleTail(10, indexTopAdd, indexTop);
             return 0;
         }
 

@@ -365,8 +365,8 @@ namespace JalraNex
             textBox_CurrentProcess.Text = "当前层:" + ((float)nProgress).ToString("F2") + "%";
             // Total progress counts finished layers plus the running layer's share. With 10
             // layers, markCount 3 and nProgress 50 this gives 30 + 10 × 0.5 = 35.
-            float currentLayerProcess = ((float)markCount / (float)layer3DList.Count) * 100;
-            currentLayerProcess += (100.0f / (float)layer3DList.Count) * ((float)nProgress / 100);
+            float currentLayerProcess = (markCount / (float)layer3DList.Count) * 100;
+            currentLayerProcess += (100.0f / layer3DList.Count) * ((float)nProgress / 100);
             progressBar_Total.Value = (int)currentLayerProcess;
             textBox_TotalProcess.Text = " 总进度:" + (currentLayerProcess).ToString("F2") + "%";
           
@@ -569,7 +569,7 @@ namespace JalraNex
 
             layer3DList = new List<Layer3D>();
 
-            List<LorderiaLayer> layerList = ((ShapeDocument)m_CurrectMarkDoc.m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER);
+            List<LorderiaLayer> layerList = m_CurrectMarkDoc.m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
             shape3DList = this.m_CurrectMarkDoc.Get3DShapeList();
             if(shape3DList == null||shape3DList.Count<1)
             {

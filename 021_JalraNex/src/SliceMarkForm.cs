@@ -392,7 +392,7 @@ namespace JalraNex
             }
             else
             {
-                if ((int)m_clsDeviceManager._CheckConnectionState() == (int)enumResult.HM_OK)
+                if (m_clsDeviceManager._CheckConnectionState() == (int)enumResult.HM_OK)
                 {
                     // 1 or 2 names the X or Y axis flagged by IsMotorEnable, and the run is not
                     // started.
@@ -643,7 +643,7 @@ namespace JalraNex
             m_bStartMarkFlag = false;
 
             // Card commands are sent only while connected, but the controls are reset either way.
-            if ((int)enumResult.HM_OK == (int)m_clsDeviceManager._CheckConnectionState())
+            if ((int)enumResult.HM_OK == m_clsDeviceManager._CheckConnectionState())
             {
 
                 m_doc.stopMark();
@@ -795,7 +795,7 @@ namespace JalraNex
                     textBoxX_Warning.Text = "";
                     // The interval is in milliseconds. An empty or non-numeric box throws, and the
                     // catch skips the rerun without a message.
-                    int nResult = (int)(Convert.ToInt32(textBoxX_TimeInterveals.Text));
+                    int nResult = Convert.ToInt32(textBoxX_TimeInterveals.Text);
                     if (nResult > 0)
                     {
                         // 延时时间
@@ -886,7 +886,7 @@ namespace JalraNex
         /// </summary>
         private void _processStreamEndMsg()
         {
-            if ((int)enumResult.HM_OK != (int)m_clsDeviceManager._CheckConnectionState())
+            if ((int)enumResult.HM_OK != m_clsDeviceManager._CheckConnectionState())
             {
                 return;
             }
@@ -1059,7 +1059,7 @@ namespace JalraNex
                 {//对单包数据进行大小判断
                     fi = new System.IO.FileInfo(binFileNameStr);
                     long fileLength = fi.Length;
-                    if (fileLength > (long)GlobalManager.UDM_BinSet.UDMMax)
+                    if (fileLength > GlobalManager.UDM_BinSet.UDMMax)
                     {
                         MessageBox.Show(EvdeVioResource._14);
                         return -1;
@@ -1073,7 +1073,7 @@ namespace JalraNex
                     System.IO.FileInfo fiNext = new System.IO.FileInfo(binFileNameStr);
                     long fileLengthNext = fiNext.Length;
 
-                    if ((fileLength + fileLengthNext) > (long)GlobalManager.UDM_BinSet.UDMMax)
+                    if ((fileLength + fileLengthNext) > GlobalManager.UDM_BinSet.UDMMax)
                     {
                         // A non-zero packet index means a multi-packet job is running, so it is
                         // stopped before the message is shown.
@@ -1182,7 +1182,7 @@ namespace JalraNex
                                     return;
                                 }
 
-                                if ((int)m_clsDeviceManager._CheckConnectionState() == (int)enumResult.HM_OK)
+                                if (m_clsDeviceManager._CheckConnectionState() == (int)enumResult.HM_OK)
                                 {
                                     EnterMark();
                                 }
@@ -1301,7 +1301,7 @@ namespace JalraNex
                     return;
                 }
 
-                if ((int)m_clsDeviceManager._CheckConnectionState() == (int)enumResult.HM_OK)
+                if (m_clsDeviceManager._CheckConnectionState() == (int)enumResult.HM_OK)
                 {
                     // A second press ends the preview with a full stop. A first press lights the
                     // pointer and starts, or arms the foot switch in trigger mode.
@@ -1347,7 +1347,7 @@ namespace JalraNex
                     return;
                 }
 
-                if ((int)m_clsDeviceManager._CheckConnectionState() == (int)enumResult.HM_OK)
+                if (m_clsDeviceManager._CheckConnectionState() == (int)enumResult.HM_OK)
                 {
                     switch (IsMotorEnable())
                     {

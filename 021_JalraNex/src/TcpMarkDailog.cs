@@ -316,7 +316,7 @@ namespace JalraNex
             // The device reports back by posting MSG_DOWNLOAD_OVER, MSG_STREAM_PROGRESS and the
             // other messages to this window handle. The packet count tells it which packet of the
             // run this file is.
-            int _result = (int)m_clsDeviceManager.HM_StreamDownloadStart_DDR_UDM(binFileNameStr, 0, this.Handle, m_nCreateMarkPackerCount);
+            int _result = m_clsDeviceManager.HM_StreamDownloadStart_DDR_UDM(binFileNameStr, 0, this.Handle, m_nCreateMarkPackerCount);
             if (_result != 0)
             {
                 nResult = -1;
@@ -863,9 +863,9 @@ namespace JalraNex
                         // entityIndex counts layers in list order from 0. An index past the end
                         // matches nothing and changes nothing.
                         int j = 0;
-                        foreach (LorderiaLayer tempLayer in ((ShapeDocument)m_CurrectMarkDoc.m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER))
+                        foreach (LorderiaLayer tempLayer in m_CurrectMarkDoc.m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER))
                         {
-                            LorderiaLayer entity = (LorderiaLayer)tempLayer;
+                            LorderiaLayer entity = tempLayer;
 
                             if (entityIndex == j)
                             {
@@ -890,9 +890,9 @@ namespace JalraNex
                         float rotateAngle = (float)rotateAngleValue;
                         float rotateX = (float)rotateXValue;
                         float rotateY = (float)rotateYValue;
-                        foreach (LorderiaLayer tempLayer in ((ShapeDocument)m_CurrectMarkDoc.m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER))
+                        foreach (LorderiaLayer tempLayer in m_CurrectMarkDoc.m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER))
                         {
-                            LorderiaLayer entity = (LorderiaLayer)tempLayer;
+                            LorderiaLayer entity = tempLayer;
 
                             if (entityIndex == j)
                             {
@@ -916,9 +916,9 @@ namespace JalraNex
                         float offsetAngle = (float)offsetAngleValue;
                         float offsetX = (float)offsetXValue;
                         float offsetY = (float)offsetYValue;
-                        foreach (LorderiaLayer tempLayer in ((ShapeDocument)m_CurrectMarkDoc.m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER))
+                        foreach (LorderiaLayer tempLayer in m_CurrectMarkDoc.m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER))
                         {
-                            LorderiaLayer entity = (LorderiaLayer)tempLayer;
+                            LorderiaLayer entity = tempLayer;
 
                             if (entityIndex == j)
                             {
@@ -935,9 +935,9 @@ namespace JalraNex
                         if (strs.Length < 3 || !int.TryParse(strs[1], out shapeIndex))
                             break;
                         string text = strs[2];
-                        foreach (LorderiaLayer tempLayer in ((ShapeDocument)m_CurrectMarkDoc.m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER))
+                        foreach (LorderiaLayer tempLayer in m_CurrectMarkDoc.m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER))
                         {
-                            LorderiaLayer entity = (LorderiaLayer)tempLayer;
+                            LorderiaLayer entity = tempLayer;
                             foreach (LorderiaShape shape in entity.ShapeList)
                             {
                                 // shapeIndex is matched against m_uID, not against list position.
@@ -959,7 +959,7 @@ namespace JalraNex
                                         // change above.
                                         try
                                         {
-                                            if (m_CurrectMarkDoc.GetCurrectGrid() != null && ((HM_PropertyGridView.PropertyGrid)m_CurrectMarkDoc.GetCurrectGrid()).getobject() != null)
+                                            if (m_CurrectMarkDoc.GetCurrectGrid() != null && m_CurrectMarkDoc.GetCurrectGrid().getobject() != null)
                                             {
                                                 ((Barcode_propertyGrid)m_CurrectMarkDoc.GetCurrectGrid()).SetTextBoxStr(text);
                                             }

@@ -59,7 +59,7 @@ namespace JalraNex
                 {
                     EvdeVio.Object.Dialog.stJumpNumParameter p = ((CJumpNumberText)textChange).jumpNumParameter;
                     // A zero gap is raised to 1 and assigned back before the text is generated.
-                    if (p.m_nGapDistance == (uint)0)
+                    if (p.m_nGapDistance == 0)
                     {
                         p.m_nGapDistance = 1;
                     }
@@ -498,7 +498,7 @@ namespace JalraNex
                                     }
                                     foreach (Polyline3D poly3d in shape3d.SliceLayers[j].PolylineList)
                                     {
-                                        Polyline3D poly3dNew = ((Polyline3D)poly3d);
+                                        Polyline3D poly3dNew = poly3d;
                                         newLayer.AddPolyline(poly3dNew);
                                         iPolyCnt++;
                                     }
@@ -512,7 +512,7 @@ namespace JalraNex
                                     }
                                     foreach (Polyline3D poly3d in shape3d.SliceLayers[j].PolylineList)
                                     {
-                                        Polyline3D poly3dNew = ((Polyline3D)poly3d);
+                                        Polyline3D poly3dNew = poly3d;
                                         newLayer.AddPolyline(poly3dNew);
                                         iPolyCnt++;
                                     }
@@ -522,7 +522,7 @@ namespace JalraNex
                             {
                                 foreach (Polyline3D poly3d in shape3d.SliceLayers[j].PolylineList)
                                 {
-                                    Polyline3D poly3dNew = ((Polyline3D)poly3d);
+                                    Polyline3D poly3dNew = poly3d;
                                     newLayer.AddPolyline(poly3dNew);
                                     iPolyCnt++;
                                 }
@@ -598,10 +598,10 @@ namespace JalraNex
                     {
                         foreach (Polyline3D poly in layer3d.PolylineList)
                         {
-                            lineStr = "PU" + ((float)(poly.Vertices[0].X) * 40).ToString() + "," + ((float)(poly.Vertices[0].Y) * 40).ToString() + ";";
+                            lineStr = "PU" + (poly.Vertices[0].X * 40).ToString() + "," + (poly.Vertices[0].Y * 40).ToString() + ";";
                             for (int i = 1; i < poly.Vertices.Count; i++)
                             {
-                                lineStr += "PD" + ((float)(poly.Vertices[i].X) * 40).ToString() + "," + ((float)(poly.Vertices[i].Y) * 40).ToString() + ";";
+                                lineStr += "PD" + (poly.Vertices[i].X * 40).ToString() + "," + (poly.Vertices[i].Y * 40).ToString() + ";";
                             }
                             sw.WriteLine(lineStr);
                         }

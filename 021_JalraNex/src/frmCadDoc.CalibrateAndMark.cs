@@ -44,7 +44,7 @@ namespace JalraNex
             }
 
             List<PointF> buildList = new List<PointF>();
-            foreach (LorderiaLayer layer in ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER))
+            foreach (LorderiaLayer layer in m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER))
             {
                 if (layer.EnableMarking && this.LayerEnableMark(layer))
                 {
@@ -97,7 +97,7 @@ namespace JalraNex
                 byte PacketIndex = 0;
                 // The head's return value and the packet index read after it are both passed to
                 // Gen_RecycleTail to close this loop.
-                UInt32 uiCount1 = (UInt32)theUDM.Gen_RecycleHead((UInt32)uiCount, 0x0A);
+                UInt32 uiCount1 = (UInt32)theUDM.Gen_RecycleHead(uiCount, 0x0A);
                 PacketIndex = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                 // The move distance is the pattern width plus the spacing, in units of 1/10000.
                 // For example, a width of 25 plus a space of 5 gives 300000. When sameSpaceMark is
@@ -259,7 +259,7 @@ namespace JalraNex
             lensDlg.Dispose();
             double BaseFocalDistance = calibrateParameter3d.m_BaseFocalDistance;
 
-            foreach (LorderiaLayer layer in ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER))
+            foreach (LorderiaLayer layer in m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER))
             {
                 if (layer.EnableMarking && this.LayerEnableMark(layer))
                 {
@@ -499,7 +499,7 @@ namespace JalraNex
             }
 
             UInt32 uiCount = (UInt32)m_core.GetCurrentLayer().MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-            UInt32 uiCount1 = (UInt32)theUDM.Gen_RecycleHead((UInt32)uiCount, 0x0A);
+            UInt32 uiCount1 = (UInt32)theUDM.Gen_RecycleHead(uiCount, 0x0A);
             byte PacketIndex = GlobalManager.UDM_BinSet.UDM_PacketIndex;
 
             theUDM.Gen_Polyline3D(points, list_z);
@@ -557,7 +557,7 @@ namespace JalraNex
 
             LorderiaShape shape;
 
-            foreach (LorderiaLayer layer in ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER))
+            foreach (LorderiaLayer layer in m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER))
             {
                 // Only layer.EnableMarking is checked here, not LayerEnableMark.
                 if (layer.EnableMarking)
@@ -647,7 +647,7 @@ namespace JalraNex
             LORDERIAPointEx Prmin, Prmax;
             double left, right, top, button;
             PointVal_t p1, p2;
-            foreach (LorderiaLayer layer in ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER))
+            foreach (LorderiaLayer layer in m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER))
             {
                 if (!layer.EnableMarking)
                 {
@@ -759,7 +759,7 @@ namespace JalraNex
 
         public void UpdateBarcodeSplitStr()
         {
-            foreach (LorderiaLayer layer in ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER))
+            foreach (LorderiaLayer layer in m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER))
             {
                 foreach (LorderiaShape shape in layer.ShapeList)
                 {
@@ -769,11 +769,11 @@ namespace JalraNex
                         {
                             foreach (AdvancePar advpar in ((HM_Barcode)shape).m_barAdvPar.advParList)
                             {
-                                foreach (LorderiaLayer layer2 in ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER))
+                                foreach (LorderiaLayer layer2 in m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER))
                                 {
                                     foreach (LorderiaShape shape2 in layer2.ShapeList)
                                     {
-                                        if (advpar.strUid == (long)shape2.m_uID &&
+                                        if (advpar.strUid == shape2.m_uID &&
                                             shape2.ShapeType == LorderiaShapeType.Text)
                                         {
                                             ((HM_Text2D)shape2).ttfInfo.strEdit =

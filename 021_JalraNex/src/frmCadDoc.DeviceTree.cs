@@ -140,18 +140,18 @@ namespace JalraNex
 
                     StringBuilder sb = new StringBuilder();
                     uint file3 = 0;
-                    file3 = (0xFF) & (uint)uIP;
+                    file3 = (0xFF) & uIP;
                     sb.Append(file3.ToString());
                     sb.Append(".");
-                    file3 = (0xFF00) & (uint)uIP;
+                    file3 = (0xFF00) & uIP;
                     file3 = file3 >> 8;
                     sb.Append(file3.ToString());
                     sb.Append(".");
-                    file3 = (0xFF0000) & (uint)uIP;
+                    file3 = (0xFF0000) & uIP;
                     file3 = file3 >> 16;
                     sb.Append(file3.ToString());
                     sb.Append(".");
-                    file3 = (0xFF000000) & (uint)uIP;
+                    file3 = (0xFF000000) & uIP;
                     file3 = file3 >> 24;
                     sb.Append(file3.ToString());
 
@@ -399,18 +399,18 @@ namespace JalraNex
             StringBuilder sb = new StringBuilder();
 
             uint file3 = 0;
-            file3 = (0xff) & (uint)uIP;
+            file3 = (0xff) & uIP;
             sb.Append(file3.ToString());
             sb.Append(".");
-            file3 = (0xff00) & (uint)uIP;
+            file3 = (0xff00) & uIP;
             file3 = file3 >> 8;
             sb.Append(file3.ToString());
             sb.Append(".");
-            file3 = (0xff0000) & (uint)uIP;
+            file3 = (0xff0000) & uIP;
             file3 = file3 >> 16;
             sb.Append(file3.ToString());
             sb.Append(".");
-            file3 = (0xff000000) & (uint)uIP;
+            file3 = (0xff000000) & uIP;
             file3 = file3 >> 24;
             sb.Append(file3.ToString());
 

@@ -41,7 +41,7 @@ namespace JalraNex
                             // Layers are matched by comparing the node's DataKey with the layer ID
                             // as text. nLayerIndex stays -1 when no layer matches.
                             int nLayerIndex = -1;
-                            IList<LorderiaLayer> listLayers = ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER);
+                            IList<LorderiaLayer> listLayers = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
                             for (int i = 0; i < listLayers.Count; ++i)
                             {
                                 theLayer = listLayers[i];
@@ -106,7 +106,7 @@ namespace JalraNex
 
                             index = -1;
                             LorderiaLayer theLayer = null;
-                            IList<LorderiaLayer> listLayers = ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER);
+                            IList<LorderiaLayer> listLayers = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
                             for (int i = 0; i < listLayers.Count; ++i)
                             {
                                 theLayer = listLayers[i];
@@ -169,7 +169,7 @@ namespace JalraNex
 
                         index = -1;
                         LorderiaLayer theLayer = null;
-                        IList<LorderiaLayer> listLayers = ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER);
+                        IList<LorderiaLayer> listLayers = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
                         for (int i = 0; i < listLayers.Count; ++i)
                         {
                             theLayer = listLayers[i];
@@ -216,7 +216,7 @@ namespace JalraNex
                         LorderiaLayer theLayer = null;
 
                         int nLayerIndex = -1;
-                        IList<LorderiaLayer> listLayers = ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER);
+                        IList<LorderiaLayer> listLayers = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
                         for (int i = 0; i < listLayers.Count; ++i)
                         {
                             theLayer = listLayers[i];
@@ -263,7 +263,7 @@ namespace JalraNex
 
                         index = -1;
                         LorderiaLayer theLayer = null;
-                        IList<LorderiaLayer> listLayers = ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER);
+                        IList<LorderiaLayer> listLayers = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
                         for (int i = 0; i < listLayers.Count; ++i)
                         {
                             theLayer = listLayers[i];
@@ -584,7 +584,7 @@ namespace JalraNex
         public void SetLayerParameter()
         {
             m_core.mparameter = m_rootParameterStruct;
-            IList<LorderiaLayer> listLayers = ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER);
+            IList<LorderiaLayer> listLayers = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
             foreach (LorderiaLayer theLayer in listLayers)
             {
                 // Layers that inherited receive the root values and then stop inheriting; the
@@ -798,7 +798,7 @@ namespace JalraNex
             node = advTree_ObjectList.GetNodeAt(Position);
             Node panduan = advTree_ObjectList.FindNodeByDataKey("ObjectRoot");
             //Judge the layer name isn't repeat
-            List<LorderiaLayer> listLayers = ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER);
+            List<LorderiaLayer> listLayers = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
 
             // A drop is allowed only onto a node that has a parent and is not the dragged node
             // itself, and never while two or more nodes are selected.
@@ -846,7 +846,7 @@ namespace JalraNex
                 // Other nodes are shapes moving between layers. The shape leaves the layer
                 // recorded as its old parent and joins the layer whose name matches the new parent
                 // node's text.
-                List<LorderiaLayer> listLayers = ((ShapeDocument)m_core.GetEntityDocument()).GetObjectList(EN_ListType.LAYER);
+                List<LorderiaLayer> listLayers = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
                 List<LorderiaShape> listHide = new List<LorderiaShape>();
                 for (int i = 0; i < listLayers.Count; ++i)
                 {

@@ -53,9 +53,9 @@ namespace JalraNex
                     mLayer.UDMGenMarkParaBin(ref theUDM, ref m_CurrentMarkParameterStruct);
 
                     repeatTime = (uint)mLayer.MarkParameters.m_LaserPropritesStruct.m_repeatCount;//D1-回冲延时1
-                    theUDM.Gen_Irmove(534839296, (byte)128);//RI置成打标轴
+                    theUDM.Gen_Irmove(534839296, 128);//RI置成打标轴
                     theUDM.Gen_Immove((uint)mLayer.MarkParameters.m_LaserPropritesStruct.m_repeatCount, 1636);
-                    jumpTime = (uint)theUDM.Gen_RecycleHead(repeatTime, (byte)10);
+                    jumpTime = (uint)theUDM.Gen_RecycleHead(repeatTime, 10);
                     // The packet index is read after Gen_RecycleHead and handed to Gen_RecycleTail
                     // with jumpTime at the end of this layer.
                     packet = GlobalManager.UDM_BinSet.UDM_PacketIndex;
@@ -192,7 +192,7 @@ namespace JalraNex
                         theUDM.Gen_Polyline2D(ml.PointList);
                     }
 
-                    theUDM.Gen_RecycleTail((byte)10, jumpTime, packet);
+                    theUDM.Gen_RecycleTail(10, jumpTime, packet);
                 }
             }
 
@@ -330,7 +330,7 @@ namespace JalraNex
         {
             MulLines pointList = new MulLines();
             PointF pInsert;
-            double dis = Math.Sqrt(Math.Pow((double)(startPoint.X - endPoint.X), (double)2) + Math.Pow((startPoint.Y - endPoint.Y), 2));
+            double dis = Math.Sqrt(Math.Pow((double)(startPoint.X - endPoint.X), 2) + Math.Pow((startPoint.Y - endPoint.Y), 2));
             // Pieces are at most offseValue long, and there is always at least one. Example:
             // length 50 with 20 gives num = 3 and a step of 16.67. Points go at 0, 16.67 and
             // 33.33, plus the end point appended below, so 3 pieces. A zero-length line gives its
@@ -939,9 +939,9 @@ namespace JalraNex
 
             // The three calibration values are written as text with three decimals in the current
             // culture's format, so 1.5 becomes 1.500.
-            m_clsDeviceManager.HM_RegWrite_AsString(534840932, (byte)6, adjust_Param.m_FactorA.ToString("F3"));
-            m_clsDeviceManager.HM_RegWrite_AsString(534840936, (byte)6, adjust_Param.m_FactorB.ToString("F3"));
-            m_clsDeviceManager.HM_RegWrite_AsString(534840940, (byte)6, adjust_Param.m_BaseFocalDistance.ToString("F3"));
+            m_clsDeviceManager.HM_RegWrite_AsString(534840932, 6, adjust_Param.m_FactorA.ToString("F3"));
+            m_clsDeviceManager.HM_RegWrite_AsString(534840936, 6, adjust_Param.m_FactorB.ToString("F3"));
+            m_clsDeviceManager.HM_RegWrite_AsString(534840940, 6, adjust_Param.m_BaseFocalDistance.ToString("F3"));
             int nState = 0;
 
             List<PointF> shapeData = new List<PointF>();
@@ -960,8 +960,8 @@ namespace JalraNex
             else
                 space = 0;
 
-            theUDM.Gen_Irmove(534839296, (byte)128);
-            theUDM.Gen_Immove((uint)1, 1916);
+            theUDM.Gen_Irmove(534839296, 128);
+            theUDM.Gen_Immove(1, 1916);
 
             #region 图形数据收集
 
@@ -1038,9 +1038,9 @@ namespace JalraNex
                 // The move from the origin is generated before Gen_RecycleHead and the move to the
                 // lead point after it. jumpTime and the packet index read right after the head are
                 // handed back to Gen_RecycleTail.
-                uint jumpTime = (uint)theUDM.Gen_RecycleHead(markTime, (byte)10);
+                uint jumpTime = (uint)theUDM.Gen_RecycleHead(markTime, 10);
                 byte packet = GlobalManager.UDM_BinSet.UDM_PacketIndex;
-                theUDM.Gen_Irmove(534839296, (byte)128);
+                theUDM.Gen_Irmove(534839296, 128);
                 theUDM.Gen_Immove(repeatTime, 1848);
 
                 #endregion
@@ -1095,12 +1095,12 @@ namespace JalraNex
 
                 #region 异常处理
 
-                theUDM.Gen_Irmove(534839296, (byte)128);
+                theUDM.Gen_Irmove(534839296, 128);
                 theUDM.Gen_Immove(1, 2164);
 
                 #endregion
 
-                theUDM.Gen_RecycleTail((byte)10, jumpTime, packet);
+                theUDM.Gen_RecycleTail(10, jumpTime, packet);
             }
             #endregion
 

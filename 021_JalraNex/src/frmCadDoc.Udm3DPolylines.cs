@@ -901,7 +901,7 @@ namespace JalraNex
             // needs both EnableMarking and LayerEnableMark. With bSelect, only selected shapes are
             // included. count is never changed, so the result is always 0.
             int count = 0;
-            ShapeDocument shapeDoc = (ShapeDocument)m_core.GetEntityDocument();
+            ShapeDocument shapeDoc = m_core.GetEntityDocument();
             foreach (LorderiaLayer layer in shapeDoc.GetObjectList(EN_ListType.LAYER))
             {
                 //---图层标刻属性禁用跳过

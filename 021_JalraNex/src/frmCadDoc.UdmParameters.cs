@@ -519,25 +519,25 @@ namespace JalraNex
 
             // Bit 1 is always set. Direction goes to bit 2 and XY reverse to bit 3, on top of
             // m_nFlyMarkMode.
-            theUDM.Gen_Irmove((uint)(GlobalManager.FlyMarkData.m_nFlyMarkMode | (1 << 1)) | totalValue, (byte)1);//set Fly mode and dir
+            theUDM.Gen_Irmove((uint)(GlobalManager.FlyMarkData.m_nFlyMarkMode | (1 << 1)) | totalValue, 1);//set Fly mode and dir
 
-            theUDM.Gen_Rmmove((byte)(1), (int)GlobalManager.ArmAddr.SPEED_CAL_EN_REG, 1);//Enable speed calculation
+            theUDM.Gen_Rmmove(1, (int)GlobalManager.ArmAddr.SPEED_CAL_EN_REG, 1);//Enable speed calculation
 
             // The cast drops any fractional mm/s.
-            theUDM.Gen_Irmove((UInt32)(GlobalManager.FlyMarkData.m_fPipelineSpeed), (byte)1); //传送带速度，单位mm/s
+            theUDM.Gen_Irmove((UInt32)(GlobalManager.FlyMarkData.m_fPipelineSpeed), 1); //传送带速度，单位mm/s
 
-            theUDM.Gen_Rmmove((byte)(1), (int)GlobalManager.ArmAddr.PIPELINE_SPEED_REG, 2); //Set pipeline motion speed (mm/s)
+            theUDM.Gen_Rmmove(1, (int)GlobalManager.ArmAddr.PIPELINE_SPEED_REG, 2); //Set pipeline motion speed (mm/s)
 
             // Mark spacing is converted to encoder counts: 100 mm at 0.015708 mm per count gives
             // about 6366.
-            theUDM.Gen_Irmove((UInt32)(GlobalManager.FlyMarkData.m_fMarkSpace / (Math.Abs(Math.PI * GlobalManager.FlyMarkData.m_fEncorderDiameter) / (GlobalManager.FlyMarkData.m_nEncordLineCount * 4))), (byte)1);
+            theUDM.Gen_Irmove((UInt32)(GlobalManager.FlyMarkData.m_fMarkSpace / (Math.Abs(Math.PI * GlobalManager.FlyMarkData.m_fEncorderDiameter) / (GlobalManager.FlyMarkData.m_nEncordLineCount * 4))), 1);
 
-            theUDM.Gen_Rmmove((byte)(1), (int)GlobalManager.ArmAddr.CATCH_SPACE_REG, 2);       //Set catch point space
+            theUDM.Gen_Rmmove(1, (int)GlobalManager.ArmAddr.CATCH_SPACE_REG, 2);       //Set catch point space
 
             // Catch time = spacing / |speed| * 1e8, so 100 mm at 200 mm/s gives 50,000,000.
             // Pipeline speed must be nonzero.
             UInt32 reg3a = (uint)(GlobalManager.FlyMarkData.m_fMarkSpace / Math.Abs(GlobalManager.FlyMarkData.m_fPipelineSpeed) * 100000000.0f);
-            theUDM.Gen_Immove((UInt32)reg3a, (int)GlobalManager.WordAddr.CATCH_TIME);              //Set catch point time (10-9 s) 转1000000可基本保障速度为200mm/s的情况下实现，但相对飞边的原意为0.2mm每跳
+            theUDM.Gen_Immove(reg3a, (int)GlobalManager.WordAddr.CATCH_TIME);              //Set catch point time (10-9 s) 转1000000可基本保障速度为200mm/s的情况下实现，但相对飞边的原意为0.2mm每跳
 
             theUDM.Gen_Irmove(0x1A001AB0u, 128);             //对脉冲工艺等参数复位
             theUDM.Gen_Irmove(0x1FE10000u, 128);             //MMC set cmd
@@ -571,20 +571,20 @@ namespace JalraNex
             // Fly mode, direction (bit 2) and coordinate reserve (bit 3) are added before OR 2.
             // Each must be 0 or 1, except that mode may also use bit 1, or the terms carry into
             // each other.
-            theUDM.Gen_Irmove(2 | totalValue, (byte)1);//set Fly mode and dir && (1 << 1)
+            theUDM.Gen_Irmove(2 | totalValue, 1);//set Fly mode and dir && (1 << 1)
 
-            theUDM.Gen_Rmmove((byte)(1), (int)GlobalManager.ArmAddr.SPEED_CAL_EN_REG, 1);//Enable speed calculation
+            theUDM.Gen_Rmmove(1, (int)GlobalManager.ArmAddr.SPEED_CAL_EN_REG, 1);//Enable speed calculation
 
-            theUDM.Gen_Irmove((UInt32)(GlobalManager.FlyMarkData.m_fPipelineSpeed), (byte)1); //传送带速度，单位mm/s
+            theUDM.Gen_Irmove((UInt32)(GlobalManager.FlyMarkData.m_fPipelineSpeed), 1); //传送带速度，单位mm/s
 
-            theUDM.Gen_Rmmove((byte)(1), (int)GlobalManager.ArmAddr.PIPELINE_SPEED_REG, 2); //Set pipeline motion speed (mm/s)
+            theUDM.Gen_Rmmove(1, (int)GlobalManager.ArmAddr.PIPELINE_SPEED_REG, 2); //Set pipeline motion speed (mm/s)
 
-            theUDM.Gen_Irmove((UInt32)(GlobalManager.FlyMarkData.m_fMarkSpace / (Math.Abs(Math.PI * GlobalManager.FlyMarkData.m_fEncorderDiameter) / (GlobalManager.FlyMarkData.m_nEncordLineCount * 4))), (byte)1);
+            theUDM.Gen_Irmove((UInt32)(GlobalManager.FlyMarkData.m_fMarkSpace / (Math.Abs(Math.PI * GlobalManager.FlyMarkData.m_fEncorderDiameter) / (GlobalManager.FlyMarkData.m_nEncordLineCount * 4))), 1);
 
-            theUDM.Gen_Rmmove((byte)(1), (int)GlobalManager.ArmAddr.CATCH_SPACE_REG, 2);       //Set catch point space
+            theUDM.Gen_Rmmove(1, (int)GlobalManager.ArmAddr.CATCH_SPACE_REG, 2);       //Set catch point space
 
             UInt32 reg3a = (uint)(GlobalManager.FlyMarkData.m_fMarkSpace / Math.Abs(GlobalManager.FlyMarkData.m_fPipelineSpeed) * 100000000.0f);
-            theUDM.Gen_Immove((UInt32)reg3a, (int)GlobalManager.WordAddr.CATCH_TIME);              //Set catch point time (10-9 s) 转1000000可基本保障速度为200mm/s的情况下实现，但相对飞边的原意为0.2mm每跳
+            theUDM.Gen_Immove(reg3a, (int)GlobalManager.WordAddr.CATCH_TIME);              //Set catch point time (10-9 s) 转1000000可基本保障速度为200mm/s的情况下实现，但相对飞边的原意为0.2mm每跳
 
             theUDM.Gen_Irmove(0x1A001AB0u, 128);             //对脉冲工艺等参数复位
             theUDM.Gen_Irmove(0x1FE10000u, 128);             //MMC set cmd
@@ -628,9 +628,9 @@ namespace JalraNex
 
             uint totalValue = flyMode + dirMode + reserveMode;
 
-            theUDM.Gen_Irmove(2 | totalValue, (byte)1);//set Fly MODbus(uint)
+            theUDM.Gen_Irmove(2 | totalValue, 1);//set Fly MODbus(uint)
 
-            theUDM.Gen_Rmmove((byte)(1), (int)GlobalManager.ArmAddr.SPEED_CAL_EN_REG, 1);//Enable speed calculation
+            theUDM.Gen_Rmmove(1, (int)GlobalManager.ArmAddr.SPEED_CAL_EN_REG, 1);//Enable speed calculation
 
             theUDM.Gen_Irmove(0x1A001AB0u, 128);             //对脉冲工艺等参数复位
             theUDM.Gen_Irmove(0x1FE10000u, 128);             //MMC set cmd
@@ -676,14 +676,14 @@ namespace JalraNex
             theUDM.Gen_Immove((UInt32)ySprecision, 104);
 
             //电机使能
-            theUDM.Gen_Irmove(3, (byte)1);
-            theUDM.Gen_Rmmove((byte)(1), 0x06c, 1);
+            theUDM.Gen_Irmove(3, 1);
+            theUDM.Gen_Rmmove(1, 0x06c, 1);
 
             // Register 0x06c is set to 3, held for this wait, then cleared to 0, so it gets a
             // pulse rather than a lasting level.
             theUDM.Gen_Waitt(100);
-            theUDM.Gen_Irmove(0, (byte)1);
-            theUDM.Gen_Rmmove((byte)(1), 0x06c, 1);
+            theUDM.Gen_Irmove(0, 1);
+            theUDM.Gen_Rmmove(1, 0x06c, 1);
 
             uint dirX, dirY, XFeedBackEnable, YFeedBackEnable, multipleMode;
             dirX = (uint)GlobalManager.FlyMarkData.FourAxis.XDirectionReverse;
@@ -696,8 +696,8 @@ namespace JalraNex
             // dirX is bit 0, dirY bit 1, X feedback bit 2, Y feedback bit 3 and PlusMode bit 4.
             // The flags are added, so each source must be 0 or 1.
             UInt32 data = dirX + dirY + XFeedBackEnable + YFeedBackEnable + multipleMode;
-            theUDM.Gen_Irmove(data, (byte)1);//给工艺号1写对应的二进制值
-            theUDM.Gen_Rmmove((byte)1, 0x8, 1);//param 1->参数地址
+            theUDM.Gen_Irmove(data, 1);//给工艺号1写对应的二进制值
+            theUDM.Gen_Rmmove(1, 0x8, 1);//param 1->参数地址
 
             //编码器数据
             uint dataFlyMode, dirMode, reserveMode;
@@ -707,12 +707,12 @@ namespace JalraNex
 
             uint mulAxisValue = dataFlyMode + dirMode + reserveMode;
 
-            theUDM.Gen_Irmove(2 | mulAxisValue, (byte)1);//set Fly MODbus(uint)
-            theUDM.Gen_Rmmove((byte)(1), (int)GlobalManager.ArmAddr.SPEED_CAL_EN_REG, 1);//Enable speed calculation
+            theUDM.Gen_Irmove(2 | mulAxisValue, 1);//set Fly MODbus(uint)
+            theUDM.Gen_Rmmove(1, (int)GlobalManager.ArmAddr.SPEED_CAL_EN_REG, 1);//Enable speed calculation
 
             theUDM.Gen_Irmove(0x1FE10000u, 128);//MMC set cmd
 
-            theUDM.Gen_Immove((uint)0, 2348);
+            theUDM.Gen_Immove(0, 2348);
             theUDM.Gen_Immove((uint)(mmTopulses), 2072);
 
             if (motoEnable)
@@ -734,14 +734,14 @@ namespace JalraNex
             int size = theUDM.GetInsSegmentLength();
             theUDM.Gen_Irmove(0x7C600000u, 128);//?脉冲工艺等参数复位
 
-            theUDM.Gen_Irmove(0, (byte)1);
-            theUDM.Gen_Rmmove((byte)(1), 0x06c, 1);
+            theUDM.Gen_Irmove(0, 1);
+            theUDM.Gen_Rmmove(1, 0x06c, 1);
 
             // Mode and direction bits are cleared, but the configured coordinate-reserve bit 3 is
             // kept.
             uint reservePara = (uint)(GlobalManager.FlyMarkData.m_nCoordinateReserve << 3);
-            theUDM.Gen_Irmove(reservePara, (byte)1);//set Fly mode and dir
-            theUDM.Gen_Rmmove((byte)(1), (int)GlobalManager.ArmAddr.SPEED_CAL_EN_REG, 1);
+            theUDM.Gen_Irmove(reservePara, 1);//set Fly mode and dir
+            theUDM.Gen_Rmmove(1, (int)GlobalManager.ArmAddr.SPEED_CAL_EN_REG, 1);
 
 
             theUDM.Gen_Irmove(0x1FE10000u, 128);             //MMC set cmd
@@ -757,13 +757,13 @@ namespace JalraNex
             int size = theUDM.GetInsSegmentLength();
             theUDM.Gen_Irmove(0x7C600000u, 128);//?脉冲工艺等参数复位
 
-            theUDM.Gen_Irmove(0, (byte)1);
-            theUDM.Gen_Rmmove((byte)(1), 0x06c, 1);
+            theUDM.Gen_Irmove(0, 1);
+            theUDM.Gen_Rmmove(1, 0x06c, 1);
 
             // Unlike UnEnableFlyMark, bit 3 is forced on here regardless of m_nCoordinateReserve.
-            uint reservePara = (uint)(1 << 3);
-            theUDM.Gen_Irmove(reservePara, (byte)1);//set Fly mode and dir
-            theUDM.Gen_Rmmove((byte)(1), (int)GlobalManager.ArmAddr.SPEED_CAL_EN_REG, 1);
+            uint reservePara = 1 << 3;
+            theUDM.Gen_Irmove(reservePara, 1);//set Fly mode and dir
+            theUDM.Gen_Rmmove(1, (int)GlobalManager.ArmAddr.SPEED_CAL_EN_REG, 1);
 
             theUDM.Gen_Irmove(0x1FE10000u, 128);             //MMC set cmd
             theUDM.Gen_Immove(0, (int)GlobalManager.WordAddr.FLY_EN);

@@ -266,7 +266,7 @@ namespace JalraNex
         public void SetValueTo3D(bool jumpMark)
         {
             List<List<LorderiaShape>> shapeList2D = new List<List<LorderiaShape>>();
-            List<LorderiaLayer> layerList = ((ShapeDocument)m_core.m_doc).GetObjectList(EN_ListType.LAYER);
+            List<LorderiaLayer> layerList = m_core.m_doc.GetObjectList(EN_ListType.LAYER);
             foreach (LorderiaLayer layer in layerList)
             {
                 IList<LorderiaShape> temp = layer.ShapeList;

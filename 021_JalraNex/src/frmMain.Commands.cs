@@ -493,7 +493,7 @@ namespace JalraNex
             // Returns true only when the register read returns 0 and the 4u bit is clear. A failed
             // read returns false, so it never blocks marking on its own.
             uint readvalue = 0;
-            if (m_clsDeviceManager.HM_RegRead_AsUInt(0x7C620008u, (byte)6, ref readvalue) == 0)
+            if (m_clsDeviceManager.HM_RegRead_AsUInt(0x7C620008u, 6, ref readvalue) == 0)
             {
                 if (!((readvalue & 4u) == 4u))
                 {

@@ -382,7 +382,7 @@ namespace JalraNex
             int markCount = 0;
             // Output pin 0 is set to 0 before any shape data. Pin 1 is set to m_OutSignalStand
             // after it, so the signal brackets the marking.
-            gen.Gen_OutPutPinValue_Card((UInt16)0, 0);
+            gen.Gen_OutPutPinValue_Card(0, 0);
             // Mode 0 writes plain shape data, mode 1 sliced 3D data, and any other value 3D shape
             // data.
             if (GlobalManager.HM_GlobalData._SystemParam.m_UDMSaveMode == 0)
@@ -404,7 +404,7 @@ namespace JalraNex
             {
                 gen.Gen_Jump(0F, 0F, 0F);
             }
-            gen.Gen_OutPutPinValue_Card((UInt16)1, (UInt32)GlobalManager.HM_GlobalData._SystemParam.m_OutSignalStand);
+            gen.Gen_OutPutPinValue_Card(1, (UInt32)GlobalManager.HM_GlobalData._SystemParam.m_OutSignalStand);
             gen.End_Main();
             gen.SaveToFile(path);
             GlobalManager.UDM_BinSet.UDM_Length = udmLength;

@@ -570,7 +570,7 @@ namespace JalraNex
      
         private void _CommModuleInit()
         {
-            m_clsDeviceManager.HM_CommInit(this.Handle, (UInt32)WM_DEVICE_STATUS_UPDATE);
+            m_clsDeviceManager.HM_CommInit(this.Handle, WM_DEVICE_STATUS_UPDATE);
         }
         private void _CommModuleDeInit()
         {

@@ -120,7 +120,7 @@ namespace JalraNex
         {
             if (m_lstCadDoc.Count > 0)
             {
-                (GetCurrentDoc() as Form).Close();
+                GetCurrentDoc().Close();
             }
         }
 
@@ -256,11 +256,11 @@ namespace JalraNex
                     uint uiregData = 0;
                     // uiregData starts at 0 and is filled by this single read. The loop below
                     // compares against this reading only.
-                    m_clsDeviceManager.HM_RegRead_AsUInt((uint)ENUM_DeviceReg.HRT_LASER_DEPTH, (byte)0x01, ref uiregData);
+                    m_clsDeviceManager.HM_RegRead_AsUInt((uint)ENUM_DeviceReg.HRT_LASER_DEPTH, 0x01, ref uiregData);
                     int count = 0;
                     while (uiData != uiregData)
                     {
-                        m_clsDeviceManager.HM_RegWrite_AsUInt((uint)ENUM_DeviceReg.HRT_LASER_DEPTH, (byte)0x01, (uint)formPreference.KaiHuan());
+                        m_clsDeviceManager.HM_RegWrite_AsUInt((uint)ENUM_DeviceReg.HRT_LASER_DEPTH, 0x01, (uint)formPreference.KaiHuan());
                         count++;
                         if (count > 9)
                         {

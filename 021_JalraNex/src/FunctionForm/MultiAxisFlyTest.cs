@@ -113,7 +113,7 @@ namespace JalraNex.FunctionForm
             UInt32 AlarmStatus = 0;
             m_clsDeviceManager.HM_RegRead_AsUInt(
                 0x7C600064u,
-                (byte)6, ref AlarmStatus);
+                6, ref AlarmStatus);
             // When bit 0 of the read value is set, the run stops here. Nothing is generated and
             // any existing udm.bin is left in place.
             if ((AlarmStatus & (0x1)) != 0)
@@ -150,7 +150,7 @@ namespace JalraNex.FunctionForm
 
             //启动飞行，等待标刻
             //创建点表
-            UDMCreater.Gen_Irmove(0x1FE10000u, (byte)128);
+            UDMCreater.Gen_Irmove(0x1FE10000u, 128);
             UDMCreater.Gen_Immove(1, 1872);//开启飞行
             UDMCreater.Gen_Immove(1, 1916);
 
@@ -170,7 +170,7 @@ namespace JalraNex.FunctionForm
             UDMCreater.Gen_Polyline2D(pointFList);
 
             // 发送完毕
-            UDMCreater.Gen_Irmove(0x1FE10000u, (byte)128);
+            UDMCreater.Gen_Irmove(0x1FE10000u, 128);
             UDMCreater.Gen_Immove(0, 1916);
 
 
@@ -191,7 +191,7 @@ namespace JalraNex.FunctionForm
             UInt32 AlarmStatus = 0;
             m_clsDeviceManager.HM_RegRead_AsUInt(
                 0x7C600064u,
-                (byte)6, ref AlarmStatus);
+                6, ref AlarmStatus);
             if ((AlarmStatus & (0x1)) != 0)
             {
                 MessageBox.Show("振镜报警");
@@ -222,7 +222,7 @@ namespace JalraNex.FunctionForm
 
             //启动飞行，等待标刻
             //创建点表
-            UDMCreater.Gen_Irmove(0x1FE10000u, (byte)128);
+            UDMCreater.Gen_Irmove(0x1FE10000u, 128);
             UDMCreater.Gen_Immove(1, 1916);
             
             UDMCreater.Gen_Immove(200, 2128);//虚动载加
@@ -231,8 +231,8 @@ namespace JalraNex.FunctionForm
 
             // Here the raw precision values are written, not the values divided by 1000 that were
             // passed above.
-            UDMCreater.Gen_Immovefp32((float)GlobalManager.FlyMarkData.FourAxis.m_MulAxiSprecisionX, 2176);//X轴分辨率
-            UDMCreater.Gen_Immovefp32((float)GlobalManager.FlyMarkData.FourAxis.m_MulAxiSprecisionY, 2180);//Y轴分辨率
+            UDMCreater.Gen_Immovefp32(GlobalManager.FlyMarkData.FourAxis.m_MulAxiSprecisionX, 2176);//X轴分辨率
+            UDMCreater.Gen_Immovefp32(GlobalManager.FlyMarkData.FourAxis.m_MulAxiSprecisionY, 2180);//Y轴分辨率
 
             // Value 1 selects X first and 2 selects Y first. No other value is ever written.
             if (GlobalManager.FlyMarkData.FourAxis.SortXFirst == true)
@@ -261,7 +261,7 @@ namespace JalraNex.FunctionForm
             UDMCreater.Gen_Polyline2D(pointFList);
 
             // 发送完毕
-            UDMCreater.Gen_Irmove(0x1FE10000u, (byte)128);
+            UDMCreater.Gen_Irmove(0x1FE10000u, 128);
             UDMCreater.Gen_Immove(0, 1916);
 
 
@@ -290,9 +290,9 @@ namespace JalraNex.FunctionForm
         {
             //获取四轴飞行时的位置
             int tmpX = 0;
-            m_clsDeviceManager.HM_RegRead_AsInt(0x7C600060u, (byte)0, ref tmpX);
+            m_clsDeviceManager.HM_RegRead_AsInt(0x7C600060u, 0, ref tmpX);
             int tmpY = 0;
-            m_clsDeviceManager.HM_RegRead_AsInt(0x7C600054u, (byte)0, ref tmpY);
+            m_clsDeviceManager.HM_RegRead_AsInt(0x7C600054u, 0, ref tmpY);
 
             // The raw register count is scaled the same way as xS/yS. For example, a count of 2000
             // with precision 5 shows 10.

@@ -907,7 +907,7 @@ namespace JalraNex.FunctionForm
             button_Mark.Enabled = false;
             showInfo("正在打标...", Color.Lime);
             starkMarkTime = DateTime.Now;
-            List<LorderiaLayer> layerList = ((ShapeDocument)m_CurrectMarkDoc.m_core.GetEntityDocument()).GetObjectList(LORDERIA.ObjectLibrary.EN_ListType.LAYER);
+            List<LorderiaLayer> layerList = m_CurrectMarkDoc.m_core.GetEntityDocument().GetObjectList(LORDERIA.ObjectLibrary.EN_ListType.LAYER);
             foreach (LorderiaLayer layer in layerList)
             {
                 List<PointF> _3DLines = new List<PointF>();

@@ -254,7 +254,7 @@ namespace JalraNex.FunctionForm
             comboBox_Treaty.Items.Add("SL2-100 " + EvdeVioResource._116 + " " + EvdeVioResource._119);
 
             numeric_MarkArea.TextBoxValue = (float)GlobalManager.HM_GlobalData._SystemParam.m_MarkWidth;
-            numeric_LineGap.TextBoxValue = (float)GlobalManager.HM_GlobalData._SystemParam.m_Horizontal;
+            numeric_LineGap.TextBoxValue = GlobalManager.HM_GlobalData._SystemParam.m_Horizontal;
             // Only 0 selects the card option; every other stored value selects the other box.
             // getNormalControlsValue writes back only 0 or 1, so any other nonzero version becomes
             // 1 after saving.
@@ -557,8 +557,8 @@ namespace JalraNex.FunctionForm
                 checkBoxX_StopEnd.Checked = true;
             }
 
-            numeric_TouchNumValid.TextBoxValue = (float)(GlobalManager.HM_GlobalData._SystemParam.m_TouchNumValid);
-            numeric_TouchDelayms.TextBoxValue = (float)(GlobalManager.HM_GlobalData._SystemParam.m_TouchDelayms);
+            numeric_TouchNumValid.TextBoxValue = GlobalManager.HM_GlobalData._SystemParam.m_TouchNumValid;
+            numeric_TouchDelayms.TextBoxValue = GlobalManager.HM_GlobalData._SystemParam.m_TouchDelayms;
             // The touch mode is a position in comboBoxEx_TouchMode's item list, so the stored
             // value must not exceed its item count.
             comboBoxEx_TouchMode.SelectedIndex = GlobalManager.HM_GlobalData._SystemParam.m_TouchMode;
