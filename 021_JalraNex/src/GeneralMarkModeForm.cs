@@ -1260,13 +1260,13 @@ namespace JalraNex
                 this.textBoxX_PerTime.Text = str;//单次标刻时间
 
                 //累计 标刻时间计时
-                string str1 = default(string);
-                str1 = str1 + m_TotalMarkTime.Days.ToString().PadLeft(2, '0') + ":";
-                str1 = str1 + m_TotalMarkTime.Hours.ToString().PadLeft(2, '0') + ":";
-                str1 = str1 + m_TotalMarkTime.Minutes.ToString().PadLeft(2, '0') + ":";
+                string totalMarkTimeText = default(string);
+                totalMarkTimeText = totalMarkTimeText + m_TotalMarkTime.Days.ToString().PadLeft(2, '0') + ":";
+                totalMarkTimeText = totalMarkTimeText + m_TotalMarkTime.Hours.ToString().PadLeft(2, '0') + ":";
+                totalMarkTimeText = totalMarkTimeText + m_TotalMarkTime.Minutes.ToString().PadLeft(2, '0') + ":";
                 // The total drops milliseconds and pads seconds. 65 s shows as 00:00:01:05.
-                str1 = str1 + m_TotalMarkTime.Seconds.ToString().PadLeft(2, '0'); ;
-                this.textBoxX_MarkTime.Text = str1;//总标记时间
+                totalMarkTimeText = totalMarkTimeText + m_TotalMarkTime.Seconds.ToString().PadLeft(2, '0'); ;
+                this.textBoxX_MarkTime.Text = totalMarkTimeText;//总标记时间
 
                 m_OneShapeTimeMark = new TimeSpan(0);
 

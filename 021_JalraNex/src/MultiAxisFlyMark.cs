@@ -649,12 +649,12 @@ namespace JalraNex
                 {
                     return false;
                 }
-                List<PointF> tmp = new List<PointF>();
-                tmp.Add(new PointF(0.0f, 0.0f));            //此处不可改变
+                List<PointF> jumpPoints = new List<PointF>();
+                jumpPoints.Add(new PointF(0.0f, 0.0f));            //此处不可改变
                 // This is the centre of the first cell. With xMin = 12, yMin = 4 and a region of
                 // 20 the jump ends at (22, 14).
-                tmp.Add(new PointF(xMin + regionX * 0.5f, yMin + regionY * 0.5f));
-                theUDM.Gen_Polyline2D(tmp);                 //平台整体飞行跳转到起始点
+                jumpPoints.Add(new PointF(xMin + regionX * 0.5f, yMin + regionY * 0.5f));
+                theUDM.Gen_Polyline2D(jumpPoints);                 //平台整体飞行跳转到起始点
 
                 // Runs only in whole-flight mode, after the jump to the first cell centre. It
                 // rewrites the same parameter block with both correction bits forced on (16 + 32).
@@ -708,11 +708,11 @@ namespace JalraNex
             // Converts mm to a 2^30 fixed-point value, and the + 0.5 rounds before the uint cast
             // truncates. Example: 2 um gives 0.002 mm, times 1073741824 is 2147483.65, stored as
             // 2147484.
-            double temp = mulAxiSprecisionX * 1024 * 1024 * 1024 + 0.5;                     //transform from float to int
-            theUDM.Gen_Immove((uint)temp, 4);
+            double fixedPointValue = mulAxiSprecisionX * 1024 * 1024 * 1024 + 0.5;                     //transform from float to int
+            theUDM.Gen_Immove((uint)fixedPointValue, 4);
 
-            temp = mulAxiSprecisionY * 1024 * 1024 * 1024 + 0.5;
-            theUDM.Gen_Immove((uint)temp, 104);
+            fixedPointValue = mulAxiSprecisionY * 1024 * 1024 * 1024 + 0.5;
+            theUDM.Gen_Immove((uint)fixedPointValue, 104);
            
             // Writes 3 to the slot at 108, waits 100 and writes 0 back to the same slot. Removing
             // the second write leaves 3 in place.
@@ -785,11 +785,11 @@ namespace JalraNex
             theUDM.Gen_Irmove(2086666240u, 128);
             theUDM.Gen_Immove((uint)delayCompensate, 0);
 
-            double temp = mulAxiSprecisionX * 1024 * 1024 * 1024 + 0.5;                     //transform from float to int
-            theUDM.Gen_Immove((uint)temp, 4);
+            double fixedPointValue = mulAxiSprecisionX * 1024 * 1024 * 1024 + 0.5;                     //transform from float to int
+            theUDM.Gen_Immove((uint)fixedPointValue, 4);
 
-            temp = mulAxiSprecisionY * 1024 * 1024 * 1024 + 0.5;
-            theUDM.Gen_Immove((uint)temp, 104);
+            fixedPointValue = mulAxiSprecisionY * 1024 * 1024 * 1024 + 0.5;
+            theUDM.Gen_Immove((uint)fixedPointValue, 104);
 
             theUDM.Gen_Irmove(0x3u, 1);
             theUDM.Gen_Rmmove(1, 108u, 1);
@@ -1011,33 +1011,33 @@ namespace JalraNex
                 {
                     theUDM.Gen_Irmove(534839296u, 128);
                     theUDM.Gen_Immove(0x1u, 1872);   // 回零
-                    List<PointF> tmp = new List<PointF>();
-                    tmp.Add(new PointF(0.0f, 0.0f));
+                    List<PointF> jumpPoints = new List<PointF>();
+                    jumpPoints.Add(new PointF(0.0f, 0.0f));
                     if (checkBox_XFirst.Checked)
                     {
                         if (vision == 0)
-                        tmp.Add(new PointF(0.0f, regionY));
+                        jumpPoints.Add(new PointF(0.0f, regionY));
                         else
                         {
-                            tmp.Clear();
-                            tmp.Add(new PointF(0.0f, regionY * (i-1)));
-                            tmp.Add(new PointF(0.0f, regionY * (i)));
+                            jumpPoints.Clear();
+                            jumpPoints.Add(new PointF(0.0f, regionY * (i-1)));
+                            jumpPoints.Add(new PointF(0.0f, regionY * (i)));
                         }
                     }
                     else
                     {
                         if (vision == 0)
-                        tmp.Add(new PointF(regionX, 0.0f));
+                        jumpPoints.Add(new PointF(regionX, 0.0f));
                         else
                         {
-                            tmp.Clear();
+                            jumpPoints.Clear();
                             // regionX and regionY are always equal, since both are set from
                             // numeric_Region. regionY here gives the same distance as regionX.
-                            tmp.Add(new PointF(regionY*(i-1), 0.0f));
-                            tmp.Add(new PointF(regionY * (i), 0.0f));
+                            jumpPoints.Add(new PointF(regionY*(i-1), 0.0f));
+                            jumpPoints.Add(new PointF(regionY * (i), 0.0f));
                         }
                     }
-                    theUDM.Gen_Polyline2D(tmp);
+                    theUDM.Gen_Polyline2D(jumpPoints);
                 }
                 List<List<MulLines>> cube = mulGrid[i];                 //获取一维分割
                 for (int j = 0; j < cube.Count; j++)                          //转到 y方向每个分割
@@ -1321,10 +1321,10 @@ namespace JalraNex
                     y1 = -regionY / 2 + regionY  * jStart;
                 }
 
-                List<PointF> tmp = new List<PointF>();
-                tmp.Add(new PointF(x1, y1));
-                tmp.Add(new PointF(x1, y1));
-                theUDM.Gen_Polyline2D(tmp);
+                List<PointF> pointPolyline = new List<PointF>();
+                pointPolyline.Add(new PointF(x1, y1));
+                pointPolyline.Add(new PointF(x1, y1));
+                theUDM.Gen_Polyline2D(pointPolyline);
                 glavoPositionList.Add(new PointF(x1, y1));
             }
             else if (vision == 1)
@@ -1339,10 +1339,10 @@ namespace JalraNex
                     x1 = regionX * iStart;
                     y1 = regionY * jStart;
                 }
-                List<PointF> tmp = new List<PointF>();
-                tmp.Add(new PointF(x1, y1));
-                tmp.Add(new PointF(x1, y1));
-                theUDM.Gen_Polyline2D(tmp);
+                List<PointF> pointPolyline = new List<PointF>();
+                pointPolyline.Add(new PointF(x1, y1));
+                pointPolyline.Add(new PointF(x1, y1));
+                theUDM.Gen_Polyline2D(pointPolyline);
                 glavoPositionList.Add(new PointF(x1, y1));
             }
         }
@@ -1476,7 +1476,7 @@ namespace JalraNex
                 int xLen = grid[0].Count;
                 for (int i = 0; i < xLen; i++)
                 {
-                    List<List<MulLines>> tmp1 = new List<List<MulLines>>();
+                    List<List<MulLines>> gridLine = new List<List<MulLines>>();
                     for (int j = 0; j < yLen; j++)
                     {
                         int curPartY = j;
@@ -1487,9 +1487,9 @@ namespace JalraNex
                         }
                         List<MulLines> mulYLine = lineToPolyline(grid[curPartY][i]);
                         sortMul_X(ref mulYLine, curPlusModeY);
-                        tmp1.Add(mulYLine);
+                        gridLine.Add(mulYLine);
                     }
-                    resGrid.Add(tmp1);
+                    resGrid.Add(gridLine);
                 }
             }
             else
@@ -1498,7 +1498,7 @@ namespace JalraNex
                 // and backward on odd ones.
                 for (int j = 0; j < grid.Count; j++)
                 {
-                    List<List<MulLines>> tmp1 = new List<List<MulLines>>();
+                    List<List<MulLines>> gridLine = new List<List<MulLines>>();
                     for (int i = 0; i < grid[j].Count; i++)
                     {
                         int cur = i;
@@ -1510,9 +1510,9 @@ namespace JalraNex
                         List<MulLines> mulXLine = lineToPolyline(grid[j][cur]);
                         sortMul_Y(ref mulXLine, curPlusMode);
 
-                        tmp1.Add(mulXLine);
+                        gridLine.Add(mulXLine);
                     }
-                    resGrid.Add(tmp1);
+                    resGrid.Add(gridLine);
                 }
             }
             return resGrid;
@@ -2282,10 +2282,10 @@ namespace JalraNex
             // Linear interpolation along the segment. Start (0,0), end (10,20) and x = 5 give y =
             // 10. Equal start and end X would divide by zero in double, giving Infinity or NaN
             // rather than an exception.
-            double val1 = x - start.X;
-            double val2 = end.X - start.X;
+            double offsetX = x - start.X;
+            double spanX = end.X - start.X;
             double ddY = end.Y - start.Y;
-            y = (float)(val1 / val2 * ddY + start.Y);
+            y = (float)(offsetX / spanX * ddY + start.Y);
             return y;
         }
         /// <summary>
@@ -2300,10 +2300,10 @@ namespace JalraNex
             float x = 0;
             // Mirror of getCrossPointY with the axes swapped. Start (0,0), end (20,10) and y = 5
             // give x = 10.
-            double val1 = y - start.Y;
-            double val2 = end.Y - start.Y;
+            double offsetY = y - start.Y;
+            double spanY = end.Y - start.Y;
             double dby = end.X - start.X;
-            x = (float)(val1 / val2 * dby + start.X);
+            x = (float)(offsetY / spanY * dby + start.X);
             return x;
         }
 

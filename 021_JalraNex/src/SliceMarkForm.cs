@@ -711,21 +711,21 @@ namespace JalraNex
                 m_OneShapeTimeMark = m_OneShapeTimeMark + (m_TimeEndMark - m_TimeStartMark);
                 //单次图纸打标时间
 
-                String str1 = null;
+                String perShapeTimeText = null;
                 m_TotalMarkTime = m_TotalMarkTime + m_OneShapeTimeMark;
-                str1 = str1 + m_OneShapeTimeMark.Days.ToString().PadLeft(2, '0') + ":";
-                str1 = str1 + m_OneShapeTimeMark.Hours.ToString().PadLeft(2, '0') + ":";
-                str1 = str1 + m_OneShapeTimeMark.Minutes.ToString().PadLeft(2, '0') + ":";
-                str1 = str1 + (m_OneShapeTimeMark.Seconds.ToString()+"."+
+                perShapeTimeText = perShapeTimeText + m_OneShapeTimeMark.Days.ToString().PadLeft(2, '0') + ":";
+                perShapeTimeText = perShapeTimeText + m_OneShapeTimeMark.Hours.ToString().PadLeft(2, '0') + ":";
+                perShapeTimeText = perShapeTimeText + m_OneShapeTimeMark.Minutes.ToString().PadLeft(2, '0') + ":";
+                perShapeTimeText = perShapeTimeText + (m_OneShapeTimeMark.Seconds.ToString()+"."+
                     m_OneShapeTimeMark.Milliseconds.ToString("F0").PadLeft(3, '0'));
-                textBoxX_PerTime.Text = str1;
+                textBoxX_PerTime.Text = perShapeTimeText;
                 //整个图纸打标总时间
-                string str2 = null;
-                str2 = str2 + m_TotalMarkTime.Days.ToString().PadLeft(2, '0') + ":";
-                str2 = str2 + m_TotalMarkTime.Hours.ToString().PadLeft(2, '0') + ":";
-                str2 = str2 + m_TotalMarkTime.Minutes.ToString().PadLeft(2, '0') + ":";
-                str2 = str2 + (m_TotalMarkTime.Seconds.ToString().PadLeft(2, '0'));
-                textBoxX_MarkTime.Text = str2;
+                string totalMarkTimeText = null;
+                totalMarkTimeText = totalMarkTimeText + m_TotalMarkTime.Days.ToString().PadLeft(2, '0') + ":";
+                totalMarkTimeText = totalMarkTimeText + m_TotalMarkTime.Hours.ToString().PadLeft(2, '0') + ":";
+                totalMarkTimeText = totalMarkTimeText + m_TotalMarkTime.Minutes.ToString().PadLeft(2, '0') + ":";
+                totalMarkTimeText = totalMarkTimeText + (m_TotalMarkTime.Seconds.ToString().PadLeft(2, '0'));
+                textBoxX_MarkTime.Text = totalMarkTimeText;
                 //时间归零，保证下一次是一个从零开始的时间计数点
                 m_OneShapeTimeMark = TimeSpan.Zero;
                 m_bFreeTimeCountEnable = true;
@@ -1122,7 +1122,7 @@ namespace JalraNex
             m_FreeEndTime = System.DateTime.Now;
             m_TotalTime = m_FreeEndTime - m_TotalStartTime;
 
-            String str1;
+            String freeTimeText;
 
             if (m_bFreeTimeCountEnable)
             {
@@ -1130,21 +1130,21 @@ namespace JalraNex
                 m_FreeStartTime = m_FreeEndTime;
 
                 //自由时间
-                str1 = null;
-                str1 = str1 + m_FreeTime.Days.ToString().PadLeft(2, '0') + ":";
-                str1 = str1 + m_FreeTime.Hours.ToString().PadLeft(2, '0') + ":";
-                str1 = str1 + m_FreeTime.Minutes.ToString().PadLeft(2, '0') + ":";
-                str1 = str1 + m_FreeTime.Seconds.ToString().PadLeft(2, '0');
-                textBoxX_FreeTime.Text = str1;
+                freeTimeText = null;
+                freeTimeText = freeTimeText + m_FreeTime.Days.ToString().PadLeft(2, '0') + ":";
+                freeTimeText = freeTimeText + m_FreeTime.Hours.ToString().PadLeft(2, '0') + ":";
+                freeTimeText = freeTimeText + m_FreeTime.Minutes.ToString().PadLeft(2, '0') + ":";
+                freeTimeText = freeTimeText + m_FreeTime.Seconds.ToString().PadLeft(2, '0');
+                textBoxX_FreeTime.Text = freeTimeText;
             }
 
             //总时间
-            String str2 = null;
-            str2 = str2+m_TotalTime.Days.ToString().PadLeft(2, '0') + ":";
-            str2 = str2 + m_TotalTime.Hours.ToString().PadLeft(2, '0') + ":";
-            str2 = str2 + m_TotalTime.Minutes.ToString().PadLeft(2, '0') + ":";
-            str2 = str2 + m_TotalTime.Seconds.ToString().PadLeft(2, '0');
-            textBoxXTotalTime.Text = str2;
+            String totalTimeText = null;
+            totalTimeText = totalTimeText+m_TotalTime.Days.ToString().PadLeft(2, '0') + ":";
+            totalTimeText = totalTimeText + m_TotalTime.Hours.ToString().PadLeft(2, '0') + ":";
+            totalTimeText = totalTimeText + m_TotalTime.Minutes.ToString().PadLeft(2, '0') + ":";
+            totalTimeText = totalTimeText + m_TotalTime.Seconds.ToString().PadLeft(2, '0');
+            textBoxXTotalTime.Text = totalTimeText;
         }
 
         /// <summary>
