@@ -1176,12 +1176,12 @@ namespace JalraNex
             //不足4位缺0
             if (strlength < ioLength)
             {
-                string temp = "";
+                string zeroPadding = "";
                 for (int i = 0; i < ioLength - strlength; i++)
                 {
-                    temp += "0";
+                    zeroPadding += "0";
                 }
-                textBoxX_IOInfo.Text = temp + str;
+                textBoxX_IOInfo.Text = zeroPadding + str;
             }
             //判断该IO是否存在
             BindStruct job = new BindStruct();

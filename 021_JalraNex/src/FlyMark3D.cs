@@ -213,8 +213,8 @@ namespace JalraNex
             statusInfo = EvdeVioResource._101;
             // A nonzero return means the download did not start. Completion is reported later
             // through message 6012.
-            int flag = m_clsDeviceManager.HM_StreamDownloadStart_DDR_UDM(binFileNameStr, 0, this.Handle, 0);
-            if (flag != 0)
+            int downloadResult = m_clsDeviceManager.HM_StreamDownloadStart_DDR_UDM(binFileNameStr, 0, this.Handle, 0);
+            if (downloadResult != 0)
             {
                 MessageBox.Show(EvdeVioResource._9);
                 stopMark();
@@ -349,8 +349,8 @@ namespace JalraNex
             }
             // Example: 30 m/min becomes 30000 / 60 = 500. The int cast drops the fraction, so 1
             // becomes 16.
-            float temp = (this.numeric_SpeedLimit.TextBoxValue * 1000) / 60; //将参数速度换算为设备需要的单位 um/ms
-            m_clsDeviceManager.HM_RegWrite_AsInt(0x1FE10764, 0, (int)temp);
+            float speedLimit = (this.numeric_SpeedLimit.TextBoxValue * 1000) / 60; //将参数速度换算为设备需要的单位 um/ms
+            m_clsDeviceManager.HM_RegWrite_AsInt(0x1FE10764, 0, (int)speedLimit);
 
             //使用默认方式标刻
             processCommonMarkMode(type, binStr);
@@ -611,8 +611,8 @@ namespace JalraNex
 
         private void button_Apply_Click(object sender, EventArgs e)
         {
-            float temp = (this.numeric_SpeedLimit.TextBoxValue * 1000) / 60; //将参数速度换算为设备需要的单位 um/ms
-            m_clsDeviceManager.HM_RegWrite_AsInt(0x1FE10764, 0, (int)temp);
+            float speedLimit = (this.numeric_SpeedLimit.TextBoxValue * 1000) / 60; //将参数速度换算为设备需要的单位 um/ms
+            m_clsDeviceManager.HM_RegWrite_AsInt(0x1FE10764, 0, (int)speedLimit);
             GlobalManager.FlyMarkData.m_SpeedLimit = this.numeric_SpeedLimit.TextBoxValue;
             GlobalManager.FlyMarkData.SaveFlyConfig();
         }

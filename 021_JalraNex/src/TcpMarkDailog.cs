@@ -789,8 +789,8 @@ namespace JalraNex
                         client.Close();
                         break;
                     }
-                    string temp = Encoding.UTF8.GetString(recbytes, 0, r);
-                    m_ReceiveMsg = (string)temp.Clone();
+                    string received = Encoding.UTF8.GetString(recbytes, 0, r);
+                    m_ReceiveMsg = (string)received.Clone();
                     HandleCommand(m_ReceiveMsg);
                 }
                 catch (Exception)

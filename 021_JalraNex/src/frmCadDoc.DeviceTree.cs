@@ -139,21 +139,21 @@ namespace JalraNex
                     uint uIP = m_lstDeviceInfo[i].IPValue;
 
                     StringBuilder sb = new StringBuilder();
-                    uint file3 = 0;
-                    file3 = (0xFF) & uIP;
-                    sb.Append(file3.ToString());
+                    uint ipByte = 0;
+                    ipByte = (0xFF) & uIP;
+                    sb.Append(ipByte.ToString());
                     sb.Append(".");
-                    file3 = (0xFF00) & uIP;
-                    file3 = file3 >> 8;
-                    sb.Append(file3.ToString());
+                    ipByte = (0xFF00) & uIP;
+                    ipByte = ipByte >> 8;
+                    sb.Append(ipByte.ToString());
                     sb.Append(".");
-                    file3 = (0xFF0000) & uIP;
-                    file3 = file3 >> 16;
-                    sb.Append(file3.ToString());
+                    ipByte = (0xFF0000) & uIP;
+                    ipByte = ipByte >> 16;
+                    sb.Append(ipByte.ToString());
                     sb.Append(".");
-                    file3 = (0xFF000000) & uIP;
-                    file3 = file3 >> 24;
-                    sb.Append(file3.ToString());
+                    ipByte = (0xFF000000) & uIP;
+                    ipByte = ipByte >> 24;
+                    sb.Append(ipByte.ToString());
 
                     int devStatus = m_clsDeviceManager.HM_GetDeviceStatusByIndex(m_lstDeviceInfo[i].Index);
                     // A status other than 0, 1 or 2 leaves the node with its default image and
@@ -276,21 +276,21 @@ namespace JalraNex
 
             StringBuilder sb = new StringBuilder();
 
-            uint file3 = 0;
-            file3 = (0xFF) & uIP;
-            sb.Append(file3.ToString());
+            uint ipByte = 0;
+            ipByte = (0xFF) & uIP;
+            sb.Append(ipByte.ToString());
             sb.Append(".");
-            file3 = (0xFF00) & uIP;
-            file3 = file3 >> 8;
-            sb.Append(file3.ToString());
+            ipByte = (0xFF00) & uIP;
+            ipByte = ipByte >> 8;
+            sb.Append(ipByte.ToString());
             sb.Append(".");
-            file3 = (0xFF0000) & uIP;
-            file3 = file3 >> 16;
-            sb.Append(file3.ToString());
+            ipByte = (0xFF0000) & uIP;
+            ipByte = ipByte >> 16;
+            sb.Append(ipByte.ToString());
             sb.Append(".");
-            file3 = (0xFF000000) & uIP;
-            file3 = file3 >> 24;
-            sb.Append(file3.ToString());
+            ipByte = (0xFF000000) & uIP;
+            ipByte = ipByte >> 24;
+            sb.Append(ipByte.ToString());
 
             //如果配置文件中为自动连接
             if (GlobalManager.HM_GlobalData._SystemParam.AutoConnectCard == true)
@@ -398,21 +398,21 @@ namespace JalraNex
             uint uIP = (uint)advTree_DeviceList.SelectedNode.Tag;
             StringBuilder sb = new StringBuilder();
 
-            uint file3 = 0;
-            file3 = (0xff) & uIP;
-            sb.Append(file3.ToString());
+            uint ipByte = 0;
+            ipByte = (0xff) & uIP;
+            sb.Append(ipByte.ToString());
             sb.Append(".");
-            file3 = (0xff00) & uIP;
-            file3 = file3 >> 8;
-            sb.Append(file3.ToString());
+            ipByte = (0xff00) & uIP;
+            ipByte = ipByte >> 8;
+            sb.Append(ipByte.ToString());
             sb.Append(".");
-            file3 = (0xff0000) & uIP;
-            file3 = file3 >> 16;
-            sb.Append(file3.ToString());
+            ipByte = (0xff0000) & uIP;
+            ipByte = ipByte >> 16;
+            sb.Append(ipByte.ToString());
             sb.Append(".");
-            file3 = (0xff000000) & uIP;
-            file3 = file3 >> 24;
-            sb.Append(file3.ToString());
+            ipByte = (0xff000000) & uIP;
+            ipByte = ipByte >> 24;
+            sb.Append(ipByte.ToString());
 
             string nIP = sb.ToString();
             MessageBox.Show(nIP);

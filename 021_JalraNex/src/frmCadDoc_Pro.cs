@@ -269,10 +269,10 @@ namespace JalraNex
             List<LorderiaLayer> layerList = m_core.m_doc.GetObjectList(EN_ListType.LAYER);
             foreach (LorderiaLayer layer in layerList)
             {
-                IList<LorderiaShape> temp = layer.ShapeList;
+                IList<LorderiaShape> layerShapes = layer.ShapeList;
                 List<LorderiaShape> layerShape = new List<LorderiaShape>();
 
-                foreach (LorderiaShape sp in temp)
+                foreach (LorderiaShape sp in layerShapes)
                 {
                     if (jumpMark)
                     {
