@@ -330,7 +330,7 @@ namespace JalraNex
             UInt32 varIP = (UInt32)m.WParam;
             int index = (int)m.LParam;
 
-            int isContain = 0;
+            int deviceIndex = 0;
             GlobalManager.DeviceInfo devInfoEx = null;
             GlobalManager.DeviceInfo devInfo = null;
             if (m_lstDeviceInfo.Count == 0)
@@ -339,17 +339,17 @@ namespace JalraNex
                 devTemp.IPValue = varIP;
                 devTemp.Index = index;
                 StringBuilder sbIP = new StringBuilder();
-                UInt32 var = 0x000000FF & varIP;
-                sbIP.Append(var.ToString());
+                UInt32 ipByte = 0x000000FF & varIP;
+                sbIP.Append(ipByte.ToString());
                 sbIP.Append(".");
-                var = (0x0000FFFF & varIP) >> 8;
-                sbIP.Append(var.ToString());
+                ipByte = (0x0000FFFF & varIP) >> 8;
+                sbIP.Append(ipByte.ToString());
                 sbIP.Append(".");
-                var = (0x00FFFFFF & varIP) >> 16;
-                sbIP.Append(var.ToString());
+                ipByte = (0x00FFFFFF & varIP) >> 16;
+                sbIP.Append(ipByte.ToString());
                 sbIP.Append(".");
-                var = (0xFFFFFFFF & varIP) >> 24;
-                sbIP.Append(var.ToString());
+                ipByte = (0xFFFFFFFF & varIP) >> 24;
+                sbIP.Append(ipByte.ToString());
 
                 devTemp.DeviceName = sbIP.ToString();
                 m_lstDeviceInfo.Add(devTemp);
@@ -357,8 +357,8 @@ namespace JalraNex
             else
             {
                 bool bContain = false;
-                isContain = 0;
-                for (; isContain < m_lstDeviceInfo.Count; isContain++)
+                deviceIndex = 0;
+                for (; deviceIndex < m_lstDeviceInfo.Count; deviceIndex++)
                 {
                     devInfo = m_lstDeviceInfo.Find(t => t.IPValue == varIP);
                     if (null != devInfo)
@@ -381,17 +381,17 @@ namespace JalraNex
                     devTemp.IPValue = varIP;
                     devTemp.Index = index;
                     StringBuilder sbIP = new StringBuilder();
-                    UInt32 var = 0x000000FF & varIP;
-                    sbIP.Append(var.ToString());
+                    UInt32 ipByte = 0x000000FF & varIP;
+                    sbIP.Append(ipByte.ToString());
                     sbIP.Append(".");
-                    var = (0x0000FFFF & varIP) >> 8;
-                    sbIP.Append(var.ToString());
+                    ipByte = (0x0000FFFF & varIP) >> 8;
+                    sbIP.Append(ipByte.ToString());
                     sbIP.Append(".");
-                    var = (0x00FFFFFF & varIP) >> 16;
-                    sbIP.Append(var.ToString());
+                    ipByte = (0x00FFFFFF & varIP) >> 16;
+                    sbIP.Append(ipByte.ToString());
                     sbIP.Append(".");
-                    var = (0xFFFFFFFF & varIP) >> 24;
-                    sbIP.Append(var.ToString());
+                    ipByte = (0xFFFFFFFF & varIP) >> 24;
+                    sbIP.Append(ipByte.ToString());
                     devTemp.DeviceName = sbIP.ToString();
                     m_lstDeviceInfo.Add(devTemp);
                 }
@@ -624,17 +624,17 @@ namespace JalraNex
 
         private bool Judge_FrmCadDoc_View_Item(frmCadDoc doc)
         {
-            bool is_res = false;
+            bool found = false;
             for (int i = 0; i < this.Item_List.Count; i++)
             {
                 Item_List[i].Checked = false;
                 if (Item_List[i].Text == doc.Doc_Name)
                 {
                     Item_List[i].Checked = true;
-                    is_res = true;
+                    found = true;
                 }
             }
-            return is_res;
+            return found;
         }
         private void Refresh_DocView(frmCadDoc doc,string filename)
         {
@@ -701,7 +701,7 @@ namespace JalraNex
             FileStream fs = null;
             try
             {
-                BinaryFormatter m_binary = new BinaryFormatter();
+                BinaryFormatter formatter = new BinaryFormatter();
                 fs = new FileStream(path, FileMode.Create);
                 string filename = Path.GetFileName(path);
                 Refresh_DocView(GetCurrentDoc(), filename);
@@ -709,7 +709,7 @@ namespace JalraNex
                 GetCurrentDoc().File_Load = path;
                 GetCurrentDoc().Is_Save = true;
                 GetCurrentDoc().Text = filename;
-                m_binary.Serialize(fs, GetCurrentDoc());
+                formatter.Serialize(fs, GetCurrentDoc());
             }
             finally
             {
@@ -744,9 +744,9 @@ namespace JalraNex
             try
             {
                 FileStream fs = new FileStream(file, FileMode.Open, FileAccess.Read);
-                BinaryFormatter m_binary = new BinaryFormatter();
+                BinaryFormatter formatter = new BinaryFormatter();
                 frmCadDoc newDoc = new frmCadDoc(ref m_clsDeviceManager);
-                frmCadDoc doc = (frmCadDoc)m_binary.Deserialize(fs);
+                frmCadDoc doc = (frmCadDoc)formatter.Deserialize(fs);
                 fs.Close();
                 doc.Doc_Name = Path.GetFileName(file);
                 doc.File_Load = file;
@@ -797,17 +797,17 @@ namespace JalraNex
 
         private bool Check_Open_Doc(frmCadDoc doc)
         {
-            bool isSwitch = false;
+            bool alreadyOpen = false;
             if (doc.Is_Save)
             {
                 for (int i = 0; i < Open_Dialog_List.Count; i++)
                 {
                     if (Open_Dialog_List[i] == doc.File_Load)
                     {
-                        isSwitch = true;
+                        alreadyOpen = true;
                     }
                 }
-                if (isSwitch)
+                if (alreadyOpen)
                 {
                     for (int i = 0; i < Item_List.Count; i++)
                     {
@@ -884,13 +884,13 @@ namespace JalraNex
                 else
                 {
 
-                    SaveFileDialog ofdialog = new SaveFileDialog();
-                    ofdialog.DefaultExt = "shape";
-                    ofdialog.Title = "Save as shape";
-                    ofdialog.Filter = "save files (*.hsd)|*.hsd|All files (*.*)|*.*";
-                    if (ofdialog.ShowDialog() == DialogResult.OK)
+                    SaveFileDialog saveDialog = new SaveFileDialog();
+                    saveDialog.DefaultExt = "shape";
+                    saveDialog.Title = "Save as shape";
+                    saveDialog.Filter = "save files (*.hsd)|*.hsd|All files (*.*)|*.*";
+                    if (saveDialog.ShowDialog() == DialogResult.OK)
                     {
-                        string file = ofdialog.FileName;
+                        string file = saveDialog.FileName;
                         this.SetFileExtend();
                         Save_DocumentNew(file);
                     }
