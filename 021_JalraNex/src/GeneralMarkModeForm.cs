@@ -1245,19 +1245,19 @@ namespace JalraNex
                 m_OneShapeTimeMark = m_OneShapeTimeMark + (m_TimeEndMark - m_TimeStartMark);
 
                 //计算 本次标刻时间
-                string str = default(string);
+                string perShapeTimeText = default(string);
 
                 //计算总的标刻时间
                 m_TotalMarkTime = m_TotalMarkTime + m_OneShapeTimeMark;
 
                 //单次标刻时间 计时
-                str = str + m_OneShapeTimeMark.Days.ToString().PadLeft(2, '0') + ":";
-                str = str + m_OneShapeTimeMark.Hours.ToString().PadLeft(2, '0') + ":";
-                str = str + m_OneShapeTimeMark.Minutes.ToString().PadLeft(2, '0') + ":";
+                perShapeTimeText = perShapeTimeText + m_OneShapeTimeMark.Days.ToString().PadLeft(2, '0') + ":";
+                perShapeTimeText = perShapeTimeText + m_OneShapeTimeMark.Hours.ToString().PadLeft(2, '0') + ":";
+                perShapeTimeText = perShapeTimeText + m_OneShapeTimeMark.Minutes.ToString().PadLeft(2, '0') + ":";
                 // Seconds are not padded here but milliseconds are. 1 min 5.042 s shows as
                 // 00:00:01:5.042.
-                str = str + m_OneShapeTimeMark.Seconds.ToString() + "." + m_OneShapeTimeMark.Milliseconds.ToString("F0").PadLeft(3, '0');
-                this.textBoxX_PerTime.Text = str;//单次标刻时间
+                perShapeTimeText = perShapeTimeText + m_OneShapeTimeMark.Seconds.ToString() + "." + m_OneShapeTimeMark.Milliseconds.ToString("F0").PadLeft(3, '0');
+                this.textBoxX_PerTime.Text = perShapeTimeText;//单次标刻时间
 
                 //累计 标刻时间计时
                 string totalMarkTimeText = default(string);
@@ -2227,21 +2227,21 @@ namespace JalraNex
                 m_FreeTime = m_FreeTime + (m_FreeEndTime - m_FreeStartTime); ;
                 m_FreeStartTime = m_FreeEndTime;
 
-                string str = default(string);
-                str = str + m_FreeTime.Days.ToString().PadLeft(2, '0') + ":";
-                str = str + m_FreeTime.Hours.ToString().PadLeft(2, '0') + ":";
-                str = str + m_FreeTime.Minutes.ToString().PadLeft(2, '0') + ":";
-                str += m_FreeTime.Seconds.ToString().PadLeft(2, '0');
-                this.textBoxX_FreeTime.Text = str;
+                string freeTimeText = default(string);
+                freeTimeText = freeTimeText + m_FreeTime.Days.ToString().PadLeft(2, '0') + ":";
+                freeTimeText = freeTimeText + m_FreeTime.Hours.ToString().PadLeft(2, '0') + ":";
+                freeTimeText = freeTimeText + m_FreeTime.Minutes.ToString().PadLeft(2, '0') + ":";
+                freeTimeText += m_FreeTime.Seconds.ToString().PadLeft(2, '0');
+                this.textBoxX_FreeTime.Text = freeTimeText;
             }
 
             {
-                string str = default(string);
-                str = str + m_TotalTime.Days.ToString().PadLeft(2, '0') + ":";
-                str = str + m_TotalTime.Hours.ToString().PadLeft(2, '0') + ":";
-                str = str + m_TotalTime.Minutes.ToString().PadLeft(2, '0') + ":";
-                str += m_TotalTime.Seconds.ToString().PadLeft(2, '0');
-                this.textBoxXTotalTime.Text = str;
+                string totalTimeText = default(string);
+                totalTimeText = totalTimeText + m_TotalTime.Days.ToString().PadLeft(2, '0') + ":";
+                totalTimeText = totalTimeText + m_TotalTime.Hours.ToString().PadLeft(2, '0') + ":";
+                totalTimeText = totalTimeText + m_TotalTime.Minutes.ToString().PadLeft(2, '0') + ":";
+                totalTimeText += m_TotalTime.Seconds.ToString().PadLeft(2, '0');
+                this.textBoxXTotalTime.Text = totalTimeText;
             }
 
         }
