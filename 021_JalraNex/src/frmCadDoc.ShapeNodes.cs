@@ -32,11 +32,11 @@ namespace JalraNex
         private void SelectShapeLayer(LorderiaShape shape)
         {
             LorderiaLayer tempLayer = null;
-            IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
+            IList<LorderiaLayer> listLayers = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
             int listIndexLayer = -1;
-            for (int i = 0; i < theNames.Count; i++)
+            for (int i = 0; i < listLayers.Count; i++)
             {
-                tempLayer = theNames[i];
+                tempLayer = listLayers[i];
                 if (shape.LayerID == tempLayer.LayerID)
                 {
                     listIndexLayer = i;
@@ -79,29 +79,29 @@ namespace JalraNex
         private void _DelEntity(List<LorderiaShape> shapeList)
         {
             Node rootNode = advTree_ObjectList.FindNodeByDataKey("ObjectRoot");
-            IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
+            IList<LorderiaLayer> listLayers = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
             // BeginUpdate and EndUpdate hold back repainting until every layer has been rebuilt.
             advTree_ObjectList.BeginUpdate();
 
-            for (int i = 0; i < theNames.Count; i++)
+            for (int i = 0; i < listLayers.Count; i++)
             {
                 // Rebuilds each layer's child nodes from the document instead of removing single
                 // nodes. This assumes root child i is the node of layer i in the document's layer
                 // list, so both must keep the same order and count.
                 rootNode.Nodes[i].Nodes.Clear();
-                for (int j = 0; j < theNames[i].ShapeList.Count; j++)
+                for (int j = 0; j < listLayers[i].ShapeList.Count; j++)
                 {
                     // Shapes with bSelect set are the ones dropped; every other shape of the layer
                     // gets a fresh child node.
-                    if (!theNames[i].shapeList[j].bSelect)
+                    if (!listLayers[i].shapeList[j].bSelect)
                     {
-                        LorderiaShape passBlock = theNames[i].shapeList[j];
+                        LorderiaShape passBlock = listLayers[i].shapeList[j];
                         Node second = new Node();
                         second.Text = passBlock.GetShapeName();
                         second.DataKey = passBlock.GetID().ToString();
                         second.TagString = passBlock.ShapeType.ToString();
                         second.CheckBoxVisible = true;
-                        second.Checked = theNames[i].shapeList[j].EnableMarking;
+                        second.Checked = listLayers[i].shapeList[j].EnableMarking;
                         // Rebuilt nodes need the mouse-up handler again, or ticking their check
                         // box would no longer update the shape's marking flag.
                         second.NodeMouseUp += new MouseEventHandler(ShapeNode_MouseUp);
@@ -155,11 +155,11 @@ namespace JalraNex
         private void Set_CurrectLayer(LorderiaShape theEntity)
         {
             LorderiaLayer tempLayer = null;
-            IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
+            IList<LorderiaLayer> listLayers = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
             int listIndexLayer = -1;
-            for (int i = 0; i < theNames.Count; i++)
+            for (int i = 0; i < listLayers.Count; i++)
             {
-                tempLayer = theNames[i];
+                tempLayer = listLayers[i];
                 if (theEntity.LayerID == tempLayer.LayerID)
                 {
                     listIndexLayer = i;
@@ -241,11 +241,11 @@ namespace JalraNex
             else if (theNode.TagString.Equals(EN_OtherObjectType.LAYER.ToString()))
             {
                 LorderiaLayer tempLayer = null;
-                IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
+                IList<LorderiaLayer> listLayers = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
                 int listIndexLayer = -1;
-                for (int i = 0; i < theNames.Count; i++)
+                for (int i = 0; i < listLayers.Count; i++)
                 {
-                    tempLayer = theNames[i];
+                    tempLayer = listLayers[i];
                     if (theNode.DataKey.Equals(tempLayer.LayerID.ToString()))
                     {
                         listIndexLayer = i;
@@ -329,11 +329,11 @@ namespace JalraNex
 
                 //找的图元所在的图层
                 LorderiaLayer tempLayer = null;
-                IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
+                IList<LorderiaLayer> listLayers = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
                 int listIndexLayer = -1;
-                for (int i = 0; i < theNames.Count; i++)
+                for (int i = 0; i < listLayers.Count; i++)
                 {
-                    tempLayer = theNames[i];
+                    tempLayer = listLayers[i];
                     if (o.LayerID == tempLayer.LayerID)
                     {
                         listIndexLayer = i;
@@ -426,11 +426,11 @@ namespace JalraNex
                 if(!m_bHoldSelectNode)
                 {
                     LorderiaLayer tempLayer = null;
-                    IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
+                    IList<LorderiaLayer> listLayers = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
                     int listIndexLayer = -1;
-                    for (int i = 0; i < theNames.Count; i++)
+                    for (int i = 0; i < listLayers.Count; i++)
                     {
-                        tempLayer = theNames[i];
+                        tempLayer = listLayers[i];
                         if (theNode.DataKey.Equals(tempLayer.LayerID.ToString()))
                         {
                             listIndexLayer = i;
@@ -463,11 +463,11 @@ namespace JalraNex
                 else
                 {
                     LorderiaLayer tempLayer = null;
-                    IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
+                    IList<LorderiaLayer> listLayers = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
                     int listIndexLayer = -1;
-                    for (int i = 0; i < theNames.Count; i++)
+                    for (int i = 0; i < listLayers.Count; i++)
                     {
-                        tempLayer = theNames[i];
+                        tempLayer = listLayers[i];
                         if (theNode.DataKey.Equals(tempLayer.LayerID.ToString()))
                         {
                             listIndexLayer = i;
@@ -539,11 +539,11 @@ namespace JalraNex
                         }
 
                         LorderiaLayer tempLayer = null;
-                        IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
+                        IList<LorderiaLayer> listLayers = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
                         int listIndexLayer = -1;
-                        for (int i = 0; i < theNames.Count; i++)
+                        for (int i = 0; i < listLayers.Count; i++)
                         {
-                            tempLayer = theNames[i];
+                            tempLayer = listLayers[i];
                             if (o.LayerID == tempLayer.LayerID)
                             {
                                 listIndexLayer = i;
@@ -658,11 +658,11 @@ namespace JalraNex
                         }
 
                         LorderiaLayer tempLayer = null;
-                        IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
+                        IList<LorderiaLayer> listLayers = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
                         int listIndexLayer = -1;
-                        for (int i = 0; i < theNames.Count; i++)
+                        for (int i = 0; i < listLayers.Count; i++)
                         {
-                            tempLayer = theNames[i];
+                            tempLayer = listLayers[i];
                             if (o.LayerID == tempLayer.LayerID)
                             {
                                 listIndexLayer = i;
@@ -736,11 +736,11 @@ namespace JalraNex
             if (this.advTree_ObjectList.SelectedNode.TagString.Equals(EN_OtherObjectType.LAYER.ToString()))
             {
                 LorderiaLayer tempLayer = null;
-                List<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
+                List<LorderiaLayer> listLayers = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
                 int listIndexLayer = -1;
-                for (int i = 0; i < theNames.Count; i++)
+                for (int i = 0; i < listLayers.Count; i++)
                 {
-                    tempLayer = theNames[i];
+                    tempLayer = listLayers[i];
                     if (this.advTree_ObjectList.SelectedNode.DataKey.Equals(tempLayer.LayerID.ToString()))
                     {
                         listIndexLayer = i;
@@ -793,10 +793,10 @@ namespace JalraNex
 
                 LorderiaLayer tempLayer = null;
                 int listIndexLayer = -1;
-                IList<LorderiaLayer> theNames = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
-                for (i = 0; i < theNames.Count; i++)
+                IList<LorderiaLayer> listLayers = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
+                for (i = 0; i < listLayers.Count; i++)
                 {
-                    tempLayer = theNames[i];
+                    tempLayer = listLayers[i];
                     if (tempLayer.LayerID == o.LayerID)
                     {
                         listIndexLayer = i;
