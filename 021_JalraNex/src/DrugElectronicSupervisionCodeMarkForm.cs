@@ -608,14 +608,14 @@ namespace JalraNex
             switch (m.Msg)
             {
                 // After _processStreamEndMsg returns, the mark indicator turns green.
-                case 6012:
+                case HM_Common.clsEnumMessageDef.HM_MSG_StreamEnd:
                     _processStreamEndMsg();
                     WorkStatue ws = new WorkStatue();
                     ws.e_Action = Action.MarkIndicate;
                     ws.e_Statue = Statue.normal;
                     DisplayWorkStatue(ws);
                     break;
-                case 6035:
+                case HM_Common.clsEnumMessageDef.HM_MSG_DebugHalt:
                     _processDebugHaltMsg();
                     ws = new WorkStatue();
                     ws.e_Action = Action.MarkIndicate;

@@ -87,19 +87,19 @@ namespace JalraNex
                 // These messages are posted by the device manager to the window handle that
                 // DownLoadUdmAndRun passes in. 6012 ends the download, 6035 ends a mark, and 6037
                 // and 6011 carry progress in WParam. The base handler is always called.
-                case 6012:
+                case HM_Common.clsEnumMessageDef.HM_MSG_StreamEnd:
                     downLoadOver();
                     break;
-                case 6035:
+                case HM_Common.clsEnumMessageDef.HM_MSG_DebugHalt:
                     markOver();
                     break;
-                case 6037:
+                case HM_Common.clsEnumMessageDef.HM_MSG_QueryExecProcess:
                     OnMsg_StreamProgress(m.WParam);
                     break;
-                case 6011:
+                case HM_Common.clsEnumMessageDef.HM_MSG_StreamProgress:
                     OnMsg_StreamProgress(m.WParam);
                     break;
-                case 6036:
+                case HM_Common.clsEnumMessageDef.HM_MSG_DebugINChange:
                     break;
                 default:
                     break;

@@ -689,7 +689,7 @@ namespace JalraNex
                 switch (m.Msg)
                 {
 
-                    case 6012:
+                    case HM_Common.clsEnumMessageDef.HM_MSG_StreamEnd:
 
                         _processStreamEndMsg();
 
@@ -701,7 +701,7 @@ namespace JalraNex
                     // jump text exists, processCommonMarkMode has already appended a jump back
                     // into the program for same-space or trigger marking, so those runs need
                     // nothing from here.
-                    case 6035:
+                    case HM_Common.clsEnumMessageDef.HM_MSG_DebugHalt:
 
                         // A mark alarm that is already shown blocks any re-arm or finish handling
                         // until Reset clears it.

@@ -1555,14 +1555,14 @@ namespace JalraNex
                 {
                     switch (m.Msg)
                     {
-                        case 6012:      //数据流下载结束
+                        case HM_Common.clsEnumMessageDef.HM_MSG_StreamEnd:      //数据流下载结束
                             _processStreamEndMsg();
                             break;
-                        case 6035:      //控制卡程序执行结束
+                        case HM_Common.clsEnumMessageDef.HM_MSG_DebugHalt:      //控制卡程序执行结束
                             _processDebugHaltMsg();
                             break;
                         //查询执行进度 的响应。如果 有进度信息的话 则 更新进度条
-                        case 6037:
+                        case HM_Common.clsEnumMessageDef.HM_MSG_QueryExecProcess:
                             RefreshProgerssBar((int)m.WParam);
                             break;
                         default:

@@ -81,21 +81,21 @@ namespace JalraNex
             {
                 // LParam carries the device Index for the start, halt and progress messages.
                 // base.DefWndProc still runs for every message.
-                case 6012://下载udm成功，开启机器执行
+                case HM_Common.clsEnumMessageDef.HM_MSG_StreamEnd://下载udm成功，开启机器执行
                     _processStreamEndMsg((int)m.LParam);
                     break;
-                case 6035:
+                case HM_Common.clsEnumMessageDef.HM_MSG_DebugHalt:
                     _processDebugHaltMsg((int)m.LParam);//执行完成，停止Timer&更改button状态
                     break;
 
-                case 6037:
+                case HM_Common.clsEnumMessageDef.HM_MSG_QueryExecProcess:
                     OnMsg_StreamProgress(m.WParam, m.LParam);
                     break;
-                case 6011:
+                case HM_Common.clsEnumMessageDef.HM_MSG_StreamProgress:
                     OnMsg_StreamProgress(m.WParam, m.LParam);
                     break;
 
-                case 6036:
+                case HM_Common.clsEnumMessageDef.HM_MSG_DebugINChange:
                     break;
 
                 default:

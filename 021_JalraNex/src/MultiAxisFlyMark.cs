@@ -218,16 +218,16 @@ namespace JalraNex
             // download. base.DefWndProc still runs for every message.
             switch (m.Msg)
             {
-                case 6012://下载完成
+                case HM_Common.clsEnumMessageDef.HM_MSG_StreamEnd://下载完成
                     downLoadOver();
                     break;
-                case 6035:
+                case HM_Common.clsEnumMessageDef.HM_MSG_DebugHalt:
                     markOver();
                     break;
-                case 6037://更新进度条
+                case HM_Common.clsEnumMessageDef.HM_MSG_QueryExecProcess://更新进度条
                     OnMsg_StreamProgress(m.WParam);
                     break;
-                case 6036://选中打标操作之后没有对象打标
+                case HM_Common.clsEnumMessageDef.HM_MSG_DebugINChange://选中打标操作之后没有对象打标
                     break;
             }
             base.DefWndProc(ref m);

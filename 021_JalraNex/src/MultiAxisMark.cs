@@ -117,16 +117,16 @@ namespace JalraNex
         {
             switch (m.Msg)
             {
-                case 6012:
+                case HM_Common.clsEnumMessageDef.HM_MSG_StreamEnd:
                     downLoadOver();
                     break;
-                case 6035:
+                case HM_Common.clsEnumMessageDef.HM_MSG_DebugHalt:
                     markOver();
                     break;
-                case 6037:
+                case HM_Common.clsEnumMessageDef.HM_MSG_QueryExecProcess:
                     OnMsg_StreamProgress(m.WParam);
                     break;
-                case 6036:
+                case HM_Common.clsEnumMessageDef.HM_MSG_DebugINChange:
                     break;
                 default:
                     break;

@@ -420,25 +420,25 @@ namespace JalraNex
                 switch (m.Msg)
                 {
                     // 码流结束
-                    case 6012:
+                    case HM_Common.clsEnumMessageDef.HM_MSG_StreamEnd:
                         {
                             _processStreamEndMsg();
                             break;
                         }
                     // 调试中断消息
-                    case 6035:
+                    case HM_Common.clsEnumMessageDef.HM_MSG_DebugHalt:
                         {
                             _processDebugHaltMsg();
                             break;
                         }
                     // 进度消息 WPARAM为进度值
-                    case 6037:
+                    case HM_Common.clsEnumMessageDef.HM_MSG_QueryExecProcess:
                         {
                             RefreshProgerssBar((int)m.WParam);
                             break;
                         }
                     // 命令执行反馈消息
-                    case 6036:
+                    case HM_Common.clsEnumMessageDef.HM_MSG_DebugINChange:
                         {
                             break;
                         }

@@ -68,16 +68,16 @@ namespace JalraNex
             // marking finished, 6037 progress in WParam. The base handler always runs afterwards.
             switch (m.Msg)
             {
-                case 6012:     //下载完成
+                case HM_Common.clsEnumMessageDef.HM_MSG_StreamEnd:     //下载完成
                     downLoadOver();
                     break;
-                case 6035: //打标结束
+                case HM_Common.clsEnumMessageDef.HM_MSG_DebugHalt: //打标结束
                      markOver();
                     break;
-                case 6037: //IO开始
+                case HM_Common.clsEnumMessageDef.HM_MSG_QueryExecProcess: //IO开始
                     OnMsg_StreamProgress(m.WParam);
                     break;
-                case 6036:     //打标状态
+                case HM_Common.clsEnumMessageDef.HM_MSG_DebugINChange:     //打标状态
                     break;
                 default:
                     break;

@@ -184,16 +184,16 @@ namespace JalraNex
             // base.DefWndProc still sees every message.
             switch (m.Msg)
             {
-                case 6012:
+                case HM_Common.clsEnumMessageDef.HM_MSG_StreamEnd:
                     downLoadOver();
                     break;
-                case 6035:
+                case HM_Common.clsEnumMessageDef.HM_MSG_DebugHalt:
                     markOver();
                     break;
-                case 6037:
+                case HM_Common.clsEnumMessageDef.HM_MSG_QueryExecProcess:
                     OnMsg_StreamProgress(m.WParam, m.LParam);
                     break;
-                case 6036:
+                case HM_Common.clsEnumMessageDef.HM_MSG_DebugINChange:
                     break;
             }
 

@@ -635,7 +635,7 @@ namespace JalraNex
             theUDM.Gen_Irmove(0x1A001AB0u, 128);             //对脉冲工艺等参数复位
             theUDM.Gen_Irmove(0x1FE10000u, 128);             //MMC set cmd
 
-            theUDM.Gen_Immove(1, 2360);
+            theUDM.Gen_Immove(1, (int)GlobalManager.WordAddr.FLY_EN);
             theUDM.Gen_Immove((uint)GlobalManager.FlyMarkData.m_nFlyMarkDirec, 1672);
             theUDM.Gen_Immove((uint)GlobalManager.FlyMarkData.m_nCoordinateReserve, 1932);
 

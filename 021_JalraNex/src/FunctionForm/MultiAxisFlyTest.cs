@@ -65,7 +65,7 @@ namespace JalraNex.FunctionForm
             {
                 // The OK button stays disabled from message 6012 until message 6035 arrives, so
                 // the operator cannot start a second run in between.
-                case 6012:
+                case HM_Common.clsEnumMessageDef.HM_MSG_StreamEnd:
                     {
                         this.button_OK.Enabled = false;
                         this.textBox_Info.Text = "开始";
@@ -73,7 +73,7 @@ namespace JalraNex.FunctionForm
                         this.m_clsDeviceManager.HM_DebugEnterExecMode();
                         break;
                     }
-                case 6035:
+                case HM_Common.clsEnumMessageDef.HM_MSG_DebugHalt:
                     {
                         this.button_OK.Enabled = true;
                         this.textBox_Info.Text = "完成";

@@ -57,18 +57,18 @@ namespace JalraNex.FunctionForm
 			{
 				// Test stays disabled from the start message until the finish message (6035) turns
 				// it back on.
-				case 6012:
+				case HM_Common.clsEnumMessageDef.HM_MSG_StreamEnd:
 					button_OK.Enabled = false;
 					textBox_Info.Text = "开始";
 					m_clsDeviceManager.HM_DebugEnterExecMode();
 					break;
-				case 6035:
+				case HM_Common.clsEnumMessageDef.HM_MSG_DebugHalt:
 					button_OK.Enabled = true;
 					textBox_Info.Text = "完成";
 					break;
-				case 6036:
+				case HM_Common.clsEnumMessageDef.HM_MSG_DebugINChange:
 					break;
-				case 6037:
+				case HM_Common.clsEnumMessageDef.HM_MSG_QueryExecProcess:
 					break;
 			}
 			base.DefWndProc(ref m);
