@@ -97,7 +97,7 @@ namespace JalraNex
                 byte PacketIndex = 0;
                 // The head's return value and the packet index read after it are both passed to
                 // Gen_RecycleTail to close this loop.
-                UInt32 uiCount1 = (UInt32)theUDM.Gen_RecycleHead(uiCount, 0x0A);
+                UInt32 loopHeadAddr = (UInt32)theUDM.Gen_RecycleHead(uiCount, 0x0A);
                 PacketIndex = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                 // The move distance is the pattern width plus the spacing, in units of 1/10000.
                 // For example, a width of 25 plus a space of 5 gives 300000. When sameSpaceMark is
@@ -150,7 +150,7 @@ namespace JalraNex
                     this.LineToPointList(buildList[buildList.Count - 1], newPoint, ref theUDM, false, true);
                 }
 
-                theUDM.Gen_RecycleTail(0x0A, uiCount1, PacketIndex);
+                theUDM.Gen_RecycleTail(0x0A, loopHeadAddr, PacketIndex);
             }
             return rValue;
         }
@@ -499,12 +499,12 @@ namespace JalraNex
             }
 
             UInt32 uiCount = (UInt32)m_core.GetCurrentLayer().MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-            UInt32 uiCount1 = (UInt32)theUDM.Gen_RecycleHead(uiCount, 0x0A);
+            UInt32 loopHeadAddr = (UInt32)theUDM.Gen_RecycleHead(uiCount, 0x0A);
             byte PacketIndex = GlobalManager.UDM_BinSet.UDM_PacketIndex;
 
             theUDM.Gen_Polyline3D(points, list_z);
 
-            theUDM.Gen_RecycleTail(0x0A, uiCount1, PacketIndex);
+            theUDM.Gen_RecycleTail(0x0A, loopHeadAddr, PacketIndex);
             // After the loop, Z is returned to 0.
             theUDM.Gen_JumpLine3D(new PointVal_t(), new PointVal_t(0, 0, 0));
 

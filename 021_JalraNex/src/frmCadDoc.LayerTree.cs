@@ -152,10 +152,10 @@ namespace JalraNex
 
                         comboBoxEx_EntityList.Items.Clear();
                         comboBoxEx_EntityList.Text = "";
-                        foreach (var v1 in this.panelEx1.Controls)
+                        foreach (var item in this.panelEx1.Controls)
                         {
-                            Control v2 = (Control)v1;
-                            v2.Dispose();
+                            Control control = (Control)item;
+                            control.Dispose();
                         }
                         mLorderia_PropertyGridList.Clear();
                         for (int i = 0; i < e.ele.Count; i++)

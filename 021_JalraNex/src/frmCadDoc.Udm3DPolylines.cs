@@ -79,10 +79,10 @@ namespace JalraNex
                         {
                             // X is scaled against d + m_XYLensSpace and Y against d alone, so the
                             // two axes get different factors as Z changes.
-                            double per1 = (d + lensSpace - line.Vertices[i].Z) / (d + lensSpace);
-                            double per2 = (d - line.Vertices[i].Z) / d;
-                            double tempX = line.Vertices[i].X * per1;
-                            double tempY = line.Vertices[i].Y * per2;
+                            double scaleX = (d + lensSpace - line.Vertices[i].Z) / (d + lensSpace);
+                            double scaleY = (d - line.Vertices[i].Z) / d;
+                            double tempX = line.Vertices[i].X * scaleX;
+                            double tempY = line.Vertices[i].Y * scaleY;
                             dist = Math.Sqrt(tempX * tempX + tempY * tempY + (d - line.Vertices[i].Z) * (d - line.Vertices[i].Z));
                         }
                     }
@@ -212,19 +212,19 @@ namespace JalraNex
                 theUDM.Gen_Waitt((uint)waitTime);
             }
             theUDM.Gen_Polyline3D(xyList[0], zList[0]);
-            int i0 = 1;
-            while (i0 < zList.Count)
+            int polylineIndex = 1;
+            while (polylineIndex < zList.Count)
             {
                 //路径衔接
-                float preZ = zList[i0 - 1][zList[i0 - 1].Count - 1];
-                float thisZ = zList[i0][0];
+                float preZ = zList[polylineIndex - 1][zList[polylineIndex - 1].Count - 1];
+                float thisZ = zList[polylineIndex][0];
                 // A jump is inserted only when focus changes by more than 0.4 in scaled units,
                 // which is 0.1 before the ×4. Smaller changes, including the start of a new line,
                 // get no jump of their own.
                 if (Math.Abs(preZ - thisZ) > 0.4)
                 {
-                    PointF ptXY1 = xyList[i0 - 1][xyList[i0 - 1].Count - 1];
-                    PointF ptXY2 = xyList[i0][0];
+                    PointF ptXY1 = xyList[polylineIndex - 1][xyList[polylineIndex - 1].Count - 1];
+                    PointF ptXY2 = xyList[polylineIndex][0];
                     if (GlobalData._SystemParam.m_Version == 1)
                     {
                         theUDM.Gen_JumpLine3D(new PointVal_t(ptXY1.X, ptXY1.Y, preZ), new PointVal_t(ptXY2.X, ptXY2.Y, thisZ));
@@ -232,12 +232,12 @@ namespace JalraNex
                     else
                     {
                         // Other versions jump to the next chunk's start and then wait waitTime.
-                        theUDM.Gen_Jump(xyList[i0][0].X, xyList[i0][0].Y, zList[i0][0]);
+                        theUDM.Gen_Jump(xyList[polylineIndex][0].X, xyList[polylineIndex][0].Y, zList[polylineIndex][0]);
                         theUDM.Gen_Waitt((uint)waitTime);
                     }
                 }
-                theUDM.Gen_Polyline3D(xyList[i0], zList[i0]);
-                i0++;
+                theUDM.Gen_Polyline3D(xyList[polylineIndex], zList[polylineIndex]);
+                polylineIndex++;
             }
             return 1;
         }
@@ -291,10 +291,10 @@ namespace JalraNex
                         }
                         else
                         {
-                            double per1 = (d + lensSpace - line.Vertices[i].Z) / (d + lensSpace);
-                            double per2 = (d - line.Vertices[i].Z) / d;
-                            double tempX = line.Vertices[i].X * per1;
-                            double tempY = line.Vertices[i].Y * per2;
+                            double scaleX = (d + lensSpace - line.Vertices[i].Z) / (d + lensSpace);
+                            double scaleY = (d - line.Vertices[i].Z) / d;
+                            double tempX = line.Vertices[i].X * scaleX;
+                            double tempY = line.Vertices[i].Y * scaleY;
                             dist = Math.Sqrt(tempX * tempX + tempY * tempY + (d - line.Vertices[i].Z) * (d - line.Vertices[i].Z));
                         }
                     }
@@ -571,14 +571,14 @@ namespace JalraNex
                 mulSaveStruct.bMuti = false;
                 //插入开始点
                 int indexNum = (int)(mulLineList[i].Vertices[0].X / mulWidth) + rankNum;
-                int indexNum_2 = (int)(mulLineList[i].Vertices[0].Y / mulWidth) + rankNum;
-                int tempNum = indexNum_2 * (2 * rankNum + 1) + indexNum;
+                int indexNumY = (int)(mulLineList[i].Vertices[0].Y / mulWidth) + rankNum;
+                int tempNum = indexNumY * (2 * rankNum + 1) + indexNum;
                 mulArr[tempNum].Add(mulLineList[i]);
 
                 mulSaveStruct.indexList.Add(tempNum);
                 mulSaveStruct.locIndexList.Add(mulArr[tempNum].Count - 1);
 
-                if (indexNum_2 * (2 * rankNum + 1) + indexNum == 223)
+                if (indexNumY * (2 * rankNum + 1) + indexNum == 223)
                 {
                     Console.WriteLine("");
                 }
@@ -588,15 +588,15 @@ namespace JalraNex
                     (Math.Abs(mulLineList[i].Vertices[0].Y - mulLineList[i].Vertices[lastNum - 1].Y) > 0.001))
                 {
                     int indexLastNum = (int)(mulLineList[i].Vertices[lastNum - 1].X / mulWidth) + rankNum;
-                    int indexLastNum_2 = (int)(mulLineList[i].Vertices[lastNum - 1].Y / mulWidth) + rankNum;
-                    if ((indexLastNum != indexNum) || (indexLastNum_2 != indexNum_2))
+                    int indexLastNumY = (int)(mulLineList[i].Vertices[lastNum - 1].Y / mulWidth) + rankNum;
+                    if ((indexLastNum != indexNum) || (indexLastNumY != indexNumY))
                     {
                         mulSaveStruct.bMuti = true;
                         // The struct is copied into the list, but indexList and locIndexList are
                         // shared references. The end-cell entries added below therefore also
                         // appear in this copy, so both cells see both locations.
                         multiSaveList[tempNum].Add(mulSaveStruct);
-                        tempNum = indexLastNum_2 * (2 * rankNum + 1) + indexLastNum;
+                        tempNum = indexLastNumY * (2 * rankNum + 1) + indexLastNum;
                         mulArr[tempNum].Add(mulLineList[i]);
 
                         mulSaveStruct.indexList.Add(tempNum);
@@ -709,12 +709,12 @@ namespace JalraNex
             if (mulLineList != null && mulLineList.Count > 0)
             {
                 double lastDis = double.MaxValue;
-                int ncountxx = mulLineList[mulLineList.Count - 1].Vertices.Count;
+                int lastVertexCount = mulLineList[mulLineList.Count - 1].Vertices.Count;
                 for (int i = 0; i < partMulLines.Count; i++)
                 {
                     float dis = 0;
                     int nIndex = 0;
-                    bool isInfo = findMinDisAndIndex(mulLineList[mulLineList.Count - 1].Vertices[ncountxx - 1], partMulLines[i], out dis, out nIndex);
+                    bool isInfo = findMinDisAndIndex(mulLineList[mulLineList.Count - 1].Vertices[lastVertexCount - 1], partMulLines[i], out dis, out nIndex);
                     if (!isInfo) continue;
                     if (lastDis > dis)
                     {
@@ -798,18 +798,18 @@ namespace JalraNex
             }
             else
             {
-                double dis1 = calDis(startPt, polyLine.Vertices[0]);
-                double dis2 = calDis(startPt, polyLine.Vertices[polyLine.Vertices.Count - 1]);
+                double distToStart = calDis(startPt, polyLine.Vertices[0]);
+                double distToEnd = calDis(startPt, polyLine.Vertices[polyLine.Vertices.Count - 1]);
                 // The end is chosen only when it is more than 0.001 closer, so near ties keep the
                 // start. nInd is therefore always 0 or Count - 1.
-                if (dis1 - dis2 > 0.001)
+                if (distToStart - distToEnd > 0.001)
                 {
-                    minDis = (float)dis2;
+                    minDis = (float)distToEnd;
                     nInd = polyLine.Vertices.Count - 1;
                 }
                 else
                 {
-                    minDis = (float)dis1;
+                    minDis = (float)distToStart;
                     nInd = 0;
                 }
             }

@@ -33,8 +33,8 @@ namespace JalraNex
             float t;
             int n;
             int inData1;
-            int inData2;
-            int inData3;
+            int wordAddr;
+            int laserWord;
             int inData4;
 
             float f;
@@ -73,10 +73,10 @@ namespace JalraNex
                 // bits. For t = 352.75, n = 35275 % 1000 = 275 and inData1 = 35 << 10.
                 n = (int)(t * 100 % 1000);
                 inData1 = ((int)(t / 10)) << 10;
-                inData2 = (int)GlobalManager.WordAddr.LASER_DELAY_TIME1;
-                inData3 = inData2 + n + inData1;
+                wordAddr = (int)GlobalManager.WordAddr.LASER_DELAY_TIME1;
+                laserWord = wordAddr + n + inData1;
 
-                theUDM.Gen_Immove((UInt32)inData3, 0);
+                theUDM.Gen_Immove((UInt32)laserWord, 0);
                 m_nTotalDelay = 0;
             }
             else
@@ -96,9 +96,9 @@ namespace JalraNex
             else
             {
                 inData4 = (int)((nLaserOnDelay) * 100);
-                inData2 = (int)GlobalManager.WordAddr.LASER_ON_DELAY;
-                inData3 = inData2 + inData4;
-                theUDM.Gen_Immove((UInt32)inData3, 0);
+                wordAddr = (int)GlobalManager.WordAddr.LASER_ON_DELAY;
+                laserWord = wordAddr + inData4;
+                theUDM.Gen_Immove((UInt32)laserWord, 0);
             }
             // Each m_CurrentMarkParameterStruct field copies the root setting even when workmode
             // zeroed the emitted value. The struct therefore holds the configured value, not the
@@ -108,10 +108,10 @@ namespace JalraNex
 
             //激光关延时
             inData5 = (int)((m_rootParameterStruct.m_LaserPropritesStruct.m_laserOffDelay + m_nTotalDelay - m_rootParameterStruct.m_LaserPropritesStruct.m_laserTotalDelay) * 100);
-            inData2 = (int)GlobalManager.WordAddr.LASER_OFF_DELAY;
-            inData3 = inData2 + inData5;
+            wordAddr = (int)GlobalManager.WordAddr.LASER_OFF_DELAY;
+            laserWord = wordAddr + inData5;
 
-            theUDM.Gen_Immove((UInt32)inData3, 0);
+            theUDM.Gen_Immove((UInt32)laserWord, 0);
             m_CurrentMarkParameterStruct.m_LaserPropritesStruct.m_laserOffDelay = m_rootParameterStruct.m_LaserPropritesStruct.m_laserOffDelay;
 
             //FPK激光打开提前时间
@@ -121,27 +121,27 @@ namespace JalraNex
             else
             {
                 inData6 = (int)(nLaserOnDelay * 100);
-                inData2 = (int)GlobalManager.WordAddr.FPKLASER_ON_ADVANCE;
-                inData3 = inData6 + inData2;
+                wordAddr = (int)GlobalManager.WordAddr.FPKLASER_ON_ADVANCE;
+                laserWord = inData6 + wordAddr;
 
-                theUDM.Gen_Immove((UInt32)inData3, 0);
+                theUDM.Gen_Immove((UInt32)laserWord, 0);
             }
             m_CurrentMarkParameterStruct.m_LaserPropritesStruct.m_FPKDelay = m_rootParameterStruct.m_LaserPropritesStruct.m_FPKDelay;
 
             //FPK有效长度
             inData7 = (int)(m_rootParameterStruct.m_LaserPropritesStruct.m_FPKLength * 100);
-            inData2 = (int)GlobalManager.WordAddr.FPK_LENGTH;
-            inData3 = inData2 + inData7;
+            wordAddr = (int)GlobalManager.WordAddr.FPK_LENGTH;
+            laserWord = wordAddr + inData7;
 
-            theUDM.Gen_Immove((UInt32)inData3, 0);
+            theUDM.Gen_Immove((UInt32)laserWord, 0);
             m_CurrentMarkParameterStruct.m_LaserPropritesStruct.m_FPKLength = m_rootParameterStruct.m_LaserPropritesStruct.m_FPKLength;
 
             //MOD有效宽度
             inData8 = (int)(m_rootParameterStruct.m_LaserPropritesStruct.m_ModDelay * 100);
-            inData2 = (int)GlobalManager.WordAddr.MOD_LENGTH;
-            inData3 = inData2 + inData8;
+            wordAddr = (int)GlobalManager.WordAddr.MOD_LENGTH;
+            laserWord = wordAddr + inData8;
 
-            theUDM.Gen_Immove((UInt32)inData3, 0);
+            theUDM.Gen_Immove((UInt32)laserWord, 0);
             m_CurrentMarkParameterStruct.m_LaserPropritesStruct.m_ModDelay = m_rootParameterStruct.m_LaserPropritesStruct.m_ModDelay;
 
 
@@ -170,10 +170,10 @@ namespace JalraNex
             if (workmode != 1)//标识用
                 inData9 = 0;
 
-            inData2 = (int)GlobalManager.WordAddr.PULSE_WIDTH;
-            inData3 = inData2 + inData9;
+            wordAddr = (int)GlobalManager.WordAddr.PULSE_WIDTH;
+            laserWord = wordAddr + inData9;
 
-            theUDM.Gen_Immove((UInt32)inData3, 0);
+            theUDM.Gen_Immove((UInt32)laserWord, 0);
             m_CurrentMarkParameterStruct.m_LaserPropritesStruct.m_PulseWidth = m_rootParameterStruct.m_LaserPropritesStruct.m_PulseWidth;
 
             //Q2宽度
@@ -181,10 +181,10 @@ namespace JalraNex
             if (workmode != 1)//标识用
                 inData10 = 0;
 
-            inData2 = (int)GlobalManager.WordAddr.Q2_WIDTH;
-            inData3 = inData2 + inData10;
+            wordAddr = (int)GlobalManager.WordAddr.Q2_WIDTH;
+            laserWord = wordAddr + inData10;
 
-            theUDM.Gen_Immove((UInt32)inData3, 0);
+            theUDM.Gen_Immove((UInt32)laserWord, 0);
             m_CurrentMarkParameterStruct.m_LaserPropritesStruct.m_Q2_Width = m_rootParameterStruct.m_LaserPropritesStruct.m_Q2_Width;
 
             //激光脉冲周期
@@ -192,9 +192,9 @@ namespace JalraNex
             if (workmode != 1)//标识用
                 inData10 = 0;
 
-            inData2 = (int)GlobalManager.WordAddr.PULSE_PERIOD;
-            inData3 = inData2 + inData10;
-            theUDM.Gen_Immove((UInt32)inData3, 0);
+            wordAddr = (int)GlobalManager.WordAddr.PULSE_PERIOD;
+            laserWord = wordAddr + inData10;
+            theUDM.Gen_Immove((UInt32)laserWord, 0);
             m_CurrentMarkParameterStruct.m_LaserPropritesStruct.m_PulsePeriod = m_rootParameterStruct.m_LaserPropritesStruct.m_PulsePeriod;
 
 
@@ -211,10 +211,10 @@ namespace JalraNex
             if (workmode != 1)//标识用
                 inData11 = 0;
 
-            inData2 = (int)GlobalManager.WordAddr.STANDBY_PULSE_WIDTH;
-            inData3 = inData2 + inData11;
+            wordAddr = (int)GlobalManager.WordAddr.STANDBY_PULSE_WIDTH;
+            laserWord = wordAddr + inData11;
 
-            theUDM.Gen_Immove((UInt32)inData3, 0);
+            theUDM.Gen_Immove((UInt32)laserWord, 0);
             m_CurrentMarkParameterStruct.m_LaserPropritesStruct.m_standbyPulseWidth = m_rootParameterStruct.m_LaserPropritesStruct.m_standbyPulseWidth;
 
 
@@ -223,10 +223,10 @@ namespace JalraNex
             if (workmode != 1)//标识用
                 inData11 = 0;
 
-            inData2 = (int)GlobalManager.WordAddr.Q2_WIDTH_STANDBY;
-            inData3 = inData2 + inData11;
+            wordAddr = (int)GlobalManager.WordAddr.Q2_WIDTH_STANDBY;
+            laserWord = wordAddr + inData11;
 
-            theUDM.Gen_Immove((UInt32)inData3, 0);
+            theUDM.Gen_Immove((UInt32)laserWord, 0);
             m_CurrentMarkParameterStruct.m_LaserPropritesStruct.m_Q2_Width_Standby = m_rootParameterStruct.m_LaserPropritesStruct.m_Q2_Width_Standby;
 
             //激光预关脉冲周期
@@ -239,9 +239,9 @@ namespace JalraNex
             if (workmode != 1)
                 inData10 = 0;
 
-            inData2 = (int)GlobalManager.WordAddr.STANDBY_PULSE_PERIOD;
-            inData3 = inData2 + inData10;
-            theUDM.Gen_Immove((UInt32)inData3, 0);
+            wordAddr = (int)GlobalManager.WordAddr.STANDBY_PULSE_PERIOD;
+            laserWord = wordAddr + inData10;
+            theUDM.Gen_Immove((UInt32)laserWord, 0);
             m_CurrentMarkParameterStruct.m_LaserPropritesStruct.m_standbyPulsePeriod = m_rootParameterStruct.m_LaserPropritesStruct.m_standbyPulsePeriod;
 
 
@@ -252,14 +252,14 @@ namespace JalraNex
             if (workmode != 1)
                 inData12 = 0;
 
-            inData2 = (int)GlobalManager.WordAddr.LASER_POWER;
-            inData3 = inData2 + inData12;
-            theUDM.Gen_Immove((UInt32)inData3, 0);
+            wordAddr = (int)GlobalManager.WordAddr.LASER_POWER;
+            laserWord = wordAddr + inData12;
+            theUDM.Gen_Immove((UInt32)laserWord, 0);
             m_CurrentMarkParameterStruct.m_LaserPropritesStruct.m_power = m_rootParameterStruct.m_LaserPropritesStruct.m_power;
 
 
             //FPS psc
-            inData2 = (int)GlobalManager.WordAddr.LASER_FPS_CON1;
+            wordAddr = (int)GlobalManager.WordAddr.LASER_FPS_CON1;
             inData13 = (int)(m_rootParameterStruct.m_LaserPropritesStruct.m_FPSStart / 5 * 1023);
             // The FPS word is QControlMode at bit 12, FPSMode at bit 10, and the start level
             // scaled by 1023/5 in the low 10 bits. The analog and waveform terms below are added
@@ -283,8 +283,8 @@ namespace JalraNex
             }
 
 
-            inData3 = inData2 + inData14 + inData6 + inData7;
-            theUDM.Gen_Immove((UInt32)inData3, 0);
+            laserWord = wordAddr + inData14 + inData6 + inData7;
+            theUDM.Gen_Immove((UInt32)laserWord, 0);
 
             m_CurrentMarkParameterStruct.m_LaserPropritesStruct.m_FPSMode = m_rootParameterStruct.m_LaserPropritesStruct.m_FPSMode;
             m_CurrentMarkParameterStruct.m_LaserPropritesStruct.m_FPSStart = m_rootParameterStruct.m_LaserPropritesStruct.m_FPSStart;
@@ -298,16 +298,16 @@ namespace JalraNex
             // not let reach bit 10.
             inData15 = (inData13 << 10) + inData14;
 
-            inData2 = (int)GlobalManager.WordAddr.LASER_FPS_CON2;
+            wordAddr = (int)GlobalManager.WordAddr.LASER_FPS_CON2;
 
-            inData3 = inData2 + inData15;
-            theUDM.Gen_Immove((UInt32)inData3, 0);
+            laserWord = wordAddr + inData15;
+            theUDM.Gen_Immove((UInt32)laserWord, 0);
 
             m_CurrentMarkParameterStruct.m_LaserPropritesStruct.m_FPSCurrent = m_rootParameterStruct.m_LaserPropritesStruct.m_FPSCurrent;
             m_CurrentMarkParameterStruct.m_LaserPropritesStruct.m_FPSTime = m_rootParameterStruct.m_LaserPropritesStruct.m_FPSTime;
 
             //scur pdr
-            inData2 = (int)GlobalManager.WordAddr.LASER_SCUR_PDR;
+            wordAddr = (int)GlobalManager.WordAddr.LASER_SCUR_PDR;
 
             inData13 = (int)(m_rootParameterStruct.m_LaserPropritesStruct.m_SimmerCurrent / m_rootParameterStruct.m_LaserPropritesStruct.m_MaxWorkCurrent * 1023);
 
@@ -319,12 +319,12 @@ namespace JalraNex
             inData15 = inData13 << 14 | inData14 << 4 | m_rootParameterStruct.m_LaserPropritesStruct.m_PowerDependsOnDutyCycle
                 | (m_rootParameterStruct.m_LaserPropritesStruct.m_nMarkStyle << 1) | (m_rootParameterStruct.m_LaserPropritesStruct.m_OutLightLevel << 2);
 
-            inData3 = inData2 + inData15;
+            laserWord = wordAddr + inData15;
 
             // In MP mode the simmer/idle/flags word is built but never sent.
             if (!m_rootParameterStruct.m_LaserPropritesStruct.bMP_ModeEnable)
             {
-                theUDM.Gen_Immove((UInt32)inData3, 0);
+                theUDM.Gen_Immove((UInt32)laserWord, 0);
             }
 
             m_CurrentMarkParameterStruct.m_LaserPropritesStruct.m_SimmerCurrent = m_rootParameterStruct.m_LaserPropritesStruct.m_SimmerCurrent;
@@ -335,19 +335,19 @@ namespace JalraNex
             //Fiber三载频 
             if (m_rootParameterStruct.m_laserType == GlobalManager.LaserType.MOPA)
             {
-                inData2 = (int)GlobalManager.WordAddr.LASER_WAVEFORM;
+                wordAddr = (int)GlobalManager.WordAddr.LASER_WAVEFORM;
 
                 inData13 = (m_rootParameterStruct.m_LaserPropritesStruct.m_Waveform) * 4;
                 inData14 = 1024; //q1    1024（dec）=400（hex）即q1输出的第11个bit为1，表示产生一个q1脉冲；
-                inData3 = inData2 + inData13 + inData14;
+                laserWord = wordAddr + inData13 + inData14;
             }
             else
             {
                 //Q1, Q2, Q
-                inData2 = (int)GlobalManager.WordAddr.LASER_WAVEFORM;
+                wordAddr = (int)GlobalManager.WordAddr.LASER_WAVEFORM;
                 inData13 = 0;
                 inData14 = 0;
-                inData3 = inData2 + inData13 + inData14;
+                laserWord = wordAddr + inData13 + inData14;
             }
 
 
@@ -493,8 +493,8 @@ namespace JalraNex
             // This is mm of belt per encoder count in 2^30 fixed point, with 4 counts per line. A
             // 50 mm wheel with 2500 lines gives 157.08 / 10000 = 0.015708 mm, i.e. about 16.87
             // million.
-            double inData = (Math.PI) * GlobalManager.FlyMarkData.m_fEncorderDiameter * (1 << 20) * (1 << 10) / (GlobalManager.FlyMarkData.m_nEncordLineCount * 4);  //编码器调整系数
-            theUDM.Gen_Immove((UInt32)inData, (int)GlobalManager.WordAddr.ENCODER_ADJUST_ERADIO);//编码器调整系数
+            double encoderFactor = (Math.PI) * GlobalManager.FlyMarkData.m_fEncorderDiameter * (1 << 20) * (1 << 10) / (GlobalManager.FlyMarkData.m_nEncordLineCount * 4);  //编码器调整系数
+            theUDM.Gen_Immove((UInt32)encoderFactor, (int)GlobalManager.WordAddr.ENCODER_ADJUST_ERADIO);//编码器调整系数
 
             uint reverseX, reverseY;
             if (direc)
@@ -558,8 +558,8 @@ namespace JalraNex
         {
             theUDM.Gen_Irmove(0x7C600000u, 128);//?脉冲工艺等参数复位
 
-            double inData = (Math.PI) * GlobalManager.FlyMarkData.m_fEncorderDiameter * (1 << 20) * (1 << 10) / (GlobalManager.FlyMarkData.m_nEncordLineCount * 4);  //编码器调整系数
-            theUDM.Gen_Immove((UInt32)inData, (int)GlobalManager.WordAddr.ENCODER_ADJUST_ERADIO);//编码器调整系数
+            double encoderFactor = (Math.PI) * GlobalManager.FlyMarkData.m_fEncorderDiameter * (1 << 20) * (1 << 10) / (GlobalManager.FlyMarkData.m_nEncordLineCount * 4);  //编码器调整系数
+            theUDM.Gen_Immove((UInt32)encoderFactor, (int)GlobalManager.WordAddr.ENCODER_ADJUST_ERADIO);//编码器调整系数
 
             uint flyMode, dirMode, reserveMode;
             flyMode = (uint)GlobalManager.FlyMarkData.m_nFlyMarkMode;
@@ -618,8 +618,8 @@ namespace JalraNex
         {
             theUDM.Gen_Irmove(0x7C600000u, 128);//?脉冲工艺等参数复位
 
-            double inData = (Math.PI) * GlobalManager.FlyMarkData.m_fEncorderDiameter * (1 << 20) * (1 << 10) / (GlobalManager.FlyMarkData.m_nEncordLineCount * 4);  //编码器调整系数
-            theUDM.Gen_Immove((UInt32)inData, (int)GlobalManager.WordAddr.ENCODER_ADJUST_ERADIO);//编码器调整系数
+            double encoderFactor = (Math.PI) * GlobalManager.FlyMarkData.m_fEncorderDiameter * (1 << 20) * (1 << 10) / (GlobalManager.FlyMarkData.m_nEncordLineCount * 4);  //编码器调整系数
+            theUDM.Gen_Immove((UInt32)encoderFactor, (int)GlobalManager.WordAddr.ENCODER_ADJUST_ERADIO);//编码器调整系数
 
             uint flyMode, dirMode, reserveMode;
             flyMode = (uint)GlobalManager.FlyMarkData.m_nFlyMarkMode;
