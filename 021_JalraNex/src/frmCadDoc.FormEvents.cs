@@ -796,7 +796,7 @@ namespace JalraNex
             // coordinates before the hit test.
             Position = advTree_ObjectList.PointToClient(Position);
             node = advTree_ObjectList.GetNodeAt(Position);
-            Node panduan = advTree_ObjectList.FindNodeByDataKey("ObjectRoot");
+            Node objectRoot = advTree_ObjectList.FindNodeByDataKey("ObjectRoot");
             //Judge the layer name isn't repeat
             List<LorderiaLayer> listLayers = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
 

@@ -613,17 +613,17 @@ namespace JalraNex
             int movIndex = selectIndexList[0];
             LorderiaShape shapeTemp = null;
             shapeTemp = layer.ShapeList[movIndex];
-            bool bFlg = false;
+            bool atTop = false;
             if (movIndex > 0)
             {
                 layer.ShapeList.RemoveAt(movIndex);
                 layer.ShapeList.Insert(movIndex - 1, shapeTemp);
                 layer.ShapeList[movIndex - 1].bSelect = true;
-                bFlg = false;
+                atTop = false;
             }
             else
             {
-                bFlg = true;
+                atTop = true;
             }
 
             if (selectIndexList.Count > 1)
@@ -635,7 +635,7 @@ namespace JalraNex
                     shapeTemp = null;
                     shapeTemp = layer.ShapeList[selectIndexList[i]];
                     layer.ShapeList.RemoveAt(selectIndexList[i]);
-                    if (!bFlg)
+                    if (!atTop)
                     {
                         layer.ShapeList.Insert(movIndex + i - 1, shapeTemp);
                         layer.ShapeList[movIndex + i - 1].bSelect = true;
@@ -665,22 +665,22 @@ namespace JalraNex
             int movIndex = selectIndexList[selectIndexList.Count - 1];
             LorderiaShape shapeTemp = null;
             shapeTemp = layer.ShapeList[movIndex];
-            bool bFlg = false;
+            bool atBottom = false;
             if (movIndex < layer.ShapeList.Count - 1)
             {
                 layer.ShapeList.RemoveAt(movIndex);
                 layer.ShapeList.Insert(movIndex + 1, shapeTemp);
                 layer.ShapeList[movIndex + 1].bSelect = true;
-                bFlg = false;
+                atBottom = false;
             }
             else
             {
-                bFlg = true;
+                atBottom = true;
             }
 
             if (selectIndexList.Count > 1)
             {
-                int flg = 0;
+                int movedCount = 0;
                 // Walks backwards, so each removal and insertion leaves the rows before it
                 // unchanged and the smaller pending indices stay valid.
                 for (int i = selectIndexList.Count - 2; i >= 0; i--)
@@ -688,17 +688,17 @@ namespace JalraNex
                     shapeTemp = null;
                     shapeTemp = layer.ShapeList[selectIndexList[i]];
                     layer.ShapeList.RemoveAt(selectIndexList[i]);
-                    if (!bFlg)
+                    if (!atBottom)
                     {
-                        layer.ShapeList.Insert(movIndex - flg, shapeTemp);
-                        layer.ShapeList[movIndex - flg].bSelect = true;
+                        layer.ShapeList.Insert(movIndex - movedCount, shapeTemp);
+                        layer.ShapeList[movIndex - movedCount].bSelect = true;
                     }
                     else
                     {
-                        layer.ShapeList.Insert(movIndex - flg - 1, shapeTemp);
-                        layer.ShapeList[movIndex - flg - 1].bSelect = true;
+                        layer.ShapeList.Insert(movIndex - movedCount - 1, shapeTemp);
+                        layer.ShapeList[movIndex - movedCount - 1].bSelect = true;
                     }
-                    flg++;
+                    movedCount++;
                 }
             }
         }
@@ -749,15 +749,15 @@ namespace JalraNex
             LorderiaShape shapeTemp = null;//shape对象
 
             int endPos = layer.ShapeList.Count;
-            int flg = 0;
+            int movedCount = 0;
             for (int i = selectIndexList.Count - 1; i >= 0; i--)
             {
                 shapeTemp = null;
                 shapeTemp = layer.ShapeList[selectIndexList[i]];
                 layer.ShapeList.RemoveAt(selectIndexList[i]);
-                layer.ShapeList.Insert(endPos - 1 - flg, shapeTemp);
-                layer.ShapeList[endPos - 1 - flg].bSelect = true;
-                flg++;
+                layer.ShapeList.Insert(endPos - 1 - movedCount, shapeTemp);
+                layer.ShapeList[endPos - 1 - movedCount].bSelect = true;
+                movedCount++;
             }
         }
 

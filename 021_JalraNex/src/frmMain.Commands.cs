@@ -86,8 +86,7 @@ namespace JalraNex
             {
                 // Opening the mark window must succeed before any marking dialog is built; a false
                 // result ends the handler at once.
-                bool b = OpenDialogMarkWin();
-                if (!b) return;
+                if (!OpenDialogMarkWin()) return;
 
                 GeneralMarkModeForm _markModeForm = new GeneralMarkModeForm(_docCurr);
                 // Set before the dialog opens and read again after it closes, so the dialog can
@@ -300,8 +299,7 @@ namespace JalraNex
                     #region 弹出打标对话框
                     {
                         // A false result leaves the handler before CloseDialogMarkWin is reached.
-                        bool b = OpenDialogMarkWin();
-                        if (!b) return;
+                        if (!OpenDialogMarkWin()) return;
                         frmCadDoc _docCurr = GetCurrentDoc();
                         if (_docCurr != null)
                         {
@@ -398,8 +396,7 @@ namespace JalraNex
                 case Keys.F8:
                     if (!e.Control && !e.Shift && !e.Alt)
                     {
-                         bool b = OpenDialogMarkWin();
-                         if (!b) return;
+                         if (!OpenDialogMarkWin()) return;
                          frmCadDoc _docCurr = GetCurrentDoc();
                          if (_docCurr != null)
                          {
@@ -444,8 +441,7 @@ namespace JalraNex
                 {
                     if (GetCurrentDoc().GetMarkEntityCount() > 0)
                     {
-                        bool b = OpenDialogMarkWin();
-                        if (!b) return;
+                        if (!OpenDialogMarkWin()) return;
 
                         // The form is held in a field while it is open and set back to null once
                         // it is disposed.
@@ -525,8 +521,7 @@ namespace JalraNex
                     #endregion
                     if (GetCurrentDoc().GetMarkEntityCount() > 0)
                     {
-                        bool n = OpenDialogMarkWin();
-                        if (!n) return;
+                        if (!OpenDialogMarkWin()) return;
                         // QuickMarkForm is kept in the form field while open and cleared after
                         // Dispose, just as BoundPreview does with its own form.
                         form = new QuickMarkForm(GetCurrentDoc());
@@ -919,8 +914,7 @@ namespace JalraNex
             frmCadDoc _docCurr = GetCurrentDoc();
             if (_docCurr != null)
             {
-                bool b = OpenDialogMarkWin();
-                if (!b) return;
+                if (!OpenDialogMarkWin()) return;
                 ManyDocMark _markModeForm = new ManyDocMark(this);
                 _markModeForm.setDevicemange(ref this.m_clsDeviceManager);
                 _markModeForm.ShowDialog();
