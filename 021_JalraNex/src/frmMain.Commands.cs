@@ -524,17 +524,17 @@ namespace JalraNex
                         if (!OpenDialogMarkWin()) return;
                         // QuickMarkForm is kept in the form field while open and cleared after
                         // Dispose, just as BoundPreview does with its own form.
-                        form = new QuickMarkForm(GetCurrentDoc());
-                        form.bChoiceMarkEnable = false;
-                        form.SetSafeDoorStatue = GlobalManager.HM_GlobalData._SystemParam.m_SafeDoor_Save;
+                        quickMarkForm = new QuickMarkForm(GetCurrentDoc());
+                        quickMarkForm.bChoiceMarkEnable = false;
+                        quickMarkForm.SetSafeDoorStatue = GlobalManager.HM_GlobalData._SystemParam.m_SafeDoor_Save;
                         // The dialog opens only when setDevicemange returns 0; the form is
                         // disposed either way.
-                        if (form.setDevicemange(ref this.m_clsDeviceManager) == 0)
+                        if (quickMarkForm.setDevicemange(ref this.m_clsDeviceManager) == 0)
                         {
-                            form.ShowDialog();
+                            quickMarkForm.ShowDialog();
                         }//if
-                        form.Dispose();
-                        form = null;
+                        quickMarkForm.Dispose();
+                        quickMarkForm = null;
                         GlobalManager.GC_Collect.ClearMemory();
 
                         CloseDialogMarkWin();

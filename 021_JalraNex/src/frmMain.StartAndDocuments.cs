@@ -35,7 +35,7 @@ namespace JalraNex
 
         private int nCollectTime = 300000;
         private int nCheckTime = 100;
-        private QuickMarkForm form = null;
+        private QuickMarkForm quickMarkForm = null;
         private BoundPreviewForm m_BoundPreviewForm = null;
         bool bQuickMarkEnable = false;
         int nSoftwareVersion = 1;
