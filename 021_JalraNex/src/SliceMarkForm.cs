@@ -204,12 +204,12 @@ namespace JalraNex
                     break;
             }
 
-            int nlresult = -1;
+            int downloadResult = -1;
 
-            nlresult = DownLoadUdmAndRun(strBinFile);
+            downloadResult = DownLoadUdmAndRun(strBinFile);
             System.Console.WriteLine("Start DownLoad!");
 
-            if (nlresult == 0)
+            if (downloadResult == 0)
             {
                 if (m_workMode == 1)
                 {
@@ -287,7 +287,7 @@ namespace JalraNex
                 _UdmGeneator.Gen_OutPutPinValue_Card(0, 0);
             }
 
-            int nnResult = 0;
+            int writeResult = 0;
             //打标选择功能
             if (checkBoxX_SelectMark.Checked)
             {
@@ -302,9 +302,9 @@ namespace JalraNex
             }
             // -1 means more data remains. The packet then ends with a pointer to the next one, and
             // status -1 makes the stream-end handler generate that packet.
-            nnResult = m_doc.write3DSlicedData_bin(ref _UdmGeneator, shapeList3D, false);
+            writeResult = m_doc.write3DSlicedData_bin(ref _UdmGeneator, shapeList3D, false);
 
-            if (nnResult != -1)
+            if (writeResult != -1)
             {
                 // m_stopLocation 0 sends the head back to 0,0 after the last shape. Output pin 1
                 // is then set to m_OutSignalStand.
@@ -325,10 +325,10 @@ namespace JalraNex
                 m_nMarkDataCreateStatue = -1;
             }
 
-            long t1 = System.DateTime.Now.Ticks;
+            long startTicks = System.DateTime.Now.Ticks;
             _UdmGeneator.SaveToFile(binfileStr);
-            long t2 = System.DateTime.Now.Ticks;
-            System.Console.WriteLine("生成>>>>>>>>>>>>>>>>>>" + (t2 - t1).ToString());
+            long endTicks = System.DateTime.Now.Ticks;
+            System.Console.WriteLine("生成>>>>>>>>>>>>>>>>>>" + (endTicks - startTicks).ToString());
         }
 
         /// <summary>
@@ -350,7 +350,7 @@ namespace JalraNex
             _UdmGeneator.Gen_Main();
             m_doc.UDMGenBin_DefaultParameter(nMode, m_doc.MarkType(), ref _UdmGeneator);
             m_doc.UnEnableFlyMark(ref _UdmGeneator);
-            int nnResult = 0;
+            int writeResult = 0;
             //打标选择功能
             if (checkBoxX_SelectMark.Checked)
             {
@@ -361,9 +361,9 @@ namespace JalraNex
             {
                 shapeList3D = m_doc.from3D.GetModelShapeList();
             }
-            nnResult = m_doc.write3DSlicedData_bin(ref _UdmGeneator, shapeList3D, false);
+            writeResult = m_doc.write3DSlicedData_bin(ref _UdmGeneator, shapeList3D, false);
 
-            if (nnResult != -1)
+            if (writeResult != -1)
             {
                 _UdmGeneator.Gen_Jump(0, 0, 0);
                 _UdmGeneator.End_Main();
@@ -447,12 +447,12 @@ namespace JalraNex
                     break;
             }
 
-            int nlresult = -1;
+            int downloadResult = -1;
 
-            nlresult = DownLoadUdmAndRun(strBinFile);
+            downloadResult = DownLoadUdmAndRun(strBinFile);
             System.Console.WriteLine("Start DownLoad!");
 
-            if (nlresult == 0)
+            if (downloadResult == 0)
             {
                 if (m_workMode == 1)
                 {
@@ -1088,15 +1088,15 @@ namespace JalraNex
                 }
 
                 int nResult = -1;
-                int lresult;
+                int downloadResult;
                 bool bDownFirstArea = false;
 
-                lresult = 0;
+                downloadResult = 0;
 
                 // The form's window handle and the packet number go with the download.
-                lresult = m_clsDeviceManager.HM_StreamDownloadStart_DDR_UDM(binFileNameStr, 0, this.Handle, m_nCreateMarkPackerCount);
+                downloadResult = m_clsDeviceManager.HM_StreamDownloadStart_DDR_UDM(binFileNameStr, 0, this.Handle, m_nCreateMarkPackerCount);
 
-                if (lresult != (int)enumResult.HM_OK)
+                if (downloadResult != (int)enumResult.HM_OK)
                 {
                     if (GlobalManager.UDM_BinSet.UDM_PacketIndex != 0)
                     {
@@ -1509,9 +1509,9 @@ namespace JalraNex
             m_doc.UDMGenBin_DefaultParameter(1, GlobalManager.HM_GlobalData._SystemParam.m_UDMSaveMode, ref _UdmGeneator);
             m_doc.UnEnableFlyMark(ref _UdmGeneator);
             int nResult = 0;
-            int nssResult = 0;
+            int writeResult = 0;
             _UdmGeneator.Gen_OutPutPinValue_Card(0, 0);
-            nssResult = m_doc.write3DSlicedData_bin_UDM(ref _UdmGeneator);
+            writeResult = m_doc.write3DSlicedData_bin_UDM(ref _UdmGeneator);
             if (GlobalManager.HM_GlobalData._SystemParam.m_stopLocation == 0)
             {
                 _UdmGeneator.Gen_Jump(0, 0, 0);
