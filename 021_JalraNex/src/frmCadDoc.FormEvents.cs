@@ -669,7 +669,7 @@ namespace JalraNex
         {
             Rectangle workingArea = new Rectangle();
             workingArea = Screen.GetWorkingArea(this);
-            double m_DockSite = Calculate_DockSite(workingArea.Width);
+            double dockSite = Calculate_DockSite(workingArea.Width);
             m_HansZoomCtrl.AutoZoomFactor();
         }
 

@@ -801,16 +801,16 @@ namespace JalraNex
                     return returnMsg;
                 }
                 // A null change list leaves the text untouched. Every path returns 1.
-                List<CTextChange> m_textChange = text.TextChangeList;
-                if (m_textChange == null)
+                List<CTextChange> textChanges = text.TextChangeList;
+                if (textChanges == null)
                 {
                     return returnMsg;
                 }
 
-                string m_strEdit = getJumpNumberStr(m_textChange);
+                string jumpNumberText = getJumpNumberStr(textChanges);
 
                 OblaTia.Interface.TTF_Info ttfInfo = text.getTTFInfo();
-                ttfInfo.strEdit = m_strEdit;
+                ttfInfo.strEdit = jumpNumberText;
                 text.setTTFInfo(ttfInfo);
 
                 text.IsCalHatchDate = true;
@@ -819,8 +819,8 @@ namespace JalraNex
                 // come first.
                 text.setCurrentPoint(new PointF(text.getTTFInfo().curPointPosition.X, text.getTTFInfo().curPointPosition.Y));
 
-                text.setJumpStrEdit(m_strEdit, true);
-                ttf.Do_TTF_Hatch(ref text, m_strEdit, text.getTTFInfo().curPointPosition.X, text.getTTFInfo().curPointPosition.Y);
+                text.setJumpStrEdit(jumpNumberText, true);
+                ttf.Do_TTF_Hatch(ref text, jumpNumberText, text.getTTFInfo().curPointPosition.X, text.getTTFInfo().curPointPosition.Y);
 
                 text.RefreshView();
             }
@@ -837,14 +837,14 @@ namespace JalraNex
             int returnMsg = 1;
             if (((HM_Barcode)ety).IsJumpNumber)
             {
-                List<CTextChange> m_textChange = ((HM_Barcode)ety).TextChangeList;
-                if (m_textChange == null)
+                List<CTextChange> textChanges = ((HM_Barcode)ety).TextChangeList;
+                if (textChanges == null)
                 {
                     return returnMsg;
                 }
-                string m_strEdit = getJumpNumberStr(m_textChange);
+                string jumpNumberText = getJumpNumberStr(textChanges);
                 Dradefen.Barcodes.EncodeData encData = ((HM_Barcode)ety).GetEncodeData();
-                encData.szString = m_strEdit;
+                encData.szString = jumpNumberText;
                 ety.IsCalHatchDate = true;
                 ((HM_Barcode)ety).SetEncodeData(encData);
                 ((HM_Barcode)ety).CreateBarcode();
@@ -857,7 +857,7 @@ namespace JalraNex
                 {
                     if (mCurrect_Grid.getobject().ShapeType == LorderiaShapeType.Barcode)
                     {
-                        ((Barcode_propertyGrid)this.mCurrect_Grid).SetTextBoxStr(m_strEdit);
+                        ((Barcode_propertyGrid)this.mCurrect_Grid).SetTextBoxStr(jumpNumberText);
                     }
                 }
 

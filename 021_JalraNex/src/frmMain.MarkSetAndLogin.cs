@@ -418,9 +418,7 @@ namespace JalraNex
             ScaleForm ContractForm = new ScaleForm();
             ContractForm.ShowDialog();
 
-            float m_contractArg = ContractForm.GetScaleValue();
-
-            return m_contractArg;
+            return ContractForm.GetScaleValue();
         }
 
         private void buttonItem_Scale_Click(object sender, EventArgs e)

@@ -640,18 +640,18 @@ namespace JalraNex
             {
                 System.IO.File.Delete(binfileStr);
             }
-            LORDERIA.ObjectLibrary.HM_DAL_UdmGenerator m_UdmGenerator = new LORDERIA.ObjectLibrary.HM_DAL_UdmGenerator(binfileStr);
-            m_UdmGenerator.Gen_Main();
+            LORDERIA.ObjectLibrary.HM_DAL_UdmGenerator udmGenerator = new LORDERIA.ObjectLibrary.HM_DAL_UdmGenerator(binfileStr);
+            udmGenerator.Gen_Main();
             // GetCurrentDoc is used without a null check here. The shown caller confirms there is
             // a current document before reaching this method.
-            GetCurrentDoc().UDMGenBin_DefaultParameter(nMode, GetCurrentDoc().MarkType(), ref m_UdmGenerator);
-            GetCurrentDoc().UnEnableFlyMark(ref m_UdmGenerator);
-            GetCurrentDoc().writeShapeCarlibateMarkData_bin(ref m_UdmGenerator, dAreaBoxlist, nStyle);
+            GetCurrentDoc().UDMGenBin_DefaultParameter(nMode, GetCurrentDoc().MarkType(), ref udmGenerator);
+            GetCurrentDoc().UnEnableFlyMark(ref udmGenerator);
+            GetCurrentDoc().writeShapeCarlibateMarkData_bin(ref udmGenerator, dAreaBoxlist, nStyle);
             // The last move is a jump to the origin, so the path ends at (0, 0, 0) after the
             // calibration shapes.
-            m_UdmGenerator.Gen_Jump(0f, 0f, 0f);
-            m_UdmGenerator.End_Main();
-            m_UdmGenerator.SaveToFile(binfileStr);
+            udmGenerator.Gen_Jump(0f, 0f, 0f);
+            udmGenerator.End_Main();
+            udmGenerator.SaveToFile(binfileStr);
         }
 
         private void buttonRotateFree_Click(object sender, EventArgs e)
