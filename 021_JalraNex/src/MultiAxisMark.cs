@@ -304,11 +304,11 @@ namespace JalraNex
             isRecycleMark = true;
             if (m_clsDeviceManager._CheckConnectionState() == 0)
             {
-                uint a = 0;
-                m_clsDeviceManager.HM_RegRead_AsUInt(0x7C600064, 6, ref a);
+                uint alarmStatus = 0;
+                m_clsDeviceManager.HM_RegRead_AsUInt(0x7C600064, 6, ref alarmStatus);
                 // Marking starts only when bit 0 is clear. If it is set, the status turns red and
                 // an alarm message is shown.
-                if ((a & 0x01) != 0x01)
+                if ((alarmStatus & 0x01) != 0x01)
                 {
                     StartMark();
                 }
