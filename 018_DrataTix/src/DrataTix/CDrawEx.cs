@@ -209,9 +209,9 @@ namespace DrataTix
         public static void DrawLine(Graphics g, Point_t ptStart, Point_t ptEnd)
         {
             g.DrawLine(Pens.Blue,
-                (float)ptStart.x,
-                (float)ptStart.y,
-                (float)ptEnd.x,
+                ptStart.x,
+                ptStart.y,
+                ptEnd.x,
                 (float)ptEnd.y);
         }
 
@@ -219,19 +219,19 @@ namespace DrataTix
         public static void DrawLine(Graphics g, PointF_t ptStart, PointF_t ptEnd)
         {
             g.DrawLine(Pens.Blue,
-                (float)ptStart.x,
-                (float)ptStart.y,
-                (float)ptEnd.x,
-                (float)ptEnd.y);
+                ptStart.x,
+                ptStart.y,
+                ptEnd.x,
+                ptEnd.y);
         }
 
         public static void DrawLine(Graphics g, Color crColor, int nWidth, PointF_t ptStart, PointF_t ptEnd)
         {
             g.DrawLine(new Pen(crColor, nWidth),
-                (float)ptStart.x,
-                (float)ptStart.y,
-                (float)ptEnd.x,
-                (float)ptEnd.y);
+                ptStart.x,
+                ptStart.y,
+                ptEnd.x,
+                ptEnd.y);
         }
         //-------------------------------------------------------
         /// <summary>
@@ -282,33 +282,33 @@ namespace DrataTix
         }
         public static void DrawRectangle(Graphics g, PointF_t pt1, PointF_t pt2)
         {
-            g.DrawLine(Pens.Blue, (float)pt1.x, (float)pt1.y, (float)pt2.x, (float)pt1.y);
-            g.DrawLine(Pens.Blue, (float)pt1.x, (float)pt1.y, (float)pt1.x, (float)pt2.y);
-            g.DrawLine(Pens.Blue, (float)pt2.x, (float)pt1.y, (float)pt2.x, (float)pt2.y);
-            g.DrawLine(Pens.Blue, (float)pt1.x, (float)pt2.y, (float)pt2.x, (float)pt2.y);
+            g.DrawLine(Pens.Blue, pt1.x, pt1.y, pt2.x, pt1.y);
+            g.DrawLine(Pens.Blue, pt1.x, pt1.y, pt1.x, pt2.y);
+            g.DrawLine(Pens.Blue, pt2.x, pt1.y, pt2.x, pt2.y);
+            g.DrawLine(Pens.Blue, pt1.x, pt2.y, pt2.x, pt2.y);
         }
 
         public static void DrawSelectionBox(Graphics g, PointF_t pt1, PointF_t pt2)
         {
-            g.DrawLine(Pens.Red, (float)pt1.x, (float)pt1.y, (float)pt2.x, (float)pt1.y);
-            g.DrawLine(Pens.Red, (float)pt1.x, (float)pt1.y, (float)pt1.x, (float)pt2.y);
-            g.DrawLine(Pens.Red, (float)pt2.x, (float)pt1.y, (float)pt2.x, (float)pt2.y);
-            g.DrawLine(Pens.Red, (float)pt1.x, (float)pt2.y, (float)pt2.x, (float)pt2.y);
+            g.DrawLine(Pens.Red, pt1.x, pt1.y, pt2.x, pt1.y);
+            g.DrawLine(Pens.Red, pt1.x, pt1.y, pt1.x, pt2.y);
+            g.DrawLine(Pens.Red, pt2.x, pt1.y, pt2.x, pt2.y);
+            g.DrawLine(Pens.Red, pt1.x, pt2.y, pt2.x, pt2.y);
         }
 
         public static void DrawSelectionBox(Graphics g, Pen pen, PointF_t pt1, PointF_t pt2)
         {
-            g.DrawLine(pen, (float)pt1.x, (float)pt1.y, (float)pt2.x, (float)pt1.y);
-            g.DrawLine(pen, (float)pt1.x, (float)pt1.y, (float)pt1.x, (float)pt2.y);
-            g.DrawLine(pen, (float)pt2.x, (float)pt1.y, (float)pt2.x, (float)pt2.y);
-            g.DrawLine(pen, (float)pt1.x, (float)pt2.y, (float)pt2.x, (float)pt2.y);
+            g.DrawLine(pen, pt1.x, pt1.y, pt2.x, pt1.y);
+            g.DrawLine(pen, pt1.x, pt1.y, pt1.x, pt2.y);
+            g.DrawLine(pen, pt2.x, pt1.y, pt2.x, pt2.y);
+            g.DrawLine(pen, pt1.x, pt2.y, pt2.x, pt2.y);
         }
         public static void DrawSelectionBound(Graphics g, Pen apen, PointF_t pt1, PointF_t pt2)
         {
-            g.DrawLine(apen, (float)pt1.x, (float)pt1.y, (float)pt2.x, (float)pt1.y);
-            g.DrawLine(apen, (float)pt1.x, (float)pt1.y, (float)pt1.x, (float)pt2.y);
-            g.DrawLine(apen, (float)pt2.x, (float)pt1.y, (float)pt2.x, (float)pt2.y);
-            g.DrawLine(apen, (float)pt1.x, (float)pt2.y, (float)pt2.x, (float)pt2.y);
+            g.DrawLine(apen, pt1.x, pt1.y, pt2.x, pt1.y);
+            g.DrawLine(apen, pt1.x, pt1.y, pt1.x, pt2.y);
+            g.DrawLine(apen, pt2.x, pt1.y, pt2.x, pt2.y);
+            g.DrawLine(apen, pt1.x, pt2.y, pt2.x, pt2.y);
         }
         //------------------------------------------------------------
         #region "String for KeyWord Shape's KeyWord attribute "
@@ -843,7 +843,7 @@ namespace DrataTix
             List<List<LorderiaPoint>> boundaryPointArray = new List<List<LorderiaPoint>>();
             foreach (LorderiaShape entity in boundaryShapes)
             {
-                LorderiaShape ety = entity as LorderiaShape;
+                LorderiaShape ety = entity;
                 List<List<LorderiaPoint>> boundaries = ety.GetBoundaryPoints();
                 boundaryPointArray.AddRange(boundaries);
             }

@@ -37,7 +37,7 @@ namespace DrataTix
         {
             m_view = _view;
             this.entityType = LorderiaShapeType.BCurvePath;
-            this.Manipulator = (IShapeManipulator)new BCurvePathManipulator();
+            this.Manipulator = new BCurvePathManipulator();
         }
         public void SetView(ref UserControl_ZoomView _view)
         {
@@ -722,7 +722,7 @@ namespace DrataTix
                         if (nUDMIndex == 0)
                         {
                             n = (uint)MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                            noffset = (uint)theUDM.Gen_RecycleHead(n, (Byte)10);
+                            noffset = (uint)theUDM.Gen_RecycleHead(n, 10);
                             Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                             changeMarkDirection(ref theUDM);
                         }
@@ -740,7 +740,7 @@ namespace DrataTix
                             if (OutLine == false)
                             {
                                 n = (uint)MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                                noffset = (uint)theUDM.Gen_RecycleHead(n, (Byte)10);
+                                noffset = (uint)theUDM.Gen_RecycleHead(n, 10);
                                 Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                             }
                             m_hatchresult = GetHatchDataUDMGenBin(ref theUDM);
@@ -758,7 +758,7 @@ namespace DrataTix
                     // The tail is written whenever the repeat count is above 1. If neither branch
                     // opened a head during this call, noffset and Addr still hold values from an
                     // earlier call or their initial zero.
-                    theUDM.Gen_RecycleTail((Byte)10, noffset, Addr);
+                    theUDM.Gen_RecycleTail(10, noffset, Addr);
                 }
                 else
                 {
@@ -797,7 +797,7 @@ namespace DrataTix
                         if (nUDMIndexHatch == 0)
                         {
                             n = (uint)MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                            noffset = (uint)theUDM.Gen_RecycleHead(n, (Byte)10);
+                            noffset = (uint)theUDM.Gen_RecycleHead(n, 10);
                             Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                             m_hatchresult = GetHatchDataUDMGenBin(ref theUDM);
                         }
@@ -819,14 +819,14 @@ namespace DrataTix
                             if (HatchLine == false)
                             {
                                 n = (uint)MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                                noffset = (uint)theUDM.Gen_RecycleHead(n, (Byte)10);
+                                noffset = (uint)theUDM.Gen_RecycleHead(n, 10);
                                 Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                             }
                             changeMarkDirection(ref theUDM);
                         }
                         nUDMIndex = -1;
                     }
-                    theUDM.Gen_RecycleTail((Byte)10, noffset, Addr);
+                    theUDM.Gen_RecycleTail(10, noffset, Addr);
                 }
                 else
                 {
@@ -944,7 +944,7 @@ namespace DrataTix
                     // Fly mode keeps only the head's return value and passes it to the tail
                     // overload without a packet address. It also ignores the emitted indices, so
                     // each call emits again.
-                    i = (uint)theUDM.Gen_RecycleHead(n, (Byte)10);
+                    i = (uint)theUDM.Gen_RecycleHead(n, 10);
                     if (OutLine)
                     {
                         changeMarkDirection(ref theUDM);
@@ -953,7 +953,7 @@ namespace DrataTix
                     {
                         GetHatchDataUDMGenBinFly(ref theUDM);
                     }
-                    theUDM.Gen_RecycleTail((Byte)10, i);
+                    theUDM.Gen_RecycleTail(10, i);
                 }
                 else
                 {
@@ -973,7 +973,7 @@ namespace DrataTix
                 {
                     i = 0;
                     n = (uint)MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                    i = (uint)theUDM.Gen_RecycleHead(n, (Byte)10);
+                    i = (uint)theUDM.Gen_RecycleHead(n, 10);
                     if (HatchLine)
                     {
                         GetHatchDataUDMGenBinFly(ref theUDM);
@@ -982,7 +982,7 @@ namespace DrataTix
                     {
                         changeMarkDirection(ref theUDM);
                     }
-                    theUDM.Gen_RecycleTail((Byte)10, i);
+                    theUDM.Gen_RecycleTail(10, i);
                 }
                 else
                 {

@@ -713,7 +713,7 @@ namespace DrataTix
                     maxY = Math.Max(maxY, item.Vertex.Y);
                 }
             }
-            PointVal_t pt = new PointVal_t((float)(maxX + minX) / (float)2, (float)(maxY + minY) / (float)2);
+            PointVal_t pt = new PointVal_t((float)(maxX + minX) / 2, (float)(maxY + minY) / 2);
             // The text sits below the code's centre by half the height plus 3 units, then the user
             // offsets are added. The result is rotated with the code about its centre.
             PointF textCenter = new PointF((float)pt.x, (float)(pt.y - this.Height / 2 - 3));

@@ -349,11 +349,11 @@ namespace DrataTix
             base.CopyEntityFields(dstShape);
             for (int i = 0; i < circleList.Count; ++i)    //深拷贝其引用的EtlShape对象
             {
-                dstShape.circleList.Add((LorderiaShape)this.circleList[i].Clone());
+                dstShape.circleList.Add(this.circleList[i].Clone());
             }
             for (int i = 0; i < otherList.Count; ++i)
             {
-                dstShape.otherList.Add((LorderiaShape)this.otherList[i].Clone());
+                dstShape.otherList.Add(this.otherList[i].Clone());
             }
             return dstShape;
         }

@@ -55,7 +55,7 @@ namespace DrataTix
         public HM_Grid(UserControl_ZoomView _view)
         {
             m_view = _view;
-            this.entityType = (Lorderia.Framework.Shapes.LorderiaShapeType)Lorderia.Framework.Shapes.LorderiaShapeType.TalsaRa_GridShape;
+            this.entityType = LorderiaShapeType.TalsaRa_GridShape;
             this.Manipulator = new PolylineManipulator();
         }
 
@@ -1003,7 +1003,7 @@ namespace DrataTix
 
         public override Lorderia.Framework.Shapes.LorderiaShapeType ShapeType
         {
-            get { return (Lorderia.Framework.Shapes.LorderiaShapeType)Lorderia.Framework.Shapes.LorderiaShapeType.TalsaRa_GridShape; }
+            get { return LorderiaShapeType.TalsaRa_GridShape; }
             set { this.entityType = value; }
         }
 

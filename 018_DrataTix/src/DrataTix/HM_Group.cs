@@ -187,13 +187,13 @@ namespace DrataTix
                 List<uint> theIDS = new List<uint>();
                 foreach (LorderiaShape aent in this.circleList)
                 {
-                    LorderiaShape shape = (LorderiaShape)aent;
+                    LorderiaShape shape = aent;
                     theIDS.AddRange(shape.GetIDS());
                 }
 
                 foreach (LorderiaShape aent in this.otherList)
                 {
-                    LorderiaShape shape = (LorderiaShape)aent;
+                    LorderiaShape shape = aent;
                     theIDS.AddRange(shape.GetIDS());
                 }
 
@@ -213,13 +213,13 @@ namespace DrataTix
         {
             foreach (LorderiaShape aent in this.circleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.ResetID();
             }
 
             foreach (LorderiaShape aent in this.otherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.ResetID();
             }
 
@@ -258,13 +258,13 @@ namespace DrataTix
         {
             foreach (LorderiaShape aent in this.circleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Draw_Temp(g);
             }
 
             foreach (LorderiaShape aent in this.otherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Draw_Temp(g);
             }
          
@@ -286,7 +286,7 @@ namespace DrataTix
         {
             foreach (LorderiaShape aent in this.circleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 // The group's pattern data replaces the child's only when the group has any. An
                 // empty group list leaves the child's own.
                 if (this.PatternDataList.Count > 0)
@@ -300,7 +300,7 @@ namespace DrataTix
             }
             foreach (LorderiaShape aent in this.otherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 if (this.PatternDataList.Count > 0)
                 {
                     shape.PatternDataList = this.PatternDataList;
@@ -321,13 +321,13 @@ namespace DrataTix
            
             foreach (LorderiaShape aent in this.circleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_Start();
                 shape.m_bPlotFinished = true;
             }
             foreach (LorderiaShape aent in this.otherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_Start();
                 shape.m_bPlotFinished = true;
             }
@@ -344,12 +344,12 @@ namespace DrataTix
             // Scaling does not change the angle, and every child uses the same reference point.
             foreach (LorderiaShape aent in this.circleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_DoExtent(ref ptRefrence, fScaleX, fScaleY);
             }
             foreach (LorderiaShape aent in this.otherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_DoExtent(ref ptRefrence, fScaleX, fScaleY);
             }
             return 0;
@@ -361,13 +361,13 @@ namespace DrataTix
             // Panning does not change the angle.
             foreach (LorderiaShape aent in this.circleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_DoPan(fDeltaX, fDeltaY);
                 shape.m_bPlotFinished = true;
             }
             foreach (LorderiaShape aent in this.otherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_DoPan(fDeltaX, fDeltaY);
                 shape.m_bPlotFinished = true;
             }
@@ -379,12 +379,12 @@ namespace DrataTix
         {
             foreach (LorderiaShape aent in this.circleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_DoFlip_Y();
             }
             foreach (LorderiaShape aent in this.otherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_DoFlip_Y();
             }
             // A flip about the Y axis mirrors the angle: 30 becomes -30.
@@ -398,12 +398,12 @@ namespace DrataTix
         {
             foreach (LorderiaShape aent in this.circleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_DoFlip_X();
             }
             foreach (LorderiaShape aent in this.otherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_DoFlip_X();
             }
             // A flip about the X axis gives 180 - Angle, for example 30 becomes 150. An angle of 0
@@ -426,12 +426,12 @@ namespace DrataTix
         {
             foreach (LorderiaShape aent in this.circleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_Horizontal_Turn(point);
             }
             foreach (LorderiaShape aent in this.otherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_Horizontal_Turn(point);
             }
             // Same angle rule as Edit_DoFlip_X, but base is not called here.
@@ -451,12 +451,12 @@ namespace DrataTix
         {
             foreach (LorderiaShape aent in this.circleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_Vertical_Turn(point);
             }
             foreach (LorderiaShape aent in this.otherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_Vertical_Turn(point);
             }
             // Same angle rule as Edit_DoFlip_Y, but base is not called here.
@@ -469,12 +469,12 @@ namespace DrataTix
         {
             foreach (LorderiaShape aent in this.circleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_DoRotate(ptReference, fAngle);
             }
             foreach (LorderiaShape aent in this.otherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_DoRotate(ptReference, fAngle);
             }
             // Measured from Angle, not from the previous tempAngle. For example, Angle 10 and
@@ -489,12 +489,12 @@ namespace DrataTix
             // The same node index is passed to every child.
             foreach (LorderiaShape aent in this.circleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_DoProximityPoint(nProximityPoint, ptReference, fDeltaX, fDeltaY);
             }
             foreach (LorderiaShape aent in this.otherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_DoProximityPoint(nProximityPoint, ptReference, fDeltaX, fDeltaY);
             }
             return 0;
@@ -505,12 +505,12 @@ namespace DrataTix
         {
             foreach (LorderiaShape aent in this.circleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_End();
             }
             foreach (LorderiaShape aent in this.otherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_End();
             }
             // Only one 360 is added or removed. For example, 400 becomes 40, but 730 becomes 370
@@ -564,12 +564,12 @@ namespace DrataTix
             // The same delta is applied to every child.
             foreach (LorderiaShape aent in this.circleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_DoContrac_Expand(fDelta);
             }
             foreach (LorderiaShape aent in this.otherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_DoContrac_Expand(fDelta);
             }
             return 0;
@@ -602,14 +602,14 @@ namespace DrataTix
                 otherList_Vision.AddRange(otherList);
             foreach (LorderiaShape aent in this.circleList_Vision)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 tmpaenty_circle = shape.Clone();
                 tmpaenty_circle.Edit_Start();
                 tmpcircleList_Vision.Add(tmpaenty_circle);
             }
             foreach (LorderiaShape aent in this.otherList_Vision)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 tmpaenty_other = shape.Clone();
                 tmpaenty_other.Edit_Start();
                 tmpotherList_Vision.Add(tmpaenty_other);
@@ -634,7 +634,7 @@ namespace DrataTix
             tmpotherList.Clear();
             foreach (LorderiaShape aent in this.tmpcircleList_Vision)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 tmpaenty_circle = shape.Clone();
                 tmpaenty_circle.Edit_Start();
                 tmpaenty_circle.Edit_DoPan(fDeltaX, fDeltaY);
@@ -642,7 +642,7 @@ namespace DrataTix
             }
             foreach (LorderiaShape aent in this.tmpotherList_Vision)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 tmpaenty_other = shape.Clone();
                 tmpaenty_other.Edit_Start();
                 tmpaenty_other.Edit_DoPan(fDeltaX, fDeltaY);
@@ -663,7 +663,7 @@ namespace DrataTix
             tmpotherList.Clear();
             foreach (LorderiaShape aent in this.tmpcircleList_Vision)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 tmpaenty_circle = shape.Clone();
                 tmpaenty_circle.Edit_Start();
                 tmpaenty_circle.Edit_DoRotate(ptReference, fAngle);
@@ -671,7 +671,7 @@ namespace DrataTix
             }
             foreach (LorderiaShape aent in this.tmpotherList_Vision)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 tmpaenty_other = shape.Clone();
                 tmpaenty_other.Edit_Start();
                 tmpaenty_other.Edit_DoRotate(ptReference, fAngle);
@@ -698,7 +698,7 @@ namespace DrataTix
             tmpotherList_Vision.Clear();
             foreach (LorderiaShape aent in this.tmpcircleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 tmpcircleList_Vision.Add(shape);
                 this.circleList.Add(shape);
                 // A child is ended only after it has been added to both lists.
@@ -706,7 +706,7 @@ namespace DrataTix
             }
             foreach (LorderiaShape aent in this.tmpotherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 tmpotherList_Vision.Add(shape);
                 otherList.Add(shape);
                 shape.Edit_End();
@@ -869,14 +869,14 @@ namespace DrataTix
             bool bIsON = false;
             foreach (LorderiaShape aent in this.circleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 bIsON = shape.IsCursorOnEntity(ptCursor);
                 if (bIsON)
                     return true;
             }
             foreach (LorderiaShape aent in this.otherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 bIsON = shape.IsCursorOnEntity(ptCursor);
                 if (bIsON)
                     return true;
@@ -896,14 +896,14 @@ namespace DrataTix
             bool bIsON = false;
             foreach (LorderiaShape aent in this.circleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 bIsON = shape.IsRectangleOnEntity(rect);
                 if (bIsON)
                     return true;
             }
             foreach (LorderiaShape aent in this.otherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 bIsON = shape.IsRectangleOnEntity(rect);
                 if (bIsON)
                     return true;
@@ -922,12 +922,12 @@ namespace DrataTix
             // The script text is appended in child order.
             foreach (LorderiaShape aent in this.circleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.GenScript(ref strScript);
             }
             foreach (LorderiaShape aent in this.otherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.GenScript(ref strScript);
             }
         }
@@ -938,13 +938,13 @@ namespace DrataTix
         {
             foreach (LorderiaShape aent in this.circleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.nUDMIndex = 0;
                 shape.nUDMIndexHatch = 0;
             }
             foreach (LorderiaShape aent in this.otherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 if (shape.ShapeType == LorderiaShapeType.Group)
                 {
                     HM_Group aClone = (HM_Group)shape;
@@ -988,7 +988,7 @@ namespace DrataTix
                 Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                 foreach (LorderiaShape aent in this.circleList)
                 {
-                    LorderiaShape aShape = (LorderiaShape)aent;
+                    LorderiaShape aShape = aent;
                     aShape.OutLine = this.OutLine;
                     aShape.HatchLine = this.HatchLine;
                     aShape.bMarkOutLineFirst = this.bMarkOutLineFirst;
@@ -1010,7 +1010,7 @@ namespace DrataTix
                 }
                 foreach (LorderiaShape aent in this.otherList)
                 {
-                    LorderiaShape aShape = (LorderiaShape)aent;
+                    LorderiaShape aShape = aent;
                     aShape.OutLine = this.OutLine;
                     aShape.HatchLine = this.HatchLine;
                     aShape.bMarkOutLineFirst = this.bMarkOutLineFirst;
@@ -1033,7 +1033,7 @@ namespace DrataTix
             {
                 foreach (LorderiaShape aent in this.circleList)
                 {
-                    LorderiaShape aShape = (LorderiaShape)aent;
+                    LorderiaShape aShape = aent;
                     aShape.OutLine = this.OutLine;
                     aShape.HatchLine = this.HatchLine;
                     aShape.bMarkOutLineFirst = this.bMarkOutLineFirst;
@@ -1051,7 +1051,7 @@ namespace DrataTix
                 }
                 foreach (LorderiaShape aent in this.otherList)
                 {
-                    LorderiaShape aShape = (LorderiaShape)aent;
+                    LorderiaShape aShape = aent;
                     aShape.OutLine = this.OutLine;
                     aShape.HatchLine = this.HatchLine;
                     aShape.bMarkOutLineFirst = this.bMarkOutLineFirst;
@@ -1084,7 +1084,7 @@ namespace DrataTix
             int tempUDMIndex = 0;
             foreach (LorderiaShape aent in this.circleList)
             {
-                LorderiaShape aShape = (LorderiaShape)aent;
+                LorderiaShape aShape = aent;
                 aShape.OutLine = this.OutLine;
                 aShape.HatchLine = this.HatchLine;
                 aShape.bMarkOutLineFirst = this.bMarkOutLineFirst;
@@ -1100,7 +1100,7 @@ namespace DrataTix
             }
             foreach (LorderiaShape aent in this.otherList)
             {
-                LorderiaShape aShape = (LorderiaShape)aent;
+                LorderiaShape aShape = aent;
                 aShape.OutLine = this.OutLine;
                 aShape.HatchLine = this.HatchLine;
                 aShape.bMarkOutLineFirst = this.bMarkOutLineFirst;
@@ -1140,7 +1140,7 @@ namespace DrataTix
                 Addr = (uint)theUDM.Gen_RecycleHead(RecycleCount, (byte)LorderiaShapeType.Group);
                 foreach (LorderiaShape aent in this.circleList)
                 {
-                    LorderiaShape aShape = (LorderiaShape)aent;
+                    LorderiaShape aShape = aent;
                     aShape.OutLine = this.OutLine;
                     aShape.HatchLine = this.HatchLine;
                     aShape.bMarkOutLineFirst = this.bMarkOutLineFirst;
@@ -1150,7 +1150,7 @@ namespace DrataTix
                 }
                 foreach (LorderiaShape aent in this.otherList)
                 {
-                    LorderiaShape aShape = (LorderiaShape)aent;
+                    LorderiaShape aShape = aent;
                     aShape.OutLine = this.OutLine;
                     aShape.HatchLine = this.HatchLine;
                     aShape.bMarkOutLineFirst = this.bMarkOutLineFirst;
@@ -1165,7 +1165,7 @@ namespace DrataTix
             {
                 foreach (LorderiaShape aent in this.circleList)
                 {
-                    LorderiaShape aShape = (LorderiaShape)aent;
+                    LorderiaShape aShape = aent;
                     aShape.OutLine = this.OutLine;
                     aShape.HatchLine = this.HatchLine;
                     aShape.bMarkOutLineFirst = this.bMarkOutLineFirst;
@@ -1173,7 +1173,7 @@ namespace DrataTix
                 }
                 foreach (LorderiaShape aent in this.otherList)
                 {
-                    LorderiaShape aShape = (LorderiaShape)aent;
+                    LorderiaShape aShape = aent;
                     aShape.OutLine = this.OutLine;
                     aShape.HatchLine = this.HatchLine;
                     aShape.bMarkOutLineFirst = this.bMarkOutLineFirst;
@@ -1193,7 +1193,7 @@ namespace DrataTix
         {
             foreach (LorderiaShape aent in this.circleList)
             {
-                LorderiaShape aShape = (LorderiaShape)aent;
+                LorderiaShape aShape = aent;
                 aShape.OutLine = this.OutLine;
                 aShape.HatchLine = this.HatchLine;
                 aShape.bMarkOutLineFirst = this.bMarkOutLineFirst;
@@ -1201,7 +1201,7 @@ namespace DrataTix
             }
             foreach (LorderiaShape aent in this.otherList)
             {
-                LorderiaShape aShape = (LorderiaShape)aent;
+                LorderiaShape aShape = aent;
                 aShape.OutLine = this.OutLine;
                 aShape.HatchLine = this.HatchLine;
                 aShape.bMarkOutLineFirst = this.bMarkOutLineFirst;
@@ -1260,37 +1260,37 @@ namespace DrataTix
                 double dChange = value - this.m_ptLocation.x;
                 foreach (LorderiaShape aent in this.circleList)
                 {
-                    LorderiaShape shape = (LorderiaShape)aent;
+                    LorderiaShape shape = aent;
                     shape.Edit_Start();
                     shape.m_bPlotFinished = true;
                 }
                 foreach (LorderiaShape aent in this.circleList)
                 {
-                    LorderiaShape shape = (LorderiaShape)aent;
+                    LorderiaShape shape = aent;
                     shape.Edit_DoPan(dChange, 0.0);
                     shape.m_bPlotFinished = true;
                 }
                 foreach (LorderiaShape aent in this.circleList)
                 {
-                    LorderiaShape shape = (LorderiaShape)aent;
+                    LorderiaShape shape = aent;
                     shape.Edit_End();
                 }
 
                 foreach (LorderiaShape aent in this.otherList)
                 {
-                    LorderiaShape shape = (LorderiaShape)aent;
+                    LorderiaShape shape = aent;
                     shape.Edit_Start();
                     shape.m_bPlotFinished = true;
                 }
                 foreach (LorderiaShape aent in this.otherList)
                 {
-                    LorderiaShape shape = (LorderiaShape)aent;
+                    LorderiaShape shape = aent;
                     shape.Edit_DoPan(dChange, 0.0);
                     shape.m_bPlotFinished = true;
                 }
                 foreach (LorderiaShape aent in this.otherList)
                 {
-                    LorderiaShape shape = (LorderiaShape)aent;
+                    LorderiaShape shape = aent;
                     shape.Edit_End();
                 }
                 // The location is stored as given, without re-reading the bounds.
@@ -1309,37 +1309,37 @@ namespace DrataTix
                 double dChange = value - m_ptLocation.y;
                 foreach (LorderiaShape aent in this.circleList)
                 {
-                    LorderiaShape shape = (LorderiaShape)aent;
+                    LorderiaShape shape = aent;
                     shape.Edit_Start();
                     shape.m_bPlotFinished = true;
                 }
                 foreach (LorderiaShape aent in this.circleList)
                 {
-                    LorderiaShape shape = (LorderiaShape)aent;
+                    LorderiaShape shape = aent;
                     shape.Edit_DoPan(0.0, dChange);
                     shape.m_bPlotFinished = true;
                 }
                 foreach (LorderiaShape aent in this.circleList)
                 {
-                    LorderiaShape shape = (LorderiaShape)aent;
+                    LorderiaShape shape = aent;
                     shape.Edit_End();
                 }
 
                 foreach (LorderiaShape aent in this.otherList)
                 {
-                    LorderiaShape shape = (LorderiaShape)aent;
+                    LorderiaShape shape = aent;
                     shape.Edit_Start();
                     shape.m_bPlotFinished = true;
                 }
                 foreach (LorderiaShape aent in this.otherList)
                 {
-                    LorderiaShape shape = (LorderiaShape)aent;
+                    LorderiaShape shape = aent;
                     shape.Edit_DoPan(0.0, dChange);
                     shape.m_bPlotFinished = true;
                 }
                 foreach (LorderiaShape aent in this.otherList)
                 {
-                    LorderiaShape shape = (LorderiaShape)aent;
+                    LorderiaShape shape = aent;
                     shape.Edit_End();
                 }
                 this.m_ptLocation.y = value;
@@ -1506,12 +1506,12 @@ namespace DrataTix
         {
             foreach (LorderiaShape aent in this.circleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.ConventToPlt(sw);
             }
             foreach (LorderiaShape aent in this.otherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.ConventToPlt(sw);
             }
         }
@@ -1528,14 +1528,14 @@ namespace DrataTix
                 {
                     foreach (LorderiaShape aent in this.circleList)
                     {
-                        LorderiaShape shape = (LorderiaShape)aent;
+                        LorderiaShape shape = aent;
                         List<System.Drawing.PointF> tempShape = shape.Get2DdataTo3DModel();
                         outlineList.AddRange(tempShape);
 
                     }
                     foreach (LorderiaShape aent in this.otherList)
                     {
-                        LorderiaShape shape = (LorderiaShape)aent;
+                        LorderiaShape shape = aent;
                         List<System.Drawing.PointF> tempShape = shape.Get2DdataTo3DModel();
                         outlineList.AddRange(tempShape);
                     }
@@ -1557,14 +1557,14 @@ namespace DrataTix
                 {
                     foreach (LorderiaShape aent in this.circleList)
                     {
-                        LorderiaShape shape = (LorderiaShape)aent;
+                        LorderiaShape shape = aent;
                         List<System.Drawing.PointF> tempShape = shape.Get2DdataTo3DModel();
                         outlineList.AddRange(tempShape);
 
                     }
                     foreach (LorderiaShape aent in this.otherList)
                     {
-                        LorderiaShape shape = (LorderiaShape)aent;
+                        LorderiaShape shape = aent;
                         List<System.Drawing.PointF> tempShape = shape.Get2DdataTo3DModel();
                         outlineList.AddRange(tempShape);
                     }
@@ -1584,7 +1584,7 @@ namespace DrataTix
         {
             foreach (LorderiaShape aent in this.CircleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.m_bPlotFinished = true;
                 shape.ColorRGB = this.ColorRGB;
                 shape.IsCalHatchDate = this.IsCalHatchDate;
@@ -1593,7 +1593,7 @@ namespace DrataTix
             }
             foreach (LorderiaShape aent in this.OtherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 if (shape.ShapeType == LorderiaShapeType.Group)
                 {
                     HM_Group theGroup = (HM_Group)shape;
@@ -1627,12 +1627,12 @@ namespace DrataTix
         {
             foreach (LorderiaShape aent in this.CircleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 totalShape.Add(shape);
             }
             foreach (LorderiaShape aent in this.OtherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 if (shape.ShapeType == LorderiaShapeType.Group)
                 {
                     HM_Group theGroup = (HM_Group)shape;
@@ -1660,12 +1660,12 @@ namespace DrataTix
         {
             foreach (LorderiaShape aent in this.CircleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.ResourceCollectBack();
             }
             foreach (LorderiaShape aent in this.OtherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.ResourceCollectBack();
             }
             base.ResourceCollectBack();
@@ -1678,12 +1678,12 @@ namespace DrataTix
         {
             foreach (LorderiaShape aent in this.CircleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.ResourceRestore();
             }
             foreach (LorderiaShape aent in this.OtherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.ResourceRestore();
             }
             base.ResourceRestore();
@@ -1696,12 +1696,12 @@ namespace DrataTix
         {
             foreach (LorderiaShape aent in this.CircleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.ResourceDestory();
             }
             foreach (LorderiaShape aent in this.OtherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.ResourceDestory();
             }
         }
@@ -1727,12 +1727,12 @@ namespace DrataTix
         {
             foreach (LorderiaShape aent in this.CircleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.RefreshDataFor3D();
             }
             foreach (LorderiaShape aent in this.OtherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.RefreshDataFor3D();
             }
             // Bounds are recomputed after the children refresh, so base sees the new extents.
@@ -1821,37 +1821,37 @@ namespace DrataTix
             // any is ended.
             foreach (LorderiaShape aent in this.circleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_Start();
                 shape.m_bPlotFinished = true;
             }
             foreach (LorderiaShape aent in this.circleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_DoPan(changeX, changeY);
                 shape.m_bPlotFinished = true;
             }
             foreach (LorderiaShape aent in this.circleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_End();
             }
 
             foreach (LorderiaShape aent in this.otherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_Start();
                 shape.m_bPlotFinished = true;
             }
             foreach (LorderiaShape aent in this.otherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_DoPan(changeX, changeY);
                 shape.m_bPlotFinished = true;
             }
             foreach (LorderiaShape aent in this.otherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 shape.Edit_End();
             }
             base.SetNewLocation(m_locationX, m_locationY, IsAbs);
@@ -1864,14 +1864,14 @@ namespace DrataTix
             List<List<LorderiaPoint>> outlineList = new List<List<LorderiaPoint>>();
             foreach (LorderiaShape aent in this.circleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 List<List<LorderiaPoint>> tempShape = shape.GetBoundaryPoints();
                 outlineList.AddRange(tempShape);
 
             }
             foreach (LorderiaShape aent in this.otherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 List<List<LorderiaPoint>> tempShape = shape.GetBoundaryPoints();
                 outlineList.AddRange(tempShape);
             }
@@ -1886,14 +1886,14 @@ namespace DrataTix
             List<List<LorderiaPoint>> outlineList = new List<List<LorderiaPoint>>();
             foreach (LorderiaShape aent in this.circleList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 List<List<LorderiaPoint>> tempShape = shape.GetShapePoints();
                 outlineList.AddRange(tempShape);
 
             }
             foreach (LorderiaShape aent in this.otherList)
             {
-                LorderiaShape shape = (LorderiaShape)aent;
+                LorderiaShape shape = aent;
                 List<List<LorderiaPoint>> tempShape = shape.GetShapePoints();
                 outlineList.AddRange(tempShape);
             }

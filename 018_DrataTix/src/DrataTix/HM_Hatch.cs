@@ -345,7 +345,7 @@ namespace DrataTix
         {
             ReadOnlyCollection<LorderiaShape> aShapeList = this.BoundaryShapeList;
 
-            return (HatchUtil.GetHatchedData(aShapeList, (IEnumerable<HatchPattern>)(this.PatternList)));
+            return (HatchUtil.GetHatchedData(aShapeList, this.PatternList));
         }
 
         /// <summary>
@@ -876,7 +876,7 @@ namespace DrataTix
             {
                 uint OutSideHandle = 0;
                 uint nRepeatCount = Convert.ToUInt32(base.MarkParameters.m_LaserPropritesStruct.m_repeatCount);
-                OutSideHandle = (uint)theUDM.Gen_RecycleHead(nRepeatCount, (byte)10);
+                OutSideHandle = (uint)theUDM.Gen_RecycleHead(nRepeatCount, 10);
 
                 foreach (LorderiaShape eShape in m_blockEnty.EntityList)
                 {
@@ -884,7 +884,7 @@ namespace DrataTix
 
                 }
 
-                theUDM.Gen_RecycleTail((byte)10, OutSideHandle);
+                theUDM.Gen_RecycleTail(10, OutSideHandle);
             }
             else
             {

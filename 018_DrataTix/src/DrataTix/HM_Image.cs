@@ -134,7 +134,7 @@ namespace DrataTix
                 filePath = info.GetString("FilePath");
                 grayInvert = info.GetBoolean("grayInvert");
                 grayEnable = info.GetBoolean("grayEnable");
-                serpentineMark = (bool)info.GetBoolean("serpentineMark");
+                serpentineMark = info.GetBoolean("serpentineMark");
                 imageAngle = (float)info.GetDouble("imageAngle");
                 pointSpace = (float)info.GetDouble("pointSpace");
                 imageData = (Bitmap)info.GetValue("imageData", typeof(Bitmap));
@@ -142,13 +142,13 @@ namespace DrataTix
 
                 lightValue = info.GetInt32("lightValue");
                 contrast = info.GetInt32("contrast");
-                vectorModeEnable = (bool)info.GetBoolean("vectorModeEnable");
+                vectorModeEnable = info.GetBoolean("vectorModeEnable");
                 grayLimit = info.GetByte("grayLimit");
-                gridDot = (bool)info.GetBoolean("gridDot");
+                gridDot = info.GetBoolean("gridDot");
 
                 markDotEnable = info.GetBoolean("markDotEnable");
-                markDotTime = (float)info.GetSingle("markDotTime");
-                minPower = (float)info.GetSingle("minPower");
+                markDotTime = info.GetSingle("markDotTime");
+                minPower = info.GetSingle("minPower");
             }
             catch (Exception )
             {
@@ -225,14 +225,14 @@ namespace DrataTix
         /// </summary>
         public override int Edit_Horizontal_Turn(PointVal_t point)
         {
-            base.Location.X = (float)((location.X + imageWidth) * -1 + (float)2 * point.x);
+            base.Location.X = (float)((location.X + imageWidth) * -1 + 2 * point.x);
 
             return 0;
         }
 
         public override int Edit_Vertical_Turn(PointVal_t point)
         {
-            base.Location.Y = (float)((base.Location.Y + imageHeight) * -1 + (float)2 * point.y);
+            base.Location.Y = (float)((base.Location.Y + imageHeight) * -1 + 2 * point.y);
             return 0;
         }
 
@@ -300,7 +300,7 @@ namespace DrataTix
 
                 g.DrawImage(imageData, nX, nY, nImageWidth, nImageHeight);
                 g.DrawRectangle(Pens.Blue, nX, nY, nImageWidth, nImageHeight);
-                matrix.RotateAt((float)imageAngle, pt, MatrixOrder.Append);
+                matrix.RotateAt(imageAngle, pt, MatrixOrder.Append);
                 g.Transform = matrix;
             }
         }
@@ -522,12 +522,12 @@ namespace DrataTix
             uint repeatCount = (uint)MarkParameters.m_LaserPropritesStruct.m_repeatCount;
             if (repeatCount > 1)
             {
-                headerPosition = (uint)theUDM.Gen_RecycleHead(repeatCount,(byte)10);
+                headerPosition = (uint)theUDM.Gen_RecycleHead(repeatCount, 10);
             }
             buildImageUdm(ref theUDM);
             if (repeatCount > 1)
             {
-                theUDM.Gen_RecycleTail((byte)10, headerPosition);
+                theUDM.Gen_RecycleTail(10, headerPosition);
             }
             writePower(ref theUDM,1.0f);
             return 1;
@@ -670,13 +670,13 @@ namespace DrataTix
 
                 // Example: maxPower 50, max duty cycle 40 % gives 20; scaled by 0.5 gives 10.
                 int dutyCycledeta = (int)(maxPower * MarkParameters.m_LaserPropritesStruct.m_fMaxDutyCycle / 100.0f);
-                dutyCycledeta = (int)(((float)dutyCycledeta) * pScale);
+                dutyCycledeta = (int)(dutyCycledeta * pScale);
                 if (dutyCycledeta < minPower)
                 {
                     dutyCycledeta = (int)minPower;
                 }
 
-                    int Power = (int)(0x25000000 + (int)(dutyCycledeta));
+                    int Power = 0x25000000 + dutyCycledeta;
                     theUDM.Gen_Immove((uint)Power, 0);
             }
             else
@@ -691,7 +691,7 @@ namespace DrataTix
                     maxPower = minPower;
                 }
                
-                    uint Power = (uint)(0x2B000000 + (int)(maxPower));
+                    uint Power = (uint)(0x2B000000 + maxPower);
                     theUDM.Gen_Immove(Power, 0);
             }
         }

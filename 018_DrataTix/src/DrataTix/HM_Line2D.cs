@@ -83,7 +83,7 @@ namespace DrataTix
 		public override object HM_GetObjectParam()
 		{
 			HM_Property_Line2D param = new HM_Property_Line2D(this);
-			return (object)param;
+			return param;
 		}
 		public void HM_GenerateShape( SerializationInfo info, StreamingContext context)
 		{
@@ -111,11 +111,11 @@ namespace DrataTix
 			base.CopyEntityFields(newItem);
 
 			newItem.entityType		= this.entityType;
-			newItem.StartPoint		= (LorderiaPoint)StartPoint.Clone();
-			newItem.EndPoint		= (LorderiaPoint)EndPoint.Clone();
+			newItem.StartPoint		= StartPoint.Clone();
+			newItem.EndPoint		= EndPoint.Clone();
 			newItem.ColorRGB		= this.ColorRGB;
-			newItem.StartPoint_Vision		= (LorderiaPoint)StartPoint_Vision.Clone();
-			newItem.EndPoint_Vision			= (LorderiaPoint)EndPoint_Vision.Clone();
+			newItem.StartPoint_Vision		= StartPoint_Vision.Clone();
+			newItem.EndPoint_Vision			= EndPoint_Vision.Clone();
 
 			newItem.StartX = this.StartX;
 			newItem.StartY = this.StartY;

@@ -376,7 +376,7 @@ namespace DrataTix
                 X = m_view.GetPixelFromValueX(this.Vertices[i].X);
                 Y = m_view.GetPixelFromValueY(this.Vertices[i].Y);
 
-                g.DrawRectangle(DrawPenColor, X - (int)size, Y - (int)size, (int)(size * 2), (int)(size * 2));
+                g.DrawRectangle(DrawPenColor, X - size, Y - size, size * 2, size * 2);
             }
 
             // The selection indices are stored in ascending order, so checking the last one is
@@ -394,7 +394,7 @@ namespace DrataTix
                     i = seIndex;
                     X = m_view.GetPixelFromValueX(this.Vertices[i].X);
                     Y = m_view.GetPixelFromValueY(this.Vertices[i].Y);
-                    g.FillRectangle(Brushes.Black, X - (int)size, Y - (int)size, (int)(size * 2), (int)(size * 2));
+                    g.FillRectangle(Brushes.Black, X - size, Y - size, size * 2, size * 2);
                 }
             }
             else if (this.bTempEditPoint != null)
@@ -403,7 +403,7 @@ namespace DrataTix
                 Y = m_view.GetPixelFromValueY(this.bTempEditPoint.Y);
                 // The edit point on a segment is drawn as a filled circle, to tell it apart from
                 // the square vertex handles.
-                g.FillPie(Brushes.Black, new Rectangle((int)(X - size), (int)(Y - size), (int)size * 4, (int)size * 4), 0.0f, 360.0f);
+                g.FillPie(Brushes.Black, new Rectangle((int)(X - size), (int)(Y - size), size * 4, size * 4), 0.0f, 360.0f);
 
             }
         }
@@ -415,7 +415,7 @@ namespace DrataTix
         public override LorderiaShape Clone()
         {
             HM_PolyLine2D outShape = new HM_PolyLine2D(this.m_view);
-            CopyEntityFields((LorderiaShape)outShape);
+            CopyEntityFields(outShape);
             outShape.ColorRGB = this.ColorRGB;
             outShape.LineNodes = new List<AlviRia.Shapes.LorderiaLineNode>();
             foreach (AlviRia.Shapes.LorderiaLineNode node in this.LineNodes)
@@ -423,7 +423,7 @@ namespace DrataTix
                 outShape.LineNodes.Add(node.Clone());
             }
             outShape.LineNodeToVertices();
-            return (LorderiaShape)outShape;
+            return outShape;
         }
 
         /// <summary>
@@ -460,7 +460,7 @@ namespace DrataTix
         /// </summary>
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
-            info.AddValue("LineNodes", (object)this.LineNodes);
+            info.AddValue("LineNodes", LineNodes);
             base.GetObjectData(info, context);
         }
 
@@ -1689,11 +1689,11 @@ namespace DrataTix
                         if (nUDMIndex == 0)
                         {
                             scan_count = (uint)this.MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                            noffset = (uint)theUDM.Gen_RecycleHead(scan_count,(byte)10);
+                            noffset = (uint)theUDM.Gen_RecycleHead(scan_count, 10);
                             Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                             writeUDMBin(ref theUDM);
                             if (!this.HatchLine || nUDMIndexHatch != 0)
-                                theUDM.Gen_RecycleTail((byte)10,noffset,Addr);
+                                theUDM.Gen_RecycleTail(10, noffset,Addr);
                         }
                         nUDMIndex = -1;
                     }
@@ -1707,7 +1707,7 @@ namespace DrataTix
                             {
                                 scan_count = (uint)this.MarkParameters.m_LaserPropritesStruct.m_repeatCount;
 
-                                noffset = (uint)theUDM.Gen_RecycleHead(scan_count,(byte)10);
+                                noffset = (uint)theUDM.Gen_RecycleHead(scan_count, 10);
                                 Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                             }
                             r = this.GetHatchDataUDMGenBin(ref theUDM);
@@ -1716,16 +1716,16 @@ namespace DrataTix
                             if (this.MarkParameters.m_LaserPropritesStruct.m_repeatCount > 10000)
                                 theUDM.Gen_Jmp(noffset);
                             else
-                                theUDM.Gen_RecycleTail((byte)10,noffset,Addr);
+                                theUDM.Gen_RecycleTail(10, noffset,Addr);
 
                         }
                         else if (nUDMIndexHatch > 0)
                         {
                             scan_count = (uint)this.MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                            noffset = (uint)theUDM.Gen_RecycleHead(scan_count,(byte)10);
+                            noffset = (uint)theUDM.Gen_RecycleHead(scan_count, 10);
                             Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                             r = this.GetHatchDataUDMGenBin2(ref theUDM);
-                            theUDM.Gen_RecycleTail((byte)10,noffset,Addr);
+                            theUDM.Gen_RecycleTail(10, noffset,Addr);
                         }
                         // A failed hatch write (-1) aborts at once, before the index reset at the
                         // end. The shape therefore stays unwritten for the next attempt.
@@ -1771,18 +1771,18 @@ namespace DrataTix
                         if (nUDMIndexHatch == 0)
                         {
                             scan_count = (uint)this.MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                            noffset = (uint)theUDM.Gen_RecycleHead(scan_count, (byte)10);
+                            noffset = (uint)theUDM.Gen_RecycleHead(scan_count, 10);
                             Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                             r = this.GetHatchDataUDMGenBin(ref theUDM);
-                            theUDM.Gen_RecycleTail((byte)10, noffset, Addr);
+                            theUDM.Gen_RecycleTail(10, noffset, Addr);
                         }
                         else if (nUDMIndexHatch > 0)
                         {
                             scan_count = (uint)this.MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                            noffset = (uint)theUDM.Gen_RecycleHead(scan_count, (byte)10);
+                            noffset = (uint)theUDM.Gen_RecycleHead(scan_count, 10);
                             Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                             r = this.GetHatchDataUDMGenBin2(ref theUDM);
-                            theUDM.Gen_RecycleTail((byte)10, noffset, Addr);
+                            theUDM.Gen_RecycleTail(10, noffset, Addr);
                         }
 
                         if (-1 == r)
@@ -1795,10 +1795,10 @@ namespace DrataTix
                         if (nUDMIndex == 0)
                         {
                             scan_count = (uint)this.MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                            noffset = (uint)theUDM.Gen_RecycleHead(scan_count, (byte)10);
+                            noffset = (uint)theUDM.Gen_RecycleHead(scan_count, 10);
                             Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                             writeUDMBin(ref theUDM);
-                            theUDM.Gen_RecycleTail((byte)10, noffset, Addr);
+                            theUDM.Gen_RecycleTail(10, noffset, Addr);
                         }
                         nUDMIndex = -1;
                     }
@@ -1920,7 +1920,7 @@ namespace DrataTix
                     scan_count = (uint)this.MarkParameters.m_LaserPropritesStruct.m_repeatCount;
 
 
-                    noffset = (uint)theUDM.Gen_RecycleHead(scan_count,(byte)10);
+                    noffset = (uint)theUDM.Gen_RecycleHead(scan_count, 10);
 
                     if (this.OutLine)
                     {
@@ -1932,7 +1932,7 @@ namespace DrataTix
                         this.GetHatchDataUDMGenBinFly(ref theUDM);
                     }
 
-                    theUDM.Gen_RecycleTail((byte)10, noffset);
+                    theUDM.Gen_RecycleTail(10, noffset);
                 }
                 else
                 {
@@ -1954,7 +1954,7 @@ namespace DrataTix
                     uint noffset = 0;
                     scan_count = (uint)this.MarkParameters.m_LaserPropritesStruct.m_repeatCount;
 
-                    noffset = (uint)theUDM.Gen_RecycleHead(scan_count,(byte)10);
+                    noffset = (uint)theUDM.Gen_RecycleHead(scan_count, 10);
 
                     if (this.HatchLine)
                     {
@@ -1966,7 +1966,7 @@ namespace DrataTix
                         this.writeUDMBin(ref theUDM);
                     }
 
-                    theUDM.Gen_RecycleTail((byte)10, noffset);
+                    theUDM.Gen_RecycleTail(10, noffset);
                 }
                 else
                 {

@@ -49,7 +49,7 @@ namespace DrataTix
             theShape.Angle = this.Angle;
             theShape.Width = this.Width;
             theShape.Height = this.Height;
-            ((LorderiaShape)theShape).FindExtents(new LORDERIAPointEx(), new LORDERIAPointEx());
+            theShape.FindExtents(new LORDERIAPointEx(), new LORDERIAPointEx());
             theShape.X = this.LocationX;
             theShape.Y = this.LocationY;
 

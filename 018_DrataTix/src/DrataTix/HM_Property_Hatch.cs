@@ -41,7 +41,7 @@ namespace DrataTix
             }  
             foreach (Lorderia.Framework.Shapes.LorderiaShape lordeRiaShap in theShape.m_EntityList)
             {
-                shap = (Lorderia.Framework.Shapes.LorderiaShape)lordeRiaShap;
+                shap = lordeRiaShap;
                 this.m_EntityList.Add(shap.Clone());
             }
         }
@@ -71,7 +71,7 @@ namespace DrataTix
             }
             foreach (Lorderia.Framework.Shapes.LorderiaShape lordeRiaShap in m_EntityList)
             {
-                shap = (Lorderia.Framework.Shapes.LorderiaShape)lordeRiaShap;
+                shap = lordeRiaShap;
                 theShape.m_EntityList.Add(shap.Clone());
             }
         }

@@ -72,7 +72,7 @@ namespace DrataTix
         public override LorderiaShape Clone()
         {
             HM_SpiralLine spiral = new HM_SpiralLine(this.m_view);
-            this.CopyEntityFields((LorderiaShape)spiral);
+            this.CopyEntityFields(spiral);
             spiral.entityType = this.entityType;
             spiral.Pitch = this.Pitch;
             // The setter can reject the value because Radius is not copied yet. The direct field
@@ -251,7 +251,7 @@ namespace DrataTix
         public override object HM_GetObjectParam()
         {
             HM_Property_SpiralLine spiralLine = new HM_Property_SpiralLine(this);
-            return (object)spiralLine;
+            return spiralLine;
         }
 
 
@@ -516,7 +516,7 @@ namespace DrataTix
                 all = false;
                 // A non-negative PitchIncrement is given per turn and is spread evenly over the
                 // spilteCount points of each turn.
-                dynIncrement = dynIncrement / (double)spilteCount;
+                dynIncrement = dynIncrement / spilteCount;
             }
 
             double increasePitch = 0;
@@ -1070,12 +1070,12 @@ namespace DrataTix
                     UInt32 repeatCount = (UInt32)base.MarkParameters.m_LaserPropritesStruct.m_repeatCount;
                     // The head offset and the packet index are stored in fields because the tail
                     // written below needs them.
-                    noffset = (UInt32)theUDM.Gen_RecycleHead(repeatCount, (byte)10);
+                    noffset = (UInt32)theUDM.Gen_RecycleHead(repeatCount, 10);
                     Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                     changeMarkDirection(ref theUDM);
                 }
                 nUDMIndex = -1;
-                theUDM.Gen_RecycleTail((byte)10, noffset, Addr);
+                theUDM.Gen_RecycleTail(10, noffset, Addr);
             }
             else
             {
@@ -1114,9 +1114,9 @@ namespace DrataTix
             {
                 UInt32 addrTmp = 0;
                 UInt32 repeatCount = (UInt32)base.MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                addrTmp = (UInt32)theUDM.Gen_RecycleHead(repeatCount, (byte)10);
+                addrTmp = (UInt32)theUDM.Gen_RecycleHead(repeatCount, 10);
                 changeMarkDirection(ref theUDM);
-                theUDM.Gen_RecycleTail((byte)10, addrTmp);
+                theUDM.Gen_RecycleTail(10, addrTmp);
 
             }
             else

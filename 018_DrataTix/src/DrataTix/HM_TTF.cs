@@ -662,8 +662,8 @@ namespace DrataTix
                     // For example, bytes 0xB0 and 0xA1 give the code 0xB0A1.
                     if (array.Length == 2)
                     {
-                        int n1 = (int)(array[0]);
-                        int n2 = (int)(array[1]);
+                        int n1 = array[0];
+                        int n2 = array[1];
                         String s1 = Convert.ToString(n1, 16);
                         String s2 = Convert.ToString(n2, 16);
                         String s3 = s1 + s2;
@@ -671,7 +671,7 @@ namespace DrataTix
                     }
                     else
                     {
-                        i2 = (int)(array[0]);
+                        i2 = array[0];
                     }
                     m_shape = shxFontCH.GetShape(i2, charHeight, 1);
                 }
@@ -769,8 +769,8 @@ namespace DrataTix
                     int i2;
                     if (array.Length == 2)
                     {
-                        int n1 = (int)(array[0]);
-                        int n2 = (int)(array[1]);
+                        int n1 = array[0];
+                        int n2 = array[1];
                         String s1 = Convert.ToString(n1, 16);
                         String s2 = Convert.ToString(n2, 16);
                         String s3 = s1 + s2;
@@ -778,7 +778,7 @@ namespace DrataTix
                     }
                     else
                     {
-                        i2 = (int)(array[0]);
+                        i2 = array[0];
                     }
                     m_shape = shxFontCH.GetShape(i2, charHeight, 1);
                 }

@@ -63,13 +63,13 @@ namespace DrataTix
                     toAngle = Math.Atan2(ptEnd.Y - ptCenter.Y, ptEnd.X - ptCenter.X);
                     while (toAngle < 0.0)
                         toAngle += Math.PI * 2;
-                    ((LORDERIAEllipse)lorderiaArc).EndParam = toAngle;
+                    lorderiaArc.EndParam = toAngle;
                     break;
                 case (int)ArcDirectionEnum.CCW: // counter clockwise
                     fromAngle = Math.Atan2(ptEnd.Y - ptCenter.Y, ptEnd.X - ptCenter.X);
                     while (fromAngle < 0.0)
                         fromAngle += Math.PI * 2;
-                    ((LORDERIAEllipse)lorderiaArc).StartParam = fromAngle;
+                    lorderiaArc.StartParam = fromAngle;
                     break;
             }
             // ptLast is a shared running point, and moving it here keeps later relative commands
@@ -79,11 +79,11 @@ namespace DrataTix
 
             // When the start and end parameters differ by a whole turn, the arc becomes a full
             // circle. This test uses exact floating-point equality.
-            if ((((LORDERIAEllipse)lorderiaArc).StartParam - ((LORDERIAEllipse)lorderiaArc).EndParam) % (Math.PI * 2) == 0.0)
+            if ((lorderiaArc.StartParam - lorderiaArc.EndParam) % (Math.PI * 2) == 0.0)
             {   // Convert to Circle
                 LORDERIAEntity lorderiaCircle = new LORDERIACircle();
                 ((LORDERIACircle)lorderiaCircle).Radius = lorderiaArc.Radius;
-                ((LORDERIAEllipse)lorderiaCircle).CenterPoint = ((LORDERIAEllipse)lorderiaArc).CenterPoint;
+                ((LORDERIAEllipse)lorderiaCircle).CenterPoint = lorderiaArc.CenterPoint;
                 ((LORDERIACircle)lorderiaCircle).LayerName = layerName;
                 return lorderiaCircle;
             }
@@ -180,7 +180,7 @@ namespace DrataTix
                                 break;
                             // Unit in DXF file
                             case "unit":
-                                iEtyCreate.GetHeader().Units = LORDERIAUtility.ConvertStringUnitToEnum((string)sRight);
+                                iEtyCreate.GetHeader().Units = LORDERIAUtility.ConvertStringUnitToEnum(sRight);
                                 break;
                             default:
                                 break;
@@ -229,7 +229,7 @@ namespace DrataTix
             ptEnd.Y = ptLast.Y + Convert.ToDouble(logoData[4]);
             double fromAngle = 0.0;
             double toAngle = 0.0;
-            ((LORDERIAEllipse)(lorderiaArc as LORDERIAArc)).CenterPoint = ptEnd;
+            (lorderiaArc as LORDERIAArc).CenterPoint = ptEnd;
             (lorderiaArc as LORDERIAArc).Radius = Math.Abs(Math.Sqrt(Math.Pow(ptCenter.X - ptEnd.X, 2) + Math.Pow(ptCenter.Y - ptEnd.Y, 2)));
             int r = LORDERIAUtility.ArcDirection(ptCenter.X - ptEnd.X, ptCenter.Y - ptEnd.Y, ptStart.X - ptEnd.X, ptStart.Y - ptEnd.Y);
             switch (r)

@@ -66,7 +66,7 @@ namespace DrataTix
                     {
                         if (m_theText2D == null)
                             return null;
-                        pNewShape = (Lorderia.Framework.Shapes.LorderiaShape)m_theText2D;
+                        pNewShape = m_theText2D;
                         pNewShape.PlotFinished = true;
                         HM_TTF hm_ttf = new HM_TTF(this);
                         HM_Text2D hm_text2D = (HM_Text2D)pNewShape;
@@ -74,8 +74,8 @@ namespace DrataTix
                         // before hatching, so both hold the same origin.
                         ttfInfo.curPointPosition.X = curPointPosition.x;
                         ttfInfo.curPointPosition.Y = curPointPosition.y;
-                        hm_text2D.setCurrentPoint(new PointF((float)curPointPosition.x, 
-                                                              (float)curPointPosition.y));
+                        hm_text2D.setCurrentPoint(new PointF(curPointPosition.x,
+                                                              curPointPosition.y));
                         Boolean bRet = false;
                         try
                         {
@@ -201,7 +201,7 @@ namespace DrataTix
                                 
                     act_hatch.SetNewState(m_SelectionManager.GetSelectedEntityList());      
                                      
-                    Action_Base Action_hatch = (Action_Hatch)act_hatch;
+                    Action_Base Action_hatch = act_hatch;
                     Action_hatch.SetView(this);
                     // The undo stack has changed, so the redo and undo menu states are re-sent
                     // through ad.
@@ -236,8 +236,8 @@ namespace DrataTix
                             }
                         }
                     }
-                    ((Lorderia.Framework.Shapes.LorderiaShape)newGroupEty).ShapeType = Lorderia.Framework.Shapes.LorderiaShapeType.Group;
-                    HM_Group hm_newGroupEty = (HM_Group)newGroupEty;
+                    newGroupEty.ShapeType = Lorderia.Framework.Shapes.LorderiaShapeType.Group;
+                    HM_Group hm_newGroupEty = newGroupEty;
                     hm_newGroupEty.separateShape();
                     ActionEventArgs temp_args = new ActionEventArgs(groupShapeList, EActionType.DeleteShape);
                     m_ObjectAction.Invoke(this, temp_args);
@@ -268,8 +268,8 @@ namespace DrataTix
                         }
                     }
                     newCombinaEty.setPlotFinished(true);
-                    ((Lorderia.Framework.Shapes.LorderiaShape)newCombinaEty).ShapeType = Lorderia.Framework.Shapes.LorderiaShapeType.Combina; 
-                    HM_Combina hm_newCombinaEty = (HM_Combina)newCombinaEty;
+                    newCombinaEty.ShapeType = Lorderia.Framework.Shapes.LorderiaShapeType.Combina; 
+                    HM_Combina hm_newCombinaEty = newCombinaEty;
                     hm_newCombinaEty.separateShape();
                     ActionEventArgs tempcombina_args = new ActionEventArgs(combinaShapeList, EActionType.DeleteShape);
                     m_ObjectAction.Invoke(this, tempcombina_args);
@@ -315,7 +315,7 @@ namespace DrataTix
                 m_core.DeleteControlPointEdit();
                 act_edit.SetNewState(entitiesBeforePasted);
 
-                HM_BLL_Action.Action_Base action = (Action_EditEx)act_edit;
+                HM_BLL_Action.Action_Base action = act_edit;
                 m_ActionManager.AddAction(ref action);
                 return;
             }
@@ -730,7 +730,7 @@ namespace DrataTix
             }
 
             act_group.SetNewState(m_core.Get_Layers());
-            Action_Base action_group = (Action_Group)act_group;
+            Action_Base action_group = act_group;
             action_group.m_bDrawEnable = false;
             action_group.SetView(this);
             GetActionManager().AddAction(ref action_group);

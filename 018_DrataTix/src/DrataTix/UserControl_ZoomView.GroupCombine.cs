@@ -142,7 +142,7 @@ namespace DrataTix
                             IList<LorderiaShape> Shapetmp = alyr.ShapeList;
                             for (int ii = 0; ii < Shapetmp.Count; ii++)
                             {
-                                if (((LorderiaShape)(agroup)).GetID() == Shapetmp[ii].GetID())
+                                if (agroup.GetID() == Shapetmp[ii].GetID())
                                 {
                                     //必需只能有一个A才能删除 
                                     Shapetmp.RemoveAt(ii);
@@ -227,7 +227,7 @@ namespace DrataTix
                                 IList<LorderiaShape> Shapetmp = alyr.ShapeList;
                                 for (int ii = 0; ii < Shapetmp.Count; ii++)
                                 {
-                                    if (((LorderiaShape)(agroup)).GetID() == Shapetmp[ii].GetID())
+                                    if (agroup.GetID() == Shapetmp[ii].GetID())
                                     {
                                         //必需只能有一个A才能删除 
                                         Shapetmp.RemoveAt(ii);
@@ -315,7 +315,7 @@ namespace DrataTix
                 ShapeTmp.PlotFinished = true;
                 ShapeTmp.EnableMarking = true;
 
-                if (m_core.AddNewEntity(ref ShapeTmp, ((LorderiaShape)(agroup)).LayerID))
+                if (m_core.AddNewEntity(ref ShapeTmp, agroup.LayerID))
                 {
                     lstEntity.Add(ShapeTmp);
                 }
@@ -329,7 +329,7 @@ namespace DrataTix
                 ee.PlotFinished = true;
                 ee.EnableMarking = true;
 
-                if (m_core.AddNewEntity(ref ee, ((LorderiaShape)(agroup)).LayerID))
+                if (m_core.AddNewEntity(ref ee, agroup.LayerID))
                 {
                     lstEntity.Add(ee);
                 }
@@ -525,8 +525,8 @@ namespace DrataTix
                     circle.m_EtyVisionOriginData = ety.m_EtyVisionOriginData;
                     circle.VisionShapeModelData = ety.VisionShapeModelData;
                     circle.VisionTemplateDataList = ety.VisionTemplateDataList;
-                    ((LorderiaEllipticalArc)circle).CenterPoint_Vision.X = (float)cx;
-                    ((LorderiaEllipticalArc)circle).CenterPoint_Vision.Y = (float)cy;
+                    circle.CenterPoint_Vision.X = (float)cx;
+                    circle.CenterPoint_Vision.Y = (float)cy;
                     for (int pi = 0; pi < ety.PatternDataList.Count; pi++)
                     {
                         circle.PatternDataList.Add(ety.PatternDataList[pi]);

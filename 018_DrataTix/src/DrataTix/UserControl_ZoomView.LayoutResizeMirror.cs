@@ -917,7 +917,7 @@ namespace DrataTix
                     {
                         LorderiaShape tmpSelectedShape = MirrorShapeList[i];
                         // The mirror works on a clone, so the removed original stays as it was.
-                        LorderiaShape shapeForMirroring = (LorderiaShape)tmpSelectedShape.Clone();//克隆实体
+                        LorderiaShape shapeForMirroring = tmpSelectedShape.Clone();//克隆实体
                         shapeForMirroring.FindBounds(ref fLeft, ref fRight, ref fTop, ref fBottom);
                         pCenterPoint.x = (float)(fLeft + fRight) * 0.5f;
                         pCenterPoint.y = (float)(fTop + fBottom) * 0.5f;
@@ -1023,7 +1023,7 @@ namespace DrataTix
                     for (int i = 0; i < MirrorShapeList.Count; i++)
                     {
                         LorderiaShape tmpSelectedShape = MirrorShapeList[i];
-                        LorderiaShape shapeForMirroring = (LorderiaShape)tmpSelectedShape.Clone();
+                        LorderiaShape shapeForMirroring = tmpSelectedShape.Clone();
                         shapeForMirroring.FindBounds(ref fLeft, ref fRight, ref fTop, ref fBottom);
                         pCenterPoint.x = (float)(fLeft + fRight) * 0.5f; pCenterPoint.y = (float)(fTop + fBottom) * 0.5f;
                         // The same as the horizontal branch, but mirrored about CenterPoint on the
@@ -1082,7 +1082,7 @@ namespace DrataTix
                     // Clones are selected, and the originals stay in the document. The mirror
                     // finish later removes shapes by ID, so it matches these clones back to the
                     // originals.
-                    LorderiaShape ety = (LorderiaShape)m_etyTmp[i].Clone();
+                    LorderiaShape ety = m_etyTmp[i].Clone();
                     ShapeList.Add(ety);
                 }
                 m_SelectionManager.SelectedEntityListClear();//清空选择对象表

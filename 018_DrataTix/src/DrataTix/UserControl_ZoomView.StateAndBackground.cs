@@ -368,10 +368,10 @@ namespace DrataTix
                     this.m_structBgImage.nSrcWidth_pixel = this.m_structBgImage.nImageWdth_pixel;
                     this.m_structBgImage.nSrcHeight_pixel = this.m_structBgImage.nImageHeight_pixel;
 
-                    this.m_structBgImage.nDestPosX_pixel = (float)this.GetPixelFromValueX(-nWidth / 2);
-                    this.m_structBgImage.nDestPoxY_pixel = (float)this.GetPixelFromValueY(nHeight / 2);
-                    this.m_structBgImage.nDestWidth_pixel = (float)this.Unit_mm_to_pixel(nWidth);
-                    this.m_structBgImage.nDestHeight_pixel = (float)this.Unit_mm_to_pixel(nHeight);
+                    this.m_structBgImage.nDestPosX_pixel = this.GetPixelFromValueX(-nWidth / 2);
+                    this.m_structBgImage.nDestPoxY_pixel = this.GetPixelFromValueY(nHeight / 2);
+                    this.m_structBgImage.nDestWidth_pixel = this.Unit_mm_to_pixel(nWidth);
+                    this.m_structBgImage.nDestHeight_pixel = this.Unit_mm_to_pixel(nHeight);
                 }
                 else
                 {
@@ -384,12 +384,12 @@ namespace DrataTix
                     this.m_structBgImage.nSrcWidth_pixel = this.m_structBgImage.nImageWdth_pixel;
                     this.m_structBgImage.nSrcHeight_pixel = (float)(2 * this.m_fDrawBoxArea / mmPerPixelY);
 
-                    this.m_structBgImage.nDestPosX_pixel = (float)this.GetPixelFromValueX(-nWidth / 2);
+                    this.m_structBgImage.nDestPosX_pixel = this.GetPixelFromValueX(-nWidth / 2);
                     // The cropped height is mapped exactly onto the screen span from +area to
                     // -area.
-                    this.m_structBgImage.nDestPoxY_pixel = (float)(nY0_Pixel - nLenth_Area_pixelY);
-                    this.m_structBgImage.nDestWidth_pixel = (float)this.Unit_mm_to_pixel(nWidth);
-                    this.m_structBgImage.nDestHeight_pixel = (float)(2 * nLenth_Area_pixelY);
+                    this.m_structBgImage.nDestPoxY_pixel = nY0_Pixel - nLenth_Area_pixelY;
+                    this.m_structBgImage.nDestWidth_pixel = this.Unit_mm_to_pixel(nWidth);
+                    this.m_structBgImage.nDestHeight_pixel = 2 * nLenth_Area_pixelY;
                 }
             }
             else
@@ -404,10 +404,10 @@ namespace DrataTix
                     this.m_structBgImage.nSrcWidth_pixel = (float)(2 * this.m_fDrawBoxArea / mmPerPixelX);
                     this.m_structBgImage.nSrcHeight_pixel = (float)(2 * this.m_fDrawBoxArea / mmPerPixelY);
 
-                    this.m_structBgImage.nDestPosX_pixel = (float)(nX0_Pixel - nLenth_Area_pixelX);
-                    this.m_structBgImage.nDestPoxY_pixel = (float)(nY0_Pixel - nLenth_Area_pixelY);
-                    this.m_structBgImage.nDestWidth_pixel = (float)(2 * nLenth_Area_pixelX);
-                    this.m_structBgImage.nDestHeight_pixel = (float)(2 * nLenth_Area_pixelY);
+                    this.m_structBgImage.nDestPosX_pixel = nX0_Pixel - nLenth_Area_pixelX;
+                    this.m_structBgImage.nDestPoxY_pixel = nY0_Pixel - nLenth_Area_pixelY;
+                    this.m_structBgImage.nDestWidth_pixel = 2 * nLenth_Area_pixelX;
+                    this.m_structBgImage.nDestHeight_pixel = 2 * nLenth_Area_pixelY;
                 }
                 else
                 {
@@ -417,10 +417,10 @@ namespace DrataTix
                     this.m_structBgImage.nSrcWidth_pixel = (float)(2 * this.m_fDrawBoxArea / mmPerPixelX);
                     this.m_structBgImage.nSrcHeight_pixel = this.m_structBgImage.nImageHeight_pixel;
 
-                    this.m_structBgImage.nDestPosX_pixel = (float)(nX0_Pixel - nLenth_Area_pixelX);
-                    this.m_structBgImage.nDestPoxY_pixel = (float)this.GetPixelFromValueY(nHeight / 2);
-                    this.m_structBgImage.nDestWidth_pixel = (float)(2 * nLenth_Area_pixelX);
-                    this.m_structBgImage.nDestHeight_pixel = (float)this.Unit_mm_to_pixel(nHeight);
+                    this.m_structBgImage.nDestPosX_pixel = nX0_Pixel - nLenth_Area_pixelX;
+                    this.m_structBgImage.nDestPoxY_pixel = this.GetPixelFromValueY(nHeight / 2);
+                    this.m_structBgImage.nDestWidth_pixel = 2 * nLenth_Area_pixelX;
+                    this.m_structBgImage.nDestHeight_pixel = this.Unit_mm_to_pixel(nHeight);
                 }
             }
         }
@@ -786,8 +786,8 @@ namespace DrataTix
 
             // This gives pixels per mm of work area for half the screen on each axis. The smaller
             // ratio is used so the whole area fits.
-            double WidthRatio = half_width / (double)(GlobalManager.HM_GlobalData.m_fDrawBoxArea);
-            double HeightRatio = half_height / (double)(GlobalManager.HM_GlobalData.m_fDrawBoxArea);
+            double WidthRatio = half_width / GlobalManager.HM_GlobalData.m_fDrawBoxArea;
+            double HeightRatio = half_height / GlobalManager.HM_GlobalData.m_fDrawBoxArea;
 
             double minRatio = (WidthRatio < HeightRatio ? WidthRatio : HeightRatio);
             // For example, a 1920x1040 working area with an area of 100 gives 9.6 and 5.2. The

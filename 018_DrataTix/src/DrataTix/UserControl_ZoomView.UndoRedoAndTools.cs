@@ -493,7 +493,7 @@ namespace DrataTix
             }
             // The context menu is removed while inserting so a right click is left to the drawing
             // tool.
-            pictureBox_Canvas.ContextMenuStrip = (ContextMenuStrip)null;
+            pictureBox_Canvas.ContextMenuStrip = null;
             List<LorderiaShape> newlist = new List<LorderiaShape>();
             // An empty AddShape notice tells listeners that no shapes are selected any more.
             ActionEventArgs args = new ActionEventArgs(newlist, EActionType.AddShape);

@@ -130,7 +130,7 @@ namespace DrataTix
                 // registered on the machine.
                 app = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
                 app.Visible = false;
-                wBook = (Microsoft.Office.Interop.Excel.Workbook)(app.Workbooks.Add(System.Reflection.Missing.Value));
+                wBook = app.Workbooks.Add(System.Reflection.Missing.Value);
                 wSheet = (Microsoft.Office.Interop.Excel.Worksheet)wBook.Worksheets[1];
             }
             // Only the first 100 records are written. Calls made after the count reaches 100 do
@@ -139,17 +139,17 @@ namespace DrataTix
             {
                 // Data starts at row 2 so that row 1 is kept for the headers. Record 0 goes to row
                 // 2, and record 99 goes to row 101.
-                wSheet.Cells[nsaveIndex + 2, 1] = (object)Angle;
-                wSheet.Cells[nsaveIndex + 2, 2] = (object)ptCenter.X;
-                wSheet.Cells[nsaveIndex + 2, 3] = (object)ptCenter.Y;
+                wSheet.Cells[nsaveIndex + 2, 1] = Angle;
+                wSheet.Cells[nsaveIndex + 2, 2] = ptCenter.X;
+                wSheet.Cells[nsaveIndex + 2, 3] = ptCenter.Y;
                 nsaveIndex++;
                 // Headers are written and the file is saved only when the hundredth record
                 // arrives. Fewer records are never saved to disk.
                 if (nsaveIndex == 100)
                 {
-                    wSheet.Cells[1, 1] = (object)"EvdeVio角度";
-                    wSheet.Cells[1, 2] = (object)"EvdeVio重心点X";
-                    wSheet.Cells[1, 3] = (object)"EvdeVio重心点Y";                    
+                    wSheet.Cells[1, 1] = "EvdeVio角度";
+                    wSheet.Cells[1, 2] = "EvdeVio重心点X";
+                    wSheet.Cells[1, 3] = "EvdeVio重心点Y";                    
                     // Alerts are turned off so that saving over an existing file does not stop on
                     // a prompt from the hidden instance.
                     app.DisplayAlerts = false;

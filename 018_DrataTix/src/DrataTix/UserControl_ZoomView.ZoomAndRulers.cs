@@ -106,7 +106,7 @@ namespace DrataTix
         {
             double dbAutoZoomFactor = m_fAutoZoomFactor;
             // Reports the current zoom as a percentage of the auto-fit zoom.
-            nPercent = (int)((double)m_fZoomFactor / (double)dbAutoZoomFactor * 100f);
+            nPercent = (int)(m_fZoomFactor / (double)dbAutoZoomFactor * 100f);
         }
 
         /// <summary>
@@ -747,7 +747,7 @@ namespace DrataTix
             float height = y1 - x1;
 
             // The grid spacing is stored in millimetres and converted to inches in inch mode.
-            double dAngle = m_eUnit == RalriDor.mm ? (double)GlobalManager.HM_GlobalData._SystemParam.m_GridSpace : (double)GlobalManager.HM_GlobalData._SystemParam.m_GridSpace / m_dConvFactor;
+            double dAngle = m_eUnit == RalriDor.mm ? GlobalManager.HM_GlobalData._SystemParam.m_GridSpace : GlobalManager.HM_GlobalData._SystemParam.m_GridSpace / m_dConvFactor;
 
             double STD = dAngle;
             // A floor on the grid step. Without it, a step of 0 would stop the grid loops from

@@ -1469,7 +1469,7 @@ namespace HM_BLL_Action
                         {
                             // Layer, barcode type and ID must all match before a barcode snapshot
                             // is applied. The first match ends the search.
-                            if (((HM_Barcode)BarcodeShape).LayerID == structLayer.m_layer.LayerID)
+                            if (BarcodeShape.LayerID == structLayer.m_layer.LayerID)
                             {
                                 if (Ecode_OldData[i].bcType == BarcodeShape.GetEncodeData().bcType && Ecode_OldData[i].ShapeId == BarcodeShape.GetID())
                                 {
@@ -1493,7 +1493,7 @@ namespace HM_BLL_Action
                         {
                             // The text's layer must be the layer being restored, and both shape ID
                             // and font type must match the snapshot.
-                            if (((HM_Text2D)textEntity).LayerID == structLayer.m_layer.LayerID)
+                            if (textEntity.LayerID == structLayer.m_layer.LayerID)
                             {
                                 if ((old_ttfInfoList[i].shapeId == textEntity.GetID()) && (old_ttfInfoList[i].fontType == textEntity.getTTFInfo().fontType))
                                 {
@@ -1928,11 +1928,11 @@ namespace HM_BLL_Action
             m_oldData.LocationY = BarcodeShape.LocationY;
             // LayerId is read after SetOldState has copied the layer's ID onto the shape, so it
             // matches the layer the shape is listed in.
-            m_oldData.LayerId = ((HM_Barcode)BarcodeShape).LayerID;
+            m_oldData.LayerId = BarcodeShape.LayerID;
             m_oldData.Angle = BarcodeShape.Angle;
             // ShapeId together with LayerId and bcType identifies the entry. Restore skips a
             // barcode if any of the three differs.
-            m_oldData.ShapeId = ((HM_Barcode)BarcodeShape).GetID();
+            m_oldData.ShapeId = BarcodeShape.GetID();
             // Each barcode snapshot is appended to Ecode_OldData. Restore finds it later by
             // LayerId, bcType and ShapeId together.
             Ecode_OldData.Add(m_oldData);
@@ -2043,8 +2043,8 @@ namespace HM_BLL_Action
             m_newData.szVariableName = BarcodeShape.GetEncodeData().szVariableName;
             m_newData.LocationX = BarcodeShape.LocationX;
             m_newData.LocationY = BarcodeShape.LocationY;
-            m_newData.LayerId = ((HM_Barcode)BarcodeShape).LayerID;
-            m_newData.ShapeId = ((HM_Barcode)BarcodeShape).GetID();
+            m_newData.LayerId = BarcodeShape.LayerID;
+            m_newData.ShapeId = BarcodeShape.GetID();
             m_newData.Angle = BarcodeShape.Angle;
             m_newData.dLineDistance = BarcodeShape.GetEncodeData().dLineDistance;
             m_newData.dLatticeBarRadius = BarcodeShape.GetEncodeData().dLatticeBarRadius;

@@ -75,7 +75,7 @@ namespace HM_BLL_Action
                     theHM_ImageTool.GrayInvert = temp.nInvertCount;
                     theHM_ImageTool.GrayEnable = temp.bGrayEnable;
                     theHM_ImageTool.filePath = temp.stFilePath;
-                    ((LorderiaShape)theHM_ImageTool).ResourceRestore();
+                    theHM_ImageTool.ResourceRestore();
                 }
                 // Memory is cleared once after all shapes are restored, while UnDo clears it after
                 // each shape.
@@ -100,7 +100,7 @@ namespace HM_BLL_Action
                     theHM_ImageTool.GrayInvert = temp.nInvertCount;
                     theHM_ImageTool.GrayEnable = temp.bGrayEnable;
                     theHM_ImageTool.filePath = temp.stFilePath;
-                    ((LorderiaShape)theHM_ImageTool).ResourceRestore();
+                    theHM_ImageTool.ResourceRestore();
                     GlobalManager.GC_Collect.ClearMemory();
                 }
             }

@@ -281,7 +281,7 @@ namespace HM_BLL_Action
             m_oldCombineData.m_RightBound = combine.m_RightBound;
             m_oldCombineData.m_TopBound = combine.m_TopBound;
             m_oldCombineData.m_BottomBound = combine.m_BottomBound;
-            m_oldCombineData.m_uID = ((LorderiaShape)combine).m_uID;
+            m_oldCombineData.m_uID = combine.m_uID;
             old_combineList.Add(m_oldCombineData);
         }
         /// <summary>
@@ -299,7 +299,7 @@ namespace HM_BLL_Action
             m_newCombineData.m_BottomBound = combine.m_BottomBound;
             m_newCombineData.Height = combine.Height;
             m_newCombineData.Width = combine.Width;
-            m_newCombineData.m_uID = ((LorderiaShape)combine).m_uID;
+            m_newCombineData.m_uID = combine.m_uID;
             new_combineList.Add(m_newCombineData);
         }
         /// <summary>
@@ -317,7 +317,7 @@ namespace HM_BLL_Action
             m_oldGroupData.m_BottomBound = group.m_BottomBound;
             m_oldGroupData.Height = group.Height;
             m_oldGroupData.Width = group.Width;
-            m_oldGroupData.m_uID = ((LorderiaShape)group).m_uID;
+            m_oldGroupData.m_uID = group.m_uID;
             old_groupList.Add(m_oldGroupData);
         }
         /// <summary>
@@ -335,7 +335,7 @@ namespace HM_BLL_Action
             m_newGroupData.m_BottomBound = group.m_BottomBound;
             m_newGroupData.Height = group.Height;
             m_newGroupData.Width = group.Width;
-            m_newGroupData.m_uID = ((LorderiaShape)group).m_uID;
+            m_newGroupData.m_uID = group.m_uID;
             new_groupList.Add(m_newGroupData);
         }
         /// <summary>

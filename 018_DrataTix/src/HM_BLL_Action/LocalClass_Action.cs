@@ -175,7 +175,7 @@ namespace HM_BLL_Action
                     theImage.GrayInvert = info.nInvertCount;
                     theImage.GrayEnable = info.bGrayEnable;
                     theImage.filePath = info.stFilePath;
-                    ((LorderiaShape)theImage).ResourceRestore();
+                    theImage.ResourceRestore();
                 }
 
                 // Reclaims memory freed by the reload; errors from this step or the loop are shown
@@ -204,7 +204,7 @@ namespace HM_BLL_Action
                     theImage.GrayEnable = info.bGrayEnable;
                     theImage.filePath = info.stFilePath;
 
-                    ((LorderiaShape)theImage).ResourceRestore();
+                    theImage.ResourceRestore();
                 }
                 
                 GlobalManager.GC_Collect.ClearMemory();

@@ -351,7 +351,7 @@ namespace DrataTix.FuncForm
             WobbelParameter para = new WobbelParameter();
 
             para.mTrailTypeIndex = (WeldingTrailType)comboBoxEx_TrailType.SelectedIndex;
-            para.mTrailSpacing = (float)(numericTextBox_TrailSpacing.TextBoxValue);
+            para.mTrailSpacing = numericTextBox_TrailSpacing.TextBoxValue;
             // float.Parse reads the text with the current culture. The text follows the boxes'
             // "g5" format.
             para.mTrailHeight = float.Parse(numericTextBox_TrailHeight.Text);
@@ -364,10 +364,10 @@ namespace DrataTix.FuncForm
         private void setWobbelPara(WobbelParameter para)
         {
             comboBoxEx_TrailType.SelectedIndex = (int)(para.mTrailTypeIndex);
-            numericTextBox_TrailSpacing.TextBoxValue = (float)(para.mTrailSpacing);
-            numericTextBox_TrailHeight.TextBoxValue = (float)(para.mTrailHeight);
-            numericTextBox_TrailSpacing.TextBoxValue = (float)(para.mTrailSpacing);
-            numericTextBox_TrailWidth.TextBoxValue = (float)(para.mTrailWidth);
+            numericTextBox_TrailSpacing.TextBoxValue = para.mTrailSpacing;
+            numericTextBox_TrailHeight.TextBoxValue = para.mTrailHeight;
+            numericTextBox_TrailSpacing.TextBoxValue = para.mTrailSpacing;
+            numericTextBox_TrailWidth.TextBoxValue = para.mTrailWidth;
         }
 
         /// <summary>

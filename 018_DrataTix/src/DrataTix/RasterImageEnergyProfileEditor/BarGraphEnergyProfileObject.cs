@@ -355,7 +355,7 @@ namespace DrataTix.RasterImageEnergyProfileEditor
             float trueY = 256 - mouseY + mainViewStartLocationY;
 
             return (trueY >= 0 && trueY <= 256 &&
-            Math.Abs(GetEnergyValues()[selectedBar] * (float)256 - trueY) <= editingCircleRadius * 2);
+            Math.Abs(GetEnergyValues()[selectedBar] * 256 - trueY) <= editingCircleRadius * 2);
         }
 
         #region IEnergyProfileObject Members
@@ -1210,13 +1210,13 @@ namespace DrataTix.RasterImageEnergyProfileEditor
             int partition = 4;
             for (int i = 0; i < partition; i++)
             {
-                float offsetX = (float)i * ((endPos.X - startPos.X) / 4f);
+                float offsetX = i * ((endPos.X - startPos.X) / 4f);
                 g.DrawLine(pen, offsetX, startPos.Y, offsetX, endPos.Y);
             }
 
             for (int i = 0; i < partition; i++)
             {
-                float offsetY = (float)i * ((endPos.Y - startPos.Y) / 4f);
+                float offsetY = i * ((endPos.Y - startPos.Y) / 4f);
                 g.DrawLine(pen, startPos.X, offsetY, endPos.X, offsetY);
             }
 
