@@ -91,8 +91,7 @@ namespace DrataTix
 
             // 执行居中操作
 
-            RectangleF newrect = new RectangleF(point.X - rect.Width / 2, point.Y - rect.Height / 2, rect.Width, rect.Height);
-            return newrect;
+            return new RectangleF(point.X - rect.Width / 2, point.Y - rect.Height / 2, rect.Width, rect.Height);
         }
 
         public static PointF MidPoint(PointF pt1, PointF pt2)

@@ -327,8 +327,7 @@ namespace DrataTix
 
         public override object HM_GetObjectParam()
         {
-            HM_Property_BCurve param = new HM_Property_BCurve(this);
-            return param;
+            return new HM_Property_BCurve(this);
         }
 
         public void HM_GenerateShape(SerializationInfo info, StreamingContext context)
@@ -1065,33 +1064,27 @@ namespace DrataTix
         }
         public override double GetLeft()
         {
-            double ldL = 0;
-            return ldL;
+            return 0;
         }
         public override double GetRight()
         {
-            double ldR = 0;
-            return ldR;
+            return 0;
         }
         public override double GetHCenter()
         {
-            double ldCenter = GetLeft() + (GetRight() - GetLeft()) / 2;
-            return ldCenter;
+            return GetLeft() + (GetRight() - GetLeft()) / 2;
         }
         public override double GetTop()
         {
-            double ldT = 0;
-            return ldT;
+            return 0;
         }
         public override double GetBottom()
         {
-            double ldB = 0f;
-            return ldB;
+            return 0f;
         }
         public override double GetVMiddle()
         {
-            double ldMiddle = GetBottom() + (GetTop() - GetBottom()) / 2;
-            return ldMiddle;
+            return GetBottom() + (GetTop() - GetBottom()) / 2;
         }
         public override RectangleF BoundingRectangle()
         {

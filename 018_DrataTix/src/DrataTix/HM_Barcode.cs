@@ -292,8 +292,7 @@ namespace DrataTix
         /// </summary>
         public override Object HM_GetObjectParam()
         {
-            HM_Property_Barcode curParam = new HM_Property_Barcode(this);
-            return curParam;
+            return new HM_Property_Barcode(this);
         }
 
         public void HM_GenerateShape(SerializationInfo info, StreamingContext context)

@@ -232,8 +232,7 @@ namespace DrataTix
         }
         public override object HM_GetObjectParam()
         {
-            HM_Property_Combina hm_prop = new HM_Property_Combina(this);
-            return hm_prop;
+            return new HM_Property_Combina(this);
         }
 
 
@@ -1169,7 +1168,7 @@ namespace DrataTix
             {
                 return false;
             }
-            bool flag = false;
+            bool hit = false;
 
             // The hatch test runs only when the path holds 1 to 499 points. Above that, only the
             // member outlines decide the hit.
@@ -1200,9 +1199,9 @@ namespace DrataTix
             foreach (LorderiaShape s in circleList)
             {
                 shape = s;
-                flag = shape.IsCursorOnEntity(ptCursor);
+                hit = shape.IsCursorOnEntity(ptCursor);
                 //添加线段与圆轮廓的逻辑比较，剥夺横优先级
-                if (flag)
+                if (hit)
                 {
                     return true;
                 }
@@ -1210,24 +1209,24 @@ namespace DrataTix
             foreach (LorderiaShape s in otherList)
             {
                 shape = s;
-                flag = shape.IsCursorOnEntity(ptCursor);
-                if (flag)
+                hit = shape.IsCursorOnEntity(ptCursor);
+                if (hit)
                 {
                     return true;
                 }
             }
-            return flag;
+            return hit;
         }
 
         public override bool IsRectangleOnEntity(RectangleF rect)
         {
-            bool flag = false;
+            bool hit = false;
             LorderiaShape shape;
             foreach (LorderiaShape s in circleList)
             {
                 shape = s;
-                flag = shape.IsRectangleOnEntity(rect);
-                if (flag)
+                hit = shape.IsRectangleOnEntity(rect);
+                if (hit)
                 {
                     return true;
                 }
@@ -1235,13 +1234,13 @@ namespace DrataTix
             foreach (LorderiaShape s in otherList)
             {
                 shape = s;
-                flag = shape.IsRectangleOnEntity(rect);
-                if (flag)
+                hit = shape.IsRectangleOnEntity(rect);
+                if (hit)
                 {
                     return true;
                 }
             }
-            return flag;
+            return hit;
         }
 
         //生成文本

@@ -120,8 +120,7 @@ namespace DrataTix
 
         public override object HM_GetObjectParam()
         {
-            HM_Property_Grid param = new HM_Property_Grid(this);
-            return param;
+            return new HM_Property_Grid(this);
         }
 
         public void HM_GenerateShape(SerializationInfo info, StreamingContext context)

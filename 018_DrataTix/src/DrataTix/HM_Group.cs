@@ -144,8 +144,7 @@ namespace DrataTix
         /// </summary>
         public override object HM_GetObjectParam()
         {
-            HM_Property_Group shapeProperty = new HM_Property_Group(this);
-            return shapeProperty;
+            return new HM_Property_Group(this);
         }
 
         public void HM_GenerateShape(SerializationInfo info, StreamingContext context)

@@ -94,8 +94,7 @@ namespace DrataTix
 
         public override object HM_GetObjectParam()
         {
-            HM_Property_Hatch m_tempProperty = new HM_Property_Hatch(this);
-            return m_tempProperty;
+            return new HM_Property_Hatch(this);
         }
 
         public void HM_GenerateShape(SerializationInfo info, StreamingContext context)

@@ -196,8 +196,7 @@ namespace DrataTix
         }
         public override object HM_GetObjectParam()
         {
-            HM_Property_Image theDummyShape = new HM_Property_Image(this);
-            return theDummyShape;
+            return new HM_Property_Image(this);
         }
         
         public void HM_GenerateShape(SerializationInfo info, StreamingContext context)

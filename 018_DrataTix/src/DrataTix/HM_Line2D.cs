@@ -82,8 +82,7 @@ namespace DrataTix
 		}
 		public override object HM_GetObjectParam()
 		{
-			HM_Property_Line2D param = new HM_Property_Line2D(this);
-			return param;
+			return new HM_Property_Line2D(this);
 		}
 		public void HM_GenerateShape( SerializationInfo info, StreamingContext context)
 		{

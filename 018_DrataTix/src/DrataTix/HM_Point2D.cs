@@ -95,8 +95,7 @@ namespace DrataTix
         }
         public override object HM_GetObjectParam()
         {
-            HM_Property_Point2D _theParam = new HM_Property_Point2D(this);
-            return _theParam;
+            return new HM_Property_Point2D(this);
         }
         #region Public Methods
         /// <summary>

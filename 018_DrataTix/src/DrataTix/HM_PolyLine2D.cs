@@ -472,8 +472,7 @@ namespace DrataTix
 
         public override object HM_GetObjectParam()
         {
-            HM_Property_PolyLine2D hm_Poly2DParam = new HM_Property_PolyLine2D(this);
-            return hm_Poly2DParam;
+            return new HM_Property_PolyLine2D(this);
         }
 
         public void HM_GenerateShape(SerializationInfo info, StreamingContext context)

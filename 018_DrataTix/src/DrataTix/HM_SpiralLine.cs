@@ -250,8 +250,7 @@ namespace DrataTix
         #endregion
         public override object HM_GetObjectParam()
         {
-            HM_Property_SpiralLine spiralLine = new HM_Property_SpiralLine(this);
-            return spiralLine;
+            return new HM_Property_SpiralLine(this);
         }
 
 

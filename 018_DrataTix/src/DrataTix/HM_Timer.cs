@@ -65,8 +65,7 @@ namespace DrataTix
         }
         public override object HM_GetObjectParam()
         {
-            HM_Property_Timer _theParam = new HM_Property_Timer(this);
-            return _theParam;
+            return new HM_Property_Timer(this);
         }
 
         #region IHM_SerializableObject Members

@@ -57,8 +57,7 @@ namespace DrataTix
 
         public override string ToString()
         {
-            string info = StartIndex.ToString() + ";" + EndIndex.ToString() + ";" + Flag.ToString();
-            return info;
+            return StartIndex.ToString() + ";" + EndIndex.ToString() + ";" + Flag.ToString();
         }
     }
 

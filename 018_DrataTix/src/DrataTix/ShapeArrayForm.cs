@@ -211,8 +211,7 @@ namespace DrataTix
                         PointF pt = offsetArray[i][j];
                         if (checkBox_Circle.Checked)
                         {
-                            bool flag = judgeRange(pt);
-                            if (!flag)
+                            if (!judgeRange(pt))
                             {
                                 continue;
                             }
@@ -249,8 +248,7 @@ namespace DrataTix
                     PointF pt = offsetArray[i][j];
                     if (checkBox_Circle.Checked)
                     {
-                        bool flag = judgeRange(pt);
-                        if (!flag)
+                        if (!judgeRange(pt))
                         {
                             continue;
                         }
@@ -300,8 +298,7 @@ namespace DrataTix
                     for (int j = 0; j < offsetArray[i].Count; j++)
                     {
                         PointF pt = offsetArray[i][j];
-                        bool flag = judgeRange(pt);
-                        if (!flag)
+                        if (!judgeRange(pt))
                         {
                             continue;
                         }

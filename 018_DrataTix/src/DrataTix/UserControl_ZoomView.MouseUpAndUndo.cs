@@ -396,8 +396,7 @@ namespace DrataTix
                         System.Drawing.PointF mmMouseUp = new PointF();
                         mmMouseUp.X = (float)this.GetValueFromPixelX(e.Location.X);
                         mmMouseUp.Y = (float)this.GetValueFromPixelY(e.Location.Y);
-                        bool flag = selectEditControlPoints(mmMouseUp);                      
-                        if (flag == true)
+                        if (selectEditControlPoints(mmMouseUp))
                             this.SetPointNode();
                         else
                         {

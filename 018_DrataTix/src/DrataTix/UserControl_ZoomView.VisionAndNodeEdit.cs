@@ -201,8 +201,7 @@ namespace DrataTix
 
             // Matching is handed to the interface. The background image size read above is not
             // passed on.
-            bool bMatchSuccess = InterfaceVisionMatch.DoMatchProcess(shapeModelData, MatchBitmap, out bitmapLocPoint, out dLocAngle);
-            return bMatchSuccess;
+            return InterfaceVisionMatch.DoMatchProcess(shapeModelData, MatchBitmap, out bitmapLocPoint, out dLocAngle);
         }
         #endregion
         #region Event Functions

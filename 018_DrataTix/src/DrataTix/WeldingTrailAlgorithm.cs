@@ -292,8 +292,7 @@ namespace DrataTix
         //计算两个点之间距离
         public static  float Getsqrt(float x,float y)
         {
-            float value=(float)Math.Sqrt(x * x + y * y);
-            return value;
+            return (float)Math.Sqrt(x * x + y * y);
         }
          
         //获得点之间的插值点,number边上的来说为插值点加一
