@@ -32,15 +32,15 @@ namespace DrataTix
         /// </summary>
         public Array_Rectangle Clone()
         {
-            Array_Rectangle obj = new Array_Rectangle();
-            obj.m_ArrayDir = this.m_ArrayDir;
-            obj.m_ArrayEnable = this.m_ArrayEnable;
-            obj.m_Column = this.m_Column;
-            obj.m_Row = this.m_Row;
-            obj.m_OffsetX = this.m_OffsetX;
-            obj.m_OffsetY = this.m_OffsetY;
+            Array_Rectangle copy = new Array_Rectangle();
+            copy.m_ArrayDir = this.m_ArrayDir;
+            copy.m_ArrayEnable = this.m_ArrayEnable;
+            copy.m_Column = this.m_Column;
+            copy.m_Row = this.m_Row;
+            copy.m_OffsetX = this.m_OffsetX;
+            copy.m_OffsetY = this.m_OffsetY;
 
-            return obj;
+            return copy;
         }
     }
 }

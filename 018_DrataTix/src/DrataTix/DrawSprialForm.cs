@@ -94,7 +94,7 @@ namespace DrataTix
             {
                 e.Handled = false;
                 int num = 0; //记录.号的数量
-                int num2 = 0; //记录小数点后字符数
+                int decimalDigits = 0; //记录小数点后字符数
                 int index = -1; //记录.的位置
                 bool IsCon = false; //是否包含.号
                 //遍历文本框所有字符
@@ -110,7 +110,7 @@ namespace DrataTix
                     {
                         if (Char.IsNumber(this.PitchText.Text[i]) && e.KeyChar != 8 && e.KeyChar != '.')
                         {
-                            num2 += 1;
+                            decimalDigits += 1;
                         }
                     }
                     // A second '.' is refused unless the selection being replaced contains the
@@ -136,7 +136,7 @@ namespace DrataTix
                     }
                     // With 4 digits after the point, further digits typed after it without a
                     // selection are refused; "1.2345" still accepts a digit before the point.
-                    if (num2 == 4)
+                    if (decimalDigits == 4)
                     {
                         if (this.PitchText.SelectionStart > this.PitchText.Text.IndexOf('.') && this.PitchText.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != 8)
                             e.Handled = true;
@@ -170,7 +170,7 @@ namespace DrataTix
             {
                 e.Handled = false;
                 int num = 0; //记录.号的数量
-                int num2 = 0; //记录小数点后字符数
+                int decimalDigits = 0; //记录小数点后字符数
                 int index = -1; //记录.的位置
                 bool IsCon = false; //是否包含.号
                 //遍历文本框所有字符
@@ -186,7 +186,7 @@ namespace DrataTix
                     {
                         if (Char.IsNumber(this.InnerRadiustext.Text[i]) && e.KeyChar != 8 && e.KeyChar != '.')
                         {
-                            num2 += 1;
+                            decimalDigits += 1;
                         }
                     }
                     if (num >= 1)
@@ -205,7 +205,7 @@ namespace DrataTix
                                 e.Handled = true;
                         }
                     }
-                    if (num2 == 4)
+                    if (decimalDigits == 4)
                     {
                         if (this.InnerRadiustext.SelectionStart > this.InnerRadiustext.Text.IndexOf('.') && this.InnerRadiustext.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != 8)
                             e.Handled = true;

@@ -399,8 +399,7 @@ namespace DrataTix
             double dCodeHeight = 0;
 
 
-            string[] array = new string[0];
-            barcodeGenerator.Initialize(encodeData, eBarcodeUnits.BCD_METRIC, array);
+            barcodeGenerator.Initialize(encodeData, eBarcodeUnits.BCD_METRIC, new string[0]);
             bool isExcute = false;
             isExcute = barcodeGenerator.GetBarcodeData(ref bcData, ref nCodeLen, ref dCodeWidth, ref dCodeHeight);
 

@@ -656,24 +656,24 @@ namespace DrataTix
                 }
                 else
                 {
-                    byte[] array = Encoding.Default.GetBytes(strEditText[i].ToString());
-                    int i2;
+                    byte[] charBytes = Encoding.Default.GetBytes(strEditText[i].ToString());
+                    int charCode;
                     // A two-byte encoding is joined into a single code as high byte then low byte.
                     // For example, bytes 0xB0 and 0xA1 give the code 0xB0A1.
-                    if (array.Length == 2)
+                    if (charBytes.Length == 2)
                     {
-                        int n1 = array[0];
-                        int n2 = array[1];
-                        String s1 = Convert.ToString(n1, 16);
-                        String s2 = Convert.ToString(n2, 16);
-                        String s3 = s1 + s2;
-                        i2 = Convert.ToInt32(s3, 16);
+                        int highByte = charBytes[0];
+                        int lowByte = charBytes[1];
+                        String highHex = Convert.ToString(highByte, 16);
+                        String lowHex = Convert.ToString(lowByte, 16);
+                        String codeHex = highHex + lowHex;
+                        charCode = Convert.ToInt32(codeHex, 16);
                     }
                     else
                     {
-                        i2 = array[0];
+                        charCode = charBytes[0];
                     }
-                    m_shape = shxFontCH.GetShape(i2, charHeight, 1);
+                    m_shape = shxFontCH.GetShape(charCode, charHeight, 1);
                 }
                 // A character with no shape in the font is skipped entirely. It adds no points, no
                 // entry in charPointCount, and no advance.
@@ -765,22 +765,22 @@ namespace DrataTix
                 }
                 else
                 {
-                    byte[] array = Encoding.Default.GetBytes(strEditText[i].ToString());
-                    int i2;
-                    if (array.Length == 2)
+                    byte[] charBytes = Encoding.Default.GetBytes(strEditText[i].ToString());
+                    int charCode;
+                    if (charBytes.Length == 2)
                     {
-                        int n1 = array[0];
-                        int n2 = array[1];
-                        String s1 = Convert.ToString(n1, 16);
-                        String s2 = Convert.ToString(n2, 16);
-                        String s3 = s1 + s2;
-                        i2 = Convert.ToInt32(s3, 16);
+                        int highByte = charBytes[0];
+                        int lowByte = charBytes[1];
+                        String highHex = Convert.ToString(highByte, 16);
+                        String lowHex = Convert.ToString(lowByte, 16);
+                        String codeHex = highHex + lowHex;
+                        charCode = Convert.ToInt32(codeHex, 16);
                     }
                     else
                     {
-                        i2 = array[0];
+                        charCode = charBytes[0];
                     }
-                    m_shape = shxFontCH.GetShape(i2, charHeight, 1);
+                    m_shape = shxFontCH.GetShape(charCode, charHeight, 1);
                 }
                 if (m_shape == null)
                 {

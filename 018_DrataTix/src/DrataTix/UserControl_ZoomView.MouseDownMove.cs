@@ -349,21 +349,21 @@ namespace DrataTix
                                 }
                                 else// 缩放和移动
                                 {
-                                    int n2 = m_SelectionManager.HitControlPoint(GetPointExFromCursor(m_ptMouseCurrent));//指针有没有在缩放上
+                                    int nHandle = m_SelectionManager.HitControlPoint(GetPointExFromCursor(m_ptMouseCurrent));//指针有没有在缩放上
                                     // Handles 5 and 11 take the same path as every other positive
                                     // handle; a handle number of zero or less means no handle was
                                     // hit.
-                                    if (n2 == 5 || n2 == 11)
+                                    if (nHandle == EditPointNo.HMNE_MOVE || nHandle == EditPointNo.HMNE_RO)
                                     {
                                         m_eEditMode = EEditMode.Zoom;
 
-                                        m_SelectionManager.Edit_Start(n2, GetPointExFromCursor(m_ptMouseCurrent), -1);
+                                        m_SelectionManager.Edit_Start(nHandle, GetPointExFromCursor(m_ptMouseCurrent), -1);
                                     }
-                                    else if (n2 > 0)
+                                    else if (nHandle > 0)
                                     {
                                         m_eEditMode = EEditMode.Zoom;
 
-                                        m_SelectionManager.Edit_Start(n2, GetPointExFromCursor(m_ptMouseCurrent), -1);
+                                        m_SelectionManager.Edit_Start(nHandle, GetPointExFromCursor(m_ptMouseCurrent), -1);
                                     }
                                     else//在已有的上面点击不在缩放移动图形上
                                     {
@@ -433,12 +433,12 @@ namespace DrataTix
                             }
                             else
                             {
-                                int n2 = m_SelectionManager.HitControlPoint(GetPointExFromCursor(m_ptMouseCurrent));//指针有没有在缩放上
-                                if (n2 > 0)
+                                int nHandle = m_SelectionManager.HitControlPoint(GetPointExFromCursor(m_ptMouseCurrent));//指针有没有在缩放上
+                                if (nHandle > 0)
                                 {
                                     m_eEditMode = EEditMode.Zoom;
 
-                                    m_SelectionManager.Edit_Start(n2, GetPointExFromCursor(m_ptMouseCurrent), -1);
+                                    m_SelectionManager.Edit_Start(nHandle, GetPointExFromCursor(m_ptMouseCurrent), -1);
                                 }
                                 else//在已有的上面点击不在缩放移动图形上
                                 {
@@ -787,8 +787,8 @@ namespace DrataTix
                         }
                         else
                         {
-                            int n2 = m_SelectionManager.HitControlPoint(GetPointExFromCursor(m_ptMouseCurrent));
-                            switch (n2)
+                            int nHandle = m_SelectionManager.HitControlPoint(GetPointExFromCursor(m_ptMouseCurrent));
+                            switch (nHandle)
                             {
                                 case EditPointNo.HMNE_NW:
                                     {
@@ -867,8 +867,8 @@ namespace DrataTix
                     else//鼠标指针的样式
                     {
 
-                        int n2 = m_SelectionManager.HitControlPoint(GetPointExFromCursor(m_ptMouseCurrent));
-                        switch (n2)
+                        int nHandle = m_SelectionManager.HitControlPoint(GetPointExFromCursor(m_ptMouseCurrent));
+                        switch (nHandle)
                         {
                             case EditPointNo.HMNE_NW:
                                 {

@@ -319,11 +319,11 @@ namespace DrataTix
                         double fDy = m_SelectionManager.GetDeltaY();
                         SetTool_PanFinished(true, fDx, fDy);
 
-                        List<LorderiaShape> list1 = m_SelectionManager.GetSelectedEntityList();
+                        List<LorderiaShape> selectedShapes = m_SelectionManager.GetSelectedEntityList();
                         // Only a move is recorded here as an undo action. For rotate and scale,
                         // the SetTool_* calls are the only place where their undo step can come
                         // from.
-                        Action_Base moveAction = new Action_Move(list1, fDx, fDy);
+                        Action_Base moveAction = new Action_Move(selectedShapes, fDx, fDy);
                         m_ActionManager.AddAction(ref moveAction);
                         // 当有操作变化时，是否可以撤销和重做的按钮状态发生改变
                         bool bAbleToRedo = m_ActionManager.IsAbleToRedo();
