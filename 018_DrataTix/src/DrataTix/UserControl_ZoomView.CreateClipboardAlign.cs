@@ -337,9 +337,9 @@ namespace DrataTix
                     // any action or event is raised.
                     if (!(layerList.Count > 0))
                         return;
-                    HM_BLL_Action.Action_Base he = new Action_Delete(etyList);
-                    he.SetView(this);
-                    m_ActionManager.AddAction(ref he);
+                    HM_BLL_Action.Action_Base deleteAction = new Action_Delete(etyList);
+                    deleteAction.SetView(this);
+                    m_ActionManager.AddAction(ref deleteAction);
 
                     bool IsAbleToRedo = m_ActionManager.IsAbleToRedo();
                     bool IsAbleToUndo = m_ActionManager.IsAbleToUndo();
@@ -405,9 +405,9 @@ namespace DrataTix
                         }
                     }
                 }
-                HM_BLL_Action.Action_Base he = new Action_Delete(etyList);
-                he.SetView(this);
-                m_ActionManager.AddAction(ref he);
+                HM_BLL_Action.Action_Base deleteAction = new Action_Delete(etyList);
+                deleteAction.SetView(this);
+                m_ActionManager.AddAction(ref deleteAction);
 
                 bool IsAbleToRedo = m_ActionManager.IsAbleToRedo();
                 bool IsAbleToUndo = m_ActionManager.IsAbleToUndo();
@@ -590,9 +590,9 @@ namespace DrataTix
                     }
                 }
 
-                HM_BLL_Action.Action_Base he = new Action_Delete(lst);
-                he.SetView(this);
-                m_ActionManager.AddAction(ref he);
+                HM_BLL_Action.Action_Base deleteAction = new Action_Delete(lst);
+                deleteAction.SetView(this);
+                m_ActionManager.AddAction(ref deleteAction);
 
                 ActionEventArgs args = new ActionEventArgs(lst, EActionType.DeleteShape);
                 m_ObjectAction.Invoke(this, args);

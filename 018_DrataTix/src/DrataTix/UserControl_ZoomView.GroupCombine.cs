@@ -34,9 +34,9 @@ namespace DrataTix
                         }
                     }
 
-                    Action_Array board = new Action_Array(m_SelectionManager.GetSelectedEntityList());
-                    board.SetView(this);
-                    board.SetOldState(m_core.Get_Layers());
+                    Action_Array layersAction = new Action_Array(m_SelectionManager.GetSelectedEntityList());
+                    layersAction.SetView(this);
+                    layersAction.SetOldState(m_core.Get_Layers());
                     // The undo record's old state is captured before the group entity is created,
                     // so that undo restores the ungrouped layers.
                     m_curEntity = CreateHMObject(LorderiaShapeType.Group);
@@ -75,14 +75,14 @@ namespace DrataTix
                         // The new state is taken only after the group has been inserted, so the
                         // undo entry covers the whole change. The redo and undo flags are then
                         // sent out to refresh the buttons.
-                        board.SetNewState(m_core.Get_Layers());
-                        Action_Base ab = board;
-                        ab.SetView(this);
-                        GetActionManager().AddAction(ref ab);
-                        bool OK = m_ActionManager.IsAbleToRedo();
-                        bool CV = m_ActionManager.IsAbleToUndo();
+                        layersAction.SetNewState(m_core.Get_Layers());
+                        Action_Base action = layersAction;
+                        action.SetView(this);
+                        GetActionManager().AddAction(ref action);
+                        bool bAbleToRedo = m_ActionManager.IsAbleToRedo();
+                        bool bAbleToUndo = m_ActionManager.IsAbleToUndo();
 
-                        RedoUndoDisplayStateEventArgs args1 = new RedoUndoDisplayStateEventArgs(OK, CV);
+                        RedoUndoDisplayStateEventArgs args1 = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
                         m_ChangeRedoUndoDisplayState.Invoke(this, args1);
                     }
                     this.m_curEntity = null;
@@ -128,10 +128,10 @@ namespace DrataTix
                         List<LorderiaShape> lExplodeGroup = new List<LorderiaShape>();
                         List<LorderiaShape> lExplodeGroupForSelect = new List<LorderiaShape>();
 
-                        Action_Array board = new Action_Array(m_SelectionManager.GetSelectedEntityList());
+                        Action_Array layersAction = new Action_Array(m_SelectionManager.GetSelectedEntityList());
 
-                        board.SetView(this);
-                        board.SetOldState(m_core.Get_Layers());
+                        layersAction.SetView(this);
+                        layersAction.SetOldState(m_core.Get_Layers());
 
                         // The group shape is removed from whichever layer holds it, matched by ID,
                         // before its children are re-added. Only the first match in each layer is
@@ -160,10 +160,10 @@ namespace DrataTix
                         ActionEventArgs args2 = new ActionEventArgs(lExplodeGroup, EActionType.AddShape);
                         m_ObjectAction.Invoke(this, args2);
 
-                        board.SetNewState(m_core.Get_Layers());
-                        Action_Base ab = board;
-                        ab.SetView(this);
-                        GetActionManager().AddAction(ref ab);
+                        layersAction.SetNewState(m_core.Get_Layers());
+                        Action_Base action = layersAction;
+                        action.SetView(this);
+                        GetActionManager().AddAction(ref action);
 
                         this.Invalidate(true);
 
@@ -204,9 +204,9 @@ namespace DrataTix
                     }
                     IList<LorderiaLayer> aLayer = this.m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
                     // A single undo snapshot wraps the splitting of all the selected groups.
-                    Action_Array board = new Action_Array(m_SelectionManager.GetSelectedEntityList());
-                    board.SetView(this);
-                    board.SetOldState(m_core.Get_Layers());
+                    Action_Array layersAction = new Action_Array(m_SelectionManager.GetSelectedEntityList());
+                    layersAction.SetView(this);
+                    layersAction.SetOldState(m_core.Get_Layers());
                     for (int iii = 0; iii < lstUnGroup.Count; iii++)
                     {
                         if (lstUnGroup[iii].ShapeType == LorderiaShapeType.Group)
@@ -270,10 +270,10 @@ namespace DrataTix
                     }
 
                     //记录Action 
-                    board.SetNewState(m_core.Get_Layers());
-                    Action_Base ab = board;
-                    ab.SetView(this);
-                    GetActionManager().AddAction(ref ab);
+                    layersAction.SetNewState(m_core.Get_Layers());
+                    Action_Base action = layersAction;
+                    action.SetView(this);
+                    GetActionManager().AddAction(ref action);
 
 
                     // The selection is replaced only after the new undo state has been saved.
@@ -576,9 +576,9 @@ namespace DrataTix
                         }
                     }
 
-                    Action_Array board = new Action_Array(lShapeSelected);
-                    board.SetView(this);
-                    board.SetOldState(m_core.Get_Layers());
+                    Action_Array layersAction = new Action_Array(lShapeSelected);
+                    layersAction.SetView(this);
+                    layersAction.SetOldState(m_core.Get_Layers());
                     List<List<LorderiaPoint>> pp = new List<List<LorderiaPoint>>();
 
                     //save the select entity
@@ -637,14 +637,14 @@ namespace DrataTix
                         PropertyEventArgs args = new PropertyEventArgs(l1, true, true);
                         objectSelected.Invoke(this, args);
 
-                        board.SetNewState(m_core.Get_Layers());
-                        Action_Base ab = board;
-                        ab.SetView(this);
-                        GetActionManager().AddAction(ref ab);
-                        bool OK = m_ActionManager.IsAbleToRedo();
-                        bool CV = m_ActionManager.IsAbleToUndo();
+                        layersAction.SetNewState(m_core.Get_Layers());
+                        Action_Base action = layersAction;
+                        action.SetView(this);
+                        GetActionManager().AddAction(ref action);
+                        bool bAbleToRedo = m_ActionManager.IsAbleToRedo();
+                        bool bAbleToUndo = m_ActionManager.IsAbleToUndo();
 
-                        RedoUndoDisplayStateEventArgs args2 = new RedoUndoDisplayStateEventArgs(OK, CV);
+                        RedoUndoDisplayStateEventArgs args2 = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
                         m_ChangeRedoUndoDisplayState.Invoke(this, args2);
                     }
                     m_nMouseClickCounter = 0;
@@ -676,9 +676,9 @@ namespace DrataTix
                         }
                     }
 
-                    Action_Array board = new Action_Array(m_SelectionManager.GetSelectedEntityList());
-                    board.SetView(this);
-                    board.SetOldState(m_core.Get_Layers());
+                    Action_Array layersAction = new Action_Array(m_SelectionManager.GetSelectedEntityList());
+                    layersAction.SetView(this);
+                    layersAction.SetOldState(m_core.Get_Layers());
                     m_curEntity = CreateHMObject(LorderiaShapeType.Combina);
                     m_curEntity.PlotFinished = true;
                     this.SetTool_InsertEntity(LorderiaShapeType.Combina);
@@ -708,14 +708,14 @@ namespace DrataTix
                         PropertyEventArgs args = new PropertyEventArgs(l1, true, true);
                         objectSelected.Invoke(this, args);
 
-                        board.SetNewState(m_core.Get_Layers());
-                        Action_Base ab = board;
-                        ab.SetView(this);
-                        GetActionManager().AddAction(ref ab);
-                        bool OK = m_ActionManager.IsAbleToRedo();
-                        bool CV = m_ActionManager.IsAbleToUndo();
+                        layersAction.SetNewState(m_core.Get_Layers());
+                        Action_Base action = layersAction;
+                        action.SetView(this);
+                        GetActionManager().AddAction(ref action);
+                        bool bAbleToRedo = m_ActionManager.IsAbleToRedo();
+                        bool bAbleToUndo = m_ActionManager.IsAbleToUndo();
 
-                        RedoUndoDisplayStateEventArgs args1 = new RedoUndoDisplayStateEventArgs(OK, CV);
+                        RedoUndoDisplayStateEventArgs args1 = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
                         m_ChangeRedoUndoDisplayState.Invoke(this, args1);
                     }
                     this.m_curEntity = null;
@@ -814,10 +814,10 @@ namespace DrataTix
                 // undo can move the selection back.
                 HM_BLL_Action.Action_Base action = new HM_BLL_Action.Action_Move(lst, x, y);
                 m_ActionManager.AddAction(ref action);
-                bool OK = m_ActionManager.IsAbleToRedo();
-                bool CV = m_ActionManager.IsAbleToUndo();
+                bool bAbleToRedo = m_ActionManager.IsAbleToRedo();
+                bool bAbleToUndo = m_ActionManager.IsAbleToUndo();
 
-                RedoUndoDisplayStateEventArgs args = new RedoUndoDisplayStateEventArgs(OK, CV);
+                RedoUndoDisplayStateEventArgs args = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
                 m_ChangeRedoUndoDisplayState.Invoke(this, args);
 
                 PropertyEventArgs args1 = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);

@@ -712,13 +712,13 @@ namespace DrataTix
                 //线段分解：复制为新的线段
                 if (iItem.entityType == LorderiaShapeType.Line)
                 {
-                    LorderiaLine he = (LorderiaLine)iItem;
+                    LorderiaLine sourceLine = (LorderiaLine)iItem;
                     HM_Line2D er = new HM_Line2D(this);
-                    er.StartPoint.X = he.StartPoint.X;
-                    er.StartPoint.Y = he.StartPoint.Y;
-                    er.EndPoint.X = he.EndPoint.X;
-                    er.EndPoint.Y = he.EndPoint.Y;
-                    er.LayerID = he.LayerID;
+                    er.StartPoint.X = sourceLine.StartPoint.X;
+                    er.StartPoint.Y = sourceLine.StartPoint.Y;
+                    er.EndPoint.X = sourceLine.EndPoint.X;
+                    er.EndPoint.Y = sourceLine.EndPoint.Y;
+                    er.LayerID = sourceLine.LayerID;
                     er.bDrawTempGraph = false;
                     iEntityList.Add(er);
                 }

@@ -462,8 +462,8 @@ namespace HM_BLL_Action
                     HM_Text2D TheShape = (HM_Text2D)theShapeContextInfo.theShape;
                     // Text is re-hatched from its current TTF info, at its stored cursor position,
                     // before its parameters are reset.
-                    HM_TTF m_ttfPolylineRC_1 = new HM_TTF(m_view);
-                    m_ttfPolylineRC_1.Do_TTF_Hatch(ref TheShape, (TheShape).getTTFInfo().strEdit, (TheShape).getTTFInfo().curPointPosition.X, (TheShape).getTTFInfo().curPointPosition.Y);
+                    HM_TTF ttf = new HM_TTF(m_view);
+                    ttf.Do_TTF_Hatch(ref TheShape, (TheShape).getTTFInfo().strEdit, (TheShape).getTTFInfo().curPointPosition.X, (TheShape).getTTFInfo().curPointPosition.Y);
                 }
                 // Applied after barcode and text regeneration, so the saved parameters override
                 // values those calls produce.
@@ -566,8 +566,8 @@ namespace HM_BLL_Action
                     // Prints the text string to the console only. It has no effect on restored
                     // state.
                     System.Console.WriteLine("--------------------------------------" + TheShape.getTTFInfo().strEdit + "--------------------------------------");
-                    HM_TTF m_ttfPolylineRC_1 = new HM_TTF(m_view);
-                    m_ttfPolylineRC_1.Do_TTF_Hatch(ref TheShape, (TheShape).getTTFInfo().strEdit, (TheShape).getTTFInfo().curPointPosition.X, (TheShape).getTTFInfo().curPointPosition.Y);
+                    HM_TTF ttf = new HM_TTF(m_view);
+                    ttf.Do_TTF_Hatch(ref TheShape, (TheShape).getTTFInfo().strEdit, (TheShape).getTTFInfo().curPointPosition.X, (TheShape).getTTFInfo().curPointPosition.Y);
                 }
                 theShapeContextInfo.theShape.HM_SetObjectParam(theShapeContextInfo.theParam);
 
@@ -856,8 +856,8 @@ namespace HM_BLL_Action
                             // The TTF info is set before hatching, so Do_TTF_Hatch rebuilds the
                             // outline from the recorded string and position.
                             mPolyLine2D.setTTFInfo(old_ttfInfoList[j]);
-                            HM_TTF m_ttfPolylineRC_1 = new HM_TTF(m_view);
-                            m_ttfPolylineRC_1.Do_TTF_Hatch(ref mPolyLine2D, old_ttfInfoList[j].strEdit, (float)old_ttfInfoList[j].X, (float)old_ttfInfoList[j].Y);
+                            HM_TTF ttf = new HM_TTF(m_view);
+                            ttf.Do_TTF_Hatch(ref mPolyLine2D, old_ttfInfoList[j].strEdit, (float)old_ttfInfoList[j].X, (float)old_ttfInfoList[j].Y);
                         }
                 }
                 else if (anEntity.GetPropertyType() == "BezierCurve")
@@ -1191,8 +1191,8 @@ namespace HM_BLL_Action
                             mPolyLine2D.Y = old_ttfInfoList[j].Y;
                             mPolyLine2D.Angle = old_ttfInfoList[j].Angle;
                             mPolyLine2D.setTTFInfo(old_ttfInfoList[j]);
-                            HM_TTF m_ttfPolylineRC_1 = new HM_TTF(m_view);
-                            m_ttfPolylineRC_1.Do_TTF_Hatch(ref mPolyLine2D, old_ttfInfoList[j].strEdit, (float)old_ttfInfoList[j].X, (float)old_ttfInfoList[j].Y);
+                            HM_TTF ttf = new HM_TTF(m_view);
+                            ttf.Do_TTF_Hatch(ref mPolyLine2D, old_ttfInfoList[j].strEdit, (float)old_ttfInfoList[j].X, (float)old_ttfInfoList[j].Y);
                         }
                     }
                 }
@@ -1633,8 +1633,8 @@ namespace HM_BLL_Action
                             mPolyLine2D.Y = new_ttfInfoLsit[j].Y;
                             mPolyLine2D.Angle = new_ttfInfoLsit[j].Angle;
                             mPolyLine2D.setTTFInfo(new_ttfInfoLsit[j]);
-                            HM_TTF m_ttfPolylineRC_1 = new HM_TTF(m_view);
-                            m_ttfPolylineRC_1.Do_TTF_Hatch(ref mPolyLine2D, new_ttfInfoLsit[j].strEdit, (float)new_ttfInfoLsit[j].X, (float)new_ttfInfoLsit[j].Y);
+                            HM_TTF ttf = new HM_TTF(m_view);
+                            ttf.Do_TTF_Hatch(ref mPolyLine2D, new_ttfInfoLsit[j].strEdit, (float)new_ttfInfoLsit[j].X, (float)new_ttfInfoLsit[j].Y);
                         }
                 }
 
@@ -1961,8 +1961,8 @@ namespace HM_BLL_Action
                             mPolyLine2D.Y = new_ttfInfoLsit[j].Y;
                             mPolyLine2D.Angle = new_ttfInfoLsit[j].Angle;
                             mPolyLine2D.setTTFInfo(new_ttfInfoLsit[j]);
-                            HM_TTF m_ttfPolylineRC_1 = new HM_TTF(m_view);
-                            m_ttfPolylineRC_1.Do_TTF_Hatch(ref mPolyLine2D, new_ttfInfoLsit[j].strEdit, (float)new_ttfInfoLsit[j].X, (float)new_ttfInfoLsit[j].Y);
+                            HM_TTF ttf = new HM_TTF(m_view);
+                            ttf.Do_TTF_Hatch(ref mPolyLine2D, new_ttfInfoLsit[j].strEdit, (float)new_ttfInfoLsit[j].X, (float)new_ttfInfoLsit[j].Y);
                         }
                 }
                 else if (anEntity.ShapeType == LorderiaShapeType.Combina)
