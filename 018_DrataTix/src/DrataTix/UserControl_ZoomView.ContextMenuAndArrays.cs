@@ -48,9 +48,9 @@ namespace DrataTix
                 SetTool_Turn_Finished(ENUM_HM_EntityMirrorType.ENUM_HM_EntityTurnType_Hor, center);
 
                 //动作状态改变时，及时发消息出去通知redo 和 undo 改变状态 
-                bool m_een = this.m_ActionManager.IsAbleToRedo();
-                bool m_enn = this.m_ActionManager.IsAbleToUndo();
-                RedoUndoDisplayStateEventArgs e = new RedoUndoDisplayStateEventArgs(m_een, m_enn);
+                bool bAbleToRedo = this.m_ActionManager.IsAbleToRedo();
+                bool bAbleToUndo = this.m_ActionManager.IsAbleToUndo();
+                RedoUndoDisplayStateEventArgs e = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
                 m_ChangeRedoUndoDisplayState(this, e);
             }
         }
@@ -86,9 +86,9 @@ namespace DrataTix
             SetTool_Turn_Finished(ENUM_HM_EntityMirrorType.ENUM_HM_EntityTurnType_Ver, center);
 
             //动作状态改变时，及时发消息出去通知redo 和 undo 改变状态 
-            bool m_een = this.m_ActionManager.IsAbleToRedo();
-            bool m_enn = this.m_ActionManager.IsAbleToUndo();
-            RedoUndoDisplayStateEventArgs e = new RedoUndoDisplayStateEventArgs(m_een, m_enn);
+            bool bAbleToRedo = this.m_ActionManager.IsAbleToRedo();
+            bool bAbleToUndo = this.m_ActionManager.IsAbleToUndo();
+            RedoUndoDisplayStateEventArgs e = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
             m_ChangeRedoUndoDisplayState(this, e);
         }
         #endregion
@@ -116,9 +116,9 @@ namespace DrataTix
                 SetTool_Mirror_Finished(ENUM_HM_EntityMirrorType.ENUM_HM_EntityMirrorType_Hor, m_SelectionManager.GetDeltaY());
 
                 //动作状态改变时，及时发消息出去通知redo 和 undo 改变状态 
-                bool m_een = this.m_ActionManager.IsAbleToRedo();
-                bool m_enn = this.m_ActionManager.IsAbleToUndo();
-                RedoUndoDisplayStateEventArgs e = new RedoUndoDisplayStateEventArgs(m_een, m_enn);
+                bool bAbleToRedo = this.m_ActionManager.IsAbleToRedo();
+                bool bAbleToUndo = this.m_ActionManager.IsAbleToUndo();
+                RedoUndoDisplayStateEventArgs e = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
                 m_ChangeRedoUndoDisplayState(this, e);
             }
         }
@@ -143,9 +143,9 @@ namespace DrataTix
                 SetTool_Mirror_Finished(ENUM_HM_EntityMirrorType.ENUM_HM_EntityMirrorType_Ver, m_SelectionManager.GetDeltaX());
 
                 //动作状态改变时，及时发消息出去通知redo 和 undo 改变状态 
-                bool m_een = this.m_ActionManager.IsAbleToRedo();
-                bool m_enn = this.m_ActionManager.IsAbleToUndo();
-                RedoUndoDisplayStateEventArgs e = new RedoUndoDisplayStateEventArgs(m_een, m_enn);
+                bool bAbleToRedo = this.m_ActionManager.IsAbleToRedo();
+                bool bAbleToUndo = this.m_ActionManager.IsAbleToUndo();
+                RedoUndoDisplayStateEventArgs e = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
                 m_ChangeRedoUndoDisplayState(this, e);
             }
         }
@@ -534,9 +534,9 @@ namespace DrataTix
             ActionShape.SetView(this);
             GetActionManager().AddAction(ref ActionShape);
 
-            bool m_een = this.m_ActionManager.IsAbleToRedo();
-            bool m_enn = this.m_ActionManager.IsAbleToUndo();
-            RedoUndoDisplayStateEventArgs redoorundo = new RedoUndoDisplayStateEventArgs(m_een, m_enn);
+            bool bAbleToRedo = this.m_ActionManager.IsAbleToRedo();
+            bool bAbleToUndo = this.m_ActionManager.IsAbleToUndo();
+            RedoUndoDisplayStateEventArgs redoorundo = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
             m_ChangeRedoUndoDisplayState(this, redoorundo); 
         }
         #endregion
@@ -603,9 +603,9 @@ namespace DrataTix
                 ActionShape.SetNewState(lstSelectedShapes);
                 Action_Base ActionShapePtr = ActionShape;
                 m_ActionManager.AddAction(ref ActionShapePtr);
-                bool m_een = m_ActionManager.IsAbleToRedo();
-                bool m_enn = m_ActionManager.IsAbleToUndo();
-                RedoUndoDisplayStateEventArgs redoorundo = new RedoUndoDisplayStateEventArgs(m_een, m_enn);
+                bool bAbleToRedo = m_ActionManager.IsAbleToRedo();
+                bool bAbleToUndo = m_ActionManager.IsAbleToUndo();
+                RedoUndoDisplayStateEventArgs redoorundo = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
                 m_ChangeRedoUndoDisplayState(this, redoorundo);
                 //在图元属性窗口，刷新选中图元的属性
                 PropertyEventArgs propertyarg = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
@@ -696,9 +696,9 @@ namespace DrataTix
             ActionShape.SetView(this);
             GetActionManager().AddAction(ref ActionShape);
 
-            bool m_een = this.m_ActionManager.IsAbleToRedo();
-            bool m_enn = this.m_ActionManager.IsAbleToUndo();
-            RedoUndoDisplayStateEventArgs redoorundo = new RedoUndoDisplayStateEventArgs(m_een, m_enn);
+            bool bAbleToRedo = this.m_ActionManager.IsAbleToRedo();
+            bool bAbleToUndo = this.m_ActionManager.IsAbleToUndo();
+            RedoUndoDisplayStateEventArgs redoorundo = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
             m_ChangeRedoUndoDisplayState(this, redoorundo);
         }
         #endregion

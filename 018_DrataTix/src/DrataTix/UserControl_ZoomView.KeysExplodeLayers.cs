@@ -1207,9 +1207,9 @@ namespace DrataTix
                     action.SetView(this);
                     GetActionManager().AddAction(ref action);
                     ///////格式设定开始动作 通知Action增加
-                    bool m_bUndoEnable = m_ActionManager.IsAbleToRedo();
-                    bool m_bRedoEnable = m_ActionManager.IsAbleToUndo();
-                    RedoUndoDisplayStateEventArgs eState = new RedoUndoDisplayStateEventArgs(m_bUndoEnable, m_bRedoEnable);
+                    bool bAbleToRedo = m_ActionManager.IsAbleToRedo();
+                    bool bAbleToUndo = m_ActionManager.IsAbleToUndo();
+                    RedoUndoDisplayStateEventArgs eState = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
                     m_ChangeRedoUndoDisplayState.Invoke(this, eState);
                 }
 
