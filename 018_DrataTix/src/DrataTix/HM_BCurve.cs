@@ -710,7 +710,7 @@ namespace DrataTix
             // Repeat passes are bracketed by Gen_RecycleHead and Gen_RecycleTail using the same
             // tag 10. The offset and packet index saved right after the head are passed back to
             // the tail, so both must come from the same head call.
-            int m_hatchresult = 0;
+            int hatchResult = 0;
             uint n;
             if (bMarkOutLineFirst)
             {
@@ -742,16 +742,16 @@ namespace DrataTix
                                 noffset = (uint)theUDM.Gen_RecycleHead(n, 10);
                                 Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                             }
-                            m_hatchresult = GetHatchDataUDMGenBin(ref theUDM);
+                            hatchResult = GetHatchDataUDMGenBin(ref theUDM);
                         }
                         else if (nUDMIndexHatch > 0)
                         {
-                            m_hatchresult = GetHatchDataUDMGenBin2(ref theUDM);
+                            hatchResult = GetHatchDataUDMGenBin2(ref theUDM);
                         }
 
-                        if (-1 == m_hatchresult)
+                        if (-1 == hatchResult)
                         {
-                            return m_hatchresult;
+                            return hatchResult;
                         }
                     }
                     // The tail is written whenever the repeat count is above 1. If neither branch
@@ -773,15 +773,15 @@ namespace DrataTix
                     {
                         if (nUDMIndexHatch == 0)
                         {
-                            m_hatchresult = GetHatchDataUDMGenBin(ref theUDM);
+                            hatchResult = GetHatchDataUDMGenBin(ref theUDM);
                         }
                         else if (nUDMIndexHatch > 0)
                         {
-                            m_hatchresult = GetHatchDataUDMGenBin2(ref theUDM);
+                            hatchResult = GetHatchDataUDMGenBin2(ref theUDM);
                         }
-                        if (-1 == m_hatchresult)
+                        if (-1 == hatchResult)
                         {
-                            return m_hatchresult;
+                            return hatchResult;
                         }
                     }
                 }
@@ -798,15 +798,15 @@ namespace DrataTix
                             n = (uint)MarkParameters.m_LaserPropritesStruct.m_repeatCount;
                             noffset = (uint)theUDM.Gen_RecycleHead(n, 10);
                             Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
-                            m_hatchresult = GetHatchDataUDMGenBin(ref theUDM);
+                            hatchResult = GetHatchDataUDMGenBin(ref theUDM);
                         }
                         else if (nUDMIndexHatch > 0)
                         {
-                            m_hatchresult = GetHatchDataUDMGenBin2(ref theUDM);
+                            hatchResult = GetHatchDataUDMGenBin2(ref theUDM);
                         }
-                        if (-1 == m_hatchresult)
+                        if (-1 == hatchResult)
                         {
-                            return m_hatchresult;
+                            return hatchResult;
                         }
                     }
                     if (OutLine)
@@ -833,15 +833,15 @@ namespace DrataTix
                     {
                         if (nUDMIndexHatch == 0)
                         {
-                            m_hatchresult = GetHatchDataUDMGenBin(ref theUDM);
+                            hatchResult = GetHatchDataUDMGenBin(ref theUDM);
                         }
                         else if (nUDMIndexHatch > 0)
                         {
-                            m_hatchresult = GetHatchDataUDMGenBin2(ref theUDM);
+                            hatchResult = GetHatchDataUDMGenBin2(ref theUDM);
                         }
-                        if (-1 == m_hatchresult)
+                        if (-1 == hatchResult)
                         {
-                            return m_hatchresult;
+                            return hatchResult;
                         }
                     }
                     if (OutLine)
@@ -867,7 +867,7 @@ namespace DrataTix
         /// <returns></returns>
         public override int UDMGroupGenBin(ref HM_DAL_UdmGenerator theUDM)
         {
-            int m_hatchresult = 0;
+            int hatchResult = 0;
             if (bMarkOutLineFirst)
             {
 
@@ -883,15 +883,15 @@ namespace DrataTix
                 {
                     if (nUDMIndexHatch == 0)
                     {
-                        m_hatchresult = GetHatchDataUDMGenBin(ref theUDM);
+                        hatchResult = GetHatchDataUDMGenBin(ref theUDM);
                     }
                     else if (nUDMIndexHatch > 0)
                     {
-                        m_hatchresult = GetHatchDataUDMGenBin2(ref theUDM);
+                        hatchResult = GetHatchDataUDMGenBin2(ref theUDM);
                     }
-                    if (-1 == m_hatchresult)
+                    if (-1 == hatchResult)
                     {
-                        return m_hatchresult;
+                        return hatchResult;
                     }
                 }
             }
@@ -901,15 +901,15 @@ namespace DrataTix
                 {
                     if (nUDMIndexHatch == 0)
                     {
-                        m_hatchresult = GetHatchDataUDMGenBin(ref theUDM);
+                        hatchResult = GetHatchDataUDMGenBin(ref theUDM);
                     }
                     else if (nUDMIndexHatch > 0)
                     {
-                        m_hatchresult = GetHatchDataUDMGenBin2(ref theUDM);
+                        hatchResult = GetHatchDataUDMGenBin2(ref theUDM);
                     }
-                    if (-1 == m_hatchresult)
+                    if (-1 == hatchResult)
                     {
-                        return m_hatchresult;
+                        return hatchResult;
                     }
                 }
                 if (OutLine)

@@ -718,7 +718,7 @@ namespace DrataTix
             // Writes one line of the form "bezier2d 0,N,x,y,z,...;" where N is the number of
             // control points and each point adds three values with six decimals. The last z has no
             // trailing comma, so the list ends right before ";".
-            string m_szBezier2dMarkCommand = "bezier2d ";
+            string szBezier2dMarkCommand = "bezier2d ";
 
             // This exports ControlPoints, not Vertices, so it only has content after a draw has
             // built them.
@@ -748,7 +748,7 @@ namespace DrataTix
                 szPNum1 += sX[i]+sY[i]+sZ[i];
                 if (i == ControlPoints.Count - 1)
                 {
-                    string szCommandAll = m_szBezier2dMarkCommand + PtStartPointID + szQNum1 + szPNum1+";\r\n";
+                    string szCommandAll = szBezier2dMarkCommand + PtStartPointID + szQNum1 + szPNum1+";\r\n";
                     strScript.Append(szCommandAll);
                     
                 }

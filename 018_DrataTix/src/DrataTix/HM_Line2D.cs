@@ -350,11 +350,11 @@ namespace DrataTix
             // The midpoint is computed but never added; only start then end are offered as
             // proximity points, so point index 0 is start and 1 is end, matching
             // Edit_DoProximityPoint.
-            LORDERIA.ObjectLibrary.LORDERIAPointEx m_SelectPoint = new LORDERIA.ObjectLibrary.LORDERIAPointEx((this.EndPoint.X + this.StartPoint.X) / 2f, (this.EndPoint.Y + this.StartPoint.Y) / 2f);
-            LORDERIA.ObjectLibrary.LORDERIAPointEx m_point1 =new LORDERIA.ObjectLibrary.LORDERIAPointEx(this.EndPoint.X, this.EndPoint.Y);
-            LORDERIA.ObjectLibrary.LORDERIAPointEx m_point2 =new LORDERIA.ObjectLibrary.LORDERIAPointEx(this.StartPoint.X, this.StartPoint.Y);
-            proximityList.Add(m_point2);
-            proximityList.Add(m_point1);
+            LORDERIA.ObjectLibrary.LORDERIAPointEx selectPoint = new LORDERIA.ObjectLibrary.LORDERIAPointEx((this.EndPoint.X + this.StartPoint.X) / 2f, (this.EndPoint.Y + this.StartPoint.Y) / 2f);
+            LORDERIA.ObjectLibrary.LORDERIAPointEx point1 =new LORDERIA.ObjectLibrary.LORDERIAPointEx(this.EndPoint.X, this.EndPoint.Y);
+            LORDERIA.ObjectLibrary.LORDERIAPointEx point2 =new LORDERIA.ObjectLibrary.LORDERIAPointEx(this.StartPoint.X, this.StartPoint.Y);
+            proximityList.Add(point2);
+            proximityList.Add(point1);
             return proximityList;
         }
 
@@ -715,20 +715,20 @@ namespace DrataTix
         {
             // Format is "line2d sx,sy,sz,ex,ey,ez;" with six decimals. ToString uses the current
             // culture, so the decimal separator can vary.
-            string m_Script = "line2d ";
-            m_Script = m_Script + this.StartPoint.X.ToString("F6");
-            m_Script = m_Script + ",";
-            m_Script = m_Script + this.StartPoint.Y.ToString("F6");
-            m_Script = m_Script + ",";
-            m_Script = m_Script + this.StartPoint.Z.ToString("F6");
-            m_Script = m_Script + ",";
-            m_Script = m_Script + this.EndPoint.X.ToString("F6");
-            m_Script = m_Script + ",";
-            m_Script = m_Script + this.EndPoint.Y.ToString("F6");
-            m_Script = m_Script + ",";
-            m_Script = m_Script + this.EndPoint.Z.ToString("F6");
-            m_Script = m_Script + ";\r\n";
-            strScript.Append(m_Script);
+            string script = "line2d ";
+            script = script + this.StartPoint.X.ToString("F6");
+            script = script + ",";
+            script = script + this.StartPoint.Y.ToString("F6");
+            script = script + ",";
+            script = script + this.StartPoint.Z.ToString("F6");
+            script = script + ",";
+            script = script + this.EndPoint.X.ToString("F6");
+            script = script + ",";
+            script = script + this.EndPoint.Y.ToString("F6");
+            script = script + ",";
+            script = script + this.EndPoint.Z.ToString("F6");
+            script = script + ";\r\n";
+            strScript.Append(script);
         }
 
         private void changeMarkDirection(ref LORDERIA.ObjectLibrary.HM_DAL_UdmGenerator theUDM)

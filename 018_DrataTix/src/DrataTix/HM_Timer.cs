@@ -200,11 +200,11 @@ namespace DrataTix
         {
             if (MarkParameters.m_LaserPropritesStruct.m_repeatCount > 1)
             {
-                uint m_nOffset = 0;
+                uint nOffset = 0;
                 uint m_repeatCount = (uint)MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                m_nOffset = (uint)theUDM.Gen_RecycleHead(m_repeatCount, (byte)ETLUDMDataPacketType.Recycle);
+                nOffset = (uint)theUDM.Gen_RecycleHead(m_repeatCount, (byte)ETLUDMDataPacketType.Recycle);
                 theUDM.Gen_Waitt(Delay_Ms * 100);//等
-                theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, m_nOffset);
+                theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, nOffset);
             }
             else
             {

@@ -27,22 +27,22 @@ namespace DrataTix
             if (m_SelectionManager.GetSelectedEntityCount() > 0)
             {
                 /*镜像*/
-                LorderiaShape m_CurrentSelectedEntity = m_SelectionManager.GetCurrentEntity();
+                LorderiaShape currentSelectedEntity = m_SelectionManager.GetCurrentEntity();
                 List<LorderiaShape> lstSelectedEntities = m_SelectionManager.GetSelectedEntityList();
                 if (lstSelectedEntities.Count <= 0) return;
                 //*水平镜像*/
-                double m_old_lfbound = 0.0, m_old_rfbound = 0.0, m_old_tpbound = 0.0, m_old_btbound = 0.0;
+                double oldLeftBound = 0.0, oldRightBound = 0.0, oldTopBound = 0.0, oldBottomBound = 0.0;
                 PointVal_t center = new PointVal_t(0.0f, 0.0f);
                 PointVal_t m_Point = new PointVal_t(0.0f, 0.0f);
-                RefreshBounds(lstSelectedEntities, ref m_old_lfbound, ref m_old_rfbound, ref m_old_tpbound, ref m_old_btbound);
+                RefreshBounds(lstSelectedEntities, ref oldLeftBound, ref oldRightBound, ref oldTopBound, ref oldBottomBound);
                 // The mirror centre is the midpoint of the bounds that RefreshBounds computes over
                 // the selected list. For example, left 10 and right 30 give x = 20.
-                center.x = (float)(m_old_lfbound + m_old_rfbound) / 2.0f;
-                center.y = (float)(m_old_tpbound + m_old_btbound) / 2.0f;
+                center.x = (float)(oldLeftBound + oldRightBound) / 2.0f;
+                center.y = (float)(oldTopBound + oldBottomBound) / 2.0f;
 
-                PointVal_t m_CopyStartPoint = new PointVal_t(0.0f, 0.0f);
-                m_CopyStartPoint.x = (m_SelectionManager.GetLeftBound() + m_SelectionManager.GetRightBound()) / 2;
-                m_CopyStartPoint.y = (m_SelectionManager.GetBottomBound() + m_SelectionManager.GetTopBound()) / 2;
+                PointVal_t copyStartPoint = new PointVal_t(0.0f, 0.0f);
+                copyStartPoint.x = (m_SelectionManager.GetLeftBound() + m_SelectionManager.GetRightBound()) / 2;
+                copyStartPoint.y = (m_SelectionManager.GetBottomBound() + m_SelectionManager.GetTopBound()) / 2;
                 // The turn is recorded as an action inside SetTool_Turn_Finished, so the redo/undo
                 // state is read after it.
                 SetTool_Turn_Finished(ENUM_HM_EntityMirrorType.ENUM_HM_EntityTurnType_Hor, center);
@@ -59,7 +59,7 @@ namespace DrataTix
         #region 对选中图元进行垂直镜像
         public void DoVerticalTurn()
         {
-            LorderiaShape m_CurrentSelectedEntity = m_SelectionManager.GetCurrentEntity();
+            LorderiaShape currentSelectedEntity = m_SelectionManager.GetCurrentEntity();
             List<LorderiaShape> lstSelectedEntities = m_SelectionManager.GetSelectedEntityList();
             // Unlike the horizontal turn, an empty selection shows a message here instead of
             // returning silently.
@@ -69,18 +69,18 @@ namespace DrataTix
                 return;
             }
             //*垂直镜像*/
-            double m_old_lfbound = 0.0, m_old_rfbound = 0.0, m_old_tpbound = 0.0, m_old_btbound = 0.0;
+            double oldLeftBound = 0.0, oldRightBound = 0.0, oldTopBound = 0.0, oldBottomBound = 0.0;
             PointVal_t center = new PointVal_t(0.0f, 0.0f);
             PointVal_t m_Point = new PointVal_t(0.0f, 0.0f);
             // The centre comes from the selected list's own bounds, not from the selection
             // manager's bounds.
-            RefreshBounds(lstSelectedEntities, ref m_old_lfbound, ref m_old_rfbound, ref m_old_tpbound, ref m_old_btbound);
-            center.x = (float)(m_old_lfbound + m_old_rfbound) / 2.0f;
-            center.y = (float)(m_old_tpbound + m_old_btbound) / 2.0f;
+            RefreshBounds(lstSelectedEntities, ref oldLeftBound, ref oldRightBound, ref oldTopBound, ref oldBottomBound);
+            center.x = (float)(oldLeftBound + oldRightBound) / 2.0f;
+            center.y = (float)(oldTopBound + oldBottomBound) / 2.0f;
 
-            PointVal_t m_CopyStartPoint = new PointVal_t(0.0f, 0.0f);
-            m_CopyStartPoint.x = (m_SelectionManager.GetLeftBound() + m_SelectionManager.GetRightBound()) / 2;
-            m_CopyStartPoint.y = (m_SelectionManager.GetBottomBound() + m_SelectionManager.GetTopBound()) / 2;
+            PointVal_t copyStartPoint = new PointVal_t(0.0f, 0.0f);
+            copyStartPoint.x = (m_SelectionManager.GetLeftBound() + m_SelectionManager.GetRightBound()) / 2;
+            copyStartPoint.y = (m_SelectionManager.GetBottomBound() + m_SelectionManager.GetTopBound()) / 2;
             // The vertical turn uses the same centre as the horizontal one; only the mirror type
             // differs.
             SetTool_Turn_Finished(ENUM_HM_EntityMirrorType.ENUM_HM_EntityTurnType_Ver, center);
@@ -428,12 +428,12 @@ namespace DrataTix
         #endregion
 
         #region 复制选中图元时变化处理（移动）
-        private void SetCopy_RectPosition(PointVal_t m_CopyStartPoint, PointVal_t m_Point)
+        private void SetCopy_RectPosition(PointVal_t copyStartPoint, PointVal_t m_Point)
         {
             // The offset is the destination minus the start. For example, a start of (10,10) and a
             // point of (25,5) pans every copy by (15,-5).
-            double Delta_x = (m_Point.x - m_CopyStartPoint.x);
-            double Delta_y = (m_Point.y - m_CopyStartPoint.y);
+            double Delta_x = (m_Point.x - copyStartPoint.x);
+            double Delta_y = (m_Point.y - copyStartPoint.y);
 
             foreach (LorderiaShape pority in m_SelectionManager.GetCopyEntitiesList())
             {
@@ -447,10 +447,10 @@ namespace DrataTix
         #endregion
 
         #region 复制选中图元时变化处理（移动+可选择是否旋转）
-        private void SetCopy_PolyPosition(PointVal_t m_CopyStartPoint, PointVal_t m_Point, double m_angle, bool m_Rotate)
+        private void SetCopy_PolyPosition(PointVal_t copyStartPoint, PointVal_t m_Point, double m_angle, bool m_Rotate)
         {
-            double Delta_x = (m_Point.x - m_CopyStartPoint.x);
-            double Delta_y = (m_Point.y - m_CopyStartPoint.y);
+            double Delta_x = (m_Point.x - copyStartPoint.x);
+            double Delta_y = (m_Point.y - copyStartPoint.y);
 
             foreach (LorderiaShape pority in m_SelectionManager.GetCopyEntitiesList())
             {
@@ -546,29 +546,29 @@ namespace DrataTix
         {
             if (m_SelectionManager.GetSelectedEntityCount() > 0)
             {
-                List<LorderiaShape> m_SelectedEntity = m_SelectionManager.GetSelectedEntityList();
-                List<LorderiaShape> m_CopyEntity = new List<LorderiaShape>();
+                List<LorderiaShape> selectedEntity = m_SelectionManager.GetSelectedEntityList();
+                List<LorderiaShape> copyEntity = new List<LorderiaShape>();
 
                 // The originals are left unchanged. Each clone is shrunk or grown by fDelta, added
                 // to the current layer, and recorded together as one create action.
-                for (int i = 0; i < m_SelectedEntity.Count; i++)
+                for (int i = 0; i < selectedEntity.Count; i++)
                 {
                     /*获取复制且偏移的图元副本*/
-                    LorderiaShape mShape = m_SelectedEntity[i].Clone();
+                    LorderiaShape mShape = selectedEntity[i].Clone();
                     mShape.Edit_Start();
                     mShape.Edit_DoContrac_Expand(fDelta);
                     mShape.Edit_End();
                     /*将图元添加到当前层*/
                     m_core.AddNewEntity(ref mShape);
-                    m_CopyEntity.Add(mShape);
+                    copyEntity.Add(mShape);
                 }
                 // The create action holds only the new clones, so undo removes them and nothing
                 // else.
-                Action_Base ActionShape = new Action_Create(m_CopyEntity);
+                Action_Base ActionShape = new Action_Create(copyEntity);
                 ActionShape.SetView(this);
                 m_ActionManager.AddAction(ref ActionShape);
 
-                ActionEventArgs action = new ActionEventArgs(m_CopyEntity, EActionType.AddShape);
+                ActionEventArgs action = new ActionEventArgs(copyEntity, EActionType.AddShape);
                 //将消息发射出去
                 m_ObjectAction(this, action);
             }
@@ -592,8 +592,8 @@ namespace DrataTix
                     ety.Edit_DoContrac_Expand(fDelta);
                     ety.Edit_End();
                 }
-                double m_old_lfbound = 0.0, m_old_rfbound = 0.0, m_old_tpbound = 0.0, m_old_btbound = 0.0;
-                RefreshBounds(lstSelectedShapes, ref m_old_lfbound, ref m_old_rfbound, ref m_old_tpbound, ref m_old_btbound);
+                double oldLeftBound = 0.0, oldRightBound = 0.0, oldTopBound = 0.0, oldBottomBound = 0.0;
+                RefreshBounds(lstSelectedShapes, ref oldLeftBound, ref oldRightBound, ref oldTopBound, ref oldBottomBound);
 
                 // The selection manager's own bounds are refreshed so that the handles match the
                 // resized shapes.
@@ -855,10 +855,10 @@ namespace DrataTix
                 textEntity.setCurrentPoint(new PointF(textEntity.getTTFInfo().curPointPosition.X, textEntity.getTTFInfo().curPointPosition.Y));
                 textEntity.setTTFInfo(ttfinfo);
                 textEntity.PatternDataList = dlg.PatternList;
-                HM_TTF m_TTF1 = new HM_TTF(this);
+                HM_TTF ttf = new HM_TTF(this);
                 // The text outline and hatch are regenerated from the edited string at the kept
                 // position.
-                m_TTF1.Do_TTF_Hatch(ref textEntity, ttfinfo.strEdit, textEntity.getTTFInfo().curPointPosition.X, textEntity.getTTFInfo().curPointPosition.Y);
+                ttf.Do_TTF_Hatch(ref textEntity, ttfinfo.strEdit, textEntity.getTTFInfo().curPointPosition.X, textEntity.getTTFInfo().curPointPosition.Y);
                 //将计算图元阵列数据信息为true
                 textEntity.IsCalHatchDate = true;
                 List<LorderiaShape> lstEntity = new List<LorderiaShape>();
@@ -881,8 +881,8 @@ namespace DrataTix
         public void Save_Vector_File(string filename)
         {
             int m_Num = 0;
-            List<LorderiaShape> m_Perity_Data = new List<LorderiaShape>();
-            m_core.GetAllEntities(ref m_Perity_Data);
+            List<LorderiaShape> allShapes = new List<LorderiaShape>();
+            m_core.GetAllEntities(ref allShapes);
             List<string> lstFileNames = new List<string>();
             bool backup = false;
             string[] restore_hatch = null;
@@ -933,8 +933,8 @@ namespace DrataTix
         public void Save_Vector_File(string Sourcefilename, string DestFile, bool SaveAs)
         {
             int m_Num = 0;
-            List<LorderiaShape> m_Perity_Data = new List<LorderiaShape>();
-            m_core.GetAllEntities(ref m_Perity_Data);
+            List<LorderiaShape> allShapes = new List<LorderiaShape>();
+            m_core.GetAllEntities(ref allShapes);
             List<string> lstFileNames = new List<string>();
             bool backup = false;
             string[] restore_hatch = null;
@@ -987,8 +987,8 @@ namespace DrataTix
         #region 打开矢量图数据文件
         public string[] Open_Vector_File(string filename)
         {
-            List<LorderiaShape> m_Perity_Data = new List<LorderiaShape>();
-            m_core.GetAllEntities(ref m_Perity_Data);
+            List<LorderiaShape> allShapes = new List<LorderiaShape>();
+            m_core.GetAllEntities(ref allShapes);
             // This returns the paths of the unpacked files; the loaded entities are not changed
             // here.
             string[] pNameList = Packer.Unpack(filename);

@@ -780,26 +780,26 @@ namespace DrataTix
            
             if (m_SelectionManager.GetSelectedEntityCount() > 0)
             {
-                List<LorderiaShape> m_etyTmp = m_SelectionManager.GetSelectedEntityList();
-                ArrayList m_tmpAl = new ArrayList();
+                List<LorderiaShape> selectedShapes = m_SelectionManager.GetSelectedEntityList();
+                ArrayList savedShapes = new ArrayList();
                 // Copies the shapes into a separate list first, because the selection lists are
                 // cleared just below.
-                for (int i = 0; i < m_etyTmp.Count; i++)
+                for (int i = 0; i < selectedShapes.Count; i++)
                 {
-                    LorderiaShape ety = m_etyTmp[i];
-                    m_tmpAl.Add(ety);
+                    LorderiaShape ety = selectedShapes[i];
+                    savedShapes.Add(ety);
                 }
                 m_SelectionManager.SelectedEntityListClear();//清空选择对象表
                 m_SelectionManager.GetCopyEntitiesList().Clear();
                 m_SelectionManager.GetEditingEntityList().Clear();
-                for (int i = 0; i < m_tmpAl.Count; i++)
+                for (int i = 0; i < savedShapes.Count; i++)
                 {
-                    LorderiaShape ety = (LorderiaShape)m_tmpAl[i];
+                    LorderiaShape ety = (LorderiaShape)savedShapes[i];
                     m_SelectionManager.AddCopyEntity(ref ety);//该属性列表记录拷贝对象
                     m_SelectionManager.AddSelectedEntity(ref ety);//属性，记录选择对象
-                    List<LorderiaShape> m_etyTmp1 = new List<LorderiaShape>();
-                    m_etyTmp1.Add(ety);
-                    PropertyEventArgs ev = new PropertyEventArgs(m_etyTmp1, true, true);
+                    List<LorderiaShape> oneShapeList = new List<LorderiaShape>();
+                    oneShapeList.Add(ety);
+                    PropertyEventArgs ev = new PropertyEventArgs(oneShapeList, true, true);
                     // One property event per shape, each carrying a single-shape list.
                     this.objectSelected(this, ev);
                     m_SelectionManager.AddEditingEntity(ref ety);
@@ -851,7 +851,7 @@ namespace DrataTix
             {//左右翻转
                 if (m_SelectionManager.GetSelectedEntityCount() > 0)
                 {
-                    List<LorderiaShape> m_etyTmp = m_SelectionManager.GetSelectedEntityList();//得到选择对象
+                    List<LorderiaShape> selectedShapes = m_SelectionManager.GetSelectedEntityList();//得到选择对象
                     double fLeft = 0.0, fRight = 0.0, fTop = 0.0, fBottom = 0.0;
                     double fDelta = 0.0;
                     LORDERIA.ObjectLibrary.PointVal_t pCenterPoint = new LORDERIA.ObjectLibrary.PointVal_t(0f, 0.0f);
@@ -862,13 +862,13 @@ namespace DrataTix
                     Act_addToGroup.SetOldState(m_core.Get_Layers());
                     List<LorderiaLayer> entityLayersList = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);//层的集合
                     List<LorderiaShape> MirrorShapeList = new List<LorderiaShape>();//镜象实体列表
-                    List<LorderiaShape> m_FinalShapeList = new List<LorderiaShape>();//实体列表将已绘制的实体从文档中删除,然后进行变换重新加入到文档中
+                    List<LorderiaShape> finalShapeList = new List<LorderiaShape>();//实体列表将已绘制的实体从文档中删除,然后进行变换重新加入到文档中
 
                     #region	转换类型
 
-                    for (int i = 0; i < m_etyTmp.Count; i++)
+                    for (int i = 0; i < selectedShapes.Count; i++)
                     {
-                        LorderiaShape tmpSelectedShape = m_etyTmp[i];
+                        LorderiaShape tmpSelectedShape = selectedShapes[i];
                         MirrorShapeList.Add(tmpSelectedShape);
                     }
 
@@ -878,11 +878,11 @@ namespace DrataTix
 
                     // This check comes after the undo action has been created but before anything
                     // changes. An empty selection leaves the document untouched.
-                    if (m_etyTmp.Count == 0){return;}
+                    if (selectedShapes.Count == 0){return;}
                     //标记相同对象
-                    for (int i = 0; i < m_etyTmp.Count; i++)
+                    for (int i = 0; i < selectedShapes.Count; i++)
                     {
-                        LorderiaShape tmpSelectedShape = m_etyTmp[i];
+                        LorderiaShape tmpSelectedShape = selectedShapes[i];
                         for (int j = 0; j < entityLayersList.Count; j++)
                         {
                             LorderiaLayer tmpLayer = entityLayersList[j];
@@ -902,7 +902,7 @@ namespace DrataTix
                     }
 
 
-                    ActionEventArgs evRemove = new ActionEventArgs(m_etyTmp, EActionType.DeleteShape);
+                    ActionEventArgs evRemove = new ActionEventArgs(selectedShapes, EActionType.DeleteShape);
                     // Listeners are told about the removal before the mirrored copies are added.
                     this.m_ObjectAction(this, evRemove);
 
@@ -928,7 +928,7 @@ namespace DrataTix
                         shapeForMirroring.Edit_Horizontal_Turn(CenterPoint);
                         shapeForMirroring.Edit_End();
                         this.m_curEntity = shapeForMirroring;
-                        m_FinalShapeList.Add(shapeForMirroring);
+                        finalShapeList.Add(shapeForMirroring);
 
                         // Adds each clone to the document and the bound selection straight away,
                         // one at a time.
@@ -950,9 +950,9 @@ namespace DrataTix
 
 
 
-                    ActionEventArgs ev = new ActionEventArgs(m_FinalShapeList, EActionType.AddShape);
+                    ActionEventArgs ev = new ActionEventArgs(finalShapeList, EActionType.AddShape);
                     this.m_ObjectAction(this, ev);
-                    PropertyEventArgs pp = new PropertyEventArgs(m_FinalShapeList, true, true);
+                    PropertyEventArgs pp = new PropertyEventArgs(finalShapeList, true, true);
                     this.objectSelected(this, pp);
 
                 }//--
@@ -966,7 +966,7 @@ namespace DrataTix
             {//上下翻转
                 if (m_SelectionManager.GetSelectedEntityCount() > 0)
                 {
-                    List<LorderiaShape> m_etyTmp = m_SelectionManager.GetSelectedEntityList();
+                    List<LorderiaShape> selectedShapes = m_SelectionManager.GetSelectedEntityList();
                     double fLeft = 0.0, fRight = 0.0, fTop = 0.0, fBottom = 0.0;
                     double fDelta = 0.0;
                     LORDERIA.ObjectLibrary.PointVal_t pCenterPoint = new LORDERIA.ObjectLibrary.PointVal_t(0f, 0.0f);
@@ -975,12 +975,12 @@ namespace DrataTix
                     Act_addToGroup.SetOldState(m_core.Get_Layers());
                     List<LorderiaLayer> entityLayersList = m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
                     List<LorderiaShape> MirrorShapeList = new List<LorderiaShape>();
-                    List<LorderiaShape> m_FinalShapeList = new List<LorderiaShape>();
+                    List<LorderiaShape> finalShapeList = new List<LorderiaShape>();
 
                     #region "Convert Types"
-                    for (int i = 0; i < m_etyTmp.Count; i++)
+                    for (int i = 0; i < selectedShapes.Count; i++)
                     {
-                        LorderiaShape tmpSelectedShape = m_etyTmp[i];
+                        LorderiaShape tmpSelectedShape = selectedShapes[i];
                         MirrorShapeList.Add(tmpSelectedShape);
                     }
 
@@ -988,13 +988,13 @@ namespace DrataTix
 
                     #region "Delete Drawn Entity from Docu
 
-                    if (m_etyTmp.Count == 0)
+                    if (selectedShapes.Count == 0)
                     {
                         return;
                     }
-                    for (int i = 0; i < m_etyTmp.Count; i++)
+                    for (int i = 0; i < selectedShapes.Count; i++)
                     {
-                        LorderiaShape tmpSelectedShape = m_etyTmp[i];
+                        LorderiaShape tmpSelectedShape = selectedShapes[i];
                         for (int j = 0; j < entityLayersList.Count; j++)
                         {
                             LorderiaLayer tmpLayer = entityLayersList[j];
@@ -1011,7 +1011,7 @@ namespace DrataTix
                     }
 
 
-                    ActionEventArgs evRemove = new ActionEventArgs(m_etyTmp, EActionType.DeleteShape);
+                    ActionEventArgs evRemove = new ActionEventArgs(selectedShapes, EActionType.DeleteShape);
                     this.m_ObjectAction(this, evRemove);
 
 
@@ -1034,7 +1034,7 @@ namespace DrataTix
 
                         shapeForMirroring.Edit_End();
                         this.m_curEntity = shapeForMirroring;
-                        m_FinalShapeList.Add(shapeForMirroring);
+                        finalShapeList.Add(shapeForMirroring);
 
                         this._SetTool_TurnFinished(true);
 
@@ -1052,9 +1052,9 @@ namespace DrataTix
 
 
 
-                    ActionEventArgs ev = new ActionEventArgs(m_FinalShapeList, EActionType.AddShape);
+                    ActionEventArgs ev = new ActionEventArgs(finalShapeList, EActionType.AddShape);
                     this.m_ObjectAction(this, ev);
-                    PropertyEventArgs pp = new PropertyEventArgs(m_FinalShapeList, true, true);
+                    PropertyEventArgs pp = new PropertyEventArgs(finalShapeList, true, true);
                     this.objectSelected(this, pp);
                 }
                 m_SelectionManager.GetEditingEntityList().Clear();
@@ -1075,14 +1075,14 @@ namespace DrataTix
 			m_nMouseClickCounter = 0;
             if (m_SelectionManager.GetSelectedEntityCount() > 0)
             {
-                List<LorderiaShape> m_etyTmp = m_SelectionManager.GetSelectedEntityList();
+                List<LorderiaShape> selectedShapes = m_SelectionManager.GetSelectedEntityList();
                 List<LorderiaShape> ShapeList = new List<LorderiaShape>();
-                for (int i = 0; i < m_etyTmp.Count; i++)
+                for (int i = 0; i < selectedShapes.Count; i++)
                 {
                     // Clones are selected, and the originals stay in the document. The mirror
                     // finish later removes shapes by ID, so it matches these clones back to the
                     // originals.
-                    LorderiaShape ety = m_etyTmp[i].Clone();
+                    LorderiaShape ety = selectedShapes[i].Clone();
                     ShapeList.Add(ety);
                 }
                 m_SelectionManager.SelectedEntityListClear();//清空选择对象表

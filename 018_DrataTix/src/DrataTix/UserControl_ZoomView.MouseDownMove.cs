@@ -573,13 +573,13 @@ namespace DrataTix
                             m_SelectionManager.DoExtent_EndForPaste(GetPointExFromCursor(m_ptMouseCurrent));
                             SetTool_PasteFinished(m_SelectionManager.GetDeltaX(), m_SelectionManager.GetDeltaY());
                   
-                            Boolean m_bRedoFlagTemp;
-                            Boolean m_bUndoFlagTemp;
+                            Boolean bAbleToRedo;
+                            Boolean bAbleToUndo;
                             // After the paste, listeners get the undo and redo state from the
                             // action manager.
-                            m_bRedoFlagTemp = m_ActionManager.IsAbleToRedo();
-                            m_bUndoFlagTemp = m_ActionManager.IsAbleToUndo();
-                            RedoUndoDisplayStateEventArgs redoundoArgs = new RedoUndoDisplayStateEventArgs(m_bRedoFlagTemp, m_bUndoFlagTemp);
+                            bAbleToRedo = m_ActionManager.IsAbleToRedo();
+                            bAbleToUndo = m_ActionManager.IsAbleToUndo();
+                            RedoUndoDisplayStateEventArgs redoundoArgs = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
                             m_ChangeRedoUndoDisplayState(this, redoundoArgs);
                             PropertyEventArgs propertyArgs = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
                             objectSelected(this, propertyArgs);

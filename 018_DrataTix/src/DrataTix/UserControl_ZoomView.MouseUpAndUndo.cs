@@ -416,9 +416,9 @@ namespace DrataTix
                         // handed to the action manager and released.
                         if (newAction_PointEdit != null)
                         {
-                            List<LorderiaShape> m_VagueShapeList = new List<LorderiaShape>();
-                            m_core.GetAllEntities(ref m_VagueShapeList);
-                            newAction_PointEdit.SetNewState(m_VagueShapeList);
+                            List<LorderiaShape> vagueShapeList = new List<LorderiaShape>();
+                            m_core.GetAllEntities(ref vagueShapeList);
+                            newAction_PointEdit.SetNewState(vagueShapeList);
                             Action_Base newAction = newAction_PointEdit;
                             m_ActionManager.AddAction(ref newAction);
                             newAction_PointEdit = null;

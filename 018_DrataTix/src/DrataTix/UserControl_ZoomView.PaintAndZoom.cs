@@ -841,7 +841,7 @@ namespace DrataTix
             }
 
             //zoom
-            float m_fOffsetx = 0; float m_fOffsety = 0;
+            float fOffsetX = 0; float fOffsetY = 0;
             // The world point at the canvas centre is captured before SetZoomFactor so the offset
             // correction below can pin it in place.
             double _fCurCenterXInMM = GetValueFromPixelX(ptDstPixelCenter.x);
@@ -855,11 +855,11 @@ namespace DrataTix
             fCenterPixelOffsetX = GetPixelFromValueX(xoffsetInMM);
             fCenterPixelOffsetY = GetPixelFromValueY(yoffsetInMM);
 
-            m_fOffsetx = ptDstPixelCenter.x - fCenterPixelOffsetX;
-            m_fOffsety = ptDstPixelCenter.y - fCenterPixelOffsetY;
+            fOffsetX = ptDstPixelCenter.x - fCenterPixelOffsetX;
+            fOffsetY = ptDstPixelCenter.y - fCenterPixelOffsetY;
 
-            m_szCenterOffSet.cx  += m_fOffsetx;
-            m_szCenterOffSet.cy  += m_fOffsety;
+            m_szCenterOffSet.cx  += fOffsetX;
+            m_szCenterOffSet.cy  += fOffsetY;
 
             SaveCanvasCenter(true);
         }

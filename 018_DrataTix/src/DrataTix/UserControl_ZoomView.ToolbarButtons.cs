@@ -432,31 +432,31 @@ namespace DrataTix
             List<LorderiaShape> totalJumpShape = new List<LorderiaShape>();
 
 
-            JumpNumberForm m_NumberFrom = new JumpNumberForm();
-            m_NumberFrom.SetHeightAndWidth(selectedText.Hight, selectedText.Width);
+            JumpNumberForm jumpNumberForm = new JumpNumberForm();
+            jumpNumberForm.SetHeightAndWidth(selectedText.Hight, selectedText.Width);
             // If the dialog is not confirmed, the defaults below still apply: a 1 x 1 grid with
             // number growth on. This produces no extra copies, but an undo group is still
             // recorded.
-            m_NumberFrom.ShowDialog();
-            int m_linevalue = 1;
-            int m_rowvalue = 1;
-            double m_linedistant = 1;
-            double m_rowdistant = 1;
-            int m_virticalFirst = 0;
-            int m_lineFirst = 0;
+            jumpNumberForm.ShowDialog();
+            int linevalue = 1;
+            int rowvalue = 1;
+            double linedistant = 1;
+            double rowdistant = 1;
+            int virticalFirst = 0;
+            int lineFirst = 0;
             bool jumpNumGrow = true;
 
-            if (DialogResult.OK == m_NumberFrom.DialogResult)
+            if (DialogResult.OK == jumpNumberForm.DialogResult)
             {
-                m_linevalue = m_NumberFrom.getlinevalue();
-                m_rowvalue = m_NumberFrom.getrowvalue();
-                m_linedistant = m_NumberFrom.getlinedistantvalue();
-                m_rowdistant = m_NumberFrom.getrowdistantvalue();
-                m_virticalFirst = m_NumberFrom.getVirticalDirection();
-                m_lineFirst = m_NumberFrom.getLineDirection();
-                jumpNumGrow = m_NumberFrom.isJumpNumGrow();
+                linevalue = jumpNumberForm.getlinevalue();
+                rowvalue = jumpNumberForm.getrowvalue();
+                linedistant = jumpNumberForm.getlinedistantvalue();
+                rowdistant = jumpNumberForm.getrowdistantvalue();
+                virticalFirst = jumpNumberForm.getVirticalDirection();
+                lineFirst = jumpNumberForm.getLineDirection();
+                jumpNumGrow = jumpNumberForm.isJumpNumGrow();
             }
-            m_NumberFrom.Dispose();
+            jumpNumberForm.Dispose();
 
             //GA UNDO REDO
             HM_BLL_Action.Action_Group groupAction = new HM_BLL_Action.Action_Group(totalJumpShape);
@@ -477,22 +477,22 @@ namespace DrataTix
             groupAction.setNeedDeleteOldShapes(true);
 
 
-            // m_virticalFirst == 1 selects column-first numbering. Any other value selects
+            // virticalFirst == 1 selects column-first numbering. Any other value selects
             // line-first numbering. Without growth, only plain offset copies are made.
             if (jumpNumGrow == true)
             {
-                if (1 == m_virticalFirst)
+                if (1 == virticalFirst)
                 {
-                    _VirticalFirst(selectedText, ref totalJumpShape, m_linevalue, m_rowvalue, m_linedistant, m_rowdistant, m_virticalFirst, m_lineFirst);
+                    _VirticalFirst(selectedText, ref totalJumpShape, linevalue, rowvalue, linedistant, rowdistant, virticalFirst, lineFirst);
                 }
                 else
                 {
-                    _LineFirst(selectedText, ref totalJumpShape, m_linevalue, m_rowvalue, m_linedistant, m_rowdistant, m_virticalFirst, m_lineFirst);
+                    _LineFirst(selectedText, ref totalJumpShape, linevalue, rowvalue, linedistant, rowdistant, virticalFirst, lineFirst);
                 }
             }
             else
             {
-                _JumpNOGrow(selectedText, ref totalJumpShape, m_linevalue, m_rowvalue, m_linedistant, m_rowdistant, m_virticalFirst, m_lineFirst);
+                _JumpNOGrow(selectedText, ref totalJumpShape, linevalue, rowvalue, linedistant, rowdistant, virticalFirst, lineFirst);
             }
             _insertJumpTextArray(totalJumpShape);
 
@@ -511,13 +511,13 @@ namespace DrataTix
         /// the inner loop walks lines (Y steps), so numbering runs down each column before moving
         /// to the next. Copies are added to totalJumpShape and are not yet inserted into the core.
         /// </summary>
-        private void _VirticalFirst(HM_Text2D tempText, ref List<LorderiaShape> totalJumpShape, int m_linevalue, int m_rowvalue, double m_linedistant, double m_rowdistant, int m_virticalFirst, int m_lineFirst)
+        private void _VirticalFirst(HM_Text2D tempText, ref List<LorderiaShape> totalJumpShape, int linevalue, int rowvalue, double linedistant, double rowdistant, int virticalFirst, int lineFirst)
         {
             string textStr = "";
             PointF tempPoint = new PointF();
-            for (int rowCount = 0; rowCount < m_rowvalue; rowCount++)
+            for (int rowCount = 0; rowCount < rowvalue; rowCount++)
             {
-                for (int lineCount = 0; lineCount < m_linevalue; lineCount++)
+                for (int lineCount = 0; lineCount < linevalue; lineCount++)
                 {
                     textStr = "";
                     if (rowCount == 0 && lineCount == 0)
@@ -530,7 +530,7 @@ namespace DrataTix
                     // The array order counts down each column first. Example: with 3 lines, row 1
                     // line 2 gets 1 * 3 + 2 = 5. Index 0 is the selected text itself and is never
                     // generated here.
-                    int textOrder = rowCount * m_linevalue + lineCount;
+                    int textOrder = rowCount * linevalue + lineCount;
                     HM_Text2D groupedText = (HM_Text2D)tempText.Clone();
                     OblaTia.Interface.TTF_Info tempTtfInfo = groupedText.getTTFInfo();
                     EvdeVio.Object.Dialog.stJumpNumParameter jumpNumParameter = new EvdeVio.Object.Dialog.stJumpNumParameter();
@@ -553,28 +553,28 @@ namespace DrataTix
                     }
                     tempTtfInfo.strEdit = textStr;
                     HM_TTF tempTTF = new HM_TTF(this);
-                    // When m_lineFirst is 1, every column is laid out top to bottom. Otherwise odd
+                    // When lineFirst is 1, every column is laid out top to bottom. Otherwise odd
                     // columns are laid out bottom to top, giving a serpentine path. Example: with
                     // 3 lines, row 1 line 0 is offset by (3 - 0 - 1) = 2 line distances down.
-                    if (1 == m_lineFirst)
+                    if (1 == lineFirst)
                     {
-                        // Rows step to the right by m_rowdistant and lines step downward by
-                        // m_linedistant. Both are measured from the original text's current point,
+                        // Rows step to the right by rowdistant and lines step downward by
+                        // linedistant. Both are measured from the original text's current point,
                         // not from the previous copy.
-                        tempPoint.X = tempText.getTTFInfo().curPointPosition.X + (float)m_rowdistant * rowCount;
-                        tempPoint.Y = tempText.getTTFInfo().curPointPosition.Y - (float)m_linedistant * lineCount;
+                        tempPoint.X = tempText.getTTFInfo().curPointPosition.X + (float)rowdistant * rowCount;
+                        tempPoint.Y = tempText.getTTFInfo().curPointPosition.Y - (float)linedistant * lineCount;
                     }
                     else
                     {
                         if (rowCount % 2 != 0)
                         {
-                            tempPoint.X = tempText.getTTFInfo().curPointPosition.X + (float)m_rowdistant * rowCount;
-                            tempPoint.Y = tempText.getTTFInfo().curPointPosition.Y - (float)m_linedistant * (m_linevalue - lineCount - 1);
+                            tempPoint.X = tempText.getTTFInfo().curPointPosition.X + (float)rowdistant * rowCount;
+                            tempPoint.Y = tempText.getTTFInfo().curPointPosition.Y - (float)linedistant * (linevalue - lineCount - 1);
                         }
                         else
                         {
-                            tempPoint.X = tempText.getTTFInfo().curPointPosition.X + (float)m_rowdistant * rowCount;
-                            tempPoint.Y = tempText.getTTFInfo().curPointPosition.Y - (float)m_linedistant * lineCount;
+                            tempPoint.X = tempText.getTTFInfo().curPointPosition.X + (float)rowdistant * rowCount;
+                            tempPoint.Y = tempText.getTTFInfo().curPointPosition.Y - (float)linedistant * lineCount;
                         }
                     }
                     groupedText.PlotFinished = true;
@@ -593,13 +593,13 @@ namespace DrataTix
         /// Builds the same array line by line: the outer loop walks lines (Y) and the inner loop
         /// walks rows (X), so numbering runs across each line first.
         /// </summary>
-        private void _LineFirst(HM_Text2D tempText, ref List<LorderiaShape> totalJumpShape, int m_linevalue, int m_rowvalue, double m_linedistant, double m_rowdistant, int m_virticalFirst, int m_lineFirst)
+        private void _LineFirst(HM_Text2D tempText, ref List<LorderiaShape> totalJumpShape, int linevalue, int rowvalue, double linedistant, double rowdistant, int virticalFirst, int lineFirst)
         {
             string textStr = "";
             PointF tempPoint = new PointF();
-            for (int lineCount = 0; lineCount < m_linevalue; lineCount++)
+            for (int lineCount = 0; lineCount < linevalue; lineCount++)
             {
-                for (int rowCount = 0; rowCount < m_rowvalue; rowCount++)
+                for (int rowCount = 0; rowCount < rowvalue; rowCount++)
                 {
                     textStr = "";
                     if (lineCount == 0 && rowCount == 0)
@@ -608,7 +608,7 @@ namespace DrataTix
                         continue;
                     }
                     //阿拉伯数字序列的Order
-                    int textOrder = lineCount * m_rowvalue + rowCount;
+                    int textOrder = lineCount * rowvalue + rowCount;
                     HM_Text2D groupedText = (HM_Text2D)tempText.Clone();
                     OblaTia.Interface.TTF_Info tempTtfInfo = groupedText.getTTFInfo();
                     EvdeVio.Object.Dialog.stJumpNumParameter jumpNumParameter = new EvdeVio.Object.Dialog.stJumpNumParameter();
@@ -628,25 +628,25 @@ namespace DrataTix
                     }
                     tempTtfInfo.strEdit = textStr;
                     HM_TTF tempTTF = new HM_TTF(this);
-                    // When m_lineFirst is 1, every line runs left to right. Otherwise odd lines
+                    // When lineFirst is 1, every line runs left to right. Otherwise odd lines
                     // run right to left. Example: with 4 rows, line 1 row 0 is placed at X offset
                     // (4 - 0 - 1) = 3 row distances.
-                    if (1 == m_lineFirst)
+                    if (1 == lineFirst)
                     {
-                        tempPoint.X = tempText.getTTFInfo().curPointPosition.X + (float)m_rowdistant * rowCount;
-                        tempPoint.Y = tempText.getTTFInfo().curPointPosition.Y - (float)m_linedistant * lineCount;
+                        tempPoint.X = tempText.getTTFInfo().curPointPosition.X + (float)rowdistant * rowCount;
+                        tempPoint.Y = tempText.getTTFInfo().curPointPosition.Y - (float)linedistant * lineCount;
                     }
                     else
                     {
                         if (lineCount % 2 != 0)
                         {
-                            tempPoint.X = tempText.getTTFInfo().curPointPosition.X + (float)m_rowdistant * (m_rowvalue - rowCount - 1);
-                            tempPoint.Y = tempText.getTTFInfo().curPointPosition.Y - (float)m_linedistant * lineCount;
+                            tempPoint.X = tempText.getTTFInfo().curPointPosition.X + (float)rowdistant * (rowvalue - rowCount - 1);
+                            tempPoint.Y = tempText.getTTFInfo().curPointPosition.Y - (float)linedistant * lineCount;
                         }
                         else
                         {
-                            tempPoint.X = tempText.getTTFInfo().curPointPosition.X + (float)m_rowdistant * rowCount;
-                            tempPoint.Y = tempText.getTTFInfo().curPointPosition.Y - (float)m_linedistant * lineCount;
+                            tempPoint.X = tempText.getTTFInfo().curPointPosition.X + (float)rowdistant * rowCount;
+                            tempPoint.Y = tempText.getTTFInfo().curPointPosition.Y - (float)linedistant * lineCount;
                         }
                     }
 
@@ -666,12 +666,12 @@ namespace DrataTix
         /// edit string and is only moved, with the same row and line stepping as the growing
         /// variants.
         /// </summary>
-        private void _JumpNOGrow(HM_Text2D tempText, ref List<LorderiaShape> totalJumpShape, int m_linevalue, int m_rowvalue, double m_linedistant, double m_rowdistant, int m_virticalFirst, int m_lineFirst)
+        private void _JumpNOGrow(HM_Text2D tempText, ref List<LorderiaShape> totalJumpShape, int linevalue, int rowvalue, double linedistant, double rowdistant, int virticalFirst, int lineFirst)
         {
             PointF tempPoint = new PointF();
-            for (int rowCount = 0; rowCount < m_rowvalue; rowCount++)
+            for (int rowCount = 0; rowCount < rowvalue; rowCount++)
             {
-                for (int lineCount = 0; lineCount < m_linevalue; lineCount++)
+                for (int lineCount = 0; lineCount < linevalue; lineCount++)
                 {
                     if (rowCount == 0 && lineCount == 0)
                     {
@@ -681,8 +681,8 @@ namespace DrataTix
                     HM_Text2D groupedText = (HM_Text2D)tempText.Clone();
                     OblaTia.Interface.TTF_Info tempTtfInfo = groupedText.getTTFInfo();
 
-                    tempPoint.X = tempText.getTTFInfo().curPointPosition.X + (float)m_rowdistant * rowCount;
-                    tempPoint.Y = tempText.getTTFInfo().curPointPosition.Y - (float)m_linedistant * lineCount;
+                    tempPoint.X = tempText.getTTFInfo().curPointPosition.X + (float)rowdistant * rowCount;
+                    tempPoint.Y = tempText.getTTFInfo().curPointPosition.Y - (float)linedistant * lineCount;
 
                     tempTtfInfo.curPointPosition = tempPoint;
                     groupedText.setTTFInfo(tempTtfInfo);
