@@ -13,7 +13,7 @@ namespace DrataTix
         //获得伯努利双纽线轨迹返回EtlPoint的数组
         public static LorderiaPoint[] GetSingleBernoulliLemniscateTrail(float height, float width, float h_up, float h_low)
         {
-            List<LorderiaPoint> tmp = new List<LorderiaPoint>();
+            List<LorderiaPoint> trailPoints = new List<LorderiaPoint>();
             float thelta, x, y;
             // r = height·√2 scales the lemniscate so its y extent matches height; width scales x
             // separately.
@@ -38,15 +38,15 @@ namespace DrataTix
                 // the upper test wins.
                 if (y > height / 2 - h_up)
                 {
-                    tmp.Add(new LorderiaPoint(x, y, 1f));
+                    trailPoints.Add(new LorderiaPoint(x, y, 1f));
                 }
                 else if (y < -height / 2 + h_low)
                 {
-                    tmp.Add(new LorderiaPoint(x, y, -1f));
+                    trailPoints.Add(new LorderiaPoint(x, y, -1f));
                 }
                 else
                 {
-                    tmp.Add(new LorderiaPoint(x, y, 0f));
+                    trailPoints.Add(new LorderiaPoint(x, y, 0f));
                 }
             }
 
@@ -57,25 +57,25 @@ namespace DrataTix
                 y = (float)(r * Math.Sqrt(Math.Abs(Math.Cos(2 * thelta))) * Math.Sin(thelta));
                 if (y > height / 2 - h_up)
                 {
-                    tmp.Add(new LorderiaPoint(x, y, 1f));
+                    trailPoints.Add(new LorderiaPoint(x, y, 1f));
                 }
                 else if (y < -height / 2 + h_low)
                 {
-                    tmp.Add(new LorderiaPoint(x, y, -1f));
+                    trailPoints.Add(new LorderiaPoint(x, y, -1f));
                 }
                 else
                 {
-                    tmp.Add(new LorderiaPoint(x, y, 0f));
+                    trailPoints.Add(new LorderiaPoint(x, y, 0f));
                 }
             }
 
-            return tmp.ToArray();
+            return trailPoints.ToArray();
         }
 
         //获得8字轨迹返回EtlPoint的数组
         public static LorderiaPoint[] GetSingle8Trail(float height, float width,float h_up,float h_low)
         {
-            List<LorderiaPoint> tmp = new List<LorderiaPoint>();
+            List<LorderiaPoint> trailPoints = new List<LorderiaPoint>();
             float thelta, x, y;
             float r = (float)(width * Math.Sqrt(2));
             int s = 1;
@@ -91,33 +91,33 @@ namespace DrataTix
                 y = (float)(r * Math.Sqrt(Math.Abs(Math.Cos(2 * thelta))) * Math.Sin(thelta));
                 if (y > height / 2 - h_up)
                 {
-                    tmp.Add(new LorderiaPoint(x, y, 1f));
+                    trailPoints.Add(new LorderiaPoint(x, y, 1f));
                 }
                 else if (y < -height / 2 + h_low)
                 {
-                    tmp.Add(new LorderiaPoint(x, y, -1f));
+                    trailPoints.Add(new LorderiaPoint(x, y, -1f));
                 }
                 else
                 {
-                    tmp.Add(new LorderiaPoint(x, y, 0f));
+                    trailPoints.Add(new LorderiaPoint(x, y, 0f));
                 }
             }
 
             //假设为直线焊缝，旋转至水平
-            for (int i = 0; i < tmp.Count; i++)
+            for (int i = 0; i < trailPoints.Count; i++)
             {
                 // The lemniscate is built along Y and turned by π/2 (clockwise under
                 // RotatePointAboutPoint) so it lies along a horizontal seam.
-                tmp[i] = RotatePointAboutPoint(tmp[i], new LorderiaPoint(0, 0), Math.PI / 2);
+                trailPoints[i] = RotatePointAboutPoint(trailPoints[i], new LorderiaPoint(0, 0), Math.PI / 2);
             }
 
-            return tmp.ToArray();
+            return trailPoints.ToArray();
         }
 
         //获得圆形轨迹返回EtlPoint的数组
         public static LorderiaPoint[] GetSingleCircleTrail(float height, float width,float h_up,float h_low)
         {
-            List<LorderiaPoint> tmp = new List<LorderiaPoint>();
+            List<LorderiaPoint> trailPoints = new List<LorderiaPoint>();
             float a = height / 2;
             float b = width / 2;
             int s = 1;
@@ -133,24 +133,24 @@ namespace DrataTix
                 float y = a * (float)Math.Sin(i * Math.PI / 180);
                 if (y > height / 2 - h_up)
                 {
-                    tmp.Add(new LorderiaPoint(x, y, 1f));
+                    trailPoints.Add(new LorderiaPoint(x, y, 1f));
                 }
                 else if (y < -height / 2 + h_low)
                 {
-                    tmp.Add(new LorderiaPoint(x, y, -1f));
+                    trailPoints.Add(new LorderiaPoint(x, y, -1f));
                 }
                 else
                 {
-                    tmp.Add(new LorderiaPoint(x, y, 0f));
+                    trailPoints.Add(new LorderiaPoint(x, y, 0f));
                 }
             }
-            return tmp.ToArray();
+            return trailPoints.ToArray();
         }
 
         //获得Sin轨迹
         public static LorderiaPoint[] GetSingleSinTrail(float height, float width,float h_up,float h_low)
         {
-            List<LorderiaPoint> tmp = new List<LorderiaPoint>();
+            List<LorderiaPoint> trailPoints = new List<LorderiaPoint>();
             float x = 0;
             int s = 1;
             if (height < 1 || width < 1)//小于1mm 时，减少点数
@@ -166,23 +166,23 @@ namespace DrataTix
 
                 if (y > height / 2 - h_up)
                 {
-                    tmp.Add(new LorderiaPoint(x, y, 1f));
+                    trailPoints.Add(new LorderiaPoint(x, y, 1f));
                 }
                 else if (y < -height / 2 + h_low)
                 {
-                    tmp.Add(new LorderiaPoint(x, y, -1f));
+                    trailPoints.Add(new LorderiaPoint(x, y, -1f));
                 }
                 else
                 {
-                    tmp.Add(new LorderiaPoint(x, y, 0f));
+                    trailPoints.Add(new LorderiaPoint(x, y, 0f));
                 }
             }
-            return tmp.ToArray();
+            return trailPoints.ToArray();
         }
         //获得椭圆轨迹
         public static LorderiaPoint[] GetSingleEllipseTrail(float height, float width,float h_up,float h_low)
         {
-            List<LorderiaPoint> tmp = new List<LorderiaPoint>();
+            List<LorderiaPoint> trailPoints = new List<LorderiaPoint>();
             float a = width / 2;
             // b equals height/2 written through a; width = 0 makes this NaN or infinite.
             float b = a * height / width;
@@ -192,24 +192,24 @@ namespace DrataTix
                 float y = b * (float)Math.Sin(i * Math.PI / 180);
                 if (y > height / 2 - h_up)
                 {
-                    tmp.Add(new LorderiaPoint(x, y, 1f));
+                    trailPoints.Add(new LorderiaPoint(x, y, 1f));
                 }
                 else if (y < -height / 2 + h_low)
                 {
-                    tmp.Add(new LorderiaPoint(x, y, -1f));
+                    trailPoints.Add(new LorderiaPoint(x, y, -1f));
                 }
                 else
                 {
-                    tmp.Add(new LorderiaPoint(x, y, 0f));
+                    trailPoints.Add(new LorderiaPoint(x, y, 0f));
                 }
             }
-            return tmp.ToArray();
+            return trailPoints.ToArray();
         }
 
         //获得直线轨迹
         public static LorderiaPoint[] GetSingleLineTrail(float height, float h_up,float h_low)
         {
-            List<LorderiaPoint> tmp = new List<LorderiaPoint>();
+            List<LorderiaPoint> trailPoints = new List<LorderiaPoint>();
             int cicle = 3;
             // Three points from top to middle to bottom; per = height/2.
             float per = height / (cicle - 1);
@@ -219,74 +219,74 @@ namespace DrataTix
                 float y = height / 2 - i * per;
                 if (y > height / 2 - h_up)
                 {
-                    tmp.Add(new LorderiaPoint(x, y, 1f));
+                    trailPoints.Add(new LorderiaPoint(x, y, 1f));
                 }
                 else if (y < -height / 2 + h_low)
                 {
-                    tmp.Add(new LorderiaPoint(x, y, -1f));
+                    trailPoints.Add(new LorderiaPoint(x, y, -1f));
                 }
                 else
                 {
-                    tmp.Add(new LorderiaPoint(x, y, 0f));
+                    trailPoints.Add(new LorderiaPoint(x, y, 0f));
                 }
             }
-            return tmp.ToArray();
+            return trailPoints.ToArray();
         }
 
         //获取锯齿轨迹
         public static LorderiaPoint[] GetSingleSawtoothTrail(float height, float width,float h_up,float h_low)
         {
-            List<LorderiaPoint> tmp = new List<LorderiaPoint>();
+            List<LorderiaPoint> trailPoints = new List<LorderiaPoint>();
             // Just one rising tooth from the origin to (width/4, height/2); the caller supplies
             // the repeats and mirroring.
-            tmp.Add(new LorderiaPoint(0, 0));
-            tmp.Add(new LorderiaPoint(width / 4, height / 2));
+            trailPoints.Add(new LorderiaPoint(0, 0));
+            trailPoints.Add(new LorderiaPoint(width / 4, height / 2));
 
-            for (int i = 0; i < tmp.Count; i++)
+            for (int i = 0; i < trailPoints.Count; i++)
             {
-                float y = tmp[i].Y;
+                float y = trailPoints[i].Y;
                 if (y > height / 2 - h_up)
                 {
-                    tmp[i].Z = 1f;
+                    trailPoints[i].Z = 1f;
                 }
                 else if (y < -height / 2 + h_low)
                 {
-                    tmp[i].Z = -1f;
+                    trailPoints[i].Z = -1f;
                 }
                 else
                 {
-                    tmp[i].Z = 0f;
+                    trailPoints[i].Z = 0f;
                 }
             }
-            return tmp.ToArray();
+            return trailPoints.ToArray();
         }
 
         //获得矩形轨迹
         public static LorderiaPoint[] GetSingleRectTrail(float height, float width,float h_up,float h_low)
         {
-            List<LorderiaPoint> tmp = new List<LorderiaPoint>();
+            List<LorderiaPoint> trailPoints = new List<LorderiaPoint>();
             // Two points along the top edge; the vertical legs come from the caller adding the
             // unshifted seam point before each pair.
-            tmp.Add(new LorderiaPoint(0, height / 2));
-            tmp.Add(new LorderiaPoint(width / 2, height / 2));
+            trailPoints.Add(new LorderiaPoint(0, height / 2));
+            trailPoints.Add(new LorderiaPoint(width / 2, height / 2));
 
-            for (int i = 0; i < tmp.Count; i++)
+            for (int i = 0; i < trailPoints.Count; i++)
             {
-                float y = tmp[i].Y;
+                float y = trailPoints[i].Y;
                 if (y > height / 2 - h_up)
                 {
-                    tmp[i].Z = 1f;
+                    trailPoints[i].Z = 1f;
                 }
                 else if (y < -height / 2 + h_low)
                 {
-                    tmp[i].Z = -1f;
+                    trailPoints[i].Z = -1f;
                 }
                 else
                 {
-                    tmp[i].Z = 0f;
+                    trailPoints[i].Z = 0f;
                 }
             }
-            return tmp.ToArray();
+            return trailPoints.ToArray();
         }
 
         //计算两个点之间距离
@@ -299,7 +299,7 @@ namespace DrataTix
         public static List<LorderiaPoint > GetPointLine(LorderiaPoint firstPoint, LorderiaPoint secondPoint, int number)
         {
            List<LorderiaPoint > 
-                tmp =  new List<LorderiaPoint >();
+                linePoints =  new List<LorderiaPoint >();
 
             // Returns number points from firstPoint inclusive to secondPoint exclusive, so joined
             // segments do not repeat the shared end. Example: (0,0) to (10,0) with number 5 gives
@@ -309,18 +309,18 @@ namespace DrataTix
             float sY = (secondPoint.Y - firstPoint.Y) / number;
             for (int i = 0; i < number; i++)
             {
-                tmp.Add(new LorderiaPoint (firstPoint.X + sX * i, firstPoint.Y + sY * i));
+                linePoints.Add(new LorderiaPoint (firstPoint.X + sX * i, firstPoint.Y + sY * i));
             }
-            return tmp;
+            return linePoints;
         }
 
         //获得线段间隔的波纹点
         protected static List<LorderiaPoint> getWavePoint(List<LorderiaPoint> vertices, float spacing)
         {
-            List<LorderiaPoint> tmp = new List<LorderiaPoint>();
+            List<LorderiaPoint> wavePoints = new List<LorderiaPoint>();
             // The first and last vertices are always included, so the result has at least two
             // points when vertices is non-empty; an empty list throws at vertices[0].
-            tmp.Add(new LorderiaPoint(vertices[0].X,vertices[0].Y));
+            wavePoints.Add(new LorderiaPoint(vertices[0].X,vertices[0].Y));
             List<float> lenthss =  new List<float>();
             for (int i = 1; i < vertices.Count; i++)
             {
@@ -345,7 +345,7 @@ namespace DrataTix
                     while (dis <= lenthss[i])
                     {
                         float p = dis /  lenthss[i];
-                        tmp.Add(new LorderiaPoint(vertices[i].X + p * x, vertices[i].Y + p * y));
+                        wavePoints.Add(new LorderiaPoint(vertices[i].X + p * x, vertices[i].Y + p * y));
                         dis += spacing;
                     }
                     // A sample is placed every spacing along the segment, so a long segment gets
@@ -353,8 +353,8 @@ namespace DrataTix
                     dis -=  lenthss[i];
                 }
             }
-            tmp.Add(new LorderiaPoint(vertices[vertices.Count - 1].X,vertices[vertices.Count - 1].Y));      
-            return tmp;
+            wavePoints.Add(new LorderiaPoint(vertices[vertices.Count - 1].X,vertices[vertices.Count - 1].Y));      
+            return wavePoints;
             
         }
         //计算斜线弧度
@@ -385,7 +385,7 @@ namespace DrataTix
         //转换正弦
         public static List<LorderiaPoint> DrawWeldingSinTrail(List<LorderiaPoint> arrayOriginalPointF, LorderiaPoint[] arraySingleTrailPointF, int nMaxCount,float mTrailSpacing)
         {
-            bool flag = true;
+            bool negativeSide = true;
             int dir = 1;
             //根据轨迹型态、原始点数组、当前倍率计算，得出真实的路径点集
             List<LorderiaPoint> arrayTrailPointF = new List<LorderiaPoint>();
@@ -396,16 +396,16 @@ namespace DrataTix
             // Vertices are resampled at half the spacing because each sub-segment carries one
             // half-wave; two consecutive segments with opposite dir make one full period of
             // mTrailSpacing.
-            List<LorderiaPoint> get = getWavePoint(arrayOriginalPointF, per / 2);
+            List<LorderiaPoint> wavePoints = getWavePoint(arrayOriginalPointF, per / 2);
             
-            List<LorderiaPoint> pointp;
+            List<LorderiaPoint> segmentPoints;
             float n = (float)Math.PI;
             float q=0;
-            for (int i = 0; i < get.Count-1; i++)
+            for (int i = 0; i < wavePoints.Count-1; i++)
             {
                 LorderiaPoint pointtemp;
-                float x = get[i + 1].X - get[i].X ;
-                float y = get[i + 1].Y - get[i].Y ;
+                float x = wavePoints[i + 1].X - wavePoints[i].X ;
+                float y = wavePoints[i + 1].Y - wavePoints[i].Y ;
                 // Atan(x/y) measures the segment direction from the Y axis; adding π when y >= 0
                 // resolves the half-plane Atan cannot tell apart. For x = 0, y = 0 the division is
                 // NaN, and the NaN checks below drop those points.
@@ -414,21 +414,21 @@ namespace DrataTix
                 { k = k + (float)Math.PI; }  
 
 
-                LorderiaPoint temp = new LorderiaPoint(get[i].X, get[i].Y);
-                LorderiaPoint temp2 = new LorderiaPoint(get[i + 1].X, get[i + 1].Y);
+                LorderiaPoint segmentStart = new LorderiaPoint(wavePoints[i].X, wavePoints[i].Y);
+                LorderiaPoint segmentEnd = new LorderiaPoint(wavePoints[i + 1].X, wavePoints[i + 1].Y);
  
-                pointp = new List<LorderiaPoint>();
-                pointp = GetPointLine(temp, temp2, arraySingleTrailPointF.Length);
+                segmentPoints = new List<LorderiaPoint>();
+                segmentPoints = GetPointLine(segmentStart, segmentEnd, arraySingleTrailPointF.Length);
 
                 // On the first segment n and q keep their start values (π and 0), so q - n = -π
-                // falls in the alternation band and the first half-wave takes the flag-driven
+                // falls in the alternation band and the first half-wave takes the negativeSide-driven
                 // side.
-                if (i > 0 &&  i < get.Count)
+                if (i > 0 &&  i < wavePoints.Count)
                 {
-                    n = getLineAngle(get[i], get[i - 1]);
-                    q = getLineAngle(get[i], get[i + 1]);
+                    n = getLineAngle(wavePoints[i], wavePoints[i - 1]);
+                    q = getLineAngle(wavePoints[i], wavePoints[i + 1]);
                 }
-                // q - n is the turn between the incoming and outgoing segment at get[i]. A turn
+                // q - n is the turn between the incoming and outgoing segment at wavePoints[i]. A turn
                 // within 7π/8 of straight sets the offset side from the turn sign; turns inside
                 // the band near ±π (7π/8..9π/8) fall to the last two branches, which just
                 // alternate dir each half-wave so the sine keeps swinging up and down.
@@ -437,12 +437,12 @@ namespace DrataTix
                     if(q-n > -(7 * Math.PI / 8))
                     {
                         dir = -1;
-                        flag = true;
+                        negativeSide = true;
                     }
                     if (q - n < -(9 * Math.PI / 8))
                     {
                         dir = 1;
-                        flag = false;
+                        negativeSide = false;
                     }
                 }
                 else if ((q - n) > 0 && q - n < (7 * Math.PI / 8) || (q - n > (9 * Math.PI / 8)))
@@ -450,35 +450,35 @@ namespace DrataTix
                     if (q - n < (7 * Math.PI / 8))
                     {
                         dir = 1;
-                        flag = false;
+                        negativeSide = false;
                     }
                     if ((q - n) >( 9 * Math.PI / 8))
                     { 
                         dir = -1;
-                        flag = true;
+                        negativeSide = true;
                     }
                      
                 }
-                else if (flag == false)
+                else if (negativeSide == false)
                 {
                     dir = -1;
-                    flag = true;
+                    negativeSide = true;
                 }
                 else
                 {
                     dir = 1;
-                    flag = false;
+                    negativeSide = false;
                 }
-                for (int j = 0; j < pointp.Count; j++)
+                for (int j = 0; j < segmentPoints.Count; j++)
                 {
-                    // The single shape is sampled once per interpolated point, so pointp and
+                    // The single shape is sampled once per interpolated point, so segmentPoints and
                     // arraySingleTrailPointF must have the same length; GetPointLine is called
                     // with that length for this reason.
-                    pointtemp = new LorderiaPoint(pointp[j].X, dir*arraySingleTrailPointF[j].Y + pointp[j].Y, arraySingleTrailPointF[j].Z);
+                    pointtemp = new LorderiaPoint(segmentPoints[j].X, dir*arraySingleTrailPointF[j].Y + segmentPoints[j].Y, arraySingleTrailPointF[j].Z);
 
                     // Turns the offset so the shape's Y axis points across the segment; the offset
                     // was added in the seam's local frame before rotation.
-                    pointtemp = RotatePointAboutPoint(pointtemp, pointp[j], Math.PI / 2 + k);
+                    pointtemp = RotatePointAboutPoint(pointtemp, segmentPoints[j], Math.PI / 2 + k);
                     if (!float.IsNaN(pointtemp.X) && !float.IsNaN(pointtemp.Y))
                     { 
                         arrayTrailPointF.Add(pointtemp);
@@ -579,7 +579,7 @@ namespace DrataTix
         //转换后矩形
         public static List<LorderiaPoint> DrawWeldingRectTrail(List<LorderiaPoint> arrayOriginalPointF, LorderiaPoint[] arraySingleTrailPointF, int nMaxCount, float mTrailSpacing)
         {
-            bool flag = true;
+            bool negativeSide = true;
             int dir = -1;
             //根据轨迹型态、原始点数组、当前倍率计算，得出真实的路径点集
             List<LorderiaPoint> arrayTrailPointF = new List<LorderiaPoint>();
@@ -587,42 +587,42 @@ namespace DrataTix
 
 
             float per = mTrailSpacing;
-            List<LorderiaPoint> get = getWavePoint(arrayOriginalPointF, per / 2);
+            List<LorderiaPoint> wavePoints = getWavePoint(arrayOriginalPointF, per / 2);
 
-            List<LorderiaPoint> pointp;
+            List<LorderiaPoint> segmentPoints;
             float n = (float)Math.PI;
             float q = 0;
-            for (int i = 0; i < get.Count - 1; i++)
+            for (int i = 0; i < wavePoints.Count - 1; i++)
             {
                 LorderiaPoint pointtemp;
-                float x = get[i + 1].X - get[i].X;
-                float y = get[i + 1].Y - get[i].Y;
+                float x = wavePoints[i + 1].X - wavePoints[i].X;
+                float y = wavePoints[i + 1].Y - wavePoints[i].Y;
                 float k = (float)(Math.Atan(x / y));
                 if (y >= 0)
                 { k = k + (float)Math.PI; }
 
-                pointp = new List<LorderiaPoint>();
+                segmentPoints = new List<LorderiaPoint>();
 
-                pointp.Add(new LorderiaPoint(get[i].X, get[i].Y));
-                pointp.Add(new LorderiaPoint(get[i + 1].X, get[i + 1].Y));
+                segmentPoints.Add(new LorderiaPoint(wavePoints[i].X, wavePoints[i].Y));
+                segmentPoints.Add(new LorderiaPoint(wavePoints[i + 1].X, wavePoints[i + 1].Y));
 
 
                 if (i > 0)
                 {
-                    n = getLineAngle(get[i], get[i - 1]);
-                    q = getLineAngle(get[i], get[i + 1]);
+                    n = getLineAngle(wavePoints[i], wavePoints[i - 1]);
+                    q = getLineAngle(wavePoints[i], wavePoints[i + 1]);
                 }
                 if ((q - n) <= 0 && (q - n > -(7 * Math.PI / 8) ||( (q - n < -(9 * Math.PI / 8))) ))
                 {
                     if (q - n > -(7 * Math.PI / 8))
                     {
                         dir = -1;
-                        flag = true;
+                        negativeSide = true;
                     }
                     if (q - n < -(9 * Math.PI / 8))
                     {
                         dir = 1;
-                        flag = false;
+                        negativeSide = false;
                     }
                 }
                 else if ((q - n) > 0 && q - n < (7 * Math.PI / 8)  || (q - n) > (9 * Math.PI / 8))
@@ -630,39 +630,39 @@ namespace DrataTix
                     if (q - n < (7 * Math.PI / 8))
                     {
                         dir = 1;
-                        flag = false;
+                        negativeSide = false;
                     }
                     if ((q - n) > (9 * Math.PI / 8))
                     {
                         dir = -1;
-                        flag = true;
+                        negativeSide = true;
                     }
 
                 }
-                else if (flag == false)
+                else if (negativeSide == false)
                 {
                     dir = -1;
-                    flag = true;
+                    negativeSide = true;
                 }
                 else
                 {
                     dir = 1;
-                    flag = false;
+                    negativeSide = false;
                 }
-                for (int j = 0; j < pointp.Count; j++)
+                for (int j = 0; j < segmentPoints.Count; j++)
                 {
                     if (j == 0)
                     {
                         // Adds the raw seam point before the offset corners, which draws the
                         // vertical edge of the rectangle wave.
-                        pointtemp = new LorderiaPoint(pointp[j].X, pointp[j].Y);
+                        pointtemp = new LorderiaPoint(segmentPoints[j].X, segmentPoints[j].Y);
                         arrayTrailPointF.Add(pointtemp);
                     }
-                    // pointp holds exactly two points, so the shape must supply at least two;
+                    // segmentPoints holds exactly two points, so the shape must supply at least two;
                     // GetSingleRectTrail gives exactly two.
-                    pointtemp = new LorderiaPoint(pointp[j].X, dir * arraySingleTrailPointF[j].Y + pointp[j].Y, arraySingleTrailPointF[j].Z);
+                    pointtemp = new LorderiaPoint(segmentPoints[j].X, dir * arraySingleTrailPointF[j].Y + segmentPoints[j].Y, arraySingleTrailPointF[j].Z);
 
-                    pointtemp = RotatePointAboutPoint(pointtemp, pointp[j], Math.PI / 2 + k);
+                    pointtemp = RotatePointAboutPoint(pointtemp, segmentPoints[j], Math.PI / 2 + k);
                     if (!float.IsNaN(pointtemp.X) && !float.IsNaN(pointtemp.Y))
                     {
                         arrayTrailPointF.Add(pointtemp);
@@ -683,40 +683,40 @@ namespace DrataTix
             float per = mTrailSpacing;
             // Spiral uses the full spacing per segment, unlike the sine/rect/eight variants that
             // use half, since each loop is a complete turn.
-            List<LorderiaPoint> get = getWavePoint(arrayOriginalPointF, per);
+            List<LorderiaPoint> wavePoints = getWavePoint(arrayOriginalPointF, per);
 
 
    
-            List<LorderiaPoint> pointp;
+            List<LorderiaPoint> segmentPoints;
            
-            for (int i = 0; i < get.Count - 1; i++)
+            for (int i = 0; i < wavePoints.Count - 1; i++)
             {
-                float lentid = Getsqrt(get[i + 1].Y - get[i].Y, get[i + 1].X - get[i].X);
+                float lentid = Getsqrt(wavePoints[i + 1].Y - wavePoints[i].Y, wavePoints[i + 1].X - wavePoints[i].X);
                 LorderiaPoint pointtemp;
-                float x = get[i + 1].X - get[i].X;
-                float y = get[i + 1].Y - get[i].Y;
+                float x = wavePoints[i + 1].X - wavePoints[i].X;
+                float y = wavePoints[i + 1].Y - wavePoints[i].Y;
                 float k = (float)(Math.Atan(x / y));
                 if (y >= 0)
                 { k = k + (float)Math.PI; }
 
 
-                LorderiaPoint temp = new LorderiaPoint(get[i].X, get[i].Y);
-                LorderiaPoint temp2 = new LorderiaPoint(get[i + 1].X, get[i + 1].Y);
+                LorderiaPoint segmentStart = new LorderiaPoint(wavePoints[i].X, wavePoints[i].Y);
+                LorderiaPoint segmentEnd = new LorderiaPoint(wavePoints[i + 1].X, wavePoints[i + 1].Y);
                 int pointnumt = arraySingleTrailPointF.Length;
                 //改变图像尾部
-                if (i == get.Count - 2 && lentid < per * 0.75)
+                if (i == wavePoints.Count - 2 && lentid < per * 0.75)
                 {
                     pointnumt =(int)(arraySingleTrailPointF.Length*lentid/per);
                 }
  
-                pointp = new List<LorderiaPoint>();
-                pointp = GetPointLine(temp, temp2, pointnumt);
+                segmentPoints = new List<LorderiaPoint>();
+                segmentPoints = GetPointLine(segmentStart, segmentEnd, pointnumt);
                 
-                for (int j = 0; j < pointp.Count; j++)
+                for (int j = 0; j < segmentPoints.Count; j++)
                 {
-                    pointtemp = new LorderiaPoint(arraySingleTrailPointF[j].X + pointp[j].X, arraySingleTrailPointF[j].Y + pointp[j].Y, arraySingleTrailPointF[j].Z);
+                    pointtemp = new LorderiaPoint(arraySingleTrailPointF[j].X + segmentPoints[j].X, arraySingleTrailPointF[j].Y + segmentPoints[j].Y, arraySingleTrailPointF[j].Z);
 
-                    pointtemp = RotatePointAboutPoint(pointtemp, pointp[j], Math.PI / 2 + k);
+                    pointtemp = RotatePointAboutPoint(pointtemp, segmentPoints[j], Math.PI / 2 + k);
                     if (!float.IsNaN(pointtemp.X) && !float.IsNaN(pointtemp.Y))
                     {
                         arrayTrailPointF.Add(pointtemp);
@@ -729,7 +729,7 @@ namespace DrataTix
         public static List<LorderiaPoint> DrawWeldingEightTrail(List<LorderiaPoint> arrayOriginalPointF, LorderiaPoint[] arraySingleTrailPointF, int nMaxCount, float mTrailSpacing)
         {
             
-            bool flag = true;
+            bool negativeSide = true;
             int dir = 1;
             //根据轨迹型态、原始点数组、当前倍率计算，得出真实的路径点集
             List<LorderiaPoint> arrayTrailPointF = new List<LorderiaPoint>();
@@ -737,46 +737,46 @@ namespace DrataTix
             
 
             float per = mTrailSpacing;
-            List<LorderiaPoint> get = getWavePoint(arrayOriginalPointF, per / 2);
+            List<LorderiaPoint> wavePoints = getWavePoint(arrayOriginalPointF, per / 2);
             
             
             
-            List<LorderiaPoint> pointp;
+            List<LorderiaPoint> segmentPoints;
             float n = (float)Math.PI;
             float q=0;
-            for (int i = 0; i < get.Count-1; i++)
+            for (int i = 0; i < wavePoints.Count-1; i++)
             {
                 LorderiaPoint pointtemp;
-                float x = get[i + 1].X - get[i].X ;
-                float y = get[i + 1].Y - get[i].Y ;
+                float x = wavePoints[i + 1].X - wavePoints[i].X ;
+                float y = wavePoints[i + 1].Y - wavePoints[i].Y ;
                 float k= (float)(Math.Atan(x / y))   ;
                 if (y >= 0)
                 { k = k + (float)Math.PI; }  
 
 
-                LorderiaPoint temp = new LorderiaPoint(get[i].X, get[i].Y);
-                LorderiaPoint temp2 = new LorderiaPoint(get[i + 1].X, get[i + 1].Y);
+                LorderiaPoint segmentStart = new LorderiaPoint(wavePoints[i].X, wavePoints[i].Y);
+                LorderiaPoint segmentEnd = new LorderiaPoint(wavePoints[i + 1].X, wavePoints[i + 1].Y);
  
-                pointp = new List<LorderiaPoint>();
-                pointp = GetPointLine(temp, temp2, arraySingleTrailPointF.Length);
+                segmentPoints = new List<LorderiaPoint>();
+                segmentPoints = GetPointLine(segmentStart, segmentEnd, arraySingleTrailPointF.Length);
 
 
-                if (i > 0 && i < get.Count)
+                if (i > 0 && i < wavePoints.Count)
                 {
-                    n = getLineAngle(get[i], get[i - 1]);
-                    q = getLineAngle(get[i], get[i + 1]);
+                    n = getLineAngle(wavePoints[i], wavePoints[i - 1]);
+                    q = getLineAngle(wavePoints[i], wavePoints[i + 1]);
                 }
                 if ((q - n) <= 0 && (q - n > -(7 * Math.PI / 8) || ((q - n) < -(9 * Math.PI / 8))))
                 {
                     if (q - n > -(7 * Math.PI / 8))
                     {
                         dir = -1;
-                        flag = true;
+                        negativeSide = true;
                     }
                     if ((q - n) < (-9 * Math.PI / 8))
                     {
                         dir = 1;
-                        flag = false;
+                        negativeSide = false;
                     }
                 }
                 else if ((q - n) > 0 && q - n < (7 * Math.PI / 8) || (q - n > ( 9 * Math.PI / 8)))
@@ -784,31 +784,31 @@ namespace DrataTix
                     if (q - n < (7 * Math.PI / 8))
                     {
                         dir = 1;
-                        flag = false;
+                        negativeSide = false;
                     }
                     if (q - n > (9 * Math.PI / 8))
                     {
                         dir = -1;
-                        flag = true;
+                        negativeSide = true;
                     }
 
                 }
-                else if (flag == false)
+                else if (negativeSide == false)
                 {
                     dir = -1;
-                    flag = true;
+                    negativeSide = true;
                 }
                 else
                 {
                     dir = 1;
-                    flag = false;
+                    negativeSide = false;
                 }
-                for (int j = 0; j < pointp.Count; j++)
+                for (int j = 0; j < segmentPoints.Count; j++)
                 {
                     // Unlike the sine variant this also adds the shape's X, so the figure-eight
                     // loops stretch along the seam.
-                    pointtemp = new LorderiaPoint(arraySingleTrailPointF[j].X + pointp[j].X, dir * arraySingleTrailPointF[j].Y + pointp[j].Y, arraySingleTrailPointF[j].Z);
-                    pointtemp = RotatePointAboutPoint(pointtemp, pointp[j], Math.PI / 2 + k);
+                    pointtemp = new LorderiaPoint(arraySingleTrailPointF[j].X + segmentPoints[j].X, dir * arraySingleTrailPointF[j].Y + segmentPoints[j].Y, arraySingleTrailPointF[j].Z);
+                    pointtemp = RotatePointAboutPoint(pointtemp, segmentPoints[j], Math.PI / 2 + k);
                     if (!float.IsNaN(pointtemp.X) && !float.IsNaN(pointtemp.Y))
                     { 
                         arrayTrailPointF.Add(pointtemp);
