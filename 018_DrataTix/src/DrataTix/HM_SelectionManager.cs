@@ -748,7 +748,7 @@ namespace DrataTix
             }
             // Modes 5 (pan) and 11 (rotate) record no edit action here. Any earlier unfinished
             // edit action is dropped and replaced, so only the latest drag is undoable.
-            if (m_nMode != 5 && m_nMode != 11)//旋转或者编辑时偏移，不记录。。每次都是重新记录
+            if (m_nMode != EditPointNo.HMNE_MOVE && m_nMode != EditPointNo.HMNE_RO)//旋转或者编辑时偏移，不记录。。每次都是重新记录
             {
                 if (m_Action_EditEx != null)
                 {
@@ -759,7 +759,7 @@ namespace DrataTix
             }
             // Rotate records its own action. Both actions are consumed and cleared in
             // DoExtent_End.
-            if (m_nMode == 11)//旋转模式
+            if (m_nMode == EditPointNo.HMNE_RO)//旋转模式
             {
                 newAction_Rotate = new HM_BLL_Action.Action_Rotate(m_view);
                 newAction_Rotate.SetOldState(this.m_lstEntities);
@@ -1016,7 +1016,7 @@ namespace DrataTix
             // Pan uses the offset from the bounds centre, which Edit_Start set as the reference,
             // not from the start point. The same drag logic is repeated in several places, as the
             // region title notes.
-            if (m_nMode == 5)
+            if (m_nMode == EditPointNo.HMNE_MOVE)
             {
                 double fDeltaX = m_ptCurrent.x - m_ptReference.x;
                 double fDeltaY = m_ptCurrent.y - m_ptReference.y;
@@ -1027,7 +1027,7 @@ namespace DrataTix
                 m_fDeltaX = fDeltaX;
                 m_fDeltaY = fDeltaY;
             }//线段上螟点编辑
-            else if (m_nMode == 10)
+            else if (m_nMode == EditPointNo.HMNE_PIX)
             {
                 double fDeltaX = m_ptCurrent.x - m_ptReference.x;
                 double fDeltaY = m_ptCurrent.y - m_ptReference.y;
@@ -1035,7 +1035,7 @@ namespace DrataTix
                 // one shape is selected and current, so mode 10 assumes that same state.
                 m_curEntity.Edit_DoProximityPoint(m_nProximityIndex, m_ptReference, fDeltaX, fDeltaY);
             }
-            else if (m_nMode == 11)//图形旋转
+            else if (m_nMode == EditPointNo.HMNE_RO)//图形旋转
             {
                 foreach (LorderiaShape ety in m_lstEntities)
                 {
