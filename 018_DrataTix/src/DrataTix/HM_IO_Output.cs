@@ -33,7 +33,7 @@ namespace DrataTix
         public HM_IO_Output(UserControl_ZoomView _view)
         {
             m_view = _view;
-            this.entityType = (LorderiaShapeType)38;
+            this.entityType = LorderiaShapeType.TalsaRa_IO_Output;
         }
 
         public void SetView(ref UserControl_ZoomView _view)
@@ -167,7 +167,7 @@ namespace DrataTix
         {
             get
             {
-                return (LorderiaShapeType)38;
+                return LorderiaShapeType.TalsaRa_IO_Output;
             }
             set
             {
