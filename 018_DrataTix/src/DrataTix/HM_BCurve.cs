@@ -721,7 +721,7 @@ namespace DrataTix
                         if (nUDMIndex == 0)
                         {
                             n = (uint)MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                            noffset = (uint)theUDM.Gen_RecycleHead(n, 10);
+                            noffset = (uint)theUDM.Gen_RecycleHead(n, (byte)ETLUDMDataPacketType.Recycle);
                             Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                             changeMarkDirection(ref theUDM);
                         }
@@ -739,7 +739,7 @@ namespace DrataTix
                             if (OutLine == false)
                             {
                                 n = (uint)MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                                noffset = (uint)theUDM.Gen_RecycleHead(n, 10);
+                                noffset = (uint)theUDM.Gen_RecycleHead(n, (byte)ETLUDMDataPacketType.Recycle);
                                 Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                             }
                             hatchResult = GetHatchDataUDMGenBin(ref theUDM);
@@ -757,7 +757,7 @@ namespace DrataTix
                     // The tail is written whenever the repeat count is above 1. If neither branch
                     // opened a head during this call, noffset and Addr still hold values from an
                     // earlier call or their initial zero.
-                    theUDM.Gen_RecycleTail(10, noffset, Addr);
+                    theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, noffset, Addr);
                 }
                 else
                 {
@@ -796,7 +796,7 @@ namespace DrataTix
                         if (nUDMIndexHatch == 0)
                         {
                             n = (uint)MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                            noffset = (uint)theUDM.Gen_RecycleHead(n, 10);
+                            noffset = (uint)theUDM.Gen_RecycleHead(n, (byte)ETLUDMDataPacketType.Recycle);
                             Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                             hatchResult = GetHatchDataUDMGenBin(ref theUDM);
                         }
@@ -818,14 +818,14 @@ namespace DrataTix
                             if (HatchLine == false)
                             {
                                 n = (uint)MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                                noffset = (uint)theUDM.Gen_RecycleHead(n, 10);
+                                noffset = (uint)theUDM.Gen_RecycleHead(n, (byte)ETLUDMDataPacketType.Recycle);
                                 Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                             }
                             changeMarkDirection(ref theUDM);
                         }
                         nUDMIndex = -1;
                     }
-                    theUDM.Gen_RecycleTail(10, noffset, Addr);
+                    theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, noffset, Addr);
                 }
                 else
                 {
@@ -943,7 +943,7 @@ namespace DrataTix
                     // Fly mode keeps only the head's return value and passes it to the tail
                     // overload without a packet address. It also ignores the emitted indices, so
                     // each call emits again.
-                    i = (uint)theUDM.Gen_RecycleHead(n, 10);
+                    i = (uint)theUDM.Gen_RecycleHead(n, (byte)ETLUDMDataPacketType.Recycle);
                     if (OutLine)
                     {
                         changeMarkDirection(ref theUDM);
@@ -952,7 +952,7 @@ namespace DrataTix
                     {
                         GetHatchDataUDMGenBinFly(ref theUDM);
                     }
-                    theUDM.Gen_RecycleTail(10, i);
+                    theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, i);
                 }
                 else
                 {
@@ -972,7 +972,7 @@ namespace DrataTix
                 {
                     i = 0;
                     n = (uint)MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                    i = (uint)theUDM.Gen_RecycleHead(n, 10);
+                    i = (uint)theUDM.Gen_RecycleHead(n, (byte)ETLUDMDataPacketType.Recycle);
                     if (HatchLine)
                     {
                         GetHatchDataUDMGenBinFly(ref theUDM);
@@ -981,7 +981,7 @@ namespace DrataTix
                     {
                         changeMarkDirection(ref theUDM);
                     }
-                    theUDM.Gen_RecycleTail(10, i);
+                    theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, i);
                 }
                 else
                 {

@@ -1745,7 +1745,7 @@ namespace DrataTix
                     if (0 == nUDMIndex)
                     {
                         uint LaserParamCount = (uint)(base.MarkParameters.m_LaserPropritesStruct.m_repeatCount);
-                        noffset = (uint)theUDM.Gen_RecycleHead(LaserParamCount, 10);
+                        noffset = (uint)theUDM.Gen_RecycleHead(LaserParamCount, (byte)ETLUDMDataPacketType.Recycle);
                         Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
 
                         retValue = barcodeUdm(ref theUDM);//OutLine
@@ -1762,7 +1762,7 @@ namespace DrataTix
                         if (base.OutLine == false)
                         {
                             uint LaserParamCount = (uint)(base.MarkParameters.m_LaserPropritesStruct.m_repeatCount);
-                            noffset = (uint)theUDM.Gen_RecycleHead(LaserParamCount, 10);
+                            noffset = (uint)theUDM.Gen_RecycleHead(LaserParamCount, (byte)ETLUDMDataPacketType.Recycle);
                             Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                         }
                         retValue = base.GetHatchDataUDMGenBin(ref theUDM);//填充
@@ -1781,7 +1781,7 @@ namespace DrataTix
                     return retValue;
                 }
 
-                theUDM.Gen_RecycleTail(10, noffset, Addr);
+                theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, noffset, Addr);
             }
             else
             {
@@ -1858,11 +1858,11 @@ namespace DrataTix
             {
                 uint noffset = 0;
                 uint LaserParamCount = (uint)(base.MarkParameters.m_LaserPropritesStruct.m_repeatCount);
-                noffset = (uint)theUDM.Gen_RecycleHead(LaserParamCount, 10);
+                noffset = (uint)theUDM.Gen_RecycleHead(LaserParamCount, (byte)ETLUDMDataPacketType.Recycle);
 
                 barcodeUdm(ref theUDM);
 
-                theUDM.Gen_RecycleTail(10, noffset);
+                theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, noffset);
             }
             else
             {

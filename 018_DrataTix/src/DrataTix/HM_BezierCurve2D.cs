@@ -803,7 +803,7 @@ namespace DrataTix
                         if (0 == nUDMIndex)
                         {
                             npos = (uint)MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                            noffset = (uint)theUDM.Gen_RecycleHead(npos, 10);
+                            noffset = (uint)theUDM.Gen_RecycleHead(npos, (byte)ETLUDMDataPacketType.Recycle);
                             Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                             changeMarkDirection(ref theUDM);
                         }
@@ -818,7 +818,7 @@ namespace DrataTix
                             if (!OutLine)
                             {
                                 npos = (uint)MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                                noffset = (uint)theUDM.Gen_RecycleHead(npos, 10);
+                                noffset = (uint)theUDM.Gen_RecycleHead(npos, (byte)ETLUDMDataPacketType.Recycle);
                                 Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                             }
                             ret = GetHatchDataUDMGenBin(ref theUDM);
@@ -834,7 +834,7 @@ namespace DrataTix
                             return ret;
                         }
                     }
-                    theUDM.Gen_RecycleTail(10, noffset, Addr);
+                    theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, noffset, Addr);
                 }
                 else
                 {
@@ -872,7 +872,7 @@ namespace DrataTix
                     if (0 == nUDMIndexHatch)
                     {
                         npos = (uint)MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                        noffset = (uint)theUDM.Gen_RecycleHead(npos, 10);
+                        noffset = (uint)theUDM.Gen_RecycleHead(npos, (byte)ETLUDMDataPacketType.Recycle);
                         Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                         ret = GetHatchDataUDMGenBin(ref theUDM);
                     }
@@ -896,14 +896,14 @@ namespace DrataTix
                             if (!HatchLine)
                             {
                                 npos = (uint)MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                                noffset = (uint)theUDM.Gen_RecycleHead(npos, 10);
+                                noffset = (uint)theUDM.Gen_RecycleHead(npos, (byte)ETLUDMDataPacketType.Recycle);
                                 Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                             }
                             changeMarkDirection(ref theUDM);
                         }
                         nUDMIndex = -1;
                     }
-                    theUDM.Gen_RecycleTail(10, noffset, Addr);
+                    theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, noffset, Addr);
                 }
                 else
                 {//只要外轮廓或者是阵列
@@ -1017,7 +1017,7 @@ namespace DrataTix
                     //add for repeat mark count
                     noffset = 0;
                     npos = (uint)MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                    noffset = (uint)theUDM.Gen_RecycleHead(npos, 10);
+                    noffset = (uint)theUDM.Gen_RecycleHead(npos, (byte)ETLUDMDataPacketType.Recycle);
                     if (OutLine)
                     {
                         changeMarkDirection(ref theUDM);
@@ -1026,7 +1026,7 @@ namespace DrataTix
                     {
                         GetHatchDataUDMGenBinFly(ref theUDM);
                     }
-                    theUDM.Gen_RecycleTail(10, noffset);
+                    theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, noffset);
 
                 }
                 else
@@ -1049,7 +1049,7 @@ namespace DrataTix
                     //add for repeat mark count
                     noffset = 0;
                     npos = (uint)MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                    noffset = (uint)theUDM.Gen_RecycleHead(npos, 10);
+                    noffset = (uint)theUDM.Gen_RecycleHead(npos, (byte)ETLUDMDataPacketType.Recycle);
                     if (HatchLine)
                     {
                         GetHatchDataUDMGenBinFly(ref theUDM);
@@ -1058,7 +1058,7 @@ namespace DrataTix
                     {
                         changeMarkDirection(ref theUDM);
                     }
-                    theUDM.Gen_RecycleTail(10, noffset);
+                    theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, noffset);
 
                 }
                 else

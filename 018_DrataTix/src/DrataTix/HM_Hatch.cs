@@ -875,7 +875,7 @@ namespace DrataTix
             {
                 uint OutSideHandle = 0;
                 uint nRepeatCount = Convert.ToUInt32(base.MarkParameters.m_LaserPropritesStruct.m_repeatCount);
-                OutSideHandle = (uint)theUDM.Gen_RecycleHead(nRepeatCount, 10);
+                OutSideHandle = (uint)theUDM.Gen_RecycleHead(nRepeatCount, (byte)ETLUDMDataPacketType.Recycle);
 
                 foreach (LorderiaShape eShape in m_blockEnty.EntityList)
                 {
@@ -883,7 +883,7 @@ namespace DrataTix
 
                 }
 
-                theUDM.Gen_RecycleTail(10, OutSideHandle);
+                theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, OutSideHandle);
             }
             else
             {

@@ -262,9 +262,9 @@ namespace DrataTix
             {
                 UInt32 tempplace = 0;
                 UInt32 kcount = (UInt32)MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                tempplace = (UInt32)theUDM.Gen_RecycleHead(kcount, 10);
+                tempplace = (UInt32)theUDM.Gen_RecycleHead(kcount, (byte)ETLUDMDataPacketType.Recycle);
                 theUDM.Gen_InPutPinValueWait(InPut_IO_Value);
-                theUDM.Gen_RecycleTail(10, tempplace);
+                theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, tempplace);
             }
             else
             {

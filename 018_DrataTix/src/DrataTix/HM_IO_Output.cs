@@ -295,11 +295,11 @@ namespace DrataTix
                 {
                     uint headpos = 0;
                     uint loopCount = (uint)(this.MarkParameters.m_LaserPropritesStruct.m_repeatCount);
-                    headpos = (uint)theUDM.Gen_RecycleHead(loopCount, 0xA);
+                    headpos = (uint)theUDM.Gen_RecycleHead(loopCount, (byte)ETLUDMDataPacketType.Recycle);
 
                     theUDM.Gen_OutPutPinValue((UInt16)OutPut_IO_Value, Delayus);
 
-                    theUDM.Gen_RecycleTail(0xA, headpos);
+                    theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, headpos);
                 }
                 else
                 {

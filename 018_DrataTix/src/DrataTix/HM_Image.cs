@@ -521,12 +521,12 @@ namespace DrataTix
             uint repeatCount = (uint)MarkParameters.m_LaserPropritesStruct.m_repeatCount;
             if (repeatCount > 1)
             {
-                headerPosition = (uint)theUDM.Gen_RecycleHead(repeatCount, 10);
+                headerPosition = (uint)theUDM.Gen_RecycleHead(repeatCount, (byte)ETLUDMDataPacketType.Recycle);
             }
             buildImageUdm(ref theUDM);
             if (repeatCount > 1)
             {
-                theUDM.Gen_RecycleTail(10, headerPosition);
+                theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, headerPosition);
             }
             writePower(ref theUDM,1.0f);
             return 1;

@@ -1688,11 +1688,11 @@ namespace DrataTix
                         if (nUDMIndex == 0)
                         {
                             scan_count = (uint)this.MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                            noffset = (uint)theUDM.Gen_RecycleHead(scan_count, 10);
+                            noffset = (uint)theUDM.Gen_RecycleHead(scan_count, (byte)ETLUDMDataPacketType.Recycle);
                             Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                             writeUDMBin(ref theUDM);
                             if (!this.HatchLine || nUDMIndexHatch != 0)
-                                theUDM.Gen_RecycleTail(10, noffset,Addr);
+                                theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, noffset,Addr);
                         }
                         nUDMIndex = -1;
                     }
@@ -1706,7 +1706,7 @@ namespace DrataTix
                             {
                                 scan_count = (uint)this.MarkParameters.m_LaserPropritesStruct.m_repeatCount;
 
-                                noffset = (uint)theUDM.Gen_RecycleHead(scan_count, 10);
+                                noffset = (uint)theUDM.Gen_RecycleHead(scan_count, (byte)ETLUDMDataPacketType.Recycle);
                                 Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                             }
                             r = this.GetHatchDataUDMGenBin(ref theUDM);
@@ -1715,16 +1715,16 @@ namespace DrataTix
                             if (this.MarkParameters.m_LaserPropritesStruct.m_repeatCount > 10000)
                                 theUDM.Gen_Jmp(noffset);
                             else
-                                theUDM.Gen_RecycleTail(10, noffset,Addr);
+                                theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, noffset,Addr);
 
                         }
                         else if (nUDMIndexHatch > 0)
                         {
                             scan_count = (uint)this.MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                            noffset = (uint)theUDM.Gen_RecycleHead(scan_count, 10);
+                            noffset = (uint)theUDM.Gen_RecycleHead(scan_count, (byte)ETLUDMDataPacketType.Recycle);
                             Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                             r = this.GetHatchDataUDMGenBin2(ref theUDM);
-                            theUDM.Gen_RecycleTail(10, noffset,Addr);
+                            theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, noffset,Addr);
                         }
                         // A failed hatch write (-1) aborts at once, before the index reset at the
                         // end. The shape therefore stays unwritten for the next attempt.
@@ -1770,18 +1770,18 @@ namespace DrataTix
                         if (nUDMIndexHatch == 0)
                         {
                             scan_count = (uint)this.MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                            noffset = (uint)theUDM.Gen_RecycleHead(scan_count, 10);
+                            noffset = (uint)theUDM.Gen_RecycleHead(scan_count, (byte)ETLUDMDataPacketType.Recycle);
                             Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                             r = this.GetHatchDataUDMGenBin(ref theUDM);
-                            theUDM.Gen_RecycleTail(10, noffset, Addr);
+                            theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, noffset, Addr);
                         }
                         else if (nUDMIndexHatch > 0)
                         {
                             scan_count = (uint)this.MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                            noffset = (uint)theUDM.Gen_RecycleHead(scan_count, 10);
+                            noffset = (uint)theUDM.Gen_RecycleHead(scan_count, (byte)ETLUDMDataPacketType.Recycle);
                             Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                             r = this.GetHatchDataUDMGenBin2(ref theUDM);
-                            theUDM.Gen_RecycleTail(10, noffset, Addr);
+                            theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, noffset, Addr);
                         }
 
                         if (-1 == r)
@@ -1794,10 +1794,10 @@ namespace DrataTix
                         if (nUDMIndex == 0)
                         {
                             scan_count = (uint)this.MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                            noffset = (uint)theUDM.Gen_RecycleHead(scan_count, 10);
+                            noffset = (uint)theUDM.Gen_RecycleHead(scan_count, (byte)ETLUDMDataPacketType.Recycle);
                             Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                             writeUDMBin(ref theUDM);
-                            theUDM.Gen_RecycleTail(10, noffset, Addr);
+                            theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, noffset, Addr);
                         }
                         nUDMIndex = -1;
                     }
@@ -1919,7 +1919,7 @@ namespace DrataTix
                     scan_count = (uint)this.MarkParameters.m_LaserPropritesStruct.m_repeatCount;
 
 
-                    noffset = (uint)theUDM.Gen_RecycleHead(scan_count, 10);
+                    noffset = (uint)theUDM.Gen_RecycleHead(scan_count, (byte)ETLUDMDataPacketType.Recycle);
 
                     if (this.OutLine)
                     {
@@ -1931,7 +1931,7 @@ namespace DrataTix
                         this.GetHatchDataUDMGenBinFly(ref theUDM);
                     }
 
-                    theUDM.Gen_RecycleTail(10, noffset);
+                    theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, noffset);
                 }
                 else
                 {
@@ -1953,7 +1953,7 @@ namespace DrataTix
                     uint noffset = 0;
                     scan_count = (uint)this.MarkParameters.m_LaserPropritesStruct.m_repeatCount;
 
-                    noffset = (uint)theUDM.Gen_RecycleHead(scan_count, 10);
+                    noffset = (uint)theUDM.Gen_RecycleHead(scan_count, (byte)ETLUDMDataPacketType.Recycle);
 
                     if (this.HatchLine)
                     {
@@ -1965,7 +1965,7 @@ namespace DrataTix
                         this.writeUDMBin(ref theUDM);
                     }
 
-                    theUDM.Gen_RecycleTail(10, noffset);
+                    theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, noffset);
                 }
                 else
                 {

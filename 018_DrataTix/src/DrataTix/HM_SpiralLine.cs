@@ -1069,12 +1069,12 @@ namespace DrataTix
                     UInt32 repeatCount = (UInt32)base.MarkParameters.m_LaserPropritesStruct.m_repeatCount;
                     // The head offset and the packet index are stored in fields because the tail
                     // written below needs them.
-                    noffset = (UInt32)theUDM.Gen_RecycleHead(repeatCount, 10);
+                    noffset = (UInt32)theUDM.Gen_RecycleHead(repeatCount, (byte)ETLUDMDataPacketType.Recycle);
                     Addr = GlobalManager.UDM_BinSet.UDM_PacketIndex;
                     changeMarkDirection(ref theUDM);
                 }
                 nUDMIndex = -1;
-                theUDM.Gen_RecycleTail(10, noffset, Addr);
+                theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, noffset, Addr);
             }
             else
             {
@@ -1113,9 +1113,9 @@ namespace DrataTix
             {
                 UInt32 addrTmp = 0;
                 UInt32 repeatCount = (UInt32)base.MarkParameters.m_LaserPropritesStruct.m_repeatCount;
-                addrTmp = (UInt32)theUDM.Gen_RecycleHead(repeatCount, 10);
+                addrTmp = (UInt32)theUDM.Gen_RecycleHead(repeatCount, (byte)ETLUDMDataPacketType.Recycle);
                 changeMarkDirection(ref theUDM);
-                theUDM.Gen_RecycleTail(10, addrTmp);
+                theUDM.Gen_RecycleTail((byte)ETLUDMDataPacketType.Recycle, addrTmp);
 
             }
             else
