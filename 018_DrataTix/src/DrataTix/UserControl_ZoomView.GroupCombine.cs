@@ -67,9 +67,9 @@ namespace DrataTix
                         // Notifies listeners of the added shape, then pushes the new shape to the
                         // property display.
                         m_ObjectAction.Invoke(this, e);
-                        List<LorderiaShape> l1 = new List<LorderiaShape>();
-                        l1.Add(m_curEntity);
-                        PropertyEventArgs args = new PropertyEventArgs(l1, true, true);
+                        List<LorderiaShape> newEntityList = new List<LorderiaShape>();
+                        newEntityList.Add(m_curEntity);
+                        PropertyEventArgs args = new PropertyEventArgs(newEntityList, true, true);
                         objectSelected.Invoke(this, args);
 
                         // The new state is taken only after the group has been inserted, so the
@@ -632,9 +632,9 @@ namespace DrataTix
                         lstAdd.Add(ee);
                         ActionEventArgs e = new ActionEventArgs(lstAdd, EActionType.AddShape);
                         m_ObjectAction.Invoke(this, e);
-                        List<LorderiaShape> l1 = new List<LorderiaShape>();
-                        l1.Add(ee);
-                        PropertyEventArgs args = new PropertyEventArgs(l1, true, true);
+                        List<LorderiaShape> newEntityList = new List<LorderiaShape>();
+                        newEntityList.Add(ee);
+                        PropertyEventArgs args = new PropertyEventArgs(newEntityList, true, true);
                         objectSelected.Invoke(this, args);
 
                         layersAction.SetNewState(m_core.Get_Layers());
@@ -703,9 +703,9 @@ namespace DrataTix
                         lstAdd.Add(m_curEntity);
                         ActionEventArgs e = new ActionEventArgs(lstAdd, EActionType.AddShape);
                         m_ObjectAction.Invoke(this, e);
-                        List<LorderiaShape> l1 = new List<LorderiaShape>();
-                        l1.Add(m_curEntity);
-                        PropertyEventArgs args = new PropertyEventArgs(l1, true, true);
+                        List<LorderiaShape> newEntityList = new List<LorderiaShape>();
+                        newEntityList.Add(m_curEntity);
+                        PropertyEventArgs args = new PropertyEventArgs(newEntityList, true, true);
                         objectSelected.Invoke(this, args);
 
                         layersAction.SetNewState(m_core.Get_Layers());
