@@ -395,9 +395,9 @@ namespace DrataTix
         public override void DrawProximityPoints(Graphics g)
         {
 
-            System.Collections.ArrayList ar = new System.Collections.ArrayList();
-            ar = ADDProximityPoint(ar);
-            System.Collections.ArrayList proximityPt = m_view.ToPixelFFromValue_LORDERIAPointEX(ref ar);
+            System.Collections.ArrayList proximityList = new System.Collections.ArrayList();
+            proximityList = ADDProximityPoint(proximityList);
+            System.Collections.ArrayList proximityPt = m_view.ToPixelFFromValue_LORDERIAPointEX(ref proximityList);
             for (int i = 1; i < VerticesAray.Count; i++)
             {
                 Pen myPen = new Pen(System.Drawing.Color.Red, 1);

@@ -546,11 +546,11 @@ namespace DrataTix
                 {
                     szInX = m_view.GetPixelFromValueX(ptCursor.x);
                     szInY = m_view.GetPixelFromValueY(ptCursor.y);
-                    PointF[] ss = new PointF[this.GraphicsHatchPath.PointCount];
-                    ss = this.GraphicsHatchPath.PathPoints;
-                    for (i = 0; i < ss.Length - 1; i += 2)
+                    PointF[] hatchPoints = new PointF[this.GraphicsHatchPath.PointCount];
+                    hatchPoints = this.GraphicsHatchPath.PathPoints;
+                    for (i = 0; i < hatchPoints.Length - 1; i += 2)
                     {
-                        realDistance = CDrawEx.dis_ptoline(ss[i].X, ss[i].Y, ss[i + 1].X, ss[i + 1].Y, szInX, szInY);
+                        realDistance = CDrawEx.dis_ptoline(hatchPoints[i].X, hatchPoints[i].Y, hatchPoints[i + 1].X, hatchPoints[i + 1].Y, szInX, szInY);
 
                         if (realDistance < distance)
                         {

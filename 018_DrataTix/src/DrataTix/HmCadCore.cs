@@ -141,8 +141,8 @@ namespace DrataTix
                 // Each call makes a new Random seeded from the clock, so layers added in quick
                 // succession can end up with the same random color. Next(255) returns 0 to 254, so
                 // a component never reaches 255.
-                System.Random ro=new Random();
-                newLayer.ColorRGB = Color.FromArgb(ro.Next(255), ro.Next(255), ro.Next(255));
+                System.Random random=new Random();
+                newLayer.ColorRGB = Color.FromArgb(random.Next(255), random.Next(255), random.Next(255));
             }
 
             newLayer.setParameters(mparameter);//设置默认层参数

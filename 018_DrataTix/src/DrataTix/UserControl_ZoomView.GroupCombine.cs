@@ -325,13 +325,13 @@ namespace DrataTix
             foreach (var item in agroup.OtherList)
             {
                 LorderiaShape ety = item;
-                LorderiaShape ee = ety;
-                ee.PlotFinished = true;
-                ee.EnableMarking = true;
+                LorderiaShape shape = ety;
+                shape.PlotFinished = true;
+                shape.EnableMarking = true;
 
-                if (m_core.AddNewEntity(ref ee, agroup.LayerID))
+                if (m_core.AddNewEntity(ref shape, agroup.LayerID))
                 {
-                    lstEntity.Add(ee);
+                    lstEntity.Add(shape);
                 }
             }
         }
@@ -431,7 +431,7 @@ namespace DrataTix
             else
             {
                 //circle 
-                List<double> sa = new List<double>();
+                List<double> diameters = new List<double>();
                 int count = vx.Count;
 
                 //save distance
@@ -440,28 +440,28 @@ namespace DrataTix
                     resf = (vx[ii] - vx[ii + count / 2]) * (vx[ii] - vx[ii + count / 2]);
                     resm = (vy[ii] - vy[ii + count / 2]) * (vy[ii] - vy[ii + count / 2]);
                     dis = Math.Sqrt(resf + resm);
-                    sa.Add(dis);
+                    diameters.Add(dis);
                 }
 
                 //计算最大差值和最小差值
-                double dismin = sa[0];
-                double dismax = sa[0];
-                for (int ii = 1; ii < sa.Count; ii++)
+                double dismin = diameters[0];
+                double dismax = diameters[0];
+                for (int ii = 1; ii < diameters.Count; ii++)
                 {
-                    dismin = dismin < sa[ii] ? dismin : sa[ii];
-                    dismax = dismax > sa[ii] ? dismax : sa[ii];
+                    dismin = dismin < diameters[ii] ? dismin : diameters[ii];
+                    dismax = dismax > diameters[ii] ? dismax : diameters[ii];
                 }
 
                 // Index 0 stays chosen unless a later chord matches the minimum or maximum within
                 // 0.0001; when several match, the last one wins.
                 int minsat = 0, maxsat = 0;
-                for (int ii = 1; ii < sa.Count; ii++)
+                for (int ii = 1; ii < diameters.Count; ii++)
                 {
-                    if (Math.Abs(sa[ii] - dismin) < 0.0001)
+                    if (Math.Abs(diameters[ii] - dismin) < 0.0001)
                     {
                         minsat = ii;
                     }
-                    if (Math.Abs(sa[ii] - dismax) < 0.0001)
+                    if (Math.Abs(diameters[ii] - dismax) < 0.0001)
                     {
                         maxsat = ii;
                     }
@@ -590,9 +590,9 @@ namespace DrataTix
                         pp.AddRange(ety.GetBoundaryPoints());
                     }
 
-                    LorderiaShape ee = new HM_Logo(this);
-                    ((HM_Logo)ee).SetNewVertices(pp);
-                    ee.PlotFinished = true;
+                    LorderiaShape logo = new HM_Logo(this);
+                    ((HM_Logo)logo).SetNewVertices(pp);
+                    logo.PlotFinished = true;
 
                     //删除相应的节点 
                     IList<LorderiaLayer> aLayer = this.m_core.GetEntityDocument().GetObjectList(EN_ListType.LAYER);
@@ -622,18 +622,18 @@ namespace DrataTix
                     // The logo tool mode must be set before AddNewEntity so that the new shape is
                     // inserted as a logo.
                     SetTool_InsertEntity(LorderiaShapeType.Logo);
-                    if (ee != null && m_core.AddNewEntity(ref ee))
+                    if (logo != null && m_core.AddNewEntity(ref logo))
                     {
                         m_SelectionManager.SelectedEntityListClear();
-                        m_SelectionManager.AddSelectedEntity(ref ee);
+                        m_SelectionManager.AddSelectedEntity(ref logo);
                         this.m_eEditMode = EEditMode.Default;
                         this.m_eLEType = LorderiaShapeType.None;
                         List<LorderiaShape> lstAdd = new List<LorderiaShape>();
-                        lstAdd.Add(ee);
+                        lstAdd.Add(logo);
                         ActionEventArgs e = new ActionEventArgs(lstAdd, EActionType.AddShape);
                         m_ObjectAction.Invoke(this, e);
                         List<LorderiaShape> newEntityList = new List<LorderiaShape>();
-                        newEntityList.Add(ee);
+                        newEntityList.Add(logo);
                         PropertyEventArgs args = new PropertyEventArgs(newEntityList, true, true);
                         objectSelected.Invoke(this, args);
 

@@ -684,18 +684,18 @@ namespace DrataTix
                     lstLogoPieces.Add(piece);
                 }
             }
-            Lorderia.Framework.Algorithms.ShapeExplodeResult ei = HatchUtil.GetExploderData(lstShapeExplode.FindAll(s => !(s is HM_Logo)));
-            lstLogoPieces.ForEach(ei.ResultShapes.Add);
+            Lorderia.Framework.Algorithms.ShapeExplodeResult explodeResult = HatchUtil.GetExploderData(lstShapeExplode.FindAll(s => !(s is HM_Logo)));
+            lstLogoPieces.ForEach(explodeResult.ResultShapes.Add);
 
             // Above 300000 result shapes the explode is refused with a message, and the caller
             // returns before any shape is removed or added.
-            if (ei.ResultShapes.Count > 300000)
+            if (explodeResult.ResultShapes.Count > 300000)
             {
                 MessageBox.Show(ZoomCtrlResource._35);
                 return false;
             }
             List<LorderiaShape> iEntityList = new List<LorderiaShape>();
-            foreach (LorderiaShape iItem in ei.ResultShapes)
+            foreach (LorderiaShape iItem in explodeResult.ResultShapes)
             {
                 //折线分解：将折线转换为线段节点
                 if (iItem.entityType == LorderiaShapeType.Polyline)
@@ -803,9 +803,9 @@ namespace DrataTix
                 {
                     iCount = 0;
                     //插入
-                    HM_Combina ehc = new HM_Combina(this);
-                    ehc.OtherList.AddRange(elist);//增加组合
-                    lstShapeAfterExplode.Add(ehc);
+                    HM_Combina combine = new HM_Combina(this);
+                    combine.OtherList.AddRange(elist);//增加组合
+                    lstShapeAfterExplode.Add(combine);
                     elist.Clear();
                     elist.Add(eShape);
                     iCount++;
