@@ -400,10 +400,7 @@ namespace DrataTix
 
 
             barcodeGenerator.Initialize(encodeData, eBarcodeUnits.BCD_METRIC, new string[0]);
-            bool isExcute = false;
-            isExcute = barcodeGenerator.GetBarcodeData(ref bcData, ref nCodeLen, ref dCodeWidth, ref dCodeHeight);
-
-            if (isExcute)
+            if (barcodeGenerator.GetBarcodeData(ref bcData, ref nCodeLen, ref dCodeWidth, ref dCodeHeight))
             {
                 AnalysisBarcodeData(bcData, nCodeLen, dCodeWidth, dCodeHeight);
             }
@@ -2160,8 +2157,7 @@ namespace DrataTix
                 {
                     encodeData.dBCWidth = value;
                 }
-                bool isExcute = cBarcodeInterface.GetNarrowBarWidth(ref dNarrowBarWidth, encodeData);
-                if (isExcute)
+                if (cBarcodeInterface.GetNarrowBarWidth(ref dNarrowBarWidth, encodeData))
                 {
                     encodeData.dNarrowBarWidth = dNarrowBarWidth;
                 }

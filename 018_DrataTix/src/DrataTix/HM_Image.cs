@@ -45,8 +45,7 @@ namespace DrataTix
         private void initImagePara()
         {
             ImageParaSave para = new ImageParaSave();
-            bool ret = para.OpenDrillHolePara(ref para);
-            if(ret)
+            if (para.OpenDrillHolePara(ref para))
             {
                 pointSpace = para.PointSpace;
                 grayEnable = para.GrayEnable;
@@ -579,8 +578,7 @@ namespace DrataTix
                 }
                 if (markDotEnable)
                 {
-                    bool endloop = buildImageDotUdmPart(ref theUDM, start, end, grayList, reverse,ref curentCount,ref tmpCount,PointCount);
-                    if (endloop==false)
+                    if (buildImageDotUdmPart(ref theUDM, start, end, grayList, reverse,ref curentCount,ref tmpCount,PointCount)==false)
                     {
                         return false;
                     }

@@ -321,8 +321,7 @@ namespace DrataTix
                 {
                     // Stops at the first shape that accepts the vertex, so only one shape gains a
                     // point even if several lie under the cursor.
-                    bool  bModified = entity.AddPointEdit(mousePos);
-                    if(bModified)
+                    if (entity.AddPointEdit(mousePos))
                     {
                             return;
                     }
@@ -421,8 +420,7 @@ namespace DrataTix
             {
                 foreach (LorderiaShape shape in layer.ShapeList)
                 {
-                    bool bOnPt = shape.MouseOnControlPoint(mouseDownPos);
-                    if (bOnPt)
+                    if (shape.MouseOnControlPoint(mouseDownPos))
                     {
                         return true;
                     }

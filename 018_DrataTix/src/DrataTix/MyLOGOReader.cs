@@ -450,8 +450,7 @@ namespace DrataTix
             while ((lSeg = ReadLineFromLOGO()) != null)
             {
                 // Process comments if any
-                bool bIsComment = ProcessIfComment(lSeg);
-                if (bIsComment == true)
+                if (ProcessIfComment(lSeg) == true)
                     continue;
 
                 // 1. extract data

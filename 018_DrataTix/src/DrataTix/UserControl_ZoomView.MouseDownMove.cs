@@ -602,9 +602,7 @@ namespace DrataTix
                             // Point edit tests control points in world coordinates. Before a point
                             // or line drag starts, the current shapes are saved as the old state
                             // of an edit action, so the edit can be undone.
-                            Boolean bOnControlPoint = m_core.MouseOnControlPoint(ptStarOfLocalCoord);
-
-                            if (bOnControlPoint)//鼠标落上
+                            if (m_core.MouseOnControlPoint(ptStarOfLocalCoord))//鼠标落上
                             {
                                 List<LorderiaShape> oldShapes = new List<LorderiaShape>();
                                 m_core.GetAllEntities(ref oldShapes);
@@ -973,8 +971,7 @@ namespace DrataTix
                 ptStarOfLocalCoord.X = (float)GetValueFromPixelX(e.Location.X);
                 ptStarOfLocalCoord.Y = (float)GetValueFromPixelY(e.Location.Y);
                 
-                Boolean bOnControlPoint = m_core.MouseOnControlPoint(ptStarOfLocalCoord);
-                if (bOnControlPoint)
+                if (m_core.MouseOnControlPoint(ptStarOfLocalCoord))
                 {
                     Cursor = Cursors.Cross;
                 }
