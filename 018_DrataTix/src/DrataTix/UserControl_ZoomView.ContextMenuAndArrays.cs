@@ -518,9 +518,9 @@ namespace DrataTix
             //清空选中图元，更新图元属性
             this.m_SelectionManager.SelectedEntityListClear();
             //产生一个DeSelectShape的消息对象
-            ActionEventArgs e1 = new ActionEventArgs(null, EActionType.DeSelectShape);
+            ActionEventArgs actionArgs = new ActionEventArgs(null, EActionType.DeSelectShape);
             //将消息发射出去
-            m_ObjectAction(this, e1);
+            m_ObjectAction(this, actionArgs);
 
             // The selection has already been cleared, so the property panel receives an empty
             // list.
@@ -684,9 +684,9 @@ namespace DrataTix
             //清空选中图元，更新图元属性
             this.m_SelectionManager.SelectedEntityListClear();
             //产生一个DeSelectShape的消息对象
-            ActionEventArgs e1 = new ActionEventArgs(null, EActionType.DeSelectShape);
+            ActionEventArgs actionArgs = new ActionEventArgs(null, EActionType.DeSelectShape);
             //将消息发射出去
-            m_ObjectAction(this, e1);
+            m_ObjectAction(this, actionArgs);
 
             PropertyEventArgs propertyeventarg = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
             objectSelected(this, propertyeventarg);

@@ -346,10 +346,10 @@ namespace DrataTix
                     RedoUndoDisplayStateEventArgs args = new RedoUndoDisplayStateEventArgs(IsAbleToRedo, IsAbleToUndo);
                     m_ChangeRedoUndoDisplayState.Invoke(this, args);
 
-                    ActionEventArgs args2 = new ActionEventArgs(etyList, EActionType.DeleteShape);
-                    m_ObjectAction.Invoke(this, args2);
-                    PropertyEventArgs args3 = new PropertyEventArgs(null, true, true);
-                    objectSelected.Invoke(this, args3);
+                    ActionEventArgs actionArgs = new ActionEventArgs(etyList, EActionType.DeleteShape);
+                    m_ObjectAction.Invoke(this, actionArgs);
+                    PropertyEventArgs propertyArgs = new PropertyEventArgs(null, true, true);
+                    objectSelected.Invoke(this, propertyArgs);
 
                     //修改40层相关bug,处理在删除对象后,对象的层数未更新引起的一系列问题
                     for (int n = 0; n < etyList.Count; n++)
@@ -389,10 +389,10 @@ namespace DrataTix
                 if (!(layerList.Count > 0))
                     return;
 
-                ActionEventArgs args2 = new ActionEventArgs(etyList, EActionType.DeleteShape);
-                m_ObjectAction.Invoke(this, args2);
-                PropertyEventArgs args3 = new PropertyEventArgs(null, true, true);
-                objectSelected.Invoke(this, args3);
+                ActionEventArgs actionArgs = new ActionEventArgs(etyList, EActionType.DeleteShape);
+                m_ObjectAction.Invoke(this, actionArgs);
+                PropertyEventArgs propertyArgs = new PropertyEventArgs(null, true, true);
+                objectSelected.Invoke(this, propertyArgs);
 
                 foreach (Lorderia.Framework.Shapes.LorderiaShape currentEty in etyList)
                 {
@@ -599,10 +599,10 @@ namespace DrataTix
 
                 bool IsAbleToRedo = m_ActionManager.IsAbleToRedo();
                 bool IsAbleToUndo = m_ActionManager.IsAbleToUndo();
-                RedoUndoDisplayStateEventArgs args2 = new RedoUndoDisplayStateEventArgs(IsAbleToRedo, IsAbleToUndo);
-                m_ChangeRedoUndoDisplayState.Invoke(this, args2);
-                PropertyEventArgs args3 = new PropertyEventArgs(null, true, true);
-                objectSelected.Invoke(this, args3);
+                RedoUndoDisplayStateEventArgs redoUndoArgs = new RedoUndoDisplayStateEventArgs(IsAbleToRedo, IsAbleToUndo);
+                m_ChangeRedoUndoDisplayState.Invoke(this, redoUndoArgs);
+                PropertyEventArgs propertyArgs = new PropertyEventArgs(null, true, true);
+                objectSelected.Invoke(this, propertyArgs);
                 m_SelectionManager.GetSelectedEntityList().Clear();
                 m_SelectionManager.GetCopyEntitiesList().Clear();
                 m_SelectionManager.GetEditingEntityList().Clear();
@@ -740,13 +740,13 @@ namespace DrataTix
 
             m_SelectionManager.RefreshBounds();
 
-            PropertyEventArgs args2 = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
-            objectSelected.Invoke(this, args2);
+            PropertyEventArgs propertyArgs = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
+            objectSelected.Invoke(this, propertyArgs);
             // Above 10000 shapes, the selection event is skipped to keep generation fast.
             if (groupShapeList.Count < 10000)    // 修正在开启图形及工具条选择选项时，图形出现生成缓慢的问题
             {
-                ActionEventArgs args3 = new ActionEventArgs(m_SelectionManager.GetSelectedEntityList(), EActionType.SelectShape);
-                m_ObjectAction.Invoke(this, args3);
+                ActionEventArgs actionArgs = new ActionEventArgs(m_SelectionManager.GetSelectedEntityList(), EActionType.SelectShape);
+                m_ObjectAction.Invoke(this, actionArgs);
             }
             bExplodeEnd = true;
             UnlockCurrectImage();

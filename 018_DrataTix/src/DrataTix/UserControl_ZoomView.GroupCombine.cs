@@ -82,8 +82,8 @@ namespace DrataTix
                         bool bAbleToRedo = m_ActionManager.IsAbleToRedo();
                         bool bAbleToUndo = m_ActionManager.IsAbleToUndo();
 
-                        RedoUndoDisplayStateEventArgs args1 = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
-                        m_ChangeRedoUndoDisplayState.Invoke(this, args1);
+                        RedoUndoDisplayStateEventArgs redoUndoArgs = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
+                        m_ChangeRedoUndoDisplayState.Invoke(this, redoUndoArgs);
                     }
                     this.m_curEntity = null;
                     m_operate_mode = Operater_Mode.Group;
@@ -151,14 +151,14 @@ namespace DrataTix
                             }//end for 
                         }
                         //记录组shape A，以便ExplodeGroup后删除相应的shape，否则数据库会重复增加 
-                        ActionEventArgs args4 = new ActionEventArgs(labc, EActionType.DeleteShape);
+                        ActionEventArgs deleteArgs = new ActionEventArgs(labc, EActionType.DeleteShape);
                         // The group is reported as deleted before its children are reported as
                         // added, so that listeners keep no duplicate record of it.
-                        m_ObjectAction.Invoke(this, args4);
+                        m_ObjectAction.Invoke(this, deleteArgs);
 
                         ExplodeGroup(bgroup, lExplodeGroup, lExplodeGroupForSelect);
-                        ActionEventArgs args2 = new ActionEventArgs(lExplodeGroup, EActionType.AddShape);
-                        m_ObjectAction.Invoke(this, args2);
+                        ActionEventArgs addArgs = new ActionEventArgs(lExplodeGroup, EActionType.AddShape);
+                        m_ObjectAction.Invoke(this, addArgs);
 
                         layersAction.SetNewState(m_core.Get_Layers());
                         Action_Base action = layersAction;
@@ -168,8 +168,8 @@ namespace DrataTix
                         this.Invalidate(true);
 
                         //对撤销组的解组。清空对钩 
-                        ActionEventArgs args3 = new ActionEventArgs(null, EActionType.DeSelectShape);
-                        m_ObjectAction.Invoke(this, args3);
+                        ActionEventArgs deselectArgs = new ActionEventArgs(null, EActionType.DeSelectShape);
+                        m_ObjectAction.Invoke(this, deselectArgs);
                         //清空组
                         m_SelectionManager.SelectedEntityListClear();
                     }
@@ -237,8 +237,8 @@ namespace DrataTix
                             }
 
                             //记录组shape A，以便ExplodeGroup后删除相应的shape，否则数据库会重复增加 
-                            ActionEventArgs args4 = new ActionEventArgs(labc, EActionType.DeleteSelectShape);
-                            m_ObjectAction.Invoke(this, args4);
+                            ActionEventArgs deleteArgs = new ActionEventArgs(labc, EActionType.DeleteSelectShape);
+                            m_ObjectAction.Invoke(this, deleteArgs);
 
                             //begin 操作数据
                             ExplodeGroup(bgroup, lGroupItems, lGroupSelect);
@@ -284,8 +284,8 @@ namespace DrataTix
 
                     // Listeners get the freed children as an ungroup event rather than as separate
                     // adds.
-                    ActionEventArgs args2 = new ActionEventArgs(lForUnGroup, EActionType.UnGroupShape);
-                    m_ObjectAction.Invoke(this, args2);
+                    ActionEventArgs ungroupArgs = new ActionEventArgs(lForUnGroup, EActionType.UnGroupShape);
+                    m_ObjectAction.Invoke(this, ungroupArgs);
 
                     this.Invalidate(true);
                 }
@@ -612,8 +612,8 @@ namespace DrataTix
                     }
 
                     //制作UNDO
-                    ActionEventArgs args1 = new ActionEventArgs(lShapeSelected, EActionType.DeleteShape);
-                    m_ObjectAction.Invoke(this, args1);
+                    ActionEventArgs deleteArgs = new ActionEventArgs(lShapeSelected, EActionType.DeleteShape);
+                    m_ObjectAction.Invoke(this, deleteArgs);
 
                     //去掉选中状态
                     m_SelectionManager.SelectedEntityListClear();
@@ -644,8 +644,8 @@ namespace DrataTix
                         bool bAbleToRedo = m_ActionManager.IsAbleToRedo();
                         bool bAbleToUndo = m_ActionManager.IsAbleToUndo();
 
-                        RedoUndoDisplayStateEventArgs args2 = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
-                        m_ChangeRedoUndoDisplayState.Invoke(this, args2);
+                        RedoUndoDisplayStateEventArgs redoUndoArgs = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
+                        m_ChangeRedoUndoDisplayState.Invoke(this, redoUndoArgs);
                     }
                     m_nMouseClickCounter = 0;
                 }
@@ -715,8 +715,8 @@ namespace DrataTix
                         bool bAbleToRedo = m_ActionManager.IsAbleToRedo();
                         bool bAbleToUndo = m_ActionManager.IsAbleToUndo();
 
-                        RedoUndoDisplayStateEventArgs args1 = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
-                        m_ChangeRedoUndoDisplayState.Invoke(this, args1);
+                        RedoUndoDisplayStateEventArgs redoUndoArgs = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
+                        m_ChangeRedoUndoDisplayState.Invoke(this, redoUndoArgs);
                     }
                     this.m_curEntity = null;
                     m_nMouseClickCounter = 0;
@@ -820,8 +820,8 @@ namespace DrataTix
                 RedoUndoDisplayStateEventArgs args = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
                 m_ChangeRedoUndoDisplayState.Invoke(this, args);
 
-                PropertyEventArgs args1 = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
-                objectSelected.Invoke(this, args1);
+                PropertyEventArgs propertyArgs = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
+                objectSelected.Invoke(this, propertyArgs);
                 m_operate_mode = Operater_Mode.RunTo_Origin;
                 Context_MenuDisPlay_Judge(m_operate_mode);
             }

@@ -523,8 +523,8 @@ namespace DrataTix
                     ActionEventArgs e = new ActionEventArgs(newShapes, EActionType.AddShape);
                     m_ObjectAction(this, e);
                     this.m_SelectionManager.RefreshBounds();
-                    PropertyEventArgs e1 = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
-                    objectSelected(this, e1);
+                    PropertyEventArgs propertyArgs = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
+                    objectSelected(this, propertyArgs);
                     UnlockCurrectImage();
                 }
             }

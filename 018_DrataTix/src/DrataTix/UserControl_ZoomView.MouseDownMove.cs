@@ -750,8 +750,8 @@ namespace DrataTix
             {
                 int iSelectedEntityCount = m_SelectionManager.GetSelectedEntityCount();
                 // In Default mode, listeners get the world position of the cursor on every move.
-                PositionEventArgs e2 = new PositionEventArgs(GetPointFromCursor(m_ptMouseCurrent));
-                m_DisPlayPos(this, e2);
+                PositionEventArgs positionArgs = new PositionEventArgs(GetPointFromCursor(m_ptMouseCurrent));
+                m_DisPlayPos(this, positionArgs);
                 // Cursor shapes change only while no button is held, so a drag keeps the cursor it
                 // started with.
                 if (!m_bIsMouseDown)

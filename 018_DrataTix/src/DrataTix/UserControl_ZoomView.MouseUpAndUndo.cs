@@ -207,12 +207,12 @@ namespace DrataTix
             // that, only the property and hatch notifications below are sent.
             if (m_SelectionManager.GetSelectedEntityList().Count < 1000*100)
             {
-                ActionEventArgs e1 = new ActionEventArgs(m_SelectionManager.GetSelectedEntityList(), EActionType.SelectShape);
-                m_ObjectAction(this, e1);
+                ActionEventArgs actionArgs = new ActionEventArgs(m_SelectionManager.GetSelectedEntityList(), EActionType.SelectShape);
+                m_ObjectAction(this, actionArgs);
             }
             
-            PropertyEventArgs e2 = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
-            objectSelected(this, e2);
+            PropertyEventArgs propertyArgs = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
+            objectSelected(this, propertyArgs);
 
             //是否选中的图形包含填充图形
             bool bHatch = false;
@@ -229,8 +229,8 @@ namespace DrataTix
                 }
             }
 
-            FrmMainDisplayStatueEventArgs e3 = new FrmMainDisplayStatueEventArgs(bHatch);
-            m_FrmMainDisplayStatue(this, e3);
+            FrmMainDisplayStatueEventArgs displayStatueArgs = new FrmMainDisplayStatueEventArgs(bHatch);
+            m_FrmMainDisplayStatue(this, displayStatueArgs);
             #endregion
             listTemp.Clear();
         }
@@ -328,11 +328,11 @@ namespace DrataTix
                         // 当有操作变化时，是否可以撤销和重做的按钮状态发生改变
                         bool bAbleToRedo = m_ActionManager.IsAbleToRedo();
                         bool bAbleToUndo = m_ActionManager.IsAbleToUndo();
-                        RedoUndoDisplayStateEventArgs e2 = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
-                        m_ChangeRedoUndoDisplayState(this, e2);
+                        RedoUndoDisplayStateEventArgs redoUndoArgs = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
+                        m_ChangeRedoUndoDisplayState(this, redoUndoArgs);
 
-                        PropertyEventArgs e1 = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
-                        objectSelected(this, e1);
+                        PropertyEventArgs propertyArgs = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
+                        objectSelected(this, propertyArgs);
                     }
                     else if (ENUM_SelectionEditMode.ENUM_SelectionEditMode_Rotate == m_SelectionManager.GetEditMode())
                     {
@@ -341,11 +341,11 @@ namespace DrataTix
                         // 当有操作变化时，是否可以撤销和重做的按钮状态发生改变
                         bool bAbleToRedo = m_ActionManager.IsAbleToRedo();
                         bool bAbleToUndo = m_ActionManager.IsAbleToUndo();
-                        RedoUndoDisplayStateEventArgs e2 = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
-                        m_ChangeRedoUndoDisplayState(this, e2);
+                        RedoUndoDisplayStateEventArgs redoUndoArgs = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
+                        m_ChangeRedoUndoDisplayState(this, redoUndoArgs);
 
-                        PropertyEventArgs e1 = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
-                        objectSelected(this, e1);
+                        PropertyEventArgs propertyArgs = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
+                        objectSelected(this, propertyArgs);
                     }
                     else
                     {
@@ -354,11 +354,11 @@ namespace DrataTix
                         // 当有操作变化时，是否可以撤销和重做的按钮状态发生改变
                         bool bAbleToRedo = m_ActionManager.IsAbleToRedo();
                         bool bAbleToUndo = m_ActionManager.IsAbleToUndo();
-                        RedoUndoDisplayStateEventArgs e2 = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
-                        m_ChangeRedoUndoDisplayState(this, e2);
+                        RedoUndoDisplayStateEventArgs redoUndoArgs = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
+                        m_ChangeRedoUndoDisplayState(this, redoUndoArgs);
 
-                        PropertyEventArgs e1 = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
-                        objectSelected(this, e1);
+                        PropertyEventArgs propertyArgs = new PropertyEventArgs(m_SelectionManager.GetSelectedEntityList(), true, true);
+                        objectSelected(this, propertyArgs);
                     }
                 }
                 else if (EEditMode.SetVisionMode == m_eEditMode)
@@ -875,8 +875,8 @@ namespace DrataTix
             // 当有操作变化时，是否可以撤销和重做的按钮状态发生改变
             bool bAbleToRedo = m_ActionManager.IsAbleToRedo();
             bool bAbleToUndo = m_ActionManager.IsAbleToUndo();
-            RedoUndoDisplayStateEventArgs e2 = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
-            m_ChangeRedoUndoDisplayState(this, e2);
+            RedoUndoDisplayStateEventArgs redoUndoArgs = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
+            m_ChangeRedoUndoDisplayState(this, redoUndoArgs);
 
             //清空选中结果集合
             List<LorderiaShape> list = new List<LorderiaShape>();
@@ -894,11 +894,11 @@ namespace DrataTix
             }
             m_SelectionManager.UnReDo_RefreshState();
 
-            ActionEventArgs e1 = new ActionEventArgs(null, EActionType.DeSelectShape);
-            m_ObjectAction(this, e1);
+            ActionEventArgs actionArgs = new ActionEventArgs(null, EActionType.DeSelectShape);
+            m_ObjectAction(this, actionArgs);
 
-            PropertyEventArgs e3 = new PropertyEventArgs(null, true, true);
-            objectSelected(this, e3);
+            PropertyEventArgs propertyArgs = new PropertyEventArgs(null, true, true);
+            objectSelected(this, propertyArgs);
 
             // The bound-select entries added above are needed only for UnReDo_RefreshState and are
             // cleared afterwards.
@@ -917,8 +917,8 @@ namespace DrataTix
             // 当有操作变化时，是否可以撤销和重做的按钮状态发生改变
             bool bAbleToRedo = m_ActionManager.IsAbleToRedo();
             bool bAbleToUndo = m_ActionManager.IsAbleToUndo();
-            RedoUndoDisplayStateEventArgs e2 = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
-            m_ChangeRedoUndoDisplayState(this, e2);
+            RedoUndoDisplayStateEventArgs redoUndoArgs = new RedoUndoDisplayStateEventArgs(bAbleToRedo, bAbleToUndo);
+            m_ChangeRedoUndoDisplayState(this, redoUndoArgs);
             //清空选中结果集合
             List<LorderiaShape> list = new List<LorderiaShape>();
             this.GetCore().GetAllEntities(ref list);
@@ -933,11 +933,11 @@ namespace DrataTix
             }
             m_SelectionManager.UnReDo_RefreshState();
 
-            ActionEventArgs e1 = new ActionEventArgs(null, EActionType.DeSelectShape);
-            m_ObjectAction(this, e1);
+            ActionEventArgs actionArgs = new ActionEventArgs(null, EActionType.DeSelectShape);
+            m_ObjectAction(this, actionArgs);
 
-            PropertyEventArgs e3 = new PropertyEventArgs(null, true, true);
-            objectSelected(this, e3);
+            PropertyEventArgs propertyArgs = new PropertyEventArgs(null, true, true);
+            objectSelected(this, propertyArgs);
 
             m_SelectionManager.SelectedEntityListClear();
             pictureBox_Canvas.Refresh();
@@ -957,8 +957,8 @@ namespace DrataTix
             {
                 GetSelectionManager().GetSelectedEntityList().Add(item);
             }
-            PropertyEventArgs e3 = new PropertyEventArgs(shapeList, true, true);
-            objectSelected(this, e3);
+            PropertyEventArgs propertyArgs = new PropertyEventArgs(shapeList, true, true);
+            objectSelected(this, propertyArgs);
         }
 
         /// <summary>
@@ -966,11 +966,11 @@ namespace DrataTix
         /// </summary>
         public void ProcessActionCreateUndo(List<LorderiaShape> shapeList)
         {
-            ActionEventArgs e0 = new ActionEventArgs(shapeList, EActionType.DeleteShape);
-            m_ObjectAction(this, e0);
+            ActionEventArgs actionArgs = new ActionEventArgs(shapeList, EActionType.DeleteShape);
+            m_ObjectAction(this, actionArgs);
             GetSelectionManager().SelectedEntityListClear();
-            PropertyEventArgs e3 = new PropertyEventArgs(null, true, true);
-            objectSelected(this, e3);
+            PropertyEventArgs propertyArgs = new PropertyEventArgs(null, true, true);
+            objectSelected(this, propertyArgs);
         }
 
         /// <summary>
@@ -981,8 +981,8 @@ namespace DrataTix
         {
             ActionEventArgs e = new ActionEventArgs(shapeList, EActionType.DeleteShape);
             m_ObjectAction(this, e);
-            PropertyEventArgs e3 = new PropertyEventArgs(null, true, true);
-            objectSelected(this, e3);
+            PropertyEventArgs propertyArgs = new PropertyEventArgs(null, true, true);
+            objectSelected(this, propertyArgs);
             m_SelectionManager.SelectedEntityListClear();
         }
         #endregion		

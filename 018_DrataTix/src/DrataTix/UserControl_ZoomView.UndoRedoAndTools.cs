@@ -340,8 +340,8 @@ namespace DrataTix
             // property notice above.
             if (newalllist.Count < 10000)
             {
-                ActionEventArgs args0 = new ActionEventArgs(newalllist, EActionType.SelectShape);
-                m_ObjectAction(this, args0);
+                ActionEventArgs actionArgs = new ActionEventArgs(newalllist, EActionType.SelectShape);
+                m_ObjectAction(this, actionArgs);
             }
             Judge_ContextMenu_Mode();
 
@@ -590,12 +590,12 @@ namespace DrataTix
                         #endregion
 
                         #region 通知新增图形
-                        ActionEventArgs args0 = new ActionEventArgs(newlist, EActionType.AddShape);
-                        m_ObjectAction(this, args0);
+                        ActionEventArgs actionArgs = new ActionEventArgs(newlist, EActionType.AddShape);
+                        m_ObjectAction(this, actionArgs);
                         List<LorderiaShape> newShapeList = new List<LorderiaShape>();
                         newShapeList.Add(this.m_curEntity);
-                        PropertyEventArgs args1 = new PropertyEventArgs(newShapeList, true, true);
-                        objectSelected(this, args1);
+                        PropertyEventArgs propertyArgs = new PropertyEventArgs(newShapeList, true, true);
+                        objectSelected(this, propertyArgs);
                         if (m_curEntity.ShapeType == LorderiaShapeType.UNKNOWN
                         && m_curEntity.ShapeType == LorderiaShapeType.UNKNOWN
                           && m_curEntity.ShapeType == LorderiaShapeType.UNKNOWN)
