@@ -547,10 +547,10 @@ namespace DrataTix
 
                         //记录撤销状态。
                         Act_SetBound.SetNewState(ListEtyTmp);
-                        HM_BLL_Action.Action_Base Act_Tmp = Act_SetBound;
+                        HM_BLL_Action.Action_Base action = Act_SetBound;
                         // After the action is added, listeners receive the new redo and undo
-                        // availability through the ad event.
-                        m_ActionManager.AddAction(ref Act_Tmp);
+                        // availability through the m_ChangeRedoUndoDisplayState event.
+                        m_ActionManager.AddAction(ref action);
                         bool bIfRedo = m_ActionManager.IsAbleToRedo();
                         bool bIfUndo = m_ActionManager.IsAbleToUndo();
                         RedoUndoDisplayStateEventArgs ev = new RedoUndoDisplayStateEventArgs(bIfRedo, bIfUndo);
@@ -758,9 +758,9 @@ namespace DrataTix
 
                 //记录撤销状态。
                 Act_addToGroup.SetNewState(ListEtyTmp);
-                HM_BLL_Action.Action_Base Act_Tmp = Act_addToGroup;
+                HM_BLL_Action.Action_Base action = Act_addToGroup;
                 // The undo step is added even when EtyTmp is null and nothing was resized.
-                m_ActionManager.AddAction(ref Act_Tmp);
+                m_ActionManager.AddAction(ref action);
                 bool bIfRedo = m_ActionManager.IsAbleToRedo();
                 bool bIfUndo = m_ActionManager.IsAbleToUndo();
                 RedoUndoDisplayStateEventArgs ev = new RedoUndoDisplayStateEventArgs(bIfRedo, bIfUndo);
@@ -942,9 +942,9 @@ namespace DrataTix
 
                     // The new state is taken only after all clones have been added.
                     Act_addToGroup.SetNewState(m_core.Get_Layers());
-                    HM_BLL_Action.Action_Base Act_Tmp = Act_addToGroup;
-                    Act_Tmp.SetView(this);
-                    this.GetActionManager().AddAction(ref Act_Tmp);
+                    HM_BLL_Action.Action_Base action = Act_addToGroup;
+                    action.SetView(this);
+                    this.GetActionManager().AddAction(ref action);
                     #endregion
 
 
@@ -1045,9 +1045,9 @@ namespace DrataTix
                     #region"处理退回"
 
                     Act_addToGroup.SetNewState(m_core.Get_Layers());
-                    HM_BLL_Action.Action_Base Act_Tmp = Act_addToGroup;
-                    Act_Tmp.SetView(this);
-                    this.GetActionManager().AddAction(ref Act_Tmp);
+                    HM_BLL_Action.Action_Base action = Act_addToGroup;
+                    action.SetView(this);
+                    this.GetActionManager().AddAction(ref action);
                     #endregion
 
 

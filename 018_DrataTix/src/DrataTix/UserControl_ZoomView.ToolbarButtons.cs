@@ -139,8 +139,8 @@ namespace DrataTix
                     UnlockCurrectImage();
                     tempAction.SetNewState(ShapeList_Pass);
 
-                    HM_BLL_Action.Action_Base action1 = tempAction;
-                    m_ActionManager.AddAction(ref action1);
+                    HM_BLL_Action.Action_Base action = tempAction;
+                    m_ActionManager.AddAction(ref action);
                 }
                 else
                 {
@@ -165,8 +165,8 @@ namespace DrataTix
                                 SelectList[i].Edit_End();
                             }
                             tempAction.SetNewState(localshapelist);
-                            HM_BLL_Action.Action_Base action1 = tempAction;
-                            m_ActionManager.AddAction(ref action1);
+                            HM_BLL_Action.Action_Base action = tempAction;
+                            m_ActionManager.AddAction(ref action);
                         }
                         // Bounds are refreshed even when the selection is empty.
                         m_SelectionManager.RefreshBounds();
@@ -201,8 +201,8 @@ namespace DrataTix
                     UnlockCurrectImage();
                     tempAction.SetNewState(ShapeList_Pass);
 
-                    HM_BLL_Action.Action_Base action1 = tempAction;
-                    m_ActionManager.AddAction(ref action1);
+                    HM_BLL_Action.Action_Base action = tempAction;
+                    m_ActionManager.AddAction(ref action);
                 }
                 else
                 {
@@ -225,8 +225,8 @@ namespace DrataTix
                                 SelectList[i].Edit_End();
                             }
                             tempAction.SetNewState(localshapelist);
-                            HM_BLL_Action.Action_Base action1 = tempAction;
-                            m_ActionManager.AddAction(ref action1);
+                            HM_BLL_Action.Action_Base action = tempAction;
+                            m_ActionManager.AddAction(ref action);
                         }
                         m_SelectionManager.RefreshBounds();
                     }
@@ -498,10 +498,10 @@ namespace DrataTix
 
 
             groupAction.SetNewState(m_core.Get_Layers());
-            HM_BLL_Action.Action_Base action1 = groupAction;
-            action1.m_bDrawEnable = false;
-            action1.SetView(this);
-            GetActionManager().AddAction(ref action1);
+            HM_BLL_Action.Action_Base action = groupAction;
+            action.m_bDrawEnable = false;
+            action.SetView(this);
+            GetActionManager().AddAction(ref action);
             m_operate_mode = Operater_Mode.Jump_Num;
             Context_MenuDisPlay_Judge(m_operate_mode);
         }
