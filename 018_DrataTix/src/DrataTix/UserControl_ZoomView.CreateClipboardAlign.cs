@@ -204,7 +204,7 @@ namespace DrataTix
                     Action_Base Action_hatch = act_hatch;
                     Action_hatch.SetView(this);
                     // The undo stack has changed, so the redo and undo menu states are re-sent
-                    // through ad.
+                    // through m_ChangeRedoUndoDisplayState.
                     m_ActionManager.AddAction(ref Action_hatch);
 
                     // 更新菜单
