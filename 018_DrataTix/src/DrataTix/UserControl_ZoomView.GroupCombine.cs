@@ -139,13 +139,13 @@ namespace DrataTix
                         foreach (var item in aLayer)
                         {
                             LorderiaLayer alyr = item;
-                            IList<LorderiaShape> Shapetmp = alyr.ShapeList;
-                            for (int ii = 0; ii < Shapetmp.Count; ii++)
+                            IList<LorderiaShape> layerShapes = alyr.ShapeList;
+                            for (int ii = 0; ii < layerShapes.Count; ii++)
                             {
-                                if (agroup.GetID() == Shapetmp[ii].GetID())
+                                if (agroup.GetID() == layerShapes[ii].GetID())
                                 {
                                     //必需只能有一个A才能删除 
-                                    Shapetmp.RemoveAt(ii);
+                                    layerShapes.RemoveAt(ii);
                                     break;
                                 }
                             }//end for 
@@ -224,13 +224,13 @@ namespace DrataTix
                             foreach (LorderiaLayer item in aLayer)
                             {
                                 LorderiaLayer alyr = item;
-                                IList<LorderiaShape> Shapetmp = alyr.ShapeList;
-                                for (int ii = 0; ii < Shapetmp.Count; ii++)
+                                IList<LorderiaShape> layerShapes = alyr.ShapeList;
+                                for (int ii = 0; ii < layerShapes.Count; ii++)
                                 {
-                                    if (agroup.GetID() == Shapetmp[ii].GetID())
+                                    if (agroup.GetID() == layerShapes[ii].GetID())
                                     {
                                         //必需只能有一个A才能删除 
-                                        Shapetmp.RemoveAt(ii);
+                                        layerShapes.RemoveAt(ii);
                                         break;
                                     }
                                 }//end for 
@@ -259,12 +259,12 @@ namespace DrataTix
                     foreach (LorderiaLayer item in aLayer)
                     {
                         LorderiaLayer alyr = item;
-                        IList<LorderiaShape> Shapetmp = alyr.ShapeList;
-                        for (int ii = 0; ii < Shapetmp.Count; ii++)
+                        IList<LorderiaShape> layerShapes = alyr.ShapeList;
+                        for (int ii = 0; ii < layerShapes.Count; ii++)
                         {
-                            if (Shapetmp[ii].bSelect == true)
+                            if (layerShapes[ii].bSelect == true)
                             {
-                                lForSelect.Add(Shapetmp[ii]);
+                                lForSelect.Add(layerShapes[ii]);
                             }
                         }//end for 
                     }

@@ -868,8 +868,8 @@ namespace DrataTix
 
                     for (int i = 0; i < selectedShapes.Count; i++)
                     {
-                        LorderiaShape tmpSelectedShape = selectedShapes[i];
-                        MirrorShapeList.Add(tmpSelectedShape);
+                        LorderiaShape selectedShape = selectedShapes[i];
+                        MirrorShapeList.Add(selectedShape);
                     }
 
                     #endregion
@@ -882,7 +882,7 @@ namespace DrataTix
                     //标记相同对象
                     for (int i = 0; i < selectedShapes.Count; i++)
                     {
-                        LorderiaShape tmpSelectedShape = selectedShapes[i];
+                        LorderiaShape selectedShape = selectedShapes[i];
                         for (int j = 0; j < entityLayersList.Count; j++)
                         {
                             LorderiaLayer tmpLayer = entityLayersList[j];
@@ -892,7 +892,7 @@ namespace DrataTix
                                 // Shapes are matched by ID across all layers. After RemoveAt the
                                 // index is not stepped back, so a following entry with the same ID
                                 // in that list is skipped.
-                                if (tmpSelectedShape.GetID() == tmpShapeList[k].GetID())
+                                if (selectedShape.GetID() == tmpShapeList[k].GetID())
                                 {
                                     tmpShapeList.RemoveAt(k);
                                 }
@@ -915,9 +915,9 @@ namespace DrataTix
 
                     for (int i = 0; i < MirrorShapeList.Count; i++)
                     {
-                        LorderiaShape tmpSelectedShape = MirrorShapeList[i];
+                        LorderiaShape selectedShape = MirrorShapeList[i];
                         // The mirror works on a clone, so the removed original stays as it was.
-                        LorderiaShape shapeForMirroring = tmpSelectedShape.Clone();//克隆实体
+                        LorderiaShape shapeForMirroring = selectedShape.Clone();//克隆实体
                         shapeForMirroring.FindBounds(ref fLeft, ref fRight, ref fTop, ref fBottom);
                         pCenterPoint.x = (float)(fLeft + fRight) * 0.5f;
                         pCenterPoint.y = (float)(fTop + fBottom) * 0.5f;
@@ -980,8 +980,8 @@ namespace DrataTix
                     #region "Convert Types"
                     for (int i = 0; i < selectedShapes.Count; i++)
                     {
-                        LorderiaShape tmpSelectedShape = selectedShapes[i];
-                        MirrorShapeList.Add(tmpSelectedShape);
+                        LorderiaShape selectedShape = selectedShapes[i];
+                        MirrorShapeList.Add(selectedShape);
                     }
 
                     #endregion
@@ -994,14 +994,14 @@ namespace DrataTix
                     }
                     for (int i = 0; i < selectedShapes.Count; i++)
                     {
-                        LorderiaShape tmpSelectedShape = selectedShapes[i];
+                        LorderiaShape selectedShape = selectedShapes[i];
                         for (int j = 0; j < entityLayersList.Count; j++)
                         {
                             LorderiaLayer tmpLayer = entityLayersList[j];
                             IList<LorderiaShape> tmpShapeList = tmpLayer.ShapeList;
                             for (int k = 0; k < tmpShapeList.Count; k++)
                             {
-                                if (tmpSelectedShape.GetID() == tmpShapeList[k].GetID())
+                                if (selectedShape.GetID() == tmpShapeList[k].GetID())
                                 {
                                     tmpShapeList.RemoveAt(k);
                                 }
@@ -1022,8 +1022,8 @@ namespace DrataTix
 
                     for (int i = 0; i < MirrorShapeList.Count; i++)
                     {
-                        LorderiaShape tmpSelectedShape = MirrorShapeList[i];
-                        LorderiaShape shapeForMirroring = tmpSelectedShape.Clone();
+                        LorderiaShape selectedShape = MirrorShapeList[i];
+                        LorderiaShape shapeForMirroring = selectedShape.Clone();
                         shapeForMirroring.FindBounds(ref fLeft, ref fRight, ref fTop, ref fBottom);
                         pCenterPoint.x = (float)(fLeft + fRight) * 0.5f; pCenterPoint.y = (float)(fTop + fBottom) * 0.5f;
                         // The same as the horizontal branch, but mirrored about CenterPoint on the

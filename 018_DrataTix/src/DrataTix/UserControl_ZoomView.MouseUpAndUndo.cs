@@ -26,7 +26,7 @@ namespace DrataTix
         private void _ProcessBoundSelect()
         {
             long nIndex = System.DateTime.Now.Ticks;
-            List<LorderiaShape> listTemp = new List<LorderiaShape>();
+            List<LorderiaShape> allShapes = new List<LorderiaShape>();
             List<LorderiaShape> tempList = new List<LorderiaShape>();
             float fDx = Math.Abs(m_ptMouseCurrent.x - m_ptMouseDown.x);
             float fDy = Math.Abs(m_ptMouseCurrent.y - m_ptMouseDown.y);
@@ -123,14 +123,14 @@ namespace DrataTix
                     bRight = true;
                 }
             }
-            m_core.GetAllEntities(ref listTemp);
+            m_core.GetAllEntities(ref allShapes);
             double x1 = 0, x2 = 0, x3 = 0, x4 = 0;
             bool bRet = true;
             // A box select replaces the selection and does not add to it.
             m_SelectionManager.SelectedEntityListClear();
-            for (int i = 0; i < listTemp.Count; ++i)
+            for (int i = 0; i < allShapes.Count; ++i)
             {
-                LorderiaShape shape = listTemp[i];
+                LorderiaShape shape = allShapes[i];
                 #region 忽略不印的图形
                 // Shapes turned off for marking can never be box-selected.
                 if (!shape.EnableMarking)
@@ -232,7 +232,7 @@ namespace DrataTix
             FrmMainDisplayStatueEventArgs displayStatueArgs = new FrmMainDisplayStatueEventArgs(bHatch);
             m_FrmMainDisplayStatue(this, displayStatueArgs);
             #endregion
-            listTemp.Clear();
+            allShapes.Clear();
         }
         #endregion
 
@@ -269,10 +269,10 @@ namespace DrataTix
                     // Default branch below then runs box selection in the same release.
                     if (nLength < minClickRange)
                     {
-                        List<LorderiaShape> listTemp = m_SelectionManager.GetSelectedEntityList();
-                        for (int i = 0; i < listTemp.Count; i++)
+                        List<LorderiaShape> selectedShapes = m_SelectionManager.GetSelectedEntityList();
+                        for (int i = 0; i < selectedShapes.Count; i++)
                         {
-                            LorderiaShape shape = listTemp[i];
+                            LorderiaShape shape = selectedShapes[i];
                             // Text shapes skip RefreshBound. All other shapes have their bounds
                             // recomputed after the temporary drawing is switched off.
                             if (shape.entityType==LorderiaShapeType.Text||shape.entityType==LorderiaShapeType.Text||shape.entityType==LorderiaShapeType.Text)
@@ -601,12 +601,12 @@ namespace DrataTix
                                         CapImageDlg.Dispose();
                                     }
 
-                                    List<LorderiaShape> listTemp = m_SelectionManager.GetSelectedEntityList();
+                                    List<LorderiaShape> selectedShapes = m_SelectionManager.GetSelectedEntityList();
                                     // The property panel is refreshed only when exactly one shape
                                     // is selected.
-                                    if (listTemp.Count == 1)//只选中一个图形
+                                    if (selectedShapes.Count == 1)//只选中一个图形
                                     {
-                                        PropertyEventArgs p = new PropertyEventArgs(listTemp, true, true);
+                                        PropertyEventArgs p = new PropertyEventArgs(selectedShapes, true, true);
                                         objectSelected(this, p);
                                     }
                                 }

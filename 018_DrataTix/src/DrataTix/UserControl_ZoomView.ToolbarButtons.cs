@@ -52,9 +52,9 @@ namespace DrataTix
 
                     // The undo action and both events take the full list of copies, after every
                     // copy has been added.
-                    HM_BLL_Action.Action_Base tempAction = new HM_BLL_Action.Action_Create(shapes);
-                    tempAction.SetView(this);
-                    m_ActionManager.AddAction(ref tempAction);
+                    HM_BLL_Action.Action_Base createAction = new HM_BLL_Action.Action_Create(shapes);
+                    createAction.SetView(this);
+                    m_ActionManager.AddAction(ref createAction);
                     PropertyEventArgs ePropArgs;
                     ePropArgs = new PropertyEventArgs(shapes, true, true);
                     objectSelected(this, ePropArgs);
@@ -88,9 +88,9 @@ namespace DrataTix
                         m_core.SetCurrentLayer(shape.LayerID);
                         m_core.AddNewEntity(ref shape);
                     }
-                    HM_BLL_Action.Action_Base tempAction = new HM_BLL_Action.Action_Create(shapes);
-                    tempAction.SetView(this);
-                    m_ActionManager.AddAction(ref tempAction);
+                    HM_BLL_Action.Action_Base createAction = new HM_BLL_Action.Action_Create(shapes);
+                    createAction.SetView(this);
+                    m_ActionManager.AddAction(ref createAction);
                     PropertyEventArgs ePropArgs;
                     ePropArgs = new PropertyEventArgs(shapes, true, true);
                     objectSelected(this, ePropArgs);
@@ -130,16 +130,16 @@ namespace DrataTix
                     List<LorderiaShape> ShapeList_Pass = new List<LorderiaShape>();
                     m_core.GetAllEntities(ref ShapeList_Pass);
                     //节点编辑时的步进由核心的PointEditStepMove处理
-                    HM_BLL_Action.Action_EditEx tempAction = new HM_BLL_Action.Action_EditEx();
-                    tempAction.SetView(this);
+                    HM_BLL_Action.Action_EditEx editAction = new HM_BLL_Action.Action_EditEx();
+                    editAction.SetView(this);
                     // The old state must be captured before PointEditStepMove, and the new state
                     // after it. Swapping either step would record an edit with no change.
-                    tempAction.SetOldState(ShapeList_Pass);
+                    editAction.SetOldState(ShapeList_Pass);
                     m_core.PointEditStepMove(fStepX, fStepY);
                     UnlockCurrectImage();
-                    tempAction.SetNewState(ShapeList_Pass);
+                    editAction.SetNewState(ShapeList_Pass);
 
-                    HM_BLL_Action.Action_Base action = tempAction;
+                    HM_BLL_Action.Action_Base action = editAction;
                     m_ActionManager.AddAction(ref action);
                 }
                 else
@@ -153,9 +153,9 @@ namespace DrataTix
                             // localshapelist is a second call to the same getter, used for the
                             // before and after snapshots around the pan.
                             List<LorderiaShape> localshapelist = m_SelectionManager.GetSelectedEntityList();
-                            HM_BLL_Action.Action_EditEx tempAction = new HM_BLL_Action.Action_EditEx();
-                            tempAction.SetView(this);
-                            tempAction.SetOldState(localshapelist);
+                            HM_BLL_Action.Action_EditEx editAction = new HM_BLL_Action.Action_EditEx();
+                            editAction.SetView(this);
+                            editAction.SetOldState(localshapelist);
                             for (int i = 0; i < SelectList.Count; i++)
                             {
                                 // Each shape is panned inside its own Edit_Start and Edit_End
@@ -164,8 +164,8 @@ namespace DrataTix
                                 SelectList[i].Edit_DoPan(fStepX, fStepY);
                                 SelectList[i].Edit_End();
                             }
-                            tempAction.SetNewState(localshapelist);
-                            HM_BLL_Action.Action_Base action = tempAction;
+                            editAction.SetNewState(localshapelist);
+                            HM_BLL_Action.Action_Base action = editAction;
                             m_ActionManager.AddAction(ref action);
                         }
                         // Bounds are refreshed even when the selection is empty.
@@ -194,14 +194,14 @@ namespace DrataTix
                     m_core.GetAllEntities(ref ShapeList_Pass);
 
                     //节点编辑时的步进由核心的PointEditStepMove处理
-                    HM_BLL_Action.Action_EditEx tempAction = new HM_BLL_Action.Action_EditEx();
-                    tempAction.SetView(this);
-                    tempAction.SetOldState(ShapeList_Pass);
+                    HM_BLL_Action.Action_EditEx editAction = new HM_BLL_Action.Action_EditEx();
+                    editAction.SetView(this);
+                    editAction.SetOldState(ShapeList_Pass);
                     m_core.PointEditStepMove(fStepX, fStepY);
                     UnlockCurrectImage();
-                    tempAction.SetNewState(ShapeList_Pass);
+                    editAction.SetNewState(ShapeList_Pass);
 
-                    HM_BLL_Action.Action_Base action = tempAction;
+                    HM_BLL_Action.Action_Base action = editAction;
                     m_ActionManager.AddAction(ref action);
                 }
                 else
@@ -215,17 +215,17 @@ namespace DrataTix
                         if (SelectList.Count > 0)
                         {
                             List<LorderiaShape> localshapelist = SelectList;
-                            HM_BLL_Action.Action_EditEx tempAction = new HM_BLL_Action.Action_EditEx();
-                            tempAction.SetView(this);
-                            tempAction.SetOldState(localshapelist);
+                            HM_BLL_Action.Action_EditEx editAction = new HM_BLL_Action.Action_EditEx();
+                            editAction.SetView(this);
+                            editAction.SetOldState(localshapelist);
                             for (int i = 0; i < SelectList.Count; i++)
                             {
                                 SelectList[i].Edit_Start();
                                 SelectList[i].Edit_DoPan(fStepX, fStepY);
                                 SelectList[i].Edit_End();
                             }
-                            tempAction.SetNewState(localshapelist);
-                            HM_BLL_Action.Action_Base action = tempAction;
+                            editAction.SetNewState(localshapelist);
+                            HM_BLL_Action.Action_Base action = editAction;
                             m_ActionManager.AddAction(ref action);
                         }
                         m_SelectionManager.RefreshBounds();
@@ -823,9 +823,9 @@ namespace DrataTix
 
                         List<LorderiaShape> tmp_shapes = new List<LorderiaShape>();
                         tmp_shapes.Add(m_curEntity);
-                        HM_BLL_Action.Action_Base tempAction = new HM_BLL_Action.Action_Create(tmp_shapes);
-                        tempAction.SetView(this);
-                        m_ActionManager.AddAction(ref tempAction);
+                        HM_BLL_Action.Action_Base createAction = new HM_BLL_Action.Action_Create(tmp_shapes);
+                        createAction.SetView(this);
+                        m_ActionManager.AddAction(ref createAction);
                         ActionEventArgs eActionArgs;
                         eActionArgs = new ActionEventArgs(tmp_shapes, EActionType.AddShape);
                         m_ObjectAction(this, eActionArgs);
