@@ -68,7 +68,7 @@ namespace DrataTix
                             return null;
                         pNewShape = m_theText2D;
                         pNewShape.PlotFinished = true;
-                        HM_TTF hm_ttf = new HM_TTF(this);
+                        HM_TTF ttf = new HM_TTF(this);
                         HM_Text2D hm_text2D = (HM_Text2D)pNewShape;
                         // The insertion point is copied into ttfInfo and into the text shape
                         // before hatching, so both hold the same origin.
@@ -79,7 +79,7 @@ namespace DrataTix
                         Boolean bRet = false;
                         try
                         {
-                            bRet = hm_ttf.Do_TTF_Hatch(ref hm_text2D, ttfInfo.strEdit, 
+                            bRet = ttf.Do_TTF_Hatch(ref hm_text2D, ttfInfo.strEdit, 
                                                        curPointPosition.x, curPointPosition.y); 
                             // When hatching fails, the tool is reset to ETYPE_NONE so the next
                             // click does not retry with the same text. m_theText2D is kept in that

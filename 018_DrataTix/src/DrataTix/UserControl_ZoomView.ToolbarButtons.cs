@@ -552,7 +552,7 @@ namespace DrataTix
                         textStr += textpart.GetTextStr();
                     }
                     tempTtfInfo.strEdit = textStr;
-                    HM_TTF tempTTF = new HM_TTF(this);
+                    HM_TTF ttf = new HM_TTF(this);
                     // When lineFirst is 1, every column is laid out top to bottom. Otherwise odd
                     // columns are laid out bottom to top, giving a serpentine path. Example: with
                     // 3 lines, row 1 line 0 is offset by (3 - 0 - 1) = 2 line distances down.
@@ -584,7 +584,7 @@ namespace DrataTix
                     tempTtfInfo.curPointPosition = tempPoint;
                     groupedText.setTTFInfo(tempTtfInfo);
                     groupedText.setCurrentPoint(tempPoint);
-                    tempTTF.Do_TTF_Hatch(ref groupedText, textStr, tempPoint.X, tempPoint.Y);
+                    ttf.Do_TTF_Hatch(ref groupedText, textStr, tempPoint.X, tempPoint.Y);
                     totalJumpShape.Add(groupedText);
                 }
             }
@@ -627,7 +627,7 @@ namespace DrataTix
                         textStr += textpart.GetTextStr();
                     }
                     tempTtfInfo.strEdit = textStr;
-                    HM_TTF tempTTF = new HM_TTF(this);
+                    HM_TTF ttf = new HM_TTF(this);
                     // When lineFirst is 1, every line runs left to right. Otherwise odd lines
                     // run right to left. Example: with 4 rows, line 1 row 0 is placed at X offset
                     // (4 - 0 - 1) = 3 row distances.
@@ -655,7 +655,7 @@ namespace DrataTix
                     tempTtfInfo.curPointPosition = tempPoint;
                     groupedText.setTTFInfo(tempTtfInfo);
                     groupedText.setCurrentPoint(tempPoint);
-                    tempTTF.Do_TTF_Hatch(ref groupedText, textStr, tempPoint.X, tempPoint.Y);
+                    ttf.Do_TTF_Hatch(ref groupedText, textStr, tempPoint.X, tempPoint.Y);
                     totalJumpShape.Add(groupedText);
                 }
             }
@@ -687,10 +687,10 @@ namespace DrataTix
                     tempTtfInfo.curPointPosition = tempPoint;
                     groupedText.setTTFInfo(tempTtfInfo);
                     groupedText.setCurrentPoint(tempPoint);
-                    HM_TTF tempTTF = new HM_TTF(this);
+                    HM_TTF ttf = new HM_TTF(this);
                     // The hatch runs before PlotFinished and Enable are set, the reverse of the
                     // growing variants. It uses the string already stored in the copy's TTF info.
-                    tempTTF.Do_TTF_Hatch(ref groupedText, groupedText.getTTFInfo().strEdit, tempPoint.X, tempPoint.Y);
+                    ttf.Do_TTF_Hatch(ref groupedText, groupedText.getTTFInfo().strEdit, tempPoint.X, tempPoint.Y);
                     groupedText.PlotFinished = true;
                     groupedText.Enable = true;
                     totalJumpShape.Add(groupedText);

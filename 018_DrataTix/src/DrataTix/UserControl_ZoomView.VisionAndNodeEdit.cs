@@ -246,10 +246,10 @@ namespace DrataTix
                     ttfInfo.fontSize = 5;
                     ttfInfo.charGap = 0;
                     curText.setTTFInfo(ttfInfo);
-                    HM_TTF ht = new HM_TTF(this);
+                    HM_TTF ttf = new HM_TTF(this);
                     // The text is turned into a TTF outline before insertion, placed at the origin
                     // (0, 0).
-                    ht.Do_TTF_Hatch(ref curText, szString, 0, 0);
+                    ttf.Do_TTF_Hatch(ref curText, szString, 0, 0);
                     m_curEntity = curText;
                     SetTool_InsertFinished(true);
                     m_eEditMode = EEditMode.Insert;               

@@ -707,8 +707,8 @@ namespace HM_BLL_Action
                           // The TTF info is set before Do_TTF_Hatch, and the text is regenerated
                           // at the restored X and Y.
                           textEntity.setTTFInfo(old_ttfInfoList[i]);
-                              HM_TTF ttfObj = new HM_TTF(m_view);
-                              ttfObj.Do_TTF_Hatch(ref textEntity, old_ttfInfoList[i].strEdit, (float)(textEntity.X), (float)(textEntity.Y));
+                              HM_TTF ttf = new HM_TTF(m_view);
+                              ttf.Do_TTF_Hatch(ref textEntity, old_ttfInfoList[i].strEdit, (float)(textEntity.X), (float)(textEntity.Y));
                           break;
                       }
                   }
@@ -999,8 +999,8 @@ namespace HM_BLL_Action
                             textEntity.Y = old_ttfInfoList[i].Y;
                             textEntity.Angle = old_ttfInfoList[i].Angle;//点击撤销，确保方向与原始的实体一致
                             textEntity.setTTFInfo(old_ttfInfoList[i]);
-                            HM_TTF ttfObj = new HM_TTF(m_view);
-                            ttfObj.Do_TTF_Hatch(ref textEntity, old_ttfInfoList[i].strEdit, (float)(textEntity.X), (float)(textEntity.Y));
+                            HM_TTF ttf = new HM_TTF(m_view);
+                            ttf.Do_TTF_Hatch(ref textEntity, old_ttfInfoList[i].strEdit, (float)(textEntity.X), (float)(textEntity.Y));
                         }
                     }
 
@@ -1505,8 +1505,8 @@ namespace HM_BLL_Action
                                     // keeps its original direction.
                                     textEntity.Angle = old_ttfInfoList[i].Angle;
                                     textEntity.setTTFInfo(old_ttfInfoList[i]);
-                                    HM_TTF ttfObj = new HM_TTF(m_view);
-                                    ttfObj.Do_TTF_Hatch(ref textEntity, old_ttfInfoList[i].strEdit, (float)(textEntity.X), (float)(textEntity.Y));
+                                    HM_TTF ttf = new HM_TTF(m_view);
+                                    ttf.Do_TTF_Hatch(ref textEntity, old_ttfInfoList[i].strEdit, (float)(textEntity.X), (float)(textEntity.Y));
                                 }
                             }
                         }

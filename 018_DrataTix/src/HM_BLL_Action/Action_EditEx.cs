@@ -344,8 +344,8 @@ namespace HM_BLL_Action
                             // place through the ref argument, using the stored string and
                             // position. The float casts narrow the stored X and Y, for example
                             // 12.3456789 becomes about 12.345679.
-                            HM_TTF tempTTF = new HM_TTF(m_view);
-                            tempTTF.Do_TTF_Hatch(ref tempText, old_ttfInfoList[index].strEdit, (float)old_ttfInfoList[index].X, (float)old_ttfInfoList[index].Y);
+                            HM_TTF ttf = new HM_TTF(m_view);
+                            ttf.Do_TTF_Hatch(ref tempText, old_ttfInfoList[index].strEdit, (float)old_ttfInfoList[index].X, (float)old_ttfInfoList[index].Y);
                         }
                     }
                     
@@ -424,8 +424,8 @@ namespace HM_BLL_Action
                             tempText.Y = old_ttfInfoList[index].Y;
                             tempText.Angle = old_ttfInfoList[index].Angle;
                             tempText.setTTFInfo(old_ttfInfoList[index]);
-                            HM_TTF tempTTF = new HM_TTF(m_view);
-                            tempTTF.Do_TTF_Hatch(ref tempText, old_ttfInfoList[index].strEdit, (float)old_ttfInfoList[index].X, (float)old_ttfInfoList[index].Y);
+                            HM_TTF ttf = new HM_TTF(m_view);
+                            ttf.Do_TTF_Hatch(ref tempText, old_ttfInfoList[index].strEdit, (float)old_ttfInfoList[index].X, (float)old_ttfInfoList[index].Y);
                         }
                     }
                     
@@ -759,11 +759,11 @@ namespace HM_BLL_Action
                  else if (tempShape.theShape.ShapeType == LorderiaShapeType.Text)
                  {
                      HM_Text2D tempText = tempShape.theShape as HM_Text2D;
-                     HM_TTF tempTTF = new HM_TTF(m_view);
+                     HM_TTF ttf = new HM_TTF(m_view);
                      // Text is re-hatched from the TTF info it currently holds, not from a
                      // new-state snapshot. The param restore on the next line then runs after the
                      // hatch.
-                     tempTTF.Do_TTF_Hatch(ref tempText, tempText.getTTFInfo().strEdit, (float)tempText.getTTFInfo().curPointPosition.X, (float)tempText.getTTFInfo().curPointPosition.Y);
+                     ttf.Do_TTF_Hatch(ref tempText, tempText.getTTFInfo().strEdit, (float)tempText.getTTFInfo().curPointPosition.X, (float)tempText.getTTFInfo().curPointPosition.Y);
                  }
                  tempShape.theShape.HM_SetObjectParam(tempShape.theParam);
                  if (tempShape.theShape.ShapeType == LorderiaShapeType.Combina)
@@ -859,10 +859,10 @@ namespace HM_BLL_Action
                     HM_Text2D tempText = tempShape.theShape as HM_Text2D;
                     // Writes the text's current edit string to the console on every undo.
                     Console.WriteLine("--------------------------------------" + tempText.getTTFInfo().strEdit + "--------------------------------------");
-                    HM_TTF tempTTF = new HM_TTF(m_view);
+                    HM_TTF ttf = new HM_TTF(m_view);
                     // Re-hatches from the text's current TTF info. HM_SetObjectParam on the next
                     // line then applies the recorded parameters on top.
-                    tempTTF.Do_TTF_Hatch(ref tempText, tempText.getTTFInfo().strEdit, (float)tempText.getTTFInfo().curPointPosition.X, (float)tempText.getTTFInfo().curPointPosition.Y);
+                    ttf.Do_TTF_Hatch(ref tempText, tempText.getTTFInfo().strEdit, (float)tempText.getTTFInfo().curPointPosition.X, (float)tempText.getTTFInfo().curPointPosition.Y);
                 }
                 tempShape.theShape.HM_SetObjectParam(tempShape.theParam);
                 if (tempShape.theShape.ShapeType == LorderiaShapeType.Combina)

@@ -388,8 +388,8 @@ namespace HM_BLL_Action
 
                     // A fresh HM_TTF bound to the current view is made for each text shape. It is
                     // passed by ref, so Do_TTF_Hatch may update the shape in place.
-                    HM_TTF tmptTF = new HM_TTF(m_view);
-                    tmptTF.Do_TTF_Hatch(ref theShape, theShape.getTTFInfo().strEdit, theShape.getTTFInfo().curPointPosition.X, theShape.getTTFInfo().curPointPosition.Y);
+                    HM_TTF ttf = new HM_TTF(m_view);
+                    ttf.Do_TTF_Hatch(ref theShape, theShape.getTTFInfo().strEdit, theShape.getTTFInfo().curPointPosition.X, theShape.getTTFInfo().curPointPosition.Y);
                 }
                 // Each shape is added whatever its type, so the view gets every shape from the
                 // snapshot, not only the rebuilt ones.
@@ -428,8 +428,8 @@ namespace HM_BLL_Action
                     // point, before its saved parameters are pushed back.
                     HM_Text2D theShape = (HM_Text2D)m_arrShapeContextInfoPre[i].theShape;
 
-                    HM_TTF tmptTF = new HM_TTF(m_view);
-                    tmptTF.Do_TTF_Hatch(ref theShape, theShape.getTTFInfo().strEdit, theShape.getTTFInfo().curPointPosition.X, theShape.getTTFInfo().curPointPosition.Y);
+                    HM_TTF ttf = new HM_TTF(m_view);
+                    ttf.Do_TTF_Hatch(ref theShape, theShape.getTTFInfo().strEdit, theShape.getTTFInfo().curPointPosition.X, theShape.getTTFInfo().curPointPosition.Y);
                 }
 
                 // The parameters are restored last in each pass, so they overwrite whatever the
