@@ -8,7 +8,7 @@ using Lorderia.Framework.Util;
 namespace Lorderia.Framework.Algorithms {
     public sealed partial class GapCloser {
         //=====================
-        private  static LorderiaPath GapFunction36(LorderiaEllipticalArc _lorderiaEllipticalArc, LorderiaPath _lorderiaPath, float _Num, Gap_Struct _gapStruct) 
+        private  static LorderiaPath TrimArcAndPath(LorderiaEllipticalArc _lorderiaEllipticalArc, LorderiaPath _lorderiaPath, float _Num, Gap_Struct _gapStruct) 
         {
             LorderiaPath _lorderiaPath1 = null;
             IList<Subpath> _subpathList = _lorderiaPath.SubpathList;
@@ -17,16 +17,16 @@ namespace Lorderia.Framework.Algorithms {
                 if (_gapStruct == Gap_Struct._startSt) {
                     if (_subpathList[0].SubpathType == SubpathType.Polyline) {
                         LorderiaPolyline _lorderiaPolyline =
-                            (LorderiaPolyline)GapFunction45(_lorderiaPath, 0);
+                            (LorderiaPolyline)GetSubpathShape(_lorderiaPath, 0);
                         // The polyline join is called with its own case: _startSt stays _startSt,
                         // _enSt becomes _inSt, _inSt becomes _enSt, and _outSt stays _outSt. The
                         // arc join gets the case unchanged.
-                        LorderiaPath _lorderiaPath2 = GapFunction31(_lorderiaPolyline, _lorderiaEllipticalArc, 
+                        LorderiaPath _lorderiaPath2 = TrimPolylineAndArc(_lorderiaPolyline, _lorderiaEllipticalArc, 
                             _Num, Gap_Struct._startSt);
                         if (_lorderiaPath2 != null) {
-                            // The polyline join result passes through GapFunction49 before its
+                            // The polyline join result passes through ReversePath before its
                             // subpaths are spliced in.
-                            LorderiaPath _lorderiaPath3 = GapFunction49(_lorderiaPath2);
+                            LorderiaPath _lorderiaPath3 = ReversePath(_lorderiaPath2);
                             // The input path is cloned before it is edited, so the caller's path
                             // is untouched on this branch.
                             _lorderiaPath1 = (LorderiaPath)_lorderiaPath.Clone();
@@ -41,8 +41,8 @@ namespace Lorderia.Framework.Algorithms {
                     else {
                         if (_subpathList[0].SubpathType == SubpathType.EllipticalArc) {
                             LorderiaEllipticalArc _lorderiaEllipticalArc1 =
-                                (LorderiaEllipticalArc)GapFunction45(_lorderiaPath, 0);
-                            LorderiaPath _lorderiaPath2 = GapFunction32(_lorderiaEllipticalArc, 
+                                (LorderiaEllipticalArc)GetSubpathShape(_lorderiaPath, 0);
+                            LorderiaPath _lorderiaPath2 = TrimArcs(_lorderiaEllipticalArc, 
                                 _lorderiaEllipticalArc1, _Num, Gap_Struct._startSt);
                             if (_lorderiaPath2 != null) {
                                 _lorderiaPath1 = (LorderiaPath)_lorderiaPath.Clone();
@@ -58,14 +58,14 @@ namespace Lorderia.Framework.Algorithms {
                     if (_gapStruct == Gap_Struct._enSt) {
                         if (_subpathList[_subpathList.Count - 1].SubpathType == SubpathType.Polyline) {
                             LorderiaPolyline _lorderiaPolyline =
-                                (LorderiaPolyline)GapFunction45(_lorderiaPath, _subpathList.Count-1);
-                            LorderiaPath _lorderiaPath2 = GapFunction31(_lorderiaPolyline, _lorderiaEllipticalArc, 
+                                (LorderiaPolyline)GetSubpathShape(_lorderiaPath, _subpathList.Count-1);
+                            LorderiaPath _lorderiaPath2 = TrimPolylineAndArc(_lorderiaPolyline, _lorderiaEllipticalArc, 
                                 _Num, Gap_Struct._inSt);
                             if (_lorderiaPath2 != null) {
-                                LorderiaPath _lorderiaPath3 = GapFunction49(_lorderiaPath2);
-                                // In the end cases the path is taken through GapFunction49, and
+                                LorderiaPath _lorderiaPath3 = ReversePath(_lorderiaPath2);
+                                // In the end cases the path is taken through ReversePath, and
                                 // then its first subpath, not its last, is the one replaced.
-                                _lorderiaPath1 = GapFunction49(_lorderiaPath);
+                                _lorderiaPath1 = ReversePath(_lorderiaPath);
                                 _lorderiaPath1.SubpathList.RemoveAt(0);
                                 _lorderiaPath1.StartPointOfPath =
                                     _lorderiaPath3.StartPointOfPath.Clone2D();
@@ -75,11 +75,11 @@ namespace Lorderia.Framework.Algorithms {
                         else {
                             if (_subpathList[_subpathList.Count - 1].SubpathType == SubpathType.EllipticalArc) {
                                 LorderiaEllipticalArc _lorderiaEllipticalArc1 =
-                                    (LorderiaEllipticalArc)GapFunction45(_lorderiaPath, _subpathList.Count-1);
-                                LorderiaPath _lorderiaPath2 = GapFunction32(_lorderiaEllipticalArc,
+                                    (LorderiaEllipticalArc)GetSubpathShape(_lorderiaPath, _subpathList.Count-1);
+                                LorderiaPath _lorderiaPath2 = TrimArcs(_lorderiaEllipticalArc,
                                     _lorderiaEllipticalArc1, _Num, Gap_Struct._enSt);
                                 if (_lorderiaPath2 != null) {
-                                    _lorderiaPath1 = GapFunction49(_lorderiaPath);
+                                    _lorderiaPath1 = ReversePath(_lorderiaPath);
                                     _lorderiaPath1.SubpathList.RemoveAt(0);
                                     _lorderiaPath1.StartPointOfPath = 
                                         _lorderiaPath2.StartPointOfPath.Clone2D();
@@ -92,11 +92,11 @@ namespace Lorderia.Framework.Algorithms {
                         if (_gapStruct == Gap_Struct._inSt) {
                             if (_subpathList[0].SubpathType == SubpathType.Polyline) {
                                 LorderiaPolyline _lorderiaPolyline =
-                                    (LorderiaPolyline)GapFunction45(_lorderiaPath, 0);
-                                LorderiaPath _lorderiaPath2 = GapFunction31(_lorderiaPolyline, _lorderiaEllipticalArc,
+                                    (LorderiaPolyline)GetSubpathShape(_lorderiaPath, 0);
+                                LorderiaPath _lorderiaPath2 = TrimPolylineAndArc(_lorderiaPolyline, _lorderiaEllipticalArc,
                                     _Num, Gap_Struct._enSt);
                                 if (_lorderiaPath2 != null) {
-                                    LorderiaPath _lorderiaPath3 = GapFunction49(_lorderiaPath2);
+                                    LorderiaPath _lorderiaPath3 = ReversePath(_lorderiaPath2);
                                     _lorderiaPath1 = (LorderiaPath)_lorderiaPath.Clone();
                                     _lorderiaPath1.SubpathList.RemoveAt(0);
                                     _lorderiaPath1.StartPointOfPath =
@@ -107,8 +107,8 @@ namespace Lorderia.Framework.Algorithms {
                             else {
                                 if (_subpathList[0].SubpathType == SubpathType.EllipticalArc) {
                                     LorderiaEllipticalArc _lorderiaEllipticalArc1 =
-                                        (LorderiaEllipticalArc)GapFunction45(_lorderiaPath, 0);
-                                    LorderiaPath _lorderiaPath2 = GapFunction32(_lorderiaEllipticalArc,
+                                        (LorderiaEllipticalArc)GetSubpathShape(_lorderiaPath, 0);
+                                    LorderiaPath _lorderiaPath2 = TrimArcs(_lorderiaEllipticalArc,
                                         _lorderiaEllipticalArc1, _Num, Gap_Struct._inSt);
                                     if (_lorderiaPath2 != null) {
                                         _lorderiaPath1 = (LorderiaPath)_lorderiaPath.Clone();
@@ -124,12 +124,12 @@ namespace Lorderia.Framework.Algorithms {
                             if (_gapStruct == Gap_Struct._outSt) {
                                 if (_subpathList[_subpathList.Count-1].SubpathType == SubpathType.Polyline) {
                                     LorderiaPolyline _lorderiaPolyline =
-                                        (LorderiaPolyline)GapFunction45(_lorderiaPath, _subpathList.Count - 1);
-                                    LorderiaPath _lorderiaPath2 = GapFunction31(_lorderiaPolyline, _lorderiaEllipticalArc,
+                                        (LorderiaPolyline)GetSubpathShape(_lorderiaPath, _subpathList.Count - 1);
+                                    LorderiaPath _lorderiaPath2 = TrimPolylineAndArc(_lorderiaPolyline, _lorderiaEllipticalArc,
                                         _Num, Gap_Struct._outSt);
                                     if (_lorderiaPath2 != null) {
-                                        LorderiaPath _lorderiaPath3 = GapFunction49(_lorderiaPath2);
-                                        _lorderiaPath1 = GapFunction49(_lorderiaPath);
+                                        LorderiaPath _lorderiaPath3 = ReversePath(_lorderiaPath2);
+                                        _lorderiaPath1 = ReversePath(_lorderiaPath);
                                         _lorderiaPath1.SubpathList.RemoveAt(0);
                                         _lorderiaPath1.StartPointOfPath =
                                             _lorderiaPath3.StartPointOfPath.Clone2D();
@@ -139,11 +139,11 @@ namespace Lorderia.Framework.Algorithms {
                                 else {
                                     if (_subpathList[_subpathList.Count-1].SubpathType == SubpathType.EllipticalArc) {
                                         LorderiaEllipticalArc _lorderiaEllipticalArc1 =
-                                            (LorderiaEllipticalArc)GapFunction45(_lorderiaPath, _subpathList.Count - 1);
-                                        LorderiaPath _lorderiaPath2 = GapFunction32(_lorderiaEllipticalArc,
+                                            (LorderiaEllipticalArc)GetSubpathShape(_lorderiaPath, _subpathList.Count - 1);
+                                        LorderiaPath _lorderiaPath2 = TrimArcs(_lorderiaEllipticalArc,
                                             _lorderiaEllipticalArc1, _Num, Gap_Struct._outSt);
                                         if (_lorderiaPath2 != null) {
-                                            _lorderiaPath1 = GapFunction49(_lorderiaPath);
+                                            _lorderiaPath1 = ReversePath(_lorderiaPath);
                                             _lorderiaPath1.SubpathList.RemoveAt(0);
                                             _lorderiaPath1.StartPointOfPath = 
                                                 _lorderiaPath2.StartPointOfPath.Clone2D();
@@ -160,23 +160,23 @@ namespace Lorderia.Framework.Algorithms {
             return _lorderiaPath1;
         }
         //=====================
-        private static LorderiaPath GapFunction37(LorderiaPath _lorderiaPath, LorderiaPath _lorderiaPath1, float _Num, Gap_Struct _gapStruct) {
+        private static LorderiaPath TrimPaths(LorderiaPath _lorderiaPath, LorderiaPath _lorderiaPath1, float _Num, Gap_Struct _gapStruct) {
             LorderiaPath _lorderiaPath2 = null;
             if (_lorderiaPath.SubpathList.Count > 0 && _lorderiaPath1.SubpathList.Count > 0) {
                 LorderiaPath _lorderiaPath3;
                 IList<Subpath> _subpathList;
-                // For _startSt and _enSt the working copy comes from GapFunction49; for _inSt and
+                // For _startSt and _enSt the working copy comes from ReversePath; for _inSt and
                 // _outSt it is a plain clone. The case passed on changes: _startSt becomes _inSt
                 // and _enSt becomes _outSt.
                 if (_gapStruct == Gap_Struct._startSt) {
-                    _lorderiaPath3 = GapFunction49(_lorderiaPath);
+                    _lorderiaPath3 = ReversePath(_lorderiaPath);
                     _subpathList = _lorderiaPath3.SubpathList;
                     if (_subpathList[_subpathList.Count - 1].SubpathType == SubpathType.Polyline) {
                         LorderiaPolyline _lorderiaPolyline = (LorderiaPolyline)
-                            GapFunction45(_lorderiaPath3, _subpathList.Count - 1);
-                        // A last subpath that is a polyline is joined by GapFunction35, and an
-                        // elliptical arc by GapFunction36. Any other type leaves the result null.
-                        LorderiaPath _lorderiaPath4 = GapFunction35(_lorderiaPolyline, _lorderiaPath1, _Num, Gap_Struct._inSt);
+                            GetSubpathShape(_lorderiaPath3, _subpathList.Count - 1);
+                        // A last subpath that is a polyline is joined by TrimPolylineAndPath, and an
+                        // elliptical arc by TrimArcAndPath. Any other type leaves the result null.
+                        LorderiaPath _lorderiaPath4 = TrimPolylineAndPath(_lorderiaPolyline, _lorderiaPath1, _Num, Gap_Struct._inSt);
                         if (_lorderiaPath4 != null) {
                             _lorderiaPath2 = (LorderiaPath)_lorderiaPath3.Clone();
                             // The index comes from the working copy's list, which is valid in the
@@ -188,8 +188,8 @@ namespace Lorderia.Framework.Algorithms {
                     else {
                         if (_subpathList[_subpathList.Count - 1].SubpathType == SubpathType.EllipticalArc) {
                             LorderiaEllipticalArc _lorderiaEllipticalArc = (LorderiaEllipticalArc)
-                                GapFunction45(_lorderiaPath3, _subpathList.Count - 1);
-                            LorderiaPath _lorderiaPath4 = GapFunction36(_lorderiaEllipticalArc, _lorderiaPath1, _Num, Gap_Struct._inSt);
+                                GetSubpathShape(_lorderiaPath3, _subpathList.Count - 1);
+                            LorderiaPath _lorderiaPath4 = TrimArcAndPath(_lorderiaEllipticalArc, _lorderiaPath1, _Num, Gap_Struct._inSt);
                             if (_lorderiaPath4 != null) {
                                 _lorderiaPath2 = (LorderiaPath)_lorderiaPath3.Clone();
                                 _lorderiaPath2.SubpathList.RemoveAt(_subpathList.Count - 1);
@@ -200,12 +200,12 @@ namespace Lorderia.Framework.Algorithms {
                 } 
                 else {
                     if (_gapStruct == Gap_Struct._enSt) {
-                        _lorderiaPath3 = GapFunction49(_lorderiaPath);
+                        _lorderiaPath3 = ReversePath(_lorderiaPath);
                         _subpathList = _lorderiaPath3.SubpathList;
                         if (_subpathList[_subpathList.Count - 1].SubpathType == SubpathType.Polyline) {
                             LorderiaPolyline _lorderiaPolyline = (LorderiaPolyline)
-                                GapFunction45(_lorderiaPath3, _subpathList.Count - 1);
-                            LorderiaPath _lorderiaPath4 = GapFunction35(_lorderiaPolyline, _lorderiaPath1, _Num, Gap_Struct._outSt);
+                                GetSubpathShape(_lorderiaPath3, _subpathList.Count - 1);
+                            LorderiaPath _lorderiaPath4 = TrimPolylineAndPath(_lorderiaPolyline, _lorderiaPath1, _Num, Gap_Struct._outSt);
                             if (_lorderiaPath4 != null) {
                                 _lorderiaPath2 = (LorderiaPath)_lorderiaPath3.Clone();
                                 _lorderiaPath2.SubpathList.RemoveAt(_subpathList.Count - 1);
@@ -215,8 +215,8 @@ namespace Lorderia.Framework.Algorithms {
                         else {
                             if (_subpathList[_subpathList.Count - 1].SubpathType == SubpathType.EllipticalArc) {
                                 LorderiaEllipticalArc _lorderiaEllipticalArc = (LorderiaEllipticalArc)
-                                    GapFunction45(_lorderiaPath3, _subpathList.Count - 1);
-                                LorderiaPath _lorderiaPath4 = GapFunction36(_lorderiaEllipticalArc, _lorderiaPath1, _Num, Gap_Struct._outSt);
+                                    GetSubpathShape(_lorderiaPath3, _subpathList.Count - 1);
+                                LorderiaPath _lorderiaPath4 = TrimArcAndPath(_lorderiaEllipticalArc, _lorderiaPath1, _Num, Gap_Struct._outSt);
                                 if (_lorderiaPath4 != null) {
                                     _lorderiaPath2 = (LorderiaPath)_lorderiaPath3.Clone();
                                     _lorderiaPath2.SubpathList.RemoveAt(_subpathList.Count - 1);
@@ -233,8 +233,8 @@ namespace Lorderia.Framework.Algorithms {
                     _subpathList = _lorderiaPath3.SubpathList;
                     if (_subpathList[_subpathList.Count - 1].SubpathType == SubpathType.Polyline) {
                         LorderiaPolyline _lorderiaPolyline = (LorderiaPolyline)
-                            GapFunction45(_lorderiaPath3, _subpathList.Count - 1);
-                        LorderiaPath _lorderiaPath4 = GapFunction35(_lorderiaPolyline, _lorderiaPath1, _Num, Gap_Struct._inSt);
+                            GetSubpathShape(_lorderiaPath3, _subpathList.Count - 1);
+                        LorderiaPath _lorderiaPath4 = TrimPolylineAndPath(_lorderiaPolyline, _lorderiaPath1, _Num, Gap_Struct._inSt);
                         if (_lorderiaPath4 != null) {
                             _lorderiaPath2 = (LorderiaPath)_lorderiaPath3.Clone();
                             _lorderiaPath2.SubpathList.RemoveAt(_subpathList.Count - 1);
@@ -244,8 +244,8 @@ namespace Lorderia.Framework.Algorithms {
                     else {
                         if (_subpathList[_subpathList.Count - 1].SubpathType == SubpathType.EllipticalArc) {
                             LorderiaEllipticalArc _lorderiaEllipticalArc = (LorderiaEllipticalArc)
-                                GapFunction45(_lorderiaPath3, _subpathList.Count - 1);
-                            LorderiaPath _lorderiaPath4 = GapFunction36(_lorderiaEllipticalArc, _lorderiaPath1, _Num, Gap_Struct._inSt);
+                                GetSubpathShape(_lorderiaPath3, _subpathList.Count - 1);
+                            LorderiaPath _lorderiaPath4 = TrimArcAndPath(_lorderiaEllipticalArc, _lorderiaPath1, _Num, Gap_Struct._inSt);
                             if (_lorderiaPath4 != null) {
                                 _lorderiaPath2 = (LorderiaPath)_lorderiaPath3.Clone();
                                 _lorderiaPath2.SubpathList.RemoveAt(_subpathList.Count - 1);
@@ -260,8 +260,8 @@ namespace Lorderia.Framework.Algorithms {
                         _subpathList = _lorderiaPath3.SubpathList;
                         if (_subpathList[_subpathList.Count - 1].SubpathType == SubpathType.Polyline) {
                             LorderiaPolyline _lorderiaPolyline = (LorderiaPolyline)
-                                GapFunction45(_lorderiaPath3, _subpathList.Count - 1);
-                            LorderiaPath _lorderiaPath4 = GapFunction35(_lorderiaPolyline, _lorderiaPath1, _Num, Gap_Struct._outSt);
+                                GetSubpathShape(_lorderiaPath3, _subpathList.Count - 1);
+                            LorderiaPath _lorderiaPath4 = TrimPolylineAndPath(_lorderiaPolyline, _lorderiaPath1, _Num, Gap_Struct._outSt);
                             if (_lorderiaPath4 != null) {
                                 _lorderiaPath2 = (LorderiaPath)_lorderiaPath3.Clone();
                                 _lorderiaPath2.SubpathList.RemoveAt(_subpathList.Count - 1);
@@ -271,8 +271,8 @@ namespace Lorderia.Framework.Algorithms {
                         else {
                             if (_subpathList[_subpathList.Count - 1].SubpathType == SubpathType.EllipticalArc) {
                                 LorderiaEllipticalArc _lorderiaEllipticalArc = (LorderiaEllipticalArc)
-                                    GapFunction45(_lorderiaPath3, _subpathList.Count - 1);
-                                LorderiaPath _lorderiaPath4 = GapFunction36(_lorderiaEllipticalArc, _lorderiaPath1, _Num, Gap_Struct._outSt);
+                                    GetSubpathShape(_lorderiaPath3, _subpathList.Count - 1);
+                                LorderiaPath _lorderiaPath4 = TrimArcAndPath(_lorderiaEllipticalArc, _lorderiaPath1, _Num, Gap_Struct._outSt);
                                 if (_lorderiaPath4 != null) {
                                     _lorderiaPath2 = (LorderiaPath)_lorderiaPath3.Clone();
                                     _lorderiaPath2.SubpathList.RemoveAt(_subpathList.Count - 1);
@@ -286,7 +286,7 @@ namespace Lorderia.Framework.Algorithms {
             return _lorderiaPath2;
         }
         //=====================
-        private static LorderiaPath GapFunction38(LorderiaPath _lorderiaPath1, LorderiaPath _lorderiaPath2, ClosingOption _closeOption)
+        private static LorderiaPath JoinPathEndToStart(LorderiaPath _lorderiaPath1, LorderiaPath _lorderiaPath2, ClosingOption _closeOption)
         {
             LorderiaPath _lorderiaPath3 = null;
             // These are the paths' own lists, not copies. The RemoveAt and SetShape calls below
@@ -302,8 +302,8 @@ namespace Lorderia.Framework.Algorithms {
                 // adding a segment.
                 if (_subpathList[_subpathList.Count - 1].SubpathType == SubpathType.Polyline
                     && _subpathList1[0].SubpathType == SubpathType.Polyline) {
-                    LorderiaPolyline _lorderiaPolyline1 = (LorderiaPolyline)GapFunction45(_lorderiaPath1, _subpathList.Count - 1);
-                    LorderiaPolyline _lorderiaPolyline2 = (LorderiaPolyline)GapFunction45(_lorderiaPath2, 0);
+                    LorderiaPolyline _lorderiaPolyline1 = (LorderiaPolyline)GetSubpathShape(_lorderiaPath1, _subpathList.Count - 1);
+                    LorderiaPolyline _lorderiaPolyline2 = (LorderiaPolyline)GetSubpathShape(_lorderiaPath2, 0);
                     if (_lorderiaPolyline2.Vertices.Count > 0) {
                         List<LorderiaPoint> _listLorderiaPoint1 =
                             PointUtil.CreateClone(_lorderiaPolyline2.Vertices);
@@ -324,7 +324,7 @@ namespace Lorderia.Framework.Algorithms {
                 } 
                 else {
                     if (_subpathList[_subpathList.Count - 1].SubpathType == SubpathType.Polyline) {
-                        LorderiaPolyline _lorderiaPolyline = (LorderiaPolyline)GapFunction45(_lorderiaPath1, _subpathList.Count - 1);
+                        LorderiaPolyline _lorderiaPolyline = (LorderiaPolyline)GetSubpathShape(_lorderiaPath1, _subpathList.Count - 1);
                         if (_lorderiaPolyline.Vertices.Count > 0) {
                             // Only path1 ends in a polyline: its last vertex is moved onto path2's
                             // start point.
@@ -340,7 +340,7 @@ namespace Lorderia.Framework.Algorithms {
                     } 
                     else {
                         if (_subpathList1[0].SubpathType == SubpathType.Polyline) {
-                            LorderiaPolyline _lorderiaPolyline = (LorderiaPolyline)GapFunction45(_lorderiaPath2, 0);
+                            LorderiaPolyline _lorderiaPolyline = (LorderiaPolyline)GetSubpathShape(_lorderiaPath2, 0);
                             if (_lorderiaPolyline.Vertices.Count > 0) {
                                 // Only path2 starts with a polyline: its first vertex is moved
                                 // onto path1's end point.
@@ -378,8 +378,8 @@ namespace Lorderia.Framework.Algorithms {
                                    || _closeOption == ClosingOption.ExtendOrTrim)) {
                 if (_subpathList[_subpathList.Count - 1].SubpathType == SubpathType.Polyline
                     && _subpathList1[0].SubpathType == SubpathType.Polyline) {
-                    LorderiaPolyline _lorderiaPolyline1 = (LorderiaPolyline)GapFunction45(_lorderiaPath1, _subpathList.Count - 1);
-                    LorderiaPolyline _lorderiaPolyline2 = (LorderiaPolyline)GapFunction45(_lorderiaPath2, 0);
+                    LorderiaPolyline _lorderiaPolyline1 = (LorderiaPolyline)GetSubpathShape(_lorderiaPath1, _subpathList.Count - 1);
+                    LorderiaPolyline _lorderiaPolyline2 = (LorderiaPolyline)GetSubpathShape(_lorderiaPath2, 0);
                     // Nothing is removed here, so the two meeting vertices stay and the join
                     // segment lies between them.
                     _lorderiaPolyline1.Vertices.AddRange(PointUtil.CreateClone(_lorderiaPolyline2.Vertices));
@@ -395,7 +395,7 @@ namespace Lorderia.Framework.Algorithms {
                 } 
                 else {
                     if (_subpathList[_subpathList.Count - 1].SubpathType == SubpathType.Polyline) {
-                        LorderiaPolyline _lorderiaPolyline = (LorderiaPolyline)GapFunction45(_lorderiaPath1, _subpathList.Count - 1);
+                        LorderiaPolyline _lorderiaPolyline = (LorderiaPolyline)GetSubpathShape(_lorderiaPath1, _subpathList.Count - 1);
                         _lorderiaPolyline.Vertices.Add(_lorderiaPath2.StartPointOfPath.Clone2D());
                         _subpathList[_subpathList.Count - 1].SetShape(_lorderiaPolyline);
                         _subpathList2.AddRange(_subpathList);
@@ -406,7 +406,7 @@ namespace Lorderia.Framework.Algorithms {
                     } 
                     else {
                         if (_subpathList1[0].SubpathType == SubpathType.Polyline) {
-                            LorderiaPolyline _lorderiaPolyline = (LorderiaPolyline)GapFunction45(_lorderiaPath2, 0);
+                            LorderiaPolyline _lorderiaPolyline = (LorderiaPolyline)GetSubpathShape(_lorderiaPath2, 0);
                             _lorderiaPolyline.Vertices.Insert(0, _subpathList[_subpathList.Count - 1].SubpathEndPoint.Clone2D());
                             _subpathList1[0].SetShape(_lorderiaPolyline);
                             _subpathList2.AddRange(_subpathList);
@@ -432,7 +432,7 @@ namespace Lorderia.Framework.Algorithms {
             return _lorderiaPath3;
         }
         //=====================
-        private static LorderiaEllipticalArc GapFunction39(LorderiaEllipticalArc _lorderiaEllipticalArc1, 
+        private static LorderiaEllipticalArc MergeArcs(LorderiaEllipticalArc _lorderiaEllipticalArc1, 
         LorderiaEllipticalArc _lorderiaEllipticalArc2, float _Num, Gap_Struct _gapStruct) {
             LorderiaEllipticalArc _lorderiaEllipticalArc3 = null;
             float _num1 = _lorderiaEllipticalArc1.StartAngle;
@@ -446,13 +446,13 @@ namespace Lorderia.Framework.Algorithms {
                 && _lorderiaEllipticalArc1.RatioMinorMajor == _lorderiaEllipticalArc2.RatioMinorMajor) {
                 // Point 1 and point 2 are the start points of arc1 and arc2; point 3 and point 4
                 // are their end points.
-                LorderiaPoint _lorderiaPoint1 = GapFunction27(_lorderiaEllipticalArc1, 
+                LorderiaPoint _lorderiaPoint1 = GetPointOnArc(_lorderiaEllipticalArc1, 
                     _lorderiaEllipticalArc1.StartAngle);
-                LorderiaPoint _lorderiaPoint2 = GapFunction27(_lorderiaEllipticalArc2, 
+                LorderiaPoint _lorderiaPoint2 = GetPointOnArc(_lorderiaEllipticalArc2, 
                     _lorderiaEllipticalArc2.StartAngle);
-                LorderiaPoint _lorderiaPoint3 = GapFunction27(_lorderiaEllipticalArc1, _lorderiaEllipticalArc1.StartAngle
+                LorderiaPoint _lorderiaPoint3 = GetPointOnArc(_lorderiaEllipticalArc1, _lorderiaEllipticalArc1.StartAngle
                     + _lorderiaEllipticalArc1.SweepAngle);
-                LorderiaPoint _lorderiaPoint4 = GapFunction27(_lorderiaEllipticalArc2, _lorderiaEllipticalArc2.StartAngle
+                LorderiaPoint _lorderiaPoint4 = GetPointOnArc(_lorderiaEllipticalArc2, _lorderiaEllipticalArc2.StartAngle
                     +_lorderiaEllipticalArc2.SweepAngle);
                 float _num;
                 if (_gapStruct == Gap_Struct._startSt) {
@@ -516,9 +516,9 @@ namespace Lorderia.Framework.Algorithms {
                 // overlap is rejected and null is returned.
                 if (_lorderiaEllipticalArc3 != null
                  && Math.Abs(_lorderiaEllipticalArc3.SweepAngle) > 2 * Math.PI) {
-                    _lorderiaPoint1 = GapFunction27(_lorderiaEllipticalArc3, _lorderiaEllipticalArc3.StartAngle
+                    _lorderiaPoint1 = GetPointOnArc(_lorderiaEllipticalArc3, _lorderiaEllipticalArc3.StartAngle
                         + _lorderiaEllipticalArc3.SweepAngle);
-                    _lorderiaPoint2 = GapFunction27(_lorderiaEllipticalArc3, (float)(_lorderiaEllipticalArc3.StartAngle
+                    _lorderiaPoint2 = GetPointOnArc(_lorderiaEllipticalArc3, (float)(_lorderiaEllipticalArc3.StartAngle
                         + 2 * Math.PI));
                     _num = _lorderiaPoint1.DistanceTo(_lorderiaPoint2);
                     if (MathUtil.FloatEq(_num, 0, _Num)) {
@@ -548,7 +548,7 @@ namespace Lorderia.Framework.Algorithms {
             return _lorderiaEllipticalArc3;
         }
         //=====================
-        private static LorderiaEllipticalArc GapFunction40(LorderiaEllipticalArc _lorderiaEllipticalArc, 
+        private static LorderiaEllipticalArc ResetArcStartAngle(LorderiaEllipticalArc _lorderiaEllipticalArc, 
         float _Num, bool _bFlag) {
             LorderiaEllipticalArc _lorderiaEllipticalArc1 = (LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone();
             bool _bol;
@@ -593,7 +593,7 @@ namespace Lorderia.Framework.Algorithms {
             return _lorderiaEllipticalArc1;
         }
         //=====================
-        private static float GapFunction41(LorderiaEllipticalArc _lorderiaEllipticalArc, 
+        private static float GetAngleOnArc(LorderiaEllipticalArc _lorderiaEllipticalArc, 
         LorderiaPoint _lorderiaPoint) {
             float _num1 = (float)Math.Sin(_lorderiaEllipticalArc.AxisAngle);
             float _num2 = (float)Math.Cos(_lorderiaEllipticalArc.AxisAngle);

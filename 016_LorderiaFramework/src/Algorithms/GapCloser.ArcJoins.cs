@@ -17,14 +17,14 @@ namespace Lorderia.Framework.Algorithms
 		/// a result. The input path's subpaths are cloned before editing, so the input path itself
 		/// is not changed here.
 		/// </summary>
-		private static LorderiaShape GapFunction24(LorderiaEllipticalArc _lorderiaEllipticalArc, LorderiaPath _lorderiaPath, float _Num, ClosingOption _closeoption)
+		private static LorderiaShape JoinArcAndPath(LorderiaEllipticalArc _lorderiaEllipticalArc, LorderiaPath _lorderiaPath, float _Num, ClosingOption _closeoption)
 		{
 			LorderiaPoint arcStartPoint;
 			LorderiaPoint arcEndPoint;
 			// The arc's two end points are taken at StartAngle and at StartAngle + SweepAngle. All
 			// four pairings below measure distance from these points.
-			arcStartPoint = GapFunction27(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
-			arcEndPoint = GapFunction27(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
+			arcStartPoint = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
+			arcEndPoint = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
 			LorderiaPath lorderiaPath = null;
 			List<LorderiaPoint> list = new List<LorderiaPoint>();
 			// An empty path has neither a start nor an end point, so nothing is joined and null is
@@ -53,18 +53,18 @@ namespace Lorderia.Framework.Algorithms
 				// path.
 				if (val == pdist1)
 				{
-					// GapFunction36 may yield null. When it does, the checks below fall back to
+					// TrimArcAndPath may yield null. When it does, the checks below fall back to
 					// building the path directly from the same end points.
 					if (_closeoption == ClosingOption.ExtendOrTrim)
 					{
-						lorderiaPath = GapFunction36(_lorderiaEllipticalArc, _lorderiaPath, _Num, Gap_Struct.StartPoint);
+						lorderiaPath = TrimArcAndPath(_lorderiaEllipticalArc, _lorderiaPath, _Num, Gap_Struct.StartPoint);
 					}
 					if (((_closeoption == ClosingOption.ShiftOneEnd) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim))) && (_lorderiaPath.SubpathList[0].SubpathType == SubpathType.Polyline))
 					{
 						lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
-						LorderiaEllipticalArc shape = GapFunction46(_lorderiaEllipticalArc);
+						LorderiaEllipticalArc shape = ReverseArc(_lorderiaEllipticalArc);
 						EllipticalArcSubpath item = new EllipticalArcSubpath(shape);
-						LorderiaPolyline shape2 = (LorderiaPolyline)GapFunction45(_lorderiaPath, 0);
+						LorderiaPolyline shape2 = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, 0);
 						// Replacing the first vertex moves the polyline's end onto the arc point
 						// instead of adding a connecting segment.
 						shape2.Vertices.RemoveAt(0);
@@ -79,11 +79,11 @@ namespace Lorderia.Framework.Algorithms
 					if ((_closeoption == ClosingOption.JoinWithLine) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ShiftOneEnd)) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim)))
 					{
 						lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
-						LorderiaEllipticalArc shape = GapFunction46(_lorderiaEllipticalArc);
+						LorderiaEllipticalArc shape = ReverseArc(_lorderiaEllipticalArc);
 						EllipticalArcSubpath item = new EllipticalArcSubpath(shape);
 						if (_lorderiaPath.SubpathList[0].SubpathType == SubpathType.Polyline)
 						{
-							LorderiaPolyline shape2 = (LorderiaPolyline)GapFunction45(_lorderiaPath, 0);
+							LorderiaPolyline shape2 = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, 0);
 							shape2.Vertices.Insert(0, arcStartPoint.Clone2D());
 							list3[0].SetShape(shape2);
 							list3.Insert(0, item);
@@ -111,13 +111,13 @@ namespace Lorderia.Framework.Algorithms
 					{
 						if (_closeoption == ClosingOption.ExtendOrTrim)
 						{
-							lorderiaPath = GapFunction36(_lorderiaEllipticalArc, _lorderiaPath, _Num, Gap_Struct.EndPoint);
+							lorderiaPath = TrimArcAndPath(_lorderiaEllipticalArc, _lorderiaPath, _Num, Gap_Struct.EndPoint);
 						}
 						if (((_closeoption == ClosingOption.ShiftOneEnd) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim))) && (_lorderiaPath.SubpathList[_lorderiaPath.SubpathList.Count - 1].SubpathType == SubpathType.Polyline))
 						{
 							lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
 							EllipticalArcSubpath item = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
-							LorderiaPolyline shape2 = (LorderiaPolyline)GapFunction45(_lorderiaPath, _lorderiaPath.SubpathList.Count - 1);
+							LorderiaPolyline shape2 = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, _lorderiaPath.SubpathList.Count - 1);
 							// The last polyline vertex is swapped for the arc start, which removes
 							// the gap without adding a segment.
 							shape2.Vertices.RemoveAt(shape2.Vertices.Count - 1);
@@ -133,7 +133,7 @@ namespace Lorderia.Framework.Algorithms
 							EllipticalArcSubpath item = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
 							if (_lorderiaPath.SubpathList[_lorderiaPath.SubpathList.Count - 1].SubpathType == SubpathType.Polyline)
 							{
-								LorderiaPolyline shape2 = (LorderiaPolyline)GapFunction45(_lorderiaPath, _lorderiaPath.SubpathList.Count - 1);
+								LorderiaPolyline shape2 = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, _lorderiaPath.SubpathList.Count - 1);
 								shape2.Vertices.Add(arcStartPoint.Clone2D());
 								list3[list3.Count - 1].SetShape(shape2);
 								list3.Add(item);
@@ -158,13 +158,13 @@ namespace Lorderia.Framework.Algorithms
 						{
 							if (_closeoption == ClosingOption.ExtendOrTrim)
 							{
-								lorderiaPath = GapFunction36(_lorderiaEllipticalArc, _lorderiaPath, _Num, Gap_Struct.ReverseStartPoint);
+								lorderiaPath = TrimArcAndPath(_lorderiaEllipticalArc, _lorderiaPath, _Num, Gap_Struct.ReverseStartPoint);
 							}
 							if (((_closeoption == ClosingOption.ShiftOneEnd) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim))) && (_lorderiaPath.SubpathList[0].SubpathType == SubpathType.Polyline))
 							{
 								lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
 								EllipticalArcSubpath item = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
-								LorderiaPolyline shape2 = (LorderiaPolyline)GapFunction45(_lorderiaPath, 0);
+								LorderiaPolyline shape2 = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, 0);
 								shape2.Vertices.RemoveAt(0);
 								shape2.Vertices.Insert(0, arcEndPoint.Clone2D());
 								list3[0].SetShape(shape2);
@@ -180,7 +180,7 @@ namespace Lorderia.Framework.Algorithms
 								EllipticalArcSubpath item = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
 								if (_lorderiaPath.SubpathList[0].SubpathType == SubpathType.Polyline)
 								{
-									LorderiaPolyline shape2 = (LorderiaPolyline)GapFunction45(_lorderiaPath, 0);
+									LorderiaPolyline shape2 = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, 0);
 									shape2.Vertices.Insert(0, arcEndPoint.Clone2D());
 									list3[0].SetShape(shape2);
 									list3.Insert(0, item);
@@ -205,14 +205,14 @@ namespace Lorderia.Framework.Algorithms
 							{
 								if (_closeoption == ClosingOption.ExtendOrTrim)
 								{
-									lorderiaPath = GapFunction36(_lorderiaEllipticalArc, _lorderiaPath, _Num, Gap_Struct.ReverseEndPoint);
+									lorderiaPath = TrimArcAndPath(_lorderiaEllipticalArc, _lorderiaPath, _Num, Gap_Struct.ReverseEndPoint);
 								}
 								if (((_closeoption == ClosingOption.ShiftOneEnd) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim))) && (_lorderiaPath.SubpathList[_lorderiaPath.SubpathList.Count - 1].SubpathType == SubpathType.Polyline))
 								{
 									lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
-									LorderiaEllipticalArc shape = GapFunction46(_lorderiaEllipticalArc);
+									LorderiaEllipticalArc shape = ReverseArc(_lorderiaEllipticalArc);
 									EllipticalArcSubpath item = new EllipticalArcSubpath(shape);
-									LorderiaPolyline shape2 = (LorderiaPolyline)GapFunction45(_lorderiaPath, _lorderiaPath.SubpathList.Count - 1);
+									LorderiaPolyline shape2 = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, _lorderiaPath.SubpathList.Count - 1);
 									shape2.Vertices.RemoveAt(shape2.Vertices.Count - 1);
 									shape2.Vertices.Add(arcEndPoint.Clone2D());
 									list3[list3.Count - 1].SetShape(shape2);
@@ -223,11 +223,11 @@ namespace Lorderia.Framework.Algorithms
 								if ((_closeoption == ClosingOption.JoinWithLine) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ShiftOneEnd)) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim)))
 								{
 									lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
-									LorderiaEllipticalArc shape = GapFunction46(_lorderiaEllipticalArc);
+									LorderiaEllipticalArc shape = ReverseArc(_lorderiaEllipticalArc);
 									EllipticalArcSubpath item = new EllipticalArcSubpath(shape);
 									if (_lorderiaPath.SubpathList[_lorderiaPath.SubpathList.Count - 1].SubpathType == SubpathType.Polyline)
 									{
-										LorderiaPolyline shape2 = (LorderiaPolyline)GapFunction45(_lorderiaPath, _lorderiaPath.SubpathList.Count - 1);
+										LorderiaPolyline shape2 = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, _lorderiaPath.SubpathList.Count - 1);
 										shape2.Vertices.Add(arcEndPoint.Clone2D());
 										list3[list3.Count - 1].SetShape(shape2);
 										list3.Add(item);
@@ -257,12 +257,12 @@ namespace Lorderia.Framework.Algorithms
 		/// including ExtendOrTrim and ShiftOneEnd, produces the same straight connecting line here.
 		/// It returns null when there are no control points.
 		/// </summary>
-		private static LorderiaShape GapFunction25(LorderiaEllipticalArc _lorderiaEllipticalArc, LorderiaBezierPath _lorderiaBezierPath, ClosingOption _closeoption)
+		private static LorderiaShape JoinArcAndBezierPath(LorderiaEllipticalArc _lorderiaEllipticalArc, LorderiaBezierPath _lorderiaBezierPath, ClosingOption _closeoption)
 		{
 			LorderiaPath lorderiaPath = null;
 			IList<LorderiaPoint> controlPoints = _lorderiaBezierPath.ControlPoints;
-			LorderiaPoint point = GapFunction27(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
-			LorderiaPoint point2 = GapFunction27(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
+			LorderiaPoint point = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
+			LorderiaPoint point2 = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
 			// With zero control points there are no end points to measure, so the result is null.
 			if (controlPoints.Count > 0)
 			{

@@ -20,17 +20,17 @@ namespace Lorderia.Framework.Algorithms
         /// <param name="_Num">Tolerance</param>
         /// <param name="_closeoption"><see cref="ClosingOption"/></param>
         /// <returns>LorderiaShape</returns>
-        private static LorderiaShape GapFunction26(LorderiaEllipticalArc _lorderiaEllipticalArc, LorderiaEllipticalArc _lorderiaEllipticalArc1, float _Num, ClosingOption _closeoption)
+        private static LorderiaShape JoinArcs(LorderiaEllipticalArc _lorderiaEllipticalArc, LorderiaEllipticalArc _lorderiaEllipticalArc1, float _Num, ClosingOption _closeoption)
         {
             // Tries to extend or trim the two arcs at their nearest ends. If that fails, or
             // JoinWithLine is asked for, it returns a path of the form arc, straight segment, arc
             // that joins those ends.
             LorderiaShape lorderiaShape = null;
             LorderiaPath lorderiaPath = null;
-            LorderiaPoint lorderiaPoint = GapFunction27(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
-            LorderiaPoint lorderiaPoint2 = GapFunction27(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
-            LorderiaPoint lorderiaPoint3 = GapFunction27(_lorderiaEllipticalArc1, _lorderiaEllipticalArc1.StartAngle);
-            LorderiaPoint lorderiaPoint4 = GapFunction27(_lorderiaEllipticalArc1, _lorderiaEllipticalArc1.StartAngle + _lorderiaEllipticalArc1.SweepAngle);
+            LorderiaPoint lorderiaPoint = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
+            LorderiaPoint lorderiaPoint2 = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
+            LorderiaPoint lorderiaPoint3 = GetPointOnArc(_lorderiaEllipticalArc1, _lorderiaEllipticalArc1.StartAngle);
+            LorderiaPoint lorderiaPoint4 = GetPointOnArc(_lorderiaEllipticalArc1, _lorderiaEllipticalArc1.StartAngle + _lorderiaEllipticalArc1.SweepAngle);
             float num = lorderiaPoint.DistanceTo(lorderiaPoint3);
             float num2 = lorderiaPoint.DistanceTo(lorderiaPoint4);
             float num3 = lorderiaPoint2.DistanceTo(lorderiaPoint3);
@@ -45,11 +45,11 @@ namespace Lorderia.Framework.Algorithms
             {
                 if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd))
                 {
-                    lorderiaShape = GapFunction39(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.Start_Start);
+                    lorderiaShape = MergeArcs(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.Start_Start);
                 }
                 if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd) && lorderiaShape == null)
                 {
-                    lorderiaShape = GapFunction32(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.Start_Start);
+                    lorderiaShape = TrimArcs(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.Start_Start);
                 }
                 // && binds tighter than ||. JoinWithLine therefore always builds the joining path.
                 // ExtendOrTrim and ShiftOneEnd only fall back to it when both attempts above
@@ -81,11 +81,11 @@ namespace Lorderia.Framework.Algorithms
             {
                 if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd))
                 {
-                    lorderiaShape = GapFunction39(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.Start_End);
+                    lorderiaShape = MergeArcs(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.Start_End);
                 }
                 if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd) && lorderiaShape == null)
                 {
-                    lorderiaShape = GapFunction32(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.Start_End);
+                    lorderiaShape = TrimArcs(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.Start_End);
                 }
                 if (_closeoption == ClosingOption.JoinWithLine || (_closeoption == ClosingOption.ShiftOneEnd || _closeoption == ClosingOption.ExtendOrTrim) && lorderiaShape == null)
                 {
@@ -109,11 +109,11 @@ namespace Lorderia.Framework.Algorithms
             {
                 if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd))
                 {
-                    lorderiaShape = GapFunction39(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.End_Start);
+                    lorderiaShape = MergeArcs(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.End_Start);
                 }
                 if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd) && lorderiaShape == null)
                 {
-                    lorderiaShape = GapFunction32(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.End_Start);
+                    lorderiaShape = TrimArcs(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.End_Start);
                 }
                 if (_closeoption == ClosingOption.JoinWithLine || (_closeoption == ClosingOption.ShiftOneEnd || _closeoption == ClosingOption.ExtendOrTrim) && lorderiaShape == null)
                 {
@@ -134,11 +134,11 @@ namespace Lorderia.Framework.Algorithms
             {
                 if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd))
                 {
-                    lorderiaShape = GapFunction39(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.End_End);
+                    lorderiaShape = MergeArcs(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.End_End);
                 }
                 if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd) && lorderiaShape == null)
                 {
-                    lorderiaShape = GapFunction32(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.End_End);
+                    lorderiaShape = TrimArcs(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.End_End);
                 }
                 if (_closeoption == ClosingOption.JoinWithLine || (_closeoption == ClosingOption.ShiftOneEnd || _closeoption == ClosingOption.ExtendOrTrim) && lorderiaShape == null)
                 {
@@ -174,7 +174,7 @@ namespace Lorderia.Framework.Algorithms
         /// <param name="_lorderiaEllipticalArc">LorderiaEllipticalArc</param>
         /// <param name="_Num">Angle</param>
         /// <returns>LorderiaPoint</returns>
-        private static LorderiaPoint GapFunction27(LorderiaEllipticalArc _lorderiaEllipticalArc, float _Num)
+        private static LorderiaPoint GetPointOnArc(LorderiaEllipticalArc _lorderiaEllipticalArc, float _Num)
         {
             LorderiaPoint lorderiaPoint = new LorderiaPoint();
             float majorLength = _lorderiaEllipticalArc.MajorLength;
@@ -196,7 +196,7 @@ namespace Lorderia.Framework.Algorithms
         /// <param name="_Num">Tolerance</param>
         /// <param name="_gapStruct">Gap_Struct</param>
         /// <returns>LorderiaPolyline</returns>
-        private static LorderiaPolyline GapFunction28(LorderiaLine _lorderiaLine, LorderiaPolyline _lorderiaPolyline, float _Num, Gap_Struct _gapStruct)
+        private static LorderiaPolyline TrimLineAndPolyline(LorderiaLine _lorderiaLine, LorderiaPolyline _lorderiaPolyline, float _Num, Gap_Struct _gapStruct)
         {
             LorderiaPolyline lorderiaPolyline = null;
             if (_gapStruct == Gap_Struct.Start_Start)
@@ -364,7 +364,7 @@ namespace Lorderia.Framework.Algorithms
         /// <param name="_Num">Tolerance</param>
         /// <param name="_gapStruct">Gap_Struct</param>
         /// <returns>LorderiaPolyline</returns>
-        private static LorderiaPolyline GapFunction29(LorderiaPolyline _lorderiaPolyline, LorderiaPolyline _lorderiaPolyline1, float _Num, Gap_Struct _gapStruct)
+        private static LorderiaPolyline TrimPolylines(LorderiaPolyline _lorderiaPolyline, LorderiaPolyline _lorderiaPolyline1, float _Num, Gap_Struct _gapStruct)
         {
             LorderiaLine lorderiaLine = (LorderiaLine)ShapeFactory.CreateShape(LorderiaShapeType.Line);
             LorderiaPolyline lorderiaPolyline = null;
@@ -376,10 +376,10 @@ namespace Lorderia.Framework.Algorithms
                 if (_gapStruct == Gap_Struct.Start_Start)
                 {
                     // The first segment is taken as the line, running list[0] to list[1].
-                    // GapFunction28 starts its result at list[1], the far end of that segment.
+                    // TrimLineAndPolyline starts its result at list[1], the far end of that segment.
                     lorderiaLine.StartPoint.Copy(list[0]);
                     lorderiaLine.EndPoint.Copy(list[1]);
-                    lorderiaPolyline = GapFunction28(lorderiaLine, _lorderiaPolyline1, _Num, Gap_Struct.Start_Start);
+                    lorderiaPolyline = TrimLineAndPolyline(lorderiaLine, _lorderiaPolyline1, _Num, Gap_Struct.Start_Start);
                     if (lorderiaPolyline != null)
                     {
                         if (list.Count > 1)
@@ -397,7 +397,7 @@ namespace Lorderia.Framework.Algorithms
                 {
                     lorderiaLine.StartPoint.Copy(list[0]);
                     lorderiaLine.EndPoint.Copy(list[1]);
-                    lorderiaPolyline = GapFunction28(lorderiaLine, _lorderiaPolyline1, _Num, Gap_Struct.Start_End);
+                    lorderiaPolyline = TrimLineAndPolyline(lorderiaLine, _lorderiaPolyline1, _Num, Gap_Struct.Start_End);
                     if (lorderiaPolyline != null && list.Count > 1)
                     {
                         list.RemoveRange(0, 2);
@@ -408,10 +408,10 @@ namespace Lorderia.Framework.Algorithms
                 else if (_gapStruct == Gap_Struct.End_Start)
                 {
                     // The last segment is taken as the line, running list[n-2] to list[n-1].
-                    // GapFunction28 starts its result at list[n-2].
+                    // TrimLineAndPolyline starts its result at list[n-2].
                     lorderiaLine.StartPoint.Copy(list[list.Count - 2]);
                     lorderiaLine.EndPoint.Copy(list[list.Count - 1]);
-                    lorderiaPolyline = GapFunction28(lorderiaLine, _lorderiaPolyline1, _Num, Gap_Struct.End_Start);
+                    lorderiaPolyline = TrimLineAndPolyline(lorderiaLine, _lorderiaPolyline1, _Num, Gap_Struct.End_Start);
                     if (lorderiaPolyline != null && list.Count > 1)
                     {
                         // The two vertices held in the line are removed and the rest is put in
@@ -425,7 +425,7 @@ namespace Lorderia.Framework.Algorithms
                 {
                     lorderiaLine.StartPoint.Copy(list[list.Count - 2]);
                     lorderiaLine.EndPoint.Copy(list[list.Count - 1]);
-                    lorderiaPolyline = GapFunction28(lorderiaLine, _lorderiaPolyline1, _Num, Gap_Struct.End_End);
+                    lorderiaPolyline = TrimLineAndPolyline(lorderiaLine, _lorderiaPolyline1, _Num, Gap_Struct.End_End);
                     if (lorderiaPolyline != null && list.Count > 1)
                     {
                         list.RemoveRange(list.Count - 2, 2);
@@ -443,12 +443,12 @@ namespace Lorderia.Framework.Algorithms
         /// <param name="_Num">Tolerance</param>
         /// <param name="_gapStruct">Gap_Struct</param>
         /// <returns>LorderiaPath</returns>
-        private static LorderiaPath GapFunction30(LorderiaLine _lorderiaLine, LorderiaEllipticalArc _lorderiaEllipticalArc, float _Num, Gap_Struct _gapStruct)
+        private static LorderiaPath TrimLineAndArc(LorderiaLine _lorderiaLine, LorderiaEllipticalArc _lorderiaEllipticalArc, float _Num, Gap_Struct _gapStruct)
         {
             List<float> list = new List<float>();
-            // GapFunction42 fills the list with angles. Each is used below as an ellipse parameter
-            // in GapFunction27. An empty list means no candidate, and null is returned.
-            GapFunction42(_lorderiaEllipticalArc, _lorderiaLine, list);
+            // AddLineArcCrossingAngles fills the list with angles. Each is used below as an ellipse parameter
+            // in GetPointOnArc. An empty list means no candidate, and null is returned.
+            AddLineArcCrossingAngles(_lorderiaEllipticalArc, _lorderiaLine, list);
             List<LorderiaPoint> list2 = new List<LorderiaPoint>();
             LorderiaPath lorderiaPath = null;
             // float.MaxValue lets the first accepted candidate always become the best so far.
@@ -456,11 +456,11 @@ namespace Lorderia.Framework.Algorithms
             for (int i = 0; i < list.Count; i++)
             {
                 float num2 = list[i];
-                LorderiaPoint p = GapFunction27(_lorderiaEllipticalArc, num2);
+                LorderiaPoint p = GetPointOnArc(_lorderiaEllipticalArc, num2);
                 list2.Clear();
                 if (_gapStruct == Gap_Struct.Start_Start)
                 {
-                    LorderiaPoint lorderiaPoint = GapFunction27(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
+                    LorderiaPoint lorderiaPoint = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
                     float num3 = p.DistanceTo(lorderiaPoint);
                     float num4 = p.DistanceTo(_lorderiaLine.StartPoint);
                     // A candidate point counts only when it lies within the tolerance of both the
@@ -481,12 +481,12 @@ namespace Lorderia.Framework.Algorithms
                         // The arc is cut or stretched to the candidate angle. The flag is true in
                         // the cases that join the arc's start and false in those that join its
                         // end.
-                        LorderiaEllipticalArc lorderiaEllipticalArc = GapFunction40(_lorderiaEllipticalArc, num2, true);
+                        LorderiaEllipticalArc lorderiaEllipticalArc = ResetArcStartAngle(_lorderiaEllipticalArc, num2, true);
                         EllipticalArcSubpath item2 = new EllipticalArcSubpath(lorderiaEllipticalArc);
                         lorderiaPath2.SubpathList.Add(item2);
-                        // Among all accepted candidates, the one with the lowest GapFunction33
+                        // Among all accepted candidates, the one with the lowest ScoreJoin
                         // score is kept.
-                        float num5 = GapFunction33(_lorderiaLine, _lorderiaEllipticalArc, lorderiaPolyline, lorderiaEllipticalArc);
+                        float num5 = ScoreJoin(_lorderiaLine, _lorderiaEllipticalArc, lorderiaPolyline, lorderiaEllipticalArc);
                         if (num5 < num)
                         {
                             num = num5;
@@ -498,7 +498,7 @@ namespace Lorderia.Framework.Algorithms
                 }
                 else if (_gapStruct == Gap_Struct.End_Start)
                 {
-                    LorderiaPoint lorderiaPoint = GapFunction27(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
+                    LorderiaPoint lorderiaPoint = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
                     float num3 = p.DistanceTo(lorderiaPoint);
                     float num4 = p.DistanceTo(_lorderiaLine.EndPoint);
                     if (num4 < _Num && num3 < _Num)
@@ -512,10 +512,10 @@ namespace Lorderia.Framework.Algorithms
                         lorderiaPolyline.Vertices.AddRange(list2);
                         PolylineSubpath item = new PolylineSubpath(lorderiaPolyline);
                         lorderiaPath2.SubpathList.Add(item);
-                        LorderiaEllipticalArc lorderiaEllipticalArc = GapFunction40(_lorderiaEllipticalArc, num2, true);
+                        LorderiaEllipticalArc lorderiaEllipticalArc = ResetArcStartAngle(_lorderiaEllipticalArc, num2, true);
                         EllipticalArcSubpath item2 = new EllipticalArcSubpath(lorderiaEllipticalArc);
                         lorderiaPath2.SubpathList.Add(item2);
-                        float num5 = GapFunction33(_lorderiaLine, _lorderiaEllipticalArc, lorderiaPolyline, lorderiaEllipticalArc);
+                        float num5 = ScoreJoin(_lorderiaLine, _lorderiaEllipticalArc, lorderiaPolyline, lorderiaEllipticalArc);
                         if (num5 < num)
                         {
                             num = num5;
@@ -527,7 +527,7 @@ namespace Lorderia.Framework.Algorithms
                 {
                     // In end-joins the arc end is at StartAngle plus SweepAngle, and the sweep may
                     // be negative.
-                    LorderiaPoint lorderiaPoint = GapFunction27(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
+                    LorderiaPoint lorderiaPoint = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
                     float num3 = p.DistanceTo(lorderiaPoint);
                     float num4 = p.DistanceTo(_lorderiaLine.StartPoint);
                     if (num4 < _Num && num3 < _Num)
@@ -541,10 +541,10 @@ namespace Lorderia.Framework.Algorithms
                         lorderiaPolyline.Vertices.AddRange(list2);
                         PolylineSubpath item = new PolylineSubpath(lorderiaPolyline);
                         lorderiaPath2.SubpathList.Add(item);
-                        LorderiaEllipticalArc lorderiaEllipticalArc = GapFunction40(_lorderiaEllipticalArc, num2, false);
+                        LorderiaEllipticalArc lorderiaEllipticalArc = ResetArcStartAngle(_lorderiaEllipticalArc, num2, false);
                         EllipticalArcSubpath item2 = new EllipticalArcSubpath(lorderiaEllipticalArc);
                         lorderiaPath2.SubpathList.Add(item2);
-                        float num5 = GapFunction33(_lorderiaLine, _lorderiaEllipticalArc, lorderiaPolyline, lorderiaEllipticalArc);
+                        float num5 = ScoreJoin(_lorderiaLine, _lorderiaEllipticalArc, lorderiaPolyline, lorderiaEllipticalArc);
                         if (num5 < num)
                         {
                             num = num5;
@@ -554,7 +554,7 @@ namespace Lorderia.Framework.Algorithms
                 }
                 else if (_gapStruct == Gap_Struct.End_End)
                 {
-                    LorderiaPoint lorderiaPoint = GapFunction27(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
+                    LorderiaPoint lorderiaPoint = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
                     float num3 = p.DistanceTo(lorderiaPoint);
                     float num4 = p.DistanceTo(_lorderiaLine.EndPoint);
                     if (num4 < _Num && num3 < _Num)
@@ -567,10 +567,10 @@ namespace Lorderia.Framework.Algorithms
                         lorderiaPolyline.Vertices.AddRange(list2);
                         PolylineSubpath item = new PolylineSubpath(lorderiaPolyline);
                         lorderiaPath2.SubpathList.Add(item);
-                        LorderiaEllipticalArc lorderiaEllipticalArc = GapFunction40(_lorderiaEllipticalArc, num2, false);
+                        LorderiaEllipticalArc lorderiaEllipticalArc = ResetArcStartAngle(_lorderiaEllipticalArc, num2, false);
                         EllipticalArcSubpath item2 = new EllipticalArcSubpath(lorderiaEllipticalArc);
                         lorderiaPath2.SubpathList.Add(item2);
-                        float num5 = GapFunction33(_lorderiaLine, _lorderiaEllipticalArc, lorderiaPolyline, lorderiaEllipticalArc);
+                        float num5 = ScoreJoin(_lorderiaLine, _lorderiaEllipticalArc, lorderiaPolyline, lorderiaEllipticalArc);
                         if (num5 < num)
                         {
                             num = num5;

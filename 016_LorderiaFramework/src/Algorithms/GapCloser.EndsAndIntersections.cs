@@ -9,7 +9,7 @@ namespace Lorderia.Framework.Algorithms
 {
     public sealed partial class GapCloser
     {
-        #region GapFunctionxx
+        #region Crossings, subpaths, end points and closing one shape
 
         /// <summary>
         /// Adds the angles at which the line crosses the ellipse to _lstFlaot.
@@ -17,7 +17,7 @@ namespace Lorderia.Framework.Algorithms
         /// <param name="_lorderiaEllipticalArc"></param>
         /// <param name="_lorderiaLine"></param>
         /// <param name="_lstFlaot"></param>
-        private static void GapFunction42(LorderiaEllipticalArc _lorderiaEllipticalArc, LorderiaLine _lorderiaLine, List<float> _lstFlaot)
+        private static void AddLineArcCrossingAngles(LorderiaEllipticalArc _lorderiaEllipticalArc, LorderiaLine _lorderiaLine, List<float> _lstFlaot)
         {
             //让椭圆和直线同时向上次的反方向旋转
             LorderiaLine tempLine = (LorderiaLine)_lorderiaLine.Clone();
@@ -85,7 +85,7 @@ namespace Lorderia.Framework.Algorithms
         /// <param name="_lorderiaEllipticalArc1"></param>
         /// <param name="_lorderiaEllipticalArc2"></param>
         /// <param name="_lstFlaot"></param>
-        private static void GapFunction43(LorderiaEllipticalArc _lorderiaEllipticalArc1, LorderiaEllipticalArc _lorderiaEllipticalArc2, List<float> _lstFlaot)
+        private static void AddArcArcCrossingAngles(LorderiaEllipticalArc _lorderiaEllipticalArc1, LorderiaEllipticalArc _lorderiaEllipticalArc2, List<float> _lstFlaot)
         {
             //the Small value
             float delta = 0.000001f;
@@ -217,7 +217,7 @@ namespace Lorderia.Framework.Algorithms
         /// Returns the point where subpath _Num begins. Subpath 0 begins at the path start, and
         /// each later one begins at the previous subpath's end point. _Num must be in [0, count].
         /// </summary>
-        private static LorderiaPoint GapFunction44(LorderiaPath _lorderiaPath, int _Num)
+        private static LorderiaPoint GetSubpathStart(LorderiaPath _lorderiaPath, int _Num)
         {
             LorderiaPoint point = new LorderiaPoint();
             if (_Num == 0)
@@ -231,15 +231,15 @@ namespace Lorderia.Framework.Algorithms
             return point;
         }
 
-        private static LorderiaShape GapFunction45(LorderiaPath _lorderiaPath, int _Num)
+        private static LorderiaShape GetSubpathShape(LorderiaPath _lorderiaPath, int _Num)
         {
-            LorderiaPoint point = GapFunction44(_lorderiaPath, _Num);
-            // A subpath holds no start point of its own, so it needs the one from GapFunction44 to
+            LorderiaPoint point = GetSubpathStart(_lorderiaPath, _Num);
+            // A subpath holds no start point of its own, so it needs the one from GetSubpathStart to
             // become a full shape.
             return _lorderiaPath.SubpathList[_Num].GetShape(point);
         }
 
-        private static LorderiaEllipticalArc GapFunction46(LorderiaEllipticalArc _lorderiaEllipticalArc)
+        private static LorderiaEllipticalArc ReverseArc(LorderiaEllipticalArc _lorderiaEllipticalArc)
         {
             LorderiaEllipticalArc arc = (LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone();
             // The arc is reversed by starting where it ended and sweeping back. E.g. start 0.5
@@ -249,7 +249,7 @@ namespace Lorderia.Framework.Algorithms
             return arc;
         }
 
-        private static LorderiaBezierPath GapFunction47(LorderiaBezierPath _lorderiaBezierPath)
+        private static LorderiaBezierPath ReverseBezierPath(LorderiaBezierPath _lorderiaBezierPath)
         {
             LorderiaBezierPath bezier = (LorderiaBezierPath)_lorderiaBezierPath.Clone();
             List<LorderiaPoint> list1 = new List<LorderiaPoint>();
@@ -272,7 +272,7 @@ namespace Lorderia.Framework.Algorithms
             return bezier;
         }
 
-        private static LorderiaPolyline GapFunction48(LorderiaPolyline _lorderiaPolyline)
+        private static LorderiaPolyline ReversePolyline(LorderiaPolyline _lorderiaPolyline)
         {
             LorderiaPolyline polyline = (LorderiaPolyline)_lorderiaPolyline.Clone();
             // Reversing a clone leaves the caller's polyline untouched.
@@ -280,7 +280,7 @@ namespace Lorderia.Framework.Algorithms
             return polyline;
         }
 
-        private static LorderiaPath GapFunction49(LorderiaPath _lorderiaPath)
+        private static LorderiaPath ReversePath(LorderiaPath _lorderiaPath)
         {
             LorderiaPath path = (LorderiaPath)_lorderiaPath.Clone();
             IList<Subpath> list1 = _lorderiaPath.SubpathList;
@@ -289,22 +289,22 @@ namespace Lorderia.Framework.Algorithms
             // old one backwards.
             for (int i = list1.Count - 1; i >= 0; i--)
             {
-                LorderiaShape shape = GapFunction45(_lorderiaPath, i);
+                LorderiaShape shape = GetSubpathShape(_lorderiaPath, i);
                 LorderiaShape temp;
                 switch (list1[i].SubpathType)
                 {
                     case SubpathType.Polyline:
-                        temp = GapFunction48((LorderiaPolyline)shape);
+                        temp = ReversePolyline((LorderiaPolyline)shape);
                         PolylineSubpath subpath1 = new PolylineSubpath((LorderiaPolyline)temp);
                         list2.Add(subpath1);
                         break;
                     case SubpathType.EllipticalArc:
-                        temp = GapFunction46((LorderiaEllipticalArc)shape);
+                        temp = ReverseArc((LorderiaEllipticalArc)shape);
                         EllipticalArcSubpath subpath2 = new EllipticalArcSubpath((LorderiaEllipticalArc)temp);
                         list2.Add(subpath2);
                         break;
                     case SubpathType.BezierPath:
-                        temp = GapFunction47((LorderiaBezierPath)shape);
+                        temp = ReverseBezierPath((LorderiaBezierPath)shape);
                         BezierSubpath subpath3 = new BezierSubpath((LorderiaBezierPath)temp);
                         list2.Add(subpath3);
                         break;
@@ -318,7 +318,7 @@ namespace Lorderia.Framework.Algorithms
             return path;
         }
 
-        private static List<Subpath> GapFunction50(LorderiaBezierPath _lorderiaBezierPath)
+        private static List<Subpath> SubpathsFromControlPoints(LorderiaBezierPath _lorderiaBezierPath)
         {
             List<Subpath> list = new List<Subpath>();
             IList<LorderiaPoint> pointList = _lorderiaBezierPath.ControlPoints;
@@ -343,43 +343,43 @@ namespace Lorderia.Framework.Algorithms
         /// The end points are written into the two caller-supplied points. A false return means the
         /// shape type has no handled end points, or the shape is too small.
         /// </summary>
-        private static bool GapFunction51(LorderiaShape _lorderiaShape, LorderiaPoint _lorderiaPoint1, LorderiaPoint _lorderiaPoint2)
+        private static bool GetEndPoints(LorderiaShape _lorderiaShape, LorderiaPoint _lorderiaPoint1, LorderiaPoint _lorderiaPoint2)
         {
             switch (_lorderiaShape.ShapeType)
             {
                 case LorderiaShapeType.Polyline:
-                    return GapFunction54((LorderiaPolyline)_lorderiaShape, _lorderiaPoint1, _lorderiaPoint2);
+                    return GetPolylineEndPoints((LorderiaPolyline)_lorderiaShape, _lorderiaPoint1, _lorderiaPoint2);
                 case LorderiaShapeType.EllipticalArc:
-                    return GapFunction53((LorderiaEllipticalArc)_lorderiaShape, _lorderiaPoint1, _lorderiaPoint2);
+                    return GetArcEndPoints((LorderiaEllipticalArc)_lorderiaShape, _lorderiaPoint1, _lorderiaPoint2);
                 case LorderiaShapeType.Line:
-                    return GapFunction52((LorderiaLine)_lorderiaShape, _lorderiaPoint1, _lorderiaPoint2);
+                    return GetLineEndPoints((LorderiaLine)_lorderiaShape, _lorderiaPoint1, _lorderiaPoint2);
                 case LorderiaShapeType.Path:
-                    return GapFunction56((LorderiaPath)_lorderiaShape, _lorderiaPoint1, _lorderiaPoint2);
+                    return GetPathEndPoints((LorderiaPath)_lorderiaShape, _lorderiaPoint1, _lorderiaPoint2);
                 case LorderiaShapeType.BezierPath:
-                    return GapFunction55((LorderiaBezierPath)_lorderiaShape, _lorderiaPoint1, _lorderiaPoint2);
+                    return GetBezierPathEndPoints((LorderiaBezierPath)_lorderiaShape, _lorderiaPoint1, _lorderiaPoint2);
                 default:
                     return false;
             }
         }
 
-        private static bool GapFunction52(LorderiaLine _lorderiaLine, LorderiaPoint _lorderiaPoint1, LorderiaPoint _lorderiaPoint2)
+        private static bool GetLineEndPoints(LorderiaLine _lorderiaLine, LorderiaPoint _lorderiaPoint1, LorderiaPoint _lorderiaPoint2)
         {
             _lorderiaPoint1.Copy(_lorderiaLine.StartPoint);
             _lorderiaPoint2.Copy(_lorderiaLine.EndPoint);
             return true;
         }
 
-        private static bool GapFunction53(LorderiaEllipticalArc _lorderiaEllipticalArc, LorderiaPoint _lorderiaPoint1, LorderiaPoint _lorderiaPoint2)
+        private static bool GetArcEndPoints(LorderiaEllipticalArc _lorderiaEllipticalArc, LorderiaPoint _lorderiaPoint1, LorderiaPoint _lorderiaPoint2)
         {
             // The arc's end points are taken at StartAngle and at StartAngle plus SweepAngle.
-            LorderiaPoint point1 = GapFunction27(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
-            LorderiaPoint point2 = GapFunction27(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
+            LorderiaPoint point1 = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
+            LorderiaPoint point2 = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
             _lorderiaPoint1.Copy(point1);
             _lorderiaPoint2.Copy(point2);
             return true;
         }
 
-        private static bool GapFunction54(LorderiaPolyline _lorderiaPolyline, LorderiaPoint _lorderiaPoint1, LorderiaPoint _lorderiaPoint2)
+        private static bool GetPolylineEndPoints(LorderiaPolyline _lorderiaPolyline, LorderiaPoint _lorderiaPoint1, LorderiaPoint _lorderiaPoint2)
         {
             // At least two vertices are needed, so a single vertex does not count as a span.
             if (_lorderiaPolyline.Vertices.Count > 1)
@@ -391,7 +391,7 @@ namespace Lorderia.Framework.Algorithms
             return false;
         }
 
-        private static bool GapFunction55(LorderiaBezierPath _lorderiaBezierPath, LorderiaPoint _lorderiaPoint1, LorderiaPoint _lorderiaPoint2)
+        private static bool GetBezierPathEndPoints(LorderiaBezierPath _lorderiaBezierPath, LorderiaPoint _lorderiaPoint1, LorderiaPoint _lorderiaPoint2)
         {
             IList<LorderiaPoint> pointList = _lorderiaBezierPath.ControlPoints;
             // A single control point gives the same point for both ends.
@@ -404,7 +404,7 @@ namespace Lorderia.Framework.Algorithms
             return false;
         }
 
-        private static bool GapFunction56(LorderiaPath _lorderiaPath, LorderiaPoint _lorderiaPoint1, LorderiaPoint _lorderiaPoint2)
+        private static bool GetPathEndPoints(LorderiaPath _lorderiaPath, LorderiaPoint _lorderiaPoint1, LorderiaPoint _lorderiaPoint2)
         {
             if (_lorderiaPath.SubpathList.Count > 0)
             {
@@ -418,24 +418,24 @@ namespace Lorderia.Framework.Algorithms
         /// <summary>
         /// Tries to close a shape whose ends lie closer than _Num. Unsupported types return null.
         /// </summary>
-        private static LorderiaShape GapFunction57(LorderiaShape _lorderiaShape, float _Num, ClosingOption _closeOption)
+        private static LorderiaShape CloseShape(LorderiaShape _lorderiaShape, float _Num, ClosingOption _closeOption)
         {
             switch (_lorderiaShape.ShapeType)
             {
                 case LorderiaShapeType.Polyline:
-                    return GapFunction58((LorderiaPolyline)_lorderiaShape, _Num, _closeOption);
+                    return ClosePolyline((LorderiaPolyline)_lorderiaShape, _Num, _closeOption);
                 case LorderiaShapeType.EllipticalArc:
-                    return GapFunction63((LorderiaEllipticalArc)_lorderiaShape, _Num, _closeOption);
+                    return CloseArc((LorderiaEllipticalArc)_lorderiaShape, _Num, _closeOption);
                 case LorderiaShapeType.Path:
-                    return GapFunction59((LorderiaPath)_lorderiaShape, _Num, _closeOption);
+                    return ClosePath((LorderiaPath)_lorderiaShape, _Num, _closeOption);
                 case LorderiaShapeType.BezierPath:
-                    return GapFunction64((LorderiaBezierPath)_lorderiaShape, _Num, _closeOption);
+                    return CloseBezierPath((LorderiaBezierPath)_lorderiaShape, _Num, _closeOption);
                 default:
                     return null;
             }
         }
 
-        private static LorderiaShape GapFunction58(LorderiaPolyline _polyline, float _Num, ClosingOption _closeOption)
+        private static LorderiaShape ClosePolyline(LorderiaPolyline _polyline, float _Num, ClosingOption _closeOption)
         {
             // Nothing is done unless there are more than two vertices and the last vertex is
             // within _Num of the first.
@@ -451,7 +451,7 @@ namespace Lorderia.Framework.Algorithms
                     // The last edge is split off as a line, and the rest of the polyline is
                     // extended or trimmed against that line.
                     polyline.Vertices.RemoveRange(polyline.Vertices.Count - 1, 1);
-                    polyline1 = GapFunction28(line, polyline, _Num, Gap_Struct.ExtendBoth);
+                    polyline1 = TrimLineAndPolyline(line, polyline, _Num, Gap_Struct.ExtendBoth);
                     if (polyline1 != null && polyline1.Vertices.Count > 1)
                     {
                         // The first vertex of the result is dropped before it is marked closed.
@@ -485,7 +485,7 @@ namespace Lorderia.Framework.Algorithms
             return null;
         }
 
-        private static LorderiaShape GapFunction59(LorderiaPath _lorderiaPath, float _Num, ClosingOption _closeOption)
+        private static LorderiaShape ClosePath(LorderiaPath _lorderiaPath, float _Num, ClosingOption _closeOption)
         {
             IList<Subpath> list = _lorderiaPath.SubpathList;
             LorderiaPath path = null;
@@ -498,11 +498,11 @@ namespace Lorderia.Framework.Algorithms
                 {
                     if (_closeOption == ClosingOption.ExtendOrTrim)
                     {
-                        path = GapFunction61(_lorderiaPath, _Num);
+                        path = TrimPathEnds(_lorderiaPath, _Num);
                     }
                     else if (_closeOption == ClosingOption.ShiftOneEnd)
                     {
-                        path = GapFunction60(_lorderiaPath);
+                        path = ShiftPathEnd(_lorderiaPath);
                     }
                     // Both extend-or-trim and shift-one-end fall back to closing with a straight
                     // line when they give no path.
@@ -524,7 +524,7 @@ namespace Lorderia.Framework.Algorithms
             {
                 if (_closeOption == ClosingOption.ExtendOrTrim)
                 {
-                    LorderiaShape shape = GapFunction45(_lorderiaPath, 0);
+                    LorderiaShape shape = GetSubpathShape(_lorderiaPath, 0);
                     if (shape.ShapeType == LorderiaShapeType.Polyline)
                     {
                         LorderiaPolyline polyline = (LorderiaPolyline)shape.Clone();
@@ -535,7 +535,7 @@ namespace Lorderia.Framework.Algorithms
                             line.EndPoint.Copy(polyline.Vertices[polyline.Vertices.Count - 1]);
                             polyline.Vertices.RemoveRange(polyline.Vertices.Count - 1, 1);
 
-                            LorderiaPolyline polyline2 = GapFunction28(line, polyline, _Num, Gap_Struct.ExtendBoth);
+                            LorderiaPolyline polyline2 = TrimLineAndPolyline(line, polyline, _Num, Gap_Struct.ExtendBoth);
                             if (polyline2 != null && polyline2.Vertices.Count > 1)
                             {
                                 // The first vertex becomes the path start point. The last vertex
@@ -568,7 +568,7 @@ namespace Lorderia.Framework.Algorithms
             return path;
         }
 
-        private static LorderiaPath GapFunction60(LorderiaPath _lorderiaPath)
+        private static LorderiaPath ShiftPathEnd(LorderiaPath _lorderiaPath)
         {
             LorderiaPath path = null;
             IList<Subpath> subpathList = _lorderiaPath.SubpathList;
@@ -576,7 +576,7 @@ namespace Lorderia.Framework.Algorithms
             {
                 // Prefers to shift the path's first end. The last subpath is tried only when the
                 // first is neither polyline nor Bezier.
-                LorderiaPolyline polyline = (LorderiaPolyline)GapFunction45(_lorderiaPath, 0);
+                LorderiaPolyline polyline = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, 0);
                 // Update the start and end point of path.
                 if (polyline.Vertices.Count > 2)
                 {
@@ -599,7 +599,7 @@ namespace Lorderia.Framework.Algorithms
             }
             else if (subpathList[subpathList.Count - 1].SubpathType == SubpathType.Polyline)
             {
-                LorderiaPolyline polyline = (LorderiaPolyline)GapFunction45(_lorderiaPath, subpathList.Count - 1);
+                LorderiaPolyline polyline = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, subpathList.Count - 1);
                 if (polyline.Vertices.Count > 2)
                 {
                     path = (LorderiaPath)_lorderiaPath.Clone();
@@ -616,7 +616,7 @@ namespace Lorderia.Framework.Algorithms
             }
             else if (subpathList[0].SubpathType == SubpathType.BezierPath)
             {
-                LorderiaBezierPath bezier = (LorderiaBezierPath)GapFunction45(_lorderiaPath, 0);
+                LorderiaBezierPath bezier = (LorderiaBezierPath)GetSubpathShape(_lorderiaPath, 0);
                 if (bezier.ControlPoints.Count >= 4)
                 {
                     path = (LorderiaPath)_lorderiaPath.Clone();
@@ -631,7 +631,7 @@ namespace Lorderia.Framework.Algorithms
             }
             else if (subpathList[subpathList.Count - 1].SubpathType == SubpathType.BezierPath)
             {
-                LorderiaBezierPath bezier = (LorderiaBezierPath)GapFunction45(_lorderiaPath, subpathList.Count - 1);
+                LorderiaBezierPath bezier = (LorderiaBezierPath)GetSubpathShape(_lorderiaPath, subpathList.Count - 1);
                 if (bezier.ControlPoints.Count >= 4)
                 {
                     path = (LorderiaPath)_lorderiaPath.Clone();

@@ -18,7 +18,7 @@ namespace Lorderia.Framework.Algorithms
         /// the pair of end types is not handled or no meeting point qualifies. At least one subpath
         /// is assumed: subpaths[0] is read without a count check.
         /// </summary>
-        private static LorderiaPath GapFunction61(LorderiaPath _lorderiaPath, Single _tolerance)
+        private static LorderiaPath TrimPathEnds(LorderiaPath _lorderiaPath, Single _tolerance)
         {
             LorderiaPath closedPath = null;
 
@@ -32,8 +32,8 @@ namespace Lorderia.Framework.Algorithms
             {
                 if (subpaths[subpaths.Count - 1].SubpathType == SubpathType.Polyline)
                 {
-                    LorderiaPolyline lastPolyline = (LorderiaPolyline)GapFunction45(_lorderiaPath, subpaths.Count - 1);
-                    LorderiaPolyline firstPolyline = (LorderiaPolyline)GapFunction45(_lorderiaPath, 0);
+                    LorderiaPolyline lastPolyline = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, subpaths.Count - 1);
+                    LorderiaPolyline firstPolyline = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, 0);
 
                     LorderiaPoint intersection = new LorderiaPoint();
 
@@ -73,7 +73,7 @@ namespace Lorderia.Framework.Algorithms
 
 
                                 closedPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
-                                GapFunction62(closedPath, subpaths);
+                                AppendSubpaths(closedPath, subpaths);
                                 // The path starts at the shared point, which now is both the first
                                 // polyline's first vertex and the last polyline's last vertex.
                                 closedPath.StartPointOfPath = intersection.Clone();
@@ -84,8 +84,8 @@ namespace Lorderia.Framework.Algorithms
                 }
                 else if (subpaths[subpaths.Count - 1].SubpathType == SubpathType.EllipticalArc)
                 {
-                    LorderiaEllipticalArc lastArc = (LorderiaEllipticalArc)GapFunction45(_lorderiaPath, subpaths.Count - 1);
-                    LorderiaPolyline firstPolyline = (LorderiaPolyline)GapFunction45(_lorderiaPath, 0);
+                    LorderiaEllipticalArc lastArc = (LorderiaEllipticalArc)GetSubpathShape(_lorderiaPath, subpaths.Count - 1);
+                    LorderiaPolyline firstPolyline = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, 0);
 
                     // A zero sweep has no curve to intersect, and a polyline with one vertex has
                     // no first segment, so both cases are skipped and null is returned.
@@ -100,14 +100,14 @@ namespace Lorderia.Framework.Algorithms
                         // Fills angles with the arc's parameter angles where the ellipse meets the
                         // first segment's line. Each one is tried in order and the first that
                         // passes is used.
-                        GapFunction42(lastArc, firstSegment, angles);
+                        AddLineArcCrossingAngles(lastArc, firstSegment, angles);
 
                         for (Int32 i = 0; i < angles.Count; i++)
                         {
                             Single angle = angles[i];
-                            LorderiaPoint pointOnArc = GapFunction27(lastArc, angle);
+                            LorderiaPoint pointOnArc = GetPointOnArc(lastArc, angle);
                             // The arc's end point does not depend on the loop variable.
-                            LorderiaPoint arcEndPoint = GapFunction27(lastArc, lastArc.StartAngle + lastArc.SweepAngle);
+                            LorderiaPoint arcEndPoint = GetPointOnArc(lastArc, lastArc.StartAngle + lastArc.SweepAngle);
                             Single distanceToArcEnd = pointOnArc.DistanceTo(arcEndPoint);
 
                             Single distanceToPolylineStart = pointOnArc.DistanceTo(firstPolyline.Vertices[0]);
@@ -126,13 +126,13 @@ namespace Lorderia.Framework.Algorithms
                                     // The false flag and the extra adjustment step are used only
                                     // when a last subpath is trimmed. A trimmed first arc (true
                                     // flag) is stored without that step.
-                                    LorderiaEllipticalArc trimmedArc = GapFunction40(lastArc, angle, false);
-                                    LorderiaEllipticalArc adjustedArc = GapFunction46(trimmedArc);
+                                    LorderiaEllipticalArc trimmedArc = ResetArcStartAngle(lastArc, angle, false);
+                                    LorderiaEllipticalArc adjustedArc = ReverseArc(trimmedArc);
 
                                     subpaths[subpaths.Count - 1].SetShape(adjustedArc);
 
                                     closedPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
-                                    GapFunction62(closedPath, subpaths);
+                                    AppendSubpaths(closedPath, subpaths);
                                     closedPath.StartPointOfPath = pointOnArc.Clone();
                                     closedPath.Closed = true;
                                     break;
@@ -146,8 +146,8 @@ namespace Lorderia.Framework.Algorithms
             {
                 if (subpaths[subpaths.Count - 1].SubpathType == SubpathType.Polyline)
                 {
-                    LorderiaEllipticalArc firstArc = (LorderiaEllipticalArc)GapFunction45(_lorderiaPath, 0);
-                    LorderiaPolyline lastPolyline = (LorderiaPolyline)GapFunction45(_lorderiaPath, subpaths.Count - 1);
+                    LorderiaEllipticalArc firstArc = (LorderiaEllipticalArc)GetSubpathShape(_lorderiaPath, 0);
+                    LorderiaPolyline lastPolyline = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, subpaths.Count - 1);
 
                     // Mirrors the polyline-to-arc case with the roles swapped: the arc's start
                     // meets the polyline's end.
@@ -162,14 +162,14 @@ namespace Lorderia.Framework.Algorithms
 
                         List<Single> angles = new List<Single>();
 
-                        GapFunction42(firstArc, lastSegment, angles);
+                        AddLineArcCrossingAngles(firstArc, lastSegment, angles);
 
                         for (Int32 i = 0; i < angles.Count; i++)
                         {
                             Single angle = angles[i];
-                            LorderiaPoint pointOnArc = GapFunction27(firstArc, angle);
+                            LorderiaPoint pointOnArc = GetPointOnArc(firstArc, angle);
 
-                            LorderiaPoint arcStartPoint = GapFunction27(firstArc, firstArc.StartAngle);
+                            LorderiaPoint arcStartPoint = GetPointOnArc(firstArc, firstArc.StartAngle);
                             Single distanceToArcStart = pointOnArc.DistanceTo(arcStartPoint);
 
                             Single distanceToPolylineEnd = pointOnArc.DistanceTo(lastPolyline.Vertices[lastPolyline.Vertices.Count - 1]);
@@ -183,11 +183,11 @@ namespace Lorderia.Framework.Algorithms
                                     lastPolyline.Vertices.Add(pointOnArc);
                                     subpaths[subpaths.Count - 1].SetShape(lastPolyline);
 
-                                    LorderiaEllipticalArc trimmedArc = GapFunction40(firstArc, angle, true);
+                                    LorderiaEllipticalArc trimmedArc = ResetArcStartAngle(firstArc, angle, true);
                                     subpaths[0].SetShape(trimmedArc);
 
                                     closedPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
-                                    GapFunction62(closedPath, subpaths);
+                                    AppendSubpaths(closedPath, subpaths);
                                     closedPath.StartPointOfPath = pointOnArc.Clone();
                                     closedPath.Closed = true;
 
@@ -200,25 +200,25 @@ namespace Lorderia.Framework.Algorithms
                 //---EllipticalArc To EllipticalArch---Start
                 else if (subpaths[subpaths.Count - 1].SubpathType == SubpathType.EllipticalArc)
                 {
-                    LorderiaEllipticalArc firstArc = (LorderiaEllipticalArc)GapFunction45(_lorderiaPath, 0);
-                    LorderiaEllipticalArc lastArc = (LorderiaEllipticalArc)GapFunction45(_lorderiaPath, subpaths.Count - 1);
+                    LorderiaEllipticalArc firstArc = (LorderiaEllipticalArc)GetSubpathShape(_lorderiaPath, 0);
+                    LorderiaEllipticalArc lastArc = (LorderiaEllipticalArc)GetSubpathShape(_lorderiaPath, subpaths.Count - 1);
 
                     List<Single> angles = new List<Single>();
 
-                    GapFunction43(firstArc, lastArc, angles);
+                    AddArcArcCrossingAngles(firstArc, lastArc, angles);
 
                     for (Int32 i = 0; i < angles.Count; i++)
                     {
                         Single angle = angles[i];
-                        LorderiaPoint pointOnFirstArc = GapFunction27(firstArc, angle);
+                        LorderiaPoint pointOnFirstArc = GetPointOnArc(firstArc, angle);
                         
                         // The meeting point is found on the first arc, then converted into the
                         // last arc's own parameter angle so each arc can be trimmed in its own
                         // terms.
-                        Single angleOnLastArc = GapFunction41(lastArc, pointOnFirstArc);
+                        Single angleOnLastArc = GetAngleOnArc(lastArc, pointOnFirstArc);
 
-                        LorderiaPoint firstArcStartPoint = GapFunction27(firstArc, firstArc.StartAngle);
-                        LorderiaPoint lastArcEndPoint = GapFunction27(lastArc, lastArc.StartAngle + lastArc.SweepAngle);
+                        LorderiaPoint firstArcStartPoint = GetPointOnArc(firstArc, firstArc.StartAngle);
+                        LorderiaPoint lastArcEndPoint = GetPointOnArc(lastArc, lastArc.StartAngle + lastArc.SweepAngle);
 
                         Single distanceToFirstStart = pointOnFirstArc.DistanceTo(firstArcStartPoint);
                         Single distanceToLastEnd = pointOnFirstArc.DistanceTo(lastArcEndPoint);
@@ -235,16 +235,16 @@ namespace Lorderia.Framework.Algorithms
                                 ((lastArc.SweepAngle >= 0 && MathUtil.GetAngleInZeroTo2PI(angleOnLastArc) > MathUtil.GetAngleInZeroTo2PI(lastArc.StartAngle)) ||
                                 (lastArc.SweepAngle < 0 && MathUtil.GetAngleInZeroTo2PI(angleOnLastArc) < MathUtil.GetAngleInZeroTo2PI(lastArc.StartAngle))))
                             {
-                                LorderiaEllipticalArc trimmedFirstArc = GapFunction40(firstArc, angle, true);
+                                LorderiaEllipticalArc trimmedFirstArc = ResetArcStartAngle(firstArc, angle, true);
                                 subpaths[0].SetShape(trimmedFirstArc);
 
-                                LorderiaEllipticalArc trimmedLastArc = GapFunction40(lastArc, angleOnLastArc, false);
-                                LorderiaEllipticalArc adjustedLastArc = GapFunction46(trimmedLastArc);
+                                LorderiaEllipticalArc trimmedLastArc = ResetArcStartAngle(lastArc, angleOnLastArc, false);
+                                LorderiaEllipticalArc adjustedLastArc = ReverseArc(trimmedLastArc);
 
                                 subpaths[subpaths.Count - 1].SetShape(adjustedLastArc);
 
                                 closedPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
-                                GapFunction62(closedPath, subpaths);
+                                AppendSubpaths(closedPath, subpaths);
                                 closedPath.StartPointOfPath = pointOnFirstArc.Clone();
                                 closedPath.Closed = true;
                                 break;
@@ -262,7 +262,7 @@ namespace Lorderia.Framework.Algorithms
         /// Appends in order. The caller's list is shared, not copied, so the target path receives
         /// the very same Subpath objects.
         /// </summary>
-        private static void GapFunction62(LorderiaPath _lorderiaPath, IList<Subpath> _lstSubpath)
+        private static void AppendSubpaths(LorderiaPath _lorderiaPath, IList<Subpath> _lstSubpath)
         {
             for (Int32 i = 0; i < _lstSubpath.Count; i++)
             {
@@ -276,10 +276,10 @@ namespace Lorderia.Framework.Algorithms
         /// its ends are. Returns null otherwise, and also when the arc's manipulator is neither the
         /// elliptical nor the circular one.
         /// </summary>
-        private static LorderiaShape GapFunction63(LorderiaEllipticalArc _lorderiaElipticalArc, Single _tolerance, ClosingOption _closeOption)
+        private static LorderiaShape CloseArc(LorderiaEllipticalArc _lorderiaElipticalArc, Single _tolerance, ClosingOption _closeOption)
         {
-            LorderiaPoint startPoint = GapFunction27(_lorderiaElipticalArc, _lorderiaElipticalArc.StartAngle);
-            LorderiaPoint endPoint = GapFunction27(_lorderiaElipticalArc, _lorderiaElipticalArc.StartAngle + _lorderiaElipticalArc.SweepAngle);
+            LorderiaPoint startPoint = GetPointOnArc(_lorderiaElipticalArc, _lorderiaElipticalArc.StartAngle);
+            LorderiaPoint endPoint = GetPointOnArc(_lorderiaElipticalArc, _lorderiaElipticalArc.StartAngle + _lorderiaElipticalArc.SweepAngle);
 
             if (Math.Abs(_lorderiaElipticalArc.SweepAngle) > (Single)Math.PI && startPoint.DistanceTo(endPoint) < _tolerance)
             {
@@ -310,8 +310,8 @@ namespace Lorderia.Framework.Algorithms
                 }
                 else if (_closeOption == ClosingOption.JoinWithLine)
                 {
-                    startPoint = GapFunction27(_lorderiaElipticalArc, _lorderiaElipticalArc.StartAngle);
-                    endPoint = GapFunction27(_lorderiaElipticalArc, _lorderiaElipticalArc.StartAngle + _lorderiaElipticalArc.SweepAngle);
+                    startPoint = GetPointOnArc(_lorderiaElipticalArc, _lorderiaElipticalArc.StartAngle);
+                    endPoint = GetPointOnArc(_lorderiaElipticalArc, _lorderiaElipticalArc.StartAngle + _lorderiaElipticalArc.SweepAngle);
                     // With JoinWithLine the arc is kept unchanged. Setting Closed on the path
                     // supplies the closing segment from the arc's end back to its start.
                     LorderiaPath closedPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
@@ -330,7 +330,7 @@ namespace Lorderia.Framework.Algorithms
         /// Closes a Bézier path whose first and last control points lie within the tolerance. Fewer
         /// than 4 control points cannot form one cubic segment, so null is returned.
         /// </summary>
-        private static LorderiaShape GapFunction64(LorderiaBezierPath _lorderiaBezierPath, Single _tolerance, ClosingOption _closeOption)
+        private static LorderiaShape CloseBezierPath(LorderiaBezierPath _lorderiaBezierPath, Single _tolerance, ClosingOption _closeOption)
         {
             if (_lorderiaBezierPath.ControlPoints.Count >= 4)
             {
@@ -343,7 +343,7 @@ namespace Lorderia.Framework.Algorithms
                         _closeOption == ClosingOption.ExtendOrTrim)
                     {
                         LorderiaPath closedPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
-                        List<Subpath> subpaths = GapFunction50((LorderiaBezierPath)_lorderiaBezierPath.Clone());
+                        List<Subpath> subpaths = SubpathsFromControlPoints((LorderiaBezierPath)_lorderiaBezierPath.Clone());
 
                         closedPath.AddSubpaths(subpaths);
                         // The start point comes from the original path, not from the clone passed
@@ -427,7 +427,7 @@ namespace Lorderia.Framework.Algorithms
 
             foreach (LorderiaShape shape in _shapes)
             {
-                GapFunction51(shape, startPoint, endPoint);
+                GetEndPoints(shape, startPoint, endPoint);
                 startElement = new EndPointElement(startPoint, shape);
                 endElement = new EndPointElement(endPoint, shape);
 
@@ -534,7 +534,7 @@ namespace Lorderia.Framework.Algorithms
                     ((EndPointElement)enumerator.Current).SetUsed(true);
                     ((EndPointElement)enumerator.Current).GetPartner().SetUsed(true);
 
-                    GapFunction51(currentShape, startPoint, endPoint);
+                    GetEndPoints(currentShape, startPoint, endPoint);
 
                     while (true)
                     {
@@ -544,7 +544,7 @@ namespace Lorderia.Framework.Algorithms
                         {
                             // A chain is tested for closing before growing further. Once closed it
                             // is emitted and never extended.
-                            resultShape = GapFunction57(joinedShape, closingTolerance, option);
+                            resultShape = CloseShape(joinedShape, closingTolerance, option);
 
                             if (resultShape != null)
                             {
@@ -557,13 +557,13 @@ namespace Lorderia.Framework.Algorithms
                                 {
                                     break;
                                 }
-                                GapFunction51(currentShape, startPoint, endPoint);
+                                GetEndPoints(currentShape, startPoint, endPoint);
                                 continue;
                             }
                         }
                         else
                         {
-                            resultShape = GapFunction57(currentShape, closingTolerance, option);
+                            resultShape = CloseShape(currentShape, closingTolerance, option);
 
                             if (resultShape != null)
                             {
@@ -576,7 +576,7 @@ namespace Lorderia.Framework.Algorithms
                                 {
                                     break;
                                 }
-                                GapFunction51(currentShape, startPoint, endPoint);
+                                GetEndPoints(currentShape, startPoint, endPoint);
                                 continue;
                             }
                         }
@@ -601,7 +601,7 @@ namespace Lorderia.Framework.Algorithms
                             {
                                 break;
                             }
-                            GapFunction51(currentShape, startPoint, endPoint);
+                            GetEndPoints(currentShape, startPoint, endPoint);
                         }
                         else
                         {
@@ -609,7 +609,7 @@ namespace Lorderia.Framework.Algorithms
                             {
                                 // Attempts to join two shapes; null means they could not be joined
                                 // within the tolerance.
-                                resultShape = GapFuntion6(currentShape, nearestShape, closingTolerance, option);
+                                resultShape = JoinTwoShapes(currentShape, nearestShape, closingTolerance, option);
 
                                 if (resultShape == null)
                                 {
@@ -618,7 +618,7 @@ namespace Lorderia.Framework.Algorithms
                                     // The nearest shape, already marked used, becomes the new
                                     // current shape, so the search continues from it instead of
                                     // dropping it.
-                                    currentShape = nearestShape; GapFunction51(currentShape, startPoint, endPoint);
+                                    currentShape = nearestShape; GetEndPoints(currentShape, startPoint, endPoint);
                                     joinedShape = null;
                                 }
                                 else
@@ -626,12 +626,12 @@ namespace Lorderia.Framework.Algorithms
                                     joinedShape = resultShape;
                                     result.JoinedShapes.Add(currentShape);
                                     result.JoinedShapes.Add(nearestShape);
-                                    GapFunction51(joinedShape, startPoint, endPoint);
+                                    GetEndPoints(joinedShape, startPoint, endPoint);
                                 }
                             }
                             else
                             {
-                                resultShape = GapFuntion6(joinedShape, nearestShape, closingTolerance, option);
+                                resultShape = JoinTwoShapes(joinedShape, nearestShape, closingTolerance, option);
 
                                 if (resultShape == null)
                                 {
@@ -639,14 +639,14 @@ namespace Lorderia.Framework.Algorithms
                                     // restarts from the rejected neighbour.
                                     result.ResultShapes.Add(joinedShape);
 
-                                    currentShape = nearestShape; GapFunction51(currentShape, startPoint, endPoint);
+                                    currentShape = nearestShape; GetEndPoints(currentShape, startPoint, endPoint);
                                     joinedShape = null;
                                 }
                                 else
                                 {
                                     joinedShape = resultShape;
                                     result.JoinedShapes.Add(nearestShape);
-                                    GapFunction51(joinedShape, startPoint, endPoint);
+                                    GetEndPoints(joinedShape, startPoint, endPoint);
                                 }
                             }
                         }

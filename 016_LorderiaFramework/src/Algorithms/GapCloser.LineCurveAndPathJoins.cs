@@ -14,9 +14,9 @@ namespace Lorderia.Framework.Algorithms
     {
 
         /// <summary>
-        /// Gaps the Function16.
+        /// Joins a line and a Bezier path.
         /// </summary>
-        private static Lorderia.Framework.Shapes.LorderiaShape GapFunction16(Lorderia.Framework.Shapes.LorderiaLine _lorderiaLine, Lorderia.Framework.Shapes.LorderiaBezierPath _lorderiaBezierPath, ClosingOption _closeoption)
+        private static Lorderia.Framework.Shapes.LorderiaShape JoinLineAndBezierPath(Lorderia.Framework.Shapes.LorderiaLine _lorderiaLine, Lorderia.Framework.Shapes.LorderiaBezierPath _lorderiaBezierPath, ClosingOption _closeoption)
         {
             // Stays null when the control point list is empty or when the option is none of the
             // three handled ones, so callers get null in those cases.
@@ -228,14 +228,14 @@ namespace Lorderia.Framework.Algorithms
 
 
         /// <summary>
-        /// Gaps the Function17.
+        /// Joins a line and an elliptical arc.
         /// </summary>
-        private static Lorderia.Framework.Shapes.LorderiaShape GapFunction17(Lorderia.Framework.Shapes.LorderiaLine _lorderiaLine, Lorderia.Framework.Shapes.LorderiaEllipticalArc _lorderiaEllipticalArc, float _Num, ClosingOption _closeoption)
+        private static Lorderia.Framework.Shapes.LorderiaShape JoinLineAndArc(Lorderia.Framework.Shapes.LorderiaLine _lorderiaLine, Lorderia.Framework.Shapes.LorderiaEllipticalArc _lorderiaEllipticalArc, float _Num, ClosingOption _closeoption)
         {
             // The arc's end points come from its angles. The end is at StartAngle + SweepAngle, so
             // the sign of the sweep decides which side that end falls on.
-            Lorderia.Framework.Shapes.LorderiaPoint _startPoint = GapFunction27(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
-            Lorderia.Framework.Shapes.LorderiaPoint _endPoint = GapFunction27(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
+            Lorderia.Framework.Shapes.LorderiaPoint _startPoint = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
+            Lorderia.Framework.Shapes.LorderiaPoint _endPoint = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
             float _disL1 = _lorderiaLine.StartPoint.DistanceTo(_startPoint);
             float _disL2 = _lorderiaLine.StartPoint.DistanceTo(_endPoint);
             float _disL3 = _lorderiaLine.EndPoint.DistanceTo(_startPoint);
@@ -255,9 +255,9 @@ namespace Lorderia.Framework.Algorithms
                 // null result falls through to the plain join below.
                 if (_closeoption == ClosingOption.ExtendOrTrim)
                 {
-                    _lorderiaPath = GapFunction30(_lorderiaLine, _lorderiaEllipticalArc, _Num, Gap_Struct.FirstDis_ToStart_ToStart);
+                    _lorderiaPath = TrimLineAndArc(_lorderiaLine, _lorderiaEllipticalArc, _Num, Gap_Struct.FirstDis_ToStart_ToStart);
                 }
-                // This handles JoinWithLine, and also ExtendOrTrim when GapFunction30 returned
+                // This handles JoinWithLine, and also ExtendOrTrim when TrimLineAndArc returned
                 // null, so that option still yields a joined path.
                 if (_closeoption == ClosingOption.JoinWithLine || (_lorderiaPath == null && _closeoption == ClosingOption.ExtendOrTrim))
                 {
@@ -290,7 +290,7 @@ namespace Lorderia.Framework.Algorithms
             {
                 if (_closeoption == ClosingOption.ExtendOrTrim)
                 {
-                    _lorderiaPath = GapFunction30(_lorderiaLine, _lorderiaEllipticalArc, _Num, Gap_Struct.FirstDis_ToEnd_ToEnd);
+                    _lorderiaPath = TrimLineAndArc(_lorderiaLine, _lorderiaEllipticalArc, _Num, Gap_Struct.FirstDis_ToEnd_ToEnd);
                 }
                 if (_closeoption == ClosingOption.JoinWithLine || (_lorderiaPath == null && _closeoption == ClosingOption.ExtendOrTrim))
                 {
@@ -326,7 +326,7 @@ namespace Lorderia.Framework.Algorithms
             {
                 if (_closeoption == ClosingOption.ExtendOrTrim)
                 {
-                    _lorderiaPath = GapFunction30(_lorderiaLine, _lorderiaEllipticalArc, _Num, Gap_Struct.FirstDis_ToStart_ToEnd);
+                    _lorderiaPath = TrimLineAndArc(_lorderiaLine, _lorderiaEllipticalArc, _Num, Gap_Struct.FirstDis_ToStart_ToEnd);
                 }
                 if (_closeoption == ClosingOption.JoinWithLine || (_lorderiaPath == null && _closeoption == ClosingOption.ExtendOrTrim))
                 {
@@ -360,7 +360,7 @@ namespace Lorderia.Framework.Algorithms
             {
                 if (_closeoption == ClosingOption.ExtendOrTrim)
                 {
-                    _lorderiaPath = GapFunction30(_lorderiaLine, _lorderiaEllipticalArc, _Num, Gap_Struct.FirstDis_ToEnd_ToStart);
+                    _lorderiaPath = TrimLineAndArc(_lorderiaLine, _lorderiaEllipticalArc, _Num, Gap_Struct.FirstDis_ToEnd_ToStart);
                 }
                 if (_closeoption == ClosingOption.JoinWithLine || (_lorderiaPath == null && _closeoption == ClosingOption.ExtendOrTrim))
                 {
@@ -394,24 +394,24 @@ namespace Lorderia.Framework.Algorithms
 
 
         /// <summary>
-        /// Gaps the Function18.
+        /// Dispatches on the second shape's type when the first shape is a path.
         /// </summary>
-        private static Lorderia.Framework.Shapes.LorderiaShape GapFunction18(Lorderia.Framework.Shapes.LorderiaPath _lorderiaPath, Lorderia.Framework.Shapes.LorderiaShape _lorderiaShape, float _Num, ClosingOption _closeoption)
+        private static Lorderia.Framework.Shapes.LorderiaShape JoinPathWith(Lorderia.Framework.Shapes.LorderiaPath _lorderiaPath, Lorderia.Framework.Shapes.LorderiaShape _lorderiaShape, float _Num, ClosingOption _closeoption)
         {
             // Each shape type goes to its own pair handler. The argument order differs per callee,
             // and the Bezier handler takes no _Num.
             switch (_lorderiaShape.ShapeType)
             {
                 case Lorderia.Framework.Shapes.LorderiaShapeType.Polyline:
-                    return _GapFunction9((Lorderia.Framework.Shapes.LorderiaPolyline)_lorderiaShape, _lorderiaPath, _Num, _closeoption);
+                    return JoinPolylineAndPath((Lorderia.Framework.Shapes.LorderiaPolyline)_lorderiaShape, _lorderiaPath, _Num, _closeoption);
                 case Lorderia.Framework.Shapes.LorderiaShapeType.EllipticalArc:
-                    return GapFunction24((Lorderia.Framework.Shapes.LorderiaEllipticalArc)_lorderiaShape, _lorderiaPath, _Num, _closeoption);
+                    return JoinArcAndPath((Lorderia.Framework.Shapes.LorderiaEllipticalArc)_lorderiaShape, _lorderiaPath, _Num, _closeoption);
                 case Lorderia.Framework.Shapes.LorderiaShapeType.Line:
-                    return GapFunction15((Lorderia.Framework.Shapes.LorderiaLine)_lorderiaShape, _lorderiaPath, _Num, _closeoption);
+                    return JoinLineAndPath((Lorderia.Framework.Shapes.LorderiaLine)_lorderiaShape, _lorderiaPath, _Num, _closeoption);
                 case Lorderia.Framework.Shapes.LorderiaShapeType.Path:
-                    return GapFunction19(_lorderiaPath, (Lorderia.Framework.Shapes.LorderiaPath)_lorderiaShape, _Num, _closeoption);
+                    return JoinPaths(_lorderiaPath, (Lorderia.Framework.Shapes.LorderiaPath)_lorderiaShape, _Num, _closeoption);
                 case Lorderia.Framework.Shapes.LorderiaShapeType.BezierPath:
-                    return GapFunction21((Lorderia.Framework.Shapes.LorderiaBezierPath)_lorderiaShape, _lorderiaPath, _closeoption);
+                    return JoinBezierPathAndPath((Lorderia.Framework.Shapes.LorderiaBezierPath)_lorderiaShape, _lorderiaPath, _closeoption);
                 default:
                     // Unsupported shape types give null.
                     return null;
@@ -419,9 +419,9 @@ namespace Lorderia.Framework.Algorithms
         }
 
         /// <summary>
-        /// Gaps the Function19.
+        /// Joins two paths.
         /// </summary>
-        private static Lorderia.Framework.Shapes.LorderiaShape GapFunction19(Lorderia.Framework.Shapes.LorderiaPath _lorderiaPath, Lorderia.Framework.Shapes.LorderiaPath _lorderiaPath1, float _Num, ClosingOption _closeoption)
+        private static Lorderia.Framework.Shapes.LorderiaShape JoinPaths(Lorderia.Framework.Shapes.LorderiaPath _lorderiaPath, Lorderia.Framework.Shapes.LorderiaPath _lorderiaPath1, float _Num, ClosingOption _closeoption)
         {
             Lorderia.Framework.Shapes.LorderiaPath _lorderiaPath2 = null;
             System.Collections.Generic.IList<Lorderia.Framework.Shapes.Subpath> _spList = _lorderiaPath.SubpathList;
@@ -447,25 +447,25 @@ namespace Lorderia.Framework.Algorithms
                     if (_closeoption == ClosingOption.ExtendOrTrim)
                     {
                         // Gap_Struct names which end of each path the gap lies between, so
-                        // GapFunction37 knows which ends to extend or trim.
-                        _lorderiaPath2 = GapFunction37(_lorderiaPath, _lorderiaPath1, _Num, Gap_Struct.FirstDis_ToStart_ToStart);
+                        // TrimPaths knows which ends to extend or trim.
+                        _lorderiaPath2 = TrimPaths(_lorderiaPath, _lorderiaPath1, _Num, Gap_Struct.FirstDis_ToStart_ToStart);
                     }
-                    // ShiftOneEnd is not handled here. It goes on to GapFunction38 together with
+                    // ShiftOneEnd is not handled here. It goes on to JoinPathEndToStart together with
                     // JoinWithLine.
                     if (_closeoption == ClosingOption.JoinWithLine || _closeoption == ClosingOption.ShiftOneEnd || (_lorderiaPath2 == null && _closeoption == ClosingOption.ExtendOrTrim))
                     {
-                        // When both starts meet, the first path goes through GapFunction49 instead
+                        // When both starts meet, the first path goes through ReversePath instead
                         // of a plain clone before the two are combined.
-                        Lorderia.Framework.Shapes.LorderiaPath _new_lorderiaPath = GapFunction49(_lorderiaPath);
+                        Lorderia.Framework.Shapes.LorderiaPath _new_lorderiaPath = ReversePath(_lorderiaPath);
                         Lorderia.Framework.Shapes.LorderiaPath _new_lorderiaPath1 = (LorderiaPath)(_lorderiaPath1.Clone());
-                        _lorderiaPath2 = GapFunction38(_new_lorderiaPath, _new_lorderiaPath1, _closeoption);
+                        _lorderiaPath2 = JoinPathEndToStart(_new_lorderiaPath, _new_lorderiaPath1, _closeoption);
                     }
                 }
                 else if (_dis == _disL2)
                 {
                     if (_closeoption == ClosingOption.ExtendOrTrim)
                     {
-                        _lorderiaPath2 = GapFunction37(_lorderiaPath, _lorderiaPath1, _Num, Gap_Struct.FirstDis_ToStart_ToEnd);
+                        _lorderiaPath2 = TrimPaths(_lorderiaPath, _lorderiaPath1, _Num, Gap_Struct.FirstDis_ToStart_ToEnd);
                     }
                     if (_closeoption == ClosingOption.JoinWithLine || _closeoption == ClosingOption.ShiftOneEnd || (_lorderiaPath2 == null && _closeoption == ClosingOption.ExtendOrTrim))
                     {
@@ -473,14 +473,14 @@ namespace Lorderia.Framework.Algorithms
                         Lorderia.Framework.Shapes.LorderiaPath _new_lorderiaPath1 = (LorderiaPath)(_lorderiaPath1.Clone());
                         // The arguments are swapped: the second path goes first because its end
                         // meets the first path's start.
-                        _lorderiaPath2 = GapFunction38(_new_lorderiaPath1, _new_lorderiaPath, _closeoption);
+                        _lorderiaPath2 = JoinPathEndToStart(_new_lorderiaPath1, _new_lorderiaPath, _closeoption);
                     }
                 }
                 else if (_dis == _disL3)
                 {
                     if (_closeoption == ClosingOption.ExtendOrTrim)
                     {
-                        _lorderiaPath2 = GapFunction37(_lorderiaPath, _lorderiaPath1, _Num, Gap_Struct.FirstDis_ToEnd_ToStart);
+                        _lorderiaPath2 = TrimPaths(_lorderiaPath, _lorderiaPath1, _Num, Gap_Struct.FirstDis_ToEnd_ToStart);
                     }
                     if (_closeoption == ClosingOption.JoinWithLine || _closeoption == ClosingOption.ShiftOneEnd || (_lorderiaPath2 == null && _closeoption == ClosingOption.ExtendOrTrim))
                     {
@@ -488,22 +488,22 @@ namespace Lorderia.Framework.Algorithms
                         Lorderia.Framework.Shapes.LorderiaPath _new_lorderiaPath1 = (LorderiaPath)(_lorderiaPath1.Clone());
                         // The first path's end meets the second path's start, so both are passed
                         // as clones in their given order.
-                        _lorderiaPath2 = GapFunction38(_new_lorderiaPath, _new_lorderiaPath1, _closeoption);
+                        _lorderiaPath2 = JoinPathEndToStart(_new_lorderiaPath, _new_lorderiaPath1, _closeoption);
                     }
                 }
                 else if (_dis == _disL4)
                 {
                     if (_closeoption == ClosingOption.ExtendOrTrim)
                     {
-                        _lorderiaPath2 = GapFunction37(_lorderiaPath, _lorderiaPath1, _Num, Gap_Struct.FirstDis_ToEnd_ToEnd);
+                        _lorderiaPath2 = TrimPaths(_lorderiaPath, _lorderiaPath1, _Num, Gap_Struct.FirstDis_ToEnd_ToEnd);
                     }
                     if (_closeoption == ClosingOption.JoinWithLine || _closeoption == ClosingOption.ShiftOneEnd || (_lorderiaPath2 == null && _closeoption == ClosingOption.ExtendOrTrim))
                     {
                         Lorderia.Framework.Shapes.LorderiaPath _new_lorderiaPath = (LorderiaPath)(_lorderiaPath.Clone());
-                        // When both ends meet, the second path goes through GapFunction49 instead
+                        // When both ends meet, the second path goes through ReversePath instead
                         // of a plain clone.
-                        Lorderia.Framework.Shapes.LorderiaPath _new_lorderiaPath1 = GapFunction49(_lorderiaPath1);
-                        _lorderiaPath2 = GapFunction38(_new_lorderiaPath, _new_lorderiaPath1, _closeoption);
+                        Lorderia.Framework.Shapes.LorderiaPath _new_lorderiaPath1 = ReversePath(_lorderiaPath1);
+                        _lorderiaPath2 = JoinPathEndToStart(_new_lorderiaPath, _new_lorderiaPath1, _closeoption);
 
                     }
                 }
@@ -514,24 +514,24 @@ namespace Lorderia.Framework.Algorithms
 
         }
         /// <summary>
-        /// Gaps the Function20.
+        /// Dispatches on the second shape's type when the first shape is a Bezier path.
         /// </summary>
-        private static Lorderia.Framework.Shapes.LorderiaShape GapFunction20(Lorderia.Framework.Shapes.LorderiaBezierPath _lorderiaBezierpath, Lorderia.Framework.Shapes.LorderiaShape _lorderiaShape, ClosingOption _closeoption)
+        private static Lorderia.Framework.Shapes.LorderiaShape JoinBezierPathWith(Lorderia.Framework.Shapes.LorderiaBezierPath _lorderiaBezierpath, Lorderia.Framework.Shapes.LorderiaShape _lorderiaShape, ClosingOption _closeoption)
         {
             // Each shape type goes to the handler that pairs it with a Bezier path. These handlers
             // take no _Num.
             switch (_lorderiaShape.ShapeType)
             {
                 case Lorderia.Framework.Shapes.LorderiaShapeType.Polyline:
-                    return GapFunction10((Lorderia.Framework.Shapes.LorderiaPolyline)_lorderiaShape, _lorderiaBezierpath, _closeoption);
+                    return JoinPolylineAndBezierPath((Lorderia.Framework.Shapes.LorderiaPolyline)_lorderiaShape, _lorderiaBezierpath, _closeoption);
                 case Lorderia.Framework.Shapes.LorderiaShapeType.EllipticalArc:
-                    return GapFunction25((Lorderia.Framework.Shapes.LorderiaEllipticalArc)_lorderiaShape, _lorderiaBezierpath, _closeoption);
+                    return JoinArcAndBezierPath((Lorderia.Framework.Shapes.LorderiaEllipticalArc)_lorderiaShape, _lorderiaBezierpath, _closeoption);
                 case Lorderia.Framework.Shapes.LorderiaShapeType.Line:
-                    return GapFunction16((Lorderia.Framework.Shapes.LorderiaLine)_lorderiaShape, _lorderiaBezierpath, _closeoption);
+                    return JoinLineAndBezierPath((Lorderia.Framework.Shapes.LorderiaLine)_lorderiaShape, _lorderiaBezierpath, _closeoption);
                 case Lorderia.Framework.Shapes.LorderiaShapeType.Path:
-                    return GapFunction21(_lorderiaBezierpath, (Lorderia.Framework.Shapes.LorderiaPath)_lorderiaShape, _closeoption);
+                    return JoinBezierPathAndPath(_lorderiaBezierpath, (Lorderia.Framework.Shapes.LorderiaPath)_lorderiaShape, _closeoption);
                 case Lorderia.Framework.Shapes.LorderiaShapeType.BezierPath:
-                    return GapFunction22(_lorderiaBezierpath, (Lorderia.Framework.Shapes.LorderiaBezierPath)_lorderiaShape, _closeoption);
+                    return JoinBezierPaths(_lorderiaBezierpath, (Lorderia.Framework.Shapes.LorderiaBezierPath)_lorderiaShape, _closeoption);
                 default:
                     // Unsupported shape types give null.
                     return null;

@@ -21,7 +21,7 @@ namespace Lorderia.Framework.Algorithms
         /// <param name="_Num"></param>
         /// <param name="_closeoption"></param>
         /// <returns></returns>
-        private static LorderiaShape GapFunction13(LorderiaLine _lorderiaLine, LorderiaPolyline _eltPolyline, float _Num, ClosingOption _closeoption)
+        private static LorderiaShape JoinLineAndPolyline(LorderiaLine _lorderiaLine, LorderiaPolyline _eltPolyline, float _Num, ClosingOption _closeoption)
         {
             // Returns null when the polyline has fewer than two vertices or is closed, so callers
             // must handle a null shape.
@@ -47,9 +47,9 @@ namespace Lorderia.Framework.Algorithms
                     {
                         if (_closeoption == ClosingOption.ExtendOrTrim)
                         {
-                            p = GapFunction28(_lorderiaLine, _eltPolyline, _Num, GapCloser.Gap_Struct.Start2Start);
+                            p = TrimLineAndPolyline(_lorderiaLine, _eltPolyline, _Num, GapCloser.Gap_Struct.Start2Start);
                         }
-                        // For ExtendOrTrim this runs only when GapFunction28 returned null, so a
+                        // For ExtendOrTrim this runs only when TrimLineAndPolyline returned null, so a
                         // failed extend or trim falls back to joining with a straight segment.
                         if (_closeoption == ClosingOption.JoinWithLine || (p == null && _closeoption == ClosingOption.ExtendOrTrim))
                         {
@@ -89,7 +89,7 @@ namespace Lorderia.Framework.Algorithms
                     {
                         if (_closeoption == ClosingOption.ExtendOrTrim)
                         {
-                            p = GapFunction28(_lorderiaLine,_eltPolyline, _Num, GapCloser.Gap_Struct.Start2End);
+                            p = TrimLineAndPolyline(_lorderiaLine,_eltPolyline, _Num, GapCloser.Gap_Struct.Start2End);
                         }
                         if (_closeoption == ClosingOption.JoinWithLine || (p == null && _closeoption == ClosingOption.ExtendOrTrim))
                         {
@@ -127,7 +127,7 @@ namespace Lorderia.Framework.Algorithms
                     {
                         if (_closeoption == ClosingOption.ExtendOrTrim)
                         {
-                            p = GapFunction28(_lorderiaLine, _eltPolyline, _Num, GapCloser.Gap_Struct.End2Start);
+                            p = TrimLineAndPolyline(_lorderiaLine, _eltPolyline, _Num, GapCloser.Gap_Struct.End2Start);
                         }
                         if (_closeoption == ClosingOption.JoinWithLine || (p == null && _closeoption == ClosingOption.ExtendOrTrim))
                         {
@@ -161,7 +161,7 @@ namespace Lorderia.Framework.Algorithms
                     {
                         if (_closeoption == ClosingOption.ExtendOrTrim)
                         {
-                            p = GapFunction28(_lorderiaLine, _eltPolyline, _Num, GapCloser.Gap_Struct.End2End);
+                            p = TrimLineAndPolyline(_lorderiaLine, _eltPolyline, _Num, GapCloser.Gap_Struct.End2End);
                         }
                         if (_closeoption == ClosingOption.JoinWithLine || (p == null && _closeoption == ClosingOption.ExtendOrTrim))
                         {
@@ -205,7 +205,7 @@ namespace Lorderia.Framework.Algorithms
         /// <param name="_Num"></param>
         /// <param name="_closeoption"></param>
         /// <returns></returns>
-        private static LorderiaShape GapFunction14(LorderiaLine _lorderiaLine, LorderiaLine _lorderiaLine1, float _Num, ClosingOption _closeoption)
+        private static LorderiaShape JoinLines(LorderiaLine _lorderiaLine, LorderiaLine _lorderiaLine1, float _Num, ClosingOption _closeoption)
         {
             // Always returns null for a line paired with a line.
             return null;
@@ -219,7 +219,7 @@ namespace Lorderia.Framework.Algorithms
         /// <param name="_Num"></param>
         /// <param name="_closeoption"></param>
         /// <returns></returns>
-        private static LorderiaShape GapFunction15(LorderiaLine _lorderiaLine, LorderiaPath _lorderiaPath, float _Num, ClosingOption _closeoption)
+        private static LorderiaShape JoinLineAndPath(LorderiaLine _lorderiaLine, LorderiaPath _lorderiaPath, float _Num, ClosingOption _closeoption)
         {
             // Returns null when the path has no subpaths. Every branch works on a clone, so the
             // input path is never changed.
@@ -246,9 +246,9 @@ namespace Lorderia.Framework.Algorithms
                 {
                     if (_closeoption == ClosingOption.ExtendOrTrim)
                     {
-                        p = GapFunction34(_lorderiaLine, _lorderiaPath, _Num, GapCloser.Gap_Struct.Start2Start);
+                        p = TrimLineAndPath(_lorderiaLine, _lorderiaPath, _Num, GapCloser.Gap_Struct.Start2Start);
                     }
-                    // For ExtendOrTrim this runs only when GapFunction34 returned null, so it
+                    // For ExtendOrTrim this runs only when TrimLineAndPath returned null, so it
                     // falls back to a straight joining segment.
                     if (_closeoption == ClosingOption.JoinWithLine || (p == null && _closeoption == ClosingOption.ExtendOrTrim))
                     {
@@ -258,7 +258,7 @@ namespace Lorderia.Framework.Algorithms
                         // subpaths are never changed.
                         if (p.SubpathList[0].SubpathType == SubpathType.Polyline)
                         {
-                            LorderiaPolyline ap = (LorderiaPolyline)GapFunction45(p, 0);
+                            LorderiaPolyline ap = (LorderiaPolyline)GetSubpathShape(p, 0);
                             // After this insert, index 1 holds the old first vertex, so the check
                             // below compares the line's start with the path's current start.
                             ap.Vertices.Insert(0, _lorderiaLine.EndPoint.Clone2D());
@@ -296,7 +296,7 @@ namespace Lorderia.Framework.Algorithms
                         // edge from that point to its old start.
                         if (p.SubpathList[0].SubpathType == SubpathType.Polyline)
                         {
-                            LorderiaPolyline ap = (LorderiaPolyline)GapFunction45(p, 0);
+                            LorderiaPolyline ap = (LorderiaPolyline)GetSubpathShape(p, 0);
                             ap.Vertices.Insert(0, _lorderiaLine.EndPoint.Clone2D());
                             p.SubpathList[0].SetShape(ap);
                             p.StartPointOfPath = ap.Vertices[0].Clone2D();
@@ -315,7 +315,7 @@ namespace Lorderia.Framework.Algorithms
                 {
                     if (_closeoption == ClosingOption.ExtendOrTrim)
                     {
-                        p = GapFunction34(_lorderiaLine, _lorderiaPath, _Num, GapCloser.Gap_Struct.Start2End);
+                        p = TrimLineAndPath(_lorderiaLine, _lorderiaPath, _Num, GapCloser.Gap_Struct.Start2End);
                     }
                     if (_closeoption == ClosingOption.JoinWithLine || (p == null && _closeoption == ClosingOption.ExtendOrTrim))
                     {
@@ -324,7 +324,7 @@ namespace Lorderia.Framework.Algorithms
                         // last subpath is added. StartPointOfPath does not change.
                         if (p.SubpathList[p.SubpathList.Count - 1].SubpathType == SubpathType.Polyline)
                         {
-                            LorderiaPolyline ap = (LorderiaPolyline)GapFunction45(p, p.SubpathList.Count - 1);
+                            LorderiaPolyline ap = (LorderiaPolyline)GetSubpathShape(p, p.SubpathList.Count - 1);
                             // The near end is appended only if it differs from the last vertex,
                             // and then the far end always follows.
                             if (!_lorderiaLine.StartPoint.EqualXY(ap.Vertices[ap.Vertices.Count - 1]))
@@ -353,7 +353,7 @@ namespace Lorderia.Framework.Algorithms
                         p = (LorderiaPath)_lorderiaPath.Clone();
                         if (p.SubpathList[p.SubpathList.Count - 1].SubpathType == SubpathType.Polyline)
                         {
-                            LorderiaPolyline ap = (LorderiaPolyline)GapFunction45(p, p.SubpathList.Count - 1);
+                            LorderiaPolyline ap = (LorderiaPolyline)GetSubpathShape(p, p.SubpathList.Count - 1);
                             ap.Vertices.Add(_lorderiaLine.EndPoint.Clone2D());
                             p.SubpathList[p.SubpathList.Count - 1].SetShape(ap);
                         }
@@ -370,7 +370,7 @@ namespace Lorderia.Framework.Algorithms
                 {
                     if (_closeoption == ClosingOption.ExtendOrTrim)
                     {
-                        p = GapFunction34(_lorderiaLine, _lorderiaPath, _Num, GapCloser.Gap_Struct.End2Start);
+                        p = TrimLineAndPath(_lorderiaLine, _lorderiaPath, _Num, GapCloser.Gap_Struct.End2Start);
                     }
                     if (_closeoption == ClosingOption.JoinWithLine || (p == null && _closeoption == ClosingOption.ExtendOrTrim))
                     {
@@ -379,7 +379,7 @@ namespace Lorderia.Framework.Algorithms
                         // point sits next to the path's first vertex.
                         if (p.SubpathList[0].SubpathType == SubpathType.Polyline)
                         {
-                            LorderiaPolyline ap = (LorderiaPolyline)GapFunction45(p, 0);
+                            LorderiaPolyline ap = (LorderiaPolyline)GetSubpathShape(p, 0);
                             ap.Vertices.Insert(0, _lorderiaLine.StartPoint.Clone2D());
                             // Index 1 now holds the old first vertex, and the line's end is
                             // skipped when it already coincides with that vertex.
@@ -408,7 +408,7 @@ namespace Lorderia.Framework.Algorithms
                         p = (LorderiaPath)_lorderiaPath.Clone();
                         if (p.SubpathList[0].SubpathType == SubpathType.Polyline)
                         {
-                            LorderiaPolyline ap = (LorderiaPolyline)GapFunction45(p, 0);
+                            LorderiaPolyline ap = (LorderiaPolyline)GetSubpathShape(p, 0);
                             ap.Vertices.Insert(0, _lorderiaLine.StartPoint.Clone2D());
                             p.SubpathList[0].SetShape(ap);
                             p.StartPointOfPath = ap.Vertices[0].Clone2D();
@@ -427,7 +427,7 @@ namespace Lorderia.Framework.Algorithms
                 {
                     if (_closeoption == ClosingOption.ExtendOrTrim)
                     {
-                        p = GapFunction34(_lorderiaLine, _lorderiaPath, _Num, GapCloser.Gap_Struct.End2End);
+                        p = TrimLineAndPath(_lorderiaLine, _lorderiaPath, _Num, GapCloser.Gap_Struct.End2End);
                     }
                     if (_closeoption == ClosingOption.JoinWithLine || (p == null && _closeoption == ClosingOption.ExtendOrTrim))
                     {
@@ -436,7 +436,7 @@ namespace Lorderia.Framework.Algorithms
                         // path ends at the line's start point.
                         if (p.SubpathList[p.SubpathList.Count - 1].SubpathType == SubpathType.Polyline)
                         {
-                            LorderiaPolyline ap = (LorderiaPolyline)GapFunction45(p, p.SubpathList.Count - 1);
+                            LorderiaPolyline ap = (LorderiaPolyline)GetSubpathShape(p, p.SubpathList.Count - 1);
                             if (!_lorderiaLine.EndPoint.EqualXY(ap.Vertices[ap.Vertices.Count - 1]))
                             {
                                 ap.Vertices.Add(_lorderiaLine.EndPoint.Clone2D());
@@ -465,7 +465,7 @@ namespace Lorderia.Framework.Algorithms
                         // path's old end.
                         if (p.SubpathList[p.SubpathList.Count - 1].SubpathType == SubpathType.Polyline)
                         {
-                            LorderiaPolyline ap = (LorderiaPolyline)GapFunction45(p, p.SubpathList.Count - 1);
+                            LorderiaPolyline ap = (LorderiaPolyline)GetSubpathShape(p, p.SubpathList.Count - 1);
                             ap.Vertices.Add(_lorderiaLine.StartPoint.Clone2D());
                             p.SubpathList[p.SubpathList.Count - 1].SetShape(ap);
                         }

@@ -8,14 +8,14 @@ namespace Lorderia.Framework.Algorithms
 {
     public sealed partial class GapCloser
     {
-        #region GapCloser Function for Case 10 (FS:Polyline, SS:BezierPath)
+        #region Polyline and Bezier path
         /// <summary>
         /// Joins an open polyline to a Bezier path at whichever pair of end points lies closest,
         /// and returns one path. The result is null when either point list is empty or the closing
         /// option matches no branch. ExtendOrTrim is handled exactly like JoinWithLine here, so it
         /// never trims or extends against a Bezier.
         /// </summary>
-        private static LorderiaShape GapFunction10(LorderiaPolyline _lorderiaPolyline, LorderiaBezierPath _lorderiaBezierpath, ClosingOption _closeoption)
+        private static LorderiaShape JoinPolylineAndBezierPath(LorderiaPolyline _lorderiaPolyline, LorderiaBezierPath _lorderiaBezierpath, ClosingOption _closeoption)
         {
             LorderiaPath returnShape = null;
             // Control points are read in groups of four that share end points: start, control 1,
@@ -237,15 +237,15 @@ namespace Lorderia.Framework.Algorithms
             }
             return returnShape;
         }
-        #endregion GapCloser Function for Case 10 (FS:Polyline, SS:BezierPath)
+        #endregion Polyline and Bezier path
 
-        #region GapCloser Function for Case 11 (FS:Polyline, SS:EllipticalArc)
+        #region Polyline and elliptical arc
         /// <summary>
         /// Joins an open polyline with at least two vertices to an elliptical arc. ExtendOrTrim
-        /// first tries GapFunction31 and falls back to a joining line when that returns null. A
+        /// first tries TrimPolylineAndArc and falls back to a joining line when that returns null. A
         /// closed polyline, or one with fewer vertices, yields null.
         /// </summary>
-        private static LorderiaShape GapFunction11(LorderiaPolyline _eltPolyline, LorderiaEllipticalArc _eltEllipticaArc, float _Num, ClosingOption _closeoption)
+        private static LorderiaShape JoinPolylineAndArc(LorderiaPolyline _eltPolyline, LorderiaEllipticalArc _eltEllipticaArc, float _Num, ClosingOption _closeoption)
         {
 
             LorderiaPath returnshape = null;
@@ -254,8 +254,8 @@ namespace Lorderia.Framework.Algorithms
             {
                 // The arc end points are computed from its angles. The end lies at StartAngle +
                 // SweepAngle, so a negative sweep places it before the start angle.
-                LorderiaPoint pt1 = GapFunction27(_eltEllipticaArc, _eltEllipticaArc.StartAngle);
-                LorderiaPoint pt2 = GapFunction27(_eltEllipticaArc, _eltEllipticaArc.StartAngle + _eltEllipticaArc.SweepAngle);
+                LorderiaPoint pt1 = GetPointOnArc(_eltEllipticaArc, _eltEllipticaArc.StartAngle);
+                LorderiaPoint pt2 = GetPointOnArc(_eltEllipticaArc, _eltEllipticaArc.StartAngle + _eltEllipticaArc.SweepAngle);
                 float dist1 = _eltPolyline.Vertices[0].DistanceTo(pt1);
                 float dist2 = _eltPolyline.Vertices[0].DistanceTo(pt2);
                 float dist3 = _eltPolyline.Vertices[_eltPolyline.Vertices.Count - 1].DistanceTo(pt1);
@@ -267,7 +267,7 @@ namespace Lorderia.Framework.Algorithms
                 {
                     if (_closeoption == ClosingOption.ExtendOrTrim)
                     {
-                        returnshape = GapFunction31(_eltPolyline, _eltEllipticaArc, _Num, Gap_Struct.EndPoint_Trim);
+                        returnshape = TrimPolylineAndArc(_eltPolyline, _eltEllipticaArc, _Num, Gap_Struct.EndPoint_Trim);
                     }
 
                     // ExtendOrTrim lands here only when the trim attempt produced nothing, so a
@@ -311,7 +311,7 @@ namespace Lorderia.Framework.Algorithms
                 {
                     if (_closeoption == ClosingOption.ExtendOrTrim)
                     {
-                        returnshape = GapFunction31(_eltPolyline, _eltEllipticaArc, _Num, Gap_Struct.StartPoint_Trim);
+                        returnshape = TrimPolylineAndArc(_eltPolyline, _eltEllipticaArc, _Num, Gap_Struct.StartPoint_Trim);
                     }
 
                     if (_closeoption == ClosingOption.JoinWithLine || (returnshape == null && _closeoption == ClosingOption.ExtendOrTrim))
@@ -353,8 +353,8 @@ namespace Lorderia.Framework.Algorithms
                     if (_closeoption == ClosingOption.ExtendOrTrim)
                     {
                         // The ExtendOrTrim request is labelled with the structure-start to
-                        // ellipse-end pairing, so that GapFunction31 treats the correct ends.
-                        returnshape = GapFunction31(_eltPolyline, _eltEllipticaArc, _Num, Gap_Struct.Line_ConnectingStartofDstructure_to_EndofElip_Trim);
+                        // ellipse-end pairing, so that TrimPolylineAndArc treats the correct ends.
+                        returnshape = TrimPolylineAndArc(_eltPolyline, _eltEllipticaArc, _Num, Gap_Struct.Line_ConnectingStartofDstructure_to_EndofElip_Trim);
                     }
 
                     if (_closeoption == ClosingOption.JoinWithLine || (returnshape == null && _closeoption == ClosingOption.ExtendOrTrim))
@@ -393,7 +393,7 @@ namespace Lorderia.Framework.Algorithms
                 {
                     if (_closeoption == ClosingOption.ExtendOrTrim)
                     {
-                        returnshape = GapFunction31(_eltPolyline, _eltEllipticaArc, _Num, Gap_Struct.Line_ConnectingEndofDstructure_to_StartofElip_Trim);
+                        returnshape = TrimPolylineAndArc(_eltPolyline, _eltEllipticaArc, _Num, Gap_Struct.Line_ConnectingEndofDstructure_to_StartofElip_Trim);
                     }
 
                     if (_closeoption == ClosingOption.JoinWithLine || (returnshape == null && _closeoption == ClosingOption.ExtendOrTrim))
@@ -429,29 +429,29 @@ namespace Lorderia.Framework.Algorithms
             }
             return returnshape;
         }
-        #endregion GapCloser Function for Case 11 (FS:Polyline, SS:EllipticalArc)
+        #endregion Polyline and elliptical arc
 
-        #region GapCloser Function for Case 12 (FS:Line)
+        #region Line and any shape
         /// <summary>
         /// Dispatches on the second shape's type when the first shape is a line. Unsupported types
         /// return null. The cast in each case relies on ShapeType matching the runtime class.
         /// </summary>
-        private static LorderiaShape _GapFunction12(LorderiaLine _lorderiaLine, LorderiaShape _lorderiaShape, float _Num, ClosingOption _closeoption)
+        private static LorderiaShape JoinLineWith(LorderiaLine _lorderiaLine, LorderiaShape _lorderiaShape, float _Num, ClosingOption _closeoption)
         {
             switch (_lorderiaShape.ShapeType)
             {
                 case LorderiaShapeType.Polyline:
-                    return GapFunction13(_lorderiaLine, (LorderiaPolyline)_lorderiaShape, _Num, _closeoption);
+                    return JoinLineAndPolyline(_lorderiaLine, (LorderiaPolyline)_lorderiaShape, _Num, _closeoption);
                 case LorderiaShapeType.EllipticalArc:
-                    return GapFunction17(_lorderiaLine, (LorderiaEllipticalArc)_lorderiaShape, _Num, _closeoption);
+                    return JoinLineAndArc(_lorderiaLine, (LorderiaEllipticalArc)_lorderiaShape, _Num, _closeoption);
                 case LorderiaShapeType.Line:
-                    return GapFunction14(_lorderiaLine, (LorderiaLine)_lorderiaShape, _Num, _closeoption);
+                    return JoinLines(_lorderiaLine, (LorderiaLine)_lorderiaShape, _Num, _closeoption);
                 case LorderiaShapeType.Path:
-                    return GapFunction15(_lorderiaLine, (LorderiaPath)_lorderiaShape, _Num, _closeoption);
+                    return JoinLineAndPath(_lorderiaLine, (LorderiaPath)_lorderiaShape, _Num, _closeoption);
                 case LorderiaShapeType.BezierPath:
                     // The Bezier case passes no _Num value, so the gap size has no effect when
                     // joining a line to a Bezier path.
-                    return GapFunction16(_lorderiaLine, (LorderiaBezierPath)_lorderiaShape, _closeoption);
+                    return JoinLineAndBezierPath(_lorderiaLine, (LorderiaBezierPath)_lorderiaShape, _closeoption);
                 default:
                     return null;
             }

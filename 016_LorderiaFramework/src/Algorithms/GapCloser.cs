@@ -48,19 +48,19 @@ namespace Lorderia.Framework.Algorithms {
         /// <param name="_gapNum">The thershold of the gap to connect.</param>
         /// <param name="_closeoption">How to close the gap.</param>
         /// <returns>Connected shape, or null when the two cannot be connected.</returns>
-        private static LorderiaShape GapFuntion6(LorderiaShape _lorderiaShape1, LorderiaShape _lorderiaShape2, float _gapNum, ClosingOption _closeoption) {
+        private static LorderiaShape JoinTwoShapes(LorderiaShape _lorderiaShape1, LorderiaShape _lorderiaShape2, float _gapNum, ClosingOption _closeoption) {
             // Dispatches on the first shape's type; each handler dispatches on the second's.
             switch (_lorderiaShape1.ShapeType) {
                 case LorderiaShapeType.Polyline:
-                    return GapFunction7((LorderiaPolyline)_lorderiaShape1, _lorderiaShape2, _gapNum, _closeoption);
+                    return JoinPolylineWith((LorderiaPolyline)_lorderiaShape1, _lorderiaShape2, _gapNum, _closeoption);
                 case LorderiaShapeType.EllipticalArc:
-                    return GapFunction23((LorderiaEllipticalArc)_lorderiaShape1, _lorderiaShape2, _gapNum, _closeoption);
+                    return JoinArcWith((LorderiaEllipticalArc)_lorderiaShape1, _lorderiaShape2, _gapNum, _closeoption);
                 case LorderiaShapeType.Line:
-                    return _GapFunction12((LorderiaLine)_lorderiaShape1, _lorderiaShape2, _gapNum, _closeoption);
+                    return JoinLineWith((LorderiaLine)_lorderiaShape1, _lorderiaShape2, _gapNum, _closeoption);
                 case LorderiaShapeType.Path:
-                    return GapFunction18((LorderiaPath)_lorderiaShape1, _lorderiaShape2, _gapNum, _closeoption);
+                    return JoinPathWith((LorderiaPath)_lorderiaShape1, _lorderiaShape2, _gapNum, _closeoption);
                 case LorderiaShapeType.BezierPath:
-                    return GapFunction20((LorderiaBezierPath)_lorderiaShape1, _lorderiaShape2, _closeoption);
+                    return JoinBezierPathWith((LorderiaBezierPath)_lorderiaShape1, _lorderiaShape2, _closeoption);
                 default:
                     return null;
             }
@@ -74,22 +74,22 @@ namespace Lorderia.Framework.Algorithms {
         /// <param name="_Num">The thershold of the gap to connect.</param>
         /// <param name="_closeoption">How to close the gap.</param>
         /// <returns>Connected shape.</returns>
-        private static LorderiaShape GapFunction7(LorderiaPolyline _polyline, LorderiaShape _shape, float _Num, ClosingOption _closeoption) {
+        private static LorderiaShape JoinPolylineWith(LorderiaPolyline _polyline, LorderiaShape _shape, float _Num, ClosingOption _closeoption) {
             // Dispatches on the other shape's type so the polyline can be joined with any open
             // shape kind. Unknown types give null, so callers must accept a null result.
             switch (_shape.ShapeType) {
                 case LorderiaShapeType.Polyline:
                     // The argument order is swapped here: the other polyline becomes the first
                     // shape of the join and this polyline the second.
-                    return GapFunction8((LorderiaPolyline)_shape, _polyline, _Num, _closeoption);
+                    return JoinPolylines((LorderiaPolyline)_shape, _polyline, _Num, _closeoption);
                 case LorderiaShapeType.EllipticalArc:
-                    return GapFunction11(_polyline, (LorderiaEllipticalArc)_shape, _Num, _closeoption);
+                    return JoinPolylineAndArc(_polyline, (LorderiaEllipticalArc)_shape, _Num, _closeoption);
                 case LorderiaShapeType.Line:
-                    return GapFunction13((LorderiaLine)_shape, _polyline, _Num, _closeoption);
+                    return JoinLineAndPolyline((LorderiaLine)_shape, _polyline, _Num, _closeoption);
                 case LorderiaShapeType.Path:
-                    return _GapFunction9(_polyline, (LorderiaPath)_shape, _Num, _closeoption);
+                    return JoinPolylineAndPath(_polyline, (LorderiaPath)_shape, _Num, _closeoption);
                 case LorderiaShapeType.BezierPath:
-                    return GapFunction10(_polyline, (LorderiaBezierPath)_shape, _closeoption);
+                    return JoinPolylineAndBezierPath(_polyline, (LorderiaBezierPath)_shape, _closeoption);
                 default:
                     return null;
             }
@@ -103,7 +103,7 @@ namespace Lorderia.Framework.Algorithms {
         /// <param name="_Num">The thershold of the gap to connect.</param>
         /// <param name="_closeoption">How to close the gap.</param>
         /// <returns>Connected shape.</returns>
-        private static LorderiaShape GapFunction8(LorderiaPolyline _polyline, LorderiaPolyline _lorderiaPolyline, float _Num, ClosingOption _closeoption) {
+        private static LorderiaShape JoinPolylines(LorderiaPolyline _polyline, LorderiaPolyline _lorderiaPolyline, float _Num, ClosingOption _closeoption) {
             // Both polylines need at least two vertices and must be open, because a closed outline
             // has no free ends. Otherwise the result is null.
             if (_polyline.Vertices.Count > 1 && _lorderiaPolyline.Vertices.Count > 1 && !_polyline.Closed && !_lorderiaPolyline.Closed) {
@@ -129,10 +129,10 @@ namespace Lorderia.Framework.Algorithms {
                 // Head to head: the first polyline is reversed so its head becomes the join point.
                 // For example, A,B,C and D,E give C,B,A,D,E.
                 if (_min == _distance1) {
-                    // ExtendOrTrim first tries to meet within the threshold. If GapFunction29
+                    // ExtendOrTrim first tries to meet within the threshold. If TrimPolylines
                     // returns null, the next block falls back to a straight joining segment.
                     if (_closeoption == ClosingOption.ExtendOrTrim) {
-                        _result = GapFunction29(_polyline, _lorderiaPolyline, _Num, Gap_Struct.Head_Head_Combine);
+                        _result = TrimPolylines(_polyline, _lorderiaPolyline, _Num, Gap_Struct.Head_Head_Combine);
                     }
                     if ((_closeoption == ClosingOption.JoinWithLine) || (_result == null && _closeoption == ClosingOption.ExtendOrTrim)) {
                         _result = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
@@ -162,7 +162,7 @@ namespace Lorderia.Framework.Algorithms {
                 }
                 else if (_min == _distance2) {
                     if (_closeoption == ClosingOption.ExtendOrTrim) {
-                        _result = GapFunction29(_polyline, _lorderiaPolyline, _Num, Gap_Struct.Head_End_Combine);
+                        _result = TrimPolylines(_polyline, _lorderiaPolyline, _Num, Gap_Struct.Head_End_Combine);
                     }
                     if ((_closeoption == ClosingOption.JoinWithLine) || (_result == null && _closeoption == ClosingOption.ExtendOrTrim)) {
                         _result = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
@@ -189,7 +189,7 @@ namespace Lorderia.Framework.Algorithms {
                 }
                 else if (_min == _distance3) {
                     if (_closeoption == ClosingOption.ExtendOrTrim) {
-                        _result = GapFunction29(_polyline, _lorderiaPolyline, _Num, Gap_Struct.End_Head_Combine);
+                        _result = TrimPolylines(_polyline, _lorderiaPolyline, _Num, Gap_Struct.End_Head_Combine);
                     }
                     if ((_closeoption == ClosingOption.JoinWithLine) || (_result == null && _closeoption == ClosingOption.ExtendOrTrim)) {
                         _result = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
@@ -210,7 +210,7 @@ namespace Lorderia.Framework.Algorithms {
                 }
                 else if (_min == _distance4) {
                     if (_closeoption == ClosingOption.ExtendOrTrim) {
-                        _result = GapFunction29(_polyline, _lorderiaPolyline, _Num, Gap_Struct.End_End_Combine);
+                        _result = TrimPolylines(_polyline, _lorderiaPolyline, _Num, Gap_Struct.End_End_Combine);
                     }
                     if ((_closeoption == ClosingOption.JoinWithLine) || (_result == null && _closeoption == ClosingOption.ExtendOrTrim)) {
                         _result = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
@@ -251,7 +251,7 @@ namespace Lorderia.Framework.Algorithms {
         /// <param name="_Num">The thershold of the gap to connect.</param>
         /// <param name="_closeoption">How to close the gap.</param>
         /// <returns>Connected shape.</returns>
-        private static LorderiaShape _GapFunction9(LorderiaPolyline _lorderiaPoline, LorderiaPath _lorderiaPath, float _Num, ClosingOption _closeoption) {
+        private static LorderiaShape JoinPolylineAndPath(LorderiaPolyline _lorderiaPoline, LorderiaPath _lorderiaPath, float _Num, ClosingOption _closeoption) {
             // This is the caller's own list, not a copy. It is only read, and clones are made
             // before anything is inserted into the result.
             List<LorderiaPoint> _pointlist1 = _lorderiaPoline.Vertices;
@@ -274,7 +274,7 @@ namespace Lorderia.Framework.Algorithms {
                 // so the polyline's head lands next to the path's start.
                 if (_min == distance1) {
                     if (_closeoption == ClosingOption.ExtendOrTrim) {
-                        _returnvaluse = GapFunction35(_lorderiaPoline, _lorderiaPath, _Num, Gap_Struct.Head_Head_Combine);
+                        _returnvaluse = TrimPolylineAndPath(_lorderiaPoline, _lorderiaPath, _Num, Gap_Struct.Head_Head_Combine);
                     }
                     if ((_closeoption == ClosingOption.JoinWithLine) || (_returnvaluse == null && _closeoption == ClosingOption.ExtendOrTrim)) {
                         // The path is cloned, so the input path is never changed by the join.
@@ -283,7 +283,7 @@ namespace Lorderia.Framework.Algorithms {
                         // A leading polyline subpath is extended in place. Any other subpath type
                         // gets a new polyline subpath in front of it instead.
                         if (_returnvaluse.SubpathList[0].SubpathType == SubpathType.Polyline) {
-                            LorderiaPolyline _abc = (LorderiaPolyline)GapFunction45(_returnvaluse, 0);
+                            LorderiaPolyline _abc = (LorderiaPolyline)GetSubpathShape(_returnvaluse, 0);
                             _temp.Reverse();
                             _abc.Vertices.InsertRange(0, _temp);
                             _returnvaluse.SubpathList[0].SetShape(_abc);
@@ -307,7 +307,7 @@ namespace Lorderia.Framework.Algorithms {
                         _returnvaluse = (LorderiaPath)_lorderiaPath.Clone();
                         List<LorderiaPoint> _temp = PointUtil.CreateClone(_pointlist1);
                         if (_returnvaluse.SubpathList[0].SubpathType == SubpathType.Polyline) {
-                            LorderiaPolyline _abc = (LorderiaPolyline)GapFunction45(_returnvaluse, 0);
+                            LorderiaPolyline _abc = (LorderiaPolyline)GetSubpathShape(_returnvaluse, 0);
                             // ShiftOneEnd drops the polyline's joining end, so its neighbour links
                             // straight to the path's start.
                             _temp.RemoveAt(0);
@@ -331,13 +331,13 @@ namespace Lorderia.Framework.Algorithms {
                 }
                 else if (_min == distance2) {
                     if (_closeoption == ClosingOption.ExtendOrTrim) {
-                        _returnvaluse = GapFunction35(_lorderiaPoline, _lorderiaPath, _Num, Gap_Struct.Head_End_Combine);
+                        _returnvaluse = TrimPolylineAndPath(_lorderiaPoline, _lorderiaPath, _Num, Gap_Struct.Head_End_Combine);
                     }
                     if ((_closeoption == ClosingOption.JoinWithLine) || (_returnvaluse == null && _closeoption == ClosingOption.ExtendOrTrim)) {
                         _returnvaluse = (LorderiaPath)_lorderiaPath.Clone();
                         List<LorderiaPoint> _temp = PointUtil.CreateClone(_pointlist1);
                         if (_returnvaluse.SubpathList[_returnvaluse.SubpathList.Count - 1].SubpathType == SubpathType.Polyline) {
-                            LorderiaPolyline _abc = (LorderiaPolyline)GapFunction45(_returnvaluse, _returnvaluse.SubpathList.Count - 1);
+                            LorderiaPolyline _abc = (LorderiaPolyline)GetSubpathShape(_returnvaluse, _returnvaluse.SubpathList.Count - 1);
                             _abc.Vertices.AddRange(_temp);
                             _returnvaluse.SubpathList[_returnvaluse.SubpathList.Count - 1].SetShape(_abc);
                         }
@@ -355,7 +355,7 @@ namespace Lorderia.Framework.Algorithms {
                         _returnvaluse = (LorderiaPath)_lorderiaPath.Clone();
                         List<LorderiaPoint> _temp = PointUtil.CreateClone(_pointlist1);
                         if (_returnvaluse.SubpathList[_returnvaluse.SubpathList.Count - 1].SubpathType == SubpathType.Polyline) {
-                            LorderiaPolyline _abc = (LorderiaPolyline)GapFunction45(_returnvaluse, _returnvaluse.SubpathList.Count - 1);
+                            LorderiaPolyline _abc = (LorderiaPolyline)GetSubpathShape(_returnvaluse, _returnvaluse.SubpathList.Count - 1);
                             // Index 0 is the polyline's head, the end that sits next to the path's
                             // end.
                             _temp.RemoveAt(0);
@@ -375,13 +375,13 @@ namespace Lorderia.Framework.Algorithms {
 
                 else if (_min == distance3) {
                     if (_closeoption == ClosingOption.ExtendOrTrim) {
-                        _returnvaluse = GapFunction35(_lorderiaPoline, _lorderiaPath, _Num, Gap_Struct.End_Head_Combine);
+                        _returnvaluse = TrimPolylineAndPath(_lorderiaPoline, _lorderiaPath, _Num, Gap_Struct.End_Head_Combine);
                     }
                     if ((_closeoption == ClosingOption.JoinWithLine) || (_returnvaluse == null && _closeoption == ClosingOption.ExtendOrTrim)) {
                         _returnvaluse = (LorderiaPath)_lorderiaPath.Clone();
                         List<LorderiaPoint> _temp = PointUtil.CreateClone(_pointlist1);
                         if (_returnvaluse.SubpathList[0].SubpathType == SubpathType.Polyline) {
-                            LorderiaPolyline _abc = (LorderiaPolyline)GapFunction45(_returnvaluse, 0);
+                            LorderiaPolyline _abc = (LorderiaPolyline)GetSubpathShape(_returnvaluse, 0);
                             _abc.Vertices.InsertRange(0, _temp);
                             _returnvaluse.SubpathList[0].SetShape(_abc);
                             _returnvaluse.StartPointOfPath = _abc.Vertices[0].Clone2D();
@@ -400,7 +400,7 @@ namespace Lorderia.Framework.Algorithms {
                         _returnvaluse = (LorderiaPath)_lorderiaPath.Clone();
                         List<LorderiaPoint> _temp = PointUtil.CreateClone(_pointlist1);
                         if (_returnvaluse.SubpathList[0].SubpathType == SubpathType.Polyline) {
-                            LorderiaPolyline _abc = (LorderiaPolyline)GapFunction45(_returnvaluse, 0);
+                            LorderiaPolyline _abc = (LorderiaPolyline)GetSubpathShape(_returnvaluse, 0);
                             // The last vertex is the polyline's joining end. Removing it moves the
                             // join to the previous vertex.
                             _temp.RemoveAt(_temp.Count - 1);
@@ -422,13 +422,13 @@ namespace Lorderia.Framework.Algorithms {
 
                 else if (_min == distance4) {
                     if (_closeoption == ClosingOption.ExtendOrTrim) {
-                        _returnvaluse = GapFunction35(_lorderiaPoline, _lorderiaPath, _Num, Gap_Struct.End_End_Combine);
+                        _returnvaluse = TrimPolylineAndPath(_lorderiaPoline, _lorderiaPath, _Num, Gap_Struct.End_End_Combine);
                     }
                     if ((_closeoption == ClosingOption.JoinWithLine) || (_returnvaluse == null && _closeoption == ClosingOption.ExtendOrTrim)) {
                         _returnvaluse = (LorderiaPath)_lorderiaPath.Clone();
                         List<LorderiaPoint> _temp = PointUtil.CreateClone(_pointlist1);
                         if (_returnvaluse.SubpathList[_returnvaluse.SubpathList.Count - 1].SubpathType == SubpathType.Polyline) {
-                            LorderiaPolyline _abc = (LorderiaPolyline)GapFunction45(_returnvaluse, _returnvaluse.SubpathList.Count - 1);
+                            LorderiaPolyline _abc = (LorderiaPolyline)GetSubpathShape(_returnvaluse, _returnvaluse.SubpathList.Count - 1);
                             _temp.Reverse();
                             _abc.Vertices.AddRange(_temp);
                             _returnvaluse.SubpathList[_returnvaluse.SubpathList.Count - 1].SetShape(_abc);
@@ -447,7 +447,7 @@ namespace Lorderia.Framework.Algorithms {
                         _returnvaluse = (LorderiaPath)_lorderiaPath.Clone();
                         List<LorderiaPoint> _temp = PointUtil.CreateClone(_pointlist1);
                         if (_returnvaluse.SubpathList[_returnvaluse.SubpathList.Count - 1].SubpathType == SubpathType.Polyline) {
-                            LorderiaPolyline _abc = (LorderiaPolyline)GapFunction45(_returnvaluse, _returnvaluse.SubpathList.Count - 1);
+                            LorderiaPolyline _abc = (LorderiaPolyline)GetSubpathShape(_returnvaluse, _returnvaluse.SubpathList.Count - 1);
                             // The vertex is removed before the reversal, so it is the polyline's
                             // own end point that is dropped.
                             _temp.RemoveAt(_temp.Count - 1);
