@@ -56,7 +56,7 @@ namespace Lorderia.Framework.Algorithms
 				case LorderiaShapeType.Path:
 					return ExplodePath(shape as LorderiaPath, result, tolerance, keepUnmatchedShapes);
 				case LorderiaShapeType.BezierPath:
-					return function_qj2(shape as LorderiaBezierPath, result.ResultShapes, tolerance);
+					return AddBezierPathAsPolyline(shape as LorderiaBezierPath, result.ResultShapes, tolerance);
 				case LorderiaShapeType.Group:
 					return ExplodeGroup(shape as LorderiaGroup, result, tolerance, keepUnmatchedShapes);
 				case LorderiaShapeType.Text:
@@ -64,11 +64,11 @@ namespace Lorderia.Framework.Algorithms
 				case LorderiaShapeType.PathText:
 					return ExplodePathText(shape as LorderiaPathText, result, keepUnmatchedShapes);
 				case LorderiaShapeType.Spiral:
-					return function_qFJ(shape as LorderiaSpiral, result, tolerance);
+					return ExplodeSpiralToPolyline(shape as LorderiaSpiral, result, tolerance);
 				case LorderiaShapeType.Logo:
 					return ExplodeLogo(shape as LorderiaLogo, result, tolerance);
 				case LorderiaShapeType.Barcode:
-					return function_qKww(shape as LorderiaBarcode, result, keepUnmatchedShapes);
+					return ExplodeBarcodeToPolylines(shape as LorderiaBarcode, result, keepUnmatchedShapes);
 				case LorderiaShapeType.Hatch:
 					return ExplodeHatch(shape as LorderiaHatch, result, tolerance);
 				case LorderiaShapeType.RectangularArray:
@@ -315,7 +315,7 @@ namespace Lorderia.Framework.Algorithms
 
 			// This is computed once from the final transform and then used as the chord-error
 			// limit for every arc.
-			float fEndToEndWidth = function_qK(tolerance, matrix);
+			float fEndToEndWidth = GetHatchWidthMultiplier(tolerance, matrix);
 			for (int count = 0; count < cbnData.Length; count += 3)
 			{
 				// Each line end is transformed with the same matrix and then given the logo's Z.
@@ -330,7 +330,7 @@ namespace Lorderia.Framework.Algorithms
 					PointUtil.TransformPoints(matrix, PointList);
 					line.StartPoint.Copy(PointList[0]);
 					line.EndPoint.Copy(PointList[1]);
-					function_qmSyQ(line, z);
+					SetLineZ(line, z);
 					result.ResultShapes.Add(line);
 					continue;
 				}
@@ -434,7 +434,7 @@ namespace Lorderia.Framework.Algorithms
 									LorderiaLine lorderiaLine = (LorderiaLine)ShapeFactory.CreateShape(LorderiaShapeType.Line);
 									lorderiaLine.StartPoint.Copy(arrayPt[i - 1].X, arrayPt[i - 1].Y);
 									lorderiaLine.EndPoint.Copy(arrayPt[i].X, arrayPt[i].Y);
-									function_qmSyQ(lorderiaLine, z);
+									SetLineZ(lorderiaLine, z);
 									result.ResultShapes.Add(lorderiaLine);
 								}
 							}
@@ -599,7 +599,7 @@ namespace Lorderia.Framework.Algorithms
 		private static Boolean ExplodePath(LorderiaPath path, ShapeExplodeResult result, float tolerance, Boolean keepUnmatchedShapes)
 		{
 			//Convert the Path into shapes
-			List<LorderiaShape> pathShapes = function_qBR(path);
+			List<LorderiaShape> pathShapes = ExplodePathToShapes(path);
 			foreach (LorderiaShape shape in pathShapes)
 			{
 				if (ExplodeShape(shape, result, tolerance, keepUnmatchedShapes) == false)
@@ -655,7 +655,7 @@ namespace Lorderia.Framework.Algorithms
 						}
 						break;
 					case LorderiaShapeType.Polyline:
-						function_qiGh((LorderiaPolyline)LorderiaShapeListList[count], z);
+						SetPolylineZ((LorderiaPolyline)LorderiaShapeListList[count], z);
 						ExplodeShapePolyline((LorderiaPolyline)LorderiaShapeListList[count], result.ResultShapes);
 						break;
 					case LorderiaShapeType.EllipticalArc:
@@ -665,7 +665,7 @@ namespace Lorderia.Framework.Algorithms
 						result.ResultShapes.Add(LorderiaShapeListList[count]);
 						break;
 					case LorderiaShapeType.Line:
-						function_qmSyQ((LorderiaLine)LorderiaShapeListList[count], z);
+						SetLineZ((LorderiaLine)LorderiaShapeListList[count], z);
 						result.ResultShapes.Add(LorderiaShapeListList[count]);
 						break;
 				}
@@ -706,7 +706,7 @@ namespace Lorderia.Framework.Algorithms
 						}
 						break;
 					case LorderiaShapeType.Polyline:
-						function_qiGh((LorderiaPolyline)LorderiaShapeListList[count], z);
+						SetPolylineZ((LorderiaPolyline)LorderiaShapeListList[count], z);
 						ExplodeShapePolyline((LorderiaPolyline)LorderiaShapeListList[count], result.ResultShapes);
 						break;
 					case LorderiaShapeType.EllipticalArc:
@@ -714,7 +714,7 @@ namespace Lorderia.Framework.Algorithms
 						result.ResultShapes.Add(LorderiaShapeListList[count]);
 						break;
 					case LorderiaShapeType.Line:
-						function_qmSyQ((LorderiaLine)LorderiaShapeListList[count], z);
+						SetLineZ((LorderiaLine)LorderiaShapeListList[count], z);
 						result.ResultShapes.Add(LorderiaShapeListList[count]);
 						break;
 				}
@@ -756,7 +756,7 @@ namespace Lorderia.Framework.Algorithms
 						}
 						break;
 					case LorderiaShapeType.Polyline:
-						function_qiGh((LorderiaPolyline)LorderiaShapeListList[count], z);
+						SetPolylineZ((LorderiaPolyline)LorderiaShapeListList[count], z);
 						ExplodeShapePolyline((LorderiaPolyline)LorderiaShapeListList[count], result.ResultShapes);
 						break;
 					case LorderiaShapeType.EllipticalArc:
@@ -764,7 +764,7 @@ namespace Lorderia.Framework.Algorithms
 						result.ResultShapes.Add(LorderiaShapeListList[count]);
 						break;
 					case LorderiaShapeType.Line:
-						function_qmSyQ((LorderiaLine)LorderiaShapeListList[count], z);
+						SetLineZ((LorderiaLine)LorderiaShapeListList[count], z);
 						result.ResultShapes.Add(LorderiaShapeListList[count]);
 						break;
 				}

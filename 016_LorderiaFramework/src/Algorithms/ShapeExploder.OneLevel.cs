@@ -34,7 +34,7 @@ namespace Lorderia.Framework.Algorithms
                         if (isDestinationPathText) des.ResultShapes.Add(dot.Clone());
                         break;
                     case LorderiaShapeType.Polyline:
-                        function_qiGh((Shapes.LorderiaPolyline)shapeCollection[i], z);
+                        SetPolylineZ((Shapes.LorderiaPolyline)shapeCollection[i], z);
                         des.ResultShapes.Add((Shapes.LorderiaPolyline)shapeCollection[i]);
                         break;
                     case LorderiaShapeType.EllipticalArc:
@@ -42,7 +42,7 @@ namespace Lorderia.Framework.Algorithms
                         des.ResultShapes.Add((Shapes.LorderiaEllipticalArc)shapeCollection[i]);
                         break;
                     case LorderiaShapeType.Line:
-                        function_qmSyQ((Shapes.LorderiaLine)shapeCollection[i], z);
+                        SetLineZ((Shapes.LorderiaLine)shapeCollection[i], z);
                         des.ResultShapes.Add((Shapes.LorderiaLine)shapeCollection[i]);
                         break;
                 }
@@ -71,13 +71,13 @@ namespace Lorderia.Framework.Algorithms
                     else
                     {
                         list_pt.Add(new LorderiaPoint(x1, y1, 0.0f));
-                        function_qISzLDC(list_pt, des);
+                        AddPointsAsPolyline(list_pt, des);
                         list_pt = new List<LorderiaPoint>();
                         list_pt.Add(new LorderiaPoint(x2, y2, 0.0f));
                     }
                 }
                 list_pt.Add(new LorderiaPoint(listPoint[listPoint.Count - 1].X, listPoint[listPoint.Count - 1].Y, 0.0f)); //最后一个移动坐标
-                function_qISzLDC(list_pt, des);
+                AddPointsAsPolyline(list_pt, des);
             }
             catch (System.Exception)
             {
@@ -106,7 +106,7 @@ namespace Lorderia.Framework.Algorithms
                     return ExplodeShapeBezierPath((Shapes.LorderiaBezierPath)lorderiaShape, des.ResultShapes, fValue);
 
                 case LorderiaShapeType.BCurvePath:
-                    return function_qj3BCurve((CalvaLio.Shapes.LorderiaBCurvePath)lorderiaShape, des.ResultShapes, fValue);
+                    return AddBCurvePathAsPolyline((CalvaLio.Shapes.LorderiaBCurvePath)lorderiaShape, des.ResultShapes, fValue);
 
                 case LorderiaShapeType.Group:
                     return Explode((LorderiaGroup)lorderiaShape, des.ResultShapes, fValue);
@@ -122,7 +122,7 @@ namespace Lorderia.Framework.Algorithms
                     return Explode((LorderiaPathText)lorderiaShape, des, isDestinationPathText);
 
                 case LorderiaShapeType.Spiral:
-                    return function_qFJ((LorderiaSpiral)lorderiaShape, des, fValue);
+                    return ExplodeSpiralToPolyline((LorderiaSpiral)lorderiaShape, des, fValue);
 
                 case LorderiaShapeType.Barcode:
                     return ExplodeDotBarCode((Lorderia.Framework.Shapes.LorderiaBarcode)lorderiaShape, des);
@@ -144,33 +144,33 @@ namespace Lorderia.Framework.Algorithms
         //分解组
         private static bool Explode(LorderiaGroup LorderiaGroup, IList<Shapes.LorderiaShape> ShapeCollection, float fValue)
         {
-            function_qSXA(Util.ShapeUtil.CreateDeepClone(LorderiaGroup.ShapeList), ShapeCollection);
+            AddShapes(Util.ShapeUtil.CreateDeepClone(LorderiaGroup.ShapeList), ShapeCollection);
             return true;
         }
         //分解阵列
         private static bool Explode(Shapes.LorderiaRectangularArray RectArray, IList<Shapes.LorderiaShape> listLorderiaShape, float fValue)
         {
-            function_qSXA(RectArray.ExplodedArrayShapes, listLorderiaShape);
+            AddShapes(RectArray.ExplodedArrayShapes, listLorderiaShape);
             return true;
         }
 
         private static bool Explode(Shapes.LorderiaPolarArray PolarArray, IList<Shapes.LorderiaShape> ListLorderiaShape, float fValue)
         {
-            function_qSXA(PolarArray.ExplodedArrayShapes, ListLorderiaShape);
+            AddShapes(PolarArray.ExplodedArrayShapes, ListLorderiaShape);
             return true;
         }
 
         private static bool Explode(Shapes.LorderiaHatch etlhatch, ShapeExplodeResult des, float fValue)
         {
             float[] data = etlhatch.GetLoadedData();
-            function_qW4x(data, des.ResultShapes, fValue);
+            DecodeHatchDataToPolylinesAndArcs(data, des.ResultShapes, fValue);
             return true;
         }
 
         private static bool Explode(Shapes.LorderiaPath lorderiaPath, IList<Shapes.LorderiaShape> ListShape)
         {
-            List<Shapes.LorderiaShape> ShapeCollection = function_qBR(lorderiaPath);
-            function_qSXA(Util.ShapeUtil.CreateDeepClone(ShapeCollection), ListShape);
+            List<Shapes.LorderiaShape> ShapeCollection = ExplodePathToShapes(lorderiaPath);
+            AddShapes(Util.ShapeUtil.CreateDeepClone(ShapeCollection), ListShape);
             return true;
         }
 

@@ -326,7 +326,7 @@ namespace Lorderia.Framework.Algorithms
 						{
 							 // Z is set before exploding, so every segment built from this
 							 // polyline carries the text's Z.
-							 function_qiGh((LorderiaPolyline)ReturnList[j], lStandardZ);
+							 SetPolylineZ((LorderiaPolyline)ReturnList[j], lStandardZ);
 							 ExplodeShapePolyline((LorderiaPolyline)ReturnList[j], ShapeExplode.ResultShapes);
 							break;
 						}
@@ -338,7 +338,7 @@ namespace Lorderia.Framework.Algorithms
 						}
 					case LorderiaShapeType.Line:
 						{
-							function_qmSyQ((LorderiaLine)ReturnList[j], lStandardZ);
+							SetLineZ((LorderiaLine)ReturnList[j], lStandardZ);
 							// Lines are already straight and are passed through as they are, apart
 							// from Z.
 							ShapeExplode.ResultShapes.Add(ReturnList[j]);
@@ -416,7 +416,7 @@ namespace Lorderia.Framework.Algorithms
 
 				// Arcs are sampled in source units before the matrix is applied, so the tolerance
 				// is first converted into a source-space step through the matrix.
-				float EachArcStep = function_qK(fValue, pToTrans);
+				float EachArcStep = GetHatchWidthMultiplier(fValue, pToTrans);
 
 				// Records are 3 floats, 40 moves, 41 draws a line, and 42 draws an arc. An arc
 				// consumes five floats, hence the extra i += 2.
@@ -443,7 +443,7 @@ namespace Lorderia.Framework.Algorithms
 						p_Line.StartPoint.Copy(pPointTemp[0]);
 						p_Line.EndPoint.Copy(pPointTemp[1]);
 
-						function_qmSyQ(p_Line, lStandardZ);
+						SetLineZ(p_Line, lStandardZ);
 						shapeExplode.ResultShapes.Add(p_Line);
 
 					}
@@ -538,7 +538,7 @@ namespace Lorderia.Framework.Algorithms
 									tempEtlline.StartPoint.Copy(PointsForSmooth[m - 1].X, PointsForSmooth[m - 1].Y);
 									tempEtlline.EndPoint.Copy(PointsForSmooth[m].X, PointsForSmooth[m].Y);
 
-									function_qmSyQ(tempEtlline, lStandardZ);
+									SetLineZ(tempEtlline, lStandardZ);
 									shapeExplode.ResultShapes.Add(tempEtlline);
 								}
 							}
@@ -569,7 +569,7 @@ namespace Lorderia.Framework.Algorithms
 			List<LorderiaPoint> pPts = new List<LorderiaPoint>();
 			// Segments are emitted between consecutive sampled points in order. A result with
 			// fewer than two points yields no lines.
-			function_qYuYUIU(lorderiaBexierPath, fValue, pPts);
+			FlattenBezierPath(lorderiaBexierPath, fValue, pPts);
 
 			for (int i = 1; i < pPts.Count; i++)
 			{
@@ -621,7 +621,7 @@ namespace Lorderia.Framework.Algorithms
 						}
 					case LorderiaShapeType.Polyline:
 						{
-							function_qiGh((LorderiaPolyline)ReturnList[j], lStandardZ);
+							SetPolylineZ((LorderiaPolyline)ReturnList[j], lStandardZ);
 							ExplodeShapePolyline((LorderiaPolyline)ReturnList[j], ShapeExplode.ResultShapes);
 							break;
 						}
@@ -633,7 +633,7 @@ namespace Lorderia.Framework.Algorithms
 						}
 					case LorderiaShapeType.Line:
 						{
-							function_qmSyQ((LorderiaLine)ReturnList[j], lStandardZ);
+							SetLineZ((LorderiaLine)ReturnList[j], lStandardZ);
 							ShapeExplode.ResultShapes.Add(ReturnList[j]);
 							break;
 						}
@@ -683,7 +683,7 @@ namespace Lorderia.Framework.Algorithms
 						}
 					case LorderiaShapeType.Polyline:
 						{
-							function_qiGh((LorderiaPolyline)ReturnList[j], lStandardZ);
+							SetPolylineZ((LorderiaPolyline)ReturnList[j], lStandardZ);
 							ExplodeShapePolyline((LorderiaPolyline)ReturnList[j], shapeExplode.ResultShapes);
 							break;
 						}
@@ -695,7 +695,7 @@ namespace Lorderia.Framework.Algorithms
 						}
 					case LorderiaShapeType.Line:
 						{
-							function_qmSyQ((LorderiaLine)ReturnList[j], lStandardZ);
+							SetLineZ((LorderiaLine)ReturnList[j], lStandardZ);
 							shapeExplode.ResultShapes.Add(ReturnList[j]);
 							break;
 						}
@@ -718,7 +718,7 @@ namespace Lorderia.Framework.Algorithms
 		{
 			// Each piece of the path is exploded on its own. A piece that ExplodeShape rejects
 			// goes to the non-matching list, and it also goes to the results when bBezier is set.
-			List<LorderiaShape> p_Shape = function_qBR(lorderiaPath);
+			List<LorderiaShape> p_Shape = ExplodePathToShapes(lorderiaPath);
 
 			foreach (LorderiaShape lorderiaShape in p_Shape)
 			{
@@ -748,7 +748,7 @@ namespace Lorderia.Framework.Algorithms
 		{
 			// The node list holds flat x, y pairs, so each step moves by 2 and a segment reads
 			// four entries.
-			List<float> lNodeList = function_qzeL(lorderiaSpiral, fValue);
+			List<float> lNodeList = SampleSpiral(lorderiaSpiral, fValue);
 			bool bIsOutwards = lorderiaSpiral.Outwards;
 			// There is at most two passes. The second pass runs only when ReturnToStart is set,
 			// and it traces the spiral in the opposite direction, back to where it started.
@@ -799,7 +799,7 @@ namespace Lorderia.Framework.Algorithms
 		{
 			float fExplodeZ = Barcode.Location.Z;
 			bool bShouldChangeToLayer = false;
-			System.Drawing.Drawing2D.Matrix matrix = function_qOn(Barcode);
+			System.Drawing.Drawing2D.Matrix matrix = GetBarcodeMatrix(Barcode);
 
 			BarcodeData pBarcodeData = Barcode.GetBarcodeData();
 			float[] filledData = pBarcodeData.FilledData;

@@ -24,7 +24,7 @@ namespace Lorderia.Framework.Algorithms
         /// <summary>
         /// LorderiaLogo를 LorderiaPolyline로 표현
         /// </summary>
-        private static bool function_qt(Shapes.LorderiaLogo lorderiaLogo, ShapeExplodeResult shapeExplode, float fValue)
+        private static bool ExplodeLogoToPolylines(Shapes.LorderiaLogo lorderiaLogo, ShapeExplodeResult shapeExplode, float fValue)
         {
             if(lorderiaLogo.CbnLowerLeftCorner != null && lorderiaLogo.CbnUpperRightCorner != null)
             {
@@ -72,7 +72,7 @@ namespace Lorderia.Framework.Algorithms
                 aTransMatrix.Translate(lorderiaLogo.Location.X,lorderiaLogo.Location.Y, MatrixOrder.Append);
                 // The tolerance is derived from the full matrix, so the arc step size below is
                 // measured in the logo's own units.
-                float fError = function_qK(fValue, aTransMatrix);
+                float fError = GetHatchWidthMultiplier(fValue, aTransMatrix);
 
 
                 List<Shapes.LorderiaPoint> listLorderiaPoints = new List<Shapes.LorderiaPoint>();
@@ -102,7 +102,7 @@ namespace Lorderia.Framework.Algorithms
                             fCurrY += fCbnData[i + 2];
                             if((fCbnData[i + 1] != 0) || (fCbnData[i + 2] != 0))
                             {
-                                function_qxM(listLorderiaPoints, aTransMatrix, fValue, shapeExplode);
+                                AddCbnPolyline(listLorderiaPoints, aTransMatrix, fValue, shapeExplode);
                                 listLorderiaPoints = new List<Shapes.LorderiaPoint>();
                             }
                         }
@@ -112,7 +112,7 @@ namespace Lorderia.Framework.Algorithms
                             // becomes a separate polyline.
                             if(fCbnData[i] == 42)
                             {
-                                function_qxM(listLorderiaPoints, aTransMatrix, fValue, shapeExplode);
+                                AddCbnPolyline(listLorderiaPoints, aTransMatrix, fValue, shapeExplode);
                                 listLorderiaPoints = new List<Shapes.LorderiaPoint>();
                                 // The arc reads five values after the opcode (dx, dy and three
                                 // more). The extra two are skipped by the i += 2 below.
@@ -182,7 +182,7 @@ namespace Lorderia.Framework.Algorithms
                                         aEndPoint.Move(anLorderiaEllipticalArc.CenterPoint.X,anLorderiaEllipticalArc.CenterPoint.Y);
                                         LorderiaPoints.Add(aEndPoint);
                                     }
-                                    function_qxM(LorderiaPoints, aTransMatrix, fValue, shapeExplode);
+                                    AddCbnPolyline(LorderiaPoints, aTransMatrix, fValue, shapeExplode);
                                 }
                                 // Together with the loop's own += 3, this skips the five arc
                                 // operands.
@@ -192,8 +192,8 @@ namespace Lorderia.Framework.Algorithms
                     }
                 }
                 // This flushes the last open run. Empty runs and single-point runs are dropped by
-                // function_qxM.
-                function_qxM(listLorderiaPoints, aTransMatrix, fValue, shapeExplode);
+                // AddCbnPolyline.
+                AddCbnPolyline(listLorderiaPoints, aTransMatrix, fValue, shapeExplode);
                 // The return value is true whenever both corners are present, even if no polyline
                 // was produced.
                 return true;
@@ -204,7 +204,7 @@ namespace Lorderia.Framework.Algorithms
         /// Builds one polyline from Cbn-space points. The order is transform first, then smooth in
         /// output space with fValue, then drop consecutive duplicate XY points.
         /// </summary>
-        private static void function_qxM(List<Shapes.LorderiaPoint> listLorderiaPoint, Matrix aMaxtrix, float fValue, ShapeExplodeResult shapeExplode)
+        private static void AddCbnPolyline(List<Shapes.LorderiaPoint> listLorderiaPoint, Matrix aMaxtrix, float fValue, ShapeExplodeResult shapeExplode)
         {
             // One point cannot form a polyline, so lists with fewer than two points add nothing.
             if(listLorderiaPoint.Count >= 2) 
@@ -234,7 +234,7 @@ namespace Lorderia.Framework.Algorithms
             }
         }
 
-        private static bool function_qYl(Shapes.LorderiaSimpleText lorderiaSimpleText, ShapeExplodeResult shapeExplode, float fValue, bool bIncludeNotMatching)
+        private static bool ExplodeSimpleTextToPolylines(Shapes.LorderiaSimpleText lorderiaSimpleText, ShapeExplodeResult shapeExplode, float fValue, bool bIncludeNotMatching)
         {
             float fZ = lorderiaSimpleText.Location.Z;
             Matrix aTransMatrix = new Matrix();
@@ -269,18 +269,18 @@ namespace Lorderia.Framework.Algorithms
                     // Converted shapes carry no Z. Each type gets the text's Z before it is passed
                     // on.
                     case Shapes.LorderiaShapeType.Polyline:
-                        function_qiGh((Shapes.LorderiaPolyline)shapesConverted[i],fZ);
+                        SetPolylineZ((Shapes.LorderiaPolyline)shapesConverted[i],fZ);
                         shapeExplode.ResultShapes.Add(shapesConverted[i]);
                         break;
                     // Arcs are flattened into polylines with tolerance fValue. Lines go through
-                    // function_qEfR.
+                    // AddLineAsPolyline.
                     case Shapes.LorderiaShapeType.EllipticalArc:
                         ((Shapes.LorderiaEllipticalArc)shapesConverted[i]).CenterPoint.Z = fZ;
-                        function_qjEGH((Shapes.LorderiaEllipticalArc)shapesConverted[i],shapeExplode.ResultShapes,fValue);
+                        SampleArcToPolyline((Shapes.LorderiaEllipticalArc)shapesConverted[i],shapeExplode.ResultShapes,fValue);
                         break;
                     case Shapes.LorderiaShapeType.Line:
-                        function_qmSyQ((Shapes.LorderiaLine)shapesConverted[i],fZ);   
-                        function_qEfR((Shapes.LorderiaLine)shapesConverted[i],shapeExplode.ResultShapes);
+                        SetLineZ((Shapes.LorderiaLine)shapesConverted[i],fZ);   
+                        AddLineAsPolyline((Shapes.LorderiaLine)shapesConverted[i],shapeExplode.ResultShapes);
                         break;
                 }
             }
@@ -289,12 +289,12 @@ namespace Lorderia.Framework.Algorithms
         /// <summary>
         /// 베지어 패스를 점으로 바꾼 뒤 닫힌 LorderiaPolyline로 추가한다.
         /// </summary>
-        private static bool function_qj2(Shapes.LorderiaBezierPath lorderiaBezierPath,IList<Shapes.LorderiaShape> listLorderiaShape, float fValue)
+        private static bool AddBezierPathAsPolyline(Shapes.LorderiaBezierPath lorderiaBezierPath,IList<Shapes.LorderiaShape> listLorderiaShape, float fValue)
         {
-            // function_qYuYUIU fills the point list from the Bézier path using tolerance fValue.
+            // FlattenBezierPath fills the point list from the Bézier path using tolerance fValue.
             List<Shapes.LorderiaPoint> listLorderiaPoint = new List<LorderiaPoint>();
 
-            function_qYuYUIU(lorderiaBezierPath, fValue, listLorderiaPoint);
+            FlattenBezierPath(lorderiaBezierPath, fValue, listLorderiaPoint);
             // An empty result adds nothing, but the method still returns true.
             if(listLorderiaPoint.Count > 0)
             {
@@ -307,7 +307,7 @@ namespace Lorderia.Framework.Algorithms
             }
             return true;
         }
-        private static bool function_qj3BCurve(CalvaLio.Shapes.LorderiaBCurvePath lorderiaBezierPath,
+        private static bool AddBCurvePathAsPolyline(CalvaLio.Shapes.LorderiaBCurvePath lorderiaBezierPath,
             IList<Shapes.LorderiaShape> listLorderiaShape, float fValue)
         {
             List<Shapes.LorderiaPoint> listLorderiaPoint = new List<LorderiaPoint>();
@@ -329,7 +329,7 @@ namespace Lorderia.Framework.Algorithms
             return true;
 
         }
-        private static bool function_qR6(Shapes.LorderiaText lorderiaText,ShapeExplodeResult shapeExplode, float fValue, bool bIncludeNotMatching)
+        private static bool ExplodeTextToPolylines(Shapes.LorderiaText lorderiaText,ShapeExplodeResult shapeExplode, float fValue, bool bIncludeNotMatching)
         {
             float fZ = lorderiaText.Location.Z;
             Matrix aTransMatrix = new Matrix();
@@ -357,22 +357,22 @@ namespace Lorderia.Framework.Algorithms
                         }
                         break;
                     case Shapes.LorderiaShapeType.Polyline:
-                        function_qiGh((Shapes.LorderiaPolyline)shapesConverted[i],fZ);
+                        SetPolylineZ((Shapes.LorderiaPolyline)shapesConverted[i],fZ);
                         shapeExplode.ResultShapes.Add(shapesConverted[i]);
                         break;
                     case Shapes.LorderiaShapeType.EllipticalArc:
                         ((Shapes.LorderiaEllipticalArc)shapesConverted[i]).CenterPoint.Z = fZ;
-                        function_qjEGH((Shapes.LorderiaEllipticalArc)shapesConverted[i],shapeExplode.ResultShapes,fValue);
+                        SampleArcToPolyline((Shapes.LorderiaEllipticalArc)shapesConverted[i],shapeExplode.ResultShapes,fValue);
                         break;
                     case Shapes.LorderiaShapeType.Line:
-                        function_qmSyQ((Shapes.LorderiaLine)shapesConverted[i],fZ);   
-                        function_qEfR((Shapes.LorderiaLine)shapesConverted[i],shapeExplode.ResultShapes);
+                        SetLineZ((Shapes.LorderiaLine)shapesConverted[i],fZ);   
+                        AddLineAsPolyline((Shapes.LorderiaLine)shapesConverted[i],shapeExplode.ResultShapes);
                         break;
                 }
             }
             return true;
         }
-        private static bool function_ql8(Shapes.LorderiaPathText lorderiaPathText,ShapeExplodeResult shapeExplode, float fValue, bool bIncludeNotMatching)
+        private static bool ExplodePathTextToPolylines(Shapes.LorderiaPathText lorderiaPathText,ShapeExplodeResult shapeExplode, float fValue, bool bIncludeNotMatching)
         {
             // Path text uses Z = 0 and no final translation. The glyphs stay relative to the
             // origin, and positioning along the path is not done here.
@@ -398,17 +398,17 @@ namespace Lorderia.Framework.Algorithms
                         }
                         break;
                     case Shapes.LorderiaShapeType.Polyline:
-                        function_qiGh((Shapes.LorderiaPolyline)shapesConverted[i],fZ);
+                        SetPolylineZ((Shapes.LorderiaPolyline)shapesConverted[i],fZ);
 
                         shapeExplode.ResultShapes.Add(shapesConverted[i]);
                         break;
                     case Shapes.LorderiaShapeType.EllipticalArc:
                         ((Shapes.LorderiaEllipticalArc)shapesConverted[i]).CenterPoint.Z = fZ;
-                        function_qjEGH((Shapes.LorderiaEllipticalArc)shapesConverted[i],shapeExplode.ResultShapes,fValue);
+                        SampleArcToPolyline((Shapes.LorderiaEllipticalArc)shapesConverted[i],shapeExplode.ResultShapes,fValue);
                         break;
                     case Shapes.LorderiaShapeType.Line:
-                        function_qmSyQ((Shapes.LorderiaLine)shapesConverted[i],fZ);   
-                        function_qEfR((Shapes.LorderiaLine)shapesConverted[i],shapeExplode.ResultShapes);
+                        SetLineZ((Shapes.LorderiaLine)shapesConverted[i],fZ);   
+                        AddLineAsPolyline((Shapes.LorderiaLine)shapesConverted[i],shapeExplode.ResultShapes);
                         break;
                 }
             }
@@ -418,10 +418,10 @@ namespace Lorderia.Framework.Algorithms
         /// Flattens every piece of the path and joins all the vertices, in order, into one
         /// polyline.
         /// </summary>
-        private static bool function_q3(Shapes.LorderiaPath lorderiaPath,ShapeExplodeResult shapeExplode, float fValue, bool bIncludeNotMatching)
+        private static bool ExplodePathToPolyline(Shapes.LorderiaPath lorderiaPath,ShapeExplodeResult shapeExplode, float fValue, bool bIncludeNotMatching)
         {
 
-            List<Shapes.LorderiaShape> shapes = function_qBR(lorderiaPath);
+            List<Shapes.LorderiaShape> shapes = ExplodePathToShapes(lorderiaPath);
             List<Shapes.LorderiaPoint> aPointList = new List<Shapes.LorderiaPoint>();
             List<Shapes.LorderiaShape> aShapeList = new List<Shapes.LorderiaShape>();
             bool bExploded = false;
@@ -446,7 +446,7 @@ namespace Lorderia.Framework.Algorithms
                         // aShapeList is reused for each piece, so it is cleared before each
                         // flattening call.
                         aShapeList.Clear();
-                        bExploded = function_qjEGH((Shapes.LorderiaEllipticalArc)aShape, aShapeList, fValue);
+                        bExploded = SampleArcToPolyline((Shapes.LorderiaEllipticalArc)aShape, aShapeList, fValue);
                         for(int i = 0; i < aShapeList.Count; i++)
                         {
                             Shapes.LorderiaPolyline anLorderiaPolyline = aShapeList[i] as Shapes.LorderiaPolyline;
@@ -458,7 +458,7 @@ namespace Lorderia.Framework.Algorithms
                         break;
                     case Shapes.LorderiaShapeType.BezierPath:
                         aShapeList.Clear();
-                        bExploded = function_qj2((Shapes.LorderiaBezierPath)aShape, aShapeList, fValue);
+                        bExploded = AddBezierPathAsPolyline((Shapes.LorderiaBezierPath)aShape, aShapeList, fValue);
                         for(int i = 0; i < aShapeList.Count; i++)
                         {
                             Shapes.LorderiaPolyline anLorderiaPolyline = aShapeList[i] as Shapes.LorderiaPolyline;
@@ -493,10 +493,10 @@ namespace Lorderia.Framework.Algorithms
             }
             return true;
         }
-        private static bool function_qFJ(Shapes.LorderiaSpiral lorderiaSpiral, ShapeExplodeResult shapeExplode, float fValue)
+        private static bool ExplodeSpiralToPolyline(Shapes.LorderiaSpiral lorderiaSpiral, ShapeExplodeResult shapeExplode, float fValue)
         {
             // The list holds flat x, y pairs, so every step below moves by two.
-            List<float> listPoints = function_qzeL(lorderiaSpiral, fValue);
+            List<float> listPoints = SampleSpiral(lorderiaSpiral, fValue);
             Shapes.LorderiaPolyline anLorderiaPolyline = ShapeFactory.CreateShape(Shapes.LorderiaShapeType.Polyline) as Shapes.LorderiaPolyline;
             bool bOutwards = lorderiaSpiral.Outwards;
             // The second pass runs only when ReturnToStart is set. It walks the same points in the
@@ -532,11 +532,11 @@ namespace Lorderia.Framework.Algorithms
             shapeExplode.ResultShapes.Add(anLorderiaPolyline);
             return true;
         }
-        private static bool function_qKww(Shapes.LorderiaBarcode lorderiaBarcode,ShapeExplodeResult shapeExplode, bool bIncludeNotMatching)
+        private static bool ExplodeBarcodeToPolylines(Shapes.LorderiaBarcode lorderiaBarcode,ShapeExplodeResult shapeExplode, bool bIncludeNotMatching)
         {
             float fZ = lorderiaBarcode.Location.Z;
             bool bResult = false;
-            Matrix aTransMatrix = function_qOn(lorderiaBarcode);
+            Matrix aTransMatrix = GetBarcodeMatrix(lorderiaBarcode);
             Lorderia.Framework.Barcode.BarcodeData aBarcodeData = lorderiaBarcode.GetBarcodeData();
             // FilledData is a flat list of x, y pairs. A trailing odd value would be read past the
             // end.
@@ -600,7 +600,7 @@ namespace Lorderia.Framework.Algorithms
         /// Dispatches a shape to its explode routine. A false return means the shape was not turned
         /// into simpler shapes.
         /// </summary>
-        private static bool function_qa0Sme(Shapes.LorderiaShape lorderiaShape,ShapeExplodeResult shapeExplode, float fValue, bool bIncludeNotMatching)
+        private static bool ExplodeShapeToLinesAndArcs(Shapes.LorderiaShape lorderiaShape,ShapeExplodeResult shapeExplode, float fValue, bool bIncludeNotMatching)
         {
             switch(lorderiaShape.ShapeType)
             {
@@ -620,27 +620,27 @@ namespace Lorderia.Framework.Algorithms
                     }
                     return false;
                 case Shapes.LorderiaShapeType.Path:
-                    return function_q3((Shapes.LorderiaPath)lorderiaShape,shapeExplode,fValue, bIncludeNotMatching);
+                    return ExplodePathToPolyline((Shapes.LorderiaPath)lorderiaShape,shapeExplode,fValue, bIncludeNotMatching);
                 case Shapes.LorderiaShapeType.BezierPath:
-                    return function_qj2((Shapes.LorderiaBezierPath)lorderiaShape,shapeExplode.ResultShapes,fValue);
+                    return AddBezierPathAsPolyline((Shapes.LorderiaBezierPath)lorderiaShape,shapeExplode.ResultShapes,fValue);
                 case Shapes.LorderiaShapeType.Group:
-                    return function_q6sj((Shapes.LorderiaGroup)lorderiaShape,shapeExplode,fValue, bIncludeNotMatching);
+                    return ExplodeGroupToLines((Shapes.LorderiaGroup)lorderiaShape,shapeExplode,fValue, bIncludeNotMatching);
                 case Shapes.LorderiaShapeType.Text:
                     return ExplodeText((Shapes.LorderiaText)lorderiaShape,shapeExplode, bIncludeNotMatching);    
                 case Shapes.LorderiaShapeType.PathText:
                     return ExplodePathText((Shapes.LorderiaPathText)lorderiaShape,shapeExplode, bIncludeNotMatching);
                 case Shapes.LorderiaShapeType.Spiral:
-                    return function_qFJ((Shapes.LorderiaSpiral)lorderiaShape,shapeExplode,fValue);
+                    return ExplodeSpiralToPolyline((Shapes.LorderiaSpiral)lorderiaShape,shapeExplode,fValue);
                 case Shapes.LorderiaShapeType.Logo:
                     return ExplodeLogo((Shapes.LorderiaLogo)lorderiaShape,shapeExplode,fValue);
                 case Shapes.LorderiaShapeType.Barcode:
-                    return function_qKww((Shapes.LorderiaBarcode)lorderiaShape,shapeExplode, bIncludeNotMatching);
+                    return ExplodeBarcodeToPolylines((Shapes.LorderiaBarcode)lorderiaShape,shapeExplode, bIncludeNotMatching);
                 case Shapes.LorderiaShapeType.Hatch:
                     return ExplodeHatch((Shapes.LorderiaHatch)lorderiaShape,shapeExplode,fValue);
                 case Shapes.LorderiaShapeType.RectangularArray:
-                    return function_qmomq((Shapes.LorderiaRectangularArray)lorderiaShape,shapeExplode,fValue, bIncludeNotMatching);
+                    return ExplodeRectangularArrayToLines((Shapes.LorderiaRectangularArray)lorderiaShape,shapeExplode,fValue, bIncludeNotMatching);
                 case Shapes.LorderiaShapeType.PolarArray:
-                    return function_qLfRD((Shapes.LorderiaPolarArray)lorderiaShape,shapeExplode,fValue, bIncludeNotMatching);     
+                    return ExplodePolarArrayToLines((Shapes.LorderiaPolarArray)lorderiaShape,shapeExplode,fValue, bIncludeNotMatching);     
                 case Shapes.LorderiaShapeType.SimpleText:
                     return ExplodeSimpleText((Shapes.LorderiaSimpleText)lorderiaShape,shapeExplode, bIncludeNotMatching);
             }

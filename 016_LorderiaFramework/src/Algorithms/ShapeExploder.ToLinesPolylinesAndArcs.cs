@@ -16,7 +16,7 @@ namespace Lorderia.Framework.Algorithms
     public sealed partial class ShapeExploder
     {
         #region 分解操作
-        #region function_q2(对父容器的分解) big match
+        #region ExplodeShapeToLinesPolylinesAndArcs(对父容器的分解) big match
 
         /// <summary>
         /// 对父容器图形进行分解
@@ -26,7 +26,7 @@ namespace Lorderia.Framework.Algorithms
         /// <param name="fValue_qF"></param>
         /// <param name="bool_qJL"></param>
         /// <returns></returns>
-        private static bool function_q2(LorderiaShape lorderiaShape_qiF, ShapeExplodeResult ShapeExplode_qd, float fValue_qF, bool bool_qJL)
+        private static bool ExplodeShapeToLinesPolylinesAndArcs(LorderiaShape lorderiaShape_qiF, ShapeExplodeResult ShapeExplode_qd, float fValue_qF, bool bool_qJL)
         {
             // Dispatches on the shape type when the shape is itself the top-level object being
             // exploded. Returning false means the shape cannot be reduced to the requested simple
@@ -42,40 +42,40 @@ namespace Lorderia.Framework.Algorithms
                     return false;
                 case LorderiaShapeType.EllipticalArc:
                     LorderiaEllipticalArc LorderiaArc_qA = (LorderiaEllipticalArc)lorderiaShape_qiF;
-                    return function_qjEGH(LorderiaArc_qA, ShapeExplode_qd.ResultShapes, fValue_qF);
+                    return SampleArcToPolyline(LorderiaArc_qA, ShapeExplode_qd.ResultShapes, fValue_qF);
                 case LorderiaShapeType.Path:            //同时支持路径的分解
-                    return function_qo5S((LorderiaPath)lorderiaShape_qiF, ShapeExplode_qd, fValue_qF, bool_qJL);
+                    return ExplodePathToLinesPolylinesAndArcs((LorderiaPath)lorderiaShape_qiF, ShapeExplode_qd, fValue_qF, bool_qJL);
                 case LorderiaShapeType.BezierPath:
-                    return function_qj2((LorderiaBezierPath)lorderiaShape_qiF, ShapeExplode_qd.ResultShapes, fValue_qF);
+                    return AddBezierPathAsPolyline((LorderiaBezierPath)lorderiaShape_qiF, ShapeExplode_qd.ResultShapes, fValue_qF);
                 case LorderiaShapeType.BCurvePath:
-                    return function_qj3BCurve((CalvaLio.Shapes.LorderiaBCurvePath)(lorderiaShape_qiF),
+                    return AddBCurvePathAsPolyline((CalvaLio.Shapes.LorderiaBCurvePath)(lorderiaShape_qiF),
                                               ShapeExplode_qd.ResultShapes, fValue_qF);
                 case LorderiaShapeType.Group:    //同时支持组图元的分解       
-                    return function_qAlp((LorderiaGroup)lorderiaShape_qiF, ShapeExplode_qd, fValue_qF, bool_qJL);
+                    return ExplodeGroupToLinesPolylinesAndArcs((LorderiaGroup)lorderiaShape_qiF, ShapeExplode_qd, fValue_qF, bool_qJL);
                 case LorderiaShapeType.Text:
-                    return function_qX((LorderiaSimpleText)lorderiaShape_qiF, ShapeExplode_qd, bool_qJL);
+                    return ExplodeSimpleTextToLinesPolylinesAndArcs((LorderiaSimpleText)lorderiaShape_qiF, ShapeExplode_qd, bool_qJL);
                 case LorderiaShapeType.PathText:            //同时支持组图元的分解          
                     return ExplodePathText((LorderiaPathText)lorderiaShape_qiF, ShapeExplode_qd, bool_qJL);
-                // Unlike function_qoED, a top-level spiral is not exploded here.
+                // Unlike ExplodeChildToLinesPolylinesAndArcs, a top-level spiral is not exploded here.
                 case LorderiaShapeType.Spiral:
                     return false;
                 // At the top level, logos are broken up from their boundary points. Nested logos
-                // go through function_q6N instead.
+                // go through ExplodeChildToLinesPolylinesAndArcs, which does the same.
                 case LorderiaShapeType.Logo:
                     return ExplodeLogo((LorderiaLogo)lorderiaShape_qiF, ShapeExplode_qd, fValue_qF);
                 case LorderiaShapeType.Barcode:
                     return ExplodeDotBarCode((LorderiaBarcode)lorderiaShape_qiF, ShapeExplode_qd);
                 case LorderiaShapeType.Hatch:
-                    return function_qjT((LorderiaHatch)lorderiaShape_qiF, ShapeExplode_qd, fValue_qF);
+                    return ExplodeHatchToPolylinesAndArcs((LorderiaHatch)lorderiaShape_qiF, ShapeExplode_qd, fValue_qF);
                 case LorderiaShapeType.RectangularArray:
-                    return function_q5oD((LorderiaRectangularArray)lorderiaShape_qiF, ShapeExplode_qd, fValue_qF, bool_qJL);
+                    return ExplodeRectangularArrayToLinesPolylinesAndArcs((LorderiaRectangularArray)lorderiaShape_qiF, ShapeExplode_qd, fValue_qF, bool_qJL);
                 case LorderiaShapeType.PolarArray:
-                    return function_qU6((LorderiaPolarArray)lorderiaShape_qiF, ShapeExplode_qd, fValue_qF, bool_qJL);
+                    return ExplodePolarArrayToLinesPolylinesAndArcs((LorderiaPolarArray)lorderiaShape_qiF, ShapeExplode_qd, fValue_qF, bool_qJL);
                 // Text is also routed to the SimpleText path at the top level, so both cases are
                 // cast to LorderiaSimpleText here.
                 case LorderiaShapeType.SimpleText:
-                    return function_qX((LorderiaSimpleText)lorderiaShape_qiF, ShapeExplode_qd, bool_qJL);
-                // Grid shapes are only handled at the top level. function_qoED has no case for
+                    return ExplodeSimpleTextToLinesPolylinesAndArcs((LorderiaSimpleText)lorderiaShape_qiF, ShapeExplode_qd, bool_qJL);
+                // Grid shapes are only handled at the top level. ExplodeChildToLinesPolylinesAndArcs has no case for
                 // them, so a grid nested in a group falls to false.
                 case LorderiaShapeType.TalsaRa_GridShape:
                     return ExplodeGrid(lorderiaShape_qiF, ShapeExplode_qd, fValue_qF);
@@ -85,7 +85,7 @@ namespace Lorderia.Framework.Algorithms
         }
         #endregion
 
-        #region function_qoED(单个元素的刨开，非容器不分解) big match
+        #region ExplodeChildToLinesPolylinesAndArcs(单个元素的刨开，非容器不分解) big match
         /// <summary>
         /// 对每个单一的但由多部分组成的图元进行分解
         /// </summary>
@@ -94,7 +94,7 @@ namespace Lorderia.Framework.Algorithms
         /// <param name="fValue_qf"></param>
         /// <param name="bool_qY"></param>
         /// <returns></returns>
-        private static bool function_qoED(LorderiaShape Etlshape_qHy, ShapeExplodeResult shapeExplodeqQk, float fValue_qf, bool bool_qY)
+        private static bool ExplodeChildToLinesPolylinesAndArcs(LorderiaShape Etlshape_qHy, ShapeExplodeResult shapeExplodeqQk, float fValue_qf, bool bool_qY)
         {
             // Dispatch used for children of containers. Here primitives are cloned straight into
             // the result and count as success, so a group of lines explodes into copies of those
@@ -111,43 +111,43 @@ namespace Lorderia.Framework.Algorithms
                     return true;
                 case LorderiaShapeType.EllipticalArc:
                     LorderiaEllipticalArc LorderiaArc_qA = (LorderiaEllipticalArc)Etlshape_qHy;
-                    return function_qjEGH(LorderiaArc_qA, shapeExplodeqQk.ResultShapes, fValue_qf);
+                    return SampleArcToPolyline(LorderiaArc_qA, shapeExplodeqQk.ResultShapes, fValue_qf);
                 case LorderiaShapeType.Path:  //同时支持路径的分解
-                    return function_qo5S((LorderiaPath)(Etlshape_qHy), shapeExplodeqQk, fValue_qf, bool_qY);
+                    return ExplodePathToLinesPolylinesAndArcs((LorderiaPath)(Etlshape_qHy), shapeExplodeqQk, fValue_qf, bool_qY);
                 case LorderiaShapeType.BezierPath:
-                    return function_qj2((LorderiaBezierPath)(Etlshape_qHy), shapeExplodeqQk.ResultShapes, fValue_qf);
+                    return AddBezierPathAsPolyline((LorderiaBezierPath)(Etlshape_qHy), shapeExplodeqQk.ResultShapes, fValue_qf);
                 case LorderiaShapeType.BCurvePath:
-                    return function_qj3BCurve((CalvaLio.Shapes.LorderiaBCurvePath)(Etlshape_qHy),
+                    return AddBCurvePathAsPolyline((CalvaLio.Shapes.LorderiaBCurvePath)(Etlshape_qHy),
                                               shapeExplodeqQk.ResultShapes,
                                               fValue_qf);
                 case LorderiaShapeType.Group:    //同时支持组图元的分解           
-                    return function_qAlp((LorderiaGroup)(Etlshape_qHy), shapeExplodeqQk, fValue_qf, bool_qY);
-                // Nested Text goes through function_qJe, which rebuilds outlines from the loaded
+                    return ExplodeGroupToLinesPolylinesAndArcs((LorderiaGroup)(Etlshape_qHy), shapeExplodeqQk, fValue_qf, bool_qY);
+                // Nested Text goes through ExplodeTextToLinesPolylinesAndArcs, which rebuilds outlines from the loaded
                 // glyph data, unlike the top-level path.
                 case LorderiaShapeType.Text:
-                    return function_qJe((LorderiaText)(Etlshape_qHy), shapeExplodeqQk, bool_qY);
+                    return ExplodeTextToLinesPolylinesAndArcs((LorderiaText)(Etlshape_qHy), shapeExplodeqQk, bool_qY);
                 case LorderiaShapeType.PathText:    //同时支持组图元的分解          
                     return ExplodePathText((LorderiaPathText)(Etlshape_qHy), shapeExplodeqQk, bool_qY);
                 case LorderiaShapeType.Spiral:
-                    return function_qFJ((LorderiaSpiral)(Etlshape_qHy), shapeExplodeqQk, fValue_qf);
+                    return ExplodeSpiralToPolyline((LorderiaSpiral)(Etlshape_qHy), shapeExplodeqQk, fValue_qf);
                 case LorderiaShapeType.Logo:
                     return ExplodeLogo((LorderiaLogo)(Etlshape_qHy), shapeExplodeqQk, fValue_qf);
                 case LorderiaShapeType.Barcode:
                     return ExplodeDotBarCode((LorderiaBarcode)(Etlshape_qHy), shapeExplodeqQk);
                 case LorderiaShapeType.Hatch:
-                    return function_qjT((LorderiaHatch)(Etlshape_qHy), shapeExplodeqQk, fValue_qf);
+                    return ExplodeHatchToPolylinesAndArcs((LorderiaHatch)(Etlshape_qHy), shapeExplodeqQk, fValue_qf);
                 case LorderiaShapeType.RectangularArray:
-                    return function_q5oD((LorderiaRectangularArray)(Etlshape_qHy), shapeExplodeqQk, fValue_qf, bool_qY);
+                    return ExplodeRectangularArrayToLinesPolylinesAndArcs((LorderiaRectangularArray)(Etlshape_qHy), shapeExplodeqQk, fValue_qf, bool_qY);
                 case LorderiaShapeType.PolarArray:
-                    return function_qU6((LorderiaPolarArray)(Etlshape_qHy), shapeExplodeqQk, fValue_qf, bool_qY);
+                    return ExplodePolarArrayToLinesPolylinesAndArcs((LorderiaPolarArray)(Etlshape_qHy), shapeExplodeqQk, fValue_qf, bool_qY);
                 case LorderiaShapeType.SimpleText:
-                    return function_qX((LorderiaSimpleText)(Etlshape_qHy), shapeExplodeqQk, bool_qY);
+                    return ExplodeSimpleTextToLinesPolylinesAndArcs((LorderiaSimpleText)(Etlshape_qHy), shapeExplodeqQk, bool_qY);
             }
             return false;
         }
         #endregion
 
-        #region function_qAlp——对组的分解
+        #region ExplodeGroupToLinesPolylinesAndArcs——对组的分解
         /// <summary>
         /// 对图元组的分解
         /// </summary>
@@ -156,7 +156,7 @@ namespace Lorderia.Framework.Algorithms
         /// <param name="fValue_qSH"></param>
         /// <param name="bool_qj"></param>
         /// <returns></returns>
-        private static bool function_qAlp(LorderiaGroup LorderiaGroup_qX, ShapeExplodeResult ShapeExplode_qiN, float fValue_qSH, bool bool_qj)
+        private static bool ExplodeGroupToLinesPolylinesAndArcs(LorderiaGroup LorderiaGroup_qX, ShapeExplodeResult ShapeExplode_qiN, float fValue_qSH, bool bool_qj)
         {
             // Every child is exploded in turn. Any child that fails is recorded as non-matching,
             // and is also kept in the result when bool_qj is true. Two separate clones are made so
@@ -164,7 +164,7 @@ namespace Lorderia.Framework.Algorithms
             // if it is empty.
             foreach (LorderiaShape e in LorderiaGroup_qX.ShapeList)
             {
-                bool bool_qv = function_qoED(e, ShapeExplode_qiN, fValue_qSH, bool_qj);
+                bool bool_qv = ExplodeChildToLinesPolylinesAndArcs(e, ShapeExplode_qiN, fValue_qSH, bool_qj);
                 //若分解返回失败意味着分解的目的图元与选择的分解类型不符
                 if (!bool_qv)
                 {
@@ -177,7 +177,7 @@ namespace Lorderia.Framework.Algorithms
         }
         #endregion
 
-        # region function_q5oD——对阵列图元的分解
+        # region ExplodeRectangularArrayToLinesPolylinesAndArcs——对阵列图元的分解
         /// <summary>
         /// 对矩型阵列图元的分解
         /// </summary>
@@ -186,14 +186,14 @@ namespace Lorderia.Framework.Algorithms
         /// <param name="fValue_qU"></param>
         /// <param name="bool_qI"></param>
         /// <returns></returns>
-        private static bool function_q5oD(LorderiaRectangularArray RectArray_q5, ShapeExplodeResult shapeExplode_qXMR, float fValue_qU, bool bool_qI)
+        private static bool ExplodeRectangularArrayToLinesPolylinesAndArcs(LorderiaRectangularArray RectArray_q5, ShapeExplodeResult shapeExplode_qXMR, float fValue_qU, bool bool_qI)
         {
             // The array supplies its expanded copies. Each one is treated like a group child, and
             // the array always reports success.
             IEnumerable<LorderiaShape> enu_qO = RectArray_q5.ExplodedArrayShapes;
             foreach (LorderiaShape e in enu_qO)
             {
-                bool bool_qB = function_qoED(e, shapeExplode_qXMR, fValue_qU, bool_qI);
+                bool bool_qB = ExplodeChildToLinesPolylinesAndArcs(e, shapeExplode_qXMR, fValue_qU, bool_qI);
                 //若分解返回失败意味着分解的目的图元与选择的分解类型不符
                 if (!bool_qB)
                 {
@@ -212,14 +212,14 @@ namespace Lorderia.Framework.Algorithms
         /// <param name="fValue_qfA"></param>
         /// <param name="bool_q1W"></param>
         /// <returns></returns>
-        private static bool function_qU6(LorderiaPolarArray PolarArray_qCb, ShapeExplodeResult ShapeExplode_qVG, float fValue_qfA, bool bool_q1W)
+        private static bool ExplodePolarArrayToLinesPolylinesAndArcs(LorderiaPolarArray PolarArray_qCb, ShapeExplodeResult ShapeExplode_qVG, float fValue_qfA, bool bool_q1W)
         {
             // Same handling as the rectangular array, applied to the polar array's expanded
             // copies.
             IEnumerable<LorderiaShape> enu_qO = PolarArray_qCb.ExplodedArrayShapes;
             foreach (LorderiaShape e in enu_qO)
             {
-                bool bool_qB = function_qoED(e, ShapeExplode_qVG, fValue_qfA, bool_q1W);
+                bool bool_qB = ExplodeChildToLinesPolylinesAndArcs(e, ShapeExplode_qVG, fValue_qfA, bool_q1W);
                 //若分解返回失败意味着分解的目的图元与选择的分解类型不符
                 if (!bool_qB)
                 {
@@ -232,7 +232,7 @@ namespace Lorderia.Framework.Algorithms
         }
         #endregion
 
-        #region function_qjT——点阵图元的分解
+        #region ExplodeHatchToPolylinesAndArcs——点阵图元的分解
         /// <summary>
         /// 分解点阵图型为多个折线和（椭圆）弧的图元
         /// </summary>
@@ -240,24 +240,24 @@ namespace Lorderia.Framework.Algorithms
         /// <param name="ShapeExplode_qj"></param>
         /// <param name="fValue_qxa"></param>
         /// <returns></returns>
-        private static bool function_qjT(LorderiaHatch LorderiaHatch_qLo, ShapeExplodeResult ShapeExplode_qj, float fValue_qxa)
+        private static bool ExplodeHatchToPolylinesAndArcs(LorderiaHatch LorderiaHatch_qLo, ShapeExplodeResult ShapeExplode_qj, float fValue_qxa)
         {
-            // The hatch's loaded data uses the same opcode stream that function_qW4x parses. A
+            // The hatch's loaded data uses the same opcode stream that DecodeHatchDataToPolylinesAndArcs parses. A
             // hatch always reports success, even if it yields no shapes.
             float[] fValue_qXR = LorderiaHatch_qLo.GetLoadedData();
-            function_qW4x(fValue_qXR, ShapeExplode_qj.ResultShapes, fValue_qxa);
+            DecodeHatchDataToPolylinesAndArcs(fValue_qXR, ShapeExplode_qj.ResultShapes, fValue_qxa);
             return true;
         }
         #endregion
 
-        #region function_qW4x——解析已开发的逻辑信息缓冲区
+        #region DecodeHatchDataToPolylinesAndArcs——解析已开发的逻辑信息缓冲区
         /// <summary>
         /// 输入已初始化的数据缓冲区，得到运算后的点数据
         /// </summary>
         /// <param name="fValue_qXR"></param>
         /// <param name="ListLorderiaShape_qNt"></param>
         /// <param name="fValue_qmeth"></param>
-        private static void function_qW4x(float[] fValue_qXR, IList<LorderiaShape> ListLorderiaShape_qNt, float fValue_qmeth)
+        private static void DecodeHatchDataToPolylinesAndArcs(float[] fValue_qXR, IList<LorderiaShape> ListLorderiaShape_qNt, float fValue_qmeth)
         {
             float fValue_qD, fValue_qio;
             fValue_qD = 0;
@@ -280,7 +280,7 @@ namespace Lorderia.Framework.Algorithms
 
                     if (LorderiaPolyline_qW != null && (fValue_qXR[i_qH + 1] != 0 || fValue_qXR[i_qH + 2] != 0))
                     {
-                        function_qiQ(LorderiaPolyline_qW, ListLorderiaShape_qNt);
+                        AddPolylineOrLine(LorderiaPolyline_qW, ListLorderiaShape_qNt);
                         LorderiaPolyline_qW = null;
                     }
                 }
@@ -303,7 +303,7 @@ namespace Lorderia.Framework.Algorithms
                             // arcs come out as separate shapes in drawing order.
                             if (LorderiaPolyline_qW != null)
                             {
-                                function_qiQ(LorderiaPolyline_qW, ListLorderiaShape_qNt);
+                                AddPolylineOrLine(LorderiaPolyline_qW, ListLorderiaShape_qNt);
                                 LorderiaPolyline_qW = null;
                             }
                             // The arc is built from the cursor position before the move. The
@@ -342,7 +342,7 @@ namespace Lorderia.Framework.Algorithms
                                 {
                                     LorderiaPolyline_qW = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
                                     LorderiaPolyline_qW.Vertices = ListEtlpoint_qM;
-                                    function_qiQ(LorderiaPolyline_qW, ListLorderiaShape_qNt);
+                                    AddPolylineOrLine(LorderiaPolyline_qW, ListLorderiaShape_qNt);
                                     LorderiaPolyline_qW = null;
                                 }
                             }
@@ -355,9 +355,9 @@ namespace Lorderia.Framework.Algorithms
                 fValue_qH = fValue_qD;
                 fValue_qy = fValue_qio;
             }
-            // Flushes the last open run. function_qiQ ignores null, so ending on a move or an arc
+            // Flushes the last open run. AddPolylineOrLine ignores null, so ending on a move or an arc
             // is fine.
-            function_qiQ(LorderiaPolyline_qW, ListLorderiaShape_qNt);
+            AddPolylineOrLine(LorderiaPolyline_qW, ListLorderiaShape_qNt);
         }
 
         /// <summary>
@@ -365,7 +365,7 @@ namespace Lorderia.Framework.Algorithms
         /// </summary>
         /// <param name="LorderiaPolyline_qW"></param>
         /// <param name="ListLorderiaShape_qoh"></param>
-        private static void function_qiQ(LorderiaPolyline LorderiaPolyline_qW, IList<LorderiaShape> ListLorderiaShape_qoh)
+        private static void AddPolylineOrLine(LorderiaPolyline LorderiaPolyline_qW, IList<LorderiaShape> ListLorderiaShape_qoh)
         {
             // Null input or a polyline with fewer than 2 vertices produces nothing. Exactly 2
             // vertices become a Line rather than a two-point Polyline.
@@ -444,12 +444,12 @@ namespace Lorderia.Framework.Algorithms
             List<LorderiaPoint> ListEtlpoint_qM = ((LorderiaPolyline)LorderiaLogo_qM).Vertices;
             for (int i_q3 = 0; i_q3 < ListEtlpoint_qM.Count; i_q3 += 2)
             {
-                function_qISzLDC(new List<LorderiaPoint>() { ListEtlpoint_qM[i_q3], ListEtlpoint_qM[i_q3 + 1] }, ShapeExplode_q3r);
+                AddPointsAsPolyline(new List<LorderiaPoint>() { ListEtlpoint_qM[i_q3], ListEtlpoint_qM[i_q3 + 1] }, ShapeExplode_q3r);
             }
             return true;
         }
         #endregion
-        #region function_qbv[备用的分解算法，不用]
+        #region ExplodeLogoToPolylinesAndArcs[备用的分解算法，不用]
         /// <summary>
         /// 对逻辑图元的分解
         /// </summary>
@@ -457,7 +457,7 @@ namespace Lorderia.Framework.Algorithms
         /// <param name="ShapeExplode_q3r"></param>
         /// <param name="fValue_qQV"></param>
         /// <returns></returns>
-        private static bool function_qbv(LorderiaLogo LorderiaLogo_qM, ShapeExplodeResult ShapeExplode_q3r, float fValue_qQV)
+        private static bool ExplodeLogoToPolylinesAndArcs(LorderiaLogo LorderiaLogo_qM, ShapeExplodeResult ShapeExplode_q3r, float fValue_qQV)
         {
             // Without both CBN corners there is no source bounding box to scale from, so the logo
             // is not exploded.
@@ -497,10 +497,10 @@ namespace Lorderia.Framework.Algorithms
                 float param_qU = 0.0f;
                 // The arc-to-polyline tolerance is derived from fValue_qQV and the full matrix, so
                 // the precision follows the final scale.
-                param_qU = function_qK(fValue_qQV, aMatrix_q7b);
+                param_qU = GetHatchWidthMultiplier(fValue_qQV, aMatrix_q7b);
                 for (int i_q3 = 0; i_q3 < fValue_qXR.Length; i_q3 += 3)
                 {
-                    // Unlike function_qW4x, the pen is advanced before the point is added, and the
+                    // Unlike DecodeHatchDataToPolylinesAndArcs, the pen is advanced before the point is added, and the
                     // first vertex of a run is the position before the segment. All points carry
                     // the logo's Z.
                     if (fValue_qXR[i_q3] == 41)  //绘制任意线
@@ -526,13 +526,13 @@ namespace Lorderia.Framework.Algorithms
                             }
                             fValue_qH = fValue_qH + fValue_qXR[i_q3 + 1];
                             fValue_qy = fValue_qy + fValue_qXR[i_q3 + 2];
-                            function_qISz(ListEtlpoint_qUA, aMatrix_q7b, ShapeExplode_q3r);
+                            AddTransformedPointsAsPolyline(ListEtlpoint_qUA, aMatrix_q7b, ShapeExplode_q3r);
                             ListEtlpoint_qUA = new List<LorderiaPoint>();
                         }
                         else
                             if (fValue_qXR[i_q3] == 466)  //绘制点
                             {
-                                function_qISz(ListEtlpoint_qUA, aMatrix_q7b, ShapeExplode_q3r);
+                                AddTransformedPointsAsPolyline(ListEtlpoint_qUA, aMatrix_q7b, ShapeExplode_q3r);
                                 ListEtlpoint_qUA = new List<LorderiaPoint>();
                                 fValue_qH = fValue_qH + fValue_qXR[i_q3 + 1];
                                 fValue_qy = fValue_qy + fValue_qXR[i_q3 + 2];
@@ -548,7 +548,7 @@ namespace Lorderia.Framework.Algorithms
                             else
                                 if (fValue_qXR[i_q3] == 42)  //绘制圆弧
                                 {
-                                    function_qISz(ListEtlpoint_qUA, aMatrix_q7b, ShapeExplode_q3r);
+                                    AddTransformedPointsAsPolyline(ListEtlpoint_qUA, aMatrix_q7b, ShapeExplode_q3r);
                                     ListEtlpoint_qUA = new List<LorderiaPoint>();
                                     LorderiaEllipticalArc LorderiaArc_qf = LogoUtil.ArcFromCbn(fValue_qH, fValue_qy, fValue_qXR[i_q3 + 1], fValue_qXR[i_q3 + 2], fValue_qXR[i_q3 + 3], fValue_qXR[i_q3 + 4]);
                                     // ArcFromCbn returns its angles in radians. They are converted
@@ -570,7 +570,7 @@ namespace Lorderia.Framework.Algorithms
                                 }
                     }
                 }
-                function_qISz(ListEtlpoint_qUA, aMatrix_q7b, ShapeExplode_q3r);
+                AddTransformedPointsAsPolyline(ListEtlpoint_qUA, aMatrix_q7b, ShapeExplode_q3r);
                 return true;
 
             }
@@ -581,7 +581,7 @@ namespace Lorderia.Framework.Algorithms
         /// </summary>
         /// <param name="ListLorderiaPoint_qYjc"></param>
         /// <param name="ShapeExplode_qnr"></param>
-        private static void function_qISzLDC(List<LorderiaPoint> ListLorderiaPoint_qYjc, ShapeExplodeResult ShapeExplode_qnr)
+        private static void AddPointsAsPolyline(List<LorderiaPoint> ListLorderiaPoint_qYjc, ShapeExplodeResult ShapeExplode_qnr)
         {
             // Exactly two points become a Line. Any other count, including 0 or 1, becomes a
             // polyline that wraps the caller's list without copying it.
@@ -602,7 +602,7 @@ namespace Lorderia.Framework.Algorithms
         /// </summary>
         /// <param name="ListLorderiaPoint_qYjc"></param>
         /// <param name="ShapeExplode_qnr"></param>
-        private static void function_qISz(List<LorderiaPoint> ListLorderiaPoint_qYjc, System.Drawing.Drawing2D.Matrix aMatrix, ShapeExplodeResult ShapeExplode_qnr)
+        private static void AddTransformedPointsAsPolyline(List<LorderiaPoint> ListLorderiaPoint_qYjc, System.Drawing.Drawing2D.Matrix aMatrix, ShapeExplodeResult ShapeExplode_qnr)
         {
             // Points are transformed on an array copy, and 1 point produces nothing. The caller's
             // list is replaced afterwards anyway.
@@ -635,7 +635,7 @@ namespace Lorderia.Framework.Algorithms
         #endregion
 
         #region 上层图元的分解方法split中用到
-        #region function_qo5S
+        #region ExplodePathToLinesPolylinesAndArcs
         /// <summary>
         /// 对路径的分解
         /// </summary>
@@ -644,14 +644,14 @@ namespace Lorderia.Framework.Algorithms
         /// <param name="fValue_qV"></param>
         /// <param name="bool_qw"></param>
         /// <returns></returns>
-        private static bool function_qo5S(LorderiaPath LorderiaPath_qSy, ShapeExplodeResult ShapeExplode_q8dVC, float fValue_qV, bool bool_qw)
+        private static bool ExplodePathToLinesPolylinesAndArcs(LorderiaPath LorderiaPath_qSy, ShapeExplodeResult ShapeExplode_q8dVC, float fValue_qV, bool bool_qw)
         {
             // The path is first split into its component shapes. Each one is exploded like a group
             // child, and the path always reports success.
-            List<LorderiaShape> ListLorderiaShape_qH = function_qBR(LorderiaPath_qSy);
+            List<LorderiaShape> ListLorderiaShape_qH = ExplodePathToShapes(LorderiaPath_qSy);
             foreach (LorderiaShape ct_qi in ListLorderiaShape_qH)
             {
-                bool bool_qn = function_qoED(ct_qi, ShapeExplode_q8dVC, fValue_qV, bool_qw);
+                bool bool_qn = ExplodeChildToLinesPolylinesAndArcs(ct_qi, ShapeExplode_q8dVC, fValue_qV, bool_qw);
                 //若分解返回失败意味着分解的目的图元与选择的分解类型不符
                 if (!bool_qn)
                 {
@@ -665,8 +665,8 @@ namespace Lorderia.Framework.Algorithms
 
         #endregion
 
-        #region function_qX  SimpleText
-        private static bool function_qX(LorderiaSimpleText LorderiaSimpleText_qP, ShapeExplodeResult ShapeExplode_qz, bool bool_qiX)
+        #region ExplodeSimpleTextToLinesPolylinesAndArcs  SimpleText
+        private static bool ExplodeSimpleTextToLinesPolylinesAndArcs(LorderiaSimpleText LorderiaSimpleText_qP, ShapeExplodeResult ShapeExplode_qz, bool bool_qiX)
         {
 
             // Copies only X and Y, so Z is dropped and later edits do not touch the text's own
@@ -703,7 +703,7 @@ namespace Lorderia.Framework.Algorithms
                     else
                     {
                         ListEtlpoint_qYj.Add(Vertices[i_qx]);
-                        function_qISzLDC(ListEtlpoint_qYj, ShapeExplode_q3r);
+                        AddPointsAsPolyline(ListEtlpoint_qYj, ShapeExplode_q3r);
                         ListEtlpoint_qYj = new List<LorderiaPoint>();
                         ListEtlpoint_qYj.Add(Vertices[i_qx + 1]);
                     }
@@ -711,7 +711,7 @@ namespace Lorderia.Framework.Algorithms
                 // The last vertex closes the final stroke. An empty vertex list throws at
                 // Vertices[0], and that exception is reported as failure.
                 ListEtlpoint_qYj.Add(Vertices[Vertices.Count - 1]);
-                function_qISzLDC(ListEtlpoint_qYj, ShapeExplode_q3r);
+                AddPointsAsPolyline(ListEtlpoint_qYj, ShapeExplode_q3r);
             }
             catch (Exception)
             {
@@ -721,7 +721,7 @@ namespace Lorderia.Framework.Algorithms
         }
         #endregion
 
-        #region function_qJe   Text
+        #region ExplodeTextToLinesPolylinesAndArcs   Text
         /// <summary>
         /// 文本的分解
         /// </summary>
@@ -729,7 +729,7 @@ namespace Lorderia.Framework.Algorithms
         /// <param name="ShapeExplode_q1"></param>
         /// <param name="bool_qf"></param>
         /// <returns></returns>
-        private static bool function_qJe(LorderiaText LorderiaText_qR, ShapeExplodeResult ShapeExplode_q1, bool bool_qf)
+        private static bool ExplodeTextToLinesPolylinesAndArcs(LorderiaText LorderiaText_qR, ShapeExplodeResult ShapeExplode_q1, bool bool_qf)
         {
             float fValue_qP = LorderiaText_qR.Location.Z;
             Matrix aMatrix_q7b = new Matrix();
@@ -758,7 +758,7 @@ namespace Lorderia.Framework.Algorithms
                             ShapeExplode_q1.ResultShapes.Add(ListLorderiaShape_qcV[i_q3].Clone());
                         break;
                     case LorderiaShapeType.Polyline:
-                        function_qiGh((LorderiaPolyline)ListLorderiaShape_qcV[i_q3], fValue_qP);
+                        SetPolylineZ((LorderiaPolyline)ListLorderiaShape_qcV[i_q3], fValue_qP);
                         ShapeExplode_q1.ResultShapes.Add(ListLorderiaShape_qcV[i_q3]);
                         break;
                     case LorderiaShapeType.EllipticalArc:
@@ -766,7 +766,7 @@ namespace Lorderia.Framework.Algorithms
                         ShapeExplode_q1.ResultShapes.Add(ListLorderiaShape_qcV[i_q3]);
                         break;
                     case LorderiaShapeType.Line:
-                        function_qmSyQ((LorderiaLine)ListLorderiaShape_qcV[i_q3], fValue_qP);
+                        SetLineZ((LorderiaLine)ListLorderiaShape_qcV[i_q3], fValue_qP);
                         ShapeExplode_q1.ResultShapes.Add(ListLorderiaShape_qcV[i_q3]);
                         break;
                 }

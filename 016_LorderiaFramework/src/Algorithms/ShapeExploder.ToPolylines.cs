@@ -19,7 +19,7 @@ namespace Lorderia.Framework.Algorithms
         /// Archimedean spiral from the inner to the outer radius, then outer circle repeats. Pitch
         /// must be non-zero. The step never exceeds a quarter of the pitch.
         /// </summary>
-        private static List<float> function_qzeL(LorderiaSpiral lorderiaSpiral_qAL, float fValue_q8HU)
+        private static List<float> SampleSpiral(LorderiaSpiral lorderiaSpiral_qAL, float fValue_q8HU)
         {
             // Radii divided by pitch give the spiral parameter in turns, where radius = pitch *
             // parameter.
@@ -219,47 +219,47 @@ namespace Lorderia.Framework.Algorithms
 
         /// <summary>
         /// Dispatches one top-level shape. A top-level Polyline returns false, which leaves it to
-        /// the caller, whereas function_qB below copies it.
+        /// the caller, whereas ExplodeChildToPolylines below copies it.
         /// </summary>
-        private static bool function_qgU(LorderiaShape LorderiaShape_qw, ShapeExplodeResult ShapeExplode_qEa, float fValue_qQW, bool bool_qw)
+        private static bool ExplodeShapeToPolylines(LorderiaShape LorderiaShape_qw, ShapeExplodeResult ShapeExplode_qEa, float fValue_qQW, bool bool_qw)
         {
             switch (LorderiaShape_qw.ShapeType)
             {
                 case LorderiaShapeType.Polyline:
                     return false;
                 case LorderiaShapeType.EllipticalArc:
-                    return ShapeExploder.function_qjEGH((LorderiaEllipticalArc)LorderiaShape_qw,
+                    return ShapeExploder.SampleArcToPolyline((LorderiaEllipticalArc)LorderiaShape_qw,
                                                         ShapeExplode_qEa.ResultShapes,
                                                         fValue_qQW);
                 case LorderiaShapeType.Line:
-                    ShapeExploder.function_qEfR((LorderiaLine)LorderiaShape_qw, ShapeExplode_qEa.ResultShapes);
+                    ShapeExploder.AddLineAsPolyline((LorderiaLine)LorderiaShape_qw, ShapeExplode_qEa.ResultShapes);
                     return true;
                 case LorderiaShapeType.Path:
-                    return ShapeExploder.function_q3((LorderiaPath)LorderiaShape_qw, ShapeExplode_qEa,
+                    return ShapeExploder.ExplodePathToPolyline((LorderiaPath)LorderiaShape_qw, ShapeExplode_qEa,
                                                      fValue_qQW, bool_qw);
                 case LorderiaShapeType.BezierPath:
-                    return ShapeExploder.function_qj2((LorderiaBezierPath)LorderiaShape_qw,
+                    return ShapeExploder.AddBezierPathAsPolyline((LorderiaBezierPath)LorderiaShape_qw,
                                                       ShapeExplode_qEa.ResultShapes, fValue_qQW);
                 case LorderiaShapeType.Group:
-                    return ShapeExploder.function_qcB((LorderiaGroup)LorderiaShape_qw, ShapeExplode_qEa, fValue_qQW, bool_qw);
+                    return ShapeExploder.ExplodeGroupToPolylines((LorderiaGroup)LorderiaShape_qw, ShapeExplode_qEa, fValue_qQW, bool_qw);
                 case LorderiaShapeType.Text:
-                    return ShapeExploder.function_qR6((LorderiaText)LorderiaShape_qw, ShapeExplode_qEa, fValue_qQW, bool_qw);
+                    return ShapeExploder.ExplodeTextToPolylines((LorderiaText)LorderiaShape_qw, ShapeExplode_qEa, fValue_qQW, bool_qw);
                 case LorderiaShapeType.PathText:
-                    return ShapeExploder.function_ql8((LorderiaPathText)LorderiaShape_qw, ShapeExplode_qEa, fValue_qQW, bool_qw);
+                    return ShapeExploder.ExplodePathTextToPolylines((LorderiaPathText)LorderiaShape_qw, ShapeExplode_qEa, fValue_qQW, bool_qw);
                 case LorderiaShapeType.Spiral:
-                    return ShapeExploder.function_qFJ((LorderiaSpiral)LorderiaShape_qw, ShapeExplode_qEa, fValue_qQW);
+                    return ShapeExploder.ExplodeSpiralToPolyline((LorderiaSpiral)LorderiaShape_qw, ShapeExplode_qEa, fValue_qQW);
                 case LorderiaShapeType.Logo:
-                    return ShapeExploder.function_qt((LorderiaLogo)LorderiaShape_qw, ShapeExplode_qEa, fValue_qQW);
+                    return ShapeExploder.ExplodeLogoToPolylines((LorderiaLogo)LorderiaShape_qw, ShapeExplode_qEa, fValue_qQW);
                 case LorderiaShapeType.Barcode:
-                    return ShapeExploder.function_qKww((LorderiaBarcode)LorderiaShape_qw, ShapeExplode_qEa, bool_qw);
+                    return ShapeExploder.ExplodeBarcodeToPolylines((LorderiaBarcode)LorderiaShape_qw, ShapeExplode_qEa, bool_qw);
                 case LorderiaShapeType.Hatch:
-                    return ShapeExploder.function_qm((LorderiaHatch)LorderiaShape_qw, ShapeExplode_qEa, fValue_qQW);
+                    return ShapeExploder.ExplodeHatchToPolylines((LorderiaHatch)LorderiaShape_qw, ShapeExplode_qEa, fValue_qQW);
                 case LorderiaShapeType.RectangularArray:
-                    return ShapeExploder.function_qAX((LorderiaRectangularArray)LorderiaShape_qw, ShapeExplode_qEa, fValue_qQW, bool_qw);
+                    return ShapeExploder.ExplodeRectangularArrayToPolylines((LorderiaRectangularArray)LorderiaShape_qw, ShapeExplode_qEa, fValue_qQW, bool_qw);
                 case LorderiaShapeType.PolarArray:
-                    return ShapeExploder.function_qn((LorderiaPolarArray)LorderiaShape_qw, ShapeExplode_qEa, fValue_qQW, bool_qw);
+                    return ShapeExploder.ExplodePolarArrayToPolylines((LorderiaPolarArray)LorderiaShape_qw, ShapeExplode_qEa, fValue_qQW, bool_qw);
                 case LorderiaShapeType.SimpleText:
-                    return ShapeExploder.function_qYl((LorderiaSimpleText)LorderiaShape_qw, ShapeExplode_qEa, fValue_qQW, bool_qw);
+                    return ShapeExploder.ExplodeSimpleTextToPolylines((LorderiaSimpleText)LorderiaShape_qw, ShapeExplode_qEa, fValue_qQW, bool_qw);
                 default:
                     return false;
             }
@@ -269,7 +269,7 @@ namespace Lorderia.Framework.Algorithms
         /// Used for children of groups and arrays, where polylines are cloned through unchanged so
         /// that they reach the result.
         /// </summary>
-        private static bool function_qB(LorderiaShape LorderiaShape_qPB, ShapeExplodeResult ShapeExplode_q7, float fValue_q9W, bool bool_qb7)
+        private static bool ExplodeChildToPolylines(LorderiaShape LorderiaShape_qPB, ShapeExplodeResult ShapeExplode_q7, float fValue_q9W, bool bool_qb7)
         {
             switch (LorderiaShape_qPB.ShapeType)
             {
@@ -280,44 +280,44 @@ namespace Lorderia.Framework.Algorithms
                         return true;
                     }
                 case LorderiaShapeType.EllipticalArc:
-                    return ShapeExploder.function_qjEGH((LorderiaEllipticalArc)LorderiaShape_qPB,
+                    return ShapeExploder.SampleArcToPolyline((LorderiaEllipticalArc)LorderiaShape_qPB,
                                                         ShapeExplode_q7.ResultShapes,
                                                         fValue_q9W);
                 case LorderiaShapeType.Line:
-                    ShapeExploder.function_qEfR((LorderiaLine)LorderiaShape_qPB, ShapeExplode_q7.ResultShapes);
+                    ShapeExploder.AddLineAsPolyline((LorderiaLine)LorderiaShape_qPB, ShapeExplode_q7.ResultShapes);
                     return true;
                 case LorderiaShapeType.Path:
-                    return ShapeExploder.function_q3((LorderiaPath)LorderiaShape_qPB, ShapeExplode_q7,
+                    return ShapeExploder.ExplodePathToPolyline((LorderiaPath)LorderiaShape_qPB, ShapeExplode_q7,
                                                      fValue_q9W, bool_qb7);
                 case LorderiaShapeType.BezierPath:
-                    return ShapeExploder.function_qj2((LorderiaBezierPath)LorderiaShape_qPB,
+                    return ShapeExploder.AddBezierPathAsPolyline((LorderiaBezierPath)LorderiaShape_qPB,
                                                       ShapeExplode_q7.ResultShapes, fValue_q9W);
                 case LorderiaShapeType.Group:
-                    return ShapeExploder.function_qcB((LorderiaGroup)LorderiaShape_qPB, ShapeExplode_q7, fValue_q9W,
+                    return ShapeExploder.ExplodeGroupToPolylines((LorderiaGroup)LorderiaShape_qPB, ShapeExplode_q7, fValue_q9W,
                                                       bool_qb7);
                 case LorderiaShapeType.Text:
-                    return ShapeExploder.function_qR6((LorderiaText)LorderiaShape_qPB, ShapeExplode_q7, fValue_q9W,
+                    return ShapeExploder.ExplodeTextToPolylines((LorderiaText)LorderiaShape_qPB, ShapeExplode_q7, fValue_q9W,
                                                       bool_qb7);
                 case LorderiaShapeType.PathText:
-                    return ShapeExploder.function_ql8((LorderiaPathText)LorderiaShape_qPB, ShapeExplode_q7,
+                    return ShapeExploder.ExplodePathTextToPolylines((LorderiaPathText)LorderiaShape_qPB, ShapeExplode_q7,
                                                       fValue_q9W, bool_qb7);
                 case LorderiaShapeType.Spiral:
-                    return ShapeExploder.function_qFJ((LorderiaSpiral)LorderiaShape_qPB, ShapeExplode_q7, fValue_q9W);
+                    return ShapeExploder.ExplodeSpiralToPolyline((LorderiaSpiral)LorderiaShape_qPB, ShapeExplode_q7, fValue_q9W);
                 case LorderiaShapeType.Logo:
-                    return ShapeExploder.function_qt((LorderiaLogo)LorderiaShape_qPB, ShapeExplode_q7, fValue_q9W);
+                    return ShapeExploder.ExplodeLogoToPolylines((LorderiaLogo)LorderiaShape_qPB, ShapeExplode_q7, fValue_q9W);
                 case LorderiaShapeType.Barcode:
-                    return ShapeExploder.function_qKww((LorderiaBarcode)LorderiaShape_qPB, ShapeExplode_q7,
+                    return ShapeExploder.ExplodeBarcodeToPolylines((LorderiaBarcode)LorderiaShape_qPB, ShapeExplode_q7,
                                                        bool_qb7);
                 case LorderiaShapeType.Hatch:
-                    return ShapeExploder.function_qm((LorderiaHatch)LorderiaShape_qPB, ShapeExplode_q7, fValue_q9W);
+                    return ShapeExploder.ExplodeHatchToPolylines((LorderiaHatch)LorderiaShape_qPB, ShapeExplode_q7, fValue_q9W);
                 case LorderiaShapeType.RectangularArray:
-                    return ShapeExploder.function_qAX((LorderiaRectangularArray)LorderiaShape_qPB,
+                    return ShapeExploder.ExplodeRectangularArrayToPolylines((LorderiaRectangularArray)LorderiaShape_qPB,
                                                       ShapeExplode_q7, fValue_q9W, bool_qb7);
                 case LorderiaShapeType.PolarArray:
-                    return ShapeExploder.function_qn((LorderiaPolarArray)LorderiaShape_qPB, ShapeExplode_q7,
+                    return ShapeExploder.ExplodePolarArrayToPolylines((LorderiaPolarArray)LorderiaShape_qPB, ShapeExplode_q7,
                                                      fValue_q9W, bool_qb7);
                 case LorderiaShapeType.SimpleText:
-                    return ShapeExploder.function_qYl((LorderiaSimpleText)LorderiaShape_qPB,
+                    return ShapeExploder.ExplodeSimpleTextToPolylines((LorderiaSimpleText)LorderiaShape_qPB,
                                                       ShapeExplode_q7, fValue_q9W, bool_qb7);
 
             }
@@ -325,7 +325,7 @@ namespace Lorderia.Framework.Algorithms
             return false;
         }
 
-        private static void function_qEfR(LorderiaLine LorderiaLine_qe, IList<LorderiaShape> ListLorderiaShape_qQ)
+        private static void AddLineAsPolyline(LorderiaLine LorderiaLine_qe, IList<LorderiaShape> ListLorderiaShape_qQ)
         {
             LorderiaPolyline polyline = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
             polyline.Vertices.Add(LorderiaLine_qe.StartPoint.Clone());
@@ -338,7 +338,7 @@ namespace Lorderia.Framework.Algorithms
         /// Samples an elliptical arc into one polyline. Angles are in degrees. The tolerance-based
         /// step is computed, but it is then overwritten by a fixed 0.8° step.
         /// </summary>
-        private static bool function_qjEGH(LorderiaEllipticalArc LorderiaElliArc_q, IList<LorderiaShape> ListEtlshape_qfB, float fValue_qe)
+        private static bool SampleArcToPolyline(LorderiaEllipticalArc LorderiaElliArc_q, IList<LorderiaShape> ListEtlshape_qfB, float fValue_qe)
         {
             float float_qkh = LorderiaElliArc_q.MajorLength;
             float float_qKC1Y = LorderiaElliArc_q.MajorLength * LorderiaElliArc_q.RatioMinorMajor;
@@ -432,7 +432,7 @@ namespace Lorderia.Framework.Algorithms
             return true;
         }
         /// <summary>
-        /// Same sampling as function_qjEGH, but it keeps the tolerance-based step and smooths the
+        /// Same sampling as SampleArcToPolyline, but it keeps the tolerance-based step and smooths the
         /// points with the clamped tolerance before building the polyline.
         /// </summary>
         private static bool ProcessArcAboutPLT(LorderiaEllipticalArc LorderiaElliArc_q,
@@ -534,12 +534,12 @@ namespace Lorderia.Framework.Algorithms
         /// Explodes each child. Children that fail are recorded as not matching, and when bool_q6
         /// is set they are also copied into the result unchanged. The method always returns true.
         /// </summary>
-        private static bool function_qcB(LorderiaGroup etlgroup_q, ShapeExplodeResult ShapeExplode_qM,
+        private static bool ExplodeGroupToPolylines(LorderiaGroup etlgroup_q, ShapeExplodeResult ShapeExplode_qM,
                                          float fValue_qHE, bool bool_q6)
         {
             foreach (LorderiaShape current in etlgroup_q.ShapeList)
             {
-                if (!ShapeExploder.function_qB(current, ShapeExplode_qM, fValue_qHE, bool_q6))
+                if (!ShapeExploder.ExplodeChildToPolylines(current, ShapeExplode_qM, fValue_qHE, bool_q6))
                 {
                     ShapeExplode_qM.ResultShapesNotMatchingDestinationTypes.Add(current.Clone());
                     if (bool_q6)
@@ -555,12 +555,12 @@ namespace Lorderia.Framework.Algorithms
         /// Explodes each instance of the expanded rectangular array, with the same failure handling
         /// as groups.
         /// </summary>
-        private static bool function_qAX(LorderiaRectangularArray RectArray_q7, ShapeExplodeResult ShapeExplode_qu, float fValue_q, bool bool_qo)
+        private static bool ExplodeRectangularArrayToPolylines(LorderiaRectangularArray RectArray_q7, ShapeExplodeResult ShapeExplode_qu, float fValue_q, bool bool_qo)
         {
             IEnumerable<LorderiaShape> LorderiaShapes = RectArray_q7.ExplodedArrayShapes;
             foreach (LorderiaShape current in LorderiaShapes)
             {
-                if (!ShapeExploder.function_qB(current, ShapeExplode_qu, fValue_q, bool_qo))
+                if (!ShapeExploder.ExplodeChildToPolylines(current, ShapeExplode_qu, fValue_q, bool_qo))
                 {
                     ShapeExplode_qu.ResultShapesNotMatchingDestinationTypes.Add(current.Clone());
                     if (bool_qo)
@@ -573,14 +573,14 @@ namespace Lorderia.Framework.Algorithms
         }
 
         /// <summary>
-        /// Polar array counterpart of function_qAX.
+        /// Polar array counterpart of ExplodeRectangularArrayToPolylines.
         /// </summary>
-        private static bool function_qn(LorderiaPolarArray LorderiaPolarArray_qm,ShapeExplodeResult ShapeExplode_qCw, float fValue_qC, bool bool_qju)
+        private static bool ExplodePolarArrayToPolylines(LorderiaPolarArray LorderiaPolarArray_qm,ShapeExplodeResult ShapeExplode_qCw, float fValue_qC, bool bool_qju)
         {
             IEnumerable<LorderiaShape> LorderiaShapes = LorderiaPolarArray_qm.ExplodedArrayShapes;
             foreach (LorderiaShape current in LorderiaShapes)
             {
-                if (!ShapeExploder.function_qB(current, ShapeExplode_qCw, fValue_qC, bool_qju))
+                if (!ShapeExploder.ExplodeChildToPolylines(current, ShapeExplode_qCw, fValue_qC, bool_qju))
                 {
                     ShapeExplode_qCw.ResultShapesNotMatchingDestinationTypes.Add(current.Clone());
                     if (bool_qju)
@@ -592,10 +592,10 @@ namespace Lorderia.Framework.Algorithms
             return true;
         }
 
-        private static bool function_qm(LorderiaHatch LorderiaHatch_q23, ShapeExplodeResult ShapeExplode_q, float fValue_q2)
+        private static bool ExplodeHatchToPolylines(LorderiaHatch LorderiaHatch_q23, ShapeExplodeResult ShapeExplode_q, float fValue_q2)
         {
             float[] loadedData = LorderiaHatch_q23.GetLoadedData();
-            ShapeExploder.function_qz(loadedData, ShapeExplode_q.ResultShapes, fValue_q2);
+            ShapeExploder.DecodeHatchData(loadedData, ShapeExplode_q.ResultShapes, fValue_q2);
             return true;
         }
 
@@ -604,7 +604,7 @@ namespace Lorderia.Framework.Algorithms
         /// accumulates from the origin. An arc record uses five floats and therefore skips two
         /// more.
         /// </summary>
-        private static void function_qz(float[] fValue_qN, IList<LorderiaShape> ListLorderiaShape_qL, float fValue_qdhl)
+        private static void DecodeHatchData(float[] fValue_qN, IList<LorderiaShape> ListLorderiaShape_qL, float fValue_qdhl)
         {
             float float_q3uRs = 0f;
             float float_qf2xI = 0f;

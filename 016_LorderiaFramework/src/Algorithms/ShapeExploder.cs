@@ -30,7 +30,7 @@ namespace Lorderia.Framework.Algorithms
         /// <param name="lorderiaBezierPath1">the Bezier shape to explode</param>
         /// <param name="segmentSize"></param>
         /// <param name="listLorderiaPoint"></param>
-        private static void function_qYuYUIU(LorderiaBezierPath lorderiaBezierPath1, float segmentSize, List<LorderiaPoint> listLorderiaPoint)
+        private static void FlattenBezierPath(LorderiaBezierPath lorderiaBezierPath1, float segmentSize, List<LorderiaPoint> listLorderiaPoint)
         {
             // get a copy of the control points array
             List<LorderiaPoint> lstPoints = PointUtil.CreateClone(lorderiaBezierPath1.ControlPoints);
@@ -48,7 +48,7 @@ namespace Lorderia.Framework.Algorithms
 
                 // Each segment adds its own first and last point, so the shared endpoint between
                 // two neighbouring segments appears twice in the output list.
-                function_qEK(p0, p1, p2, p3, listLorderiaPoint, segmentSize);
+                FlattenCubicSegment(p0, p1, p2, p3, listLorderiaPoint, segmentSize);
             }
 
             // Smoothing runs over the whole output list, including any points the caller put there
@@ -57,7 +57,7 @@ namespace Lorderia.Framework.Algorithms
         }
 
 
-        private static void function_qYuYUIU(CalvaLio.Shapes.LorderiaBCurvePath lorderiaBezierPath1, float segmentSize, List<LorderiaPoint> listLorderiaPoint)
+        private static void FlattenBezierPath(CalvaLio.Shapes.LorderiaBCurvePath lorderiaBezierPath1, float segmentSize, List<LorderiaPoint> listLorderiaPoint)
         {
             // get a copy of the control points array
             List<LorderiaPoint> lstPoints = PointUtil.CreateClone(lorderiaBezierPath1.Vertices);
@@ -129,11 +129,11 @@ namespace Lorderia.Framework.Algorithms
                         // The step for span i comes from the points around it. For the last span,
                         // index i + 1 would run past the array, so the last three points are used
                         // instead.
-                        fstep = function_BCurve(0.1f, (System.Drawing.PointF)points[i - 1], (System.Drawing.PointF)points[i], (System.Drawing.PointF)points[i + 1]);
+                        fstep = GetBCurveStep(0.1f, (System.Drawing.PointF)points[i - 1], (System.Drawing.PointF)points[i], (System.Drawing.PointF)points[i + 1]);
                     }
                     else
                     {
-                        fstep = function_BCurve(0.1f, (System.Drawing.PointF)points[tmpCand - 3], (System.Drawing.PointF)points[tmpCand - 2], (System.Drawing.PointF)points[tmpCand - 1]);
+                        fstep = GetBCurveStep(0.1f, (System.Drawing.PointF)points[tmpCand - 3], (System.Drawing.PointF)points[tmpCand - 2], (System.Drawing.PointF)points[tmpCand - 1]);
                     }
                     if (i == tmpCand - 1)
                     {
@@ -182,7 +182,7 @@ namespace Lorderia.Framework.Algorithms
         /// of 0.1 gives a step of 0.1 / 7 ≈ 0.0143, or about 70 samples. If all three points are
         /// equal the length is 0 and the step is infinity, so the sampling loop runs only at s = 0.
         /// </summary>
-        private static float function_BCurve(float stepLength, System.Drawing.PointF lorderiaPoint1, System.Drawing.PointF lorderiaPoint2, System.Drawing.PointF lorderiaPoint3)
+        private static float GetBCurveStep(float stepLength, System.Drawing.PointF lorderiaPoint1, System.Drawing.PointF lorderiaPoint2, System.Drawing.PointF lorderiaPoint3)
         {
             float length = (float)(Math.Sqrt((lorderiaPoint1.X - lorderiaPoint2.X) * (lorderiaPoint1.X - lorderiaPoint2.X) + (lorderiaPoint1.Y - lorderiaPoint2.Y) * (lorderiaPoint1.Y - lorderiaPoint2.Y))
                 + Math.Sqrt((lorderiaPoint2.X - lorderiaPoint3.X) * (lorderiaPoint2.X - lorderiaPoint3.X) + (lorderiaPoint2.Y - lorderiaPoint3.Y) * (lorderiaPoint2.Y - lorderiaPoint3.Y)));
@@ -190,13 +190,13 @@ namespace Lorderia.Framework.Algorithms
             return (1 / (length / stepLength));
         }
 
-        private static void function_qEK(LorderiaPoint eltPt1, LorderiaPoint eltPt2, LorderiaPoint eltPt3, LorderiaPoint eltPt4, List<LorderiaPoint> ListLorderiaPoint, float segmentSize)
+        private static void FlattenCubicSegment(LorderiaPoint eltPt1, LorderiaPoint eltPt2, LorderiaPoint eltPt3, LorderiaPoint eltPt4, List<LorderiaPoint> ListLorderiaPoint, float segmentSize)
         {
             // The step is set so that one step covers about 0.1 drawing units of control-polygon
             // length. The control polygon is at least as long as the curve, so samples are no
             // farther apart than that along the curve. If all four points coincide, the step is
             // infinity and only the first sample is taken.
-            float step = function_qqym(0.1f, eltPt1, eltPt2, eltPt3, eltPt4);
+            float step = GetCubicStep(0.1f, eltPt1, eltPt2, eltPt3, eltPt4);
 
             LorderiaPoint Pt = new LorderiaPoint();
             // The start point is added here, and the loop adds it again at t = 0, so each segment
@@ -235,7 +235,7 @@ namespace Lorderia.Framework.Algorithms
             ListLorderiaPoint.Add(Pt.Clone());
         }
 
-        private static float function_qqym(float stepLength, LorderiaPoint lorderiaPoint1, LorderiaPoint lorderiaPoint2, LorderiaPoint lorderiaPoint3, LorderiaPoint lorderiaPoint4)
+        private static float GetCubicStep(float stepLength, LorderiaPoint lorderiaPoint1, LorderiaPoint lorderiaPoint2, LorderiaPoint lorderiaPoint3, LorderiaPoint lorderiaPoint4)
         {
             // This is the length of the control polygon P1-P2-P3-P4, used as an upper bound on the
             // length of the curve.
@@ -265,7 +265,7 @@ namespace Lorderia.Framework.Algorithms
         /// </summary>
         /// <param name="lorderiaPath1">The path to explode</param>
         /// <returns>The shapes that comprise the path</returns>
-        private static List<LorderiaShape> function_qBR(LorderiaPath lorderiaPath1)
+        private static List<LorderiaShape> ExplodePathToShapes(LorderiaPath lorderiaPath1)
         {
             // Returns new shapes, one for each subpath, plus a closing line when the path is
             // closed. The path itself is not changed.
@@ -327,7 +327,7 @@ namespace Lorderia.Framework.Algorithms
         /// </summary>
         /// <param name="EnumLorderiaShape">Shape tp add</param>
         /// <param name="List_lorderiaShape">The list to use</param>
-        private static void function_qSXA(IEnumerable<LorderiaShape> EnumLorderiaShape, IList<LorderiaShape> List_lorderiaShape)
+        private static void AddShapes(IEnumerable<LorderiaShape> EnumLorderiaShape, IList<LorderiaShape> List_lorderiaShape)
         {
             foreach (LorderiaShape lorderiaShape in EnumLorderiaShape)
             {
@@ -340,7 +340,7 @@ namespace Lorderia.Framework.Algorithms
         /// </summary>
         /// <param name="lorderiaPolyline1">The polyline to explode</param>
         /// <param name="zValue"></param>
-        private static void function_qiGh(LorderiaPolyline lorderiaPolyline1, float zValue)
+        private static void SetPolylineZ(LorderiaPolyline lorderiaPolyline1, float zValue)
         {
             // Despite its summary, this only sets every vertex to the given Z, changing the
             // polyline in place. It adds no shapes.
@@ -355,7 +355,7 @@ namespace Lorderia.Framework.Algorithms
         /// </summary>
         /// <param name="lorderiaLine">The line to explode.</param>
         /// <param name="zValue"></param>
-        private static void function_qmSyQ(LorderiaLine lorderiaLine, float zValue)
+        private static void SetLineZ(LorderiaLine lorderiaLine, float zValue)
         {
             // This sets both endpoints to the given Z, in place.
             lorderiaLine.StartPoint.Z = zValue;
@@ -367,7 +367,7 @@ namespace Lorderia.Framework.Algorithms
         /// </summary>
         /// <param name="lorderiaBarcode">A lorderiaBarcode object</param>
         /// <returns>the matrix</returns>
-        private static System.Drawing.Drawing2D.Matrix function_qOn(LorderiaBarcode lorderiaBarcode)
+        private static System.Drawing.Drawing2D.Matrix GetBarcodeMatrix(LorderiaBarcode lorderiaBarcode)
         {
             System.Drawing.Drawing2D.Matrix matrix = new System.Drawing.Drawing2D.Matrix();
             float fWidth;
@@ -427,7 +427,7 @@ namespace Lorderia.Framework.Algorithms
         /// <returns>
         /// The multiplier.
         /// </returns>
-        private static float function_qK(float hatchWidth, System.Drawing.Drawing2D.Matrix matrix)
+        private static float GetHatchWidthMultiplier(float hatchWidth, System.Drawing.Drawing2D.Matrix matrix)
         {
             // When they set a 1 unit in X and transfrom it then what is the distance between him and 0
             LorderiaPoint Pt = new LorderiaPoint(hatchWidth, 0);
@@ -479,19 +479,19 @@ namespace Lorderia.Framework.Algorithms
             {
                 case ExplodeOption.OneLevel:
 
-                    return function_qq(ListLorderiaShape, forceToExplode, minimumSegmentSize);
+                    return ExplodeOneLevel(ListLorderiaShape, forceToExplode, minimumSegmentSize);
 
                 case ExplodeOption.Lines:
-                    return function_qfem(ListLorderiaShape, forceToExplode, minimumSegmentSize);
+                    return ExplodeToLines(ListLorderiaShape, forceToExplode, minimumSegmentSize);
 
                 case ExplodeOption.LinesAndArcs:
-                    return function_q3(ListLorderiaShape, forceToExplode, minimumSegmentSize);
+                    return ExplodeToLinesAndArcs(ListLorderiaShape, forceToExplode, minimumSegmentSize);
 
                 case ExplodeOption.LinesPolylinesAndArcs:
-                    return function_qYv(ListLorderiaShape, forceToExplode, minimumSegmentSize);
+                    return ExplodeToLinesPolylinesAndArcs(ListLorderiaShape, forceToExplode, minimumSegmentSize);
 
                 case ExplodeOption.Polylines:
-                    return function_qdr(ListLorderiaShape, forceToExplode, minimumSegmentSize);
+                    return ExplodeToPolylines(ListLorderiaShape, forceToExplode, minimumSegmentSize);
                 default:
                     // An option value outside the ones handled returns null instead of a result.
                     return null;
@@ -525,19 +525,19 @@ namespace Lorderia.Framework.Algorithms
             {
                 case ExplodeOption.OneLevel:
 
-                    return function_qq(shapeList, forceToExplode, minimumSegmentSize);
+                    return ExplodeOneLevel(shapeList, forceToExplode, minimumSegmentSize);
 
                 case ExplodeOption.Lines:
-                    return function_qfem(shapeList, forceToExplode, minimumSegmentSize);
+                    return ExplodeToLines(shapeList, forceToExplode, minimumSegmentSize);
 
                 case ExplodeOption.LinesAndArcs:
-                    return function_q3(shapeList, forceToExplode, minimumSegmentSize);
+                    return ExplodeToLinesAndArcs(shapeList, forceToExplode, minimumSegmentSize);
 
                 case ExplodeOption.LinesPolylinesAndArcs:
-                    return function_qYv(shapeList, forceToExplode, minimumSegmentSize);
+                    return ExplodeToLinesPolylinesAndArcs(shapeList, forceToExplode, minimumSegmentSize);
 
                 case ExplodeOption.Polylines:
-                    return function_qdr(shapeList, forceToExplode, minimumSegmentSize);
+                    return ExplodeToPolylines(shapeList, forceToExplode, minimumSegmentSize);
                 default:
                     // An option value outside the ones handled returns null instead of a result.
                     return null;
@@ -545,20 +545,20 @@ namespace Lorderia.Framework.Algorithms
         }
 
         /// <summary>
-        /// Lines-only mode. Lines are never exploded further (see function_q1D), so a top-level
+        /// Lines-only mode. Lines are never exploded further (see ExplodeShapeToLines), so a top-level
         /// line always lands in NonExplodedShapes. It is still a valid output, so it is not listed
         /// as a mismatching type.
         /// </summary>
-        private static ShapeExplodeResult function_qfem(IEnumerable<LorderiaShape> shapes,
+        private static ShapeExplodeResult ExplodeToLines(IEnumerable<LorderiaShape> shapes,
           bool forceToExplode, float minimumSegmentSize)
         {
             ShapeExplodeResult explodeResult = new ShapeExplodeResult();
 
             foreach (LorderiaShape lorderiaShape in shapes)
             {
-                // function_q1D adds the exploded pieces directly to explodeResult, and the
+                // ExplodeShapeToLines adds the exploded pieces directly to explodeResult, and the
                 // original shape is recorded as exploded.
-                if (function_q1D(lorderiaShape, explodeResult, minimumSegmentSize, forceToExplode))
+                if (ExplodeShapeToLines(lorderiaShape, explodeResult, minimumSegmentSize, forceToExplode))
                 {
                     //the shape was able to break down to its lines.
 
@@ -585,14 +585,14 @@ namespace Lorderia.Framework.Algorithms
             return explodeResult;
         }
 
-        private static ShapeExplodeResult function_q3(IEnumerable<LorderiaShape> shapes,
+        private static ShapeExplodeResult ExplodeToLinesAndArcs(IEnumerable<LorderiaShape> shapes,
           bool forceToExplode, float minimumSegmentSize)
         {
             ShapeExplodeResult explodeResult = new ShapeExplodeResult();
 
             foreach (LorderiaShape lorderiaShape in shapes)
             {
-                if (function_qa0Sme(lorderiaShape, explodeResult, minimumSegmentSize,
+                if (ExplodeShapeToLinesAndArcs(lorderiaShape, explodeResult, minimumSegmentSize,
                   forceToExplode))
                 {
                     //if the shape got exploded.
@@ -621,14 +621,14 @@ namespace Lorderia.Framework.Algorithms
             return explodeResult;
         }
 
-        private static ShapeExplodeResult function_qYv(IEnumerable<LorderiaShape> shapes,
+        private static ShapeExplodeResult ExplodeToLinesPolylinesAndArcs(IEnumerable<LorderiaShape> shapes,
           bool forceToExplode, float minimumSegmentSize)
         {
             ShapeExplodeResult explodeResult = new ShapeExplodeResult();
 
             foreach (LorderiaShape lorderiaShape in shapes)
             {
-                if (function_q2(lorderiaShape, explodeResult, minimumSegmentSize,
+                if (ExplodeShapeToLinesPolylinesAndArcs(lorderiaShape, explodeResult, minimumSegmentSize,
                   forceToExplode))
                 {
                     //if the shape got exploded.
@@ -658,14 +658,14 @@ namespace Lorderia.Framework.Algorithms
             return explodeResult;
         }
 
-        private static ShapeExplodeResult function_qdr(IEnumerable<LorderiaShape> shapes,
+        private static ShapeExplodeResult ExplodeToPolylines(IEnumerable<LorderiaShape> shapes,
           bool forceToExplode, float minimumSegmentSize)
         {
             ShapeExplodeResult explodeResult = new ShapeExplodeResult();
 
             foreach (LorderiaShape lorderiaShape in shapes)
             {
-                if (function_qgU(lorderiaShape, explodeResult, minimumSegmentSize, forceToExplode))
+                if (ExplodeShapeToPolylines(lorderiaShape, explodeResult, minimumSegmentSize, forceToExplode))
                 {
                     //if the shape got exploded.
                     explodeResult.ExplodedShapes.Add(lorderiaShape);
@@ -694,7 +694,7 @@ namespace Lorderia.Framework.Algorithms
         /// This mode takes one level only. There is no check for mismatching types, so
         /// ResultShapesNotMatchingDestinationTypes is never filled here.
         /// </summary>
-        private static ShapeExplodeResult function_qq(IEnumerable<LorderiaShape> EnumLorderiaShape,
+        private static ShapeExplodeResult ExplodeOneLevel(IEnumerable<LorderiaShape> EnumLorderiaShape,
           bool forceToExplode, float minimumSegmentSize)
         {
             ShapeExplodeResult explodeResult = new ShapeExplodeResult();
@@ -734,7 +734,7 @@ namespace Lorderia.Framework.Algorithms
             return explodeResult;
         }
 
-        private static bool function_q1D(LorderiaShape lorderiaShape, ShapeExplodeResult explodeResult,
+        private static bool ExplodeShapeToLines(LorderiaShape lorderiaShape, ShapeExplodeResult explodeResult,
           float minimumSegmentSize, bool forceToExplode)
         {
             IList<LorderiaShape> resultShapes = explodeResult.ResultShapes;
@@ -749,27 +749,27 @@ namespace Lorderia.Framework.Algorithms
                       resultShapes, minimumSegmentSize);
                 case LorderiaShapeType.Line:
                     // At the top level a line is reported as not exploded, so the caller lists it
-                    // as it is. Inside groups and arrays, function_qts clones lines into the
+                    // as it is. Inside groups and arrays, ExplodeChildToLines clones lines into the
                     // results.
                     return false; //the line should only be added from upwards in the tree
                 case LorderiaShapeType.Path:
 
-                    return function_q3((LorderiaPath)lorderiaShape,
+                    return ExplodePathToPolyline((LorderiaPath)lorderiaShape,
                       explodeResult, minimumSegmentSize, forceToExplode);
                 case LorderiaShapeType.BezierPath:
                     return ExplodeShapeBezierPath((LorderiaBezierPath)lorderiaShape,
                       resultShapes, minimumSegmentSize);
                 case LorderiaShapeType.Group:
-                    return function_q6sj((LorderiaGroup)lorderiaShape, explodeResult,
+                    return ExplodeGroupToLines((LorderiaGroup)lorderiaShape, explodeResult,
                      minimumSegmentSize, forceToExplode);
                 case LorderiaShapeType.Text:
-                    return function_qR6((LorderiaText)lorderiaShape, explodeResult,
+                    return ExplodeTextToPolylines((LorderiaText)lorderiaShape, explodeResult,
                       minimumSegmentSize, forceToExplode);
                 case LorderiaShapeType.PathText:
-                    return function_ql8((LorderiaPathText)lorderiaShape, explodeResult,
+                    return ExplodePathTextToPolylines((LorderiaPathText)lorderiaShape, explodeResult,
                       minimumSegmentSize, forceToExplode);
                 case LorderiaShapeType.Spiral:
-                    return function_qFJ((LorderiaSpiral)lorderiaShape, explodeResult,
+                    return ExplodeSpiralToPolyline((LorderiaSpiral)lorderiaShape, explodeResult,
                      minimumSegmentSize);
 
                 case LorderiaShapeType.Logo:
@@ -777,29 +777,29 @@ namespace Lorderia.Framework.Algorithms
                       minimumSegmentSize);
 
                 case LorderiaShapeType.Barcode:
-                    return function_qKww((LorderiaBarcode)lorderiaShape, explodeResult, forceToExplode);
+                    return ExplodeBarcodeToPolylines((LorderiaBarcode)lorderiaShape, explodeResult, forceToExplode);
 
                 case LorderiaShapeType.Hatch:
                     return ExplodeHatch((LorderiaHatch)lorderiaShape, explodeResult,
                      minimumSegmentSize);
                 case LorderiaShapeType.RectangularArray:
-                    return function_qmomq((LorderiaRectangularArray)lorderiaShape, explodeResult,
+                    return ExplodeRectangularArrayToLines((LorderiaRectangularArray)lorderiaShape, explodeResult,
                       minimumSegmentSize, forceToExplode);
                 case LorderiaShapeType.PolarArray:
-                    return function_qLfRD((LorderiaPolarArray)lorderiaShape, explodeResult,
+                    return ExplodePolarArrayToLines((LorderiaPolarArray)lorderiaShape, explodeResult,
                       minimumSegmentSize, forceToExplode);
                 case LorderiaShapeType.SimpleText:
-                    return function_qYl((LorderiaSimpleText)lorderiaShape, explodeResult, minimumSegmentSize, forceToExplode);
+                    return ExplodeSimpleTextToPolylines((LorderiaSimpleText)lorderiaShape, explodeResult, minimumSegmentSize, forceToExplode);
                 default:
                     return false;
             }
         }
 
         /// <summary>
-        /// This matches function_q1D except for lines, which are cloned into the results here. It
+        /// This matches ExplodeShapeToLines except for lines, which are cloned into the results here. It
         /// is used for the children of groups and arrays.
         /// </summary>
-        private static bool function_qts(LorderiaShape lorderiaShape, ShapeExplodeResult explodeResult,
+        private static bool ExplodeChildToLines(LorderiaShape lorderiaShape, ShapeExplodeResult explodeResult,
          float minimumSegmentSize, bool forceToExplode)
         {
             IList<LorderiaShape> resultShapes = explodeResult.ResultShapes;
@@ -817,22 +817,22 @@ namespace Lorderia.Framework.Algorithms
                     return true;
                 case LorderiaShapeType.Path:
 
-                    return function_q3((LorderiaPath)lorderiaShape, explodeResult,
+                    return ExplodePathToPolyline((LorderiaPath)lorderiaShape, explodeResult,
                       minimumSegmentSize, forceToExplode);
                 case LorderiaShapeType.BezierPath:
                     return ExplodeShapeBezierPath((LorderiaBezierPath)lorderiaShape,
                      resultShapes, minimumSegmentSize);
                 case LorderiaShapeType.Group:
-                    return function_q6sj((LorderiaGroup)lorderiaShape, explodeResult,
+                    return ExplodeGroupToLines((LorderiaGroup)lorderiaShape, explodeResult,
                       minimumSegmentSize, forceToExplode);
                 case LorderiaShapeType.Text:
-                    return function_qR6((LorderiaText)lorderiaShape, explodeResult,
+                    return ExplodeTextToPolylines((LorderiaText)lorderiaShape, explodeResult,
                      minimumSegmentSize, forceToExplode);
                 case LorderiaShapeType.PathText:
-                    return function_ql8((LorderiaPathText)lorderiaShape, explodeResult,
+                    return ExplodePathTextToPolylines((LorderiaPathText)lorderiaShape, explodeResult,
                       minimumSegmentSize, forceToExplode);
                 case LorderiaShapeType.Spiral:
-                    return function_qFJ((LorderiaSpiral)lorderiaShape, explodeResult,
+                    return ExplodeSpiralToPolyline((LorderiaSpiral)lorderiaShape, explodeResult,
                       minimumSegmentSize);
 
                 case LorderiaShapeType.Logo:
@@ -840,7 +840,7 @@ namespace Lorderia.Framework.Algorithms
                       minimumSegmentSize);
 
                 case LorderiaShapeType.Barcode:
-                    return function_qKww((LorderiaBarcode)lorderiaShape, explodeResult,
+                    return ExplodeBarcodeToPolylines((LorderiaBarcode)lorderiaShape, explodeResult,
                       forceToExplode);
 
                 case LorderiaShapeType.Hatch:
@@ -848,28 +848,28 @@ namespace Lorderia.Framework.Algorithms
                       minimumSegmentSize);
 
                 case LorderiaShapeType.RectangularArray:
-                    return function_qmomq((LorderiaRectangularArray)lorderiaShape, explodeResult,
+                    return ExplodeRectangularArrayToLines((LorderiaRectangularArray)lorderiaShape, explodeResult,
                       minimumSegmentSize, forceToExplode);
                 case LorderiaShapeType.PolarArray:
-                    return function_qLfRD((LorderiaPolarArray)lorderiaShape, explodeResult,
+                    return ExplodePolarArrayToLines((LorderiaPolarArray)lorderiaShape, explodeResult,
                       minimumSegmentSize, forceToExplode);
                 case LorderiaShapeType.SimpleText:
-                    return function_qYl((LorderiaSimpleText)lorderiaShape, explodeResult, minimumSegmentSize, forceToExplode);
+                    return ExplodeSimpleTextToPolylines((LorderiaSimpleText)lorderiaShape, explodeResult, minimumSegmentSize, forceToExplode);
                 default:
                     return false;
             }
         }
 
-        private static bool function_qmomq(LorderiaRectangularArray rectangularArray, ShapeExplodeResult explodeResult,
+        private static bool ExplodeRectangularArrayToLines(LorderiaRectangularArray rectangularArray, ShapeExplodeResult explodeResult,
           float minimumSegmentSize, bool forceToExplode)
         {
-            // The array's child shapes are exploded through function_qts so that nested lines get
+            // The array's child shapes are exploded through ExplodeChildToLines so that nested lines get
             // through.
             IEnumerable<LorderiaShape> arrayShapes = rectangularArray.ExplodedArrayShapes;
 
             foreach (LorderiaShape lorderiaShape in arrayShapes)
             {
-                if (!function_qts(lorderiaShape, explodeResult, minimumSegmentSize, forceToExplode))
+                if (!ExplodeChildToLines(lorderiaShape, explodeResult, minimumSegmentSize, forceToExplode))
                 {
                     explodeResult.ResultShapesNotMatchingDestinationTypes.Add(lorderiaShape.Clone());
 
@@ -885,14 +885,14 @@ namespace Lorderia.Framework.Algorithms
             return true;
         }
 
-        private static bool function_qLfRD(LorderiaPolarArray polarArray, ShapeExplodeResult explodeResult,
+        private static bool ExplodePolarArrayToLines(LorderiaPolarArray polarArray, ShapeExplodeResult explodeResult,
           float minimumSegmentSize, bool forceToExplode)
         {
             IEnumerable<LorderiaShape> arrayShapes = polarArray.ExplodedArrayShapes;
 
             foreach (LorderiaShape lorderiaShape in arrayShapes)
             {
-                if (!function_qts(lorderiaShape, explodeResult, minimumSegmentSize, forceToExplode))
+                if (!ExplodeChildToLines(lorderiaShape, explodeResult, minimumSegmentSize, forceToExplode))
                 {
                     explodeResult.ResultShapesNotMatchingDestinationTypes.Add(lorderiaShape.Clone());
 
@@ -908,12 +908,12 @@ namespace Lorderia.Framework.Algorithms
             return true;
         }
 
-        private static bool function_q6sj(LorderiaGroup lorderiaGroup, ShapeExplodeResult explodeResult,
+        private static bool ExplodeGroupToLines(LorderiaGroup lorderiaGroup, ShapeExplodeResult explodeResult,
           float minimumSegmentSize, bool forceToExplode)
         {
             foreach (LorderiaShape lorderiaShape in lorderiaGroup.ShapeList)
             {
-                if (!function_qts(lorderiaShape, explodeResult, minimumSegmentSize, forceToExplode)
+                if (!ExplodeChildToLines(lorderiaShape, explodeResult, minimumSegmentSize, forceToExplode)
                 )
                 {
                     // Children that fail are recorded as mismatches whatever the mode, and are
