@@ -21,17 +21,17 @@ namespace Lorderia.Framework.Algorithms
         /// <summary>
         /// 对父容器图形进行分解
         /// </summary>
-        /// <param name="lorderiaShape_qiF"></param>
-        /// <param name="ShapeExplode_qd"></param>
-        /// <param name="fValue_qF"></param>
-        /// <param name="bool_qJL"></param>
+        /// <param name="lorderiaShape"></param>
+        /// <param name="shapeExplode"></param>
+        /// <param name="fValue"></param>
+        /// <param name="bIncludeNotMatching"></param>
         /// <returns></returns>
-        private static bool ExplodeShapeToLinesPolylinesAndArcs(LorderiaShape lorderiaShape_qiF, ShapeExplodeResult ShapeExplode_qd, float fValue_qF, bool bool_qJL)
+        private static bool ExplodeShapeToLinesPolylinesAndArcs(LorderiaShape lorderiaShape, ShapeExplodeResult shapeExplode, float fValue, bool bIncludeNotMatching)
         {
             // Dispatches on the shape type when the shape is itself the top-level object being
             // exploded. Returning false means the shape cannot be reduced to the requested simple
             // types, and the caller decides what to do with it.
-            switch (lorderiaShape_qiF.ShapeType)
+            switch (lorderiaShape.ShapeType)
             {
                 // Lines, dots and polylines are already primitive at the top level, so they are
                 // reported as not exploded rather than being copied.
@@ -41,44 +41,44 @@ namespace Lorderia.Framework.Algorithms
                 case LorderiaShapeType.Polyline:
                     return false;
                 case LorderiaShapeType.EllipticalArc:
-                    LorderiaEllipticalArc LorderiaArc_qA = (LorderiaEllipticalArc)lorderiaShape_qiF;
-                    return SampleArcToPolyline(LorderiaArc_qA, ShapeExplode_qd.ResultShapes, fValue_qF);
+                    LorderiaEllipticalArc lorderiaArc = (LorderiaEllipticalArc)lorderiaShape;
+                    return SampleArcToPolyline(lorderiaArc, shapeExplode.ResultShapes, fValue);
                 case LorderiaShapeType.Path:            //同时支持路径的分解
-                    return ExplodePathToLinesPolylinesAndArcs((LorderiaPath)lorderiaShape_qiF, ShapeExplode_qd, fValue_qF, bool_qJL);
+                    return ExplodePathToLinesPolylinesAndArcs((LorderiaPath)lorderiaShape, shapeExplode, fValue, bIncludeNotMatching);
                 case LorderiaShapeType.BezierPath:
-                    return AddBezierPathAsPolyline((LorderiaBezierPath)lorderiaShape_qiF, ShapeExplode_qd.ResultShapes, fValue_qF);
+                    return AddBezierPathAsPolyline((LorderiaBezierPath)lorderiaShape, shapeExplode.ResultShapes, fValue);
                 case LorderiaShapeType.BCurvePath:
-                    return AddBCurvePathAsPolyline((CalvaLio.Shapes.LorderiaBCurvePath)(lorderiaShape_qiF),
-                                              ShapeExplode_qd.ResultShapes, fValue_qF);
+                    return AddBCurvePathAsPolyline((CalvaLio.Shapes.LorderiaBCurvePath)(lorderiaShape),
+                                              shapeExplode.ResultShapes, fValue);
                 case LorderiaShapeType.Group:    //同时支持组图元的分解       
-                    return ExplodeGroupToLinesPolylinesAndArcs((LorderiaGroup)lorderiaShape_qiF, ShapeExplode_qd, fValue_qF, bool_qJL);
+                    return ExplodeGroupToLinesPolylinesAndArcs((LorderiaGroup)lorderiaShape, shapeExplode, fValue, bIncludeNotMatching);
                 case LorderiaShapeType.Text:
-                    return ExplodeSimpleTextToLinesPolylinesAndArcs((LorderiaSimpleText)lorderiaShape_qiF, ShapeExplode_qd, bool_qJL);
+                    return ExplodeSimpleTextToLinesPolylinesAndArcs((LorderiaSimpleText)lorderiaShape, shapeExplode, bIncludeNotMatching);
                 case LorderiaShapeType.PathText:            //同时支持组图元的分解          
-                    return ExplodePathText((LorderiaPathText)lorderiaShape_qiF, ShapeExplode_qd, bool_qJL);
+                    return ExplodePathText((LorderiaPathText)lorderiaShape, shapeExplode, bIncludeNotMatching);
                 // Unlike ExplodeChildToLinesPolylinesAndArcs, a top-level spiral is not exploded here.
                 case LorderiaShapeType.Spiral:
                     return false;
                 // At the top level, logos are broken up from their boundary points. Nested logos
                 // go through ExplodeChildToLinesPolylinesAndArcs, which does the same.
                 case LorderiaShapeType.Logo:
-                    return ExplodeLogo((LorderiaLogo)lorderiaShape_qiF, ShapeExplode_qd, fValue_qF);
+                    return ExplodeLogo((LorderiaLogo)lorderiaShape, shapeExplode, fValue);
                 case LorderiaShapeType.Barcode:
-                    return ExplodeDotBarCode((LorderiaBarcode)lorderiaShape_qiF, ShapeExplode_qd);
+                    return ExplodeDotBarCode((LorderiaBarcode)lorderiaShape, shapeExplode);
                 case LorderiaShapeType.Hatch:
-                    return ExplodeHatchToPolylinesAndArcs((LorderiaHatch)lorderiaShape_qiF, ShapeExplode_qd, fValue_qF);
+                    return ExplodeHatchToPolylinesAndArcs((LorderiaHatch)lorderiaShape, shapeExplode, fValue);
                 case LorderiaShapeType.RectangularArray:
-                    return ExplodeRectangularArrayToLinesPolylinesAndArcs((LorderiaRectangularArray)lorderiaShape_qiF, ShapeExplode_qd, fValue_qF, bool_qJL);
+                    return ExplodeRectangularArrayToLinesPolylinesAndArcs((LorderiaRectangularArray)lorderiaShape, shapeExplode, fValue, bIncludeNotMatching);
                 case LorderiaShapeType.PolarArray:
-                    return ExplodePolarArrayToLinesPolylinesAndArcs((LorderiaPolarArray)lorderiaShape_qiF, ShapeExplode_qd, fValue_qF, bool_qJL);
+                    return ExplodePolarArrayToLinesPolylinesAndArcs((LorderiaPolarArray)lorderiaShape, shapeExplode, fValue, bIncludeNotMatching);
                 // Text is also routed to the SimpleText path at the top level, so both cases are
                 // cast to LorderiaSimpleText here.
                 case LorderiaShapeType.SimpleText:
-                    return ExplodeSimpleTextToLinesPolylinesAndArcs((LorderiaSimpleText)lorderiaShape_qiF, ShapeExplode_qd, bool_qJL);
+                    return ExplodeSimpleTextToLinesPolylinesAndArcs((LorderiaSimpleText)lorderiaShape, shapeExplode, bIncludeNotMatching);
                 // Grid shapes are only handled at the top level. ExplodeChildToLinesPolylinesAndArcs has no case for
                 // them, so a grid nested in a group falls to false.
                 case LorderiaShapeType.TalsaRa_GridShape:
-                    return ExplodeGrid(lorderiaShape_qiF, ShapeExplode_qd, fValue_qF);
+                    return ExplodeGrid(lorderiaShape, shapeExplode, fValue);
             }
             // Any type not listed is treated as not explodable.
             return false;
@@ -89,59 +89,59 @@ namespace Lorderia.Framework.Algorithms
         /// <summary>
         /// 对每个单一的但由多部分组成的图元进行分解
         /// </summary>
-        /// <param name="Etlshape_qHy"></param>
+        /// <param name="lorderiaShape"></param>
         /// <param name="shapeExplodeqQk"></param>
-        /// <param name="fValue_qf"></param>
-        /// <param name="bool_qY"></param>
+        /// <param name="fValue"></param>
+        /// <param name="bIncludeNotMatching"></param>
         /// <returns></returns>
-        private static bool ExplodeChildToLinesPolylinesAndArcs(LorderiaShape Etlshape_qHy, ShapeExplodeResult shapeExplodeqQk, float fValue_qf, bool bool_qY)
+        private static bool ExplodeChildToLinesPolylinesAndArcs(LorderiaShape lorderiaShape, ShapeExplodeResult shapeExplodeqQk, float fValue, bool bIncludeNotMatching)
         {
             // Dispatch used for children of containers. Here primitives are cloned straight into
             // the result and count as success, so a group of lines explodes into copies of those
             // lines.
-            switch (Etlshape_qHy.ShapeType)
+            switch (lorderiaShape.ShapeType)
             {
                 case LorderiaShapeType.Dot:
                 case LorderiaShapeType.Line:
                     // A clone is added so the result never shares instances with the source shape.
-                    shapeExplodeqQk.ResultShapes.Add(Etlshape_qHy.Clone());
+                    shapeExplodeqQk.ResultShapes.Add(lorderiaShape.Clone());
                     return true;
                 case LorderiaShapeType.Polyline:
-                    shapeExplodeqQk.ResultShapes.Add(Etlshape_qHy.Clone());
+                    shapeExplodeqQk.ResultShapes.Add(lorderiaShape.Clone());
                     return true;
                 case LorderiaShapeType.EllipticalArc:
-                    LorderiaEllipticalArc LorderiaArc_qA = (LorderiaEllipticalArc)Etlshape_qHy;
-                    return SampleArcToPolyline(LorderiaArc_qA, shapeExplodeqQk.ResultShapes, fValue_qf);
+                    LorderiaEllipticalArc lorderiaArc = (LorderiaEllipticalArc)lorderiaShape;
+                    return SampleArcToPolyline(lorderiaArc, shapeExplodeqQk.ResultShapes, fValue);
                 case LorderiaShapeType.Path:  //同时支持路径的分解
-                    return ExplodePathToLinesPolylinesAndArcs((LorderiaPath)(Etlshape_qHy), shapeExplodeqQk, fValue_qf, bool_qY);
+                    return ExplodePathToLinesPolylinesAndArcs((LorderiaPath)(lorderiaShape), shapeExplodeqQk, fValue, bIncludeNotMatching);
                 case LorderiaShapeType.BezierPath:
-                    return AddBezierPathAsPolyline((LorderiaBezierPath)(Etlshape_qHy), shapeExplodeqQk.ResultShapes, fValue_qf);
+                    return AddBezierPathAsPolyline((LorderiaBezierPath)(lorderiaShape), shapeExplodeqQk.ResultShapes, fValue);
                 case LorderiaShapeType.BCurvePath:
-                    return AddBCurvePathAsPolyline((CalvaLio.Shapes.LorderiaBCurvePath)(Etlshape_qHy),
+                    return AddBCurvePathAsPolyline((CalvaLio.Shapes.LorderiaBCurvePath)(lorderiaShape),
                                               shapeExplodeqQk.ResultShapes,
-                                              fValue_qf);
+                                              fValue);
                 case LorderiaShapeType.Group:    //同时支持组图元的分解           
-                    return ExplodeGroupToLinesPolylinesAndArcs((LorderiaGroup)(Etlshape_qHy), shapeExplodeqQk, fValue_qf, bool_qY);
+                    return ExplodeGroupToLinesPolylinesAndArcs((LorderiaGroup)(lorderiaShape), shapeExplodeqQk, fValue, bIncludeNotMatching);
                 // Nested Text goes through ExplodeTextToLinesPolylinesAndArcs, which rebuilds outlines from the loaded
                 // glyph data, unlike the top-level path.
                 case LorderiaShapeType.Text:
-                    return ExplodeTextToLinesPolylinesAndArcs((LorderiaText)(Etlshape_qHy), shapeExplodeqQk, bool_qY);
+                    return ExplodeTextToLinesPolylinesAndArcs((LorderiaText)(lorderiaShape), shapeExplodeqQk, bIncludeNotMatching);
                 case LorderiaShapeType.PathText:    //同时支持组图元的分解          
-                    return ExplodePathText((LorderiaPathText)(Etlshape_qHy), shapeExplodeqQk, bool_qY);
+                    return ExplodePathText((LorderiaPathText)(lorderiaShape), shapeExplodeqQk, bIncludeNotMatching);
                 case LorderiaShapeType.Spiral:
-                    return ExplodeSpiralToPolyline((LorderiaSpiral)(Etlshape_qHy), shapeExplodeqQk, fValue_qf);
+                    return ExplodeSpiralToPolyline((LorderiaSpiral)(lorderiaShape), shapeExplodeqQk, fValue);
                 case LorderiaShapeType.Logo:
-                    return ExplodeLogo((LorderiaLogo)(Etlshape_qHy), shapeExplodeqQk, fValue_qf);
+                    return ExplodeLogo((LorderiaLogo)(lorderiaShape), shapeExplodeqQk, fValue);
                 case LorderiaShapeType.Barcode:
-                    return ExplodeDotBarCode((LorderiaBarcode)(Etlshape_qHy), shapeExplodeqQk);
+                    return ExplodeDotBarCode((LorderiaBarcode)(lorderiaShape), shapeExplodeqQk);
                 case LorderiaShapeType.Hatch:
-                    return ExplodeHatchToPolylinesAndArcs((LorderiaHatch)(Etlshape_qHy), shapeExplodeqQk, fValue_qf);
+                    return ExplodeHatchToPolylinesAndArcs((LorderiaHatch)(lorderiaShape), shapeExplodeqQk, fValue);
                 case LorderiaShapeType.RectangularArray:
-                    return ExplodeRectangularArrayToLinesPolylinesAndArcs((LorderiaRectangularArray)(Etlshape_qHy), shapeExplodeqQk, fValue_qf, bool_qY);
+                    return ExplodeRectangularArrayToLinesPolylinesAndArcs((LorderiaRectangularArray)(lorderiaShape), shapeExplodeqQk, fValue, bIncludeNotMatching);
                 case LorderiaShapeType.PolarArray:
-                    return ExplodePolarArrayToLinesPolylinesAndArcs((LorderiaPolarArray)(Etlshape_qHy), shapeExplodeqQk, fValue_qf, bool_qY);
+                    return ExplodePolarArrayToLinesPolylinesAndArcs((LorderiaPolarArray)(lorderiaShape), shapeExplodeqQk, fValue, bIncludeNotMatching);
                 case LorderiaShapeType.SimpleText:
-                    return ExplodeSimpleTextToLinesPolylinesAndArcs((LorderiaSimpleText)(Etlshape_qHy), shapeExplodeqQk, bool_qY);
+                    return ExplodeSimpleTextToLinesPolylinesAndArcs((LorderiaSimpleText)(lorderiaShape), shapeExplodeqQk, bIncludeNotMatching);
             }
             return false;
         }
@@ -151,26 +151,26 @@ namespace Lorderia.Framework.Algorithms
         /// <summary>
         /// 对图元组的分解
         /// </summary>
-        /// <param name="LorderiaGroup_qX"></param>
-        /// <param name="ShapeExplode_qiN"></param>
-        /// <param name="fValue_qSH"></param>
-        /// <param name="bool_qj"></param>
+        /// <param name="lorderiaGroup"></param>
+        /// <param name="shapeExplode"></param>
+        /// <param name="fValue"></param>
+        /// <param name="bIncludeNotMatching"></param>
         /// <returns></returns>
-        private static bool ExplodeGroupToLinesPolylinesAndArcs(LorderiaGroup LorderiaGroup_qX, ShapeExplodeResult ShapeExplode_qiN, float fValue_qSH, bool bool_qj)
+        private static bool ExplodeGroupToLinesPolylinesAndArcs(LorderiaGroup lorderiaGroup, ShapeExplodeResult shapeExplode, float fValue, bool bIncludeNotMatching)
         {
             // Every child is exploded in turn. Any child that fails is recorded as non-matching,
-            // and is also kept in the result when bool_qj is true. Two separate clones are made so
+            // and is also kept in the result when bIncludeNotMatching is true. Two separate clones are made so
             // the two lists never share an instance. The group itself always reports success, even
             // if it is empty.
-            foreach (LorderiaShape e in LorderiaGroup_qX.ShapeList)
+            foreach (LorderiaShape e in lorderiaGroup.ShapeList)
             {
-                bool bool_qv = ExplodeChildToLinesPolylinesAndArcs(e, ShapeExplode_qiN, fValue_qSH, bool_qj);
+                bool bool_qv = ExplodeChildToLinesPolylinesAndArcs(e, shapeExplode, fValue, bIncludeNotMatching);
                 //若分解返回失败意味着分解的目的图元与选择的分解类型不符
                 if (!bool_qv)
                 {
-                    ShapeExplode_qiN.ResultShapesNotMatchingDestinationTypes.Add(e.Clone());
-                    if (bool_qj)
-                        ShapeExplode_qiN.ResultShapes.Add(e.Clone());
+                    shapeExplode.ResultShapesNotMatchingDestinationTypes.Add(e.Clone());
+                    if (bIncludeNotMatching)
+                        shapeExplode.ResultShapes.Add(e.Clone());
                 }
             }
             return true;
@@ -181,25 +181,25 @@ namespace Lorderia.Framework.Algorithms
         /// <summary>
         /// 对矩型阵列图元的分解
         /// </summary>
-        /// <param name="RectArray_q5"></param>
-        /// <param name="shapeExplode_qXMR"></param>
-        /// <param name="fValue_qU"></param>
-        /// <param name="bool_qI"></param>
+        /// <param name="rectArray"></param>
+        /// <param name="shapeExplode"></param>
+        /// <param name="fValue"></param>
+        /// <param name="bIncludeNotMatching"></param>
         /// <returns></returns>
-        private static bool ExplodeRectangularArrayToLinesPolylinesAndArcs(LorderiaRectangularArray RectArray_q5, ShapeExplodeResult shapeExplode_qXMR, float fValue_qU, bool bool_qI)
+        private static bool ExplodeRectangularArrayToLinesPolylinesAndArcs(LorderiaRectangularArray rectArray, ShapeExplodeResult shapeExplode, float fValue, bool bIncludeNotMatching)
         {
             // The array supplies its expanded copies. Each one is treated like a group child, and
             // the array always reports success.
-            IEnumerable<LorderiaShape> enu_qO = RectArray_q5.ExplodedArrayShapes;
+            IEnumerable<LorderiaShape> enu_qO = rectArray.ExplodedArrayShapes;
             foreach (LorderiaShape e in enu_qO)
             {
-                bool bool_qB = ExplodeChildToLinesPolylinesAndArcs(e, shapeExplode_qXMR, fValue_qU, bool_qI);
+                bool bool_qB = ExplodeChildToLinesPolylinesAndArcs(e, shapeExplode, fValue, bIncludeNotMatching);
                 //若分解返回失败意味着分解的目的图元与选择的分解类型不符
                 if (!bool_qB)
                 {
-                    shapeExplode_qXMR.ResultShapesNotMatchingDestinationTypes.Add(e.Clone());
-                    if (bool_qI)
-                        shapeExplode_qXMR.ResultShapes.Add(e.Clone());
+                    shapeExplode.ResultShapesNotMatchingDestinationTypes.Add(e.Clone());
+                    if (bIncludeNotMatching)
+                        shapeExplode.ResultShapes.Add(e.Clone());
                 }
             }
             return true;
@@ -207,25 +207,25 @@ namespace Lorderia.Framework.Algorithms
         /// <summary>
         /// 对极型阵列图元的分解
         /// </summary>
-        /// <param name="PolarArray_qCb"></param>
-        /// <param name="ShapeExplode_qVG"></param>
-        /// <param name="fValue_qfA"></param>
-        /// <param name="bool_q1W"></param>
+        /// <param name="polarArray"></param>
+        /// <param name="shapeExplode"></param>
+        /// <param name="fValue"></param>
+        /// <param name="bIncludeNotMatching"></param>
         /// <returns></returns>
-        private static bool ExplodePolarArrayToLinesPolylinesAndArcs(LorderiaPolarArray PolarArray_qCb, ShapeExplodeResult ShapeExplode_qVG, float fValue_qfA, bool bool_q1W)
+        private static bool ExplodePolarArrayToLinesPolylinesAndArcs(LorderiaPolarArray polarArray, ShapeExplodeResult shapeExplode, float fValue, bool bIncludeNotMatching)
         {
             // Same handling as the rectangular array, applied to the polar array's expanded
             // copies.
-            IEnumerable<LorderiaShape> enu_qO = PolarArray_qCb.ExplodedArrayShapes;
+            IEnumerable<LorderiaShape> enu_qO = polarArray.ExplodedArrayShapes;
             foreach (LorderiaShape e in enu_qO)
             {
-                bool bool_qB = ExplodeChildToLinesPolylinesAndArcs(e, ShapeExplode_qVG, fValue_qfA, bool_q1W);
+                bool bool_qB = ExplodeChildToLinesPolylinesAndArcs(e, shapeExplode, fValue, bIncludeNotMatching);
                 //若分解返回失败意味着分解的目的图元与选择的分解类型不符
                 if (!bool_qB)
                 {
-                    ShapeExplode_qVG.ResultShapesNotMatchingDestinationTypes.Add(e.Clone());
-                    if (bool_q1W)
-                        ShapeExplode_qVG.ResultShapes.Add(e.Clone());
+                    shapeExplode.ResultShapesNotMatchingDestinationTypes.Add(e.Clone());
+                    if (bIncludeNotMatching)
+                        shapeExplode.ResultShapes.Add(e.Clone());
                 }
             }
             return true;
@@ -236,16 +236,16 @@ namespace Lorderia.Framework.Algorithms
         /// <summary>
         /// 分解点阵图型为多个折线和（椭圆）弧的图元
         /// </summary>
-        /// <param name="LorderiaHatch_qLo"></param>
-        /// <param name="ShapeExplode_qj"></param>
+        /// <param name="lorderiaHatch"></param>
+        /// <param name="shapeExplode"></param>
         /// <param name="fValue_qxa"></param>
         /// <returns></returns>
-        private static bool ExplodeHatchToPolylinesAndArcs(LorderiaHatch LorderiaHatch_qLo, ShapeExplodeResult ShapeExplode_qj, float fValue_qxa)
+        private static bool ExplodeHatchToPolylinesAndArcs(LorderiaHatch lorderiaHatch, ShapeExplodeResult shapeExplode, float fValue_qxa)
         {
             // The hatch's loaded data uses the same opcode stream that DecodeHatchDataToPolylinesAndArcs parses. A
             // hatch always reports success, even if it yields no shapes.
-            float[] fValue_qXR = LorderiaHatch_qLo.GetLoadedData();
-            DecodeHatchDataToPolylinesAndArcs(fValue_qXR, ShapeExplode_qj.ResultShapes, fValue_qxa);
+            float[] fValue_qXR = lorderiaHatch.GetLoadedData();
+            DecodeHatchDataToPolylinesAndArcs(fValue_qXR, shapeExplode.ResultShapes, fValue_qxa);
             return true;
         }
         #endregion
@@ -255,16 +255,16 @@ namespace Lorderia.Framework.Algorithms
         /// 输入已初始化的数据缓冲区，得到运算后的点数据
         /// </summary>
         /// <param name="fValue_qXR"></param>
-        /// <param name="ListLorderiaShape_qNt"></param>
+        /// <param name="listLorderiaShape"></param>
         /// <param name="fValue_qmeth"></param>
-        private static void DecodeHatchDataToPolylinesAndArcs(float[] fValue_qXR, IList<LorderiaShape> ListLorderiaShape_qNt, float fValue_qmeth)
+        private static void DecodeHatchDataToPolylinesAndArcs(float[] fValue_qXR, IList<LorderiaShape> listLorderiaShape, float fValue_qmeth)
         {
             float fValue_qD, fValue_qio;
             fValue_qD = 0;
             fValue_qio = 0;
             float fValue_qH = 0;
             float fValue_qy = 0;
-            LorderiaPolyline LorderiaPolyline_qW = null;
+            LorderiaPolyline lorderiaPolyline = null;
             // Walks the buffer in records of three floats: an opcode, then a relative dx and dy.
             // The cursor (fValue_qD, fValue_qio) accumulates these offsets, so every coordinate
             // here is relative to the start of the buffer, not to the shape.
@@ -278,10 +278,10 @@ namespace Lorderia.Framework.Algorithms
                     fValue_qD = fValue_qD + fValue_qXR[i_qH + 1];
                     fValue_qio = fValue_qio + fValue_qXR[i_qH + 2];
 
-                    if (LorderiaPolyline_qW != null && (fValue_qXR[i_qH + 1] != 0 || fValue_qXR[i_qH + 2] != 0))
+                    if (lorderiaPolyline != null && (fValue_qXR[i_qH + 1] != 0 || fValue_qXR[i_qH + 2] != 0))
                     {
-                        AddPolylineOrLine(LorderiaPolyline_qW, ListLorderiaShape_qNt);
-                        LorderiaPolyline_qW = null;
+                        AddPolylineOrLine(lorderiaPolyline, listLorderiaShape);
+                        lorderiaPolyline = null;
                     }
                 }
                 else
@@ -289,61 +289,61 @@ namespace Lorderia.Framework.Algorithms
                     {
                         fValue_qD = fValue_qD + fValue_qXR[i_qH + 1];
                         fValue_qio = fValue_qio + fValue_qXR[i_qH + 2];
-                        if (LorderiaPolyline_qW == null)
+                        if (lorderiaPolyline == null)
                         {
-                            LorderiaPolyline_qW = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
-                            LorderiaPolyline_qW.Vertices.Add(new LorderiaPoint(fValue_qH, fValue_qy));
+                            lorderiaPolyline = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
+                            lorderiaPolyline.Vertices.Add(new LorderiaPoint(fValue_qH, fValue_qy));
                         }
-                        LorderiaPolyline_qW.Vertices.Add(new LorderiaPoint(fValue_qD, fValue_qio));
+                        lorderiaPolyline.Vertices.Add(new LorderiaPoint(fValue_qD, fValue_qio));
                     }
                     else
                         if (fValue_qXR[i_qH] == 42)  //绘制圆弧
                         {
                             // Any open polyline is flushed before the arc, so straight runs and
                             // arcs come out as separate shapes in drawing order.
-                            if (LorderiaPolyline_qW != null)
+                            if (lorderiaPolyline != null)
                             {
-                                AddPolylineOrLine(LorderiaPolyline_qW, ListLorderiaShape_qNt);
-                                LorderiaPolyline_qW = null;
+                                AddPolylineOrLine(lorderiaPolyline, listLorderiaShape);
+                                lorderiaPolyline = null;
                             }
                             // The arc is built from the cursor position before the move. The
                             // cursor is advanced by the arc's dx and dy only afterwards.
-                            LorderiaEllipticalArc LorderiaArc_qf = LogoUtil.ArcFromCbn(fValue_qD, fValue_qio, fValue_qXR[i_qH + 1], fValue_qXR[i_qH + 2], fValue_qXR[i_qH + 3], fValue_qXR[i_qH + 4]);
+                            LorderiaEllipticalArc lorderiaArc = LogoUtil.ArcFromCbn(fValue_qD, fValue_qio, fValue_qXR[i_qH + 1], fValue_qXR[i_qH + 2], fValue_qXR[i_qH + 3], fValue_qXR[i_qH + 4]);
                             fValue_qD = fValue_qD + fValue_qXR[i_qH + 1];
                             fValue_qio = fValue_qio + fValue_qXR[i_qH + 2];
                             // If ArcFromCbn returns null, nothing is emitted for this record, but
                             // the cursor has still advanced, so later records stay in place.
-                            if (LorderiaArc_qf != null)
+                            if (lorderiaArc != null)
                             {
                                 // The arc is sampled at 50 equal steps, plus the exact end point
                                 // added after the loop, giving 51 points. For example, a sweep of
                                 // π yields a step of about 0.0628 rad. Only MajorLength is used,
                                 // so the samples follow a circle even if the arc is elliptical.
-                                float fValue_qJt = LorderiaArc_qf.SweepAngle / 50.0f;
-                                List<LorderiaPoint> ListEtlpoint_qM = new List<LorderiaPoint>();
-                                double x_qz, y_qC;
+                                float fValue_qJt = lorderiaArc.SweepAngle / 50.0f;
+                                List<LorderiaPoint> listLorderiaPoint = new List<LorderiaPoint>();
+                                double x, y;
                                 for (int i_qF = 0; i_qF < 50; i_qF++)
                                 {
-                                    x_qz = LorderiaArc_qf.CenterPoint.X + LorderiaArc_qf.MajorLength * Math.Cos(LorderiaArc_qf.StartAngle + i_qF * fValue_qJt);
-                                    y_qC = LorderiaArc_qf.CenterPoint.Y + LorderiaArc_qf.MajorLength * Math.Sin(LorderiaArc_qf.StartAngle + i_qF * fValue_qJt);
-                                    ListEtlpoint_qM.Add(new LorderiaPoint((float)x_qz, (float)y_qC));
+                                    x = lorderiaArc.CenterPoint.X + lorderiaArc.MajorLength * Math.Cos(lorderiaArc.StartAngle + i_qF * fValue_qJt);
+                                    y = lorderiaArc.CenterPoint.Y + lorderiaArc.MajorLength * Math.Sin(lorderiaArc.StartAngle + i_qF * fValue_qJt);
+                                    listLorderiaPoint.Add(new LorderiaPoint((float)x, (float)y));
                                 }
-                                x_qz = LorderiaArc_qf.CenterPoint.X + LorderiaArc_qf.MajorLength * Math.Cos(LorderiaArc_qf.StartAngle + LorderiaArc_qf.SweepAngle);
-                                y_qC = LorderiaArc_qf.CenterPoint.Y + LorderiaArc_qf.MajorLength * Math.Sin(LorderiaArc_qf.StartAngle + LorderiaArc_qf.SweepAngle);
-                                ListEtlpoint_qM.Add(new LorderiaPoint((float)x_qz, (float)y_qC));
+                                x = lorderiaArc.CenterPoint.X + lorderiaArc.MajorLength * Math.Cos(lorderiaArc.StartAngle + lorderiaArc.SweepAngle);
+                                y = lorderiaArc.CenterPoint.Y + lorderiaArc.MajorLength * Math.Sin(lorderiaArc.StartAngle + lorderiaArc.SweepAngle);
+                                listLorderiaPoint.Add(new LorderiaPoint((float)x, (float)y));
                                 // The samples are first fitted back to a single arc. Only if that
                                 // fit returns null is the 51-point polyline emitted instead.
-                                LorderiaEllipticalArc LorderiaArc1 = DrawToolPointsToShape(ListEtlpoint_qM);
+                                LorderiaEllipticalArc LorderiaArc1 = DrawToolPointsToShape(listLorderiaPoint);
                                 if (LorderiaArc1 != null)
                                 {
-                                    ListLorderiaShape_qNt.Add(LorderiaArc1);
+                                    listLorderiaShape.Add(LorderiaArc1);
                                 }
                                 else
                                 {
-                                    LorderiaPolyline_qW = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
-                                    LorderiaPolyline_qW.Vertices = ListEtlpoint_qM;
-                                    AddPolylineOrLine(LorderiaPolyline_qW, ListLorderiaShape_qNt);
-                                    LorderiaPolyline_qW = null;
+                                    lorderiaPolyline = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
+                                    lorderiaPolyline.Vertices = listLorderiaPoint;
+                                    AddPolylineOrLine(lorderiaPolyline, listLorderiaShape);
+                                    lorderiaPolyline = null;
                                 }
                             }
                             // Together with the loop's own +3, this advances 5 floats past an arc
@@ -357,30 +357,30 @@ namespace Lorderia.Framework.Algorithms
             }
             // Flushes the last open run. AddPolylineOrLine ignores null, so ending on a move or an arc
             // is fine.
-            AddPolylineOrLine(LorderiaPolyline_qW, ListLorderiaShape_qNt);
+            AddPolylineOrLine(lorderiaPolyline, listLorderiaShape);
         }
 
         /// <summary>
         /// 将数据缓冲区中的内容读入到折线来中
         /// </summary>
-        /// <param name="LorderiaPolyline_qW"></param>
-        /// <param name="ListLorderiaShape_qoh"></param>
-        private static void AddPolylineOrLine(LorderiaPolyline LorderiaPolyline_qW, IList<LorderiaShape> ListLorderiaShape_qoh)
+        /// <param name="lorderiaPolyline"></param>
+        /// <param name="listLorderiaShape"></param>
+        private static void AddPolylineOrLine(LorderiaPolyline lorderiaPolyline, IList<LorderiaShape> listLorderiaShape)
         {
             // Null input or a polyline with fewer than 2 vertices produces nothing. Exactly 2
             // vertices become a Line rather than a two-point Polyline.
-            if (LorderiaPolyline_qW != null)
+            if (lorderiaPolyline != null)
             {
-                if (LorderiaPolyline_qW.Vertices.Count == 2)
+                if (lorderiaPolyline.Vertices.Count == 2)
                 {
-                    LorderiaLine LorderiaLine_qBB = (LorderiaLine)ShapeFactory.CreateShape(LorderiaShapeType.Line);
-                    LorderiaLine_qBB.StartPoint.Copy(LorderiaPolyline_qW.Vertices[0]);
-                    LorderiaLine_qBB.EndPoint.Copy(LorderiaPolyline_qW.Vertices[1]);
-                    ListLorderiaShape_qoh.Add(LorderiaLine_qBB);
+                    LorderiaLine lorderiaLine = (LorderiaLine)ShapeFactory.CreateShape(LorderiaShapeType.Line);
+                    lorderiaLine.StartPoint.Copy(lorderiaPolyline.Vertices[0]);
+                    lorderiaLine.EndPoint.Copy(lorderiaPolyline.Vertices[1]);
+                    listLorderiaShape.Add(lorderiaLine);
                 }
-                else if (LorderiaPolyline_qW.Vertices.Count > 2)
+                else if (lorderiaPolyline.Vertices.Count > 2)
                 {
-                    ListLorderiaShape_qoh.Add(LorderiaPolyline_qW);
+                    listLorderiaShape.Add(lorderiaPolyline);
                 }
             }
         }
@@ -393,23 +393,23 @@ namespace Lorderia.Framework.Algorithms
         /// </summary>
         private static void optimizingPoint(ref List<LorderiaPoint> pointDataArray)
         {
-            Dictionary<CfloatNum, int> pointCooX_qvR = new Dictionary<CfloatNum, int>();
-            Dictionary<CfloatNum, int> pointCooY_qL = new Dictionary<CfloatNum, int>();
-            List<CfloatNum> CfloatNumListX_qH = new List<CfloatNum>();
-            List<CfloatNum> CfloatNumListY_q4 = new List<CfloatNum>();
-            List<int> pointCooXIndex_qO = new List<int>();
-            List<int> pointCooYIndex_qUI = new List<int>();
+            Dictionary<CfloatNum, int> pointCooX = new Dictionary<CfloatNum, int>();
+            Dictionary<CfloatNum, int> pointCooY = new Dictionary<CfloatNum, int>();
+            List<CfloatNum> cfloatNumListX = new List<CfloatNum>();
+            List<CfloatNum> cfloatNumListY = new List<CfloatNum>();
+            List<int> pointCooXIndex = new List<int>();
+            List<int> pointCooYIndex = new List<int>();
             for (int i = 0; i < pointDataArray.Count; i++)
             {
-                CfloatNum CfloatNumX_qF = new CfloatNum(pointDataArray[i].X);
-                AddooCrdinate(pointCooX_qvR, CfloatNumX_qF, pointCooXIndex_qO, CfloatNumListX_qH);
-                CfloatNum CfloatNumY_qVz = new CfloatNum(pointDataArray[i].Y);
-                AddooCrdinate(pointCooY_qL, CfloatNumY_qVz, pointCooYIndex_qUI, CfloatNumListY_q4);
+                CfloatNum cfloatNumX = new CfloatNum(pointDataArray[i].X);
+                AddooCrdinate(pointCooX, cfloatNumX, pointCooXIndex, cfloatNumListX);
+                CfloatNum cfloatNumY = new CfloatNum(pointDataArray[i].Y);
+                AddooCrdinate(pointCooY, cfloatNumY, pointCooYIndex, cfloatNumListY);
             }
             for (int i = 0; i < pointDataArray.Count; i++)
             {
-                pointDataArray[i].X = CfloatNumListX_qH[pointCooXIndex_qO[i]].numberValue;
-                pointDataArray[i].Y = CfloatNumListY_q4[pointCooYIndex_qUI[i]].numberValue;
+                pointDataArray[i].X = cfloatNumListX[pointCooXIndex[i]].numberValue;
+                pointDataArray[i].Y = cfloatNumListY[pointCooYIndex[i]].numberValue;
 
             }
         }
@@ -437,14 +437,14 @@ namespace Lorderia.Framework.Algorithms
 
         #endregion
         #region ExplodeGrid
-        private static bool ExplodeGrid(LorderiaShape LorderiaLogo_qM, ShapeExplodeResult ShapeExplode_q3r, float fValue_qQV)
+        private static bool ExplodeGrid(LorderiaShape lorderiaLogo, ShapeExplodeResult shapeExplode, float fValue)
         {
             // Grid vertices are taken in pairs, each pair forming one separate line. An odd vertex
             // count throws on the last pair, because i+1 runs past the end.
-            List<LorderiaPoint> ListEtlpoint_qM = ((LorderiaPolyline)LorderiaLogo_qM).Vertices;
-            for (int i_q3 = 0; i_q3 < ListEtlpoint_qM.Count; i_q3 += 2)
+            List<LorderiaPoint> listLorderiaPoint = ((LorderiaPolyline)lorderiaLogo).Vertices;
+            for (int i_q3 = 0; i_q3 < listLorderiaPoint.Count; i_q3 += 2)
             {
-                AddPointsAsPolyline(new List<LorderiaPoint>() { ListEtlpoint_qM[i_q3], ListEtlpoint_qM[i_q3 + 1] }, ShapeExplode_q3r);
+                AddPointsAsPolyline(new List<LorderiaPoint>() { listLorderiaPoint[i_q3], listLorderiaPoint[i_q3 + 1] }, shapeExplode);
             }
             return true;
         }
@@ -453,124 +453,124 @@ namespace Lorderia.Framework.Algorithms
         /// <summary>
         /// 对逻辑图元的分解
         /// </summary>
-        /// <param name="LorderiaLogo_qM"></param>
-        /// <param name="ShapeExplode_q3r"></param>
+        /// <param name="lorderiaLogo"></param>
+        /// <param name="shapeExplode"></param>
         /// <param name="fValue_qQV"></param>
         /// <returns></returns>
-        private static bool ExplodeLogoToPolylinesAndArcs(LorderiaLogo LorderiaLogo_qM, ShapeExplodeResult ShapeExplode_q3r, float fValue_qQV)
+        private static bool ExplodeLogoToPolylinesAndArcs(LorderiaLogo lorderiaLogo, ShapeExplodeResult shapeExplode, float fValue_qQV)
         {
             // Without both CBN corners there is no source bounding box to scale from, so the logo
             // is not exploded.
-            if (LorderiaLogo_qM.CbnLowerLeftCorner != null && LorderiaLogo_qM.CbnUpperRightCorner != null)
+            if (lorderiaLogo.CbnLowerLeftCorner != null && lorderiaLogo.CbnUpperRightCorner != null)
             {
-                float fValue_qP = LorderiaLogo_qM.Location.Z;
-                float[] fValue_qXR = LorderiaLogo_qM.CbnData;
+                float fValue_qP = lorderiaLogo.Location.Z;
+                float[] fValue_qXR = lorderiaLogo.CbnData;
                 float fValue_qH = 0;
                 float fValue_qy = 0;
-                List<LorderiaPoint> ListEtlpoint_qUA = new List<LorderiaPoint>();
-                Matrix aMatrix_q7b = new Matrix();
+                List<LorderiaPoint> listLorderiaPoint = new List<LorderiaPoint>();
+                Matrix aMatrix = new Matrix();
                 //设置比例变换的比例因子：(目标包围盒大小／源包围盒大小)
-                aMatrix_q7b.Translate(-LorderiaLogo_qM.CbnLowerLeftCorner.X, -LorderiaLogo_qM.CbnLowerLeftCorner.Y, MatrixOrder.Append);
-                if (LorderiaLogo_qM.Width == 0)
-                    aMatrix_q7b.Scale(1, LorderiaLogo_qM.Height / (LorderiaLogo_qM.CbnUpperRightCorner.Y - LorderiaLogo_qM.CbnLowerLeftCorner.Y), MatrixOrder.Append);
+                aMatrix.Translate(-lorderiaLogo.CbnLowerLeftCorner.X, -lorderiaLogo.CbnLowerLeftCorner.Y, MatrixOrder.Append);
+                if (lorderiaLogo.Width == 0)
+                    aMatrix.Scale(1, lorderiaLogo.Height / (lorderiaLogo.CbnUpperRightCorner.Y - lorderiaLogo.CbnLowerLeftCorner.Y), MatrixOrder.Append);
                 else
-                    if (LorderiaLogo_qM.Height == 0)
-                        aMatrix_q7b.Scale(LorderiaLogo_qM.Width / (LorderiaLogo_qM.CbnUpperRightCorner.X - LorderiaLogo_qM.CbnLowerLeftCorner.X), 1, MatrixOrder.Append);
+                    if (lorderiaLogo.Height == 0)
+                        aMatrix.Scale(lorderiaLogo.Width / (lorderiaLogo.CbnUpperRightCorner.X - lorderiaLogo.CbnLowerLeftCorner.X), 1, MatrixOrder.Append);
                     else
-                        aMatrix_q7b.Scale(LorderiaLogo_qM.Width / (LorderiaLogo_qM.CbnUpperRightCorner.X - LorderiaLogo_qM.CbnLowerLeftCorner.X),
-                                          LorderiaLogo_qM.Height / (LorderiaLogo_qM.CbnUpperRightCorner.Y - LorderiaLogo_qM.CbnLowerLeftCorner.Y), MatrixOrder.Append);
+                        aMatrix.Scale(lorderiaLogo.Width / (lorderiaLogo.CbnUpperRightCorner.X - lorderiaLogo.CbnLowerLeftCorner.X),
+                                          lorderiaLogo.Height / (lorderiaLogo.CbnUpperRightCorner.Y - lorderiaLogo.CbnLowerLeftCorner.Y), MatrixOrder.Append);
                 // A horizontal flip mirrors about x = 0, then shifts right by Width so the shape
                 // lands back in the box from 0 to Width. This must run after the scale and before
                 // the shear, rotation and final placement.
-                if (LorderiaLogo_qM.FlippedHorizontally == true)
+                if (lorderiaLogo.FlippedHorizontally == true)
                 {
-                    aMatrix_q7b.Scale(-1, 1, MatrixOrder.Append);
-                    aMatrix_q7b.Translate(LorderiaLogo_qM.Width, 0, MatrixOrder.Append);
+                    aMatrix.Scale(-1, 1, MatrixOrder.Append);
+                    aMatrix.Translate(lorderiaLogo.Width, 0, MatrixOrder.Append);
                 }
                 // ItalicAngle is passed to Math.Tan, so it is in radians. LogoAngle is passed
                 // straight to Matrix.Rotate, which takes degrees.
-                aMatrix_q7b.Shear((float)Math.Tan(LorderiaLogo_qM.ItalicAngle), 0, MatrixOrder.Append);
-                aMatrix_q7b.Rotate(LorderiaLogo_qM.LogoAngle, MatrixOrder.Append);
-                aMatrix_q7b.Translate(LorderiaLogo_qM.Location.X, LorderiaLogo_qM.Location.Y, MatrixOrder.Append);
+                aMatrix.Shear((float)Math.Tan(lorderiaLogo.ItalicAngle), 0, MatrixOrder.Append);
+                aMatrix.Rotate(lorderiaLogo.LogoAngle, MatrixOrder.Append);
+                aMatrix.Translate(lorderiaLogo.Location.X, lorderiaLogo.Location.Y, MatrixOrder.Append);
                 //以PLT的扫描线步长来匹配圆弧生成多义线的精度。
 
                 float param_qU = 0.0f;
                 // The arc-to-polyline tolerance is derived from fValue_qQV and the full matrix, so
                 // the precision follows the final scale.
-                param_qU = GetHatchWidthMultiplier(fValue_qQV, aMatrix_q7b);
-                for (int i_q3 = 0; i_q3 < fValue_qXR.Length; i_q3 += 3)
+                param_qU = GetHatchWidthMultiplier(fValue_qQV, aMatrix);
+                for (int i = 0; i < fValue_qXR.Length; i += 3)
                 {
                     // Unlike DecodeHatchDataToPolylinesAndArcs, the pen is advanced before the point is added, and the
                     // first vertex of a run is the position before the segment. All points carry
                     // the logo's Z.
-                    if (fValue_qXR[i_q3] == 41)  //绘制任意线
+                    if (fValue_qXR[i] == 41)  //绘制任意线
                     {
-                        if (ListEtlpoint_qUA.Count == 0)
-                            ListEtlpoint_qUA.Add(new LorderiaPoint(fValue_qH, fValue_qy, fValue_qP));
-                        fValue_qH = fValue_qH + fValue_qXR[i_q3 + 1];
-                        fValue_qy = fValue_qy + fValue_qXR[i_q3 + 2];
-                        ListEtlpoint_qUA.Add(new LorderiaPoint(fValue_qH, fValue_qy, fValue_qP));
+                        if (listLorderiaPoint.Count == 0)
+                            listLorderiaPoint.Add(new LorderiaPoint(fValue_qH, fValue_qy, fValue_qP));
+                        fValue_qH = fValue_qH + fValue_qXR[i + 1];
+                        fValue_qy = fValue_qy + fValue_qXR[i + 2];
+                        listLorderiaPoint.Add(new LorderiaPoint(fValue_qH, fValue_qy, fValue_qP));
                     }
                     else
                     {
-                        if (fValue_qXR[i_q3] == 40)               //移动
+                        if (fValue_qXR[i] == 40)               //移动
                         {
                             // A move whose offset equals the current position on both axes
                             // (compared with tolerance 0) only advances the cursor and keeps the
                             // current run open.
-                            if (MathUtil.FloatEq(fValue_qH, fValue_qXR[i_q3 + 1], 0) && MathUtil.FloatEq(fValue_qy, fValue_qXR[i_q3 + 2], 0))
+                            if (MathUtil.FloatEq(fValue_qH, fValue_qXR[i + 1], 0) && MathUtil.FloatEq(fValue_qy, fValue_qXR[i + 2], 0))
                             {
-                                fValue_qH = fValue_qH + fValue_qXR[i_q3 + 1];
-                                fValue_qy = fValue_qy + fValue_qXR[i_q3 + 2];
+                                fValue_qH = fValue_qH + fValue_qXR[i + 1];
+                                fValue_qy = fValue_qy + fValue_qXR[i + 2];
                                 continue;
                             }
-                            fValue_qH = fValue_qH + fValue_qXR[i_q3 + 1];
-                            fValue_qy = fValue_qy + fValue_qXR[i_q3 + 2];
-                            AddTransformedPointsAsPolyline(ListEtlpoint_qUA, aMatrix_q7b, ShapeExplode_q3r);
-                            ListEtlpoint_qUA = new List<LorderiaPoint>();
+                            fValue_qH = fValue_qH + fValue_qXR[i + 1];
+                            fValue_qy = fValue_qy + fValue_qXR[i + 2];
+                            AddTransformedPointsAsPolyline(listLorderiaPoint, aMatrix, shapeExplode);
+                            listLorderiaPoint = new List<LorderiaPoint>();
                         }
                         else
-                            if (fValue_qXR[i_q3] == 466)  //绘制点
+                            if (fValue_qXR[i] == 466)  //绘制点
                             {
-                                AddTransformedPointsAsPolyline(ListEtlpoint_qUA, aMatrix_q7b, ShapeExplode_q3r);
-                                ListEtlpoint_qUA = new List<LorderiaPoint>();
-                                fValue_qH = fValue_qH + fValue_qXR[i_q3 + 1];
-                                fValue_qy = fValue_qy + fValue_qXR[i_q3 + 2];
+                                AddTransformedPointsAsPolyline(listLorderiaPoint, aMatrix, shapeExplode);
+                                listLorderiaPoint = new List<LorderiaPoint>();
+                                fValue_qH = fValue_qH + fValue_qXR[i + 1];
+                                fValue_qy = fValue_qy + fValue_qXR[i + 2];
                                 LorderiaPoint ps = new LorderiaPoint(fValue_qH, fValue_qy);
-                                ps.Transform(aMatrix_q7b);
+                                ps.Transform(aMatrix);
                                 LorderiaDot dot_qJM = ShapeFactory.CreateShape(LorderiaShapeType.Dot) as LorderiaDot;
                                 //设置位置
                                 dot_qJM.X = ps.X;
                                 dot_qJM.Y = ps.Y;
                                 dot_qJM.Z = fValue_qP;
-                                ShapeExplode_q3r.ResultShapesNotMatchingDestinationTypes.Add(dot_qJM);
+                                shapeExplode.ResultShapesNotMatchingDestinationTypes.Add(dot_qJM);
                             }
                             else
-                                if (fValue_qXR[i_q3] == 42)  //绘制圆弧
+                                if (fValue_qXR[i] == 42)  //绘制圆弧
                                 {
-                                    AddTransformedPointsAsPolyline(ListEtlpoint_qUA, aMatrix_q7b, ShapeExplode_q3r);
-                                    ListEtlpoint_qUA = new List<LorderiaPoint>();
-                                    LorderiaEllipticalArc LorderiaArc_qf = LogoUtil.ArcFromCbn(fValue_qH, fValue_qy, fValue_qXR[i_q3 + 1], fValue_qXR[i_q3 + 2], fValue_qXR[i_q3 + 3], fValue_qXR[i_q3 + 4]);
+                                    AddTransformedPointsAsPolyline(listLorderiaPoint, aMatrix, shapeExplode);
+                                    listLorderiaPoint = new List<LorderiaPoint>();
+                                    LorderiaEllipticalArc lorderiaArc = LogoUtil.ArcFromCbn(fValue_qH, fValue_qy, fValue_qXR[i + 1], fValue_qXR[i + 2], fValue_qXR[i + 3], fValue_qXR[i + 4]);
                                     // ArcFromCbn returns its angles in radians. They are converted
                                     // to degrees here, and a negative sweep is turned into a
                                     // positive sweep with a clockwise direction.
-                                    LorderiaArc_qf.StartAngle = (float)(LorderiaArc_qf.StartAngle * 180.0 / Math.PI);
-                                    LorderiaArc_qf.SweepAngle = (float)(LorderiaArc_qf.SweepAngle * 180.0 / Math.PI);
-                                    if (LorderiaArc_qf.SweepAngle < 0)
+                                    lorderiaArc.StartAngle = (float)(lorderiaArc.StartAngle * 180.0 / Math.PI);
+                                    lorderiaArc.SweepAngle = (float)(lorderiaArc.SweepAngle * 180.0 / Math.PI);
+                                    if (lorderiaArc.SweepAngle < 0)
                                     {
-                                        LorderiaArc_qf.Direction = EN_EllipseDirection.CW;  //圆弧填充方向
-                                        LorderiaArc_qf.SweepAngle = -LorderiaArc_qf.SweepAngle;
+                                        lorderiaArc.Direction = EN_EllipseDirection.CW;  //圆弧填充方向
+                                        lorderiaArc.SweepAngle = -lorderiaArc.SweepAngle;
                                     }
                                     else
-                                        LorderiaArc_qf.Direction = EN_EllipseDirection.CCW;  //圆弧填充方向
-                                    ProcessArcAboutPLT(LorderiaArc_qf, ShapeExplode_q3r.ResultShapes, fValue_qQV);
-                                    fValue_qH = fValue_qH + fValue_qXR[i_q3 + 1];
-                                    fValue_qy = fValue_qy + fValue_qXR[i_q3 + 2];
-                                    i_q3 += 2;
+                                        lorderiaArc.Direction = EN_EllipseDirection.CCW;  //圆弧填充方向
+                                    ProcessArcAboutPLT(lorderiaArc, shapeExplode.ResultShapes, fValue_qQV);
+                                    fValue_qH = fValue_qH + fValue_qXR[i + 1];
+                                    fValue_qy = fValue_qy + fValue_qXR[i + 2];
+                                    i += 2;
                                 }
                     }
                 }
-                AddTransformedPointsAsPolyline(ListEtlpoint_qUA, aMatrix_q7b, ShapeExplode_q3r);
+                AddTransformedPointsAsPolyline(listLorderiaPoint, aMatrix, shapeExplode);
                 return true;
 
             }
@@ -579,30 +579,30 @@ namespace Lorderia.Framework.Algorithms
         /// <summary>
         /// 将点序列转换成折线图元在数组中
         /// </summary>
-        /// <param name="ListLorderiaPoint_qYjc"></param>
-        /// <param name="ShapeExplode_qnr"></param>
-        private static void AddPointsAsPolyline(List<LorderiaPoint> ListLorderiaPoint_qYjc, ShapeExplodeResult ShapeExplode_qnr)
+        /// <param name="listLorderiaPoint"></param>
+        /// <param name="shapeExplode"></param>
+        private static void AddPointsAsPolyline(List<LorderiaPoint> listLorderiaPoint, ShapeExplodeResult shapeExplode)
         {
             // Exactly two points become a Line. Any other count, including 0 or 1, becomes a
             // polyline that wraps the caller's list without copying it.
-            if (ListLorderiaPoint_qYjc.Count == 2)
+            if (listLorderiaPoint.Count == 2)
             {
-                LorderiaLine LorderiaLine_qUb = new LorderiaLine(ListLorderiaPoint_qYjc[0], ListLorderiaPoint_qYjc[1]);
-                ShapeExplode_qnr.ResultShapes.Add(LorderiaLine_qUb);
+                LorderiaLine lorderiaLine = new LorderiaLine(listLorderiaPoint[0], listLorderiaPoint[1]);
+                shapeExplode.ResultShapes.Add(lorderiaLine);
             }
             else
             {
-                LorderiaPolyline LorderiaPolyline_qOZ = new LorderiaPolyline();
-                LorderiaPolyline_qOZ.Vertices = ListLorderiaPoint_qYjc;
-                ShapeExplode_qnr.ResultShapes.Add(LorderiaPolyline_qOZ);
+                LorderiaPolyline lorderiaPolyline = new LorderiaPolyline();
+                lorderiaPolyline.Vertices = listLorderiaPoint;
+                shapeExplode.ResultShapes.Add(lorderiaPolyline);
             }
         }
         /// <summary>
         /// 将点序列转换成折线图元在数组中
         /// </summary>
         /// <param name="ListLorderiaPoint_qYjc"></param>
-        /// <param name="ShapeExplode_qnr"></param>
-        private static void AddTransformedPointsAsPolyline(List<LorderiaPoint> ListLorderiaPoint_qYjc, System.Drawing.Drawing2D.Matrix aMatrix, ShapeExplodeResult ShapeExplode_qnr)
+        /// <param name="shapeExplode"></param>
+        private static void AddTransformedPointsAsPolyline(List<LorderiaPoint> ListLorderiaPoint_qYjc, System.Drawing.Drawing2D.Matrix aMatrix, ShapeExplodeResult shapeExplode)
         {
             // Points are transformed on an array copy, and 1 point produces nothing. The caller's
             // list is replaced afterwards anyway.
@@ -615,10 +615,10 @@ namespace Lorderia.Framework.Algorithms
                 {
                     LorderiaPoint[] ListLorderiaPoint_qQ = ListLorderiaPoint_qYjc.ToArray();
                     PointUtil.TransformPoints(aMatrix, ListLorderiaPoint_qQ);
-                    LorderiaLine LorderiaLine_qUb = (LorderiaLine)ShapeFactory.CreateShape(LorderiaShapeType.Line);
-                    LorderiaLine_qUb.StartPoint.Copy(ListLorderiaPoint_qQ[0]);
-                    LorderiaLine_qUb.EndPoint.Copy(ListLorderiaPoint_qQ[1]);
-                    ShapeExplode_qnr.ResultShapes.Add(LorderiaLine_qUb);
+                    LorderiaLine lorderiaLine = (LorderiaLine)ShapeFactory.CreateShape(LorderiaShapeType.Line);
+                    lorderiaLine.StartPoint.Copy(ListLorderiaPoint_qQ[0]);
+                    lorderiaLine.EndPoint.Copy(ListLorderiaPoint_qQ[1]);
+                    shapeExplode.ResultShapes.Add(lorderiaLine);
                 }
                 else if (ListLorderiaPoint_qYjc.Count > 2)
                 {
@@ -626,9 +626,9 @@ namespace Lorderia.Framework.Algorithms
                     PointUtil.TransformPoints(aMatrix, ListLorderiaPoint_qQ);
                     List<LorderiaPoint> ListPoints = new List<LorderiaPoint>();
                     ListPoints.AddRange(ListLorderiaPoint_qQ);
-                    LorderiaPolyline LorderiaPolyline_qOZ = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
-                    LorderiaPolyline_qOZ.Vertices = ListPoints;
-                    ShapeExplode_qnr.ResultShapes.Add(LorderiaPolyline_qOZ);
+                    LorderiaPolyline lorderiaPolyline = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
+                    lorderiaPolyline.Vertices = ListPoints;
+                    shapeExplode.ResultShapes.Add(lorderiaPolyline);
                 }
         }
 
@@ -639,25 +639,25 @@ namespace Lorderia.Framework.Algorithms
         /// <summary>
         /// 对路径的分解
         /// </summary>
-        /// <param name="LorderiaPath_qSy"></param>
-        /// <param name="ShapeExplode_q8dVC"></param>
-        /// <param name="fValue_qV"></param>
-        /// <param name="bool_qw"></param>
+        /// <param name="lorderiaPath"></param>
+        /// <param name="shapeExplode"></param>
+        /// <param name="fValue"></param>
+        /// <param name="bIncludeNotMatching"></param>
         /// <returns></returns>
-        private static bool ExplodePathToLinesPolylinesAndArcs(LorderiaPath LorderiaPath_qSy, ShapeExplodeResult ShapeExplode_q8dVC, float fValue_qV, bool bool_qw)
+        private static bool ExplodePathToLinesPolylinesAndArcs(LorderiaPath lorderiaPath, ShapeExplodeResult shapeExplode, float fValue, bool bIncludeNotMatching)
         {
             // The path is first split into its component shapes. Each one is exploded like a group
             // child, and the path always reports success.
-            List<LorderiaShape> ListLorderiaShape_qH = ExplodePathToShapes(LorderiaPath_qSy);
-            foreach (LorderiaShape ct_qi in ListLorderiaShape_qH)
+            List<LorderiaShape> listLorderiaShape = ExplodePathToShapes(lorderiaPath);
+            foreach (LorderiaShape ct_qi in listLorderiaShape)
             {
-                bool bool_qn = ExplodeChildToLinesPolylinesAndArcs(ct_qi, ShapeExplode_q8dVC, fValue_qV, bool_qw);
+                bool bool_qn = ExplodeChildToLinesPolylinesAndArcs(ct_qi, shapeExplode, fValue, bIncludeNotMatching);
                 //若分解返回失败意味着分解的目的图元与选择的分解类型不符
                 if (!bool_qn)
                 {
-                    ShapeExplode_q8dVC.ResultShapesNotMatchingDestinationTypes.Add(ct_qi.Clone());
-                    if (bool_qw)
-                        ShapeExplode_q8dVC.ResultShapes.Add(ct_qi.Clone());
+                    shapeExplode.ResultShapesNotMatchingDestinationTypes.Add(ct_qi.Clone());
+                    if (bIncludeNotMatching)
+                        shapeExplode.ResultShapes.Add(ct_qi.Clone());
                 }
             }
             return true;
@@ -666,20 +666,20 @@ namespace Lorderia.Framework.Algorithms
         #endregion
 
         #region ExplodeSimpleTextToLinesPolylinesAndArcs  SimpleText
-        private static bool ExplodeSimpleTextToLinesPolylinesAndArcs(LorderiaSimpleText LorderiaSimpleText_qP, ShapeExplodeResult ShapeExplode_qz, bool bool_qiX)
+        private static bool ExplodeSimpleTextToLinesPolylinesAndArcs(LorderiaSimpleText lorderiaSimpleText, ShapeExplodeResult shapeExplode, bool bIncludeNotMatching)
         {
 
             // Copies only X and Y, so Z is dropped and later edits do not touch the text's own
             // vertices.
-            List<LorderiaPoint> ListVertices_qE = new List<LorderiaPoint>();
-            foreach (LorderiaPoint p in LorderiaSimpleText_qP.Vertices)
-                ListVertices_qE.Add(new LorderiaPoint(p.X, p.Y));
-            bool bool_q7 = ExplodeText(ListVertices_qE, ShapeExplode_qz);
+            List<LorderiaPoint> listVertices = new List<LorderiaPoint>();
+            foreach (LorderiaPoint p in lorderiaSimpleText.Vertices)
+                listVertices.Add(new LorderiaPoint(p.X, p.Y));
+            bool bool_q7 = ExplodeText(listVertices, shapeExplode);
             if (!bool_q7)
                 return false;
             return true;
         }
-        private static bool ExplodeText(List<LorderiaPoint> Vertices, ShapeExplodeResult ShapeExplode_q3r)
+        private static bool ExplodeText(List<LorderiaPoint> Vertices, ShapeExplodeResult shapeExplode)
         {
             try
             {
@@ -688,30 +688,30 @@ namespace Lorderia.Framework.Algorithms
                 // end point meets the next start point within 0.0001 on both axes, the stroke
                 // continues. Otherwise the current stroke is emitted and a new one starts at the
                 // next start point.
-                List<LorderiaPoint> ListEtlpoint_qYj = new List<LorderiaPoint>();
-                ListEtlpoint_qYj.Add(Vertices[0]);
-                for (int i_qx = 1; i_qx < Vertices.Count - 1; i_qx += 2)
+                List<LorderiaPoint> listLorderiaPoint = new List<LorderiaPoint>();
+                listLorderiaPoint.Add(Vertices[0]);
+                for (int i = 1; i < Vertices.Count - 1; i += 2)
                 {
-                    x1 = Vertices[i_qx].X;
-                    y1 = Vertices[i_qx].Y;
-                    x2 = Vertices[i_qx + 1].X;
-                    y2 = Vertices[i_qx + 1].Y;
+                    x1 = Vertices[i].X;
+                    y1 = Vertices[i].Y;
+                    x2 = Vertices[i + 1].X;
+                    y2 = Vertices[i + 1].Y;
                     if (Math.Abs(x1 - x2) < 0.0001 && Math.Abs(y1 - y2) < 0.0001)
                     {
-                        ListEtlpoint_qYj.Add(Vertices[i_qx]);
+                        listLorderiaPoint.Add(Vertices[i]);
                     }
                     else
                     {
-                        ListEtlpoint_qYj.Add(Vertices[i_qx]);
-                        AddPointsAsPolyline(ListEtlpoint_qYj, ShapeExplode_q3r);
-                        ListEtlpoint_qYj = new List<LorderiaPoint>();
-                        ListEtlpoint_qYj.Add(Vertices[i_qx + 1]);
+                        listLorderiaPoint.Add(Vertices[i]);
+                        AddPointsAsPolyline(listLorderiaPoint, shapeExplode);
+                        listLorderiaPoint = new List<LorderiaPoint>();
+                        listLorderiaPoint.Add(Vertices[i + 1]);
                     }
                 }
                 // The last vertex closes the final stroke. An empty vertex list throws at
                 // Vertices[0], and that exception is reported as failure.
-                ListEtlpoint_qYj.Add(Vertices[Vertices.Count - 1]);
-                AddPointsAsPolyline(ListEtlpoint_qYj, ShapeExplode_q3r);
+                listLorderiaPoint.Add(Vertices[Vertices.Count - 1]);
+                AddPointsAsPolyline(listLorderiaPoint, shapeExplode);
             }
             catch (Exception)
             {
@@ -725,49 +725,49 @@ namespace Lorderia.Framework.Algorithms
         /// <summary>
         /// 文本的分解
         /// </summary>
-        /// <param name="LorderiaText_qR"></param>
-        /// <param name="ShapeExplode_q1"></param>
-        /// <param name="bool_qf"></param>
+        /// <param name="lorderiaText"></param>
+        /// <param name="shapeExplode"></param>
+        /// <param name="bIncludeNotMatching"></param>
         /// <returns></returns>
-        private static bool ExplodeTextToLinesPolylinesAndArcs(LorderiaText LorderiaText_qR, ShapeExplodeResult ShapeExplode_q1, bool bool_qf)
+        private static bool ExplodeTextToLinesPolylinesAndArcs(LorderiaText lorderiaText, ShapeExplodeResult shapeExplode, bool bIncludeNotMatching)
         {
-            float fValue_qP = LorderiaText_qR.Location.Z;
-            Matrix aMatrix_q7b = new Matrix();
+            float fValue = lorderiaText.Location.Z;
+            Matrix aMatrix = new Matrix();
             // Glyph data is stored in integer units, so the scale is divided by IntegerScale.
             // TextAngle is in radians and is converted to degrees for Matrix.Rotate. The order is
             // scale, then italic shear, then rotation, then translation to the location.
-            aMatrix_q7b.Scale(LorderiaText_qR.ScaleX / TextNativeMethods.IntegerScale, LorderiaText_qR.ScaleY / TextNativeMethods.IntegerScale, MatrixOrder.Append);
-            aMatrix_q7b.Shear((float)Math.Tan(LorderiaText_qR.ItalicAngle), 0, MatrixOrder.Append);
-            aMatrix_q7b.Rotate(LorderiaText_qR.TextAngle * 180 / (float)Math.PI, MatrixOrder.Append);
-            aMatrix_q7b.Translate(LorderiaText_qR.Location.X, LorderiaText_qR.Location.Y, MatrixOrder.Append);
-            int[] int_qP = LorderiaText_qR.GetLoadedData();
-            List<LorderiaShape> ListLorderiaShape_qcV = LogoUtil.ConvertCbnToShapes(int_qP, aMatrix_q7b);
+            aMatrix.Scale(lorderiaText.ScaleX / TextNativeMethods.IntegerScale, lorderiaText.ScaleY / TextNativeMethods.IntegerScale, MatrixOrder.Append);
+            aMatrix.Shear((float)Math.Tan(lorderiaText.ItalicAngle), 0, MatrixOrder.Append);
+            aMatrix.Rotate(lorderiaText.TextAngle * 180 / (float)Math.PI, MatrixOrder.Append);
+            aMatrix.Translate(lorderiaText.Location.X, lorderiaText.Location.Y, MatrixOrder.Append);
+            int[] int_qP = lorderiaText.GetLoadedData();
+            List<LorderiaShape> listLorderiaShape = LogoUtil.ConvertCbnToShapes(int_qP, aMatrix);
             // The matrix is released once ConvertCbnToShapes has applied it.
-            aMatrix_q7b.Dispose();
-            for (int i_q3 = 0; i_q3 < ListLorderiaShape_qcV.Count; i_q3++)
+            aMatrix.Dispose();
+            for (int i = 0; i < listLorderiaShape.Count; i++)
             {
-                switch (ListLorderiaShape_qcV[i_q3].ShapeType)
+                switch (listLorderiaShape[i].ShapeType)
                 {
                     // Dots in text are not a target type. They always go to the non-matching list,
-                    // and are kept in the result only when bool_qf is true. Every emitted shape is
+                    // and are kept in the result only when bIncludeNotMatching is true. Every emitted shape is
                     // given the text's Z.
                     case LorderiaShapeType.Dot:
-                        ((LorderiaDot)ListLorderiaShape_qcV[i_q3]).Z = fValue_qP;
-                        ShapeExplode_q1.ResultShapesNotMatchingDestinationTypes.Add(ListLorderiaShape_qcV[i_q3].Clone());
-                        if (bool_qf)
-                            ShapeExplode_q1.ResultShapes.Add(ListLorderiaShape_qcV[i_q3].Clone());
+                        ((LorderiaDot)listLorderiaShape[i]).Z = fValue;
+                        shapeExplode.ResultShapesNotMatchingDestinationTypes.Add(listLorderiaShape[i].Clone());
+                        if (bIncludeNotMatching)
+                            shapeExplode.ResultShapes.Add(listLorderiaShape[i].Clone());
                         break;
                     case LorderiaShapeType.Polyline:
-                        SetPolylineZ((LorderiaPolyline)ListLorderiaShape_qcV[i_q3], fValue_qP);
-                        ShapeExplode_q1.ResultShapes.Add(ListLorderiaShape_qcV[i_q3]);
+                        SetPolylineZ((LorderiaPolyline)listLorderiaShape[i], fValue);
+                        shapeExplode.ResultShapes.Add(listLorderiaShape[i]);
                         break;
                     case LorderiaShapeType.EllipticalArc:
-                        ((LorderiaEllipticalArc)ListLorderiaShape_qcV[i_q3]).CenterPoint.Z = fValue_qP;
-                        ShapeExplode_q1.ResultShapes.Add(ListLorderiaShape_qcV[i_q3]);
+                        ((LorderiaEllipticalArc)listLorderiaShape[i]).CenterPoint.Z = fValue;
+                        shapeExplode.ResultShapes.Add(listLorderiaShape[i]);
                         break;
                     case LorderiaShapeType.Line:
-                        SetLineZ((LorderiaLine)ListLorderiaShape_qcV[i_q3], fValue_qP);
-                        ShapeExplode_q1.ResultShapes.Add(ListLorderiaShape_qcV[i_q3]);
+                        SetLineZ((LorderiaLine)listLorderiaShape[i], fValue);
+                        shapeExplode.ResultShapes.Add(listLorderiaShape[i]);
                         break;
                 }
             }

@@ -19,41 +19,41 @@ namespace Lorderia.Framework.Algorithms
         /// Archimedean spiral from the inner to the outer radius, then outer circle repeats. Pitch
         /// must be non-zero. The step never exceeds a quarter of the pitch.
         /// </summary>
-        private static List<float> SampleSpiral(LorderiaSpiral lorderiaSpiral_qAL, float fValue_q8HU)
+        private static List<float> SampleSpiral(LorderiaSpiral lorderiaSpiral, float fValue)
         {
             // Radii divided by pitch give the spiral parameter in turns, where radius = pitch *
             // parameter.
-            float float_qY0xL = lorderiaSpiral_qAL.InnerRadius / lorderiaSpiral_qAL.Pitch;
-            float float_qi8a = lorderiaSpiral_qAL.OuterRadius / lorderiaSpiral_qAL.Pitch;
-            List<float> listfloat_qy2 = new List<float>();
+            float float_qY0xL = lorderiaSpiral.InnerRadius / lorderiaSpiral.Pitch;
+            float float_qi8a = lorderiaSpiral.OuterRadius / lorderiaSpiral.Pitch;
+            List<float> listFloat = new List<float>();
             // Clockwise flips the sign of y and of angle steps.
-            int int_qcoSE = lorderiaSpiral_qAL.Clockwise ? -1 : 1;
-            float float_qQKjh = lorderiaSpiral_qAL.OuterRadius * (float)Math.Cos(lorderiaSpiral_qAL.Angle);
-            float float_qmCO = int_qcoSE * lorderiaSpiral_qAL.OuterRadius * (float)Math.Sin(lorderiaSpiral_qAL.Angle);
+            int int_qcoSE = lorderiaSpiral.Clockwise ? -1 : 1;
+            float float_qQKjh = lorderiaSpiral.OuterRadius * (float)Math.Cos(lorderiaSpiral.Angle);
+            float float_qmCO = int_qcoSE * lorderiaSpiral.OuterRadius * (float)Math.Sin(lorderiaSpiral.Angle);
             // Phase offset chosen so that the spiral at the outer normalized radius lands at the
             // spiral's Angle on the outer circle.
-            float float_qFjt = (float)(Math.Atan2((float_qmCO / lorderiaSpiral_qAL.Pitch / float_qi8a), (float_qQKjh / lorderiaSpiral_qAL.Pitch / float_qi8a)) - 2 * Math.PI * float_qi8a);
+            float float_qFjt = (float)(Math.Atan2((float_qmCO / lorderiaSpiral.Pitch / float_qi8a), (float_qQKjh / lorderiaSpiral.Pitch / float_qi8a)) - 2 * Math.PI * float_qi8a);
             float float_qLZk = float_qY0xL;
             // Working tolerance is capped at a quarter pitch so that neighbouring turns stay
             // apart.
-            float double_qgdB = System.Math.Min(fValue_q8HU, lorderiaSpiral_qAL.Pitch / 4);
-            if ((lorderiaSpiral_qAL.InnerRotations > 0) && (lorderiaSpiral_qAL.InnerRadius > 0))
+            float double_qgdB = System.Math.Min(fValue, lorderiaSpiral.Pitch / 4);
+            if ((lorderiaSpiral.InnerRotations > 0) && (lorderiaSpiral.InnerRadius > 0))
             {
-                float float_qGnE = lorderiaSpiral_qAL.InnerRadius;
+                float float_qGnE = lorderiaSpiral.InnerRadius;
                 float float_qwJN;
                 // Circle step from the chord-height rule 2*acos(1 - tol/r); e.g. r = 10 and tol =
                 // 0.1 give about 0.28 rad.
-                if (fValue_q8HU > lorderiaSpiral_qAL.Pitch / 4)
+                if (fValue > lorderiaSpiral.Pitch / 4)
                 {
-                    float_qwJN = 2 * (float)Math.Acos(1 - lorderiaSpiral_qAL.Pitch / 4 / float_qGnE) * int_qcoSE;
+                    float_qwJN = 2 * (float)Math.Acos(1 - lorderiaSpiral.Pitch / 4 / float_qGnE) * int_qcoSE;
                 }
                 else
                 {
                     // 0.1339 is 1 - cos(30°). Above it the chord rule would give more than 60°, so
                     // a fixed PI/6 step is used.
-                    if (fValue_q8HU < 0.1339 * float_qGnE)
+                    if (fValue < 0.1339 * float_qGnE)
                     {
-                        float_qwJN = 2 * (float)Math.Acos(1 - fValue_q8HU / float_qGnE) * int_qcoSE;
+                        float_qwJN = 2 * (float)Math.Acos(1 - fValue / float_qGnE) * int_qcoSE;
                     }
                     else
                     {
@@ -65,30 +65,30 @@ namespace Lorderia.Framework.Algorithms
                 // circle and the spiral join.
                 float float_qrX = int_qcoSE * (2 * (float)Math.PI * float_qY0xL + float_qFjt);
                 float float_q2yc = float_qrX + float_qwJN;
-                listfloat_qy2.Add((float)(lorderiaSpiral_qAL.CenterPoint.X + float_qGnE * Math.Cos(float_qrX)));
-                listfloat_qy2.Add((float)(lorderiaSpiral_qAL.CenterPoint.Y + float_qGnE * Math.Sin(float_qrX)));
+                listFloat.Add((float)(lorderiaSpiral.CenterPoint.X + float_qGnE * Math.Cos(float_qrX)));
+                listFloat.Add((float)(lorderiaSpiral.CenterPoint.Y + float_qGnE * Math.Sin(float_qrX)));
                 List<LorderiaPoint> list_A7_bUN = new List<LorderiaPoint>();
                 float float_qXJ86 = float_qrX + 2 * (float)Math.PI * int_qcoSE;
-                while ((lorderiaSpiral_qAL.Clockwise && (float_q2yc > float_qXJ86)) || (!lorderiaSpiral_qAL.Clockwise && (float_q2yc < float_qXJ86)))
+                while ((lorderiaSpiral.Clockwise && (float_q2yc > float_qXJ86)) || (!lorderiaSpiral.Clockwise && (float_q2yc < float_qXJ86)))
                 {
-                    float float_q1DLf = (float)(lorderiaSpiral_qAL.CenterPoint.X + float_qGnE * Math.Cos(float_q2yc));
-                    float float_qP5z = (float)(lorderiaSpiral_qAL.CenterPoint.Y + float_qGnE * Math.Sin(float_q2yc));
+                    float float_q1DLf = (float)(lorderiaSpiral.CenterPoint.X + float_qGnE * Math.Cos(float_q2yc));
+                    float float_qP5z = (float)(lorderiaSpiral.CenterPoint.Y + float_qGnE * Math.Sin(float_q2yc));
                     list_A7_bUN.Add(new LorderiaPoint(float_q1DLf, float_qP5z));
                     float_q2yc += float_qwJN;
                 }
                 {
-                    float float_q1DLf = (float)(lorderiaSpiral_qAL.CenterPoint.X + float_qGnE * Math.Cos(float_qXJ86));
-                    float float_qP5z = (float)(lorderiaSpiral_qAL.CenterPoint.Y + float_qGnE * Math.Sin(float_qXJ86));
+                    float float_q1DLf = (float)(lorderiaSpiral.CenterPoint.X + float_qGnE * Math.Cos(float_qXJ86));
+                    float float_qP5z = (float)(lorderiaSpiral.CenterPoint.Y + float_qGnE * Math.Sin(float_qXJ86));
                     list_A7_bUN.Add(new LorderiaPoint(float_q1DLf, float_qP5z));
                 }
                 // The same circle points are emitted once per inner rotation; the start point is
                 // added only once, before this loop.
-                for (int i = 1; i <= lorderiaSpiral_qAL.InnerRotations; i++)
+                for (int i = 1; i <= lorderiaSpiral.InnerRotations; i++)
                 {
                     foreach (LorderiaPoint point in list_A7_bUN)
                     {
-                        listfloat_qy2.Add(point.X);
-                        listfloat_qy2.Add(point.Y);
+                        listFloat.Add(point.X);
+                        listFloat.Add(point.Y);
                     }
                 }
             }
@@ -96,13 +96,13 @@ namespace Lorderia.Framework.Algorithms
             // Initial step in normalized radius for the near-centre search, derived from the
             // tolerance-to-pitch ratio; e.g. tolerance 0.01 and pitch 1 give 0.228 * 0.01^0.388,
             // about 0.038.
-            float float_qbDMi = 0.228F * (float)Math.Pow(double_qgdB / lorderiaSpiral_qAL.Pitch, 0.388F);
+            float float_qbDMi = 0.228F * (float)Math.Pow(double_qgdB / lorderiaSpiral.Pitch, 0.388F);
             while (true)
             {
-                float _r_point_coordinate_x = lorderiaSpiral_qAL.Pitch * float_qLZk * (float)Math.Cos(2 * Math.PI * float_qLZk + float_qFjt) + lorderiaSpiral_qAL.CenterPoint.X;
-                float _r_point_coordinate_y = int_qcoSE * lorderiaSpiral_qAL.Pitch * float_qLZk * (float)Math.Sin(2 * Math.PI * float_qLZk + float_qFjt) + lorderiaSpiral_qAL.CenterPoint.Y;
-                listfloat_qy2.Add(_r_point_coordinate_x);
-                listfloat_qy2.Add(_r_point_coordinate_y);
+                float _r_point_coordinate_x = lorderiaSpiral.Pitch * float_qLZk * (float)Math.Cos(2 * Math.PI * float_qLZk + float_qFjt) + lorderiaSpiral.CenterPoint.X;
+                float _r_point_coordinate_y = int_qcoSE * lorderiaSpiral.Pitch * float_qLZk * (float)Math.Sin(2 * Math.PI * float_qLZk + float_qFjt) + lorderiaSpiral.CenterPoint.Y;
+                listFloat.Add(_r_point_coordinate_x);
+                listFloat.Add(_r_point_coordinate_y);
                 // The only exit; it depends on the clamp below setting the value to exactly the
                 // outer normalized radius.
                 if (float_qLZk == float_qi8a)
@@ -112,7 +112,7 @@ namespace Lorderia.Framework.Algorithms
                 // Near the centre, or inside the first turn, the chord formula below breaks down
                 // because tolerance / (pitch * r) is too large, so the step is found by a growing
                 // search.
-                if (float_qLZk < (double_qgdB / 2) / lorderiaSpiral_qAL.Pitch || float_qLZk < 1)
+                if (float_qLZk < (double_qgdB / 2) / lorderiaSpiral.Pitch || float_qLZk < 1)
                 {
                     float delta_r = float_qLZk;
                     double sita_delta = double.NegativeInfinity;
@@ -123,12 +123,12 @@ namespace Lorderia.Framework.Algorithms
                     {
                         delta_r = float_qLZk + float_qbDMi;
                         float float_qJ2b = float_qLZk + 3 * (delta_r - float_qLZk) / 4;
-                        float px = lorderiaSpiral_qAL.Pitch * float_qLZk * (float)Math.Cos(2 * Math.PI * float_qLZk );
-                        float py = lorderiaSpiral_qAL.Pitch * float_qLZk * (float)Math.Sin(2 * Math.PI * float_qLZk );
-                        float pQx = lorderiaSpiral_qAL.Pitch * delta_r * (float)Math.Cos(2 * Math.PI * delta_r );
-                        float pQy = lorderiaSpiral_qAL.Pitch * delta_r * (float)Math.Sin(2 * Math.PI * delta_r );
-                        float pMx = lorderiaSpiral_qAL.Pitch * float_qJ2b * (float)Math.Cos(2 * Math.PI * float_qJ2b );
-                        float pMy = lorderiaSpiral_qAL.Pitch * float_qJ2b * (float)Math.Sin(2 * Math.PI * float_qJ2b );
+                        float px = lorderiaSpiral.Pitch * float_qLZk * (float)Math.Cos(2 * Math.PI * float_qLZk );
+                        float py = lorderiaSpiral.Pitch * float_qLZk * (float)Math.Sin(2 * Math.PI * float_qLZk );
+                        float pQx = lorderiaSpiral.Pitch * delta_r * (float)Math.Cos(2 * Math.PI * delta_r );
+                        float pQy = lorderiaSpiral.Pitch * delta_r * (float)Math.Sin(2 * Math.PI * delta_r );
+                        float pMx = lorderiaSpiral.Pitch * float_qJ2b * (float)Math.Cos(2 * Math.PI * float_qJ2b );
+                        float pMy = lorderiaSpiral.Pitch * float_qJ2b * (float)Math.Sin(2 * Math.PI * float_qJ2b );
                         sita_delta = PointUtil.DistanceToProjection(px, py, (Single)Math.Atan2(pQy - py, pQx - px), pMx, pMy);
 
                         float_qbDMi *= 1.1F;
@@ -153,7 +153,7 @@ namespace Lorderia.Framework.Algorithms
                     // tolerance when its half-angle is acos(1 - tol / (pitch * r)). Dividing by PI
                     // turns the full angle into turns, which equal the change in normalized
                     // radius.
-                    float float_qY4Ew = 1 - double_qgdB / lorderiaSpiral_qAL.Pitch / float_qLZk;
+                    float float_qY4Ew = 1 - double_qgdB / lorderiaSpiral.Pitch / float_qLZk;
                     float float_qGHkP = (float)Math.Acos(float_qY4Ew) / (float)Math.PI;
 
                     // Math.Abs written out; acos returns a value in [0, PI], so the step is never
@@ -169,97 +169,97 @@ namespace Lorderia.Framework.Algorithms
                 }
             }
             // Outer circle repeats start at Angle, which matches where the spiral ended.
-            if (lorderiaSpiral_qAL.OuterRotations > 0)
+            if (lorderiaSpiral.OuterRotations > 0)
             {
-                float float_qDtKBt = lorderiaSpiral_qAL.OuterRadius;
+                float float_qDtKBt = lorderiaSpiral.OuterRadius;
                 List<LorderiaPoint> list_dXzSC = new List<LorderiaPoint>();
                 float float_qlgLMq;
-                if (fValue_q8HU > lorderiaSpiral_qAL.Pitch / 4)
+                if (fValue > lorderiaSpiral.Pitch / 4)
                 {
-                    float_qlgLMq = 2 * (float)Math.Acos(1 - lorderiaSpiral_qAL.Pitch / 4 / float_qDtKBt) * int_qcoSE;
+                    float_qlgLMq = 2 * (float)Math.Acos(1 - lorderiaSpiral.Pitch / 4 / float_qDtKBt) * int_qcoSE;
                 }
                 else
                 {
-                    if (fValue_q8HU < 0.1339 * float_qDtKBt)
+                    if (fValue < 0.1339 * float_qDtKBt)
                     {
-                        float_qlgLMq = 2 * (float)Math.Acos(1 - fValue_q8HU / float_qDtKBt) * int_qcoSE;
+                        float_qlgLMq = 2 * (float)Math.Acos(1 - fValue / float_qDtKBt) * int_qcoSE;
                     }
                     else
                     {
                        float_qlgLMq = 0.5235988F * int_qcoSE; 
                     }
                 }
-                float float_qCo0e = lorderiaSpiral_qAL.Angle + float_qlgLMq;
-                float float_qxE9s = lorderiaSpiral_qAL.Angle + 2 * (float)Math.PI * int_qcoSE;
-                listfloat_qy2.Add((float)(lorderiaSpiral_qAL.CenterPoint.X + float_qDtKBt * Math.Cos(lorderiaSpiral_qAL.Angle)));
-                listfloat_qy2.Add((float)(lorderiaSpiral_qAL.CenterPoint.Y + float_qDtKBt * Math.Sin(lorderiaSpiral_qAL.Angle)));
-                while ((lorderiaSpiral_qAL.Clockwise && (float_qCo0e > float_qxE9s)) || (!lorderiaSpiral_qAL.Clockwise && (float_qCo0e < float_qxE9s)))
+                float float_qCo0e = lorderiaSpiral.Angle + float_qlgLMq;
+                float float_qxE9s = lorderiaSpiral.Angle + 2 * (float)Math.PI * int_qcoSE;
+                listFloat.Add((float)(lorderiaSpiral.CenterPoint.X + float_qDtKBt * Math.Cos(lorderiaSpiral.Angle)));
+                listFloat.Add((float)(lorderiaSpiral.CenterPoint.Y + float_qDtKBt * Math.Sin(lorderiaSpiral.Angle)));
+                while ((lorderiaSpiral.Clockwise && (float_qCo0e > float_qxE9s)) || (!lorderiaSpiral.Clockwise && (float_qCo0e < float_qxE9s)))
                 {
-                    float float_qIySeU = (float)(lorderiaSpiral_qAL.CenterPoint.X + float_qDtKBt * Math.Cos(float_qCo0e));
-                    float float_qIiT = (float)(lorderiaSpiral_qAL.CenterPoint.Y + float_qDtKBt * Math.Sin(float_qCo0e));
+                    float float_qIySeU = (float)(lorderiaSpiral.CenterPoint.X + float_qDtKBt * Math.Cos(float_qCo0e));
+                    float float_qIiT = (float)(lorderiaSpiral.CenterPoint.Y + float_qDtKBt * Math.Sin(float_qCo0e));
                     list_dXzSC.Add(new LorderiaPoint(float_qIySeU, float_qIiT));
                     float_qCo0e += float_qlgLMq;
                 }
                 {
-                    float float_qIySeU = (float)(lorderiaSpiral_qAL.CenterPoint.X + float_qDtKBt * Math.Cos(float_qxE9s));
-                    float float_qIiT = (float)(lorderiaSpiral_qAL.CenterPoint.Y + float_qDtKBt * Math.Sin(float_qxE9s));
+                    float float_qIySeU = (float)(lorderiaSpiral.CenterPoint.X + float_qDtKBt * Math.Cos(float_qxE9s));
+                    float float_qIiT = (float)(lorderiaSpiral.CenterPoint.Y + float_qDtKBt * Math.Sin(float_qxE9s));
                     list_dXzSC.Add(new LorderiaPoint(float_qIySeU, float_qIiT));
                 }
-                for (int i = 1; i <= lorderiaSpiral_qAL.OuterRotations; i++)
+                for (int i = 1; i <= lorderiaSpiral.OuterRotations; i++)
                 {
                     foreach (LorderiaPoint point in list_dXzSC)
                     {
-                        listfloat_qy2.Add(point.X);
-                        listfloat_qy2.Add(point.Y);
+                        listFloat.Add(point.X);
+                        listFloat.Add(point.Y);
                     }
                 }
             }
-            return listfloat_qy2;
+            return listFloat;
         }
 
         /// <summary>
         /// Dispatches one top-level shape. A top-level Polyline returns false, which leaves it to
         /// the caller, whereas ExplodeChildToPolylines below copies it.
         /// </summary>
-        private static bool ExplodeShapeToPolylines(LorderiaShape LorderiaShape_qw, ShapeExplodeResult ShapeExplode_qEa, float fValue_qQW, bool bool_qw)
+        private static bool ExplodeShapeToPolylines(LorderiaShape lorderiaShape, ShapeExplodeResult shapeExplode, float fValue, bool bIncludeNotMatching)
         {
-            switch (LorderiaShape_qw.ShapeType)
+            switch (lorderiaShape.ShapeType)
             {
                 case LorderiaShapeType.Polyline:
                     return false;
                 case LorderiaShapeType.EllipticalArc:
-                    return ShapeExploder.SampleArcToPolyline((LorderiaEllipticalArc)LorderiaShape_qw,
-                                                        ShapeExplode_qEa.ResultShapes,
-                                                        fValue_qQW);
+                    return ShapeExploder.SampleArcToPolyline((LorderiaEllipticalArc)lorderiaShape,
+                                                        shapeExplode.ResultShapes,
+                                                        fValue);
                 case LorderiaShapeType.Line:
-                    ShapeExploder.AddLineAsPolyline((LorderiaLine)LorderiaShape_qw, ShapeExplode_qEa.ResultShapes);
+                    ShapeExploder.AddLineAsPolyline((LorderiaLine)lorderiaShape, shapeExplode.ResultShapes);
                     return true;
                 case LorderiaShapeType.Path:
-                    return ShapeExploder.ExplodePathToPolyline((LorderiaPath)LorderiaShape_qw, ShapeExplode_qEa,
-                                                     fValue_qQW, bool_qw);
+                    return ShapeExploder.ExplodePathToPolyline((LorderiaPath)lorderiaShape, shapeExplode,
+                                                     fValue, bIncludeNotMatching);
                 case LorderiaShapeType.BezierPath:
-                    return ShapeExploder.AddBezierPathAsPolyline((LorderiaBezierPath)LorderiaShape_qw,
-                                                      ShapeExplode_qEa.ResultShapes, fValue_qQW);
+                    return ShapeExploder.AddBezierPathAsPolyline((LorderiaBezierPath)lorderiaShape,
+                                                      shapeExplode.ResultShapes, fValue);
                 case LorderiaShapeType.Group:
-                    return ShapeExploder.ExplodeGroupToPolylines((LorderiaGroup)LorderiaShape_qw, ShapeExplode_qEa, fValue_qQW, bool_qw);
+                    return ShapeExploder.ExplodeGroupToPolylines((LorderiaGroup)lorderiaShape, shapeExplode, fValue, bIncludeNotMatching);
                 case LorderiaShapeType.Text:
-                    return ShapeExploder.ExplodeTextToPolylines((LorderiaText)LorderiaShape_qw, ShapeExplode_qEa, fValue_qQW, bool_qw);
+                    return ShapeExploder.ExplodeTextToPolylines((LorderiaText)lorderiaShape, shapeExplode, fValue, bIncludeNotMatching);
                 case LorderiaShapeType.PathText:
-                    return ShapeExploder.ExplodePathTextToPolylines((LorderiaPathText)LorderiaShape_qw, ShapeExplode_qEa, fValue_qQW, bool_qw);
+                    return ShapeExploder.ExplodePathTextToPolylines((LorderiaPathText)lorderiaShape, shapeExplode, fValue, bIncludeNotMatching);
                 case LorderiaShapeType.Spiral:
-                    return ShapeExploder.ExplodeSpiralToPolyline((LorderiaSpiral)LorderiaShape_qw, ShapeExplode_qEa, fValue_qQW);
+                    return ShapeExploder.ExplodeSpiralToPolyline((LorderiaSpiral)lorderiaShape, shapeExplode, fValue);
                 case LorderiaShapeType.Logo:
-                    return ShapeExploder.ExplodeLogoToPolylines((LorderiaLogo)LorderiaShape_qw, ShapeExplode_qEa, fValue_qQW);
+                    return ShapeExploder.ExplodeLogoToPolylines((LorderiaLogo)lorderiaShape, shapeExplode, fValue);
                 case LorderiaShapeType.Barcode:
-                    return ShapeExploder.ExplodeBarcodeToPolylines((LorderiaBarcode)LorderiaShape_qw, ShapeExplode_qEa, bool_qw);
+                    return ShapeExploder.ExplodeBarcodeToPolylines((LorderiaBarcode)lorderiaShape, shapeExplode, bIncludeNotMatching);
                 case LorderiaShapeType.Hatch:
-                    return ShapeExploder.ExplodeHatchToPolylines((LorderiaHatch)LorderiaShape_qw, ShapeExplode_qEa, fValue_qQW);
+                    return ShapeExploder.ExplodeHatchToPolylines((LorderiaHatch)lorderiaShape, shapeExplode, fValue);
                 case LorderiaShapeType.RectangularArray:
-                    return ShapeExploder.ExplodeRectangularArrayToPolylines((LorderiaRectangularArray)LorderiaShape_qw, ShapeExplode_qEa, fValue_qQW, bool_qw);
+                    return ShapeExploder.ExplodeRectangularArrayToPolylines((LorderiaRectangularArray)lorderiaShape, shapeExplode, fValue, bIncludeNotMatching);
                 case LorderiaShapeType.PolarArray:
-                    return ShapeExploder.ExplodePolarArrayToPolylines((LorderiaPolarArray)LorderiaShape_qw, ShapeExplode_qEa, fValue_qQW, bool_qw);
+                    return ShapeExploder.ExplodePolarArrayToPolylines((LorderiaPolarArray)lorderiaShape, shapeExplode, fValue, bIncludeNotMatching);
                 case LorderiaShapeType.SimpleText:
-                    return ShapeExploder.ExplodeSimpleTextToPolylines((LorderiaSimpleText)LorderiaShape_qw, ShapeExplode_qEa, fValue_qQW, bool_qw);
+                    return ShapeExploder.ExplodeSimpleTextToPolylines((LorderiaSimpleText)lorderiaShape, shapeExplode, fValue, bIncludeNotMatching);
                 default:
                     return false;
             }
@@ -269,79 +269,79 @@ namespace Lorderia.Framework.Algorithms
         /// Used for children of groups and arrays, where polylines are cloned through unchanged so
         /// that they reach the result.
         /// </summary>
-        private static bool ExplodeChildToPolylines(LorderiaShape LorderiaShape_qPB, ShapeExplodeResult ShapeExplode_q7, float fValue_q9W, bool bool_qb7)
+        private static bool ExplodeChildToPolylines(LorderiaShape lorderiaShape, ShapeExplodeResult shapeExplode, float fValue, bool bIncludeNotMatching)
         {
-            switch (LorderiaShape_qPB.ShapeType)
+            switch (lorderiaShape.ShapeType)
             {
                 case LorderiaShapeType.Polyline:
                     {
-                        LorderiaShape clone = LorderiaShape_qPB.Clone();
-                        ShapeExplode_q7.ResultShapes.Add(clone);
+                        LorderiaShape clone = lorderiaShape.Clone();
+                        shapeExplode.ResultShapes.Add(clone);
                         return true;
                     }
                 case LorderiaShapeType.EllipticalArc:
-                    return ShapeExploder.SampleArcToPolyline((LorderiaEllipticalArc)LorderiaShape_qPB,
-                                                        ShapeExplode_q7.ResultShapes,
-                                                        fValue_q9W);
+                    return ShapeExploder.SampleArcToPolyline((LorderiaEllipticalArc)lorderiaShape,
+                                                        shapeExplode.ResultShapes,
+                                                        fValue);
                 case LorderiaShapeType.Line:
-                    ShapeExploder.AddLineAsPolyline((LorderiaLine)LorderiaShape_qPB, ShapeExplode_q7.ResultShapes);
+                    ShapeExploder.AddLineAsPolyline((LorderiaLine)lorderiaShape, shapeExplode.ResultShapes);
                     return true;
                 case LorderiaShapeType.Path:
-                    return ShapeExploder.ExplodePathToPolyline((LorderiaPath)LorderiaShape_qPB, ShapeExplode_q7,
-                                                     fValue_q9W, bool_qb7);
+                    return ShapeExploder.ExplodePathToPolyline((LorderiaPath)lorderiaShape, shapeExplode,
+                                                     fValue, bIncludeNotMatching);
                 case LorderiaShapeType.BezierPath:
-                    return ShapeExploder.AddBezierPathAsPolyline((LorderiaBezierPath)LorderiaShape_qPB,
-                                                      ShapeExplode_q7.ResultShapes, fValue_q9W);
+                    return ShapeExploder.AddBezierPathAsPolyline((LorderiaBezierPath)lorderiaShape,
+                                                      shapeExplode.ResultShapes, fValue);
                 case LorderiaShapeType.Group:
-                    return ShapeExploder.ExplodeGroupToPolylines((LorderiaGroup)LorderiaShape_qPB, ShapeExplode_q7, fValue_q9W,
-                                                      bool_qb7);
+                    return ShapeExploder.ExplodeGroupToPolylines((LorderiaGroup)lorderiaShape, shapeExplode, fValue,
+                                                      bIncludeNotMatching);
                 case LorderiaShapeType.Text:
-                    return ShapeExploder.ExplodeTextToPolylines((LorderiaText)LorderiaShape_qPB, ShapeExplode_q7, fValue_q9W,
-                                                      bool_qb7);
+                    return ShapeExploder.ExplodeTextToPolylines((LorderiaText)lorderiaShape, shapeExplode, fValue,
+                                                      bIncludeNotMatching);
                 case LorderiaShapeType.PathText:
-                    return ShapeExploder.ExplodePathTextToPolylines((LorderiaPathText)LorderiaShape_qPB, ShapeExplode_q7,
-                                                      fValue_q9W, bool_qb7);
+                    return ShapeExploder.ExplodePathTextToPolylines((LorderiaPathText)lorderiaShape, shapeExplode,
+                                                      fValue, bIncludeNotMatching);
                 case LorderiaShapeType.Spiral:
-                    return ShapeExploder.ExplodeSpiralToPolyline((LorderiaSpiral)LorderiaShape_qPB, ShapeExplode_q7, fValue_q9W);
+                    return ShapeExploder.ExplodeSpiralToPolyline((LorderiaSpiral)lorderiaShape, shapeExplode, fValue);
                 case LorderiaShapeType.Logo:
-                    return ShapeExploder.ExplodeLogoToPolylines((LorderiaLogo)LorderiaShape_qPB, ShapeExplode_q7, fValue_q9W);
+                    return ShapeExploder.ExplodeLogoToPolylines((LorderiaLogo)lorderiaShape, shapeExplode, fValue);
                 case LorderiaShapeType.Barcode:
-                    return ShapeExploder.ExplodeBarcodeToPolylines((LorderiaBarcode)LorderiaShape_qPB, ShapeExplode_q7,
-                                                       bool_qb7);
+                    return ShapeExploder.ExplodeBarcodeToPolylines((LorderiaBarcode)lorderiaShape, shapeExplode,
+                                                       bIncludeNotMatching);
                 case LorderiaShapeType.Hatch:
-                    return ShapeExploder.ExplodeHatchToPolylines((LorderiaHatch)LorderiaShape_qPB, ShapeExplode_q7, fValue_q9W);
+                    return ShapeExploder.ExplodeHatchToPolylines((LorderiaHatch)lorderiaShape, shapeExplode, fValue);
                 case LorderiaShapeType.RectangularArray:
-                    return ShapeExploder.ExplodeRectangularArrayToPolylines((LorderiaRectangularArray)LorderiaShape_qPB,
-                                                      ShapeExplode_q7, fValue_q9W, bool_qb7);
+                    return ShapeExploder.ExplodeRectangularArrayToPolylines((LorderiaRectangularArray)lorderiaShape,
+                                                      shapeExplode, fValue, bIncludeNotMatching);
                 case LorderiaShapeType.PolarArray:
-                    return ShapeExploder.ExplodePolarArrayToPolylines((LorderiaPolarArray)LorderiaShape_qPB, ShapeExplode_q7,
-                                                     fValue_q9W, bool_qb7);
+                    return ShapeExploder.ExplodePolarArrayToPolylines((LorderiaPolarArray)lorderiaShape, shapeExplode,
+                                                     fValue, bIncludeNotMatching);
                 case LorderiaShapeType.SimpleText:
-                    return ShapeExploder.ExplodeSimpleTextToPolylines((LorderiaSimpleText)LorderiaShape_qPB,
-                                                      ShapeExplode_q7, fValue_q9W, bool_qb7);
+                    return ShapeExploder.ExplodeSimpleTextToPolylines((LorderiaSimpleText)lorderiaShape,
+                                                      shapeExplode, fValue, bIncludeNotMatching);
 
             }
 
             return false;
         }
 
-        private static void AddLineAsPolyline(LorderiaLine LorderiaLine_qe, IList<LorderiaShape> ListLorderiaShape_qQ)
+        private static void AddLineAsPolyline(LorderiaLine lorderiaLine, IList<LorderiaShape> listLorderiaShape)
         {
             LorderiaPolyline polyline = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
-            polyline.Vertices.Add(LorderiaLine_qe.StartPoint.Clone());
-            polyline.Vertices.Add(LorderiaLine_qe.EndPoint.Clone());
+            polyline.Vertices.Add(lorderiaLine.StartPoint.Clone());
+            polyline.Vertices.Add(lorderiaLine.EndPoint.Clone());
             polyline.Closed = false;
-            ListLorderiaShape_qQ.Add(polyline);
+            listLorderiaShape.Add(polyline);
         }
 
         /// <summary>
         /// Samples an elliptical arc into one polyline. Angles are in degrees. The tolerance-based
         /// step is computed, but it is then overwritten by a fixed 0.8° step.
         /// </summary>
-        private static bool SampleArcToPolyline(LorderiaEllipticalArc LorderiaElliArc_q, IList<LorderiaShape> ListEtlshape_qfB, float fValue_qe)
+        private static bool SampleArcToPolyline(LorderiaEllipticalArc lorderiaEllipticalArc, IList<LorderiaShape> listLorderiaShape, float fValue)
         {
-            float float_qkh = LorderiaElliArc_q.MajorLength;
-            float float_qKC1Y = LorderiaElliArc_q.MajorLength * LorderiaElliArc_q.RatioMinorMajor;
+            float float_qkh = lorderiaEllipticalArc.MajorLength;
+            float float_qKC1Y = lorderiaEllipticalArc.MajorLength * lorderiaEllipticalArc.RatioMinorMajor;
 
 
             float float_qYQ3 = Math.Max(float_qkh, float_qKC1Y);
@@ -349,14 +349,14 @@ namespace Lorderia.Framework.Algorithms
             float float_q0k3;
             // Same 1 - cos(30°) threshold as the spiral: a tolerance that is large compared with
             // the minor axis falls back to a sixth of the sweep.
-            if (fValue_qe < 0.1339F * float_qpdYr)
+            if (fValue < 0.1339F * float_qpdYr)
             {
-                float_q0k3 = 2f * (float)Math.Acos((double)(1 - fValue_qe / float_qYQ3));
+                float_q0k3 = 2f * (float)Math.Acos((double)(1 - fValue / float_qYQ3));
             }
             else
             {
-                fValue_qe = 0.1339F * float_qpdYr;
-                float_q0k3 = Math.Abs(LorderiaElliArc_q.SweepAngle * (float)Math.PI / 180) / 6f;
+                fValue = 0.1339F * float_qpdYr;
+                float_q0k3 = Math.Abs(lorderiaEllipticalArc.SweepAngle * (float)Math.PI / 180) / 6f;
             }
             if (float_q0k3 == 0)
             {
@@ -364,41 +364,41 @@ namespace Lorderia.Framework.Algorithms
             }
             // Fixed step: a full ellipse gives 450 points.
             float_q0k3 = (float)Math.PI / 180 * 0.8f;
-            float float_q3C = LorderiaElliArc_q.StartAngle * (float)Math.PI / 180;
+            float float_q3C = lorderiaEllipticalArc.StartAngle * (float)Math.PI / 180;
             List<LorderiaPoint> list_FlxMW = new List<LorderiaPoint>();
 
-            if (LorderiaElliArc_q.Direction == EN_EllipseDirection.CCW)
+            if (lorderiaEllipticalArc.Direction == EN_EllipseDirection.CCW)
             {
-                float float_qcs9 = (LorderiaElliArc_q.StartAngle + LorderiaElliArc_q.SweepAngle) *
+                float float_qcs9 = (lorderiaEllipticalArc.StartAngle + lorderiaEllipticalArc.SweepAngle) *
                                    (float)Math.PI / 180;
                 while (float_q3C < float_qcs9)
                 {
                     LorderiaPoint _r_pt = new LorderiaPoint(float_qkh * (float)Math.Cos(float_q3C),
-                        float_qKC1Y * (float)Math.Sin(float_q3C), LorderiaElliArc_q.CenterPoint.Z);
+                        float_qKC1Y * (float)Math.Sin(float_q3C), lorderiaEllipticalArc.CenterPoint.Z);
                     // The axis rotation is applied only to full ellipses; partial arcs are not
                     // rotated here.
-                    if (LorderiaElliArc_q.SweepAngle == 360f)
+                    if (lorderiaEllipticalArc.SweepAngle == 360f)
                     {
-                        _r_pt.Rotate(LorderiaElliArc_q.AxisAngle * (float)Math.PI / 180);
+                        _r_pt.Rotate(lorderiaEllipticalArc.AxisAngle * (float)Math.PI / 180);
                     }
-                    _r_pt.Move(LorderiaElliArc_q.CenterPoint.X, LorderiaElliArc_q.CenterPoint.Y);
+                    _r_pt.Move(lorderiaEllipticalArc.CenterPoint.X, lorderiaEllipticalArc.CenterPoint.Y);
                     list_FlxMW.Add(_r_pt);
                     float_q3C += float_q0k3;
                 }
             }
             else
             {
-                float float_qcs9 = (LorderiaElliArc_q.StartAngle - LorderiaElliArc_q.SweepAngle) *
+                float float_qcs9 = (lorderiaEllipticalArc.StartAngle - lorderiaEllipticalArc.SweepAngle) *
                                    (float)Math.PI / 180;
                 while (float_q3C > float_qcs9)
                 {
                     LorderiaPoint _r_pt = new LorderiaPoint(float_qkh * (float)Math.Cos(float_q3C),
-                        float_qKC1Y * (float)Math.Sin(float_q3C), LorderiaElliArc_q.CenterPoint.Z);
-                    if (LorderiaElliArc_q.SweepAngle == 360f)
+                        float_qKC1Y * (float)Math.Sin(float_q3C), lorderiaEllipticalArc.CenterPoint.Z);
+                    if (lorderiaEllipticalArc.SweepAngle == 360f)
                     {
-                        _r_pt.Rotate(LorderiaElliArc_q.AxisAngle * (float)Math.PI / 180);
+                        _r_pt.Rotate(lorderiaEllipticalArc.AxisAngle * (float)Math.PI / 180);
                     }
-                    _r_pt.Move(LorderiaElliArc_q.CenterPoint.X, LorderiaElliArc_q.CenterPoint.Y);
+                    _r_pt.Move(lorderiaEllipticalArc.CenterPoint.X, lorderiaEllipticalArc.CenterPoint.Y);
                     list_FlxMW.Add(_r_pt);
                     float_q3C -= float_q0k3;
                 }
@@ -414,7 +414,7 @@ namespace Lorderia.Framework.Algorithms
                 bool_qrRs = true;
             }
             /// 是否是完整的一个圆
-            float sweepAngle = LorderiaElliArc_q.SweepAngle * (float)Math.PI / 180;
+            float sweepAngle = lorderiaEllipticalArc.SweepAngle * (float)Math.PI / 180;
             // A sweep of ±360° always counts as closed, even if no duplicate point was removed.
             if (Math.Abs(sweepAngle - (float)Math.PI * 2) < .00001f || Math.Abs(sweepAngle + (float)Math.PI * 2) < .00001f)
                 bool_qrRs = true;
@@ -425,7 +425,7 @@ namespace Lorderia.Framework.Algorithms
             {
                 LorderiaPolyline comLibPoly2D = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
                 comLibPoly2D.Vertices.AddRange(list_FlxMW);
-                ListEtlshape_qfB.Add(comLibPoly2D);
+                listLorderiaShape.Add(comLibPoly2D);
                 comLibPoly2D.Closed = bool_qrRs;
             }
 
@@ -435,12 +435,12 @@ namespace Lorderia.Framework.Algorithms
         /// Same sampling as SampleArcToPolyline, but it keeps the tolerance-based step and smooths the
         /// points with the clamped tolerance before building the polyline.
         /// </summary>
-        private static bool ProcessArcAboutPLT(LorderiaEllipticalArc LorderiaElliArc_q,
-                                      IList<LorderiaShape> ListEtlshape_qfB,
-                                      float fValue_qe)
+        private static bool ProcessArcAboutPLT(LorderiaEllipticalArc lorderiaEllipticalArc,
+                                      IList<LorderiaShape> listLorderiaShape,
+                                      float fValue)
         {
-            float fKoefA = LorderiaElliArc_q.MajorLength;
-            float fKoefB = LorderiaElliArc_q.MajorLength * LorderiaElliArc_q.RatioMinorMajor;
+            float fKoefA = lorderiaEllipticalArc.MajorLength;
+            float fKoefB = lorderiaEllipticalArc.MajorLength * lorderiaEllipticalArc.RatioMinorMajor;
 
             float fBigVal = Math.Max(fKoefA, fKoefB);
             float fSmallVal = Math.Min(fKoefA, fKoefB);
@@ -448,15 +448,15 @@ namespace Lorderia.Framework.Algorithms
             float dDeltaU;
             // Calculate angle delta.
             /// 计算delta
-            if (fValue_qe < 0.1339F * fSmallVal)
+            if (fValue < 0.1339F * fSmallVal)
             {
-                dDeltaU = 2f * (float)Math.Acos((double)(1 - fValue_qe / fBigVal));
+                dDeltaU = 2f * (float)Math.Acos((double)(1 - fValue / fBigVal));
             }
             else
             {
                 // The clamped tolerance is also the value that later goes to the smoother.
-                fValue_qe = 0.1339F * fSmallVal;
-                dDeltaU = Math.Abs(LorderiaElliArc_q.SweepAngle * (float)Math.PI / 180) / 6;
+                fValue = 0.1339F * fSmallVal;
+                dDeltaU = Math.Abs(lorderiaEllipticalArc.SweepAngle * (float)Math.PI / 180) / 6;
             }
 
             if (dDeltaU == 0)
@@ -464,41 +464,41 @@ namespace Lorderia.Framework.Algorithms
                 dDeltaU = 0.0001F;
             }
 
-            float dStartAngleRad = LorderiaElliArc_q.StartAngle * (float)Math.PI / 180;
+            float dStartAngleRad = lorderiaEllipticalArc.StartAngle * (float)Math.PI / 180;
             List<LorderiaPoint> listPoints2D = new List<LorderiaPoint>();
 
-            if (LorderiaElliArc_q.Direction == EN_EllipseDirection.CCW)
+            if (lorderiaEllipticalArc.Direction == EN_EllipseDirection.CCW)
             {
-                float dFinishAngleRad = (LorderiaElliArc_q.StartAngle + LorderiaElliArc_q.SweepAngle) *
+                float dFinishAngleRad = (lorderiaEllipticalArc.StartAngle + lorderiaEllipticalArc.SweepAngle) *
                                         (float)Math.PI / 180;
                 while (dStartAngleRad < dFinishAngleRad)
                 {
                     LorderiaPoint pt = new LorderiaPoint(fKoefA * (float)Math.Cos(dStartAngleRad),
                                                 fKoefB * (float)Math.Sin(dStartAngleRad),
-                                               LorderiaElliArc_q.CenterPoint.Z);
-                    if (LorderiaElliArc_q.SweepAngle == 360f)
+                                               lorderiaEllipticalArc.CenterPoint.Z);
+                    if (lorderiaEllipticalArc.SweepAngle == 360f)
                     {
-                        pt.Rotate(LorderiaElliArc_q.AxisAngle * (float)Math.PI / 180);
+                        pt.Rotate(lorderiaEllipticalArc.AxisAngle * (float)Math.PI / 180);
                     }
-                    pt.Move(LorderiaElliArc_q.CenterPoint.X, LorderiaElliArc_q.CenterPoint.Y);
+                    pt.Move(lorderiaEllipticalArc.CenterPoint.X, lorderiaEllipticalArc.CenterPoint.Y);
                     listPoints2D.Add(pt);
                     dStartAngleRad += dDeltaU;
                 }
             }
             else
             {
-                float dFinishAngleRad = (LorderiaElliArc_q.StartAngle - LorderiaElliArc_q.SweepAngle) *
+                float dFinishAngleRad = (lorderiaEllipticalArc.StartAngle - lorderiaEllipticalArc.SweepAngle) *
                                         (float)Math.PI / 180;
                 while (dStartAngleRad > dFinishAngleRad)
                 {
                     LorderiaPoint pt = new LorderiaPoint(fKoefA * (float)Math.Cos(dStartAngleRad),
                                                 fKoefB * (float)Math.Sin(dStartAngleRad),
-                                                 LorderiaElliArc_q.CenterPoint.Z);
-                    if (LorderiaElliArc_q.SweepAngle == 360f)
+                                                 lorderiaEllipticalArc.CenterPoint.Z);
+                    if (lorderiaEllipticalArc.SweepAngle == 360f)
                     {
-                        pt.Rotate(LorderiaElliArc_q.AxisAngle * (float)Math.PI / 180);
+                        pt.Rotate(lorderiaEllipticalArc.AxisAngle * (float)Math.PI / 180);
                     }
-                    pt.Move(LorderiaElliArc_q.CenterPoint.X, LorderiaElliArc_q.CenterPoint.Y);
+                    pt.Move(lorderiaEllipticalArc.CenterPoint.X, lorderiaEllipticalArc.CenterPoint.Y);
                     listPoints2D.Add(pt);
                     dStartAngleRad -= dDeltaU;
                 }
@@ -514,16 +514,16 @@ namespace Lorderia.Framework.Algorithms
             }
 
             // 是否是完整的一个圆
-            float sweepAngle = LorderiaElliArc_q.SweepAngle * (float)Math.PI / 180;
+            float sweepAngle = lorderiaEllipticalArc.SweepAngle * (float)Math.PI / 180;
             if (Math.Abs(sweepAngle - (float)Math.PI * 2) < .00001f || Math.Abs(sweepAngle + (float)Math.PI * 2) < .00001f)
                 bIsClose = true;
 
-            PolylineSimplifier.SimplifyPolyline(listPoints2D, fValue_qe);
+            PolylineSimplifier.SimplifyPolyline(listPoints2D, fValue);
             if (listPoints2D.Count >= 1)
             {
                 LorderiaPolyline comLibPoly2D = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
                 comLibPoly2D.Vertices.AddRange(listPoints2D);
-                ListEtlshape_qfB.Add(comLibPoly2D);
+                listLorderiaShape.Add(comLibPoly2D);
                 comLibPoly2D.Closed = bIsClose;
             }
 
@@ -531,20 +531,20 @@ namespace Lorderia.Framework.Algorithms
         }
 
         /// <summary>
-        /// Explodes each child. Children that fail are recorded as not matching, and when bool_q6
+        /// Explodes each child. Children that fail are recorded as not matching, and when bIncludeNotMatching
         /// is set they are also copied into the result unchanged. The method always returns true.
         /// </summary>
-        private static bool ExplodeGroupToPolylines(LorderiaGroup etlgroup_q, ShapeExplodeResult ShapeExplode_qM,
-                                         float fValue_qHE, bool bool_q6)
+        private static bool ExplodeGroupToPolylines(LorderiaGroup lorderiaGroup, ShapeExplodeResult shapeExplode,
+                                         float fValue, bool bIncludeNotMatching)
         {
-            foreach (LorderiaShape current in etlgroup_q.ShapeList)
+            foreach (LorderiaShape current in lorderiaGroup.ShapeList)
             {
-                if (!ShapeExploder.ExplodeChildToPolylines(current, ShapeExplode_qM, fValue_qHE, bool_q6))
+                if (!ShapeExploder.ExplodeChildToPolylines(current, shapeExplode, fValue, bIncludeNotMatching))
                 {
-                    ShapeExplode_qM.ResultShapesNotMatchingDestinationTypes.Add(current.Clone());
-                    if (bool_q6)
+                    shapeExplode.ResultShapesNotMatchingDestinationTypes.Add(current.Clone());
+                    if (bIncludeNotMatching)
                     {
-                        ShapeExplode_qM.ResultShapes.Add(current.Clone());
+                        shapeExplode.ResultShapes.Add(current.Clone());
                     }
                 }
             }
@@ -555,17 +555,17 @@ namespace Lorderia.Framework.Algorithms
         /// Explodes each instance of the expanded rectangular array, with the same failure handling
         /// as groups.
         /// </summary>
-        private static bool ExplodeRectangularArrayToPolylines(LorderiaRectangularArray RectArray_q7, ShapeExplodeResult ShapeExplode_qu, float fValue_q, bool bool_qo)
+        private static bool ExplodeRectangularArrayToPolylines(LorderiaRectangularArray rectArray, ShapeExplodeResult shapeExplode, float fValue, bool bIncludeNotMatching)
         {
-            IEnumerable<LorderiaShape> LorderiaShapes = RectArray_q7.ExplodedArrayShapes;
+            IEnumerable<LorderiaShape> LorderiaShapes = rectArray.ExplodedArrayShapes;
             foreach (LorderiaShape current in LorderiaShapes)
             {
-                if (!ShapeExploder.ExplodeChildToPolylines(current, ShapeExplode_qu, fValue_q, bool_qo))
+                if (!ShapeExploder.ExplodeChildToPolylines(current, shapeExplode, fValue, bIncludeNotMatching))
                 {
-                    ShapeExplode_qu.ResultShapesNotMatchingDestinationTypes.Add(current.Clone());
-                    if (bool_qo)
+                    shapeExplode.ResultShapesNotMatchingDestinationTypes.Add(current.Clone());
+                    if (bIncludeNotMatching)
                     {
-                        ShapeExplode_qu.ResultShapes.Add(current.Clone());
+                        shapeExplode.ResultShapes.Add(current.Clone());
                     }
                 }
             }
@@ -575,27 +575,27 @@ namespace Lorderia.Framework.Algorithms
         /// <summary>
         /// Polar array counterpart of ExplodeRectangularArrayToPolylines.
         /// </summary>
-        private static bool ExplodePolarArrayToPolylines(LorderiaPolarArray LorderiaPolarArray_qm,ShapeExplodeResult ShapeExplode_qCw, float fValue_qC, bool bool_qju)
+        private static bool ExplodePolarArrayToPolylines(LorderiaPolarArray polarArray,ShapeExplodeResult shapeExplode, float fValue, bool bIncludeNotMatching)
         {
-            IEnumerable<LorderiaShape> LorderiaShapes = LorderiaPolarArray_qm.ExplodedArrayShapes;
+            IEnumerable<LorderiaShape> LorderiaShapes = polarArray.ExplodedArrayShapes;
             foreach (LorderiaShape current in LorderiaShapes)
             {
-                if (!ShapeExploder.ExplodeChildToPolylines(current, ShapeExplode_qCw, fValue_qC, bool_qju))
+                if (!ShapeExploder.ExplodeChildToPolylines(current, shapeExplode, fValue, bIncludeNotMatching))
                 {
-                    ShapeExplode_qCw.ResultShapesNotMatchingDestinationTypes.Add(current.Clone());
-                    if (bool_qju)
+                    shapeExplode.ResultShapesNotMatchingDestinationTypes.Add(current.Clone());
+                    if (bIncludeNotMatching)
                     {
-                        ShapeExplode_qCw.ResultShapes.Add(current.Clone());
+                        shapeExplode.ResultShapes.Add(current.Clone());
                     }
                 }
             }
             return true;
         }
 
-        private static bool ExplodeHatchToPolylines(LorderiaHatch LorderiaHatch_q23, ShapeExplodeResult ShapeExplode_q, float fValue_q2)
+        private static bool ExplodeHatchToPolylines(LorderiaHatch lorderiaHatch, ShapeExplodeResult shapeExplode, float fValue)
         {
-            float[] loadedData = LorderiaHatch_q23.GetLoadedData();
-            ShapeExploder.DecodeHatchData(loadedData, ShapeExplode_q.ResultShapes, fValue_q2);
+            float[] loadedData = lorderiaHatch.GetLoadedData();
+            ShapeExploder.DecodeHatchData(loadedData, shapeExplode.ResultShapes, fValue);
             return true;
         }
 
@@ -604,7 +604,7 @@ namespace Lorderia.Framework.Algorithms
         /// accumulates from the origin. An arc record uses five floats and therefore skips two
         /// more.
         /// </summary>
-        private static void DecodeHatchData(float[] fValue_qN, IList<LorderiaShape> ListLorderiaShape_qL, float fValue_qdhl)
+        private static void DecodeHatchData(float[] fValue_qN, IList<LorderiaShape> listLorderiaShape, float fValue_qdhl)
         {
             float float_q3uRs = 0f;
             float float_qf2xI = 0f;
@@ -622,7 +622,7 @@ namespace Lorderia.Framework.Algorithms
                     if (comLibPoly2D != null 
                         && ((fValue_qN[i + 1] != 0.0) || (fValue_qN[i + 2] != 0.0)))
                     {
-                        ListLorderiaShape_qL.Add(comLibPoly2D);
+                        listLorderiaShape.Add(comLibPoly2D);
                         comLibPoly2D = null;
                     }
                 }
@@ -649,7 +649,7 @@ namespace Lorderia.Framework.Algorithms
                         {
                             if (comLibPoly2D != null)
                             {
-                                ListLorderiaShape_qL.Add(comLibPoly2D);
+                                listLorderiaShape.Add(comLibPoly2D);
                                 comLibPoly2D = null;
                             }
                             LorderiaEllipticalArc comLibArc2D = LogoUtil.ArcFromCbn(float_q3uRs, float_qf2xI,
@@ -677,7 +677,7 @@ namespace Lorderia.Framework.Algorithms
                                 points.Add(new LorderiaPoint((float)num5, (float)num6));
                                 comLibPoly2D = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
                                 comLibPoly2D.Vertices = points;
-                                ListLorderiaShape_qL.Add(comLibPoly2D);
+                                listLorderiaShape.Add(comLibPoly2D);
                                 comLibPoly2D = null;
                             }
                             i += 2;
@@ -693,7 +693,7 @@ namespace Lorderia.Framework.Algorithms
             // Flushes a polyline still open when the data ends.
             if (comLibPoly2D != null)
             {
-                ListLorderiaShape_qL.Add(comLibPoly2D);
+                listLorderiaShape.Add(comLibPoly2D);
             }
         }
     }
