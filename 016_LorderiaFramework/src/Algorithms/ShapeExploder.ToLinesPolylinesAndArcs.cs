@@ -164,9 +164,9 @@ namespace Lorderia.Framework.Algorithms
             // if it is empty.
             foreach (LorderiaShape e in lorderiaGroup.ShapeList)
             {
-                bool bool_qv = ExplodeChildToLinesPolylinesAndArcs(e, shapeExplode, fValue, bIncludeNotMatching);
+                bool exploded = ExplodeChildToLinesPolylinesAndArcs(e, shapeExplode, fValue, bIncludeNotMatching);
                 //若分解返回失败意味着分解的目的图元与选择的分解类型不符
-                if (!bool_qv)
+                if (!exploded)
                 {
                     shapeExplode.ResultShapesNotMatchingDestinationTypes.Add(e.Clone());
                     if (bIncludeNotMatching)
@@ -190,12 +190,12 @@ namespace Lorderia.Framework.Algorithms
         {
             // The array supplies its expanded copies. Each one is treated like a group child, and
             // the array always reports success.
-            IEnumerable<LorderiaShape> enu_qO = rectArray.ExplodedArrayShapes;
-            foreach (LorderiaShape e in enu_qO)
+            IEnumerable<LorderiaShape> arrayShapes = rectArray.ExplodedArrayShapes;
+            foreach (LorderiaShape e in arrayShapes)
             {
-                bool bool_qB = ExplodeChildToLinesPolylinesAndArcs(e, shapeExplode, fValue, bIncludeNotMatching);
+                bool exploded = ExplodeChildToLinesPolylinesAndArcs(e, shapeExplode, fValue, bIncludeNotMatching);
                 //若分解返回失败意味着分解的目的图元与选择的分解类型不符
-                if (!bool_qB)
+                if (!exploded)
                 {
                     shapeExplode.ResultShapesNotMatchingDestinationTypes.Add(e.Clone());
                     if (bIncludeNotMatching)
@@ -216,12 +216,12 @@ namespace Lorderia.Framework.Algorithms
         {
             // Same handling as the rectangular array, applied to the polar array's expanded
             // copies.
-            IEnumerable<LorderiaShape> enu_qO = polarArray.ExplodedArrayShapes;
-            foreach (LorderiaShape e in enu_qO)
+            IEnumerable<LorderiaShape> arrayShapes = polarArray.ExplodedArrayShapes;
+            foreach (LorderiaShape e in arrayShapes)
             {
-                bool bool_qB = ExplodeChildToLinesPolylinesAndArcs(e, shapeExplode, fValue, bIncludeNotMatching);
+                bool exploded = ExplodeChildToLinesPolylinesAndArcs(e, shapeExplode, fValue, bIncludeNotMatching);
                 //若分解返回失败意味着分解的目的图元与选择的分解类型不符
-                if (!bool_qB)
+                if (!exploded)
                 {
                     shapeExplode.ResultShapesNotMatchingDestinationTypes.Add(e.Clone());
                     if (bIncludeNotMatching)
@@ -238,14 +238,14 @@ namespace Lorderia.Framework.Algorithms
         /// </summary>
         /// <param name="lorderiaHatch"></param>
         /// <param name="shapeExplode"></param>
-        /// <param name="fValue_qxa"></param>
+        /// <param name="fValue"></param>
         /// <returns></returns>
-        private static bool ExplodeHatchToPolylinesAndArcs(LorderiaHatch lorderiaHatch, ShapeExplodeResult shapeExplode, float fValue_qxa)
+        private static bool ExplodeHatchToPolylinesAndArcs(LorderiaHatch lorderiaHatch, ShapeExplodeResult shapeExplode, float fValue)
         {
             // The hatch's loaded data uses the same opcode stream that DecodeHatchDataToPolylinesAndArcs parses. A
             // hatch always reports success, even if it yields no shapes.
-            float[] fValue_qXR = lorderiaHatch.GetLoadedData();
-            DecodeHatchDataToPolylinesAndArcs(fValue_qXR, shapeExplode.ResultShapes, fValue_qxa);
+            float[] cbnData = lorderiaHatch.GetLoadedData();
+            DecodeHatchDataToPolylinesAndArcs(cbnData, shapeExplode.ResultShapes, fValue);
             return true;
         }
         #endregion
@@ -254,50 +254,50 @@ namespace Lorderia.Framework.Algorithms
         /// <summary>
         /// 输入已初始化的数据缓冲区，得到运算后的点数据
         /// </summary>
-        /// <param name="fValue_qXR"></param>
+        /// <param name="cbnData"></param>
         /// <param name="listLorderiaShape"></param>
-        /// <param name="fValue_qmeth"></param>
-        private static void DecodeHatchDataToPolylinesAndArcs(float[] fValue_qXR, IList<LorderiaShape> listLorderiaShape, float fValue_qmeth)
+        /// <param name="fValue"></param>
+        private static void DecodeHatchDataToPolylinesAndArcs(float[] cbnData, IList<LorderiaShape> listLorderiaShape, float fValue)
         {
-            float fValue_qD, fValue_qio;
-            fValue_qD = 0;
-            fValue_qio = 0;
-            float fValue_qH = 0;
-            float fValue_qy = 0;
+            float cursorX, cursorY;
+            cursorX = 0;
+            cursorY = 0;
+            float lastX = 0;
+            float lastY = 0;
             LorderiaPolyline lorderiaPolyline = null;
             // Walks the buffer in records of three floats: an opcode, then a relative dx and dy.
-            // The cursor (fValue_qD, fValue_qio) accumulates these offsets, so every coordinate
+            // The cursor (cursorX, cursorY) accumulates these offsets, so every coordinate
             // here is relative to the start of the buffer, not to the shape.
-            for (int i_qH = 0; i_qH < fValue_qXR.Length; i_qH += 3)
+            for (int i = 0; i < cbnData.Length; i += 3)
             {
                 // Opcode 40 moves the pen. A move with a non-zero offset ends the open run, so the
                 // next draw starts a new polyline. A zero-length move leaves the run open, so
                 // consecutive segments stay joined.
-                if (fValue_qXR[i_qH] == 40)               //移动
+                if (cbnData[i] == 40)               //移动
                 {
-                    fValue_qD = fValue_qD + fValue_qXR[i_qH + 1];
-                    fValue_qio = fValue_qio + fValue_qXR[i_qH + 2];
+                    cursorX = cursorX + cbnData[i + 1];
+                    cursorY = cursorY + cbnData[i + 2];
 
-                    if (lorderiaPolyline != null && (fValue_qXR[i_qH + 1] != 0 || fValue_qXR[i_qH + 2] != 0))
+                    if (lorderiaPolyline != null && (cbnData[i + 1] != 0 || cbnData[i + 2] != 0))
                     {
                         AddPolylineOrLine(lorderiaPolyline, listLorderiaShape);
                         lorderiaPolyline = null;
                     }
                 }
                 else
-                    if (fValue_qXR[i_qH] == 41)  //绘制任意线
+                    if (cbnData[i] == 41)  //绘制任意线
                     {
-                        fValue_qD = fValue_qD + fValue_qXR[i_qH + 1];
-                        fValue_qio = fValue_qio + fValue_qXR[i_qH + 2];
+                        cursorX = cursorX + cbnData[i + 1];
+                        cursorY = cursorY + cbnData[i + 2];
                         if (lorderiaPolyline == null)
                         {
                             lorderiaPolyline = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
-                            lorderiaPolyline.Vertices.Add(new LorderiaPoint(fValue_qH, fValue_qy));
+                            lorderiaPolyline.Vertices.Add(new LorderiaPoint(lastX, lastY));
                         }
-                        lorderiaPolyline.Vertices.Add(new LorderiaPoint(fValue_qD, fValue_qio));
+                        lorderiaPolyline.Vertices.Add(new LorderiaPoint(cursorX, cursorY));
                     }
                     else
-                        if (fValue_qXR[i_qH] == 42)  //绘制圆弧
+                        if (cbnData[i] == 42)  //绘制圆弧
                         {
                             // Any open polyline is flushed before the arc, so straight runs and
                             // arcs come out as separate shapes in drawing order.
@@ -308,9 +308,9 @@ namespace Lorderia.Framework.Algorithms
                             }
                             // The arc is built from the cursor position before the move. The
                             // cursor is advanced by the arc's dx and dy only afterwards.
-                            LorderiaEllipticalArc lorderiaArc = LogoUtil.ArcFromCbn(fValue_qD, fValue_qio, fValue_qXR[i_qH + 1], fValue_qXR[i_qH + 2], fValue_qXR[i_qH + 3], fValue_qXR[i_qH + 4]);
-                            fValue_qD = fValue_qD + fValue_qXR[i_qH + 1];
-                            fValue_qio = fValue_qio + fValue_qXR[i_qH + 2];
+                            LorderiaEllipticalArc lorderiaArc = LogoUtil.ArcFromCbn(cursorX, cursorY, cbnData[i + 1], cbnData[i + 2], cbnData[i + 3], cbnData[i + 4]);
+                            cursorX = cursorX + cbnData[i + 1];
+                            cursorY = cursorY + cbnData[i + 2];
                             // If ArcFromCbn returns null, nothing is emitted for this record, but
                             // the cursor has still advanced, so later records stay in place.
                             if (lorderiaArc != null)
@@ -319,13 +319,13 @@ namespace Lorderia.Framework.Algorithms
                                 // added after the loop, giving 51 points. For example, a sweep of
                                 // π yields a step of about 0.0628 rad. Only MajorLength is used,
                                 // so the samples follow a circle even if the arc is elliptical.
-                                float fValue_qJt = lorderiaArc.SweepAngle / 50.0f;
+                                float sweepStep = lorderiaArc.SweepAngle / 50.0f;
                                 List<LorderiaPoint> listLorderiaPoint = new List<LorderiaPoint>();
                                 double x, y;
-                                for (int i_qF = 0; i_qF < 50; i_qF++)
+                                for (int j = 0; j < 50; j++)
                                 {
-                                    x = lorderiaArc.CenterPoint.X + lorderiaArc.MajorLength * Math.Cos(lorderiaArc.StartAngle + i_qF * fValue_qJt);
-                                    y = lorderiaArc.CenterPoint.Y + lorderiaArc.MajorLength * Math.Sin(lorderiaArc.StartAngle + i_qF * fValue_qJt);
+                                    x = lorderiaArc.CenterPoint.X + lorderiaArc.MajorLength * Math.Cos(lorderiaArc.StartAngle + j * sweepStep);
+                                    y = lorderiaArc.CenterPoint.Y + lorderiaArc.MajorLength * Math.Sin(lorderiaArc.StartAngle + j * sweepStep);
                                     listLorderiaPoint.Add(new LorderiaPoint((float)x, (float)y));
                                 }
                                 x = lorderiaArc.CenterPoint.X + lorderiaArc.MajorLength * Math.Cos(lorderiaArc.StartAngle + lorderiaArc.SweepAngle);
@@ -348,12 +348,12 @@ namespace Lorderia.Framework.Algorithms
                             }
                             // Together with the loop's own +3, this advances 5 floats past an arc
                             // record.
-                            i_qH += 2;
+                            i += 2;
                         }
                 // Remembers where the pen stood before the next record, because a new run uses it
                 // as its first vertex.
-                fValue_qH = fValue_qD;
-                fValue_qy = fValue_qio;
+                lastX = cursorX;
+                lastY = cursorY;
             }
             // Flushes the last open run. AddPolylineOrLine ignores null, so ending on a move or an arc
             // is fine.
@@ -442,9 +442,9 @@ namespace Lorderia.Framework.Algorithms
             // Grid vertices are taken in pairs, each pair forming one separate line. An odd vertex
             // count throws on the last pair, because i+1 runs past the end.
             List<LorderiaPoint> listLorderiaPoint = ((LorderiaPolyline)lorderiaLogo).Vertices;
-            for (int i_q3 = 0; i_q3 < listLorderiaPoint.Count; i_q3 += 2)
+            for (int i = 0; i < listLorderiaPoint.Count; i += 2)
             {
-                AddPointsAsPolyline(new List<LorderiaPoint>() { listLorderiaPoint[i_q3], listLorderiaPoint[i_q3 + 1] }, shapeExplode);
+                AddPointsAsPolyline(new List<LorderiaPoint>() { listLorderiaPoint[i], listLorderiaPoint[i + 1] }, shapeExplode);
             }
             return true;
         }
@@ -455,18 +455,18 @@ namespace Lorderia.Framework.Algorithms
         /// </summary>
         /// <param name="lorderiaLogo"></param>
         /// <param name="shapeExplode"></param>
-        /// <param name="fValue_qQV"></param>
+        /// <param name="fValue"></param>
         /// <returns></returns>
-        private static bool ExplodeLogoToPolylinesAndArcs(LorderiaLogo lorderiaLogo, ShapeExplodeResult shapeExplode, float fValue_qQV)
+        private static bool ExplodeLogoToPolylinesAndArcs(LorderiaLogo lorderiaLogo, ShapeExplodeResult shapeExplode, float fValue)
         {
             // Without both CBN corners there is no source bounding box to scale from, so the logo
             // is not exploded.
             if (lorderiaLogo.CbnLowerLeftCorner != null && lorderiaLogo.CbnUpperRightCorner != null)
             {
-                float fValue_qP = lorderiaLogo.Location.Z;
-                float[] fValue_qXR = lorderiaLogo.CbnData;
-                float fValue_qH = 0;
-                float fValue_qy = 0;
+                float z = lorderiaLogo.Location.Z;
+                float[] cbnData = lorderiaLogo.CbnData;
+                float cursorX = 0;
+                float cursorY = 0;
                 List<LorderiaPoint> listLorderiaPoint = new List<LorderiaPoint>();
                 Matrix aMatrix = new Matrix();
                 //设置比例变换的比例因子：(目标包围盒大小／源包围盒大小)
@@ -494,63 +494,63 @@ namespace Lorderia.Framework.Algorithms
                 aMatrix.Translate(lorderiaLogo.Location.X, lorderiaLogo.Location.Y, MatrixOrder.Append);
                 //以PLT的扫描线步长来匹配圆弧生成多义线的精度。
 
-                float param_qU = 0.0f;
-                // The arc-to-polyline tolerance is derived from fValue_qQV and the full matrix, so
+                float widthMultiplier = 0.0f;
+                // The arc-to-polyline tolerance is derived from fValue and the full matrix, so
                 // the precision follows the final scale.
-                param_qU = GetHatchWidthMultiplier(fValue_qQV, aMatrix);
-                for (int i = 0; i < fValue_qXR.Length; i += 3)
+                widthMultiplier = GetHatchWidthMultiplier(fValue, aMatrix);
+                for (int i = 0; i < cbnData.Length; i += 3)
                 {
                     // Unlike DecodeHatchDataToPolylinesAndArcs, the pen is advanced before the point is added, and the
                     // first vertex of a run is the position before the segment. All points carry
                     // the logo's Z.
-                    if (fValue_qXR[i] == 41)  //绘制任意线
+                    if (cbnData[i] == 41)  //绘制任意线
                     {
                         if (listLorderiaPoint.Count == 0)
-                            listLorderiaPoint.Add(new LorderiaPoint(fValue_qH, fValue_qy, fValue_qP));
-                        fValue_qH = fValue_qH + fValue_qXR[i + 1];
-                        fValue_qy = fValue_qy + fValue_qXR[i + 2];
-                        listLorderiaPoint.Add(new LorderiaPoint(fValue_qH, fValue_qy, fValue_qP));
+                            listLorderiaPoint.Add(new LorderiaPoint(cursorX, cursorY, z));
+                        cursorX = cursorX + cbnData[i + 1];
+                        cursorY = cursorY + cbnData[i + 2];
+                        listLorderiaPoint.Add(new LorderiaPoint(cursorX, cursorY, z));
                     }
                     else
                     {
-                        if (fValue_qXR[i] == 40)               //移动
+                        if (cbnData[i] == 40)               //移动
                         {
                             // A move whose offset equals the current position on both axes
                             // (compared with tolerance 0) only advances the cursor and keeps the
                             // current run open.
-                            if (MathUtil.FloatEq(fValue_qH, fValue_qXR[i + 1], 0) && MathUtil.FloatEq(fValue_qy, fValue_qXR[i + 2], 0))
+                            if (MathUtil.FloatEq(cursorX, cbnData[i + 1], 0) && MathUtil.FloatEq(cursorY, cbnData[i + 2], 0))
                             {
-                                fValue_qH = fValue_qH + fValue_qXR[i + 1];
-                                fValue_qy = fValue_qy + fValue_qXR[i + 2];
+                                cursorX = cursorX + cbnData[i + 1];
+                                cursorY = cursorY + cbnData[i + 2];
                                 continue;
                             }
-                            fValue_qH = fValue_qH + fValue_qXR[i + 1];
-                            fValue_qy = fValue_qy + fValue_qXR[i + 2];
+                            cursorX = cursorX + cbnData[i + 1];
+                            cursorY = cursorY + cbnData[i + 2];
                             AddTransformedPointsAsPolyline(listLorderiaPoint, aMatrix, shapeExplode);
                             listLorderiaPoint = new List<LorderiaPoint>();
                         }
                         else
-                            if (fValue_qXR[i] == 466)  //绘制点
+                            if (cbnData[i] == 466)  //绘制点
                             {
                                 AddTransformedPointsAsPolyline(listLorderiaPoint, aMatrix, shapeExplode);
                                 listLorderiaPoint = new List<LorderiaPoint>();
-                                fValue_qH = fValue_qH + fValue_qXR[i + 1];
-                                fValue_qy = fValue_qy + fValue_qXR[i + 2];
-                                LorderiaPoint ps = new LorderiaPoint(fValue_qH, fValue_qy);
+                                cursorX = cursorX + cbnData[i + 1];
+                                cursorY = cursorY + cbnData[i + 2];
+                                LorderiaPoint ps = new LorderiaPoint(cursorX, cursorY);
                                 ps.Transform(aMatrix);
-                                LorderiaDot dot_qJM = ShapeFactory.CreateShape(LorderiaShapeType.Dot) as LorderiaDot;
+                                LorderiaDot dot = ShapeFactory.CreateShape(LorderiaShapeType.Dot) as LorderiaDot;
                                 //设置位置
-                                dot_qJM.X = ps.X;
-                                dot_qJM.Y = ps.Y;
-                                dot_qJM.Z = fValue_qP;
-                                shapeExplode.ResultShapesNotMatchingDestinationTypes.Add(dot_qJM);
+                                dot.X = ps.X;
+                                dot.Y = ps.Y;
+                                dot.Z = z;
+                                shapeExplode.ResultShapesNotMatchingDestinationTypes.Add(dot);
                             }
                             else
-                                if (fValue_qXR[i] == 42)  //绘制圆弧
+                                if (cbnData[i] == 42)  //绘制圆弧
                                 {
                                     AddTransformedPointsAsPolyline(listLorderiaPoint, aMatrix, shapeExplode);
                                     listLorderiaPoint = new List<LorderiaPoint>();
-                                    LorderiaEllipticalArc lorderiaArc = LogoUtil.ArcFromCbn(fValue_qH, fValue_qy, fValue_qXR[i + 1], fValue_qXR[i + 2], fValue_qXR[i + 3], fValue_qXR[i + 4]);
+                                    LorderiaEllipticalArc lorderiaArc = LogoUtil.ArcFromCbn(cursorX, cursorY, cbnData[i + 1], cbnData[i + 2], cbnData[i + 3], cbnData[i + 4]);
                                     // ArcFromCbn returns its angles in radians. They are converted
                                     // to degrees here, and a negative sweep is turned into a
                                     // positive sweep with a clockwise direction.
@@ -563,9 +563,9 @@ namespace Lorderia.Framework.Algorithms
                                     }
                                     else
                                         lorderiaArc.Direction = EN_EllipseDirection.CCW;  //圆弧填充方向
-                                    ProcessArcAboutPLT(lorderiaArc, shapeExplode.ResultShapes, fValue_qQV);
-                                    fValue_qH = fValue_qH + fValue_qXR[i + 1];
-                                    fValue_qy = fValue_qy + fValue_qXR[i + 2];
+                                    ProcessArcAboutPLT(lorderiaArc, shapeExplode.ResultShapes, fValue);
+                                    cursorX = cursorX + cbnData[i + 1];
+                                    cursorY = cursorY + cbnData[i + 2];
                                     i += 2;
                                 }
                     }
@@ -600,32 +600,32 @@ namespace Lorderia.Framework.Algorithms
         /// <summary>
         /// 将点序列转换成折线图元在数组中
         /// </summary>
-        /// <param name="ListLorderiaPoint_qYjc"></param>
+        /// <param name="listLorderiaPoint"></param>
         /// <param name="shapeExplode"></param>
-        private static void AddTransformedPointsAsPolyline(List<LorderiaPoint> ListLorderiaPoint_qYjc, System.Drawing.Drawing2D.Matrix aMatrix, ShapeExplodeResult shapeExplode)
+        private static void AddTransformedPointsAsPolyline(List<LorderiaPoint> listLorderiaPoint, System.Drawing.Drawing2D.Matrix aMatrix, ShapeExplodeResult shapeExplode)
         {
             // Points are transformed on an array copy, and 1 point produces nothing. The caller's
             // list is replaced afterwards anyway.
-            if (ListLorderiaPoint_qYjc.Count == 0)
+            if (listLorderiaPoint.Count == 0)
             {
                 return;
             }
             else
-                if (ListLorderiaPoint_qYjc.Count == 2)
+                if (listLorderiaPoint.Count == 2)
                 {
-                    LorderiaPoint[] ListLorderiaPoint_qQ = ListLorderiaPoint_qYjc.ToArray();
-                    PointUtil.TransformPoints(aMatrix, ListLorderiaPoint_qQ);
+                    LorderiaPoint[] points = listLorderiaPoint.ToArray();
+                    PointUtil.TransformPoints(aMatrix, points);
                     LorderiaLine lorderiaLine = (LorderiaLine)ShapeFactory.CreateShape(LorderiaShapeType.Line);
-                    lorderiaLine.StartPoint.Copy(ListLorderiaPoint_qQ[0]);
-                    lorderiaLine.EndPoint.Copy(ListLorderiaPoint_qQ[1]);
+                    lorderiaLine.StartPoint.Copy(points[0]);
+                    lorderiaLine.EndPoint.Copy(points[1]);
                     shapeExplode.ResultShapes.Add(lorderiaLine);
                 }
-                else if (ListLorderiaPoint_qYjc.Count > 2)
+                else if (listLorderiaPoint.Count > 2)
                 {
-                    LorderiaPoint[] ListLorderiaPoint_qQ = ListLorderiaPoint_qYjc.ToArray();
-                    PointUtil.TransformPoints(aMatrix, ListLorderiaPoint_qQ);
+                    LorderiaPoint[] points = listLorderiaPoint.ToArray();
+                    PointUtil.TransformPoints(aMatrix, points);
                     List<LorderiaPoint> ListPoints = new List<LorderiaPoint>();
-                    ListPoints.AddRange(ListLorderiaPoint_qQ);
+                    ListPoints.AddRange(points);
                     LorderiaPolyline lorderiaPolyline = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
                     lorderiaPolyline.Vertices = ListPoints;
                     shapeExplode.ResultShapes.Add(lorderiaPolyline);
@@ -649,15 +649,15 @@ namespace Lorderia.Framework.Algorithms
             // The path is first split into its component shapes. Each one is exploded like a group
             // child, and the path always reports success.
             List<LorderiaShape> listLorderiaShape = ExplodePathToShapes(lorderiaPath);
-            foreach (LorderiaShape ct_qi in listLorderiaShape)
+            foreach (LorderiaShape childShape in listLorderiaShape)
             {
-                bool bool_qn = ExplodeChildToLinesPolylinesAndArcs(ct_qi, shapeExplode, fValue, bIncludeNotMatching);
+                bool exploded = ExplodeChildToLinesPolylinesAndArcs(childShape, shapeExplode, fValue, bIncludeNotMatching);
                 //若分解返回失败意味着分解的目的图元与选择的分解类型不符
-                if (!bool_qn)
+                if (!exploded)
                 {
-                    shapeExplode.ResultShapesNotMatchingDestinationTypes.Add(ct_qi.Clone());
+                    shapeExplode.ResultShapesNotMatchingDestinationTypes.Add(childShape.Clone());
                     if (bIncludeNotMatching)
-                        shapeExplode.ResultShapes.Add(ct_qi.Clone());
+                        shapeExplode.ResultShapes.Add(childShape.Clone());
                 }
             }
             return true;
@@ -674,8 +674,8 @@ namespace Lorderia.Framework.Algorithms
             List<LorderiaPoint> listVertices = new List<LorderiaPoint>();
             foreach (LorderiaPoint p in lorderiaSimpleText.Vertices)
                 listVertices.Add(new LorderiaPoint(p.X, p.Y));
-            bool bool_q7 = ExplodeText(listVertices, shapeExplode);
-            if (!bool_q7)
+            bool exploded = ExplodeText(listVertices, shapeExplode);
+            if (!exploded)
                 return false;
             return true;
         }
@@ -740,8 +740,8 @@ namespace Lorderia.Framework.Algorithms
             aMatrix.Shear((float)Math.Tan(lorderiaText.ItalicAngle), 0, MatrixOrder.Append);
             aMatrix.Rotate(lorderiaText.TextAngle * 180 / (float)Math.PI, MatrixOrder.Append);
             aMatrix.Translate(lorderiaText.Location.X, lorderiaText.Location.Y, MatrixOrder.Append);
-            int[] int_qP = lorderiaText.GetLoadedData();
-            List<LorderiaShape> listLorderiaShape = LogoUtil.ConvertCbnToShapes(int_qP, aMatrix);
+            int[] textData = lorderiaText.GetLoadedData();
+            List<LorderiaShape> listLorderiaShape = LogoUtil.ConvertCbnToShapes(textData, aMatrix);
             // The matrix is released once ConvertCbnToShapes has applied it.
             aMatrix.Dispose();
             for (int i = 0; i < listLorderiaShape.Count; i++)

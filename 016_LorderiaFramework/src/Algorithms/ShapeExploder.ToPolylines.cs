@@ -23,72 +23,72 @@ namespace Lorderia.Framework.Algorithms
         {
             // Radii divided by pitch give the spiral parameter in turns, where radius = pitch *
             // parameter.
-            float float_qY0xL = lorderiaSpiral.InnerRadius / lorderiaSpiral.Pitch;
-            float float_qi8a = lorderiaSpiral.OuterRadius / lorderiaSpiral.Pitch;
-            List<float> listFloat = new List<float>();
+            float innerTurns = lorderiaSpiral.InnerRadius / lorderiaSpiral.Pitch;
+            float outerTurns = lorderiaSpiral.OuterRadius / lorderiaSpiral.Pitch;
+            List<float> coordinates = new List<float>();
             // Clockwise flips the sign of y and of angle steps.
-            int int_qcoSE = lorderiaSpiral.Clockwise ? -1 : 1;
-            float float_qQKjh = lorderiaSpiral.OuterRadius * (float)Math.Cos(lorderiaSpiral.Angle);
-            float float_qmCO = int_qcoSE * lorderiaSpiral.OuterRadius * (float)Math.Sin(lorderiaSpiral.Angle);
+            int direction = lorderiaSpiral.Clockwise ? -1 : 1;
+            float outerStartX = lorderiaSpiral.OuterRadius * (float)Math.Cos(lorderiaSpiral.Angle);
+            float outerStartY = direction * lorderiaSpiral.OuterRadius * (float)Math.Sin(lorderiaSpiral.Angle);
             // Phase offset chosen so that the spiral at the outer normalized radius lands at the
             // spiral's Angle on the outer circle.
-            float float_qFjt = (float)(Math.Atan2((float_qmCO / lorderiaSpiral.Pitch / float_qi8a), (float_qQKjh / lorderiaSpiral.Pitch / float_qi8a)) - 2 * Math.PI * float_qi8a);
-            float float_qLZk = float_qY0xL;
+            float phase = (float)(Math.Atan2((outerStartY / lorderiaSpiral.Pitch / outerTurns), (outerStartX / lorderiaSpiral.Pitch / outerTurns)) - 2 * Math.PI * outerTurns);
+            float turns = innerTurns;
             // Working tolerance is capped at a quarter pitch so that neighbouring turns stay
             // apart.
-            float double_qgdB = System.Math.Min(fValue, lorderiaSpiral.Pitch / 4);
+            float tolerance = System.Math.Min(fValue, lorderiaSpiral.Pitch / 4);
             if ((lorderiaSpiral.InnerRotations > 0) && (lorderiaSpiral.InnerRadius > 0))
             {
-                float float_qGnE = lorderiaSpiral.InnerRadius;
-                float float_qwJN;
+                float innerRadius = lorderiaSpiral.InnerRadius;
+                float innerStep;
                 // Circle step from the chord-height rule 2*acos(1 - tol/r); e.g. r = 10 and tol =
                 // 0.1 give about 0.28 rad.
                 if (fValue > lorderiaSpiral.Pitch / 4)
                 {
-                    float_qwJN = 2 * (float)Math.Acos(1 - lorderiaSpiral.Pitch / 4 / float_qGnE) * int_qcoSE;
+                    innerStep = 2 * (float)Math.Acos(1 - lorderiaSpiral.Pitch / 4 / innerRadius) * direction;
                 }
                 else
                 {
                     // 0.1339 is 1 - cos(30°). Above it the chord rule would give more than 60°, so
                     // a fixed PI/6 step is used.
-                    if (fValue < 0.1339 * float_qGnE)
+                    if (fValue < 0.1339 * innerRadius)
                     {
-                        float_qwJN = 2 * (float)Math.Acos(1 - fValue / float_qGnE) * int_qcoSE;
+                        innerStep = 2 * (float)Math.Acos(1 - fValue / innerRadius) * direction;
                     }
                     else
                     {
-                        float_qwJN = 0.5235988F * int_qcoSE;
+                        innerStep = 0.5235988F * direction;
                     }
                 }
 
                 // Starts the inner circle at the angle where the spiral begins, so the repeated
                 // circle and the spiral join.
-                float float_qrX = int_qcoSE * (2 * (float)Math.PI * float_qY0xL + float_qFjt);
-                float float_q2yc = float_qrX + float_qwJN;
-                listFloat.Add((float)(lorderiaSpiral.CenterPoint.X + float_qGnE * Math.Cos(float_qrX)));
-                listFloat.Add((float)(lorderiaSpiral.CenterPoint.Y + float_qGnE * Math.Sin(float_qrX)));
-                List<LorderiaPoint> list_A7_bUN = new List<LorderiaPoint>();
-                float float_qXJ86 = float_qrX + 2 * (float)Math.PI * int_qcoSE;
-                while ((lorderiaSpiral.Clockwise && (float_q2yc > float_qXJ86)) || (!lorderiaSpiral.Clockwise && (float_q2yc < float_qXJ86)))
+                float innerStartAngle = direction * (2 * (float)Math.PI * innerTurns + phase);
+                float innerAngle = innerStartAngle + innerStep;
+                coordinates.Add((float)(lorderiaSpiral.CenterPoint.X + innerRadius * Math.Cos(innerStartAngle)));
+                coordinates.Add((float)(lorderiaSpiral.CenterPoint.Y + innerRadius * Math.Sin(innerStartAngle)));
+                List<LorderiaPoint> innerCirclePoints = new List<LorderiaPoint>();
+                float innerEndAngle = innerStartAngle + 2 * (float)Math.PI * direction;
+                while ((lorderiaSpiral.Clockwise && (innerAngle > innerEndAngle)) || (!lorderiaSpiral.Clockwise && (innerAngle < innerEndAngle)))
                 {
-                    float float_q1DLf = (float)(lorderiaSpiral.CenterPoint.X + float_qGnE * Math.Cos(float_q2yc));
-                    float float_qP5z = (float)(lorderiaSpiral.CenterPoint.Y + float_qGnE * Math.Sin(float_q2yc));
-                    list_A7_bUN.Add(new LorderiaPoint(float_q1DLf, float_qP5z));
-                    float_q2yc += float_qwJN;
+                    float innerX = (float)(lorderiaSpiral.CenterPoint.X + innerRadius * Math.Cos(innerAngle));
+                    float innerY = (float)(lorderiaSpiral.CenterPoint.Y + innerRadius * Math.Sin(innerAngle));
+                    innerCirclePoints.Add(new LorderiaPoint(innerX, innerY));
+                    innerAngle += innerStep;
                 }
                 {
-                    float float_q1DLf = (float)(lorderiaSpiral.CenterPoint.X + float_qGnE * Math.Cos(float_qXJ86));
-                    float float_qP5z = (float)(lorderiaSpiral.CenterPoint.Y + float_qGnE * Math.Sin(float_qXJ86));
-                    list_A7_bUN.Add(new LorderiaPoint(float_q1DLf, float_qP5z));
+                    float innerX = (float)(lorderiaSpiral.CenterPoint.X + innerRadius * Math.Cos(innerEndAngle));
+                    float innerY = (float)(lorderiaSpiral.CenterPoint.Y + innerRadius * Math.Sin(innerEndAngle));
+                    innerCirclePoints.Add(new LorderiaPoint(innerX, innerY));
                 }
                 // The same circle points are emitted once per inner rotation; the start point is
                 // added only once, before this loop.
                 for (int i = 1; i <= lorderiaSpiral.InnerRotations; i++)
                 {
-                    foreach (LorderiaPoint point in list_A7_bUN)
+                    foreach (LorderiaPoint point in innerCirclePoints)
                     {
-                        listFloat.Add(point.X);
-                        listFloat.Add(point.Y);
+                        coordinates.Add(point.X);
+                        coordinates.Add(point.Y);
                     }
                 }
             }
@@ -96,55 +96,55 @@ namespace Lorderia.Framework.Algorithms
             // Initial step in normalized radius for the near-centre search, derived from the
             // tolerance-to-pitch ratio; e.g. tolerance 0.01 and pitch 1 give 0.228 * 0.01^0.388,
             // about 0.038.
-            float float_qbDMi = 0.228F * (float)Math.Pow(double_qgdB / lorderiaSpiral.Pitch, 0.388F);
+            float searchStep = 0.228F * (float)Math.Pow(tolerance / lorderiaSpiral.Pitch, 0.388F);
             while (true)
             {
-                float _r_point_coordinate_x = lorderiaSpiral.Pitch * float_qLZk * (float)Math.Cos(2 * Math.PI * float_qLZk + float_qFjt) + lorderiaSpiral.CenterPoint.X;
-                float _r_point_coordinate_y = int_qcoSE * lorderiaSpiral.Pitch * float_qLZk * (float)Math.Sin(2 * Math.PI * float_qLZk + float_qFjt) + lorderiaSpiral.CenterPoint.Y;
-                listFloat.Add(_r_point_coordinate_x);
-                listFloat.Add(_r_point_coordinate_y);
+                float _r_point_coordinate_x = lorderiaSpiral.Pitch * turns * (float)Math.Cos(2 * Math.PI * turns + phase) + lorderiaSpiral.CenterPoint.X;
+                float _r_point_coordinate_y = direction * lorderiaSpiral.Pitch * turns * (float)Math.Sin(2 * Math.PI * turns + phase) + lorderiaSpiral.CenterPoint.Y;
+                coordinates.Add(_r_point_coordinate_x);
+                coordinates.Add(_r_point_coordinate_y);
                 // The only exit; it depends on the clamp below setting the value to exactly the
                 // outer normalized radius.
-                if (float_qLZk == float_qi8a)
+                if (turns == outerTurns)
                 {
                     break;
                 }
                 // Near the centre, or inside the first turn, the chord formula below breaks down
                 // because tolerance / (pitch * r) is too large, so the step is found by a growing
                 // search.
-                if (float_qLZk < (double_qgdB / 2) / lorderiaSpiral.Pitch || float_qLZk < 1)
+                if (turns < (tolerance / 2) / lorderiaSpiral.Pitch || turns < 1)
                 {
-                    float delta_r = float_qLZk;
+                    float delta_r = turns;
                     double sita_delta = double.NegativeInfinity;
                     // Grows the step by 10% per pass until the sampled deviation reaches a quarter
                     // of the tolerance; the step left after the loop is reused as the start for
                     // the next point.
-                    while (sita_delta < (double_qgdB / 4))
+                    while (sita_delta < (tolerance / 4))
                     {
-                        delta_r = float_qLZk + float_qbDMi;
-                        float float_qJ2b = float_qLZk + 3 * (delta_r - float_qLZk) / 4;
-                        float px = lorderiaSpiral.Pitch * float_qLZk * (float)Math.Cos(2 * Math.PI * float_qLZk );
-                        float py = lorderiaSpiral.Pitch * float_qLZk * (float)Math.Sin(2 * Math.PI * float_qLZk );
+                        delta_r = turns + searchStep;
+                        float midTurns = turns + 3 * (delta_r - turns) / 4;
+                        float px = lorderiaSpiral.Pitch * turns * (float)Math.Cos(2 * Math.PI * turns );
+                        float py = lorderiaSpiral.Pitch * turns * (float)Math.Sin(2 * Math.PI * turns );
                         float pQx = lorderiaSpiral.Pitch * delta_r * (float)Math.Cos(2 * Math.PI * delta_r );
                         float pQy = lorderiaSpiral.Pitch * delta_r * (float)Math.Sin(2 * Math.PI * delta_r );
-                        float pMx = lorderiaSpiral.Pitch * float_qJ2b * (float)Math.Cos(2 * Math.PI * float_qJ2b );
-                        float pMy = lorderiaSpiral.Pitch * float_qJ2b * (float)Math.Sin(2 * Math.PI * float_qJ2b );
+                        float pMx = lorderiaSpiral.Pitch * midTurns * (float)Math.Cos(2 * Math.PI * midTurns );
+                        float pMy = lorderiaSpiral.Pitch * midTurns * (float)Math.Sin(2 * Math.PI * midTurns );
                         sita_delta = PointUtil.DistanceToProjection(px, py, (Single)Math.Atan2(pQy - py, pQx - px), pMx, pMy);
 
-                        float_qbDMi *= 1.1F;
+                        searchStep *= 1.1F;
                     }
                     // Undoes the last 10% growth so that the next search starts from the step that
                     // was actually taken.
-                    float_qbDMi = float_qbDMi / 1.1F;
+                    searchStep = searchStep / 1.1F;
                     // A single step is capped at 0.1 in normalized radius, which is a tenth of a
                     // turn.
-                    if (delta_r - float_qLZk > 0.1)
+                    if (delta_r - turns > 0.1)
                     {
-                        float_qLZk += 0.1F;
+                        turns += 0.1F;
                     }
                     else
                     {
-                        float_qLZk = delta_r;
+                        turns = delta_r;
                     }
                 }
                 else
@@ -153,68 +153,68 @@ namespace Lorderia.Framework.Algorithms
                     // tolerance when its half-angle is acos(1 - tol / (pitch * r)). Dividing by PI
                     // turns the full angle into turns, which equal the change in normalized
                     // radius.
-                    float float_qY4Ew = 1 - double_qgdB / lorderiaSpiral.Pitch / float_qLZk;
-                    float float_qGHkP = (float)Math.Acos(float_qY4Ew) / (float)Math.PI;
+                    float cosHalfAngle = 1 - tolerance / lorderiaSpiral.Pitch / turns;
+                    float turnStep = (float)Math.Acos(cosHalfAngle) / (float)Math.PI;
 
                     // Math.Abs written out; acos returns a value in [0, PI], so the step is never
                     // negative.
-                    float_qLZk = Math.Max(float_qGHkP, -float_qGHkP) + float_qLZk;
+                    turns = Math.Max(turnStep, -turnStep) + turns;
 
                 }
                 // Clamps to the outer radius so the equality test at the top of the loop fires and
                 // ends sampling exactly on the outer circle.
-                if (float_qLZk > float_qi8a)
+                if (turns > outerTurns)
                 {
-                    float_qLZk = float_qi8a;
+                    turns = outerTurns;
                 }
             }
             // Outer circle repeats start at Angle, which matches where the spiral ended.
             if (lorderiaSpiral.OuterRotations > 0)
             {
-                float float_qDtKBt = lorderiaSpiral.OuterRadius;
-                List<LorderiaPoint> list_dXzSC = new List<LorderiaPoint>();
-                float float_qlgLMq;
+                float outerRadius = lorderiaSpiral.OuterRadius;
+                List<LorderiaPoint> outerCirclePoints = new List<LorderiaPoint>();
+                float outerStep;
                 if (fValue > lorderiaSpiral.Pitch / 4)
                 {
-                    float_qlgLMq = 2 * (float)Math.Acos(1 - lorderiaSpiral.Pitch / 4 / float_qDtKBt) * int_qcoSE;
+                    outerStep = 2 * (float)Math.Acos(1 - lorderiaSpiral.Pitch / 4 / outerRadius) * direction;
                 }
                 else
                 {
-                    if (fValue < 0.1339 * float_qDtKBt)
+                    if (fValue < 0.1339 * outerRadius)
                     {
-                        float_qlgLMq = 2 * (float)Math.Acos(1 - fValue / float_qDtKBt) * int_qcoSE;
+                        outerStep = 2 * (float)Math.Acos(1 - fValue / outerRadius) * direction;
                     }
                     else
                     {
-                       float_qlgLMq = 0.5235988F * int_qcoSE; 
+                       outerStep = 0.5235988F * direction; 
                     }
                 }
-                float float_qCo0e = lorderiaSpiral.Angle + float_qlgLMq;
-                float float_qxE9s = lorderiaSpiral.Angle + 2 * (float)Math.PI * int_qcoSE;
-                listFloat.Add((float)(lorderiaSpiral.CenterPoint.X + float_qDtKBt * Math.Cos(lorderiaSpiral.Angle)));
-                listFloat.Add((float)(lorderiaSpiral.CenterPoint.Y + float_qDtKBt * Math.Sin(lorderiaSpiral.Angle)));
-                while ((lorderiaSpiral.Clockwise && (float_qCo0e > float_qxE9s)) || (!lorderiaSpiral.Clockwise && (float_qCo0e < float_qxE9s)))
+                float outerAngle = lorderiaSpiral.Angle + outerStep;
+                float outerEndAngle = lorderiaSpiral.Angle + 2 * (float)Math.PI * direction;
+                coordinates.Add((float)(lorderiaSpiral.CenterPoint.X + outerRadius * Math.Cos(lorderiaSpiral.Angle)));
+                coordinates.Add((float)(lorderiaSpiral.CenterPoint.Y + outerRadius * Math.Sin(lorderiaSpiral.Angle)));
+                while ((lorderiaSpiral.Clockwise && (outerAngle > outerEndAngle)) || (!lorderiaSpiral.Clockwise && (outerAngle < outerEndAngle)))
                 {
-                    float float_qIySeU = (float)(lorderiaSpiral.CenterPoint.X + float_qDtKBt * Math.Cos(float_qCo0e));
-                    float float_qIiT = (float)(lorderiaSpiral.CenterPoint.Y + float_qDtKBt * Math.Sin(float_qCo0e));
-                    list_dXzSC.Add(new LorderiaPoint(float_qIySeU, float_qIiT));
-                    float_qCo0e += float_qlgLMq;
+                    float outerX = (float)(lorderiaSpiral.CenterPoint.X + outerRadius * Math.Cos(outerAngle));
+                    float outerY = (float)(lorderiaSpiral.CenterPoint.Y + outerRadius * Math.Sin(outerAngle));
+                    outerCirclePoints.Add(new LorderiaPoint(outerX, outerY));
+                    outerAngle += outerStep;
                 }
                 {
-                    float float_qIySeU = (float)(lorderiaSpiral.CenterPoint.X + float_qDtKBt * Math.Cos(float_qxE9s));
-                    float float_qIiT = (float)(lorderiaSpiral.CenterPoint.Y + float_qDtKBt * Math.Sin(float_qxE9s));
-                    list_dXzSC.Add(new LorderiaPoint(float_qIySeU, float_qIiT));
+                    float outerX = (float)(lorderiaSpiral.CenterPoint.X + outerRadius * Math.Cos(outerEndAngle));
+                    float outerY = (float)(lorderiaSpiral.CenterPoint.Y + outerRadius * Math.Sin(outerEndAngle));
+                    outerCirclePoints.Add(new LorderiaPoint(outerX, outerY));
                 }
                 for (int i = 1; i <= lorderiaSpiral.OuterRotations; i++)
                 {
-                    foreach (LorderiaPoint point in list_dXzSC)
+                    foreach (LorderiaPoint point in outerCirclePoints)
                     {
-                        listFloat.Add(point.X);
-                        listFloat.Add(point.Y);
+                        coordinates.Add(point.X);
+                        coordinates.Add(point.Y);
                     }
                 }
             }
-            return listFloat;
+            return coordinates;
         }
 
         /// <summary>
@@ -340,41 +340,41 @@ namespace Lorderia.Framework.Algorithms
         /// </summary>
         private static bool SampleArcToPolyline(LorderiaEllipticalArc lorderiaEllipticalArc, IList<LorderiaShape> listLorderiaShape, float fValue)
         {
-            float float_qkh = lorderiaEllipticalArc.MajorLength;
-            float float_qKC1Y = lorderiaEllipticalArc.MajorLength * lorderiaEllipticalArc.RatioMinorMajor;
+            float majorRadius = lorderiaEllipticalArc.MajorLength;
+            float minorRadius = lorderiaEllipticalArc.MajorLength * lorderiaEllipticalArc.RatioMinorMajor;
 
 
-            float float_qYQ3 = Math.Max(float_qkh, float_qKC1Y);
-            float float_qpdYr = Math.Min(float_qkh, float_qKC1Y);
-            float float_q0k3;
+            float largerRadius = Math.Max(majorRadius, minorRadius);
+            float smallerRadius = Math.Min(majorRadius, minorRadius);
+            float angleStep;
             // Same 1 - cos(30°) threshold as the spiral: a tolerance that is large compared with
             // the minor axis falls back to a sixth of the sweep.
-            if (fValue < 0.1339F * float_qpdYr)
+            if (fValue < 0.1339F * smallerRadius)
             {
-                float_q0k3 = 2f * (float)Math.Acos((double)(1 - fValue / float_qYQ3));
+                angleStep = 2f * (float)Math.Acos((double)(1 - fValue / largerRadius));
             }
             else
             {
-                fValue = 0.1339F * float_qpdYr;
-                float_q0k3 = Math.Abs(lorderiaEllipticalArc.SweepAngle * (float)Math.PI / 180) / 6f;
+                fValue = 0.1339F * smallerRadius;
+                angleStep = Math.Abs(lorderiaEllipticalArc.SweepAngle * (float)Math.PI / 180) / 6f;
             }
-            if (float_q0k3 == 0)
+            if (angleStep == 0)
             {
-                float_q0k3 = 0.0001F;
+                angleStep = 0.0001F;
             }
             // Fixed step: a full ellipse gives 450 points.
-            float_q0k3 = (float)Math.PI / 180 * 0.8f;
-            float float_q3C = lorderiaEllipticalArc.StartAngle * (float)Math.PI / 180;
-            List<LorderiaPoint> list_FlxMW = new List<LorderiaPoint>();
+            angleStep = (float)Math.PI / 180 * 0.8f;
+            float angle = lorderiaEllipticalArc.StartAngle * (float)Math.PI / 180;
+            List<LorderiaPoint> points = new List<LorderiaPoint>();
 
             if (lorderiaEllipticalArc.Direction == EN_EllipseDirection.CCW)
             {
-                float float_qcs9 = (lorderiaEllipticalArc.StartAngle + lorderiaEllipticalArc.SweepAngle) *
+                float endAngle = (lorderiaEllipticalArc.StartAngle + lorderiaEllipticalArc.SweepAngle) *
                                    (float)Math.PI / 180;
-                while (float_q3C < float_qcs9)
+                while (angle < endAngle)
                 {
-                    LorderiaPoint _r_pt = new LorderiaPoint(float_qkh * (float)Math.Cos(float_q3C),
-                        float_qKC1Y * (float)Math.Sin(float_q3C), lorderiaEllipticalArc.CenterPoint.Z);
+                    LorderiaPoint _r_pt = new LorderiaPoint(majorRadius * (float)Math.Cos(angle),
+                        minorRadius * (float)Math.Sin(angle), lorderiaEllipticalArc.CenterPoint.Z);
                     // The axis rotation is applied only to full ellipses; partial arcs are not
                     // rotated here.
                     if (lorderiaEllipticalArc.SweepAngle == 360f)
@@ -382,51 +382,51 @@ namespace Lorderia.Framework.Algorithms
                         _r_pt.Rotate(lorderiaEllipticalArc.AxisAngle * (float)Math.PI / 180);
                     }
                     _r_pt.Move(lorderiaEllipticalArc.CenterPoint.X, lorderiaEllipticalArc.CenterPoint.Y);
-                    list_FlxMW.Add(_r_pt);
-                    float_q3C += float_q0k3;
+                    points.Add(_r_pt);
+                    angle += angleStep;
                 }
             }
             else
             {
-                float float_qcs9 = (lorderiaEllipticalArc.StartAngle - lorderiaEllipticalArc.SweepAngle) *
+                float endAngle = (lorderiaEllipticalArc.StartAngle - lorderiaEllipticalArc.SweepAngle) *
                                    (float)Math.PI / 180;
-                while (float_q3C > float_qcs9)
+                while (angle > endAngle)
                 {
-                    LorderiaPoint _r_pt = new LorderiaPoint(float_qkh * (float)Math.Cos(float_q3C),
-                        float_qKC1Y * (float)Math.Sin(float_q3C), lorderiaEllipticalArc.CenterPoint.Z);
+                    LorderiaPoint _r_pt = new LorderiaPoint(majorRadius * (float)Math.Cos(angle),
+                        minorRadius * (float)Math.Sin(angle), lorderiaEllipticalArc.CenterPoint.Z);
                     if (lorderiaEllipticalArc.SweepAngle == 360f)
                     {
                         _r_pt.Rotate(lorderiaEllipticalArc.AxisAngle * (float)Math.PI / 180);
                     }
                     _r_pt.Move(lorderiaEllipticalArc.CenterPoint.X, lorderiaEllipticalArc.CenterPoint.Y);
-                    list_FlxMW.Add(_r_pt);
-                    float_q3C -= float_q0k3;
+                    points.Add(_r_pt);
+                    angle -= angleStep;
                 }
             }
 
             // Delete last point if it's identical to the first (CAD auto generated).
-            bool bool_qrRs = false;
+            bool closed = false;
             // Trailing points that repeat the start are dropped, and the shape is then marked
             // closed instead.
-            while (list_FlxMW.Count > 2 && list_FlxMW[0].EqualXY(list_FlxMW[list_FlxMW.Count - 1]))
+            while (points.Count > 2 && points[0].EqualXY(points[points.Count - 1]))
             {
-                list_FlxMW.RemoveAt(list_FlxMW.Count - 1);
-                bool_qrRs = true;
+                points.RemoveAt(points.Count - 1);
+                closed = true;
             }
             /// 是否是完整的一个圆
             float sweepAngle = lorderiaEllipticalArc.SweepAngle * (float)Math.PI / 180;
             // A sweep of ±360° always counts as closed, even if no duplicate point was removed.
             if (Math.Abs(sweepAngle - (float)Math.PI * 2) < .00001f || Math.Abs(sweepAngle + (float)Math.PI * 2) < .00001f)
-                bool_qrRs = true;
+                closed = true;
 
             // The polyline is added to the list before Closed is set; both refer to the same
             // object, so the order does not matter.
-            if (list_FlxMW.Count >= 1)
+            if (points.Count >= 1)
             {
                 LorderiaPolyline comLibPoly2D = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
-                comLibPoly2D.Vertices.AddRange(list_FlxMW);
+                comLibPoly2D.Vertices.AddRange(points);
                 listLorderiaShape.Add(comLibPoly2D);
-                comLibPoly2D.Closed = bool_qrRs;
+                comLibPoly2D.Closed = closed;
             }
 
             return true;
@@ -604,23 +604,23 @@ namespace Lorderia.Framework.Algorithms
         /// accumulates from the origin. An arc record uses five floats and therefore skips two
         /// more.
         /// </summary>
-        private static void DecodeHatchData(float[] fValue_qN, IList<LorderiaShape> listLorderiaShape, float fValue_qdhl)
+        private static void DecodeHatchData(float[] cbnData, IList<LorderiaShape> listLorderiaShape, float fValue)
         {
-            float float_q3uRs = 0f;
-            float float_qf2xI = 0f;
-            float float_qz1 = 0f;
-            float float_qKF56 = 0f;
+            float cursorX = 0f;
+            float cursorY = 0f;
+            float lastX = 0f;
+            float lastY = 0f;
             LorderiaPolyline comLibPoly2D = null;
-            for (int i = 0; i < fValue_qN.Length; i += 3)
+            for (int i = 0; i < cbnData.Length; i += 3)
             {
                 // Opcode 40 moves without drawing; a non-zero move ends the current polyline. A
                 // zero move keeps the polyline open.
-                if ((double)fValue_qN[i] == 40.0)
+                if ((double)cbnData[i] == 40.0)
                 {
-                    float_q3uRs += fValue_qN[i + 1];
-                    float_qf2xI += fValue_qN[i + 2];
+                    cursorX += cbnData[i + 1];
+                    cursorY += cbnData[i + 2];
                     if (comLibPoly2D != null 
-                        && ((fValue_qN[i + 1] != 0.0) || (fValue_qN[i + 2] != 0.0)))
+                        && ((cbnData[i + 1] != 0.0) || (cbnData[i + 2] != 0.0)))
                     {
                         listLorderiaShape.Add(comLibPoly2D);
                         comLibPoly2D = null;
@@ -630,35 +630,35 @@ namespace Lorderia.Framework.Algorithms
                 {
                     // Opcode 41 draws a line; a new polyline starts at the position held before
                     // this record.
-                    if ((double)fValue_qN[i] == 41.0)
+                    if ((double)cbnData[i] == 41.0)
                     {
-                        float_q3uRs += fValue_qN[i + 1];
-                        float_qf2xI += fValue_qN[i + 2];
+                        cursorX += cbnData[i + 1];
+                        cursorY += cbnData[i + 2];
                         if (comLibPoly2D == null)
                         {
                             comLibPoly2D = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
-                            comLibPoly2D.Vertices.Add(new LorderiaPoint(float_qz1, float_qKF56));
+                            comLibPoly2D.Vertices.Add(new LorderiaPoint(lastX, lastY));
                         }
-                        comLibPoly2D.Vertices.Add(new LorderiaPoint(float_q3uRs, float_qf2xI));
+                        comLibPoly2D.Vertices.Add(new LorderiaPoint(cursorX, cursorY));
                     }
                     else
                     {
                         // Opcode 42 is an arc. The open polyline is flushed first so that the
                         // order of the output follows the data.
-                        if ((double)fValue_qN[i] == 42.0)
+                        if ((double)cbnData[i] == 42.0)
                         {
                             if (comLibPoly2D != null)
                             {
                                 listLorderiaShape.Add(comLibPoly2D);
                                 comLibPoly2D = null;
                             }
-                            LorderiaEllipticalArc comLibArc2D = LogoUtil.ArcFromCbn(float_q3uRs, float_qf2xI,
-                                                                       fValue_qN[i + 1], fValue_qN[i + 2],
-                                                                       fValue_qN[i + 3], fValue_qN[i + 4]);
+                            LorderiaEllipticalArc comLibArc2D = LogoUtil.ArcFromCbn(cursorX, cursorY,
+                                                                       cbnData[i + 1], cbnData[i + 2],
+                                                                       cbnData[i + 3], cbnData[i + 4]);
                             // The position advances by the arc's chord, the same dx, dy that were
                             // passed to ArcFromCbn.
-                            float_q3uRs += fValue_qN[i + 1];
-                            float_qf2xI += fValue_qN[i + 2];
+                            cursorX += cbnData[i + 1];
+                            cursorY += cbnData[i + 2];
                             if (comLibArc2D != null)
                             {
                                 // The arc is split into 50 equal parts; the end point is added
@@ -686,9 +686,9 @@ namespace Lorderia.Framework.Algorithms
                 }
                 // Remembers the current position as the start for a polyline that may begin on the
                 // next record.
-                float_qz1 = float_q3uRs;
-                float_qf2xI = float_qf2xI;
-                float_qKF56 = float_qf2xI;
+                lastX = cursorX;
+                cursorY = cursorY;
+                lastY = cursorY;
             }
             // Flushes a polyline still open when the data ends.
             if (comLibPoly2D != null)
