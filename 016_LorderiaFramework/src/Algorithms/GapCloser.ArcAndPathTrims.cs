@@ -8,7 +8,7 @@ using Lorderia.Framework.Util;
 namespace Lorderia.Framework.Algorithms {
     public sealed partial class GapCloser {
         //=====================
-        private  static LorderiaPath TrimArcAndPath(LorderiaEllipticalArc _lorderiaEllipticalArc, LorderiaPath _lorderiaPath, float _Num, Gap_Struct _gapStruct) 
+        private  static LorderiaPath TrimArcAndPath(LorderiaEllipticalArc _lorderiaEllipticalArc, LorderiaPath _lorderiaPath, float _tolerance, Gap_Struct _gapStruct) 
         {
             LorderiaPath _lorderiaPath1 = null;
             IList<Subpath> _subpathList = _lorderiaPath.SubpathList;
@@ -22,7 +22,7 @@ namespace Lorderia.Framework.Algorithms {
                         // _enSt becomes _inSt, _inSt becomes _enSt, and _outSt stays _outSt. The
                         // arc join gets the case unchanged.
                         LorderiaPath _lorderiaPath2 = TrimPolylineAndArc(_lorderiaPolyline, _lorderiaEllipticalArc, 
-                            _Num, Gap_Struct._startSt);
+                            _tolerance, Gap_Struct._startSt);
                         if (_lorderiaPath2 != null) {
                             // The polyline join result passes through ReversePath before its
                             // subpaths are spliced in.
@@ -43,7 +43,7 @@ namespace Lorderia.Framework.Algorithms {
                             LorderiaEllipticalArc _lorderiaEllipticalArc1 =
                                 (LorderiaEllipticalArc)GetSubpathShape(_lorderiaPath, 0);
                             LorderiaPath _lorderiaPath2 = TrimArcs(_lorderiaEllipticalArc, 
-                                _lorderiaEllipticalArc1, _Num, Gap_Struct._startSt);
+                                _lorderiaEllipticalArc1, _tolerance, Gap_Struct._startSt);
                             if (_lorderiaPath2 != null) {
                                 _lorderiaPath1 = (LorderiaPath)_lorderiaPath.Clone();
                                 _lorderiaPath1.SubpathList.RemoveAt(0);
@@ -60,7 +60,7 @@ namespace Lorderia.Framework.Algorithms {
                             LorderiaPolyline _lorderiaPolyline =
                                 (LorderiaPolyline)GetSubpathShape(_lorderiaPath, _subpathList.Count-1);
                             LorderiaPath _lorderiaPath2 = TrimPolylineAndArc(_lorderiaPolyline, _lorderiaEllipticalArc, 
-                                _Num, Gap_Struct._inSt);
+                                _tolerance, Gap_Struct._inSt);
                             if (_lorderiaPath2 != null) {
                                 LorderiaPath _lorderiaPath3 = ReversePath(_lorderiaPath2);
                                 // In the end cases the path is taken through ReversePath, and
@@ -77,7 +77,7 @@ namespace Lorderia.Framework.Algorithms {
                                 LorderiaEllipticalArc _lorderiaEllipticalArc1 =
                                     (LorderiaEllipticalArc)GetSubpathShape(_lorderiaPath, _subpathList.Count-1);
                                 LorderiaPath _lorderiaPath2 = TrimArcs(_lorderiaEllipticalArc,
-                                    _lorderiaEllipticalArc1, _Num, Gap_Struct._enSt);
+                                    _lorderiaEllipticalArc1, _tolerance, Gap_Struct._enSt);
                                 if (_lorderiaPath2 != null) {
                                     _lorderiaPath1 = ReversePath(_lorderiaPath);
                                     _lorderiaPath1.SubpathList.RemoveAt(0);
@@ -94,7 +94,7 @@ namespace Lorderia.Framework.Algorithms {
                                 LorderiaPolyline _lorderiaPolyline =
                                     (LorderiaPolyline)GetSubpathShape(_lorderiaPath, 0);
                                 LorderiaPath _lorderiaPath2 = TrimPolylineAndArc(_lorderiaPolyline, _lorderiaEllipticalArc,
-                                    _Num, Gap_Struct._enSt);
+                                    _tolerance, Gap_Struct._enSt);
                                 if (_lorderiaPath2 != null) {
                                     LorderiaPath _lorderiaPath3 = ReversePath(_lorderiaPath2);
                                     _lorderiaPath1 = (LorderiaPath)_lorderiaPath.Clone();
@@ -109,7 +109,7 @@ namespace Lorderia.Framework.Algorithms {
                                     LorderiaEllipticalArc _lorderiaEllipticalArc1 =
                                         (LorderiaEllipticalArc)GetSubpathShape(_lorderiaPath, 0);
                                     LorderiaPath _lorderiaPath2 = TrimArcs(_lorderiaEllipticalArc,
-                                        _lorderiaEllipticalArc1, _Num, Gap_Struct._inSt);
+                                        _lorderiaEllipticalArc1, _tolerance, Gap_Struct._inSt);
                                     if (_lorderiaPath2 != null) {
                                         _lorderiaPath1 = (LorderiaPath)_lorderiaPath.Clone();
                                         _lorderiaPath1.SubpathList.RemoveAt(0);
@@ -126,7 +126,7 @@ namespace Lorderia.Framework.Algorithms {
                                     LorderiaPolyline _lorderiaPolyline =
                                         (LorderiaPolyline)GetSubpathShape(_lorderiaPath, _subpathList.Count - 1);
                                     LorderiaPath _lorderiaPath2 = TrimPolylineAndArc(_lorderiaPolyline, _lorderiaEllipticalArc,
-                                        _Num, Gap_Struct._outSt);
+                                        _tolerance, Gap_Struct._outSt);
                                     if (_lorderiaPath2 != null) {
                                         LorderiaPath _lorderiaPath3 = ReversePath(_lorderiaPath2);
                                         _lorderiaPath1 = ReversePath(_lorderiaPath);
@@ -141,7 +141,7 @@ namespace Lorderia.Framework.Algorithms {
                                         LorderiaEllipticalArc _lorderiaEllipticalArc1 =
                                             (LorderiaEllipticalArc)GetSubpathShape(_lorderiaPath, _subpathList.Count - 1);
                                         LorderiaPath _lorderiaPath2 = TrimArcs(_lorderiaEllipticalArc,
-                                            _lorderiaEllipticalArc1, _Num, Gap_Struct._outSt);
+                                            _lorderiaEllipticalArc1, _tolerance, Gap_Struct._outSt);
                                         if (_lorderiaPath2 != null) {
                                             _lorderiaPath1 = ReversePath(_lorderiaPath);
                                             _lorderiaPath1.SubpathList.RemoveAt(0);
@@ -160,7 +160,7 @@ namespace Lorderia.Framework.Algorithms {
             return _lorderiaPath1;
         }
         //=====================
-        private static LorderiaPath TrimPaths(LorderiaPath _lorderiaPath, LorderiaPath _lorderiaPath1, float _Num, Gap_Struct _gapStruct) {
+        private static LorderiaPath TrimPaths(LorderiaPath _lorderiaPath, LorderiaPath _lorderiaPath1, float _tolerance, Gap_Struct _gapStruct) {
             LorderiaPath _lorderiaPath2 = null;
             if (_lorderiaPath.SubpathList.Count > 0 && _lorderiaPath1.SubpathList.Count > 0) {
                 LorderiaPath _lorderiaPath3;
@@ -176,7 +176,7 @@ namespace Lorderia.Framework.Algorithms {
                             GetSubpathShape(_lorderiaPath3, _subpathList.Count - 1);
                         // A last subpath that is a polyline is joined by TrimPolylineAndPath, and an
                         // elliptical arc by TrimArcAndPath. Any other type leaves the result null.
-                        LorderiaPath _lorderiaPath4 = TrimPolylineAndPath(_lorderiaPolyline, _lorderiaPath1, _Num, Gap_Struct._inSt);
+                        LorderiaPath _lorderiaPath4 = TrimPolylineAndPath(_lorderiaPolyline, _lorderiaPath1, _tolerance, Gap_Struct._inSt);
                         if (_lorderiaPath4 != null) {
                             _lorderiaPath2 = (LorderiaPath)_lorderiaPath3.Clone();
                             // The index comes from the working copy's list, which is valid in the
@@ -189,7 +189,7 @@ namespace Lorderia.Framework.Algorithms {
                         if (_subpathList[_subpathList.Count - 1].SubpathType == SubpathType.EllipticalArc) {
                             LorderiaEllipticalArc _lorderiaEllipticalArc = (LorderiaEllipticalArc)
                                 GetSubpathShape(_lorderiaPath3, _subpathList.Count - 1);
-                            LorderiaPath _lorderiaPath4 = TrimArcAndPath(_lorderiaEllipticalArc, _lorderiaPath1, _Num, Gap_Struct._inSt);
+                            LorderiaPath _lorderiaPath4 = TrimArcAndPath(_lorderiaEllipticalArc, _lorderiaPath1, _tolerance, Gap_Struct._inSt);
                             if (_lorderiaPath4 != null) {
                                 _lorderiaPath2 = (LorderiaPath)_lorderiaPath3.Clone();
                                 _lorderiaPath2.SubpathList.RemoveAt(_subpathList.Count - 1);
@@ -205,7 +205,7 @@ namespace Lorderia.Framework.Algorithms {
                         if (_subpathList[_subpathList.Count - 1].SubpathType == SubpathType.Polyline) {
                             LorderiaPolyline _lorderiaPolyline = (LorderiaPolyline)
                                 GetSubpathShape(_lorderiaPath3, _subpathList.Count - 1);
-                            LorderiaPath _lorderiaPath4 = TrimPolylineAndPath(_lorderiaPolyline, _lorderiaPath1, _Num, Gap_Struct._outSt);
+                            LorderiaPath _lorderiaPath4 = TrimPolylineAndPath(_lorderiaPolyline, _lorderiaPath1, _tolerance, Gap_Struct._outSt);
                             if (_lorderiaPath4 != null) {
                                 _lorderiaPath2 = (LorderiaPath)_lorderiaPath3.Clone();
                                 _lorderiaPath2.SubpathList.RemoveAt(_subpathList.Count - 1);
@@ -216,7 +216,7 @@ namespace Lorderia.Framework.Algorithms {
                             if (_subpathList[_subpathList.Count - 1].SubpathType == SubpathType.EllipticalArc) {
                                 LorderiaEllipticalArc _lorderiaEllipticalArc = (LorderiaEllipticalArc)
                                     GetSubpathShape(_lorderiaPath3, _subpathList.Count - 1);
-                                LorderiaPath _lorderiaPath4 = TrimArcAndPath(_lorderiaEllipticalArc, _lorderiaPath1, _Num, Gap_Struct._outSt);
+                                LorderiaPath _lorderiaPath4 = TrimArcAndPath(_lorderiaEllipticalArc, _lorderiaPath1, _tolerance, Gap_Struct._outSt);
                                 if (_lorderiaPath4 != null) {
                                     _lorderiaPath2 = (LorderiaPath)_lorderiaPath3.Clone();
                                     _lorderiaPath2.SubpathList.RemoveAt(_subpathList.Count - 1);
@@ -234,7 +234,7 @@ namespace Lorderia.Framework.Algorithms {
                     if (_subpathList[_subpathList.Count - 1].SubpathType == SubpathType.Polyline) {
                         LorderiaPolyline _lorderiaPolyline = (LorderiaPolyline)
                             GetSubpathShape(_lorderiaPath3, _subpathList.Count - 1);
-                        LorderiaPath _lorderiaPath4 = TrimPolylineAndPath(_lorderiaPolyline, _lorderiaPath1, _Num, Gap_Struct._inSt);
+                        LorderiaPath _lorderiaPath4 = TrimPolylineAndPath(_lorderiaPolyline, _lorderiaPath1, _tolerance, Gap_Struct._inSt);
                         if (_lorderiaPath4 != null) {
                             _lorderiaPath2 = (LorderiaPath)_lorderiaPath3.Clone();
                             _lorderiaPath2.SubpathList.RemoveAt(_subpathList.Count - 1);
@@ -245,7 +245,7 @@ namespace Lorderia.Framework.Algorithms {
                         if (_subpathList[_subpathList.Count - 1].SubpathType == SubpathType.EllipticalArc) {
                             LorderiaEllipticalArc _lorderiaEllipticalArc = (LorderiaEllipticalArc)
                                 GetSubpathShape(_lorderiaPath3, _subpathList.Count - 1);
-                            LorderiaPath _lorderiaPath4 = TrimArcAndPath(_lorderiaEllipticalArc, _lorderiaPath1, _Num, Gap_Struct._inSt);
+                            LorderiaPath _lorderiaPath4 = TrimArcAndPath(_lorderiaEllipticalArc, _lorderiaPath1, _tolerance, Gap_Struct._inSt);
                             if (_lorderiaPath4 != null) {
                                 _lorderiaPath2 = (LorderiaPath)_lorderiaPath3.Clone();
                                 _lorderiaPath2.SubpathList.RemoveAt(_subpathList.Count - 1);
@@ -261,7 +261,7 @@ namespace Lorderia.Framework.Algorithms {
                         if (_subpathList[_subpathList.Count - 1].SubpathType == SubpathType.Polyline) {
                             LorderiaPolyline _lorderiaPolyline = (LorderiaPolyline)
                                 GetSubpathShape(_lorderiaPath3, _subpathList.Count - 1);
-                            LorderiaPath _lorderiaPath4 = TrimPolylineAndPath(_lorderiaPolyline, _lorderiaPath1, _Num, Gap_Struct._outSt);
+                            LorderiaPath _lorderiaPath4 = TrimPolylineAndPath(_lorderiaPolyline, _lorderiaPath1, _tolerance, Gap_Struct._outSt);
                             if (_lorderiaPath4 != null) {
                                 _lorderiaPath2 = (LorderiaPath)_lorderiaPath3.Clone();
                                 _lorderiaPath2.SubpathList.RemoveAt(_subpathList.Count - 1);
@@ -272,7 +272,7 @@ namespace Lorderia.Framework.Algorithms {
                             if (_subpathList[_subpathList.Count - 1].SubpathType == SubpathType.EllipticalArc) {
                                 LorderiaEllipticalArc _lorderiaEllipticalArc = (LorderiaEllipticalArc)
                                     GetSubpathShape(_lorderiaPath3, _subpathList.Count - 1);
-                                LorderiaPath _lorderiaPath4 = TrimArcAndPath(_lorderiaEllipticalArc, _lorderiaPath1, _Num, Gap_Struct._outSt);
+                                LorderiaPath _lorderiaPath4 = TrimArcAndPath(_lorderiaEllipticalArc, _lorderiaPath1, _tolerance, Gap_Struct._outSt);
                                 if (_lorderiaPath4 != null) {
                                     _lorderiaPath2 = (LorderiaPath)_lorderiaPath3.Clone();
                                     _lorderiaPath2.SubpathList.RemoveAt(_subpathList.Count - 1);
@@ -433,7 +433,7 @@ namespace Lorderia.Framework.Algorithms {
         }
         //=====================
         private static LorderiaEllipticalArc MergeArcs(LorderiaEllipticalArc _lorderiaEllipticalArc1, 
-        LorderiaEllipticalArc _lorderiaEllipticalArc2, float _Num, Gap_Struct _gapStruct) {
+        LorderiaEllipticalArc _lorderiaEllipticalArc2, float _tolerance, Gap_Struct _gapStruct) {
             LorderiaEllipticalArc _lorderiaEllipticalArc3 = null;
             float _num1 = _lorderiaEllipticalArc1.StartAngle;
             float _num2 = _lorderiaEllipticalArc2.StartAngle; 
@@ -460,7 +460,7 @@ namespace Lorderia.Framework.Algorithms {
                     // Both arcs start at the same point and run in opposite directions, so the
                     // sweep product is negative. Example of the formula: sweeps 1 and -0.5 give a
                     // merged sweep of 1.5.
-                    if (MathUtil.FloatEq(_num, 0, _Num)
+                    if (MathUtil.FloatEq(_num, 0, _tolerance)
                      && _lorderiaEllipticalArc1.SweepAngle * _lorderiaEllipticalArc2.SweepAngle < 0) {
                         _lorderiaEllipticalArc3 = (LorderiaEllipticalArc)_lorderiaEllipticalArc1.Clone();
                         _lorderiaEllipticalArc3.StartAngle = _num3;
@@ -474,7 +474,7 @@ namespace Lorderia.Framework.Algorithms {
                         // The start of arc1 meets the end of arc2 in the same direction. The
                         // merged arc starts where arc2 starts and sweeps through both. Example:
                         // arc2 from 0 sweeping 1 and arc1 from 1 sweeping 1 give start 0, sweep 2.
-                        if (MathUtil.FloatEq(_num, 0, _Num)
+                        if (MathUtil.FloatEq(_num, 0, _tolerance)
                          && _lorderiaEllipticalArc1.SweepAngle * _lorderiaEllipticalArc2.SweepAngle > 0) {
                             _lorderiaEllipticalArc3 = (LorderiaEllipticalArc)_lorderiaEllipticalArc1.Clone();
                             _lorderiaEllipticalArc3.StartAngle = _num2;
@@ -487,7 +487,7 @@ namespace Lorderia.Framework.Algorithms {
                             _num = _lorderiaPoint3.DistanceTo(_lorderiaPoint2);
                             // The end of arc1 meets the start of arc2 in the same direction. The
                             // result keeps arc1's start and adds the sweeps.
-                            if (MathUtil.FloatEq(_num, 0, _Num)
+                            if (MathUtil.FloatEq(_num, 0, _tolerance)
                              && _lorderiaEllipticalArc1.SweepAngle * _lorderiaEllipticalArc2.SweepAngle > 0) {
                                 _lorderiaEllipticalArc3 = (LorderiaEllipticalArc)_lorderiaEllipticalArc1.Clone();
                                 _lorderiaEllipticalArc3.StartAngle = _num1;
@@ -503,7 +503,7 @@ namespace Lorderia.Framework.Algorithms {
                     _num = _lorderiaPoint3.DistanceTo(_lorderiaPoint4);
                     // The two ends meet and the arcs run in opposite directions. The result keeps
                     // arc1's start, and arc2's sweep is subtracted so the two magnitudes add.
-                    if (MathUtil.FloatEq(_num, 0, _Num)
+                    if (MathUtil.FloatEq(_num, 0, _tolerance)
                      && _lorderiaEllipticalArc1.SweepAngle * _lorderiaEllipticalArc2.SweepAngle < 0) {
                         _lorderiaEllipticalArc3 = (LorderiaEllipticalArc)_lorderiaEllipticalArc1.Clone();
                         _lorderiaEllipticalArc3.StartAngle = _num1;
@@ -521,7 +521,7 @@ namespace Lorderia.Framework.Algorithms {
                     _lorderiaPoint2 = GetPointOnArc(_lorderiaEllipticalArc3, (float)(_lorderiaEllipticalArc3.StartAngle
                         + 2 * Math.PI));
                     _num = _lorderiaPoint1.DistanceTo(_lorderiaPoint2);
-                    if (MathUtil.FloatEq(_num, 0, _Num)) {
+                    if (MathUtil.FloatEq(_num, 0, _tolerance)) {
                         // A full turn also changes the manipulator: circular arc becomes circle
                         // and elliptical arc becomes ellipse. Manipulators are compared by
                         // reference against the factory instances.
@@ -549,7 +549,7 @@ namespace Lorderia.Framework.Algorithms {
         }
         //=====================
         private static LorderiaEllipticalArc ResetArcStartAngle(LorderiaEllipticalArc _lorderiaEllipticalArc, 
-        float _Num, bool _bFlag) {
+        float _angle, bool _bFlag) {
             LorderiaEllipticalArc _lorderiaEllipticalArc1 = (LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone();
             bool _bol;
             float _num1, _num2;
@@ -557,15 +557,15 @@ namespace Lorderia.Framework.Algorithms {
                 // A positive sweep gives a positive new sweep. A zero sweep counts as negative
                 // here, so it yields a negative or zero sweep.
                 _bol = _lorderiaEllipticalArc.SweepAngle > 0;
-                _num1 = MathUtil.GetAngleInZeroTo2PI(_Num);
+                _num1 = MathUtil.GetAngleInZeroTo2PI(_angle);
                 _num2 = MathUtil.GetAngleInZeroTo2PI(_lorderiaEllipticalArc.StartAngle
                  + _lorderiaEllipticalArc.SweepAngle);
             } 
             else {
-                // Reversed test: with a negative or zero sweep the new arc runs forward from _Num
+                // Reversed test: with a negative or zero sweep the new arc runs forward from _angle
                 // to the old start.
                 _bol = _lorderiaEllipticalArc.SweepAngle <= 0;
-                _num1 = MathUtil.GetAngleInZeroTo2PI(_Num);
+                _num1 = MathUtil.GetAngleInZeroTo2PI(_angle);
                 _num2 = MathUtil.GetAngleInZeroTo2PI(_lorderiaEllipticalArc.StartAngle);
             }
             if (_bol) {

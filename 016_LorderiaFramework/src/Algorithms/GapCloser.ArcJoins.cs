@@ -17,7 +17,7 @@ namespace Lorderia.Framework.Algorithms
 		/// a result. The input path's subpaths are cloned before editing, so the input path itself
 		/// is not changed here.
 		/// </summary>
-		private static LorderiaShape JoinArcAndPath(LorderiaEllipticalArc _lorderiaEllipticalArc, LorderiaPath _lorderiaPath, float _Num, ClosingOption _closeoption)
+		private static LorderiaShape JoinArcAndPath(LorderiaEllipticalArc _lorderiaEllipticalArc, LorderiaPath _lorderiaPath, float _tolerance, ClosingOption _closeoption)
 		{
 			LorderiaPoint arcStartPoint;
 			LorderiaPoint arcEndPoint;
@@ -57,7 +57,7 @@ namespace Lorderia.Framework.Algorithms
 					// building the path directly from the same end points.
 					if (_closeoption == ClosingOption.ExtendOrTrim)
 					{
-						lorderiaPath = TrimArcAndPath(_lorderiaEllipticalArc, _lorderiaPath, _Num, Gap_Struct.StartPoint);
+						lorderiaPath = TrimArcAndPath(_lorderiaEllipticalArc, _lorderiaPath, _tolerance, Gap_Struct.StartPoint);
 					}
 					if (((_closeoption == ClosingOption.ShiftOneEnd) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim))) && (_lorderiaPath.SubpathList[0].SubpathType == SubpathType.Polyline))
 					{
@@ -111,7 +111,7 @@ namespace Lorderia.Framework.Algorithms
 					{
 						if (_closeoption == ClosingOption.ExtendOrTrim)
 						{
-							lorderiaPath = TrimArcAndPath(_lorderiaEllipticalArc, _lorderiaPath, _Num, Gap_Struct.EndPoint);
+							lorderiaPath = TrimArcAndPath(_lorderiaEllipticalArc, _lorderiaPath, _tolerance, Gap_Struct.EndPoint);
 						}
 						if (((_closeoption == ClosingOption.ShiftOneEnd) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim))) && (_lorderiaPath.SubpathList[_lorderiaPath.SubpathList.Count - 1].SubpathType == SubpathType.Polyline))
 						{
@@ -158,7 +158,7 @@ namespace Lorderia.Framework.Algorithms
 						{
 							if (_closeoption == ClosingOption.ExtendOrTrim)
 							{
-								lorderiaPath = TrimArcAndPath(_lorderiaEllipticalArc, _lorderiaPath, _Num, Gap_Struct.ReverseStartPoint);
+								lorderiaPath = TrimArcAndPath(_lorderiaEllipticalArc, _lorderiaPath, _tolerance, Gap_Struct.ReverseStartPoint);
 							}
 							if (((_closeoption == ClosingOption.ShiftOneEnd) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim))) && (_lorderiaPath.SubpathList[0].SubpathType == SubpathType.Polyline))
 							{
@@ -205,7 +205,7 @@ namespace Lorderia.Framework.Algorithms
 							{
 								if (_closeoption == ClosingOption.ExtendOrTrim)
 								{
-									lorderiaPath = TrimArcAndPath(_lorderiaEllipticalArc, _lorderiaPath, _Num, Gap_Struct.ReverseEndPoint);
+									lorderiaPath = TrimArcAndPath(_lorderiaEllipticalArc, _lorderiaPath, _tolerance, Gap_Struct.ReverseEndPoint);
 								}
 								if (((_closeoption == ClosingOption.ShiftOneEnd) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim))) && (_lorderiaPath.SubpathList[_lorderiaPath.SubpathList.Count - 1].SubpathType == SubpathType.Polyline))
 								{

@@ -17,10 +17,10 @@ namespace Lorderia.Framework.Algorithms
         /// </summary>
         /// <param name="_lorderiaEllipticalArc">LorderiaEllipticalArc 1</param>
         /// <param name="_lorderiaEllipticalArc1">LorderiaEllipticalArc 2</param>
-        /// <param name="_Num">Tolerance</param>
+        /// <param name="_tolerance">Tolerance</param>
         /// <param name="_closeoption"><see cref="ClosingOption"/></param>
         /// <returns>LorderiaShape</returns>
-        private static LorderiaShape JoinArcs(LorderiaEllipticalArc _lorderiaEllipticalArc, LorderiaEllipticalArc _lorderiaEllipticalArc1, float _Num, ClosingOption _closeoption)
+        private static LorderiaShape JoinArcs(LorderiaEllipticalArc _lorderiaEllipticalArc, LorderiaEllipticalArc _lorderiaEllipticalArc1, float _tolerance, ClosingOption _closeoption)
         {
             // Tries to extend or trim the two arcs at their nearest ends. If that fails, or
             // JoinWithLine is asked for, it returns a path of the form arc, straight segment, arc
@@ -45,11 +45,11 @@ namespace Lorderia.Framework.Algorithms
             {
                 if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd))
                 {
-                    lorderiaShape = MergeArcs(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.Start_Start);
+                    lorderiaShape = MergeArcs(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _tolerance, Gap_Struct.Start_Start);
                 }
                 if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd) && lorderiaShape == null)
                 {
-                    lorderiaShape = TrimArcs(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.Start_Start);
+                    lorderiaShape = TrimArcs(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _tolerance, Gap_Struct.Start_Start);
                 }
                 // && binds tighter than ||. JoinWithLine therefore always builds the joining path.
                 // ExtendOrTrim and ShiftOneEnd only fall back to it when both attempts above
@@ -81,11 +81,11 @@ namespace Lorderia.Framework.Algorithms
             {
                 if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd))
                 {
-                    lorderiaShape = MergeArcs(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.Start_End);
+                    lorderiaShape = MergeArcs(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _tolerance, Gap_Struct.Start_End);
                 }
                 if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd) && lorderiaShape == null)
                 {
-                    lorderiaShape = TrimArcs(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.Start_End);
+                    lorderiaShape = TrimArcs(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _tolerance, Gap_Struct.Start_End);
                 }
                 if (_closeoption == ClosingOption.JoinWithLine || (_closeoption == ClosingOption.ShiftOneEnd || _closeoption == ClosingOption.ExtendOrTrim) && lorderiaShape == null)
                 {
@@ -109,11 +109,11 @@ namespace Lorderia.Framework.Algorithms
             {
                 if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd))
                 {
-                    lorderiaShape = MergeArcs(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.End_Start);
+                    lorderiaShape = MergeArcs(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _tolerance, Gap_Struct.End_Start);
                 }
                 if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd) && lorderiaShape == null)
                 {
-                    lorderiaShape = TrimArcs(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.End_Start);
+                    lorderiaShape = TrimArcs(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _tolerance, Gap_Struct.End_Start);
                 }
                 if (_closeoption == ClosingOption.JoinWithLine || (_closeoption == ClosingOption.ShiftOneEnd || _closeoption == ClosingOption.ExtendOrTrim) && lorderiaShape == null)
                 {
@@ -134,11 +134,11 @@ namespace Lorderia.Framework.Algorithms
             {
                 if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd))
                 {
-                    lorderiaShape = MergeArcs(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.End_End);
+                    lorderiaShape = MergeArcs(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _tolerance, Gap_Struct.End_End);
                 }
                 if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd) && lorderiaShape == null)
                 {
-                    lorderiaShape = TrimArcs(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _Num, Gap_Struct.End_End);
+                    lorderiaShape = TrimArcs(_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _tolerance, Gap_Struct.End_End);
                 }
                 if (_closeoption == ClosingOption.JoinWithLine || (_closeoption == ClosingOption.ShiftOneEnd || _closeoption == ClosingOption.ExtendOrTrim) && lorderiaShape == null)
                 {
@@ -172,20 +172,20 @@ namespace Lorderia.Framework.Algorithms
         /// Get Ellipse point
         /// </summary>
         /// <param name="_lorderiaEllipticalArc">LorderiaEllipticalArc</param>
-        /// <param name="_Num">Angle</param>
+        /// <param name="_angle">Angle</param>
         /// <returns>LorderiaPoint</returns>
-        private static LorderiaPoint GetPointOnArc(LorderiaEllipticalArc _lorderiaEllipticalArc, float _Num)
+        private static LorderiaPoint GetPointOnArc(LorderiaEllipticalArc _lorderiaEllipticalArc, float _angle)
         {
             LorderiaPoint lorderiaPoint = new LorderiaPoint();
             float majorLength = _lorderiaEllipticalArc.MajorLength;
             float num = _lorderiaEllipticalArc.RatioMinorMajor * majorLength;
-            // Point at parameter angle _Num on an ellipse centred at CenterPoint, with semi-axis
+            // Point at parameter angle _angle on an ellipse centred at CenterPoint, with semi-axis
             // MajorLength and the other semi-axis RatioMinorMajor times that, rotated by
             // AxisAngle. All angles are in radians because they go straight into Math.Cos and
             // Math.Sin. For example, centre (0,0), MajorLength 10, ratio 0.5 and AxisAngle 0 give
             // (10,0) at 0 and (0,5) at PI/2.
-            lorderiaPoint.X = (float)((double)_lorderiaEllipticalArc.CenterPoint.X + (double)majorLength * Math.Cos((double)_Num) * Math.Cos((double)_lorderiaEllipticalArc.AxisAngle) - (double)num * Math.Sin((double)_Num) * Math.Sin((double)_lorderiaEllipticalArc.AxisAngle));
-            lorderiaPoint.Y = (float)((double)_lorderiaEllipticalArc.CenterPoint.Y + (double)majorLength * Math.Cos((double)_Num) * Math.Sin((double)_lorderiaEllipticalArc.AxisAngle) + (double)num * Math.Sin((double)_Num) * Math.Cos((double)_lorderiaEllipticalArc.AxisAngle));
+            lorderiaPoint.X = (float)((double)_lorderiaEllipticalArc.CenterPoint.X + (double)majorLength * Math.Cos((double)_angle) * Math.Cos((double)_lorderiaEllipticalArc.AxisAngle) - (double)num * Math.Sin((double)_angle) * Math.Sin((double)_lorderiaEllipticalArc.AxisAngle));
+            lorderiaPoint.Y = (float)((double)_lorderiaEllipticalArc.CenterPoint.Y + (double)majorLength * Math.Cos((double)_angle) * Math.Sin((double)_lorderiaEllipticalArc.AxisAngle) + (double)num * Math.Sin((double)_angle) * Math.Cos((double)_lorderiaEllipticalArc.AxisAngle));
             return lorderiaPoint;
         }
         /// <summary>
@@ -193,10 +193,10 @@ namespace Lorderia.Framework.Algorithms
         /// </summary>
         /// <param name="_lorderiaLine">LorderiaLine</param>
         /// <param name="_lorderiaPolyline">LorderiaPolyline</param>
-        /// <param name="_Num">Tolerance</param>
+        /// <param name="_tolerance">Tolerance</param>
         /// <param name="_gapStruct">Gap_Struct</param>
         /// <returns>LorderiaPolyline</returns>
-        private static LorderiaPolyline TrimLineAndPolyline(LorderiaLine _lorderiaLine, LorderiaPolyline _lorderiaPolyline, float _Num, Gap_Struct _gapStruct)
+        private static LorderiaPolyline TrimLineAndPolyline(LorderiaLine _lorderiaLine, LorderiaPolyline _lorderiaPolyline, float _tolerance, Gap_Struct _gapStruct)
         {
             LorderiaPolyline lorderiaPolyline = null;
             if (_gapStruct == Gap_Struct.Start_Start)
@@ -212,7 +212,7 @@ namespace Lorderia.Framework.Algorithms
                     // The intersection is only used when it lies within the tolerance of both ends
                     // being joined. Otherwise the method returns null and the caller can try
                     // another way.
-                    if (lorderiaPoint.DistanceTo(_lorderiaLine.StartPoint) < _Num && lorderiaPoint.DistanceTo(_lorderiaPolyline.Vertices[0]) < _Num)
+                    if (lorderiaPoint.DistanceTo(_lorderiaLine.StartPoint) < _tolerance && lorderiaPoint.DistanceTo(_lorderiaPolyline.Vertices[0]) < _tolerance)
                     {
                         float num = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaLine.StartPoint, _lorderiaLine.EndPoint);
                         float num2 = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaPolyline.Vertices[0], _lorderiaPolyline.Vertices[1]);
@@ -259,7 +259,7 @@ namespace Lorderia.Framework.Algorithms
                 // means short of the inner vertex.
                 if (PointUtil.CheckLineIntersection(_lorderiaLine.StartPoint, _lorderiaLine.EndPoint, _lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 1], _lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 2], lorderiaPoint) != IntersectionTypes.None)
                 {
-                    if (lorderiaPoint.DistanceTo(_lorderiaLine.StartPoint) < _Num && lorderiaPoint.DistanceTo(_lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 1]) < _Num)
+                    if (lorderiaPoint.DistanceTo(_lorderiaLine.StartPoint) < _tolerance && lorderiaPoint.DistanceTo(_lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 1]) < _tolerance)
                     {
                         float num = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaLine.StartPoint, _lorderiaLine.EndPoint);
                         float num2 = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 1], _lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 2]);
@@ -294,7 +294,7 @@ namespace Lorderia.Framework.Algorithms
                 LorderiaPoint lorderiaPoint = new LorderiaPoint();
                 if (PointUtil.CheckLineIntersection(_lorderiaLine.StartPoint, _lorderiaLine.EndPoint, _lorderiaPolyline.Vertices[0], _lorderiaPolyline.Vertices[1], lorderiaPoint) != IntersectionTypes.None)
                 {
-                    if (lorderiaPoint.DistanceTo(_lorderiaLine.EndPoint) < _Num && lorderiaPoint.DistanceTo(_lorderiaPolyline.Vertices[0]) < _Num)
+                    if (lorderiaPoint.DistanceTo(_lorderiaLine.EndPoint) < _tolerance && lorderiaPoint.DistanceTo(_lorderiaPolyline.Vertices[0]) < _tolerance)
                     {
                         float num = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaLine.StartPoint, _lorderiaLine.EndPoint);
                         float num2 = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaPolyline.Vertices[0], _lorderiaPolyline.Vertices[1]);
@@ -329,7 +329,7 @@ namespace Lorderia.Framework.Algorithms
                 LorderiaPoint lorderiaPoint = new LorderiaPoint();
                 if (PointUtil.CheckLineIntersection(_lorderiaLine.StartPoint, _lorderiaLine.EndPoint, _lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 1], _lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 2], lorderiaPoint) != IntersectionTypes.None)
                 {
-                    if (lorderiaPoint.DistanceTo(_lorderiaLine.EndPoint) < _Num && lorderiaPoint.DistanceTo(_lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 1]) < _Num)
+                    if (lorderiaPoint.DistanceTo(_lorderiaLine.EndPoint) < _tolerance && lorderiaPoint.DistanceTo(_lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 1]) < _tolerance)
                     {
                         float num = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaLine.StartPoint, _lorderiaLine.EndPoint);
                         float num2 = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 1], _lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 2]);
@@ -361,10 +361,10 @@ namespace Lorderia.Framework.Algorithms
         /// </summary>
         /// <param name="_lorderiaPolyline">LorderiaPolyline 1</param>
         /// <param name="_lorderiaPolyline1">LorderiaPolyline 2</param>
-        /// <param name="_Num">Tolerance</param>
+        /// <param name="_tolerance">Tolerance</param>
         /// <param name="_gapStruct">Gap_Struct</param>
         /// <returns>LorderiaPolyline</returns>
-        private static LorderiaPolyline TrimPolylines(LorderiaPolyline _lorderiaPolyline, LorderiaPolyline _lorderiaPolyline1, float _Num, Gap_Struct _gapStruct)
+        private static LorderiaPolyline TrimPolylines(LorderiaPolyline _lorderiaPolyline, LorderiaPolyline _lorderiaPolyline1, float _tolerance, Gap_Struct _gapStruct)
         {
             LorderiaLine lorderiaLine = (LorderiaLine)ShapeFactory.CreateShape(LorderiaShapeType.Line);
             LorderiaPolyline lorderiaPolyline = null;
@@ -379,7 +379,7 @@ namespace Lorderia.Framework.Algorithms
                     // TrimLineAndPolyline starts its result at list[1], the far end of that segment.
                     lorderiaLine.StartPoint.Copy(list[0]);
                     lorderiaLine.EndPoint.Copy(list[1]);
-                    lorderiaPolyline = TrimLineAndPolyline(lorderiaLine, _lorderiaPolyline1, _Num, Gap_Struct.Start_Start);
+                    lorderiaPolyline = TrimLineAndPolyline(lorderiaLine, _lorderiaPolyline1, _tolerance, Gap_Struct.Start_Start);
                     if (lorderiaPolyline != null)
                     {
                         if (list.Count > 1)
@@ -397,7 +397,7 @@ namespace Lorderia.Framework.Algorithms
                 {
                     lorderiaLine.StartPoint.Copy(list[0]);
                     lorderiaLine.EndPoint.Copy(list[1]);
-                    lorderiaPolyline = TrimLineAndPolyline(lorderiaLine, _lorderiaPolyline1, _Num, Gap_Struct.Start_End);
+                    lorderiaPolyline = TrimLineAndPolyline(lorderiaLine, _lorderiaPolyline1, _tolerance, Gap_Struct.Start_End);
                     if (lorderiaPolyline != null && list.Count > 1)
                     {
                         list.RemoveRange(0, 2);
@@ -411,7 +411,7 @@ namespace Lorderia.Framework.Algorithms
                     // TrimLineAndPolyline starts its result at list[n-2].
                     lorderiaLine.StartPoint.Copy(list[list.Count - 2]);
                     lorderiaLine.EndPoint.Copy(list[list.Count - 1]);
-                    lorderiaPolyline = TrimLineAndPolyline(lorderiaLine, _lorderiaPolyline1, _Num, Gap_Struct.End_Start);
+                    lorderiaPolyline = TrimLineAndPolyline(lorderiaLine, _lorderiaPolyline1, _tolerance, Gap_Struct.End_Start);
                     if (lorderiaPolyline != null && list.Count > 1)
                     {
                         // The two vertices held in the line are removed and the rest is put in
@@ -425,7 +425,7 @@ namespace Lorderia.Framework.Algorithms
                 {
                     lorderiaLine.StartPoint.Copy(list[list.Count - 2]);
                     lorderiaLine.EndPoint.Copy(list[list.Count - 1]);
-                    lorderiaPolyline = TrimLineAndPolyline(lorderiaLine, _lorderiaPolyline1, _Num, Gap_Struct.End_End);
+                    lorderiaPolyline = TrimLineAndPolyline(lorderiaLine, _lorderiaPolyline1, _tolerance, Gap_Struct.End_End);
                     if (lorderiaPolyline != null && list.Count > 1)
                     {
                         list.RemoveRange(list.Count - 2, 2);
@@ -440,10 +440,10 @@ namespace Lorderia.Framework.Algorithms
         /// </summary>
         /// <param name="_lorderiaLine">LorderiaLine</param>
         /// <param name="_lorderiaEllipticalArc">LorderiaEllipticalArc</param>
-        /// <param name="_Num">Tolerance</param>
+        /// <param name="_tolerance">Tolerance</param>
         /// <param name="_gapStruct">Gap_Struct</param>
         /// <returns>LorderiaPath</returns>
-        private static LorderiaPath TrimLineAndArc(LorderiaLine _lorderiaLine, LorderiaEllipticalArc _lorderiaEllipticalArc, float _Num, Gap_Struct _gapStruct)
+        private static LorderiaPath TrimLineAndArc(LorderiaLine _lorderiaLine, LorderiaEllipticalArc _lorderiaEllipticalArc, float _tolerance, Gap_Struct _gapStruct)
         {
             List<float> list = new List<float>();
             // AddLineArcCrossingAngles fills the list with angles. Each is used below as an ellipse parameter
@@ -465,7 +465,7 @@ namespace Lorderia.Framework.Algorithms
                     float num4 = p.DistanceTo(_lorderiaLine.StartPoint);
                     // A candidate point counts only when it lies within the tolerance of both the
                     // chosen line end and the chosen arc end.
-                    if (num4 < _Num && num3 < _Num)
+                    if (num4 < _tolerance && num3 < _tolerance)
                     {
                         LorderiaPath lorderiaPath2 = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
                         // The segment runs from the line's far end to the candidate point, so the
@@ -501,7 +501,7 @@ namespace Lorderia.Framework.Algorithms
                     LorderiaPoint lorderiaPoint = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
                     float num3 = p.DistanceTo(lorderiaPoint);
                     float num4 = p.DistanceTo(_lorderiaLine.EndPoint);
-                    if (num4 < _Num && num3 < _Num)
+                    if (num4 < _tolerance && num3 < _tolerance)
                     {
                         LorderiaPath lorderiaPath2 = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
                         list2.Add(_lorderiaLine.StartPoint.Clone2D());
@@ -530,7 +530,7 @@ namespace Lorderia.Framework.Algorithms
                     LorderiaPoint lorderiaPoint = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
                     float num3 = p.DistanceTo(lorderiaPoint);
                     float num4 = p.DistanceTo(_lorderiaLine.StartPoint);
-                    if (num4 < _Num && num3 < _Num)
+                    if (num4 < _tolerance && num3 < _tolerance)
                     {
                         LorderiaPath lorderiaPath2 = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
                         list2.Add(_lorderiaLine.EndPoint.Clone2D());
@@ -557,7 +557,7 @@ namespace Lorderia.Framework.Algorithms
                     LorderiaPoint lorderiaPoint = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
                     float num3 = p.DistanceTo(lorderiaPoint);
                     float num4 = p.DistanceTo(_lorderiaLine.EndPoint);
-                    if (num4 < _Num && num3 < _Num)
+                    if (num4 < _tolerance && num3 < _tolerance)
                     {
                         LorderiaPath lorderiaPath2 = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
                         list2.Add(_lorderiaLine.StartPoint.Clone2D());

@@ -404,23 +404,23 @@ namespace Lorderia.Framework.Algorithms
         }
         /// <summary>
         /// Sends an elliptical arc and another shape to the join routine for that shape's type.
-        /// _Num is passed on to every handler except JoinArcAndBezierPath. Any unlisted shape type returns
+        /// _tolerance is passed on to every handler except JoinArcAndBezierPath. Any unlisted shape type returns
         /// null.
         /// </summary>
-        private static LorderiaShape JoinArcWith(LorderiaEllipticalArc _lorderiaEllipticalArc, LorderiaShape _lorderiaShape, float _Num, ClosingOption _closeoption)
+        private static LorderiaShape JoinArcWith(LorderiaEllipticalArc _lorderiaEllipticalArc, LorderiaShape _lorderiaShape, float _tolerance, ClosingOption _closeoption)
         {
             switch (_lorderiaShape.ShapeType)
             {
                 case LorderiaShapeType.Polyline:
                     // For Polyline and Line the other shape is passed first, so the argument order
                     // differs from the arc-first handlers.
-                    return JoinPolylineAndArc((LorderiaPolyline)_lorderiaShape, _lorderiaEllipticalArc, _Num, _closeoption);
+                    return JoinPolylineAndArc((LorderiaPolyline)_lorderiaShape, _lorderiaEllipticalArc, _tolerance, _closeoption);
                 case LorderiaShapeType.EllipticalArc:
-                    return JoinArcs(_lorderiaEllipticalArc, (LorderiaEllipticalArc)_lorderiaShape, _Num, _closeoption);
+                    return JoinArcs(_lorderiaEllipticalArc, (LorderiaEllipticalArc)_lorderiaShape, _tolerance, _closeoption);
                 case LorderiaShapeType.Line:
-                    return JoinLineAndArc((LorderiaLine)_lorderiaShape, _lorderiaEllipticalArc, _Num, _closeoption);
+                    return JoinLineAndArc((LorderiaLine)_lorderiaShape, _lorderiaEllipticalArc, _tolerance, _closeoption);
                 case LorderiaShapeType.Path:
-                    return JoinArcAndPath(_lorderiaEllipticalArc, (LorderiaPath)_lorderiaShape, _Num, _closeoption);
+                    return JoinArcAndPath(_lorderiaEllipticalArc, (LorderiaPath)_lorderiaShape, _tolerance, _closeoption);
                 case LorderiaShapeType.BezierPath:
                     return JoinArcAndBezierPath(_lorderiaEllipticalArc, (LorderiaBezierPath)_lorderiaShape, _closeoption);
                 default:

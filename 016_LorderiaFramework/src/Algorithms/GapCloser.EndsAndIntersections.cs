@@ -214,29 +214,29 @@ namespace Lorderia.Framework.Algorithms
         }
 
         /// <summary>
-        /// Returns the point where subpath _Num begins. Subpath 0 begins at the path start, and
-        /// each later one begins at the previous subpath's end point. _Num must be in [0, count].
+        /// Returns the point where subpath _index begins. Subpath 0 begins at the path start, and
+        /// each later one begins at the previous subpath's end point. _index must be in [0, count].
         /// </summary>
-        private static LorderiaPoint GetSubpathStart(LorderiaPath _lorderiaPath, int _Num)
+        private static LorderiaPoint GetSubpathStart(LorderiaPath _lorderiaPath, int _index)
         {
             LorderiaPoint point = new LorderiaPoint();
-            if (_Num == 0)
+            if (_index == 0)
             {
                 point.Copy(_lorderiaPath.StartPointOfPath);
             }
             else
             {
-                point.Copy(_lorderiaPath.SubpathList[_Num - 1].SubpathEndPoint);
+                point.Copy(_lorderiaPath.SubpathList[_index - 1].SubpathEndPoint);
             }
             return point;
         }
 
-        private static LorderiaShape GetSubpathShape(LorderiaPath _lorderiaPath, int _Num)
+        private static LorderiaShape GetSubpathShape(LorderiaPath _lorderiaPath, int _index)
         {
-            LorderiaPoint point = GetSubpathStart(_lorderiaPath, _Num);
+            LorderiaPoint point = GetSubpathStart(_lorderiaPath, _index);
             // A subpath holds no start point of its own, so it needs the one from GetSubpathStart to
             // become a full shape.
-            return _lorderiaPath.SubpathList[_Num].GetShape(point);
+            return _lorderiaPath.SubpathList[_index].GetShape(point);
         }
 
         private static LorderiaEllipticalArc ReverseArc(LorderiaEllipticalArc _lorderiaEllipticalArc)
@@ -416,30 +416,30 @@ namespace Lorderia.Framework.Algorithms
         }
 
         /// <summary>
-        /// Tries to close a shape whose ends lie closer than _Num. Unsupported types return null.
+        /// Tries to close a shape whose ends lie closer than _tolerance. Unsupported types return null.
         /// </summary>
-        private static LorderiaShape CloseShape(LorderiaShape _lorderiaShape, float _Num, ClosingOption _closeOption)
+        private static LorderiaShape CloseShape(LorderiaShape _lorderiaShape, float _tolerance, ClosingOption _closeOption)
         {
             switch (_lorderiaShape.ShapeType)
             {
                 case LorderiaShapeType.Polyline:
-                    return ClosePolyline((LorderiaPolyline)_lorderiaShape, _Num, _closeOption);
+                    return ClosePolyline((LorderiaPolyline)_lorderiaShape, _tolerance, _closeOption);
                 case LorderiaShapeType.EllipticalArc:
-                    return CloseArc((LorderiaEllipticalArc)_lorderiaShape, _Num, _closeOption);
+                    return CloseArc((LorderiaEllipticalArc)_lorderiaShape, _tolerance, _closeOption);
                 case LorderiaShapeType.Path:
-                    return ClosePath((LorderiaPath)_lorderiaShape, _Num, _closeOption);
+                    return ClosePath((LorderiaPath)_lorderiaShape, _tolerance, _closeOption);
                 case LorderiaShapeType.BezierPath:
-                    return CloseBezierPath((LorderiaBezierPath)_lorderiaShape, _Num, _closeOption);
+                    return CloseBezierPath((LorderiaBezierPath)_lorderiaShape, _tolerance, _closeOption);
                 default:
                     return null;
             }
         }
 
-        private static LorderiaShape ClosePolyline(LorderiaPolyline _polyline, float _Num, ClosingOption _closeOption)
+        private static LorderiaShape ClosePolyline(LorderiaPolyline _polyline, float _tolerance, ClosingOption _closeOption)
         {
             // Nothing is done unless there are more than two vertices and the last vertex is
-            // within _Num of the first.
-            if (_polyline.Vertices.Count > 2 && _polyline.Vertices[_polyline.Vertices.Count - 1].DistanceTo(_polyline.Vertices[0]) < _Num)
+            // within _tolerance of the first.
+            if (_polyline.Vertices.Count > 2 && _polyline.Vertices[_polyline.Vertices.Count - 1].DistanceTo(_polyline.Vertices[0]) < _tolerance)
             {
                 LorderiaPolyline polyline1 = null;
                 if (_closeOption == ClosingOption.ExtendOrTrim)
@@ -451,7 +451,7 @@ namespace Lorderia.Framework.Algorithms
                     // The last edge is split off as a line, and the rest of the polyline is
                     // extended or trimmed against that line.
                     polyline.Vertices.RemoveRange(polyline.Vertices.Count - 1, 1);
-                    polyline1 = TrimLineAndPolyline(line, polyline, _Num, Gap_Struct.ExtendBoth);
+                    polyline1 = TrimLineAndPolyline(line, polyline, _tolerance, Gap_Struct.ExtendBoth);
                     if (polyline1 != null && polyline1.Vertices.Count > 1)
                     {
                         // The first vertex of the result is dropped before it is marked closed.
@@ -485,7 +485,7 @@ namespace Lorderia.Framework.Algorithms
             return null;
         }
 
-        private static LorderiaShape ClosePath(LorderiaPath _lorderiaPath, float _Num, ClosingOption _closeOption)
+        private static LorderiaShape ClosePath(LorderiaPath _lorderiaPath, float _tolerance, ClosingOption _closeOption)
         {
             IList<Subpath> list = _lorderiaPath.SubpathList;
             LorderiaPath path = null;
@@ -494,11 +494,11 @@ namespace Lorderia.Framework.Algorithms
             LorderiaPoint point2 = _lorderiaPath.SubpathList[_lorderiaPath.SubpathList.Count - 1].SubpathEndPoint;
             if (list.Count > 1)
             {
-                if (point1.DistanceTo(point2) < _Num)
+                if (point1.DistanceTo(point2) < _tolerance)
                 {
                     if (_closeOption == ClosingOption.ExtendOrTrim)
                     {
-                        path = TrimPathEnds(_lorderiaPath, _Num);
+                        path = TrimPathEnds(_lorderiaPath, _tolerance);
                     }
                     else if (_closeOption == ClosingOption.ShiftOneEnd)
                     {
@@ -511,7 +511,7 @@ namespace Lorderia.Framework.Algorithms
                         LorderiaPoint startPoint = _lorderiaPath.StartPointOfPath;
                         LorderiaPoint endPoint = list[list.Count - 1].SubpathEndPoint;
                         float distance = startPoint.DistanceTo(endPoint);
-                        if (distance < _Num)
+                        if (distance < _tolerance)
                         {
                             path = (LorderiaPath)_lorderiaPath.Clone();
                             path.Closed = true;
@@ -535,7 +535,7 @@ namespace Lorderia.Framework.Algorithms
                             line.EndPoint.Copy(polyline.Vertices[polyline.Vertices.Count - 1]);
                             polyline.Vertices.RemoveRange(polyline.Vertices.Count - 1, 1);
 
-                            LorderiaPolyline polyline2 = TrimLineAndPolyline(line, polyline, _Num, Gap_Struct.ExtendBoth);
+                            LorderiaPolyline polyline2 = TrimLineAndPolyline(line, polyline, _tolerance, Gap_Struct.ExtendBoth);
                             if (polyline2 != null && polyline2.Vertices.Count > 1)
                             {
                                 // The first vertex becomes the path start point. The last vertex
@@ -557,7 +557,7 @@ namespace Lorderia.Framework.Algorithms
                     LorderiaPoint point1End = _lorderiaPath.StartPointOfPath;
                     LorderiaPoint point2End = _lorderiaPath.SubpathList[_lorderiaPath.SubpathList.Count - 1].SubpathEndPoint;
                     float distance = point1End.DistanceTo(point2End);
-                    if (distance < _Num)
+                    if (distance < _tolerance)
                     {
                         path = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
                         path.Copy(_lorderiaPath);

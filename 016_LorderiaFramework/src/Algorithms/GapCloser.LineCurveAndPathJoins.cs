@@ -230,7 +230,7 @@ namespace Lorderia.Framework.Algorithms
         /// <summary>
         /// Joins a line and an elliptical arc.
         /// </summary>
-        private static Lorderia.Framework.Shapes.LorderiaShape JoinLineAndArc(Lorderia.Framework.Shapes.LorderiaLine _lorderiaLine, Lorderia.Framework.Shapes.LorderiaEllipticalArc _lorderiaEllipticalArc, float _Num, ClosingOption _closeoption)
+        private static Lorderia.Framework.Shapes.LorderiaShape JoinLineAndArc(Lorderia.Framework.Shapes.LorderiaLine _lorderiaLine, Lorderia.Framework.Shapes.LorderiaEllipticalArc _lorderiaEllipticalArc, float _tolerance, ClosingOption _closeoption)
         {
             // The arc's end points come from its angles. The end is at StartAngle + SweepAngle, so
             // the sign of the sweep decides which side that end falls on.
@@ -255,7 +255,7 @@ namespace Lorderia.Framework.Algorithms
                 // null result falls through to the plain join below.
                 if (_closeoption == ClosingOption.ExtendOrTrim)
                 {
-                    _lorderiaPath = TrimLineAndArc(_lorderiaLine, _lorderiaEllipticalArc, _Num, Gap_Struct.FirstDis_ToStart_ToStart);
+                    _lorderiaPath = TrimLineAndArc(_lorderiaLine, _lorderiaEllipticalArc, _tolerance, Gap_Struct.FirstDis_ToStart_ToStart);
                 }
                 // This handles JoinWithLine, and also ExtendOrTrim when TrimLineAndArc returned
                 // null, so that option still yields a joined path.
@@ -290,7 +290,7 @@ namespace Lorderia.Framework.Algorithms
             {
                 if (_closeoption == ClosingOption.ExtendOrTrim)
                 {
-                    _lorderiaPath = TrimLineAndArc(_lorderiaLine, _lorderiaEllipticalArc, _Num, Gap_Struct.FirstDis_ToEnd_ToEnd);
+                    _lorderiaPath = TrimLineAndArc(_lorderiaLine, _lorderiaEllipticalArc, _tolerance, Gap_Struct.FirstDis_ToEnd_ToEnd);
                 }
                 if (_closeoption == ClosingOption.JoinWithLine || (_lorderiaPath == null && _closeoption == ClosingOption.ExtendOrTrim))
                 {
@@ -326,7 +326,7 @@ namespace Lorderia.Framework.Algorithms
             {
                 if (_closeoption == ClosingOption.ExtendOrTrim)
                 {
-                    _lorderiaPath = TrimLineAndArc(_lorderiaLine, _lorderiaEllipticalArc, _Num, Gap_Struct.FirstDis_ToStart_ToEnd);
+                    _lorderiaPath = TrimLineAndArc(_lorderiaLine, _lorderiaEllipticalArc, _tolerance, Gap_Struct.FirstDis_ToStart_ToEnd);
                 }
                 if (_closeoption == ClosingOption.JoinWithLine || (_lorderiaPath == null && _closeoption == ClosingOption.ExtendOrTrim))
                 {
@@ -360,7 +360,7 @@ namespace Lorderia.Framework.Algorithms
             {
                 if (_closeoption == ClosingOption.ExtendOrTrim)
                 {
-                    _lorderiaPath = TrimLineAndArc(_lorderiaLine, _lorderiaEllipticalArc, _Num, Gap_Struct.FirstDis_ToEnd_ToStart);
+                    _lorderiaPath = TrimLineAndArc(_lorderiaLine, _lorderiaEllipticalArc, _tolerance, Gap_Struct.FirstDis_ToEnd_ToStart);
                 }
                 if (_closeoption == ClosingOption.JoinWithLine || (_lorderiaPath == null && _closeoption == ClosingOption.ExtendOrTrim))
                 {
@@ -396,20 +396,20 @@ namespace Lorderia.Framework.Algorithms
         /// <summary>
         /// Dispatches on the second shape's type when the first shape is a path.
         /// </summary>
-        private static Lorderia.Framework.Shapes.LorderiaShape JoinPathWith(Lorderia.Framework.Shapes.LorderiaPath _lorderiaPath, Lorderia.Framework.Shapes.LorderiaShape _lorderiaShape, float _Num, ClosingOption _closeoption)
+        private static Lorderia.Framework.Shapes.LorderiaShape JoinPathWith(Lorderia.Framework.Shapes.LorderiaPath _lorderiaPath, Lorderia.Framework.Shapes.LorderiaShape _lorderiaShape, float _tolerance, ClosingOption _closeoption)
         {
             // Each shape type goes to its own pair handler. The argument order differs per callee,
-            // and the Bezier handler takes no _Num.
+            // and the Bezier handler takes no _tolerance.
             switch (_lorderiaShape.ShapeType)
             {
                 case Lorderia.Framework.Shapes.LorderiaShapeType.Polyline:
-                    return JoinPolylineAndPath((Lorderia.Framework.Shapes.LorderiaPolyline)_lorderiaShape, _lorderiaPath, _Num, _closeoption);
+                    return JoinPolylineAndPath((Lorderia.Framework.Shapes.LorderiaPolyline)_lorderiaShape, _lorderiaPath, _tolerance, _closeoption);
                 case Lorderia.Framework.Shapes.LorderiaShapeType.EllipticalArc:
-                    return JoinArcAndPath((Lorderia.Framework.Shapes.LorderiaEllipticalArc)_lorderiaShape, _lorderiaPath, _Num, _closeoption);
+                    return JoinArcAndPath((Lorderia.Framework.Shapes.LorderiaEllipticalArc)_lorderiaShape, _lorderiaPath, _tolerance, _closeoption);
                 case Lorderia.Framework.Shapes.LorderiaShapeType.Line:
-                    return JoinLineAndPath((Lorderia.Framework.Shapes.LorderiaLine)_lorderiaShape, _lorderiaPath, _Num, _closeoption);
+                    return JoinLineAndPath((Lorderia.Framework.Shapes.LorderiaLine)_lorderiaShape, _lorderiaPath, _tolerance, _closeoption);
                 case Lorderia.Framework.Shapes.LorderiaShapeType.Path:
-                    return JoinPaths(_lorderiaPath, (Lorderia.Framework.Shapes.LorderiaPath)_lorderiaShape, _Num, _closeoption);
+                    return JoinPaths(_lorderiaPath, (Lorderia.Framework.Shapes.LorderiaPath)_lorderiaShape, _tolerance, _closeoption);
                 case Lorderia.Framework.Shapes.LorderiaShapeType.BezierPath:
                     return JoinBezierPathAndPath((Lorderia.Framework.Shapes.LorderiaBezierPath)_lorderiaShape, _lorderiaPath, _closeoption);
                 default:
@@ -421,7 +421,7 @@ namespace Lorderia.Framework.Algorithms
         /// <summary>
         /// Joins two paths.
         /// </summary>
-        private static Lorderia.Framework.Shapes.LorderiaShape JoinPaths(Lorderia.Framework.Shapes.LorderiaPath _lorderiaPath, Lorderia.Framework.Shapes.LorderiaPath _lorderiaPath1, float _Num, ClosingOption _closeoption)
+        private static Lorderia.Framework.Shapes.LorderiaShape JoinPaths(Lorderia.Framework.Shapes.LorderiaPath _lorderiaPath, Lorderia.Framework.Shapes.LorderiaPath _lorderiaPath1, float _tolerance, ClosingOption _closeoption)
         {
             Lorderia.Framework.Shapes.LorderiaPath _lorderiaPath2 = null;
             System.Collections.Generic.IList<Lorderia.Framework.Shapes.Subpath> _spList = _lorderiaPath.SubpathList;
@@ -448,7 +448,7 @@ namespace Lorderia.Framework.Algorithms
                     {
                         // Gap_Struct names which end of each path the gap lies between, so
                         // TrimPaths knows which ends to extend or trim.
-                        _lorderiaPath2 = TrimPaths(_lorderiaPath, _lorderiaPath1, _Num, Gap_Struct.FirstDis_ToStart_ToStart);
+                        _lorderiaPath2 = TrimPaths(_lorderiaPath, _lorderiaPath1, _tolerance, Gap_Struct.FirstDis_ToStart_ToStart);
                     }
                     // ShiftOneEnd is not handled here. It goes on to JoinPathEndToStart together with
                     // JoinWithLine.
@@ -465,7 +465,7 @@ namespace Lorderia.Framework.Algorithms
                 {
                     if (_closeoption == ClosingOption.ExtendOrTrim)
                     {
-                        _lorderiaPath2 = TrimPaths(_lorderiaPath, _lorderiaPath1, _Num, Gap_Struct.FirstDis_ToStart_ToEnd);
+                        _lorderiaPath2 = TrimPaths(_lorderiaPath, _lorderiaPath1, _tolerance, Gap_Struct.FirstDis_ToStart_ToEnd);
                     }
                     if (_closeoption == ClosingOption.JoinWithLine || _closeoption == ClosingOption.ShiftOneEnd || (_lorderiaPath2 == null && _closeoption == ClosingOption.ExtendOrTrim))
                     {
@@ -480,7 +480,7 @@ namespace Lorderia.Framework.Algorithms
                 {
                     if (_closeoption == ClosingOption.ExtendOrTrim)
                     {
-                        _lorderiaPath2 = TrimPaths(_lorderiaPath, _lorderiaPath1, _Num, Gap_Struct.FirstDis_ToEnd_ToStart);
+                        _lorderiaPath2 = TrimPaths(_lorderiaPath, _lorderiaPath1, _tolerance, Gap_Struct.FirstDis_ToEnd_ToStart);
                     }
                     if (_closeoption == ClosingOption.JoinWithLine || _closeoption == ClosingOption.ShiftOneEnd || (_lorderiaPath2 == null && _closeoption == ClosingOption.ExtendOrTrim))
                     {
@@ -495,7 +495,7 @@ namespace Lorderia.Framework.Algorithms
                 {
                     if (_closeoption == ClosingOption.ExtendOrTrim)
                     {
-                        _lorderiaPath2 = TrimPaths(_lorderiaPath, _lorderiaPath1, _Num, Gap_Struct.FirstDis_ToEnd_ToEnd);
+                        _lorderiaPath2 = TrimPaths(_lorderiaPath, _lorderiaPath1, _tolerance, Gap_Struct.FirstDis_ToEnd_ToEnd);
                     }
                     if (_closeoption == ClosingOption.JoinWithLine || _closeoption == ClosingOption.ShiftOneEnd || (_lorderiaPath2 == null && _closeoption == ClosingOption.ExtendOrTrim))
                     {
@@ -519,7 +519,7 @@ namespace Lorderia.Framework.Algorithms
         private static Lorderia.Framework.Shapes.LorderiaShape JoinBezierPathWith(Lorderia.Framework.Shapes.LorderiaBezierPath _lorderiaBezierpath, Lorderia.Framework.Shapes.LorderiaShape _lorderiaShape, ClosingOption _closeoption)
         {
             // Each shape type goes to the handler that pairs it with a Bezier path. These handlers
-            // take no _Num.
+            // take no _tolerance.
             switch (_lorderiaShape.ShapeType)
             {
                 case Lorderia.Framework.Shapes.LorderiaShapeType.Polyline:

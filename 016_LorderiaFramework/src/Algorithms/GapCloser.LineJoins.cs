@@ -18,10 +18,10 @@ namespace Lorderia.Framework.Algorithms
         /// </summary>
         /// <param name="_lorderiaLine"></param>
         /// <param name="_eltPolyline"></param>
-        /// <param name="_Num"></param>
+        /// <param name="_tolerance"></param>
         /// <param name="_closeoption"></param>
         /// <returns></returns>
-        private static LorderiaShape JoinLineAndPolyline(LorderiaLine _lorderiaLine, LorderiaPolyline _eltPolyline, float _Num, ClosingOption _closeoption)
+        private static LorderiaShape JoinLineAndPolyline(LorderiaLine _lorderiaLine, LorderiaPolyline _eltPolyline, float _tolerance, ClosingOption _closeoption)
         {
             // Returns null when the polyline has fewer than two vertices or is closed, so callers
             // must handle a null shape.
@@ -47,7 +47,7 @@ namespace Lorderia.Framework.Algorithms
                     {
                         if (_closeoption == ClosingOption.ExtendOrTrim)
                         {
-                            p = TrimLineAndPolyline(_lorderiaLine, _eltPolyline, _Num, GapCloser.Gap_Struct.Start2Start);
+                            p = TrimLineAndPolyline(_lorderiaLine, _eltPolyline, _tolerance, GapCloser.Gap_Struct.Start2Start);
                         }
                         // For ExtendOrTrim this runs only when TrimLineAndPolyline returned null, so a
                         // failed extend or trim falls back to joining with a straight segment.
@@ -89,7 +89,7 @@ namespace Lorderia.Framework.Algorithms
                     {
                         if (_closeoption == ClosingOption.ExtendOrTrim)
                         {
-                            p = TrimLineAndPolyline(_lorderiaLine,_eltPolyline, _Num, GapCloser.Gap_Struct.Start2End);
+                            p = TrimLineAndPolyline(_lorderiaLine,_eltPolyline, _tolerance, GapCloser.Gap_Struct.Start2End);
                         }
                         if (_closeoption == ClosingOption.JoinWithLine || (p == null && _closeoption == ClosingOption.ExtendOrTrim))
                         {
@@ -127,7 +127,7 @@ namespace Lorderia.Framework.Algorithms
                     {
                         if (_closeoption == ClosingOption.ExtendOrTrim)
                         {
-                            p = TrimLineAndPolyline(_lorderiaLine, _eltPolyline, _Num, GapCloser.Gap_Struct.End2Start);
+                            p = TrimLineAndPolyline(_lorderiaLine, _eltPolyline, _tolerance, GapCloser.Gap_Struct.End2Start);
                         }
                         if (_closeoption == ClosingOption.JoinWithLine || (p == null && _closeoption == ClosingOption.ExtendOrTrim))
                         {
@@ -161,7 +161,7 @@ namespace Lorderia.Framework.Algorithms
                     {
                         if (_closeoption == ClosingOption.ExtendOrTrim)
                         {
-                            p = TrimLineAndPolyline(_lorderiaLine, _eltPolyline, _Num, GapCloser.Gap_Struct.End2End);
+                            p = TrimLineAndPolyline(_lorderiaLine, _eltPolyline, _tolerance, GapCloser.Gap_Struct.End2End);
                         }
                         if (_closeoption == ClosingOption.JoinWithLine || (p == null && _closeoption == ClosingOption.ExtendOrTrim))
                         {
@@ -202,10 +202,10 @@ namespace Lorderia.Framework.Algorithms
         /// </summary>
         /// <param name="_lorderiaLine"></param>
         /// <param name="_lorderiaLine1"></param>
-        /// <param name="_Num"></param>
+        /// <param name="_tolerance"></param>
         /// <param name="_closeoption"></param>
         /// <returns></returns>
-        private static LorderiaShape JoinLines(LorderiaLine _lorderiaLine, LorderiaLine _lorderiaLine1, float _Num, ClosingOption _closeoption)
+        private static LorderiaShape JoinLines(LorderiaLine _lorderiaLine, LorderiaLine _lorderiaLine1, float _tolerance, ClosingOption _closeoption)
         {
             // Always returns null for a line paired with a line.
             return null;
@@ -216,10 +216,10 @@ namespace Lorderia.Framework.Algorithms
         /// </summary>
         /// <param name="_lorderiaLine"></param>
         /// <param name="_lorderiaPath"></param>
-        /// <param name="_Num"></param>
+        /// <param name="_tolerance"></param>
         /// <param name="_closeoption"></param>
         /// <returns></returns>
-        private static LorderiaShape JoinLineAndPath(LorderiaLine _lorderiaLine, LorderiaPath _lorderiaPath, float _Num, ClosingOption _closeoption)
+        private static LorderiaShape JoinLineAndPath(LorderiaLine _lorderiaLine, LorderiaPath _lorderiaPath, float _tolerance, ClosingOption _closeoption)
         {
             // Returns null when the path has no subpaths. Every branch works on a clone, so the
             // input path is never changed.
@@ -246,7 +246,7 @@ namespace Lorderia.Framework.Algorithms
                 {
                     if (_closeoption == ClosingOption.ExtendOrTrim)
                     {
-                        p = TrimLineAndPath(_lorderiaLine, _lorderiaPath, _Num, GapCloser.Gap_Struct.Start2Start);
+                        p = TrimLineAndPath(_lorderiaLine, _lorderiaPath, _tolerance, GapCloser.Gap_Struct.Start2Start);
                     }
                     // For ExtendOrTrim this runs only when TrimLineAndPath returned null, so it
                     // falls back to a straight joining segment.
@@ -315,7 +315,7 @@ namespace Lorderia.Framework.Algorithms
                 {
                     if (_closeoption == ClosingOption.ExtendOrTrim)
                     {
-                        p = TrimLineAndPath(_lorderiaLine, _lorderiaPath, _Num, GapCloser.Gap_Struct.Start2End);
+                        p = TrimLineAndPath(_lorderiaLine, _lorderiaPath, _tolerance, GapCloser.Gap_Struct.Start2End);
                     }
                     if (_closeoption == ClosingOption.JoinWithLine || (p == null && _closeoption == ClosingOption.ExtendOrTrim))
                     {
@@ -370,7 +370,7 @@ namespace Lorderia.Framework.Algorithms
                 {
                     if (_closeoption == ClosingOption.ExtendOrTrim)
                     {
-                        p = TrimLineAndPath(_lorderiaLine, _lorderiaPath, _Num, GapCloser.Gap_Struct.End2Start);
+                        p = TrimLineAndPath(_lorderiaLine, _lorderiaPath, _tolerance, GapCloser.Gap_Struct.End2Start);
                     }
                     if (_closeoption == ClosingOption.JoinWithLine || (p == null && _closeoption == ClosingOption.ExtendOrTrim))
                     {
@@ -427,7 +427,7 @@ namespace Lorderia.Framework.Algorithms
                 {
                     if (_closeoption == ClosingOption.ExtendOrTrim)
                     {
-                        p = TrimLineAndPath(_lorderiaLine, _lorderiaPath, _Num, GapCloser.Gap_Struct.End2End);
+                        p = TrimLineAndPath(_lorderiaLine, _lorderiaPath, _tolerance, GapCloser.Gap_Struct.End2End);
                     }
                     if (_closeoption == ClosingOption.JoinWithLine || (p == null && _closeoption == ClosingOption.ExtendOrTrim))
                     {

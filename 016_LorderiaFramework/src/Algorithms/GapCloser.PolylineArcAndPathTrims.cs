@@ -3,10 +3,10 @@ public sealed partial class GapCloser {
   /// <summary>
   /// Joins a polyline to an elliptical arc at the polyline end and arc end named by _gapStruct. It
   /// returns null when the polyline has fewer than two vertices or no candidate point lies within
-  /// _Num of both ends.
+  /// _tolerance of both ends.
   /// </summary>
   static Lorderia.Framework.Shapes.LorderiaPath TrimPolylineAndArc (Lorderia.Framework.Shapes.LorderiaPolyline _lorderiaPolyline, Lorderia.Framework.Shapes.LorderiaEllipticalArc _lorderiaEllipticalArc, float
-      _Num, GapCloser.Gap_Struct _gapStruct) {
+      _tolerance, GapCloser.Gap_Struct _gapStruct) {
     var _polylineVertices = _lorderiaPolyline.Vertices;
     Lorderia.Framework.Shapes.LorderiaPath _result = null;
     // At least two vertices are needed because the end segment reads index 1 or index Count - 2.
@@ -40,9 +40,9 @@ public sealed partial class GapCloser {
           var _point0 = GetPointOnArc (_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
           float _end = _lorderiaPoint.DistanceTo (_point0);
           var _tempDist = _lorderiaPoint.DistanceTo (_polylineLine.StartPoint);
-          // Both the polyline end and the arc end must lie strictly closer than _Num to the
-          // candidate point. A distance equal to _Num is rejected.
-          if (_tempDist < _Num && _end < _Num) {
+          // Both the polyline end and the arc end must lie strictly closer than _tolerance to the
+          // candidate point. A distance equal to _tolerance is rejected.
+          if (_tempDist < _tolerance && _end < _tolerance) {
             var _lorderiaPath = (Lorderia.Framework.Shapes.LorderiaPath)Lorderia.Framework.Factory.ShapeFactory.CreateShape (Lorderia.Framework.Shapes.LorderiaShapeType.Path);
             // The first vertex is dropped and the list is reversed so the polyline runs toward the
             // joint, and the candidate point becomes the last vertex. For example, A,B,C becomes
@@ -75,7 +75,7 @@ public sealed partial class GapCloser {
           var _point0 = GetPointOnArc (_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
           float _end = _lorderiaPoint.DistanceTo (_point0);
           var _tempDist = _lorderiaPoint.DistanceTo (_polylineLine.EndPoint);
-          if (_tempDist < _Num && _end < _Num) {
+          if (_tempDist < _tolerance && _end < _tolerance) {
             var _lorderiaPath = (Lorderia.Framework.Shapes.LorderiaPath)Lorderia.Framework.Factory.ShapeFactory.CreateShape (Lorderia.Framework.Shapes.LorderiaShapeType.Path);
             // The last vertex is replaced by the candidate point, so A,B,C becomes A,B,P and the
             // original order is kept.
@@ -101,7 +101,7 @@ public sealed partial class GapCloser {
           var _point0 = GetPointOnArc (_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
           float _end = _lorderiaPoint.DistanceTo (_point0);
           var _tempDist = _lorderiaPoint.DistanceTo (_polylineLine.StartPoint);
-          if (_tempDist < _Num && _end < _Num) {
+          if (_tempDist < _tolerance && _end < _tolerance) {
             var _lorderiaPath = (Lorderia.Framework.Shapes.LorderiaPath)Lorderia.Framework.Factory.ShapeFactory.CreateShape (Lorderia.Framework.Shapes.LorderiaShapeType.Path);
             // This is the same reordering as the Start_To_Start branch: A,B,C becomes C,B,P.
             _points.RemoveAt (0);
@@ -126,7 +126,7 @@ public sealed partial class GapCloser {
           var _point0 = GetPointOnArc (_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
           float _end = _lorderiaPoint.DistanceTo (_point0);
           var _tempDist = _lorderiaPoint.DistanceTo (_polylineLine.EndPoint);
-          if (_tempDist < _Num && _end < _Num) {
+          if (_tempDist < _tolerance && _end < _tolerance) {
             var _lorderiaPath = (Lorderia.Framework.Shapes.LorderiaPath)Lorderia.Framework.Factory.ShapeFactory.CreateShape (Lorderia.Framework.Shapes.LorderiaShapeType.Path);
             // The last vertex is replaced by the candidate point, as in End_To_Start.
             _points.RemoveAt (_points.Count - 1);
@@ -157,7 +157,7 @@ public sealed partial class GapCloser {
   /// GetAngleOnArc. It returns null if no candidate passes.
   /// </summary>
   static Lorderia.Framework.Shapes.LorderiaPath TrimArcs (Lorderia.Framework.Shapes.LorderiaEllipticalArc _lorderiaEllipticalArc, Lorderia.Framework.Shapes.LorderiaEllipticalArc
-      _lorderiaEllipticalArc1, float _Num, GapCloser.Gap_Struct _gapStruct) {
+      _lorderiaEllipticalArc1, float _tolerance, GapCloser.Gap_Struct _gapStruct) {
     var _eclipticalOneMinIndexs = new System.Collections.Generic.List<float> ();
     AddArcArcCrossingAngles (_lorderiaEllipticalArc, _lorderiaEllipticalArc1, _eclipticalOneMinIndexs);
     var _zLorderiaEllipticalArc = (Lorderia.Framework.Shapes.LorderiaEllipticalArc)Lorderia.Framework.Factory.ShapeFactory.CreateShape
@@ -175,7 +175,7 @@ public sealed partial class GapCloser {
         var _start1 = GetPointOnArc (_lorderiaEllipticalArc1, _lorderiaEllipticalArc1.StartAngle);
         var _startTempDist0 = _lorderiaPoint.DistanceTo (_start0);
         var _startTempDist1 = _lorderiaPoint.DistanceTo (_start1);
-        if (_startTempDist1 < _Num && _startTempDist0 < _Num) {
+        if (_startTempDist1 < _tolerance && _startTempDist0 < _tolerance) {
           var _lorderiaPath = (Lorderia.Framework.Shapes.LorderiaPath)Lorderia.Framework.Factory.ShapeFactory.CreateShape (Lorderia.Framework.Shapes.LorderiaShapeType.Path);
           var _lorderiaEllipticalArc2 = ResetArcStartAngle (_lorderiaEllipticalArc, _index0, true);
           _zLorderiaEllipticalArc = (Lorderia.Framework.Shapes.LorderiaEllipticalArc)_lorderiaEllipticalArc2.Clone ();
@@ -206,7 +206,7 @@ public sealed partial class GapCloser {
         var _start1 = GetPointOnArc (_lorderiaEllipticalArc1, _lorderiaEllipticalArc1.StartAngle);
         var _startTempDist0 = _lorderiaPoint.DistanceTo (_start0);
         var _startTempDist1 = _lorderiaPoint.DistanceTo (_start1);
-        if (_startTempDist1 < _Num && _startTempDist0 < _Num) {
+        if (_startTempDist1 < _tolerance && _startTempDist0 < _tolerance) {
           var _lorderiaPath = (Lorderia.Framework.Shapes.LorderiaPath)Lorderia.Framework.Factory.ShapeFactory.CreateShape (Lorderia.Framework.Shapes.LorderiaShapeType.Path);
           // False trims at the first arc's end. The Start_* cases pass true.
           var _lorderiaEllipticalArc2 = ResetArcStartAngle (_lorderiaEllipticalArc, _index0, false);
@@ -231,7 +231,7 @@ public sealed partial class GapCloser {
         var _start1 = GetPointOnArc (_lorderiaEllipticalArc1, _lorderiaEllipticalArc1.StartAngle + _lorderiaEllipticalArc1.SweepAngle);
         var _startTempDist0 = _lorderiaPoint.DistanceTo (_start0);
         var _startTempDist1 = _lorderiaPoint.DistanceTo (_start1);
-        if (_startTempDist1 < _Num && _startTempDist0 < _Num) {
+        if (_startTempDist1 < _tolerance && _startTempDist0 < _tolerance) {
           var _lorderiaPath = (Lorderia.Framework.Shapes.LorderiaPath)Lorderia.Framework.Factory.ShapeFactory.CreateShape (Lorderia.Framework.Shapes.LorderiaShapeType.Path);
           var _lorderiaEllipticalArc2 = ResetArcStartAngle (_lorderiaEllipticalArc, _index0, true);
           _zLorderiaEllipticalArc = (Lorderia.Framework.Shapes.LorderiaEllipticalArc)_lorderiaEllipticalArc2.Clone ();
@@ -254,7 +254,7 @@ public sealed partial class GapCloser {
         var _start1 = GetPointOnArc (_lorderiaEllipticalArc1, _lorderiaEllipticalArc1.StartAngle + _lorderiaEllipticalArc1.SweepAngle);
         var _startTempDist0 = _lorderiaPoint.DistanceTo (_start0);
         var _startTempDist1 = _lorderiaPoint.DistanceTo (_start1);
-        if (_startTempDist1 < _Num && _startTempDist0 < _Num) {
+        if (_startTempDist1 < _tolerance && _startTempDist0 < _tolerance) {
           var _lorderiaPath = (Lorderia.Framework.Shapes.LorderiaPath)Lorderia.Framework.Factory.ShapeFactory.CreateShape (Lorderia.Framework.Shapes.LorderiaShapeType.Path);
           var _lorderiaEllipticalArc2 = ResetArcStartAngle (_lorderiaEllipticalArc, _index0, false);
           _zLorderiaEllipticalArc = (Lorderia.Framework.Shapes.LorderiaEllipticalArc)_lorderiaEllipticalArc2.Clone ();
@@ -289,7 +289,7 @@ public sealed partial class GapCloser {
   /// which path end is used. It returns null for an empty path, for an end subpath that is neither
   /// a polyline nor an arc, or when the join fails.
   /// </summary>
-  static Lorderia.Framework.Shapes.LorderiaPath TrimLineAndPath (Lorderia.Framework.Shapes.LorderiaLine _lorderiaLine, Lorderia.Framework.Shapes.LorderiaPath _lorderiaPath, float _Num, GapCloser.Gap_Struct _gapStruct) {
+  static Lorderia.Framework.Shapes.LorderiaPath TrimLineAndPath (Lorderia.Framework.Shapes.LorderiaLine _lorderiaLine, Lorderia.Framework.Shapes.LorderiaPath _lorderiaPath, float _tolerance, GapCloser.Gap_Struct _gapStruct) {
     Lorderia.Framework.Shapes.LorderiaPath _lorderiaPath0 = null;
     var _subpathList = _lorderiaPath.SubpathList;
     if (_subpathList.Count > 0) {
@@ -298,7 +298,7 @@ public sealed partial class GapCloser {
           // GetSubpathShape returns the shape of the given subpath. The cast relies on the
           // SubpathType check just above.
           var _lorderiaPolyline = (Lorderia.Framework.Shapes.LorderiaPolyline)GetSubpathShape (_lorderiaPath, 0);
-          var _lorderiaPolyline0 = TrimLineAndPolyline (_lorderiaLine, _lorderiaPolyline, _Num, Gap_Struct.Start_To_Start);
+          var _lorderiaPolyline0 = TrimLineAndPolyline (_lorderiaLine, _lorderiaPolyline, _tolerance, Gap_Struct.Start_To_Start);
           // An empty vertex list is rejected because Vertices[0] is read for the path start.
           if (_lorderiaPolyline0 != null && _lorderiaPolyline0.Vertices.Count > 0) {
             // The input path is cloned, so only the copy gets the new first subpath and start
@@ -309,7 +309,7 @@ public sealed partial class GapCloser {
           }
         } else if (_subpathList[0].SubpathType == Lorderia.Framework.Shapes.SubpathType.EllipticalArc) {
           var _lorderiaEllipticalArc = (Lorderia.Framework.Shapes.LorderiaEllipticalArc)GetSubpathShape (_lorderiaPath, 0);
-          var _lorderiaPath1 = TrimLineAndArc (_lorderiaLine, _lorderiaEllipticalArc, _Num, Gap_Struct.Start_To_Start);
+          var _lorderiaPath1 = TrimLineAndArc (_lorderiaLine, _lorderiaEllipticalArc, _tolerance, Gap_Struct.Start_To_Start);
           if (_lorderiaPath1 != null) {
             _lorderiaPath0 = (Lorderia.Framework.Shapes.LorderiaPath)_lorderiaPath.Clone ();
             // The arc subpath is removed, and the subpaths joined by TrimLineAndArc are inserted at
@@ -324,7 +324,7 @@ public sealed partial class GapCloser {
         // ReversePath. The joined piece is then written into subpath 0 of that result.
         if (_subpathList[_subpathList.Count - 1].SubpathType == Lorderia.Framework.Shapes.SubpathType.Polyline) {
           var _lorderiaPolyline = (Lorderia.Framework.Shapes.LorderiaPolyline)GetSubpathShape (_lorderiaPath, _subpathList.Count - 1);
-          var _lorderiaPolyline0 = TrimLineAndPolyline (_lorderiaLine, _lorderiaPolyline, _Num, Gap_Struct.Start_To_End);
+          var _lorderiaPolyline0 = TrimLineAndPolyline (_lorderiaLine, _lorderiaPolyline, _tolerance, Gap_Struct.Start_To_End);
           if (_lorderiaPolyline0 != null && _lorderiaPolyline0.Vertices.Count > 0) {
             // The result of ReversePath is used in place of a plain clone in every case that
             // works on the last subpath.
@@ -334,7 +334,7 @@ public sealed partial class GapCloser {
           }
         } else if (_subpathList[_subpathList.Count - 1].SubpathType == Lorderia.Framework.Shapes.SubpathType.EllipticalArc) {
           var _lorderiaEllipticalArc = (Lorderia.Framework.Shapes.LorderiaEllipticalArc)GetSubpathShape (_lorderiaPath, _subpathList.Count - 1);
-          var _lorderiaPath1 = TrimLineAndArc (_lorderiaLine, _lorderiaEllipticalArc, _Num, Gap_Struct.Start_To_End);
+          var _lorderiaPath1 = TrimLineAndArc (_lorderiaLine, _lorderiaEllipticalArc, _tolerance, Gap_Struct.Start_To_End);
           if (_lorderiaPath1 != null) {
             // The new start point is set before subpath 0 is removed. Each step writes a different
             // member, so swapping them does not change the result.
@@ -347,7 +347,7 @@ public sealed partial class GapCloser {
       } else if (_gapStruct == Gap_Struct.End_To_Start) {
         if (_subpathList[0].SubpathType == Lorderia.Framework.Shapes.SubpathType.Polyline) {
           var _lorderiaPolyline = (Lorderia.Framework.Shapes.LorderiaPolyline)GetSubpathShape (_lorderiaPath, 0);
-          var _lorderiaPolyline0 = TrimLineAndPolyline (_lorderiaLine, _lorderiaPolyline, _Num, Gap_Struct.End_To_Start);
+          var _lorderiaPolyline0 = TrimLineAndPolyline (_lorderiaLine, _lorderiaPolyline, _tolerance, Gap_Struct.End_To_Start);
           // End_To_Start also works on the first subpath and differs from Start_To_Start only in
           // the mode passed to TrimLineAndPolyline.
           if (_lorderiaPolyline0 != null && _lorderiaPolyline0.Vertices.Count > 0) {
@@ -357,7 +357,7 @@ public sealed partial class GapCloser {
           }
         } else if (_subpathList[0].SubpathType == Lorderia.Framework.Shapes.SubpathType.EllipticalArc) {
           var _lorderiaEllipticalArc = (Lorderia.Framework.Shapes.LorderiaEllipticalArc)GetSubpathShape (_lorderiaPath, 0);
-          var _lorderiaPath1 = TrimLineAndArc (_lorderiaLine, _lorderiaEllipticalArc, _Num, Gap_Struct.End_To_Start);
+          var _lorderiaPath1 = TrimLineAndArc (_lorderiaLine, _lorderiaEllipticalArc, _tolerance, Gap_Struct.End_To_Start);
           if (_lorderiaPath1 != null) {
             _lorderiaPath0 = (Lorderia.Framework.Shapes.LorderiaPath)_lorderiaPath.Clone ();
             _lorderiaPath0.SubpathList.RemoveAt (0);
@@ -368,7 +368,7 @@ public sealed partial class GapCloser {
       } else if (_gapStruct == Gap_Struct.End_To_End) {
         if (_subpathList[_subpathList.Count - 1].SubpathType == Lorderia.Framework.Shapes.SubpathType.Polyline) {
           var _lorderiaPolyline = (Lorderia.Framework.Shapes.LorderiaPolyline)GetSubpathShape (_lorderiaPath, _subpathList.Count - 1);
-          var _lorderiaPolyline0 = TrimLineAndPolyline (_lorderiaLine, _lorderiaPolyline, _Num, Gap_Struct.End_To_End);
+          var _lorderiaPolyline0 = TrimLineAndPolyline (_lorderiaLine, _lorderiaPolyline, _tolerance, Gap_Struct.End_To_End);
           if (_lorderiaPolyline0 != null && _lorderiaPolyline0.Vertices.Count > 0) {
             _lorderiaPath0 = ReversePath (_lorderiaPath);
             _lorderiaPath0.StartPointOfPath = _lorderiaPolyline0.Vertices[0].Clone2D ();
@@ -376,7 +376,7 @@ public sealed partial class GapCloser {
           }
         } else if (_subpathList[_subpathList.Count - 1].SubpathType == Lorderia.Framework.Shapes.SubpathType.EllipticalArc) {
           var _lorderiaEllipticalArc = (Lorderia.Framework.Shapes.LorderiaEllipticalArc)GetSubpathShape (_lorderiaPath, _subpathList.Count - 1);
-          var _lorderiaPath1 = TrimLineAndArc (_lorderiaLine, _lorderiaEllipticalArc, _Num, Gap_Struct.End_To_End);
+          var _lorderiaPath1 = TrimLineAndArc (_lorderiaLine, _lorderiaEllipticalArc, _tolerance, Gap_Struct.End_To_End);
           if (_lorderiaPath1 != null) {
             _lorderiaPath0 = ReversePath (_lorderiaPath);
             _lorderiaPath0.StartPointOfPath = _lorderiaPath1.StartPointOfPath.Clone2D ();
@@ -393,7 +393,7 @@ public sealed partial class GapCloser {
   /// joins go to TrimPolylines and polyline-to-arc joins go to TrimPolylineAndArc. It returns null on an
   /// empty path or a failed join.
   /// </summary>
-  static Lorderia.Framework.Shapes.LorderiaPath TrimPolylineAndPath (Lorderia.Framework.Shapes.LorderiaPolyline _lorderiaPolyline, Lorderia.Framework.Shapes.LorderiaPath _lorderiaPath, float _Num, GapCloser.Gap_Struct
+  static Lorderia.Framework.Shapes.LorderiaPath TrimPolylineAndPath (Lorderia.Framework.Shapes.LorderiaPolyline _lorderiaPolyline, Lorderia.Framework.Shapes.LorderiaPath _lorderiaPath, float _tolerance, GapCloser.Gap_Struct
       _gapStruct) {
     Lorderia.Framework.Shapes.LorderiaPath _lorderiaPath0 = null;
     var _subpathList = _lorderiaPath.SubpathList;
@@ -401,7 +401,7 @@ public sealed partial class GapCloser {
       if (_gapStruct == Gap_Struct.Start_To_Start) {
         if (_subpathList[0].SubpathType == Lorderia.Framework.Shapes.SubpathType.Polyline) {
           var _lorderiaPolyline1 = (Lorderia.Framework.Shapes.LorderiaPolyline)GetSubpathShape (_lorderiaPath, 0);
-          var _lorderiaPolyline9 = TrimPolylines (_lorderiaPolyline, _lorderiaPolyline1, _Num, Gap_Struct.Start_To_Start);
+          var _lorderiaPolyline9 = TrimPolylines (_lorderiaPolyline, _lorderiaPolyline1, _tolerance, Gap_Struct.Start_To_Start);
           // Vertices[0] is read next, so a null or empty result from TrimPolylines is skipped.
           if (_lorderiaPolyline9 != null && _lorderiaPolyline9.Vertices.Count > 0) {
             _lorderiaPath0 = (Lorderia.Framework.Shapes.LorderiaPath)_lorderiaPath.Clone ();
@@ -410,7 +410,7 @@ public sealed partial class GapCloser {
           }
         } else if (_subpathList[0].SubpathType == Lorderia.Framework.Shapes.SubpathType.EllipticalArc) {
           var _lorderiaEllipticalArc = (Lorderia.Framework.Shapes.LorderiaEllipticalArc)GetSubpathShape (_lorderiaPath, 0);
-          var _lorderiaPath1 = TrimPolylineAndArc (_lorderiaPolyline, _lorderiaEllipticalArc, _Num, Gap_Struct.Start_To_Start);
+          var _lorderiaPath1 = TrimPolylineAndArc (_lorderiaPolyline, _lorderiaEllipticalArc, _tolerance, Gap_Struct.Start_To_Start);
           if (_lorderiaPath1 != null) {
             _lorderiaPath0 = (Lorderia.Framework.Shapes.LorderiaPath)_lorderiaPath.Clone ();
             // The first arc subpath is replaced by the polyline-plus-arc subpaths that
@@ -424,7 +424,7 @@ public sealed partial class GapCloser {
       } else if (_gapStruct == Gap_Struct.Start_To_End) {
         if (_subpathList[_subpathList.Count - 1].SubpathType == Lorderia.Framework.Shapes.SubpathType.Polyline) {
           var _lorderiaPolyline1 = (Lorderia.Framework.Shapes.LorderiaPolyline)GetSubpathShape (_lorderiaPath, _subpathList.Count - 1);
-          var _lorderiaPolyline9 = TrimPolylines (_lorderiaPolyline, _lorderiaPolyline1, _Num, Gap_Struct.Start_To_End);
+          var _lorderiaPolyline9 = TrimPolylines (_lorderiaPolyline, _lorderiaPolyline1, _tolerance, Gap_Struct.Start_To_End);
           if (_lorderiaPolyline9 != null && _lorderiaPolyline9.Vertices.Count > 0) {
             // For joins at the last subpath, the path comes from ReversePath and subpath 0 of
             // that result is replaced.
@@ -434,7 +434,7 @@ public sealed partial class GapCloser {
           }
         } else if (_subpathList[_subpathList.Count - 1].SubpathType == Lorderia.Framework.Shapes.SubpathType.EllipticalArc) {
           var _lorderiaEllipticalArc = (Lorderia.Framework.Shapes.LorderiaEllipticalArc)GetSubpathShape (_lorderiaPath, _subpathList.Count - 1);
-          var _lorderiaPath1 = TrimPolylineAndArc (_lorderiaPolyline, _lorderiaEllipticalArc, _Num, Gap_Struct.Start_To_End);
+          var _lorderiaPath1 = TrimPolylineAndArc (_lorderiaPolyline, _lorderiaEllipticalArc, _tolerance, Gap_Struct.Start_To_End);
           if (_lorderiaPath1 != null) {
             _lorderiaPath0 = ReversePath (_lorderiaPath);
             _lorderiaPath0.StartPointOfPath = _lorderiaPath1.StartPointOfPath.Clone2D ();
@@ -445,7 +445,7 @@ public sealed partial class GapCloser {
       } else if (_gapStruct == Gap_Struct.End_To_Start) {
         if (_subpathList[0].SubpathType == Lorderia.Framework.Shapes.SubpathType.Polyline) {
           var _lorderiaPolyline1 = (Lorderia.Framework.Shapes.LorderiaPolyline)GetSubpathShape (_lorderiaPath, 0);
-          var _lorderiaPolyline9 = TrimPolylines (_lorderiaPolyline, _lorderiaPolyline1, _Num, Gap_Struct.End_To_Start);
+          var _lorderiaPolyline9 = TrimPolylines (_lorderiaPolyline, _lorderiaPolyline1, _tolerance, Gap_Struct.End_To_Start);
           if (_lorderiaPolyline9 != null && _lorderiaPolyline9.Vertices.Count > 0) {
             _lorderiaPath0 = (Lorderia.Framework.Shapes.LorderiaPath)_lorderiaPath.Clone ();
             _lorderiaPath0.StartPointOfPath = _lorderiaPolyline9.Vertices[0].Clone2D ();
@@ -453,7 +453,7 @@ public sealed partial class GapCloser {
           }
         } else if (_subpathList[0].SubpathType == Lorderia.Framework.Shapes.SubpathType.EllipticalArc) {
           var _lorderiaEllipticalArc = (Lorderia.Framework.Shapes.LorderiaEllipticalArc)GetSubpathShape (_lorderiaPath, 0);
-          var _lorderiaPath1 = TrimPolylineAndArc (_lorderiaPolyline, _lorderiaEllipticalArc, _Num, Gap_Struct.End_To_Start);
+          var _lorderiaPath1 = TrimPolylineAndArc (_lorderiaPolyline, _lorderiaEllipticalArc, _tolerance, Gap_Struct.End_To_Start);
           if (_lorderiaPath1 != null) {
             _lorderiaPath0 = (Lorderia.Framework.Shapes.LorderiaPath)_lorderiaPath.Clone ();
             _lorderiaPath0.SubpathList.RemoveAt (0);
@@ -464,7 +464,7 @@ public sealed partial class GapCloser {
       } else if (_gapStruct == Gap_Struct.End_To_End) {
         if (_subpathList[_subpathList.Count - 1].SubpathType == Lorderia.Framework.Shapes.SubpathType.Polyline) {
           var _lorderiaPolyline1 = (Lorderia.Framework.Shapes.LorderiaPolyline)GetSubpathShape (_lorderiaPath, _subpathList.Count - 1);
-          var _lorderiaPolyline9 = TrimPolylines (_lorderiaPolyline, _lorderiaPolyline1, _Num, Gap_Struct.End_To_End);
+          var _lorderiaPolyline9 = TrimPolylines (_lorderiaPolyline, _lorderiaPolyline1, _tolerance, Gap_Struct.End_To_End);
           if (_lorderiaPolyline9 != null && _lorderiaPolyline9.Vertices.Count > 0) {
             _lorderiaPath0 = ReversePath (_lorderiaPath);
             _lorderiaPath0.StartPointOfPath = _lorderiaPolyline9.Vertices[0].Clone2D ();
@@ -472,7 +472,7 @@ public sealed partial class GapCloser {
           }
         } else if (_subpathList[_subpathList.Count - 1].SubpathType == Lorderia.Framework.Shapes.SubpathType.EllipticalArc) {
           var _lorderiaEllipticalArc = (Lorderia.Framework.Shapes.LorderiaEllipticalArc)GetSubpathShape (_lorderiaPath, _subpathList.Count - 1);
-          var _lorderiaPath1 = TrimPolylineAndArc (_lorderiaPolyline, _lorderiaEllipticalArc, _Num, Gap_Struct.End_To_End);
+          var _lorderiaPath1 = TrimPolylineAndArc (_lorderiaPolyline, _lorderiaEllipticalArc, _tolerance, Gap_Struct.End_To_End);
           if (_lorderiaPath1 != null) {
             _lorderiaPath0 = ReversePath (_lorderiaPath);
             _lorderiaPath0.StartPointOfPath = _lorderiaPath1.StartPointOfPath.Clone2D ();

@@ -245,7 +245,7 @@ namespace Lorderia.Framework.Algorithms
         /// first tries TrimPolylineAndArc and falls back to a joining line when that returns null. A
         /// closed polyline, or one with fewer vertices, yields null.
         /// </summary>
-        private static LorderiaShape JoinPolylineAndArc(LorderiaPolyline _eltPolyline, LorderiaEllipticalArc _eltEllipticaArc, float _Num, ClosingOption _closeoption)
+        private static LorderiaShape JoinPolylineAndArc(LorderiaPolyline _eltPolyline, LorderiaEllipticalArc _eltEllipticaArc, float _tolerance, ClosingOption _closeoption)
         {
 
             LorderiaPath returnshape = null;
@@ -267,7 +267,7 @@ namespace Lorderia.Framework.Algorithms
                 {
                     if (_closeoption == ClosingOption.ExtendOrTrim)
                     {
-                        returnshape = TrimPolylineAndArc(_eltPolyline, _eltEllipticaArc, _Num, Gap_Struct.EndPoint_Trim);
+                        returnshape = TrimPolylineAndArc(_eltPolyline, _eltEllipticaArc, _tolerance, Gap_Struct.EndPoint_Trim);
                     }
 
                     // ExtendOrTrim lands here only when the trim attempt produced nothing, so a
@@ -311,7 +311,7 @@ namespace Lorderia.Framework.Algorithms
                 {
                     if (_closeoption == ClosingOption.ExtendOrTrim)
                     {
-                        returnshape = TrimPolylineAndArc(_eltPolyline, _eltEllipticaArc, _Num, Gap_Struct.StartPoint_Trim);
+                        returnshape = TrimPolylineAndArc(_eltPolyline, _eltEllipticaArc, _tolerance, Gap_Struct.StartPoint_Trim);
                     }
 
                     if (_closeoption == ClosingOption.JoinWithLine || (returnshape == null && _closeoption == ClosingOption.ExtendOrTrim))
@@ -354,7 +354,7 @@ namespace Lorderia.Framework.Algorithms
                     {
                         // The ExtendOrTrim request is labelled with the structure-start to
                         // ellipse-end pairing, so that TrimPolylineAndArc treats the correct ends.
-                        returnshape = TrimPolylineAndArc(_eltPolyline, _eltEllipticaArc, _Num, Gap_Struct.Line_ConnectingStartofDstructure_to_EndofElip_Trim);
+                        returnshape = TrimPolylineAndArc(_eltPolyline, _eltEllipticaArc, _tolerance, Gap_Struct.Line_ConnectingStartofDstructure_to_EndofElip_Trim);
                     }
 
                     if (_closeoption == ClosingOption.JoinWithLine || (returnshape == null && _closeoption == ClosingOption.ExtendOrTrim))
@@ -393,7 +393,7 @@ namespace Lorderia.Framework.Algorithms
                 {
                     if (_closeoption == ClosingOption.ExtendOrTrim)
                     {
-                        returnshape = TrimPolylineAndArc(_eltPolyline, _eltEllipticaArc, _Num, Gap_Struct.Line_ConnectingEndofDstructure_to_StartofElip_Trim);
+                        returnshape = TrimPolylineAndArc(_eltPolyline, _eltEllipticaArc, _tolerance, Gap_Struct.Line_ConnectingEndofDstructure_to_StartofElip_Trim);
                     }
 
                     if (_closeoption == ClosingOption.JoinWithLine || (returnshape == null && _closeoption == ClosingOption.ExtendOrTrim))
@@ -436,20 +436,20 @@ namespace Lorderia.Framework.Algorithms
         /// Dispatches on the second shape's type when the first shape is a line. Unsupported types
         /// return null. The cast in each case relies on ShapeType matching the runtime class.
         /// </summary>
-        private static LorderiaShape JoinLineWith(LorderiaLine _lorderiaLine, LorderiaShape _lorderiaShape, float _Num, ClosingOption _closeoption)
+        private static LorderiaShape JoinLineWith(LorderiaLine _lorderiaLine, LorderiaShape _lorderiaShape, float _tolerance, ClosingOption _closeoption)
         {
             switch (_lorderiaShape.ShapeType)
             {
                 case LorderiaShapeType.Polyline:
-                    return JoinLineAndPolyline(_lorderiaLine, (LorderiaPolyline)_lorderiaShape, _Num, _closeoption);
+                    return JoinLineAndPolyline(_lorderiaLine, (LorderiaPolyline)_lorderiaShape, _tolerance, _closeoption);
                 case LorderiaShapeType.EllipticalArc:
-                    return JoinLineAndArc(_lorderiaLine, (LorderiaEllipticalArc)_lorderiaShape, _Num, _closeoption);
+                    return JoinLineAndArc(_lorderiaLine, (LorderiaEllipticalArc)_lorderiaShape, _tolerance, _closeoption);
                 case LorderiaShapeType.Line:
-                    return JoinLines(_lorderiaLine, (LorderiaLine)_lorderiaShape, _Num, _closeoption);
+                    return JoinLines(_lorderiaLine, (LorderiaLine)_lorderiaShape, _tolerance, _closeoption);
                 case LorderiaShapeType.Path:
-                    return JoinLineAndPath(_lorderiaLine, (LorderiaPath)_lorderiaShape, _Num, _closeoption);
+                    return JoinLineAndPath(_lorderiaLine, (LorderiaPath)_lorderiaShape, _tolerance, _closeoption);
                 case LorderiaShapeType.BezierPath:
-                    // The Bezier case passes no _Num value, so the gap size has no effect when
+                    // The Bezier case passes no _tolerance value, so the gap size has no effect when
                     // joining a line to a Bezier path.
                     return JoinLineAndBezierPath(_lorderiaLine, (LorderiaBezierPath)_lorderiaShape, _closeoption);
                 default:

@@ -71,23 +71,23 @@ namespace Lorderia.Framework.Algorithms {
         /// </summary>
         /// <param name="_polyline">Shape to be connected.</param>
         /// <param name="_shape">Shape to be connected.</param>
-        /// <param name="_Num">The thershold of the gap to connect.</param>
+        /// <param name="_tolerance">The thershold of the gap to connect.</param>
         /// <param name="_closeoption">How to close the gap.</param>
         /// <returns>Connected shape.</returns>
-        private static LorderiaShape JoinPolylineWith(LorderiaPolyline _polyline, LorderiaShape _shape, float _Num, ClosingOption _closeoption) {
+        private static LorderiaShape JoinPolylineWith(LorderiaPolyline _polyline, LorderiaShape _shape, float _tolerance, ClosingOption _closeoption) {
             // Dispatches on the other shape's type so the polyline can be joined with any open
             // shape kind. Unknown types give null, so callers must accept a null result.
             switch (_shape.ShapeType) {
                 case LorderiaShapeType.Polyline:
                     // The argument order is swapped here: the other polyline becomes the first
                     // shape of the join and this polyline the second.
-                    return JoinPolylines((LorderiaPolyline)_shape, _polyline, _Num, _closeoption);
+                    return JoinPolylines((LorderiaPolyline)_shape, _polyline, _tolerance, _closeoption);
                 case LorderiaShapeType.EllipticalArc:
-                    return JoinPolylineAndArc(_polyline, (LorderiaEllipticalArc)_shape, _Num, _closeoption);
+                    return JoinPolylineAndArc(_polyline, (LorderiaEllipticalArc)_shape, _tolerance, _closeoption);
                 case LorderiaShapeType.Line:
-                    return JoinLineAndPolyline((LorderiaLine)_shape, _polyline, _Num, _closeoption);
+                    return JoinLineAndPolyline((LorderiaLine)_shape, _polyline, _tolerance, _closeoption);
                 case LorderiaShapeType.Path:
-                    return JoinPolylineAndPath(_polyline, (LorderiaPath)_shape, _Num, _closeoption);
+                    return JoinPolylineAndPath(_polyline, (LorderiaPath)_shape, _tolerance, _closeoption);
                 case LorderiaShapeType.BezierPath:
                     return JoinPolylineAndBezierPath(_polyline, (LorderiaBezierPath)_shape, _closeoption);
                 default:
@@ -100,10 +100,10 @@ namespace Lorderia.Framework.Algorithms {
         /// </summary>
         /// <param name="_polyline">Shape to be connected.</param>
         /// <param name="_lorderiaPolyline">Shape to be connected.</param>
-        /// <param name="_Num">The thershold of the gap to connect.</param>
+        /// <param name="_tolerance">The thershold of the gap to connect.</param>
         /// <param name="_closeoption">How to close the gap.</param>
         /// <returns>Connected shape.</returns>
-        private static LorderiaShape JoinPolylines(LorderiaPolyline _polyline, LorderiaPolyline _lorderiaPolyline, float _Num, ClosingOption _closeoption) {
+        private static LorderiaShape JoinPolylines(LorderiaPolyline _polyline, LorderiaPolyline _lorderiaPolyline, float _tolerance, ClosingOption _closeoption) {
             // Both polylines need at least two vertices and must be open, because a closed outline
             // has no free ends. Otherwise the result is null.
             if (_polyline.Vertices.Count > 1 && _lorderiaPolyline.Vertices.Count > 1 && !_polyline.Closed && !_lorderiaPolyline.Closed) {
@@ -132,7 +132,7 @@ namespace Lorderia.Framework.Algorithms {
                     // ExtendOrTrim first tries to meet within the threshold. If TrimPolylines
                     // returns null, the next block falls back to a straight joining segment.
                     if (_closeoption == ClosingOption.ExtendOrTrim) {
-                        _result = TrimPolylines(_polyline, _lorderiaPolyline, _Num, Gap_Struct.Head_Head_Combine);
+                        _result = TrimPolylines(_polyline, _lorderiaPolyline, _tolerance, Gap_Struct.Head_Head_Combine);
                     }
                     if ((_closeoption == ClosingOption.JoinWithLine) || (_result == null && _closeoption == ClosingOption.ExtendOrTrim)) {
                         _result = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
@@ -162,7 +162,7 @@ namespace Lorderia.Framework.Algorithms {
                 }
                 else if (_min == _distance2) {
                     if (_closeoption == ClosingOption.ExtendOrTrim) {
-                        _result = TrimPolylines(_polyline, _lorderiaPolyline, _Num, Gap_Struct.Head_End_Combine);
+                        _result = TrimPolylines(_polyline, _lorderiaPolyline, _tolerance, Gap_Struct.Head_End_Combine);
                     }
                     if ((_closeoption == ClosingOption.JoinWithLine) || (_result == null && _closeoption == ClosingOption.ExtendOrTrim)) {
                         _result = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
@@ -189,7 +189,7 @@ namespace Lorderia.Framework.Algorithms {
                 }
                 else if (_min == _distance3) {
                     if (_closeoption == ClosingOption.ExtendOrTrim) {
-                        _result = TrimPolylines(_polyline, _lorderiaPolyline, _Num, Gap_Struct.End_Head_Combine);
+                        _result = TrimPolylines(_polyline, _lorderiaPolyline, _tolerance, Gap_Struct.End_Head_Combine);
                     }
                     if ((_closeoption == ClosingOption.JoinWithLine) || (_result == null && _closeoption == ClosingOption.ExtendOrTrim)) {
                         _result = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
@@ -210,7 +210,7 @@ namespace Lorderia.Framework.Algorithms {
                 }
                 else if (_min == _distance4) {
                     if (_closeoption == ClosingOption.ExtendOrTrim) {
-                        _result = TrimPolylines(_polyline, _lorderiaPolyline, _Num, Gap_Struct.End_End_Combine);
+                        _result = TrimPolylines(_polyline, _lorderiaPolyline, _tolerance, Gap_Struct.End_End_Combine);
                     }
                     if ((_closeoption == ClosingOption.JoinWithLine) || (_result == null && _closeoption == ClosingOption.ExtendOrTrim)) {
                         _result = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
@@ -248,10 +248,10 @@ namespace Lorderia.Framework.Algorithms {
         /// </summary>
         /// <param name="_lorderiaPoline">Shape to be connected.</param>
         /// <param name="_lorderiaPath">Shape to be connected.</param>
-        /// <param name="_Num">The thershold of the gap to connect.</param>
+        /// <param name="_tolerance">The thershold of the gap to connect.</param>
         /// <param name="_closeoption">How to close the gap.</param>
         /// <returns>Connected shape.</returns>
-        private static LorderiaShape JoinPolylineAndPath(LorderiaPolyline _lorderiaPoline, LorderiaPath _lorderiaPath, float _Num, ClosingOption _closeoption) {
+        private static LorderiaShape JoinPolylineAndPath(LorderiaPolyline _lorderiaPoline, LorderiaPath _lorderiaPath, float _tolerance, ClosingOption _closeoption) {
             // This is the caller's own list, not a copy. It is only read, and clones are made
             // before anything is inserted into the result.
             List<LorderiaPoint> _pointlist1 = _lorderiaPoline.Vertices;
@@ -274,7 +274,7 @@ namespace Lorderia.Framework.Algorithms {
                 // so the polyline's head lands next to the path's start.
                 if (_min == distance1) {
                     if (_closeoption == ClosingOption.ExtendOrTrim) {
-                        _returnvaluse = TrimPolylineAndPath(_lorderiaPoline, _lorderiaPath, _Num, Gap_Struct.Head_Head_Combine);
+                        _returnvaluse = TrimPolylineAndPath(_lorderiaPoline, _lorderiaPath, _tolerance, Gap_Struct.Head_Head_Combine);
                     }
                     if ((_closeoption == ClosingOption.JoinWithLine) || (_returnvaluse == null && _closeoption == ClosingOption.ExtendOrTrim)) {
                         // The path is cloned, so the input path is never changed by the join.
@@ -331,7 +331,7 @@ namespace Lorderia.Framework.Algorithms {
                 }
                 else if (_min == distance2) {
                     if (_closeoption == ClosingOption.ExtendOrTrim) {
-                        _returnvaluse = TrimPolylineAndPath(_lorderiaPoline, _lorderiaPath, _Num, Gap_Struct.Head_End_Combine);
+                        _returnvaluse = TrimPolylineAndPath(_lorderiaPoline, _lorderiaPath, _tolerance, Gap_Struct.Head_End_Combine);
                     }
                     if ((_closeoption == ClosingOption.JoinWithLine) || (_returnvaluse == null && _closeoption == ClosingOption.ExtendOrTrim)) {
                         _returnvaluse = (LorderiaPath)_lorderiaPath.Clone();
@@ -375,7 +375,7 @@ namespace Lorderia.Framework.Algorithms {
 
                 else if (_min == distance3) {
                     if (_closeoption == ClosingOption.ExtendOrTrim) {
-                        _returnvaluse = TrimPolylineAndPath(_lorderiaPoline, _lorderiaPath, _Num, Gap_Struct.End_Head_Combine);
+                        _returnvaluse = TrimPolylineAndPath(_lorderiaPoline, _lorderiaPath, _tolerance, Gap_Struct.End_Head_Combine);
                     }
                     if ((_closeoption == ClosingOption.JoinWithLine) || (_returnvaluse == null && _closeoption == ClosingOption.ExtendOrTrim)) {
                         _returnvaluse = (LorderiaPath)_lorderiaPath.Clone();
@@ -422,7 +422,7 @@ namespace Lorderia.Framework.Algorithms {
 
                 else if (_min == distance4) {
                     if (_closeoption == ClosingOption.ExtendOrTrim) {
-                        _returnvaluse = TrimPolylineAndPath(_lorderiaPoline, _lorderiaPath, _Num, Gap_Struct.End_End_Combine);
+                        _returnvaluse = TrimPolylineAndPath(_lorderiaPoline, _lorderiaPath, _tolerance, Gap_Struct.End_End_Combine);
                     }
                     if ((_closeoption == ClosingOption.JoinWithLine) || (_returnvaluse == null && _closeoption == ClosingOption.ExtendOrTrim)) {
                         _returnvaluse = (LorderiaPath)_lorderiaPath.Clone();
