@@ -67,42 +67,42 @@ internal sealed class CQJEY
     /// Solves the same coefficient system once for the X values and once for the Y values of the
     /// points, and returns one point per unknown.
     /// </summary>
-    public static LorderiaPoint[] function_q0x(double[][] doubleArray_qCb, LorderiaPoint[] LorderiaPointArray_qk)
+    public static LorderiaPoint[] SolvePoints(double[][] matrix, LorderiaPoint[] points)
     {
-        if (doubleArray_qCb == null)
+        if (matrix == null)
         {
             // A null input gives a single default point, not null or an empty array.
             return new LorderiaPoint[1] { new LorderiaPoint() };
         }
-        if (LorderiaPointArray_qk == null)
+        if (points == null)
         {
             return new LorderiaPoint[1] { new LorderiaPoint() };
         }
-        double[] doubleArray0 = new double[LorderiaPointArray_qk.Length];
-        double[] doubleArray1 = new double[LorderiaPointArray_qk.Length];
-        for (int i = 0; i < LorderiaPointArray_qk.Length; i++)
+        double[] xValues = new double[points.Length];
+        double[] yValues = new double[points.Length];
+        for (int i = 0; i < points.Length; i++)
         {
-            doubleArray0[i] = LorderiaPointArray_qk[i].X;
-            doubleArray1[i] = LorderiaPointArray_qk[i].Y;
+            xValues[i] = points[i].X;
+            yValues[i] = points[i].Y;
         }
         // A separate copy is needed for the Y solve because the X solve overwrites the original
         // matrix in place.
-        double[][] doubleArrayL = new double[doubleArray_qCb[0].Length][];
-        for (int i = 0; i < doubleArray_qCb[0].Length; i++)
+        double[][] matrixCopy = new double[matrix[0].Length][];
+        for (int i = 0; i < matrix[0].Length; i++)
         {
-            doubleArrayL[i] = new double[doubleArray_qCb[1].Length];
+            matrixCopy[i] = new double[matrix[1].Length];
         }
-        for (int i = 0; i < doubleArray_qCb[0].Length; i++)
+        for (int i = 0; i < matrix[0].Length; i++)
         {
-            for (int j = 0; j < doubleArrayL[1].Length; j++)
+            for (int j = 0; j < matrixCopy[1].Length; j++)
             {
-                doubleArrayL[i][j] = doubleArray_qCb[i][j];
+                matrixCopy[i][j] = matrix[i][j];
             }
         }
         // The original matrix is changed by this call, so callers get back a matrix they passed in
         // that has been altered.
-        double[] result0 = SolveLinearSystem(doubleArray_qCb, doubleArray0);
-        double[] result1 = SolveLinearSystem(doubleArrayL, doubleArray1);
+        double[] result0 = SolveLinearSystem(matrix, xValues);
+        double[] result1 = SolveLinearSystem(matrixCopy, yValues);
         LorderiaPoint[] resultPoints = new LorderiaPoint[result0.Length];
         for (int i = 0; i < result0.Length; i++)
         {

@@ -115,7 +115,7 @@ namespace Tests.Part016
             float[] first = { 40, 0, 0, 41, 10, 40, 41, 5, 0 };
             float[] second = { 40, 1, 1, 41, 2, 0 };
 
-            float[] joined = HatchUtil.function_qCS(new List<float[]> { first, second });
+            float[] joined = HatchUtil.MergeHatchData(new List<float[]> { first, second });
 
             List<float> lines = new List<float>();
             float x = 0, y = 0;

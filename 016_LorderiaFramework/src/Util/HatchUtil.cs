@@ -78,7 +78,7 @@ namespace Lorderia.Framework.Util
         /// types. Paths are exploded only into polylines. Circles below 0.02 are passed through as
         /// the exploder's minimum-radius threshold. The pattern list is not used here.
         /// </summary>
-        public static List<LorderiaShape> function_ClaLorderiaShape(IEnumerable<LorderiaShape> t_Etlshape, IEnumerable<HatchPattern> t_HatchPattern)
+        public static List<LorderiaShape> ExplodeBoundaryShapes(IEnumerable<LorderiaShape> t_Etlshape, IEnumerable<HatchPattern> t_HatchPattern)
         {
             List<LorderiaShape> lstResult = new List<LorderiaShape>();
             float m_minCircleR = 0.02f;
@@ -232,7 +232,7 @@ namespace Lorderia.Framework.Util
         public static float[] GetHatchedData1(IEnumerable<LorderiaShape> boundaryShapes,
             IEnumerable<HatchPattern> patternList)
         {
-            List<LorderiaShape> loc_listLorderiaShape = function_ClaLorderiaShape(boundaryShapes, patternList);
+            List<LorderiaShape> loc_listLorderiaShape = ExplodeBoundaryShapes(boundaryShapes, patternList);
             List<float[]> hatvhDataList = new List<float[]>();
             foreach (HatchPattern loc_pattern in patternList)
             {
@@ -276,7 +276,7 @@ namespace Lorderia.Framework.Util
                     hatvhDataList.Add(loc_pattern.getHatchData(loc_listLorderiaShape));
                 }
             }
-            return function_qCS(
+            return MergeHatchData(
                     hatvhDataList);
         }
 
@@ -288,7 +288,7 @@ namespace Lorderia.Framework.Util
         /// <returns></returns>
         public static float[] GetHatchedData(IEnumerable<LorderiaShape> boundaryShapes, IEnumerable<HatchPattern> patternList)
         {
-            List<LorderiaShape> loc_listLorderiaShape = function_ClaLorderiaShape(
+            List<LorderiaShape> loc_listLorderiaShape = ExplodeBoundaryShapes(
                boundaryShapes, patternList);
             List<float[]> hatvhDataList = new List<float[]>();
             foreach (HatchPattern loc_pattern in patternList)
@@ -364,7 +364,7 @@ namespace Lorderia.Framework.Util
                     hatvhDataList.Add(loc_pattern.getHatchData(loc_listLorderiaShape));
                 }
             }
-            return function_qCS(hatvhDataList);
+            return MergeHatchData(hatvhDataList);
         }
 
         /// <summary>
@@ -462,7 +462,7 @@ namespace Lorderia.Framework.Util
             if (tempHatch.Length != 0 && nCount >= 0)
             {
                 hatvhDataList.Add(tempHatch);
-                float[] tempHatch1 = function_qCS(hatvhDataList);
+                float[] tempHatch1 = MergeHatchData(hatvhDataList);
                 List<LorderiaShape> loc_listLorderiaShape1 = hatchArrayDataConventToShape(tempHatch1);
                 allShapeList.Add(loc_listLorderiaShape1);
                 diGuiHanshu(ref allShapeList, loc_listLorderiaShape1, inOutHatch, nCount);
@@ -481,7 +481,7 @@ namespace Lorderia.Framework.Util
             inOutHatch.OutsideOffsetCount = 0;
             inOutHatch.OutsideOffsetGap = 0;
             hatvhDataList.Add(inOutHatch.getHatchData(loc_listLorderiaShape));
-            float[] tempHatch1 = function_qCS(hatvhDataList);
+            float[] tempHatch1 = MergeHatchData(hatvhDataList);
             List<LorderiaShape> loc_listLorderiaShape1 = hatchArrayDataConventToShape(tempHatch1);
             return loc_listLorderiaShape1;
         }
@@ -497,7 +497,7 @@ namespace Lorderia.Framework.Util
             if (tempHatch.Length != 0 && nCount >= 0)
             {
                 tempList.Add(tempHatch);
-                float[] tempHatch1 = function_qCS(tempList);
+                float[] tempHatch1 = MergeHatchData(tempList);
                 List<LorderiaShape> loc_listLorderiaShape1 = hatchArrayDataConventToShape(tempHatch1);
                 hatchDataList.Add(tempHatch);
                 diGuiHanshu(ref hatchDataList, loc_listLorderiaShape1, inOutHatch, nCount);
@@ -521,7 +521,7 @@ namespace Lorderia.Framework.Util
             {
                hatvhDataList.Add( loc_pattern.getHatchData(loc_listLorderiaShape));
             }
-            return function_qCS(hatvhDataList);
+            return MergeHatchData(hatvhDataList);
         }
         /// <summary>
         /// Rebuilds shapes from a merged stream. Moves (40) only advance the pen; each draw (41)
@@ -652,7 +652,7 @@ namespace Lorderia.Framework.Util
         /// </summary>
         /// <param name="t_listFloat">多段Hatch数据</param>
         /// <returns></returns>
-        public static float[] function_qCS(List<float[]> t_listFloat)
+        public static float[] MergeHatchData(List<float[]> t_listFloat)
         {
             List<float> hatvhDataList1 = new List<float>();
             float dirCenterX1 = 0, dirCenterY1 = 0;
