@@ -31,17 +31,17 @@ namespace Lorderia.Framework.Algorithms
             LorderiaPoint lorderiaPoint2 = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
             LorderiaPoint lorderiaPoint3 = GetPointOnArc(_lorderiaEllipticalArc1, _lorderiaEllipticalArc1.StartAngle);
             LorderiaPoint lorderiaPoint4 = GetPointOnArc(_lorderiaEllipticalArc1, _lorderiaEllipticalArc1.StartAngle + _lorderiaEllipticalArc1.SweepAngle);
-            float num = lorderiaPoint.DistanceTo(lorderiaPoint3);
-            float num2 = lorderiaPoint.DistanceTo(lorderiaPoint4);
-            float num3 = lorderiaPoint2.DistanceTo(lorderiaPoint3);
-            float num4 = lorderiaPoint2.DistanceTo(lorderiaPoint4);
+            float startStartDistance = lorderiaPoint.DistanceTo(lorderiaPoint3);
+            float startEndDistance = lorderiaPoint.DistanceTo(lorderiaPoint4);
+            float endStartDistance = lorderiaPoint2.DistanceTo(lorderiaPoint3);
+            float endEndDistance = lorderiaPoint2.DistanceTo(lorderiaPoint4);
             // Of the four end pairings, the one with the smallest distance is the one treated as
             // the gap. On a tie the first match in the order start-start, start-end, end-start,
             // end-end wins.
-            float num5 = Math.Min(Math.Min(Math.Min(num, num2), num3), num4);
-            List<LorderiaPoint> list = new List<LorderiaPoint>();
-            List<Subpath> list2 = new List<Subpath>();
-            if (num5 == num)
+            float minDistance = Math.Min(Math.Min(Math.Min(startStartDistance, startEndDistance), endStartDistance), endEndDistance);
+            List<LorderiaPoint> linkPoints = new List<LorderiaPoint>();
+            List<Subpath> subpaths = new List<Subpath>();
+            if (minDistance == startStartDistance)
             {
                 if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd))
                 {
@@ -67,17 +67,17 @@ namespace Lorderia.Framework.Algorithms
                     // points while reversing the direction of travel.
                     lorderiaEllipticalArc.SweepAngle = -_lorderiaEllipticalArc.SweepAngle;
                     EllipticalArcSubpath item = new EllipticalArcSubpath(lorderiaEllipticalArc);
-                    list2.Add(item);
-                    list.Add(lorderiaPoint.Clone2D());
-                    list.Add(lorderiaPoint3.Clone2D());
-                    PolylineSubpath item2 = new PolylineSubpath(list);
-                    list2.Add(item2);
+                    subpaths.Add(item);
+                    linkPoints.Add(lorderiaPoint.Clone2D());
+                    linkPoints.Add(lorderiaPoint3.Clone2D());
+                    PolylineSubpath item2 = new PolylineSubpath(linkPoints);
+                    subpaths.Add(item2);
                     EllipticalArcSubpath item3 = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc1.Clone());
-                    list2.Add(item3);
-                    lorderiaPath.AddSubpaths(list2);
+                    subpaths.Add(item3);
+                    lorderiaPath.AddSubpaths(subpaths);
                 }
             }
-            else if (num5 == num2)
+            else if (minDistance == startEndDistance)
             {
                 if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd))
                 {
@@ -95,17 +95,17 @@ namespace Lorderia.Framework.Algorithms
                     // needs reversing.
                     lorderiaPath.StartPointOfPath = lorderiaPoint3.Clone2D();
                     EllipticalArcSubpath item = new EllipticalArcSubpath(_lorderiaEllipticalArc1);
-                    list2.Add(item);
-                    list.Add(lorderiaPoint4.Clone2D());
-                    list.Add(lorderiaPoint.Clone2D());
-                    PolylineSubpath item2 = new PolylineSubpath(list);
-                    list2.Add(item2);
+                    subpaths.Add(item);
+                    linkPoints.Add(lorderiaPoint4.Clone2D());
+                    linkPoints.Add(lorderiaPoint.Clone2D());
+                    PolylineSubpath item2 = new PolylineSubpath(linkPoints);
+                    subpaths.Add(item2);
                     EllipticalArcSubpath item3 = new EllipticalArcSubpath(_lorderiaEllipticalArc);
-                    list2.Add(item3);
-                    lorderiaPath.AddSubpaths(list2);
+                    subpaths.Add(item3);
+                    lorderiaPath.AddSubpaths(subpaths);
                 }
             }
-            else if (num5 == num3)
+            else if (minDistance == endStartDistance)
             {
                 if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd))
                 {
@@ -120,17 +120,17 @@ namespace Lorderia.Framework.Algorithms
                     lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
                     lorderiaPath.StartPointOfPath = lorderiaPoint.Clone2D();
                     EllipticalArcSubpath item = new EllipticalArcSubpath(_lorderiaEllipticalArc);
-                    list2.Add(item);
-                    list.Add(lorderiaPoint2.Clone2D());
-                    list.Add(lorderiaPoint3.Clone2D());
-                    PolylineSubpath item2 = new PolylineSubpath(list);
-                    list2.Add(item2);
+                    subpaths.Add(item);
+                    linkPoints.Add(lorderiaPoint2.Clone2D());
+                    linkPoints.Add(lorderiaPoint3.Clone2D());
+                    PolylineSubpath item2 = new PolylineSubpath(linkPoints);
+                    subpaths.Add(item2);
                     EllipticalArcSubpath item3 = new EllipticalArcSubpath(_lorderiaEllipticalArc1);
-                    list2.Add(item3);
-                    lorderiaPath.AddSubpaths(list2);
+                    subpaths.Add(item3);
+                    lorderiaPath.AddSubpaths(subpaths);
                 }
             }
-            else if (num5 == num4)
+            else if (minDistance == endEndDistance)
             {
                 if ((_closeoption == ClosingOption.ExtendOrTrim || _closeoption == ClosingOption.ShiftOneEnd))
                 {
@@ -145,19 +145,19 @@ namespace Lorderia.Framework.Algorithms
                     lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
                     lorderiaPath.StartPointOfPath = lorderiaPoint.Clone2D();
                     EllipticalArcSubpath item = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
-                    list2.Add(item);
-                    list.Add(lorderiaPoint2.Clone2D());
-                    list.Add(lorderiaPoint4.Clone2D());
-                    PolylineSubpath item2 = new PolylineSubpath(list);
-                    list2.Add(item2);
+                    subpaths.Add(item);
+                    linkPoints.Add(lorderiaPoint2.Clone2D());
+                    linkPoints.Add(lorderiaPoint4.Clone2D());
+                    PolylineSubpath item2 = new PolylineSubpath(linkPoints);
+                    subpaths.Add(item2);
                     LorderiaEllipticalArc lorderiaEllipticalArc = (LorderiaEllipticalArc)_lorderiaEllipticalArc1.Clone();
                     // This reverses the second arc so that it is travelled from the joined end
                     // back to its start. The path then stays continuous after the connecting line.
                     lorderiaEllipticalArc.StartAngle = _lorderiaEllipticalArc1.StartAngle + _lorderiaEllipticalArc1.SweepAngle;
                     lorderiaEllipticalArc.SweepAngle = -_lorderiaEllipticalArc1.SweepAngle;
                     EllipticalArcSubpath item3 = new EllipticalArcSubpath(lorderiaEllipticalArc);
-                    list2.Add(item3);
-                    lorderiaPath.AddSubpaths(list2);
+                    subpaths.Add(item3);
+                    lorderiaPath.AddSubpaths(subpaths);
                 }
             }
             // If no extend or trim result was produced, the joining path is returned instead. This
@@ -178,14 +178,14 @@ namespace Lorderia.Framework.Algorithms
         {
             LorderiaPoint lorderiaPoint = new LorderiaPoint();
             float majorLength = _lorderiaEllipticalArc.MajorLength;
-            float num = _lorderiaEllipticalArc.RatioMinorMajor * majorLength;
+            float minorLength = _lorderiaEllipticalArc.RatioMinorMajor * majorLength;
             // Point at parameter angle _angle on an ellipse centred at CenterPoint, with semi-axis
             // MajorLength and the other semi-axis RatioMinorMajor times that, rotated by
             // AxisAngle. All angles are in radians because they go straight into Math.Cos and
             // Math.Sin. For example, centre (0,0), MajorLength 10, ratio 0.5 and AxisAngle 0 give
             // (10,0) at 0 and (0,5) at PI/2.
-            lorderiaPoint.X = (float)((double)_lorderiaEllipticalArc.CenterPoint.X + (double)majorLength * Math.Cos((double)_angle) * Math.Cos((double)_lorderiaEllipticalArc.AxisAngle) - (double)num * Math.Sin((double)_angle) * Math.Sin((double)_lorderiaEllipticalArc.AxisAngle));
-            lorderiaPoint.Y = (float)((double)_lorderiaEllipticalArc.CenterPoint.Y + (double)majorLength * Math.Cos((double)_angle) * Math.Sin((double)_lorderiaEllipticalArc.AxisAngle) + (double)num * Math.Sin((double)_angle) * Math.Cos((double)_lorderiaEllipticalArc.AxisAngle));
+            lorderiaPoint.X = (float)(_lorderiaEllipticalArc.CenterPoint.X + majorLength * Math.Cos(_angle) * Math.Cos(_lorderiaEllipticalArc.AxisAngle) - minorLength * Math.Sin(_angle) * Math.Sin(_lorderiaEllipticalArc.AxisAngle));
+            lorderiaPoint.Y = (float)(_lorderiaEllipticalArc.CenterPoint.Y + majorLength * Math.Cos(_angle) * Math.Sin(_lorderiaEllipticalArc.AxisAngle) + minorLength * Math.Sin(_angle) * Math.Cos(_lorderiaEllipticalArc.AxisAngle));
             return lorderiaPoint;
         }
         /// <summary>
@@ -203,7 +203,7 @@ namespace Lorderia.Framework.Algorithms
             {
                 lorderiaPolyline = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
                 lorderiaPolyline.Vertices.Add(_lorderiaLine.EndPoint.Clone2D());
-                List<LorderiaPoint> list = PointUtil.CreateClone(_lorderiaPolyline.Vertices);
+                List<LorderiaPoint> vertices = PointUtil.CreateClone(_lorderiaPolyline.Vertices);
                 LorderiaPoint lorderiaPoint = new LorderiaPoint();
                 // Intersects the infinite extensions of the line and of the first polyline
                 // segment. Vertices[1] is read, so the polyline needs at least two vertices.
@@ -214,17 +214,17 @@ namespace Lorderia.Framework.Algorithms
                     // another way.
                     if (lorderiaPoint.DistanceTo(_lorderiaLine.StartPoint) < _tolerance && lorderiaPoint.DistanceTo(_lorderiaPolyline.Vertices[0]) < _tolerance)
                     {
-                        float num = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaLine.StartPoint, _lorderiaLine.EndPoint);
-                        float num2 = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaPolyline.Vertices[0], _lorderiaPolyline.Vertices[1]);
+                        float lineT = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaLine.StartPoint, _lorderiaLine.EndPoint);
+                        float segmentT = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaPolyline.Vertices[0], _lorderiaPolyline.Vertices[1]);
                         // This is t along the line from start to end. A value below 1 means the
                         // intersection does not lie past the line's far end. The same test on the
                         // polyline segment keeps it short of its second vertex.
-                        if (num < 1f && num2 < 1f)
+                        if (lineT < 1f && segmentT < 1f)
                         {
                             // The intersection replaces the polyline's first vertex, so the result
                             // is line end, intersection, then the rest of the polyline.
                             lorderiaPolyline.Vertices.Add(lorderiaPoint);
-                            list.RemoveAt(0);
+                            vertices.RemoveAt(0);
                         }
                         else
                         {
@@ -233,7 +233,7 @@ namespace Lorderia.Framework.Algorithms
                             // straight step.
                             lorderiaPolyline.Vertices.Add(_lorderiaLine.StartPoint.Clone2D());
                         }
-                        lorderiaPolyline.Vertices.AddRange(list);
+                        lorderiaPolyline.Vertices.AddRange(vertices);
                     }
                     else
                     {
@@ -249,11 +249,11 @@ namespace Lorderia.Framework.Algorithms
             {
                 lorderiaPolyline = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
                 lorderiaPolyline.Vertices.Add(_lorderiaLine.EndPoint.Clone2D());
-                List<LorderiaPoint> list = PointUtil.CreateClone(_lorderiaPolyline.Vertices);
+                List<LorderiaPoint> vertices = PointUtil.CreateClone(_lorderiaPolyline.Vertices);
                 
                 // The polyline is reversed so that its last vertex, the one at the gap, comes
                 // first. RemoveAt(0) below then drops that last vertex.
-                list.Reverse();
+                vertices.Reverse();
                 LorderiaPoint lorderiaPoint = new LorderiaPoint();
                 // This segment runs from the last vertex to the one before it, so t below 1 again
                 // means short of the inner vertex.
@@ -261,18 +261,18 @@ namespace Lorderia.Framework.Algorithms
                 {
                     if (lorderiaPoint.DistanceTo(_lorderiaLine.StartPoint) < _tolerance && lorderiaPoint.DistanceTo(_lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 1]) < _tolerance)
                     {
-                        float num = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaLine.StartPoint, _lorderiaLine.EndPoint);
-                        float num2 = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 1], _lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 2]);
-                        if (num < 1f && num2 < 1f)
+                        float lineT = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaLine.StartPoint, _lorderiaLine.EndPoint);
+                        float segmentT = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 1], _lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 2]);
+                        if (lineT < 1f && segmentT < 1f)
                         {
                             lorderiaPolyline.Vertices.Add(lorderiaPoint);
-                            list.RemoveAt(0);
+                            vertices.RemoveAt(0);
                         }
                         else
                         {
                             lorderiaPolyline.Vertices.Add(_lorderiaLine.StartPoint.Clone2D());
                         }
-                        lorderiaPolyline.Vertices.AddRange(list);
+                        lorderiaPolyline.Vertices.AddRange(vertices);
                     }
                     else
                     {
@@ -290,24 +290,24 @@ namespace Lorderia.Framework.Algorithms
                 // For end-joins the line is travelled from its start, so the result begins at
                 // StartPoint and t must be above 0 instead.
                 lorderiaPolyline.Vertices.Add(_lorderiaLine.StartPoint.Clone2D());
-                List<LorderiaPoint> list = PointUtil.CreateClone(_lorderiaPolyline.Vertices);
+                List<LorderiaPoint> vertices = PointUtil.CreateClone(_lorderiaPolyline.Vertices);
                 LorderiaPoint lorderiaPoint = new LorderiaPoint();
                 if (PointUtil.CheckLineIntersection(_lorderiaLine.StartPoint, _lorderiaLine.EndPoint, _lorderiaPolyline.Vertices[0], _lorderiaPolyline.Vertices[1], lorderiaPoint) != IntersectionTypes.None)
                 {
                     if (lorderiaPoint.DistanceTo(_lorderiaLine.EndPoint) < _tolerance && lorderiaPoint.DistanceTo(_lorderiaPolyline.Vertices[0]) < _tolerance)
                     {
-                        float num = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaLine.StartPoint, _lorderiaLine.EndPoint);
-                        float num2 = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaPolyline.Vertices[0], _lorderiaPolyline.Vertices[1]);
-                        if (num > 0f && num2 < 1f)
+                        float lineT = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaLine.StartPoint, _lorderiaLine.EndPoint);
+                        float segmentT = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaPolyline.Vertices[0], _lorderiaPolyline.Vertices[1]);
+                        if (lineT > 0f && segmentT < 1f)
                         {
                             lorderiaPolyline.Vertices.Add(lorderiaPoint);
-                            list.RemoveAt(0);
+                            vertices.RemoveAt(0);
                         }
                         else
                         {
                             lorderiaPolyline.Vertices.Add(_lorderiaLine.EndPoint.Clone2D());
                         }
-                        lorderiaPolyline.Vertices.AddRange(list);
+                        lorderiaPolyline.Vertices.AddRange(vertices);
                     }
                     else
                     {
@@ -323,26 +323,26 @@ namespace Lorderia.Framework.Algorithms
             {
                 lorderiaPolyline = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
                 lorderiaPolyline.Vertices.Add(_lorderiaLine.StartPoint.Clone2D());
-                List<LorderiaPoint> list = PointUtil.CreateClone(_lorderiaPolyline.Vertices);
+                List<LorderiaPoint> vertices = PointUtil.CreateClone(_lorderiaPolyline.Vertices);
                 
-                list.Reverse();
+                vertices.Reverse();
                 LorderiaPoint lorderiaPoint = new LorderiaPoint();
                 if (PointUtil.CheckLineIntersection(_lorderiaLine.StartPoint, _lorderiaLine.EndPoint, _lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 1], _lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 2], lorderiaPoint) != IntersectionTypes.None)
                 {
                     if (lorderiaPoint.DistanceTo(_lorderiaLine.EndPoint) < _tolerance && lorderiaPoint.DistanceTo(_lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 1]) < _tolerance)
                     {
-                        float num = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaLine.StartPoint, _lorderiaLine.EndPoint);
-                        float num2 = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 1], _lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 2]);
-                        if (num > 0f && num2 < 1f)
+                        float lineT = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaLine.StartPoint, _lorderiaLine.EndPoint);
+                        float segmentT = PointUtil.FindParametricTOfAPointOnLine(lorderiaPoint, _lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 1], _lorderiaPolyline.Vertices[_lorderiaPolyline.Vertices.Count - 2]);
+                        if (lineT > 0f && segmentT < 1f)
                         {
                             lorderiaPolyline.Vertices.Add(lorderiaPoint);
-                            list.RemoveAt(0);
+                            vertices.RemoveAt(0);
                         }
                         else
                         {
                             lorderiaPolyline.Vertices.Add(_lorderiaLine.EndPoint.Clone2D());
                         }
-                        lorderiaPolyline.Vertices.AddRange(list);
+                        lorderiaPolyline.Vertices.AddRange(vertices);
                     }
                     else
                     {
@@ -368,68 +368,68 @@ namespace Lorderia.Framework.Algorithms
         {
             LorderiaLine lorderiaLine = (LorderiaLine)ShapeFactory.CreateShape(LorderiaShapeType.Line);
             LorderiaPolyline lorderiaPolyline = null;
-            List<LorderiaPoint> list = PointUtil.CreateClone(_lorderiaPolyline.Vertices);
+            List<LorderiaPoint> vertices = PointUtil.CreateClone(_lorderiaPolyline.Vertices);
             // Both polylines need at least two vertices, because the segment at the gap is copied
             // into a temporary line. Otherwise null is returned.
-            if (list.Count > 1 && _lorderiaPolyline1.Vertices.Count > 1)
+            if (vertices.Count > 1 && _lorderiaPolyline1.Vertices.Count > 1)
             {
                 if (_gapStruct == Gap_Struct.Start_Start)
                 {
-                    // The first segment is taken as the line, running list[0] to list[1].
-                    // TrimLineAndPolyline starts its result at list[1], the far end of that segment.
-                    lorderiaLine.StartPoint.Copy(list[0]);
-                    lorderiaLine.EndPoint.Copy(list[1]);
+                    // The first segment is taken as the line, running vertices[0] to vertices[1].
+                    // TrimLineAndPolyline starts its result at vertices[1], the far end of that segment.
+                    lorderiaLine.StartPoint.Copy(vertices[0]);
+                    lorderiaLine.EndPoint.Copy(vertices[1]);
                     lorderiaPolyline = TrimLineAndPolyline(lorderiaLine, _lorderiaPolyline1, _tolerance, Gap_Struct.Start_Start);
                     if (lorderiaPolyline != null)
                     {
-                        if (list.Count > 1)
+                        if (vertices.Count > 1)
                         {
                             // The two vertices held in the line are removed, and the rest is
                             // reversed and put in front. For vertices A,B,C,D this gives D,C, then
                             // B from the line, then the corner and polyline 2.
-                            list.RemoveRange(0, 2);
-                            list.Reverse();
-                            lorderiaPolyline.Vertices.InsertRange(0, list);
+                            vertices.RemoveRange(0, 2);
+                            vertices.Reverse();
+                            lorderiaPolyline.Vertices.InsertRange(0, vertices);
                         }
                     }
                 }
                 else if (_gapStruct == Gap_Struct.Start_End)
                 {
-                    lorderiaLine.StartPoint.Copy(list[0]);
-                    lorderiaLine.EndPoint.Copy(list[1]);
+                    lorderiaLine.StartPoint.Copy(vertices[0]);
+                    lorderiaLine.EndPoint.Copy(vertices[1]);
                     lorderiaPolyline = TrimLineAndPolyline(lorderiaLine, _lorderiaPolyline1, _tolerance, Gap_Struct.Start_End);
-                    if (lorderiaPolyline != null && list.Count > 1)
+                    if (lorderiaPolyline != null && vertices.Count > 1)
                     {
-                        list.RemoveRange(0, 2);
-                        list.Reverse();
-                        lorderiaPolyline.Vertices.InsertRange(0, list);
+                        vertices.RemoveRange(0, 2);
+                        vertices.Reverse();
+                        lorderiaPolyline.Vertices.InsertRange(0, vertices);
                     }
                 }
                 else if (_gapStruct == Gap_Struct.End_Start)
                 {
-                    // The last segment is taken as the line, running list[n-2] to list[n-1].
-                    // TrimLineAndPolyline starts its result at list[n-2].
-                    lorderiaLine.StartPoint.Copy(list[list.Count - 2]);
-                    lorderiaLine.EndPoint.Copy(list[list.Count - 1]);
+                    // The last segment is taken as the line, running vertices[n-2] to vertices[n-1].
+                    // TrimLineAndPolyline starts its result at vertices[n-2].
+                    lorderiaLine.StartPoint.Copy(vertices[vertices.Count - 2]);
+                    lorderiaLine.EndPoint.Copy(vertices[vertices.Count - 1]);
                     lorderiaPolyline = TrimLineAndPolyline(lorderiaLine, _lorderiaPolyline1, _tolerance, Gap_Struct.End_Start);
-                    if (lorderiaPolyline != null && list.Count > 1)
+                    if (lorderiaPolyline != null && vertices.Count > 1)
                     {
                         // The two vertices held in the line are removed and the rest is put in
                         // front in original order. For A,B,C,D this gives A,B, then C from the
                         // line, then the corner and polyline 2.
-                        list.RemoveRange(list.Count - 2, 2);
-                        lorderiaPolyline.Vertices.InsertRange(0, list);
+                        vertices.RemoveRange(vertices.Count - 2, 2);
+                        lorderiaPolyline.Vertices.InsertRange(0, vertices);
                     }
                 }
                 else if (_gapStruct == Gap_Struct.End_End)
                 {
-                    lorderiaLine.StartPoint.Copy(list[list.Count - 2]);
-                    lorderiaLine.EndPoint.Copy(list[list.Count - 1]);
+                    lorderiaLine.StartPoint.Copy(vertices[vertices.Count - 2]);
+                    lorderiaLine.EndPoint.Copy(vertices[vertices.Count - 1]);
                     lorderiaPolyline = TrimLineAndPolyline(lorderiaLine, _lorderiaPolyline1, _tolerance, Gap_Struct.End_End);
-                    if (lorderiaPolyline != null && list.Count > 1)
+                    if (lorderiaPolyline != null && vertices.Count > 1)
                     {
-                        list.RemoveRange(list.Count - 2, 2);
-                        lorderiaPolyline.Vertices.InsertRange(0, list);
+                        vertices.RemoveRange(vertices.Count - 2, 2);
+                        lorderiaPolyline.Vertices.InsertRange(0, vertices);
                     }
                 }
             }
@@ -445,51 +445,51 @@ namespace Lorderia.Framework.Algorithms
         /// <returns>LorderiaPath</returns>
         private static LorderiaPath TrimLineAndArc(LorderiaLine _lorderiaLine, LorderiaEllipticalArc _lorderiaEllipticalArc, float _tolerance, Gap_Struct _gapStruct)
         {
-            List<float> list = new List<float>();
-            // AddLineArcCrossingAngles fills the list with angles. Each is used below as an ellipse parameter
-            // in GetPointOnArc. An empty list means no candidate, and null is returned.
-            AddLineArcCrossingAngles(_lorderiaEllipticalArc, _lorderiaLine, list);
-            List<LorderiaPoint> list2 = new List<LorderiaPoint>();
+            List<float> angles = new List<float>();
+            // AddLineArcCrossingAngles fills the angles with angles. Each is used below as an ellipse parameter
+            // in GetPointOnArc. An empty angles means no candidate, and null is returned.
+            AddLineArcCrossingAngles(_lorderiaEllipticalArc, _lorderiaLine, angles);
+            List<LorderiaPoint> linkPoints = new List<LorderiaPoint>();
             LorderiaPath lorderiaPath = null;
             // float.MaxValue lets the first accepted candidate always become the best so far.
-            float num = 3.40282347E+38f;
-            for (int i = 0; i < list.Count; i++)
+            float bestScore = float.MaxValue;
+            for (int i = 0; i < angles.Count; i++)
             {
-                float num2 = list[i];
-                LorderiaPoint p = GetPointOnArc(_lorderiaEllipticalArc, num2);
-                list2.Clear();
+                float angle = angles[i];
+                LorderiaPoint p = GetPointOnArc(_lorderiaEllipticalArc, angle);
+                linkPoints.Clear();
                 if (_gapStruct == Gap_Struct.Start_Start)
                 {
                     LorderiaPoint lorderiaPoint = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
-                    float num3 = p.DistanceTo(lorderiaPoint);
-                    float num4 = p.DistanceTo(_lorderiaLine.StartPoint);
+                    float arcEndDistance = p.DistanceTo(lorderiaPoint);
+                    float lineEndDistance = p.DistanceTo(_lorderiaLine.StartPoint);
                     // A candidate point counts only when it lies within the tolerance of both the
                     // chosen line end and the chosen arc end.
-                    if (num4 < _tolerance && num3 < _tolerance)
+                    if (lineEndDistance < _tolerance && arcEndDistance < _tolerance)
                     {
                         LorderiaPath lorderiaPath2 = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
                         // The segment runs from the line's far end to the candidate point, so the
                         // joined line end is moved onto the arc.
-                        list2.Add(_lorderiaLine.EndPoint.Clone2D());
-                        list2.Add(p.Clone2D());
+                        linkPoints.Add(_lorderiaLine.EndPoint.Clone2D());
+                        linkPoints.Add(p.Clone2D());
                        
-                        lorderiaPath2.StartPointOfPath = list2[0].Clone2D();
+                        lorderiaPath2.StartPointOfPath = linkPoints[0].Clone2D();
                         LorderiaPolyline lorderiaPolyline = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
-                        lorderiaPolyline.Vertices.AddRange(list2);
+                        lorderiaPolyline.Vertices.AddRange(linkPoints);
                         PolylineSubpath item = new PolylineSubpath(lorderiaPolyline);
                         lorderiaPath2.SubpathList.Add(item);
                         // The arc is cut or stretched to the candidate angle. The flag is true in
                         // the cases that join the arc's start and false in those that join its
                         // end.
-                        LorderiaEllipticalArc lorderiaEllipticalArc = ResetArcStartAngle(_lorderiaEllipticalArc, num2, true);
+                        LorderiaEllipticalArc lorderiaEllipticalArc = ResetArcStartAngle(_lorderiaEllipticalArc, angle, true);
                         EllipticalArcSubpath item2 = new EllipticalArcSubpath(lorderiaEllipticalArc);
                         lorderiaPath2.SubpathList.Add(item2);
                         // Among all accepted candidates, the one with the lowest ScoreJoin
                         // score is kept.
-                        float num5 = ScoreJoin(_lorderiaLine, _lorderiaEllipticalArc, lorderiaPolyline, lorderiaEllipticalArc);
-                        if (num5 < num)
+                        float score = ScoreJoin(_lorderiaLine, _lorderiaEllipticalArc, lorderiaPolyline, lorderiaEllipticalArc);
+                        if (score < bestScore)
                         {
-                            num = num5;
+                            bestScore = score;
                             // The best path is stored as a clone of the candidate built in this
                             // pass.
                             lorderiaPath = (LorderiaPath)lorderiaPath2.Clone();
@@ -499,26 +499,26 @@ namespace Lorderia.Framework.Algorithms
                 else if (_gapStruct == Gap_Struct.End_Start)
                 {
                     LorderiaPoint lorderiaPoint = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
-                    float num3 = p.DistanceTo(lorderiaPoint);
-                    float num4 = p.DistanceTo(_lorderiaLine.EndPoint);
-                    if (num4 < _tolerance && num3 < _tolerance)
+                    float arcEndDistance = p.DistanceTo(lorderiaPoint);
+                    float lineEndDistance = p.DistanceTo(_lorderiaLine.EndPoint);
+                    if (lineEndDistance < _tolerance && arcEndDistance < _tolerance)
                     {
                         LorderiaPath lorderiaPath2 = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
-                        list2.Add(_lorderiaLine.StartPoint.Clone2D());
-                        list2.Add(p.Clone2D());
+                        linkPoints.Add(_lorderiaLine.StartPoint.Clone2D());
+                        linkPoints.Add(p.Clone2D());
                       
-                        lorderiaPath2.StartPointOfPath = list2[0].Clone2D();
+                        lorderiaPath2.StartPointOfPath = linkPoints[0].Clone2D();
                         LorderiaPolyline lorderiaPolyline = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
-                        lorderiaPolyline.Vertices.AddRange(list2);
+                        lorderiaPolyline.Vertices.AddRange(linkPoints);
                         PolylineSubpath item = new PolylineSubpath(lorderiaPolyline);
                         lorderiaPath2.SubpathList.Add(item);
-                        LorderiaEllipticalArc lorderiaEllipticalArc = ResetArcStartAngle(_lorderiaEllipticalArc, num2, true);
+                        LorderiaEllipticalArc lorderiaEllipticalArc = ResetArcStartAngle(_lorderiaEllipticalArc, angle, true);
                         EllipticalArcSubpath item2 = new EllipticalArcSubpath(lorderiaEllipticalArc);
                         lorderiaPath2.SubpathList.Add(item2);
-                        float num5 = ScoreJoin(_lorderiaLine, _lorderiaEllipticalArc, lorderiaPolyline, lorderiaEllipticalArc);
-                        if (num5 < num)
+                        float score = ScoreJoin(_lorderiaLine, _lorderiaEllipticalArc, lorderiaPolyline, lorderiaEllipticalArc);
+                        if (score < bestScore)
                         {
-                            num = num5;
+                            bestScore = score;
                             lorderiaPath = (LorderiaPath)lorderiaPath2.Clone();
                         }
                     }
@@ -528,26 +528,26 @@ namespace Lorderia.Framework.Algorithms
                     // In end-joins the arc end is at StartAngle plus SweepAngle, and the sweep may
                     // be negative.
                     LorderiaPoint lorderiaPoint = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
-                    float num3 = p.DistanceTo(lorderiaPoint);
-                    float num4 = p.DistanceTo(_lorderiaLine.StartPoint);
-                    if (num4 < _tolerance && num3 < _tolerance)
+                    float arcEndDistance = p.DistanceTo(lorderiaPoint);
+                    float lineEndDistance = p.DistanceTo(_lorderiaLine.StartPoint);
+                    if (lineEndDistance < _tolerance && arcEndDistance < _tolerance)
                     {
                         LorderiaPath lorderiaPath2 = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
-                        list2.Add(_lorderiaLine.EndPoint.Clone2D());
-                        list2.Add(p.Clone2D());
+                        linkPoints.Add(_lorderiaLine.EndPoint.Clone2D());
+                        linkPoints.Add(p.Clone2D());
                      
-                        lorderiaPath2.StartPointOfPath = list2[0].Clone2D();
+                        lorderiaPath2.StartPointOfPath = linkPoints[0].Clone2D();
                         LorderiaPolyline lorderiaPolyline = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
-                        lorderiaPolyline.Vertices.AddRange(list2);
+                        lorderiaPolyline.Vertices.AddRange(linkPoints);
                         PolylineSubpath item = new PolylineSubpath(lorderiaPolyline);
                         lorderiaPath2.SubpathList.Add(item);
-                        LorderiaEllipticalArc lorderiaEllipticalArc = ResetArcStartAngle(_lorderiaEllipticalArc, num2, false);
+                        LorderiaEllipticalArc lorderiaEllipticalArc = ResetArcStartAngle(_lorderiaEllipticalArc, angle, false);
                         EllipticalArcSubpath item2 = new EllipticalArcSubpath(lorderiaEllipticalArc);
                         lorderiaPath2.SubpathList.Add(item2);
-                        float num5 = ScoreJoin(_lorderiaLine, _lorderiaEllipticalArc, lorderiaPolyline, lorderiaEllipticalArc);
-                        if (num5 < num)
+                        float score = ScoreJoin(_lorderiaLine, _lorderiaEllipticalArc, lorderiaPolyline, lorderiaEllipticalArc);
+                        if (score < bestScore)
                         {
-                            num = num5;
+                            bestScore = score;
                             lorderiaPath = (LorderiaPath)lorderiaPath2.Clone();
                         }
                     }
@@ -555,25 +555,25 @@ namespace Lorderia.Framework.Algorithms
                 else if (_gapStruct == Gap_Struct.End_End)
                 {
                     LorderiaPoint lorderiaPoint = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
-                    float num3 = p.DistanceTo(lorderiaPoint);
-                    float num4 = p.DistanceTo(_lorderiaLine.EndPoint);
-                    if (num4 < _tolerance && num3 < _tolerance)
+                    float arcEndDistance = p.DistanceTo(lorderiaPoint);
+                    float lineEndDistance = p.DistanceTo(_lorderiaLine.EndPoint);
+                    if (lineEndDistance < _tolerance && arcEndDistance < _tolerance)
                     {
                         LorderiaPath lorderiaPath2 = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
-                        list2.Add(_lorderiaLine.StartPoint.Clone2D());
-                        list2.Add(p.Clone2D());
-                        lorderiaPath2.StartPointOfPath = list2[0].Clone2D();
+                        linkPoints.Add(_lorderiaLine.StartPoint.Clone2D());
+                        linkPoints.Add(p.Clone2D());
+                        lorderiaPath2.StartPointOfPath = linkPoints[0].Clone2D();
                         LorderiaPolyline lorderiaPolyline = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
-                        lorderiaPolyline.Vertices.AddRange(list2);
+                        lorderiaPolyline.Vertices.AddRange(linkPoints);
                         PolylineSubpath item = new PolylineSubpath(lorderiaPolyline);
                         lorderiaPath2.SubpathList.Add(item);
-                        LorderiaEllipticalArc lorderiaEllipticalArc = ResetArcStartAngle(_lorderiaEllipticalArc, num2, false);
+                        LorderiaEllipticalArc lorderiaEllipticalArc = ResetArcStartAngle(_lorderiaEllipticalArc, angle, false);
                         EllipticalArcSubpath item2 = new EllipticalArcSubpath(lorderiaEllipticalArc);
                         lorderiaPath2.SubpathList.Add(item2);
-                        float num5 = ScoreJoin(_lorderiaLine, _lorderiaEllipticalArc, lorderiaPolyline, lorderiaEllipticalArc);
-                        if (num5 < num)
+                        float score = ScoreJoin(_lorderiaLine, _lorderiaEllipticalArc, lorderiaPolyline, lorderiaEllipticalArc);
+                        if (score < bestScore)
                         {
-                            num = num5;
+                            bestScore = score;
                             lorderiaPath = (LorderiaPath)lorderiaPath2.Clone();
                         }
                     }
