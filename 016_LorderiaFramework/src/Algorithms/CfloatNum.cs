@@ -30,8 +30,7 @@ namespace Lorderia.Framework.Algorithms
         {
             // Equality within a tolerance is not transitive, so no hash taken from the value can
             // agree with Equals; every instance shares one hash code.
-            int num = 0;
-            return num;
+            return 0;
         }
     }
 }

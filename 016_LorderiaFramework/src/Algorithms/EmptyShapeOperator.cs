@@ -6,8 +6,7 @@ namespace Lorderia.Framework.Algorithms
     {
         public override ReverseCustomShapeDetails ReverseCustomShape(LorderiaShape shape)
         {
-            ReverseCustomShapeDetails reverseCustomShapeDetails1 = new ReverseCustomShapeDetails(false, null);
-            return reverseCustomShapeDetails1;
+            return new ReverseCustomShapeDetails(false, null);
         }
     }
 }

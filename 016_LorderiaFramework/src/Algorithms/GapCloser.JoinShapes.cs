@@ -392,8 +392,7 @@ namespace Lorderia.Framework.Algorithms
                 }
                 else if (restarted)
                 {
-                    LorderiaShape noShape = null;
-                    return noShape;
+                    return null;
                 }
                 else
                 {

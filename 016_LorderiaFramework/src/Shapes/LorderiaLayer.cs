@@ -794,8 +794,7 @@ namespace Lorderia.Framework.Shapes
         /// <returns>扩展属性参数</returns>
         public object HM_GetObjectParam()
         {
-            HM_Property_Layer tempParam = new HM_Property_Layer(this);
-            return tempParam;
+            return new HM_Property_Layer(this);
         }
 
         /// <summary>
@@ -823,8 +822,7 @@ namespace Lorderia.Framework.Shapes
         /// </remarks>
         public object Clone()
         {
-            object obj = MemberwiseClone();
-            return obj;
+            return MemberwiseClone();
         }
 
         /// <summary>

@@ -482,8 +482,7 @@ namespace Lorderia.Framework.Util
             inOutHatch.OutsideOffsetGap = 0;
             hatvhDataList.Add(inOutHatch.getHatchData(loc_listLorderiaShape));
             float[] tempHatch1 = MergeHatchData(hatvhDataList);
-            List<LorderiaShape> loc_listLorderiaShape1 = hatchArrayDataConventToShape(tempHatch1);
-            return loc_listLorderiaShape1;
+            return hatchArrayDataConventToShape(tempHatch1);
         }
 
         /// <summary>

@@ -378,8 +378,7 @@ namespace Lorderia.Framework.Shapes.Manipulator
         public PointLocation WhereThePointIs(LorderiaShape shape, LorderiaPoint point)
         {
             // Always returns Nondeterministic; no location test is done for paths.
-            PointLocation returnValue = PointLocation.Nondeterministic;
-            return returnValue;
+            return PointLocation.Nondeterministic;
         }
 
         /// <summary>
