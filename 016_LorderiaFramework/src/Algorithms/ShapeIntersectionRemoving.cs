@@ -973,7 +973,7 @@ namespace Lorderia.Framework.Algorithms
 							// The root is checked by rebuilding the point on both curves. If the
 							// direct angle misses, the angle π away is tried, because the
 							// back-substitution can pick the wrong branch.
-							double oppositeAngle = angle + 3.1415926535897931;
+							double oppositeAngle = angle + Math.PI;
 							angle = MathUtil.GetAngleInZeroTo2PI(((float)angle));
 							oppositeAngle = MathUtil.GetAngleInZeroTo2PI(((float)oppositeAngle));
 							LorderiaPoint arcPoint = new LorderiaPoint();

@@ -62,7 +62,7 @@ namespace Lorderia.Framework.Shapes
                 this.sweepPositive = false;
             }
             // Only a sweep strictly greater than pi counts as a large arc, so exactly pi is small.
-            if (Math.Abs((float) sweepAngle) > 3.1415926535897931)
+            if (Math.Abs((float) sweepAngle) > Math.PI)
             {
                 this.largeArc = true;
             }
@@ -227,7 +227,7 @@ namespace Lorderia.Framework.Shapes
             {
                 this.sweepPositive = false;
             }
-            if (Math.Abs(t_ellipArc.SweepAngle) > 3.1415926535897931)
+            if (Math.Abs(t_ellipArc.SweepAngle) > Math.PI)
             {
                 this.largeArc = true;
             }
@@ -269,7 +269,7 @@ namespace Lorderia.Framework.Shapes
             }
             else
             {
-                direction = (float) (Math.Atan2((double) (shape.RatioMinorMajor * Math.Cos((double) endAngle)), -Math.Sin((double) endAngle)) + 3.1415926535897931 + shape.AxisAngle);
+                direction = (float) (Math.Atan2((double) (shape.RatioMinorMajor * Math.Cos((double) endAngle)), -Math.Sin((double) endAngle)) + Math.PI + shape.AxisAngle);
             }
             return direction;
         }

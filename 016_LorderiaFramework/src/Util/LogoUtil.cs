@@ -610,7 +610,7 @@ namespace Lorderia.Framework.Util
                             // Segment count grows with the swept angle: (ceil(|sweep|/π * 12) + 1)
                             // * 6. Example: a sweep of π/2 gives (6 + 1) * 6 = 42 segments (84
                             // points), and a full turn gives 150.
-                            int num5 = (((int) Math.Ceiling((double) (Math.Abs((double) (arc.SweepAngle / 3.1415926535897931)) * 12.0))) + 1) * 6;
+                            int num5 = (((int) Math.Ceiling((double) (Math.Abs((double) (arc.SweepAngle / Math.PI)) * 12.0))) + 1) * 6;
                             for (int i = 0; i < num5; i++)
                             {
                                 // Each segment stores both of its end points, so adjacent segments
@@ -699,7 +699,7 @@ namespace Lorderia.Framework.Util
                         // Uses the same segment count as the untransformed version. Arc points are
                         // computed in logo space and only then transformed, so any shear or scale
                         // in the matrix applies to the arc as well.
-                        int num13 = (((int) Math.Ceiling((double) (Math.Abs((double) (arc.SweepAngle / 3.1415926535897931)) * 12.0))) + 1) * 6;
+                        int num13 = (((int) Math.Ceiling((double) (Math.Abs((double) (arc.SweepAngle / Math.PI)) * 12.0))) + 1) * 6;
                         for (int j = 0; j < num13; j++)
                         {
                             float num14 = arc.CenterPoint.X + (arc.MajorLength * ((float) Math.Cos((double) (arc.StartAngle + ((arc.SweepAngle * j) / num13)))));
@@ -778,7 +778,7 @@ namespace Lorderia.Framework.Util
                     num2 += cbnData[i + 2];
                     if (arc != null)
                     {
-                        int num13 = (((int) Math.Ceiling((double) (Math.Abs((double) (arc.SweepAngle / 3.1415926535897931)) * 12.0))) + 1) * 6;
+                        int num13 = (((int) Math.Ceiling((double) (Math.Abs((double) (arc.SweepAngle / Math.PI)) * 12.0))) + 1) * 6;
                         for (int j = 0; j < num13; j++)
                         {
                             float num14 = arc.CenterPoint.X + (arc.MajorLength * ((float) Math.Cos((double) (arc.StartAngle + ((arc.SweepAngle * j) / num13)))));
@@ -1058,18 +1058,18 @@ namespace Lorderia.Framework.Util
                     startAngle = Math.Atan2((double) -y, (double) -x);
                     while (startAngle < 0.0)
                     {
-                        startAngle += 2.0 * 3.1415926535897931;
+                        startAngle += 2.0 * Math.PI;
                     }
                     endAngle = Math.Atan2((double) (num2 - y), (double) (num - x));
                     // Clockwise arcs get a sweep in (-2π, 0]: raise the end above the start, then
                     // lower it to at or below the start.
                     while (startAngle > endAngle)
                     {
-                        endAngle += 2.0 * 3.1415926535897931;
+                        endAngle += 2.0 * Math.PI;
                     }
                     while (startAngle < endAngle)
                     {
-                        endAngle -= 2.0 * 3.1415926535897931;
+                        endAngle -= 2.0 * Math.PI;
                     }
                     arc.StartAngle = (float) startAngle;
                     arc.SweepAngle = (float) (endAngle - startAngle);
@@ -1079,13 +1079,13 @@ namespace Lorderia.Framework.Util
                     startAngle = Math.Atan2((double) -y, (double) -x);
                     while (startAngle < 0.0)
                     {
-                        startAngle += 2.0 * 3.1415926535897931;
+                        startAngle += 2.0 * Math.PI;
                     }
                     endAngle = Math.Atan2((double) (num2 - y), (double) (num - x));
                     // Counterclockwise arcs get a sweep in [0, 2π).
                     while (endAngle < startAngle)
                     {
-                        endAngle += 2.0 * 3.1415926535897931;
+                        endAngle += 2.0 * Math.PI;
                     }
                     arc.StartAngle = (float) startAngle;
                     arc.SweepAngle = (float) (endAngle - startAngle);
