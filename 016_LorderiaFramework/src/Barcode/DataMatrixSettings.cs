@@ -218,9 +218,9 @@ namespace Lorderia.Framework.Barcode
         {
             // Versions above 10.03 and below 10.04 write nothing at all; 10.04 and later add quiet
             // zone and border width after the hatch pattern.
-            if (serializeVersion > 10.03f)
+            if (serializeVersion > LorderiaVersion.Version1003)
             {
-                if (serializeVersion >= 10.04f)
+                if (serializeVersion >= LorderiaVersion.Version1004)
                 {
                     writer.Write((short) this.BarcodeType);
                     Framework.Serialize.SerializeHelper.SerializeStringAsBytes(writer, this.m_strText);

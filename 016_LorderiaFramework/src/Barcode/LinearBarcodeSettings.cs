@@ -198,8 +198,8 @@ namespace Lorderia.Framework.Barcode {
         /// width at the end.
         /// </summary>
         public override void Serialize(BinaryWriter writer, float serializeVersion) {
-            if (serializeVersion > 10.03f) {
-                if (serializeVersion >= 10.04f) {
+            if (serializeVersion > LorderiaVersion.Version1003) {
+                if (serializeVersion >= LorderiaVersion.Version1004) {
                     writer.Write((Int16)this.BarcodeType);
                     SerializeHelper.SerializeStringAsBytes(writer, this.strBarcodeText);
                     writer.Write(this.m_fBarcodeHeight);
@@ -245,8 +245,8 @@ namespace Lorderia.Framework.Barcode {
         /// </summary>
         public override void Deserialize(BinaryReader reader, float deserializeVersion) {
             m_bool1 = true;
-            if (deserializeVersion > 10.03f) {
-                if (deserializeVersion >= 10.04f) {
+            if (deserializeVersion > LorderiaVersion.Version1003) {
+                if (deserializeVersion >= LorderiaVersion.Version1004) {
                     this.m_BarcodeType = (BarcodeType)reader.ReadInt16();
                     this.strBarcodeText = SerializeHelper.DeserializeStringAsBytes(reader);
                     this.m_fBarcodeHeight = reader.ReadSingle();

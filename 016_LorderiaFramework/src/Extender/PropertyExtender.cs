@@ -34,7 +34,7 @@ namespace Lorderia.Framework.Extender
         {
             // Format up to version 10.02: key as a plain string, an Int32 type code, then the
             // value; type -1 marks a primitive value.
-            if (deserializeVersion <= 10.02f)
+            if (deserializeVersion <= LorderiaVersion.Version1002)
             {
                 for (int i = 0; i < count; i++)
                 {
@@ -72,7 +72,7 @@ namespace Lorderia.Framework.Extender
         /// <param name="serializeVersion">版本号</param>
         private void SerializeLegacy(BinaryWriter writer, float serializeVersion)
         {
-            if (serializeVersion <= 10.02f)
+            if (serializeVersion <= LorderiaVersion.Version1002)
             {
                 IDictionaryEnumerator dictionaryEnumerator = m_hashtable.GetEnumerator();
                 // The count is written before the loop so the reader knows how many entries
@@ -191,11 +191,11 @@ namespace Lorderia.Framework.Extender
 		{
             IDictionaryEnumerator dictionaryEnumerator = m_hashtable.GetEnumerator();
 			// Versions above 10.02 and below 10.03 write nothing at all, not even the count.
-			if(serializeVersion <= 10.02f)
+			if(serializeVersion <= LorderiaVersion.Version1002)
 			{
 				this.SerializeLegacy(writer, serializeVersion);
 			}
-			else if(serializeVersion >= 10.03f)
+			else if(serializeVersion >= LorderiaVersion.Version1003)
 			{
 				writer.Write (m_hashtable.Count);
 				while(dictionaryEnumerator.MoveNext ())
@@ -224,11 +224,11 @@ namespace Lorderia.Framework.Extender
 			// The count is read for every version, so the legacy reader gets it passed in rather
 			// than reading it again.
 			int Nums = reader.ReadInt32 ();
-			if(deserializeVersion<=10.02f)
+			if(deserializeVersion<=LorderiaVersion.Version1002)
 			{
 				this.DeserializeLegacy(reader, deserializeVersion, Nums);
 			}
-			else if(deserializeVersion>=10.03f)
+			else if(deserializeVersion>=LorderiaVersion.Version1003)
 			{
 				for(int i=0;i<Nums;i++)
 				{

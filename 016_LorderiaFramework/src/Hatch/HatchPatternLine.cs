@@ -291,7 +291,7 @@ namespace Lorderia.Framework.Hatch
     public override void Serialize(BinaryWriter writer, float serializeVersion)
       {
         //See if this is an older file version and if we need to use the original serializer
-        if (serializeVersion <= 10.01f)
+        if (serializeVersion <= LorderiaVersion.Version1001)
           {
             writer.Write(m_BorderGap);
             writer.Write(m_Spacing);
@@ -303,7 +303,7 @@ namespace Lorderia.Framework.Hatch
             writer.Write((int) m_LineStyle);
             writer.Write((int) m_OffsetAlgorithm);
           }
-        else if (serializeVersion >= 10.02f)
+        else if (serializeVersion >= LorderiaVersion.Version1002)
           {
         writer.Write(m_BorderGap);
         writer.Write(m_Spacing);
@@ -318,7 +318,7 @@ namespace Lorderia.Framework.Hatch
           }
         
         //Ver 18.0-0 needs the following
-        if (serializeVersion >= 30.0f)
+        if (serializeVersion >= LorderiaVersion.Version3000)
           writer.Write(ApplySmoothing);
       }
 
@@ -331,7 +331,7 @@ namespace Lorderia.Framework.Hatch
     public override void Deserialize(BinaryReader reader, float deserializeVersion)
       {
         //Version 10.00 and 10.01 only
-        if (deserializeVersion <= 10.01f)
+        if (deserializeVersion <= LorderiaVersion.Version1001)
           {
             m_BorderGap = reader.ReadSingle();
             m_Spacing = reader.ReadSingle();
@@ -346,7 +346,7 @@ namespace Lorderia.Framework.Hatch
             m_WithOffset = true; //this used to default to true
           }
         //Version 10.02 and up
-        else if (deserializeVersion >= 10.02f)
+        else if (deserializeVersion >= LorderiaVersion.Version1002)
       {
         m_BorderGap = reader.ReadSingle();
         m_Spacing = reader.ReadSingle();
@@ -362,7 +362,7 @@ namespace Lorderia.Framework.Hatch
       }
 
         //Ver 18.0+ only
-        if (deserializeVersion >= 30.0f)
+        if (deserializeVersion >= LorderiaVersion.Version3000)
           ApplySmoothing = reader.ReadBoolean();
       }
   }

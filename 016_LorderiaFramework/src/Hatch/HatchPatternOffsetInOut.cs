@@ -193,7 +193,7 @@ namespace Lorderia.Framework.Hatch
         writer.Write((int) m_OffsetAlgorithm);
 
         //Ver-18.0 needs the following...
-        if (serializeVersion >= 30.0f)
+        if (serializeVersion >= LorderiaVersion.Version3000)
             writer.Write(ApplySmoothing);
       }
 
@@ -213,7 +213,7 @@ namespace Lorderia.Framework.Hatch
         m_OffsetAlgorithm = (HatchOffsetAlgorithm) reader.ReadInt32();
 
         //Ver-18.0 needs the following...
-        if (deserializeVersion >= 30.0f)
+        if (deserializeVersion >= LorderiaVersion.Version3000)
             ApplySmoothing = reader.ReadBoolean();
       }
   }

@@ -509,9 +509,9 @@ namespace Lorderia.Framework
         {
             // A version above 10.02 and below 10.03, for example 10.025, matches neither branch.
             // In that case nothing is written.
-            if (serializeVersion <= 10.02f)
+            if (serializeVersion <= LorderiaVersion.Version1002)
             { Serial500(writer, serializeVersion); }
-            else if (serializeVersion >= 10.03f)
+            else if (serializeVersion >= LorderiaVersion.Version1003)
             {
                 writer.Write((int)unitType);
                 writer.Write(customUnitsPerInch);
@@ -530,9 +530,9 @@ namespace Lorderia.Framework
         {
             // This uses the same version split as Serialize. A version strictly between 10.02 and
             // 10.03 reads nothing and leaves the fields unchanged.
-            if (deserializeVersion <= 10.02f)
+            if (deserializeVersion <= LorderiaVersion.Version1002)
             { Deserialize500(reader, deserializeVersion); }
-            else if (deserializeVersion >= 10.03f)
+            else if (deserializeVersion >= LorderiaVersion.Version1003)
             {
                 // The int is cast to UnitType without a range check, so unknown values are kept as
                 // they are. The ratio and name are read as stored rather than derived from the

@@ -10,7 +10,7 @@ namespace Lorderia.Framework.Serialize
         /// </summary>
         private static void WriteLegacyString(BinaryWriter writer, float version, string value)
         {
-            if (version <= 10.02f)
+            if (version <= LorderiaVersion.Version1002)
             {
                 writer.Write(value);
             }
@@ -132,9 +132,9 @@ namespace Lorderia.Framework.Serialize
                 writer.Write(12);
                 // Strings use length-prefixed UTF-16 from version 10.03, and the BinaryWriter
                 // string form up to 10.02. A version between the two writes only the tag.
-                if (serializeVersion > 10.02f)
+                if (serializeVersion > LorderiaVersion.Version1002)
                 {
-                    if (serializeVersion >= 10.03f)
+                    if (serializeVersion >= LorderiaVersion.Version1003)
                     {
                         SerializeStringAsBytes(writer, (string) data);
                     }

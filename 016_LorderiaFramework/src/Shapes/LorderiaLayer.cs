@@ -561,12 +561,12 @@ namespace Lorderia.Framework.Shapes
         /// <param name="serializeVersion"></param>
         public void Serialize(BinaryWriter writer, float serializeVersion)
         {
-            if (serializeVersion <= 10.02f)
+            if (serializeVersion <= LorderiaVersion.Version1002)
             {
                 NoDeserialize(writer, serializeVersion);
                 return;
             }
-            if (serializeVersion >= 10.03f)
+            if (serializeVersion >= LorderiaVersion.Version1003)
             {
                 writer.Write((int)layerFlag);
                 writer.Write(angle);
@@ -612,12 +612,12 @@ namespace Lorderia.Framework.Shapes
         /// <param name="deserializeVersion"></param>
         public void Deserialize(BinaryReader reader, float deserializeVersion)
         {
-            if (deserializeVersion <= 10.02f)
+            if (deserializeVersion <= LorderiaVersion.Version1002)
             {
                 NoSerialize(reader, deserializeVersion);
                 return;
             }
-            if (deserializeVersion >= 10.03f)
+            if (deserializeVersion >= LorderiaVersion.Version1003)
             {
                 layerFlag = (LorderiaLayerFlags)reader.ReadInt32();
                 angle = reader.ReadSingle();

@@ -501,7 +501,7 @@ namespace Lorderia.Framework.Shapes
         /// </summary>
         private void LogoFunc1(BinaryReader binaryReader, float fileVersion)
         {
-            if (fileVersion <= 10.02f)
+            if (fileVersion <= LorderiaVersion.Version1002)
             {
                 base.Deserialize(binaryReader, fileVersion);
                 m_nHeight = binaryReader.ReadSingle();
@@ -553,7 +553,7 @@ namespace Lorderia.Framework.Shapes
         /// </summary>
         private void LogoFunc2(BinaryWriter binaryWriter, float serializeVersion)
         {
-            if (serializeVersion <= 10.02f)
+            if (serializeVersion <= LorderiaVersion.Version1002)
             {
                 base.Serialize(binaryWriter, serializeVersion);
                 binaryWriter.Write(m_nHeight);
@@ -685,11 +685,11 @@ namespace Lorderia.Framework.Shapes
         public override void Serialize(BinaryWriter writer, float serializeVersion)
         {
             // Versions between 10.02 and 10.03 match neither branch and write nothing.
-            if (serializeVersion <= 10.02f)
+            if (serializeVersion <= LorderiaVersion.Version1002)
             {
                 LogoFunc2(writer, serializeVersion);
             }
-            else if (serializeVersion >= 10.03f)
+            else if (serializeVersion >= LorderiaVersion.Version1003)
             {
                 base.Serialize(writer, serializeVersion);
                 writer.Write(m_nHeight);
@@ -750,11 +750,11 @@ namespace Lorderia.Framework.Shapes
         public override void Deserialize(BinaryReader reader, float deserializeVersion)
         {
             m_bUpdate = true;
-            if (deserializeVersion <= 10.02f)
+            if (deserializeVersion <= LorderiaVersion.Version1002)
             {
                 LogoFunc1(reader, deserializeVersion);
             }
-            else if (deserializeVersion >= 10.03f)
+            else if (deserializeVersion >= LorderiaVersion.Version1003)
             {
                 base.Deserialize(reader, deserializeVersion);
                 m_nHeight = reader.ReadSingle();

@@ -603,7 +603,7 @@ namespace Lorderia.Framework.Shapes
 
         private void DeserializeLegacy(System.IO.BinaryReader _binaryReader, float version)
         {
-            if (version <= 10.02f)
+            if (version <= LorderiaVersion.Version1002)
             {
                 base.Deserialize(_binaryReader, version);
 
@@ -641,7 +641,7 @@ namespace Lorderia.Framework.Shapes
 
         private void SerializeLegacy(System.IO.BinaryWriter _binaryWriter, float version)
         {
-            if (version <= 10.02f)
+            if (version <= LorderiaVersion.Version1002)
             {
                 base.Serialize(_binaryWriter, version);
 
@@ -785,13 +785,13 @@ namespace Lorderia.Framework.Shapes
         /// <param name="serializeVersion">准备序列化的对象的版本。</param>
         public override void Serialize(System.IO.BinaryWriter writer, float serializeVersion)
         {
-            if (serializeVersion <= 10.02f)
+            if (serializeVersion <= LorderiaVersion.Version1002)
             {
                 SerializeLegacy(writer, serializeVersion);
             }
             else
             {
-                if (serializeVersion >= 10.03f)
+                if (serializeVersion >= LorderiaVersion.Version1003)
                 {
                     base.Serialize(writer, serializeVersion);
 
@@ -833,13 +833,13 @@ namespace Lorderia.Framework.Shapes
         /// <param name="deserializeVersion">二进制文件的版本。</param>
         public override void Deserialize(System.IO.BinaryReader reader, float deserializeVersion)
         {
-            if (deserializeVersion <= 10.02f)
+            if (deserializeVersion <= LorderiaVersion.Version1002)
             {
                 DeserializeLegacy(reader, deserializeVersion);
             }
             else
             {
-                if (deserializeVersion >= 10.03f)
+                if (deserializeVersion >= LorderiaVersion.Version1003)
                 {
                     base.Deserialize(reader, deserializeVersion);
 

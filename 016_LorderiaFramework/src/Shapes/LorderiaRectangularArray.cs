@@ -444,7 +444,7 @@ namespace Lorderia.Framework.Shapes
             writer.Write(this.columnOffset);
 
             //V21.2
-            if (serializeVersion >= 21.02f)
+            if (serializeVersion >= LorderiaVersion.Version2102)
             {
                 writer.Write((int)this.CellScanDirection);
                 writer.Write((int)this.ArrayScanDirection);
@@ -488,7 +488,7 @@ namespace Lorderia.Framework.Shapes
             this.columnOffset = reader.ReadSingle();
 
             //V21.2
-            if (deserializeVersion >= 21.02f)
+            if (deserializeVersion >= LorderiaVersion.Version2102)
             {
                 this.CellScanDirection = (RectangularArrayCellScanningDirection)reader.ReadInt32();
                 this.ArrayScanDirection = (RectangularArrayScanningDirection)reader.ReadInt32();

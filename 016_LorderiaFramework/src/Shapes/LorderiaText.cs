@@ -726,11 +726,11 @@ namespace Lorderia.Framework.Shapes
         {
             // Versions up to 10.02 use the legacy layout. A version strictly between 10.02 and
             // 10.03 matches neither branch, and nothing is written.
-            if (serializeVersion <= 10.02f)
+            if (serializeVersion <= LorderiaVersion.Version1002)
             {
                 this.SerializeLegacy(writer, serializeVersion);
             }
-            else if (serializeVersion >= 10.03f)
+            else if (serializeVersion >= LorderiaVersion.Version1003)
             {
                 base.Serialize(writer, serializeVersion);
                 // The name is written with the helper string format, while the legacy path writes
@@ -768,11 +768,11 @@ namespace Lorderia.Framework.Shapes
         #endregion
         public override void Deserialize(System.IO.BinaryReader reader, float deserializeVersion)
         {
-            if (deserializeVersion <= 10.02f)
+            if (deserializeVersion <= LorderiaVersion.Version1002)
             {
                 this.DeserializeLegacy(reader, deserializeVersion);
             }
-            else if (deserializeVersion >= 10.03f)
+            else if (deserializeVersion >= LorderiaVersion.Version1003)
             {
                 base.Deserialize(reader, deserializeVersion);
 

@@ -466,7 +466,7 @@ namespace Lorderia.Framework.Shapes
 		    // The version is read as a float, and 10.01f and 10.02f are compared as float
 		    // literals; the branch taken decides how units are read.
 		    float versionNumber = reader.ReadSingle();
-		    if (versionNumber <= 10.01f)
+		    if (versionNumber <= LorderiaVersion.Version1001)
 		    {
 			    // Files up to version 10.01 store units as a bare Int32 unit type; newer files let
 			    // Unit read its own layout.
@@ -495,7 +495,7 @@ namespace Lorderia.Framework.Shapes
 			    // already loaded to resolve shapes.
 			    shapeAssociations.Deserialize(this, reader, versionNumber);			    
 		    }
-		    else if (versionNumber >= 10.02f)
+		    else if (versionNumber >= LorderiaVersion.Version1002)
 		    {
 			    // Versions 10.02 and later let Unit read its own fields. A version between 10.01
 			    // and 10.02 matches neither branch and reads nothing further.

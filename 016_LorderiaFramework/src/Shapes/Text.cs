@@ -902,11 +902,11 @@ namespace Lorderia.Framework.Shapes
         {
             // Only versions up to 10.02 and from 10.03 up are handled. A version strictly between
             // those two writes nothing at all.
-            if (serializeVersion <= 10.02f)
+            if (serializeVersion <= LorderiaVersion.Version1002)
             {
                 SerializeVer10000(writer,serializeVersion);
             }
-            else if (serializeVersion >= 10.03f)
+            else if (serializeVersion >= LorderiaVersion.Version1003)
             {
                 base.Serialize(writer, serializeVersion);
                 // From 10.03 on, strings go through SerializeHelper byte encoding instead of
@@ -970,11 +970,11 @@ namespace Lorderia.Framework.Shapes
         {
             // The version ranges and field order must match Serialize exactly. A version between
             // 10.02 and 10.03 reads nothing and leaves the shape unchanged.
-            if (deserializeVersion <= 10.02f)
+            if (deserializeVersion <= LorderiaVersion.Version1002)
             {
                 DeserializeVer11000(reader,deserializeVersion);
             }
-            else if (deserializeVersion >= 10.03f)
+            else if (deserializeVersion >= LorderiaVersion.Version1003)
             {
                 base.Deserialize(reader, deserializeVersion);
                 m_textString = SerializeHelper.DeserializeStringAsBytes(reader);

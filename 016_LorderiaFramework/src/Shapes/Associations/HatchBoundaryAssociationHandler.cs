@@ -61,12 +61,12 @@ namespace Lorderia.Framework.Shapes.Associations
         /// <param name="serializeVersion">The serialize version.</param>
         public void Serialize(ShapeDocument shapeDocument, BinaryWriter writer, float serializeVersion)
         {
-            if (serializeVersion == 10f)
+            if (serializeVersion == LorderiaVersion.Version1000)
             {
                 writer.Write(m_associatedShape.Id);
                 writer.Write(m_dependentShape.Id);
             }
-            else if (serializeVersion >= 10.01f)
+            else if (serializeVersion >= LorderiaVersion.Version1001)
             {
                 CompositeIndex associatedShapeIndex = shapeDocument.FindShapeIndex(m_associatedShape);
                 CompositeIndex dependentShapeIndex = shapeDocument.FindShapeIndex(m_dependentShape);
@@ -83,7 +83,7 @@ namespace Lorderia.Framework.Shapes.Associations
         /// <param name="deserializeVersion">The deserialize version.</param>
         public void Deserialize(ShapeDocument shapeDocument, BinaryReader reader, float deserializeVersion)
         {
-            if (deserializeVersion == 10f)
+            if (deserializeVersion == LorderiaVersion.Version1000)
             {
                 int associatedShapeId = reader.ReadInt32();
                 int dependentShapeId = reader.ReadInt32();
@@ -104,7 +104,7 @@ namespace Lorderia.Framework.Shapes.Associations
 
                 ((LorderiaHatch)m_associatedShape).AddBoundaryShapes(boundaryShapes);
             }
-            else if (deserializeVersion >= 10.01f)
+            else if (deserializeVersion >= LorderiaVersion.Version1001)
             {
                 CompositeIndex associatedShapeIndex = new CompositeIndex();
                 CompositeIndex dependentShapeIndex = new CompositeIndex();

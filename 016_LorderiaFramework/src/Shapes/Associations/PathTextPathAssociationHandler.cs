@@ -55,7 +55,7 @@ namespace Lorderia.Framework.Shapes.Associations
         public void Deserialize(ShapeDocument shapeDocument, BinaryReader reader, float deserializeVersion)
         {
             // 10 is tested first because it also satisfies <= 10.01.
-            if (deserializeVersion == 10f)
+            if (deserializeVersion == LorderiaVersion.Version1000)
             {
                 int indexShape1 = reader.ReadInt32();
                 int indexShape2 = reader.ReadInt32();
@@ -67,7 +67,7 @@ namespace Lorderia.Framework.Shapes.Associations
                     this.m_Num1 = PathTextUtil.FindLengthOfShape(m_lorderiaShape2);
                 }
             }
-            else if (deserializeVersion <= 10.01f)
+            else if (deserializeVersion <= LorderiaVersion.Version1001)
             {
                 CompositeIndex indexShape1 = new CompositeIndex();
                 CompositeIndex indexShape2 = new CompositeIndex();
@@ -81,7 +81,7 @@ namespace Lorderia.Framework.Shapes.Associations
                 ((LorderiaPathText)m_lorderiaShape1).Path = m_lorderiaShape2;
                 this.m_Num1 = PathTextUtil.FindLengthOfShape(m_lorderiaShape2);
             }
-            else if (deserializeVersion >= 10.03f)
+            else if (deserializeVersion >= LorderiaVersion.Version1003)
             {
                 CompositeIndex indexShape1 = new CompositeIndex();
                 CompositeIndex indexShape2 = new CompositeIndex();
@@ -112,14 +112,14 @@ namespace Lorderia.Framework.Shapes.Associations
         /// </summary>
         public void Serialize(ShapeDocument shapeDocument, BinaryWriter writer, float serializeVersion)
         {
-            if (serializeVersion == 10f)
+            if (serializeVersion == LorderiaVersion.Version1000)
             {
                 // Version 10 writes shape Ids, and Deserialize reads them back as the index given
                 // to FindShape.
                 writer.Write(this.m_lorderiaShape1.Id);
                 writer.Write(m_lorderiaShape2.Id);
             }
-            else if (serializeVersion <= 10.01f)
+            else if (serializeVersion <= LorderiaVersion.Version1001)
             {
                 CompositeIndex indexShape1 = shapeDocument.FindShapeIndex(m_lorderiaShape1);
                 CompositeIndex indexShape2 = shapeDocument.FindShapeIndex(m_lorderiaShape2);
@@ -127,7 +127,7 @@ namespace Lorderia.Framework.Shapes.Associations
                 indexShape1.Serialize(writer, serializeVersion);
                 indexShape2.Serialize(writer, serializeVersion);
             }
-            else if (serializeVersion >= 10.03f)
+            else if (serializeVersion >= LorderiaVersion.Version1003)
             {
                 CompositeIndex indexShape1 = shapeDocument.FindShapeIndex(m_lorderiaShape1);
                 CompositeIndex indexShape2 = shapeDocument.FindShapeIndex(m_lorderiaShape2);
