@@ -406,18 +406,18 @@ namespace Lorderia.Framework.Shapes
         {
             if (m_bUpdate && (CbnLowerLeftCorner != null) && (CbnUpperRightCorner != null))
             {
-                float num = 0f;
-                float num2 = 0f;
-                List<PointF> list = new List<PointF>();
+                float penX = 0f;
+                float penY = 0f;
+                List<PointF> points = new List<PointF>();
                 int index = 0;
                 // Walks the outline codes: 40 is a relative move, 41 a relative line, 42 a
                 // relative arc. Each record is 3 floats, or 5 for an arc, which adds 2 more before
                 // the shared step of 3.
                 while (index < m_dataArray.Length)
                 {
-                    double num4;
-                    double num5;
-                    int num6;
+                    double x;
+                    double y;
+                    int step;
                     float code = m_dataArray[index];
                     // Stops at a record whose operands would run past the end of the array, so a
                     // truncated array yields the points read so far instead of an index exception.
@@ -431,42 +431,42 @@ namespace Lorderia.Framework.Shapes
                     {
                         // A line adds its start and end as a separate pair, so the list holds
                         // segment pairs rather than one connected path.
-                        list.Add(new PointF(num, num2));
-                        num += m_dataArray[index + 1];
-                        num2 += m_dataArray[index + 2];
-                        list.Add(new PointF(num, num2));
+                        points.Add(new PointF(penX, penY));
+                        penX += m_dataArray[index + 1];
+                        penY += m_dataArray[index + 2];
+                        points.Add(new PointF(penX, penY));
                     }
                     else if (m_dataArray[index] == 40f)
                     {
-                        num += m_dataArray[index + 1];
-                        num2 += m_dataArray[index + 2];
+                        penX += m_dataArray[index + 1];
+                        penY += m_dataArray[index + 2];
                     }
                     else if (m_dataArray[index] == 42f)
                     {
                         // The arc is built from the current pen position before the pen is
                         // advanced by the same first two operands, so this call has to come before
                         // the two additions below.
-                        LorderiaEllipticalArc arc = LogoUtil.ArcFromCbn(num, num2, m_dataArray[index + 1], m_dataArray[index + 2], m_dataArray[index + 3], m_dataArray[index + 4]);
-                        num += m_dataArray[index + 1];
-                        num2 += m_dataArray[index + 2];
+                        LorderiaEllipticalArc arc = LogoUtil.ArcFromCbn(penX, penY, m_dataArray[index + 1], m_dataArray[index + 2], m_dataArray[index + 3], m_dataArray[index + 4]);
+                        penX += m_dataArray[index + 1];
+                        penY += m_dataArray[index + 2];
                         if (arc != null)
                         {
                             // The sweep is split into 50 equal steps; for example, a sweep of 1.5
                             // gives a step of 0.03. The loop adds 50 points, and the end point is
                             // added after it, giving 51 points per arc.
-                            float num3 = arc.SweepAngle / 50f;
-                            for (num6 = 0; num6 < 50; num6++)
+                            float sweepStep = arc.SweepAngle / 50f;
+                            for (step = 0; step < 50; step++)
                             {
                                 // StartAngle and SweepAngle go straight into Math.Cos and
                                 // Math.Sin, so they are used as radians. Only MajorLength is used
                                 // for both axes, so the arc is drawn as circular.
-                                num4 = arc.CenterPoint.X + (arc.MajorLength * Math.Cos((double)(arc.StartAngle + (num6 * num3))));
-                                num5 = arc.CenterPoint.Y + (arc.MajorLength * Math.Sin((double)(arc.StartAngle + (num6 * num3))));
-                                list.Add(new PointF((float)num4, (float)num5));
+                                x = arc.CenterPoint.X + (arc.MajorLength * Math.Cos(arc.StartAngle + (step * sweepStep)));
+                                y = arc.CenterPoint.Y + (arc.MajorLength * Math.Sin(arc.StartAngle + (step * sweepStep)));
+                                points.Add(new PointF((float)x, (float)y));
                             }
-                            num4 = arc.CenterPoint.X + (arc.MajorLength * Math.Cos((double)(arc.StartAngle + arc.SweepAngle)));
-                            num5 = arc.CenterPoint.Y + (arc.MajorLength * Math.Sin((double)(arc.StartAngle + arc.SweepAngle)));
-                            list.Add(new PointF((float)num4, (float)num5));
+                            x = arc.CenterPoint.X + (arc.MajorLength * Math.Cos(arc.StartAngle + arc.SweepAngle));
+                            y = arc.CenterPoint.Y + (arc.MajorLength * Math.Sin(arc.StartAngle + arc.SweepAngle));
+                            points.Add(new PointF((float)x, (float)y));
                         }
                         // Together with the shared step of 3 below, this moves the index past an
                         // arc record of 5 floats.
@@ -474,7 +474,7 @@ namespace Lorderia.Framework.Shapes
                     }
                     index += 3;
                 }
-                PointF[] tfArray = list.ToArray();
+                PointF[] tfArray = points.ToArray();
                 // Append order matters: move the outline's lower-left corner to the origin, then
                 // mirror, then slant, then move it to Location. Mirroring after the first
                 // translate flips the outline about its own left edge.
@@ -575,8 +575,7 @@ namespace Lorderia.Framework.Shapes
                     float[] numArray = m_dataArray;
                     for (int i = 0; i < numArray.Length; i++)
                     {
-                        float num2 = numArray[i];
-                        binaryWriter.Write(num2);
+                        binaryWriter.Write(numArray[i]);
                     }
                 }
                 if (m_LocalPoint == null)
@@ -709,8 +708,7 @@ namespace Lorderia.Framework.Shapes
                     float[] numArray = m_dataArray;
                     for (int i = 0; i < numArray.Length; i++)
                     {
-                        float num2 = numArray[i];
-                        writer.Write(num2);
+                        writer.Write(numArray[i]);
                     }
                 }
                 if (m_LocalPoint == null)
