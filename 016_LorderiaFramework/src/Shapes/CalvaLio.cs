@@ -209,30 +209,30 @@ namespace Lorderia.Framework.Shapes
             // Radii are converted to turns of the spiral, radius/pitch. Inner 0.5 and pitch 0.1
             // give 5 turns. Pitch must be non-zero, and a negative pitch changes the sign of every
             // ratio.
-            float num = this.m_fVal2 / this.m_fVal1;
-            float num2 = this.m_fVal3 / this.m_fVal1;
+            float innerTurns = this.m_fVal2 / this.m_fVal1;
+            float outerTurns = this.m_fVal3 / this.m_fVal1;
             // Both branches walk from the inner radius to the outer one. They differ only in the
             // sign of Y.
             if (!this.m_bool1)
             {
-                float num3 = this.m_fVal3 * (float)Math.Cos((double)this.m_fVal4);
-                float num4 = this.m_fVal3 * (float)Math.Sin((double)this.m_fVal4);
-                // Phase offset chosen so that at t = num2 the angle 2π·num2 + offset equals Angle,
+                float outerX = this.m_fVal3 * (float)Math.Cos((double)this.m_fVal4);
+                float outerY = this.m_fVal3 * (float)Math.Sin((double)this.m_fVal4);
+                // Phase offset chosen so that at t = outerTurns the angle 2π·outerTurns + offset equals Angle,
                 // placing the outer end at Angle radians. Dividing both atan2 arguments by the
                 // same positive value does not change the direction.
-                float num5 = (float)(Math.Atan2((double)(num4 / this.m_fVal1 / num2), (double)(num3 / this.m_fVal1 / num2)) - 2.0 * Math.PI * (double)num2);
-                float num6 = num;
+                float phase = (float)(Math.Atan2((double)(outerY / this.m_fVal1 / outerTurns), (double)(outerX / this.m_fVal1 / outerTurns)) - 2.0 * Math.PI * (double)outerTurns);
+                float turns = innerTurns;
                 while (true)
                 {
-                    double num7 = (double)(this.m_fVal1 * num6) * Math.Cos(2.0 * Math.PI * (double)num6 + (double)num5);
-                    double num8 = (double)(this.m_fVal1 * num6) * Math.Sin(2.0 * Math.PI * (double)num6 + (double)num5);
+                    double x = (double)(this.m_fVal1 * turns) * Math.Cos(2.0 * Math.PI * (double)turns + (double)phase);
+                    double y = (double)(this.m_fVal1 * turns) * Math.Sin(2.0 * Math.PI * (double)turns + (double)phase);
                     // Points are offset by the centre and all keep the centre's Z.
-                    LorderiaPoint item = new LorderiaPoint((float)num7 + this.m_lorderiaPoint.X, (float)num8 + this.m_lorderiaPoint.Y, this.m_lorderiaPoint.Z);
+                    LorderiaPoint item = new LorderiaPoint((float)x + this.m_lorderiaPoint.X, (float)y + this.m_lorderiaPoint.Y, this.m_lorderiaPoint.Z);
                     list.Add(item);
-                    float o = num6;
-                    // Exact float comparison works only because the clamp below assigns num2
+                    float previousTurns = turns;
+                    // Exact float comparison works only because the clamp below assigns outerTurns
                     // itself. Removing the clamp would loop forever.
-                    if (num6 == num2)
+                    if (turns == outerTurns)
                     {
                         break;
                     }
@@ -240,48 +240,48 @@ namespace Lorderia.Framework.Shapes
                     // equal to minimumSegmentSize and solves for t1. For example, pitch 0.1, size
                     // 0.5 and t0 0 give t1 = √(0.5/0.314) ≈ 1.26 turns, which the next check then
                     // cuts to 0.3.
-                    num6 = (float)Math.Sqrt((double)minimumSegmentSize / Math.PI / (double)this.m_fVal1 + (double)(o * o));
+                    turns = (float)Math.Sqrt((double)minimumSegmentSize / Math.PI / (double)this.m_fVal1 + (double)(previousTurns * previousTurns));
                     // Limits each step to 0.3 of a turn. Near the centre the arc-length step would
                     // span a large angle and give a coarse polygon.
-                    if (num6 - o > 0.3f)
+                    if (turns - previousTurns > 0.3f)
                     {
-                        num6 = o + 0.3f;
+                        turns = previousTurns + 0.3f;
                     }
                     // Clamping to the outer value in turns makes the equality test above hit
                     // exactly, so the last point lies on the outer radius and the loop ends.
-                    if (num6 > num2)
+                    if (turns > outerTurns)
                     {
-                        num6 = num2;
+                        turns = outerTurns;
                     }
                 }
             }
             else
             {
-                float num9 = this.m_fVal3 * (float)Math.Cos((double)this.m_fVal4);
-                float num10 = this.m_fVal3 * (float)Math.Sin((double)this.m_fVal4);
-                float num11 = (float)(Math.Atan2((double)(num10 / this.m_fVal1 / num2), (double)(num9 / this.m_fVal1 / num2)) - 2.0 * Math.PI * (double)num2);
-                float num12 = num;
+                float outerX = this.m_fVal3 * (float)Math.Cos((double)this.m_fVal4);
+                float outerY = this.m_fVal3 * (float)Math.Sin((double)this.m_fVal4);
+                float phase = (float)(Math.Atan2((double)(outerY / this.m_fVal1 / outerTurns), (double)(outerX / this.m_fVal1 / outerTurns)) - 2.0 * Math.PI * (double)outerTurns);
+                float turns = innerTurns;
                 while (true)
                 {
-                    double num13 = (double)(this.m_fVal1 * num12) * Math.Cos(2.0 * Math.PI * (double)num12 + (double)num11);
+                    double x = (double)(this.m_fVal1 * turns) * Math.Cos(2.0 * Math.PI * (double)turns + (double)phase);
                     // Negating Y mirrors the counter-clockwise path about the X axis, so the
                     // spiral turns the other way with the same phase.
-                    double num14 = -(double)this.m_fVal1 * (double)num12 * Math.Sin(2.0 * Math.PI * (double)num12 + (double)num11);
-                    LorderiaPoint item2 = new LorderiaPoint((float)num13 + this.m_lorderiaPoint.X, (float)num14 + this.m_lorderiaPoint.Y, this.m_lorderiaPoint.Z);
+                    double y = -(double)this.m_fVal1 * (double)turns * Math.Sin(2.0 * Math.PI * (double)turns + (double)phase);
+                    LorderiaPoint item2 = new LorderiaPoint((float)x + this.m_lorderiaPoint.X, (float)y + this.m_lorderiaPoint.Y, this.m_lorderiaPoint.Z);
                     list.Add(item2);
-                    float o2 = num12;
-                    if (num12 == num2)
+                    float previousTurns = turns;
+                    if (turns == outerTurns)
                     {
                         break;
                     }
-                    num12 = (float)Math.Sqrt((double)minimumSegmentSize / Math.PI / (double)this.m_fVal1 + (double)(o2 * o2));
-                    if (num12 - o2 > 0.3f)
+                    turns = (float)Math.Sqrt((double)minimumSegmentSize / Math.PI / (double)this.m_fVal1 + (double)(previousTurns * previousTurns));
+                    if (turns - previousTurns > 0.3f)
                     {
-                        num12 = o2 + 0.3f;
+                        turns = previousTurns + 0.3f;
                     }
-                    if (num12 > num2)
+                    if (turns > outerTurns)
                     {
-                        num12 = num2;
+                        turns = outerTurns;
                     }
                 }
             }
