@@ -1030,9 +1030,9 @@ namespace EvdeVio.Object.Dialog
 			}
 			else
 			{
-				double num = Convert.ToDouble(textBox_baseX.Text);
+				double inputValue = Convert.ToDouble(textBox_baseX.Text);
 				// The range is inclusive: 1049 is stored, 1049.5 is flagged.
-				if (num < -1049.0 || num > 1049.0)
+				if (inputValue < -1049.0 || inputValue > 1049.0)
 				{
 					errorProvider1.SetError(textBox_baseX, "value should be between -1049 and 1049...");
 				}
@@ -1113,8 +1113,8 @@ namespace EvdeVio.Object.Dialog
 			}
 			else
 			{
-				double num = Convert.ToDouble(textBox_BaseY.Text);
-				if (num < -1049.0 || num > 1049.0)
+				double inputValue = Convert.ToDouble(textBox_BaseY.Text);
+				if (inputValue < -1049.0 || inputValue > 1049.0)
 				{
 					errorProvider1.SetError(textBox_BaseY, "value should be between -1049 and 1049...");
 				}
@@ -1192,9 +1192,9 @@ namespace EvdeVio.Object.Dialog
 			}
 			else
 			{
-				double num = Convert.ToDouble(textBox_StartOffset.Text);
+				double inputValue = Convert.ToDouble(textBox_StartOffset.Text);
 				// Both offsets accept -20.108 to 20.108 inclusive.
-				if (num < -20.108 || num > 20.108)
+				if (inputValue < -20.108 || inputValue > 20.108)
 				{
 					errorProvider1.SetError(textBox_StartOffset, "value should be between -20.108 and 20.108...");
 				}
@@ -1272,8 +1272,8 @@ namespace EvdeVio.Object.Dialog
 			}
 			else
 			{
-				double num = Convert.ToDouble(textBox_endOffset.Text);
-				if (num < -20.108 || num > 20.108)
+				double inputValue = Convert.ToDouble(textBox_endOffset.Text);
+				if (inputValue < -20.108 || inputValue > 20.108)
 				{
 					errorProvider1.SetError(textBox_endOffset, "value should be between -20.108 and 20.108...");
 				}
@@ -1351,9 +1351,9 @@ namespace EvdeVio.Object.Dialog
 			}
 			else
 			{
-				double num = Convert.ToDouble(textBox_LineReduction.Text);
+				double inputValue = Convert.ToDouble(textBox_LineReduction.Text);
 				// Line reduction accepts -23.548 to 23.548 inclusive.
-				if (num < -23.548 || num > 23.548)
+				if (inputValue < -23.548 || inputValue > 23.548)
 				{
 					errorProvider1.SetError(textBox_LineReduction, "value should be between -23.548 and 23.548...");
 				}
@@ -1538,8 +1538,8 @@ namespace EvdeVio.Object.Dialog
 				errorProvider1.SetError(textBoxX_FillTimes, "Input not valid...");
 				return;
 			}
-			double num = Convert.ToDouble(textBoxX_FillTimes.Text);
-			if (num < 0.0 || num > 999999999.0)
+			double inputValue = Convert.ToDouble(textBoxX_FillTimes.Text);
+			if (inputValue < 0.0 || inputValue > 999999999.0)
 			{
 				errorProvider1.SetError(textBoxX_FillTimes, "value should be greater than or equal to 0 and less than or equals to 999999999...");
 				return;
@@ -1561,10 +1561,10 @@ namespace EvdeVio.Object.Dialog
 			}
 			else
 			{
-				double num = Convert.ToDouble(textBoxX_offsetAngle.Text);
+				double inputValue = Convert.ToDouble(textBoxX_offsetAngle.Text);
 				// Accepts 0 to 100000 inclusive. The same range applies to inward scale and the
 				// first and end line offsets.
-				if (num < 0.0 || num > 100000.0)
+				if (inputValue < 0.0 || inputValue > 100000.0)
 				{
 					errorProvider1.SetError(textBoxX_offsetAngle, "value should be greater than or equal to 0 and less than or equals to 100000...");
 				}
@@ -1584,10 +1584,10 @@ namespace EvdeVio.Object.Dialog
 				e.Handled = true;
 				return;
 			}
-			int num = 0;
-			int num2 = 0;
-			int num3 = -1;
-			bool flag = false;
+			int pointNum = 0;
+			int decimalNum = 0;
+			int pointIndex = -1;
+			bool bPointFound = false;
 			// Only digits, '.' and Backspace pass. There is no '-', which matches the 0 to 100000
 			// range. The loop allows one dot, which may be inserted only with at most two
 			// characters after it: in "12345" a dot is accepted at caret 3, giving "123.45", but
@@ -1601,23 +1601,23 @@ namespace EvdeVio.Object.Dialog
 				{
 					if (textBoxX_offsetAngle.Text[i] == '.')
 					{
-						num++;
-						flag = true;
-						num3 = i;
+						pointNum++;
+						bPointFound = true;
+						pointIndex = i;
 					}
-					if (flag && char.IsNumber(textBoxX_offsetAngle.Text[i]) && e.KeyChar != '\b' && e.KeyChar != '.')
+					if (bPointFound && char.IsNumber(textBoxX_offsetAngle.Text[i]) && e.KeyChar != '\b' && e.KeyChar != '.')
 					{
-						num2++;
+						decimalNum++;
 					}
-					if (num >= 1 && e.KeyChar == '.' && textBoxX_offsetAngle.SelectedText.IndexOf('.') == -1)
-					{
-						e.Handled = true;
-					}
-					if (!flag && e.KeyChar == '.' && textBoxX_offsetAngle.Text.Length - textBoxX_offsetAngle.SelectionStart - textBoxX_offsetAngle.SelectedText.Length > 2)
+					if (pointNum >= 1 && e.KeyChar == '.' && textBoxX_offsetAngle.SelectedText.IndexOf('.') == -1)
 					{
 						e.Handled = true;
 					}
-					if (num2 == 4 && !(textBoxX_offsetAngle.SelectionStart <= textBoxX_offsetAngle.Text.IndexOf('.')) && textBoxX_offsetAngle.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != '\b')
+					if (!bPointFound && e.KeyChar == '.' && textBoxX_offsetAngle.Text.Length - textBoxX_offsetAngle.SelectionStart - textBoxX_offsetAngle.SelectedText.Length > 2)
+					{
+						e.Handled = true;
+					}
+					if (decimalNum == 4 && !(textBoxX_offsetAngle.SelectionStart <= textBoxX_offsetAngle.Text.IndexOf('.')) && textBoxX_offsetAngle.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != '\b')
 					{
 						e.Handled = true;
 					}
@@ -1637,10 +1637,10 @@ namespace EvdeVio.Object.Dialog
 				e.Handled = true;
 				return;
 			}
-			int num = 0;
-			int num2 = 0;
-			int num3 = -1;
-			bool flag = false;
+			int pointNum = 0;
+			int decimalNum = 0;
+			int pointIndex = -1;
+			bool bPointFound = false;
 			// Same key rules as textBoxX_offsetAngle_KeyPress: one dot, at most four decimals, no
 			// sign.
 			if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == '\b' || e.KeyChar == '.')
@@ -1650,23 +1650,23 @@ namespace EvdeVio.Object.Dialog
 				{
 					if (textBoxX_inwardScale.Text[i] == '.')
 					{
-						num++;
-						flag = true;
-						num3 = i;
+						pointNum++;
+						bPointFound = true;
+						pointIndex = i;
 					}
-					if (flag && char.IsNumber(textBoxX_inwardScale.Text[i]) && e.KeyChar != '\b' && e.KeyChar != '.')
+					if (bPointFound && char.IsNumber(textBoxX_inwardScale.Text[i]) && e.KeyChar != '\b' && e.KeyChar != '.')
 					{
-						num2++;
+						decimalNum++;
 					}
-					if (num >= 1 && e.KeyChar == '.' && textBoxX_inwardScale.SelectedText.IndexOf('.') == -1)
-					{
-						e.Handled = true;
-					}
-					if (!flag && e.KeyChar == '.' && textBoxX_inwardScale.Text.Length - textBoxX_inwardScale.SelectionStart - textBoxX_inwardScale.SelectedText.Length > 2)
+					if (pointNum >= 1 && e.KeyChar == '.' && textBoxX_inwardScale.SelectedText.IndexOf('.') == -1)
 					{
 						e.Handled = true;
 					}
-					if (num2 == 4 && !(textBoxX_inwardScale.SelectionStart <= textBoxX_inwardScale.Text.IndexOf('.')) && textBoxX_inwardScale.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != '\b')
+					if (!bPointFound && e.KeyChar == '.' && textBoxX_inwardScale.Text.Length - textBoxX_inwardScale.SelectionStart - textBoxX_inwardScale.SelectedText.Length > 2)
+					{
+						e.Handled = true;
+					}
+					if (decimalNum == 4 && !(textBoxX_inwardScale.SelectionStart <= textBoxX_inwardScale.Text.IndexOf('.')) && textBoxX_inwardScale.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != '\b')
 					{
 						e.Handled = true;
 					}
@@ -1690,8 +1690,8 @@ namespace EvdeVio.Object.Dialog
 			}
 			else
 			{
-				double num = Convert.ToDouble(textBoxX_inwardScale.Text);
-				if (num < 0.0 || num > 100000.0)
+				double inputValue = Convert.ToDouble(textBoxX_inwardScale.Text);
+				if (inputValue < 0.0 || inputValue > 100000.0)
 				{
 					errorProvider1.SetError(textBoxX_inwardScale, "value should be greater than or equal to 0 and less than or equals to 100000...");
 				}
@@ -1715,8 +1715,8 @@ namespace EvdeVio.Object.Dialog
 			}
 			else
 			{
-				double num = Convert.ToDouble(textBoxX_firstLineOffset.Text);
-				if (num < 0.0 || num > 100000.0)
+				double inputValue = Convert.ToDouble(textBoxX_firstLineOffset.Text);
+				if (inputValue < 0.0 || inputValue > 100000.0)
 				{
 					errorProvider1.SetError(textBoxX_firstLineOffset, "value should be greater than or equal to 0 and less than or equals to 100000...");
 				}
@@ -1736,10 +1736,10 @@ namespace EvdeVio.Object.Dialog
 				e.Handled = true;
 				return;
 			}
-			int num = 0;
-			int num2 = 0;
-			int num3 = -1;
-			bool flag = false;
+			int pointNum = 0;
+			int decimalNum = 0;
+			int pointIndex = -1;
+			bool bPointFound = false;
 			// Same key rules as textBoxX_offsetAngle_KeyPress.
 			if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == '\b' || e.KeyChar == '.')
 			{
@@ -1748,23 +1748,23 @@ namespace EvdeVio.Object.Dialog
 				{
 					if (textBoxX_firstLineOffset.Text[i] == '.')
 					{
-						num++;
-						flag = true;
-						num3 = i;
+						pointNum++;
+						bPointFound = true;
+						pointIndex = i;
 					}
-					if (flag && char.IsNumber(textBoxX_firstLineOffset.Text[i]) && e.KeyChar != '\b' && e.KeyChar != '.')
+					if (bPointFound && char.IsNumber(textBoxX_firstLineOffset.Text[i]) && e.KeyChar != '\b' && e.KeyChar != '.')
 					{
-						num2++;
+						decimalNum++;
 					}
-					if (num >= 1 && e.KeyChar == '.' && textBoxX_firstLineOffset.SelectedText.IndexOf('.') == -1)
-					{
-						e.Handled = true;
-					}
-					if (!flag && e.KeyChar == '.' && textBoxX_firstLineOffset.Text.Length - textBoxX_firstLineOffset.SelectionStart - textBoxX_firstLineOffset.SelectedText.Length > 2)
+					if (pointNum >= 1 && e.KeyChar == '.' && textBoxX_firstLineOffset.SelectedText.IndexOf('.') == -1)
 					{
 						e.Handled = true;
 					}
-					if (num2 == 4 && !(textBoxX_firstLineOffset.SelectionStart <= textBoxX_firstLineOffset.Text.IndexOf('.')) && textBoxX_firstLineOffset.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != '\b')
+					if (!bPointFound && e.KeyChar == '.' && textBoxX_firstLineOffset.Text.Length - textBoxX_firstLineOffset.SelectionStart - textBoxX_firstLineOffset.SelectedText.Length > 2)
+					{
+						e.Handled = true;
+					}
+					if (decimalNum == 4 && !(textBoxX_firstLineOffset.SelectionStart <= textBoxX_firstLineOffset.Text.IndexOf('.')) && textBoxX_firstLineOffset.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != '\b')
 					{
 						e.Handled = true;
 					}
@@ -1809,10 +1809,10 @@ namespace EvdeVio.Object.Dialog
 				e.Handled = true;
 				return;
 			}
-			int num = 0;
-			int num2 = 0;
-			int num3 = -1;
-			bool flag = false;
+			int pointNum = 0;
+			int decimalNum = 0;
+			int pointIndex = -1;
+			bool bPointFound = false;
 			// Same key rules as textBoxX_offsetAngle_KeyPress.
 			if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == '\b' || e.KeyChar == '.')
 			{
@@ -1821,23 +1821,23 @@ namespace EvdeVio.Object.Dialog
 				{
 					if (textBoxX_endLineOffset.Text[i] == '.')
 					{
-						num++;
-						flag = true;
-						num3 = i;
+						pointNum++;
+						bPointFound = true;
+						pointIndex = i;
 					}
-					if (flag && char.IsNumber(textBoxX_endLineOffset.Text[i]) && e.KeyChar != '\b' && e.KeyChar != '.')
+					if (bPointFound && char.IsNumber(textBoxX_endLineOffset.Text[i]) && e.KeyChar != '\b' && e.KeyChar != '.')
 					{
-						num2++;
+						decimalNum++;
 					}
-					if (num >= 1 && e.KeyChar == '.' && textBoxX_endLineOffset.SelectedText.IndexOf('.') == -1)
-					{
-						e.Handled = true;
-					}
-					if (!flag && e.KeyChar == '.' && textBoxX_endLineOffset.Text.Length - textBoxX_endLineOffset.SelectionStart - textBoxX_endLineOffset.SelectedText.Length > 2)
+					if (pointNum >= 1 && e.KeyChar == '.' && textBoxX_endLineOffset.SelectedText.IndexOf('.') == -1)
 					{
 						e.Handled = true;
 					}
-					if (num2 == 4 && !(textBoxX_endLineOffset.SelectionStart <= textBoxX_endLineOffset.Text.IndexOf('.')) && textBoxX_endLineOffset.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != '\b')
+					if (!bPointFound && e.KeyChar == '.' && textBoxX_endLineOffset.Text.Length - textBoxX_endLineOffset.SelectionStart - textBoxX_endLineOffset.SelectedText.Length > 2)
+					{
+						e.Handled = true;
+					}
+					if (decimalNum == 4 && !(textBoxX_endLineOffset.SelectionStart <= textBoxX_endLineOffset.Text.IndexOf('.')) && textBoxX_endLineOffset.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != '\b')
 					{
 						e.Handled = true;
 					}
@@ -1861,8 +1861,8 @@ namespace EvdeVio.Object.Dialog
 			}
 			else
 			{
-				double num = Convert.ToDouble(textBoxX_endLineOffset.Text);
-				if (num < 0.0 || num > 100000.0)
+				double inputValue = Convert.ToDouble(textBoxX_endLineOffset.Text);
+				if (inputValue < 0.0 || inputValue > 100000.0)
 				{
 					errorProvider1.SetError(textBoxX_endLineOffset, "value should be greater than or equal to 0 and less than or equals to 100000...");
 				}
