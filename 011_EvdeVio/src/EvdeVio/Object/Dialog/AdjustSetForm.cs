@@ -213,7 +213,7 @@ namespace EvdeVio.Object.Dialog
                 // switch in the cell-changed handler.
                 for (int i = 0; i < this.m_adjustParaTotalNumbers; i++)
                 {
-                    int num2 = this.dataGridViewX1.Rows.Add();
+                    this.dataGridViewX1.Rows.Add();
                     this.dataGridViewX1.Rows[i].HeaderCell.Value = this.m_paraNameArr[i];
                 }
                 string path = AppDomain.CurrentDomain.BaseDirectory + @"AdjustForm.json";
@@ -252,8 +252,8 @@ namespace EvdeVio.Object.Dialog
                         // Suppresses the cell-changed handler while writing stored values into the
                         // grid.
                         this.m_bUserChange = true;
-                        int num6 = this.dataGridViewX1.Rows.Count - 1;
-                        for (int m = 0; m < num6; m++)
+                        int rowCount = this.dataGridViewX1.Rows.Count - 1;
+                        for (int m = 0; m < rowCount; m++)
                         {
                             this.dataGridViewX1.Rows[m].Cells[k].Value = this.m_CurrentGradeStrArr[m];
                         }
@@ -294,8 +294,8 @@ namespace EvdeVio.Object.Dialog
                     this.m_CurrentGradeStrArr[10] = (struct3.m_NegativeScaleX * 100f).ToString();
                     this.m_CurrentGradeStrArr[11] = (struct3.m_PositiveScaleY * 100f).ToString();
                     this.m_CurrentGradeStrArr[12] = (struct3.m_NegativeScaleY * 100f).ToString();
-                    int num7 = this.dataGridViewX1.Rows.Count - 1;
-                    for (int n = 0; n < num7; n++)
+                    int rowCount = this.dataGridViewX1.Rows.Count - 1;
+                    for (int n = 0; n < rowCount; n++)
                     {
                         this.dataGridViewX1.Rows[n].Cells[0].Value = this.m_CurrentGradeStrArr[n];
                     }
@@ -381,8 +381,8 @@ namespace EvdeVio.Object.Dialog
                 this.m_CurrentGradeStrArr[12] = (item.m_NegativeScaleY * 100f).ToString();
                 // The grid has one extra row beyond the 13 parameters, likely the new-row
                 // placeholder, so only Count - 1 rows are filled.
-                int num3 = this.dataGridViewX1.Rows.Count - 1;
-                for (int i = 0; i < num3; i++)
+                int rowCount = this.dataGridViewX1.Rows.Count - 1;
+                for (int i = 0; i < rowCount; i++)
                 {
                     this.dataGridViewX1.Rows[i].Cells[this.m_TotaladjustGrade - 1].Value = this.m_CurrentGradeStrArr[i];
                 }
@@ -485,21 +485,21 @@ namespace EvdeVio.Object.Dialog
                         // exclusive at both ends.
                         if (0 == row)
                         {
-                            float num9 = (float)Convert.ToDouble(view.SelectedCells[0].Value);
+                            float boxArea = (float)Convert.ToDouble(view.SelectedCells[0].Value);
                             // The first level's upper bound is the mark spacing, truncated to an
                             // integer. With a spacing of 100.7, the first box must stay below 100.
-                            int num10 = (int)this.dMarkArea;
+                            int maxBoxArea = (int)this.dMarkArea;
                             if (0 == view.SelectedCells[0].ColumnIndex)
                             {
-                                int num11 = 0;
+                                int nextBoxArea = 0;
                                 if (view.Columns.Count > 1)
                                 {
-                                    num11 = Convert.ToInt32(view.Rows[0].Cells[1].Value);
+                                    nextBoxArea = Convert.ToInt32(view.Rows[0].Cells[1].Value);
                                 }
                                 // The right-hand neighbour is read as an integer while the new
                                 // value is a float. A first level of 50.5 next to a second level
                                 // of 50 is therefore accepted.
-                                if ((num11 >= num9) || (num9 >= num10))
+                                if ((nextBoxArea >= boxArea) || (boxArea >= maxBoxArea))
                                 {
                                     MessageBox.Show(DialogResource.OutOfNumber);
                                     // Puts back the box size stored for this level, so the cell
@@ -511,22 +511,22 @@ namespace EvdeVio.Object.Dialog
                                     // The struct is a value type, so it is edited as a copy and
                                     // then written back to index 0.
                                     AdjustParameterStruct struct2 = this.m_adjustList[0];
-                                    struct2.m_boxArea = num9;
+                                    struct2.m_boxArea = boxArea;
                                     this.m_adjustList.RemoveAt(0);
                                     this.m_adjustList.Insert(0, struct2);
                                 }
                             }
                             else
                             {
-                                int num12 = 0;
+                                int nextBoxArea = 0;
                                 if (view.Columns.Count > (view.SelectedCells[0].ColumnIndex + 1))
                                 {
-                                    num12 = Convert.ToInt32(view.Rows[0].Cells[view.SelectedCells[0].ColumnIndex + 1].Value);
+                                    nextBoxArea = Convert.ToInt32(view.Rows[0].Cells[view.SelectedCells[0].ColumnIndex + 1].Value);
                                 }
                                 // The lower bound is the next column's cell, or 0 when this is the
                                 // last level. The upper bound is the stored box size of the level
                                 // to its left.
-                                if ((num12 >= num9) || (num9 >= this.m_adjustList[view.SelectedCells[0].ColumnIndex - 1].m_boxArea))
+                                if ((nextBoxArea >= boxArea) || (boxArea >= this.m_adjustList[view.SelectedCells[0].ColumnIndex - 1].m_boxArea))
                                 {
                                     view.SelectedCells[0].Value = this.m_adjustList[currentSelectGrade - 1].m_boxArea.ToString();
                                     MessageBox.Show(DialogResource._19);
@@ -534,7 +534,7 @@ namespace EvdeVio.Object.Dialog
                                 else
                                 {
                                     AdjustParameterStruct struct3 = this.m_adjustList[currentSelectGrade - 1];
-                                    struct3.m_boxArea = num9;
+                                    struct3.m_boxArea = boxArea;
                                     this.m_adjustList[currentSelectGrade - 1] = struct3;
                                 }
                             }
