@@ -51,23 +51,23 @@ namespace EvdeVio.Object.Dialog
             
             
             bool IsHere = false;
-            string str = "";
+            string laserName = "";
             // A missing laser falls back to the same default name used below.
             if (GlobalManager.HM_GlobalData._SystemParam.m_laserSet.m_laser == null)
             {
-                str = "IPG Laser";
+                laserName = "IPG Laser";
             }
             else
             {
-                str = GlobalManager.HM_GlobalData._SystemParam.m_laserSet.m_laser.laserName;
+                laserName = GlobalManager.HM_GlobalData._SystemParam.m_laserSet.m_laser.laserName;
             }
             // The loop does not stop at a match, so if the list holds duplicate names the last
             // matching index is selected.
             for (int i=0; i<comboBox_lasertype.Items.Count; i++)
             {
-                if (comboBox_lasertype.Items[i].ToString() == str)
+                if (comboBox_lasertype.Items[i].ToString() == laserName)
                 {
-                    comboBox_lasertype.Text = str;
+                    comboBox_lasertype.Text = laserName;
                     comboBox_lasertype.SelectedIndex = i;
                     IsHere = true;
                 }

@@ -26,25 +26,25 @@ namespace EvdeVio.Object.Dialog
         private void AddComboxItemPulse(string laserName)
         {
             comboBoxEx_pulseWidth_MP.Items.Clear();
-            int[] numArray = new int[] { 
+            int[] mpPulseWidths = new int[] { 
                 4, 8, 14, 20, 30, 50, 100, 200
              };
-            int[] numArray2 = new int[] {
+            int[] jptPulseWidths = new int[] {
                 1,2,4,6,8,12,20,30,45,60,80,100,150,200,250,350,500
             };
-            int[] numArray3 = numArray;
+            int[] pulseWidths = mpPulseWidths;
             if (laserName == "MP Laser")
             {
-                numArray3 = numArray;
+                pulseWidths = mpPulseWidths;
             }
             else if (laserName == "JPT")
             {
-                numArray3 = numArray2;
+                pulseWidths = jptPulseWidths;
             }
-            for (int i = 0; i < numArray3.Length; i++)
+            for (int i = 0; i < pulseWidths.Length; i++)
             {
                 ComboItem newItem = new ComboItem();
-                newItem.Text = numArray3[i].ToString();
+                newItem.Text = pulseWidths[i].ToString();
                 newItem.TextAlignment = StringAlignment.Center;
                 this.comboBoxEx_pulseWidth_MP.Items.Add(newItem);
             }
@@ -52,58 +52,58 @@ namespace EvdeVio.Object.Dialog
 
         private void buttonX1_Click(object sender, EventArgs e)
         {
-            bool flag = false;
+            bool bHasError = false;
             foreach (Control control in this.tabItem6.AttachedControl.Controls)
             {
                 if (((control is DevComponents.DotNetBar.Controls.TextBoxX) && (this.errorProvider1.GetError(control) != "")) && (this.errorProvider1.GetError(control) != ""))
                 {
-                    flag = true;
+                    bHasError = true;
                 }
             }
-            foreach (Control control2 in this.groupPanel7.Controls)
+            foreach (Control control in this.groupPanel7.Controls)
             {
-                if (((control2 is DevComponents.DotNetBar.Controls.TextBoxX) && (this.errorProvider1.GetError(control2) != "")) && (this.errorProvider1.GetError(control2) != ""))
+                if (((control is DevComponents.DotNetBar.Controls.TextBoxX) && (this.errorProvider1.GetError(control) != "")) && (this.errorProvider1.GetError(control) != ""))
                 {
-                    flag = true;
+                    bHasError = true;
                 }
             }
-            foreach (Control control3 in this.groupPanel8.Controls)
+            foreach (Control control in this.groupPanel8.Controls)
             {
-                if (((control3 is DevComponents.DotNetBar.Controls.TextBoxX) && (this.errorProvider1.GetError(control3) != "")) && (this.errorProvider1.GetError(control3) != ""))
+                if (((control is DevComponents.DotNetBar.Controls.TextBoxX) && (this.errorProvider1.GetError(control) != "")) && (this.errorProvider1.GetError(control) != ""))
                 {
-                    flag = true;
+                    bHasError = true;
                 }
             }
-            foreach (Control control4 in this.groupPanel15.Controls)
+            foreach (Control control in this.groupPanel15.Controls)
             {
                 this.textBoxX_DocSignal.Text = "0.1";
-                if (((control4 is DevComponents.DotNetBar.Controls.TextBoxX) && (this.errorProvider1.GetError(control4) != "")) && (this.errorProvider1.GetError(control4) != ""))
+                if (((control is DevComponents.DotNetBar.Controls.TextBoxX) && (this.errorProvider1.GetError(control) != "")) && (this.errorProvider1.GetError(control) != ""))
                 {
-                    flag = true;
+                    bHasError = true;
                 }
             }
-            foreach (Control control5 in this.tabItem4.AttachedControl.Controls)
+            foreach (Control control in this.tabItem4.AttachedControl.Controls)
             {
-                if (((control5 is DevComponents.DotNetBar.Controls.TextBoxX) && (this.errorProvider1.GetError(control5) != "")) && (this.errorProvider1.GetError(control5) != ""))
+                if (((control is DevComponents.DotNetBar.Controls.TextBoxX) && (this.errorProvider1.GetError(control) != "")) && (this.errorProvider1.GetError(control) != ""))
                 {
-                    flag = true;
+                    bHasError = true;
                 }
             }
-            foreach (Control control6 in this.groupPanel4.Controls)
+            foreach (Control control in this.groupPanel4.Controls)
             {
-                if (((((control6 is DevComponents.DotNetBar.Controls.TextBoxX) || (control6 is IntegerInput)) && (this.errorProvider1.GetError(control6) != "")) && (this.errorProvider1.GetError(control6) != "")) && (this.errorProvider1.GetError(control6) != ""))
+                if (((((control is DevComponents.DotNetBar.Controls.TextBoxX) || (control is IntegerInput)) && (this.errorProvider1.GetError(control) != "")) && (this.errorProvider1.GetError(control) != "")) && (this.errorProvider1.GetError(control) != ""))
                 {
-                    flag = true;
+                    bHasError = true;
                 }
             }
-            foreach (Control control7 in this.groupPanel15.Controls)
+            foreach (Control control in this.groupPanel15.Controls)
             {
-                if (((control7 is DevComponents.DotNetBar.Controls.TextBoxX) && (this.errorProvider1.GetError(control7) != "")) && (this.errorProvider1.GetError(control7) != ""))
+                if (((control is DevComponents.DotNetBar.Controls.TextBoxX) && (this.errorProvider1.GetError(control) != "")) && (this.errorProvider1.GetError(control) != ""))
                 {
-                    flag = true;
+                    bHasError = true;
                 }
             }
-            if (!flag)
+            if (!bHasError)
             {
                 base.DialogResult = DialogResult.OK;
                 this.Get_TextBox_Value();
@@ -160,14 +160,14 @@ namespace EvdeVio.Object.Dialog
         {
             string baseDirectory = AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
             string[] directories = Directory.GetDirectories(baseDirectory);
-            foreach (string str2 in directories)
+            foreach (string directory in directories)
             {
-                if (Directory.Exists(str2) && (str2 == (baseDirectory + @"LaserInfo")))
+                if (Directory.Exists(directory) && (directory == (baseDirectory + @"LaserInfo")))
                 {
-                    DirectoryInfo info = new DirectoryInfo(str2);
-                    foreach (FileInfo info2 in info.GetFiles("*.Ini"))
+                    DirectoryInfo info = new DirectoryInfo(directory);
+                    foreach (FileInfo file in info.GetFiles("*.Ini"))
                     {
-                        info2.Delete();
+                        file.Delete();
                     }
                 }
             }
@@ -177,16 +177,16 @@ namespace EvdeVio.Object.Dialog
         {
             string baseDirectory = AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
             string[] directories = Directory.GetDirectories(baseDirectory);
-            foreach (string str2 in directories)
+            foreach (string directory in directories)
             {
-                if (Directory.Exists(str2) && (str2 == (baseDirectory + @"LaserInfo")))
+                if (Directory.Exists(directory) && (directory == (baseDirectory + @"LaserInfo")))
                 {
-                    DirectoryInfo info = new DirectoryInfo(str2);
-                    foreach (FileInfo info2 in info.GetFiles("*.Ini"))
+                    DirectoryInfo info = new DirectoryInfo(directory);
+                    foreach (FileInfo file in info.GetFiles("*.Ini"))
                     {
-                        if (info2.Name == (filename + ".Ini"))
+                        if (file.Name == (filename + ".Ini"))
                         {
-                            info2.Delete();
+                            file.Delete();
                         }
                     }
                 }
@@ -382,9 +382,9 @@ namespace EvdeVio.Object.Dialog
         {
             string baseDirectory = AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
             string[] directories = Directory.GetDirectories(baseDirectory);
-            foreach (string str2 in directories)
+            foreach (string directory in directories)
             {
-                if (Directory.Exists(str2) && (str2 == (baseDirectory + @"LaserInfo")))
+                if (Directory.Exists(directory) && (directory == (baseDirectory + @"LaserInfo")))
                 {
                     return true;
                 }
@@ -397,16 +397,16 @@ namespace EvdeVio.Object.Dialog
         {
             string baseDirectory = AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
             string[] directories = Directory.GetDirectories(baseDirectory);
-            foreach (string str2 in directories)
+            foreach (string directory in directories)
             {
-                if (Directory.Exists(str2) && (str2 == (baseDirectory + @"LaserInfo")))
+                if (Directory.Exists(directory) && (directory == (baseDirectory + @"LaserInfo")))
                 {
                     DirectoryInfo info = new DirectoryInfo(baseDirectory + "LaserInfo");
                     FileInfo[] files = info.GetFiles("*.Ini");
                     for (int i = 0; i < files.Length; i++)
                     {
-                        FileInfo info2 = files[i];
-                        Stream serializationStream = File.Open(baseDirectory + @"LaserInfo\" + info2.Name, FileMode.Open);
+                        FileInfo file = files[i];
+                        Stream serializationStream = File.Open(baseDirectory + @"LaserInfo\" + file.Name, FileMode.Open);
                         BinaryFormatter formatter = new BinaryFormatter();
                         GlobalManager.Laser item = (GlobalManager.Laser)formatter.Deserialize(serializationStream);
                         serializationStream.Close();
@@ -423,49 +423,49 @@ namespace EvdeVio.Object.Dialog
             string baseDirectory = AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
             string[] directories = Directory.GetDirectories(baseDirectory);
             this.comboBox_lasertype.Sorted = false;
-            bool flag2 = false;
-            bool flag3 = false;
-            bool flag4 = false;
-            bool flag5 = false;
-            foreach (string str2 in directories)
+            bool bCO2Exists = false;
+            bool bIPGExists = false;
+            bool bYAGExists = false;
+            bool bMPExists = false;
+            foreach (string directory in directories)
             {
-                if (Directory.Exists(str2) && (str2 == (baseDirectory + @"LaserInfo")))
+                if (Directory.Exists(directory) && (directory == (baseDirectory + @"LaserInfo")))
                 {
-                    DirectoryInfo info = new DirectoryInfo(str2);
-                    foreach (FileInfo info2 in info.GetFiles("*.Ini"))
+                    DirectoryInfo info = new DirectoryInfo(directory);
+                    foreach (FileInfo file in info.GetFiles("*.Ini"))
                     {
-                        if (info2.Name == "CO2 Laser.Ini")
+                        if (file.Name == "CO2 Laser.Ini")
                         {
-                            flag2 = true;
+                            bCO2Exists = true;
                         }
-                        if (info2.Name == "MP Laser.Ini")
+                        if (file.Name == "MP Laser.Ini")
                         {
-                            flag5 = true;
+                            bMPExists = true;
                         }
-                        if (info2.Name == "IPG Laser.Ini")
+                        if (file.Name == "IPG Laser.Ini")
                         {
-                            flag3 = true;
+                            bIPGExists = true;
                         }
-                        if (info2.Name == "YAG Laser.Ini")
+                        if (file.Name == "YAG Laser.Ini")
                         {
-                            flag4 = true;
+                            bYAGExists = true;
                         }
                     }
                 }
             }
-            if (!flag3)
+            if (!bIPGExists)
             {
                 this.Add_Laser(laserlist[0]);
             }
-            if (!flag5)
+            if (!bMPExists)
             {
                 this.Add_Laser(laserlist[1]);
             }
-            if (!flag2)
+            if (!bCO2Exists)
             {
                 this.Add_Laser(laserlist[2]);
             }
-            if (!flag4)
+            if (!bYAGExists)
             {
                 this.Add_Laser(laserlist[3]);
             }
@@ -473,9 +473,9 @@ namespace EvdeVio.Object.Dialog
 
         public void Add_Laser(GlobalManager.Laser laser)
         {
-            string str = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + @"LaserInfo\" + laser.laserName + ".Ini";
+            string filePath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + @"LaserInfo\" + laser.laserName + ".Ini";
             this.LaserParameter_Ducument_Exist();
-            Stream serializationStream = File.Open(str, FileMode.Create);
+            Stream serializationStream = File.Open(filePath, FileMode.Create);
             new BinaryFormatter().Serialize(serializationStream, laser);
             serializationStream.Close();
         }
@@ -508,18 +508,18 @@ namespace EvdeVio.Object.Dialog
         public void Reback_ComboBox()
         {
             this.comboBox_lasertype.Items.Clear();
-            bool flag = true;
+            bool bSelectMissing = true;
             for (int i = 0; i < this.m_laserList.Count; i++)
             {
                 this.comboBox_lasertype.Items.Add(this.m_laserList[i].laserName);
                 if (this.m_laserList[i].laserName == this.m_SelectName)
                 {
-                    flag = false;
+                    bSelectMissing = false;
                     this.Add_Display_Control(this.m_laserList[i]);
                     this.m_CurrectLaser = this.m_laserList[i];
                 }
             }
-            if (!flag)
+            if (!bSelectMissing)
             {
                 for (int j = 0; j < this.comboBox_lasertype.Items.Count; j++)
                 {
