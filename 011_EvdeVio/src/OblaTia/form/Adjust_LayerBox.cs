@@ -120,8 +120,8 @@ namespace OblaTia.form
             // File layout is one LayerBoxStruct header followed by structUdmPos records. The count
             // uses integer division, so trailing bytes shorter than a full record are ignored. A
             // file shorter than the header gives a count of zero or less.
-            int num = (fileLen - structHeaderLen) / structLen;
-            StructObj = new structUdmPos[num];
+            int recordCount = (fileLen - structHeaderLen) / structLen;
+            StructObj = new structUdmPos[recordCount];
             byte[] bytes = new byte[fileLen];
             fs.Read(bytes, 0, fileLen);
             byte[] bytesHeader = new byte[structHeaderLen];
@@ -244,26 +244,26 @@ namespace OblaTia.form
         {
             dataGridViewX1.Rows.Clear();
  
-            // Grid size. The grid holds 2*num+1 rows, running from +num*fIncre down to
-            // -num*fIncre, so the middle row is z = 0. For example, heightZ 10 and fIncre 1 give
-            // num = ceil(5) = 5, which is 11 rows from 5 to -5. With heightZ 3 and fIncre 1, num =
+            // Grid size. The grid holds 2*halfRows+1 rows, running from +halfRows*fIncre down to
+            // -halfRows*fIncre, so the middle row is z = 0. For example, heightZ 10 and fIncre 1 give
+            // halfRows = ceil(5) = 5, which is 11 rows from 5 to -5. With heightZ 3 and fIncre 1, halfRows =
             // ceil(1.5) = 2, so the table covers ±2 rather than ±1.5.
-            int num = (int)Math.Ceiling(layerBoxStruct.heightZ / layerBoxStruct.fIncre * 0.5);
-            for (int i = num; i >= -num; i--)
+            int halfRows = (int)Math.Ceiling(layerBoxStruct.heightZ / layerBoxStruct.fIncre * 0.5);
+            for (int i = halfRows; i >= -halfRows; i--)
             {
                 dataGridViewX1.Rows.Add();
 
-                dataGridViewX1.Rows[num - i].HeaderCell.Value = (num - i).ToString();
-                dataGridViewX1.Rows[num - i].Cells[0].Value = i * layerBoxStruct.fIncre;
-                dataGridViewX1.Rows[num - i].Cells[1].Value = 0f;
-                dataGridViewX1.Rows[num - i].Cells[2].Value = 0f;
+                dataGridViewX1.Rows[halfRows - i].HeaderCell.Value = (halfRows - i).ToString();
+                dataGridViewX1.Rows[halfRows - i].Cells[0].Value = i * layerBoxStruct.fIncre;
+                dataGridViewX1.Rows[halfRows - i].Cells[1].Value = 0f;
+                dataGridViewX1.Rows[halfRows - i].Cells[2].Value = 0f;
                 // The z = 0 row is the reference. Its X and Y are preset to boxSize and it is
                 // locked, so its correction ratio is always exactly 1.
                 if (i == 0)
                 {
-                    dataGridViewX1.Rows[num - i].Cells[1].Value = layerBoxStruct.boxSize;
-                    dataGridViewX1.Rows[num - i].Cells[2].Value = layerBoxStruct.boxSize;
-                    dataGridViewX1.Rows[num - i].ReadOnly = true;
+                    dataGridViewX1.Rows[halfRows - i].Cells[1].Value = layerBoxStruct.boxSize;
+                    dataGridViewX1.Rows[halfRows - i].Cells[2].Value = layerBoxStruct.boxSize;
+                    dataGridViewX1.Rows[halfRows - i].ReadOnly = true;
                 }
             }
             dataGridViewX1.Rows[0].Selected = true;

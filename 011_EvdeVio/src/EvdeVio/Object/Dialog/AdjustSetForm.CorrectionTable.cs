@@ -499,25 +499,25 @@ namespace EvdeVio.Object.Dialog
                 }
                 else
                 {
-                    // num is the half-width of the box in half-cells, rounded up to an even
+                    // halfWidth is the half-width of the box in half-cells, rounded up to an even
                     // number, so (i1+64)/2 lands on whole grid indices. Example: region 128, box
-                    // 40 gives m = 1 and num = 20, which covers indices 22..42. A box wider than
+                    // 40 gives m = 1 and halfWidth = 20, which covers indices 22..42. A box wider than
                     // the region is limited to the whole 65x65 table.
                     m = dRegionSize / 128;
-                    int num = (int)Math.Ceiling((m_adjustList[index].m_boxArea / 2) / m);
-                    if (num % 2 != 0)
+                    int halfWidth = (int)Math.Ceiling((m_adjustList[index].m_boxArea / 2) / m);
+                    if (halfWidth % 2 != 0)
                     {
-                        num++;
+                        halfWidth++;
                     }
-                    if (num > 64)
+                    if (halfWidth > 64)
                     {
-                        num = 64;
+                        halfWidth = 64;
                     }
                     // Later entries only replace points inside their own box and keep the earlier
                     // result outside it.
-                    for (int i1 = -num; i1 <= num; i1 += 2)
+                    for (int i1 = -halfWidth; i1 <= halfWidth; i1 += 2)
                     {
-                        for (int j1 = -num; j1 <= num; j1 += 2)
+                        for (int j1 = -halfWidth; j1 <= halfWidth; j1 += 2)
                         {
                             cAdjustTablePointAfter[(i1 + 64) / 2, (j1 + 64) / 2].x = cAdjustTablePointResult[(i1 + 64) / 2, (j1 + 64) / 2].x;
                             cAdjustTablePointAfter[(i1 + 64) / 2, (j1 + 64) / 2].y = cAdjustTablePointResult[(i1 + 64) / 2, (j1 + 64) / 2].y;

@@ -482,14 +482,14 @@ namespace EvdeVio.Object.Dialog
             if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)8 || e.KeyChar == '.')
             {
                 e.Handled = false;
-                int flag = 0;
+                int pointNum = 0;
                 int count = 0;
-                int flag1 = -1;
+                int pointIndex = -1;
                 bool result = false;
                 for (int i = 0; i < textBoxX_CharGap.Text.Length; i++)
                 {
                     if (this.textBoxX_CharGap.Text[i] == '.')
-                    { flag++; result = true; flag1 = i; }
+                    { pointNum++; result = true; pointIndex = i; }
                     if (result)
                     {
                         if (char.IsNumber(this.textBoxX_CharGap.Text[i]) && e.KeyChar != (char)8 && e.KeyChar != '.')
@@ -497,7 +497,7 @@ namespace EvdeVio.Object.Dialog
                     }
                     // A second point is refused unless the selection being replaced holds the
                     // existing one.
-                    if (flag >= 1)
+                    if (pointNum >= 1)
                     {
                         if (e.KeyChar == '.')
                         {
@@ -559,20 +559,20 @@ namespace EvdeVio.Object.Dialog
             if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)8 || e.KeyChar == '.')
             {
                 e.Handled = false;
-                int flag = 0;
+                int pointNum = 0;
                 int count = 0;
-                int flag1 = -1;
+                int pointIndex = -1;
                 bool result = false;
                 for (int i = 0; i < textBox_LineSpace.Text.Length; i++)
                 {
                     if (this.textBox_LineSpace.Text[i] == '.')
-                    { flag++; result = true; flag1 = i; }
+                    { pointNum++; result = true; pointIndex = i; }
                     if (result)
                     {
                         if (char.IsNumber(this.textBox_LineSpace.Text[i]) && e.KeyChar != (char)8 && e.KeyChar != '.')
                         { count++; }
                     }
-                    if (flag >= 1)
+                    if (pointNum >= 1)
                     {
                         if (e.KeyChar == '.')
                         {
@@ -657,20 +657,20 @@ namespace EvdeVio.Object.Dialog
             if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)8 || e.KeyChar == '.')
             {
                 e.Handled = false;
-                int flag = 0;
+                int pointNum = 0;
                 int count = 0;
-                int flag1 = -1;
+                int pointIndex = -1;
                 bool result = false;
                 for (int i = 0; i < comboBoxEx_FontSize.Text.Length; i++)
                 {
                     if (this.comboBoxEx_FontSize.Text[i] == '.')
-                    { flag++; result = true; flag1 = i; }
+                    { pointNum++; result = true; pointIndex = i; }
                     if (result)
                     {
                         if (char.IsNumber(this.comboBoxEx_FontSize.Text[i]) && e.KeyChar != (char)8 && e.KeyChar != '.')
                         { count++; }
                     }
-                    if (flag >= 1)
+                    if (pointNum >= 1)
                     {
                         if (e.KeyChar == '.')
                         {

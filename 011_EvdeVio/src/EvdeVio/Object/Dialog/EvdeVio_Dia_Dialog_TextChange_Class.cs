@@ -693,55 +693,55 @@ namespace EvdeVio.Object.Dialog
         /// <summary>
         /// 判断两个字符串是否相等
         /// </summary>
-        /// <param name="str1">"星期一 或 星期二 或 星期三 或 星期四 或 星期五 或 星期六 或 星期天"</param>
-        /// <param name="str2">对应的数字 "1 或 2 或 3 或 4 或 5 或 6 或 7</param>
+        /// <param name="weekdayName">"星期一 或 星期二 或 星期三 或 星期四 或 星期五 或 星期六 或 星期天"</param>
+        /// <param name="weekdayNumber">对应的数字 "1 或 2 或 3 或 4 或 5 或 6 或 7</param>
         /// <returns></returns>
 
-        private bool IsWeekEqual(string str1, string str2)
+        private bool IsWeekEqual(string weekdayName, string weekdayNumber)
         {
-            // str2 is the weekday as a number from 1 (Monday) to 7. Both 星期日 and 星期天 map to 7. A
-            // str2 that is not a number throws FormatException, and any other str1 returns false.
-            switch (str1)
+            // weekdayNumber is the weekday as a number from 1 (Monday) to 7. Both 星期日 and 星期天 map to 7. A
+            // weekdayNumber that is not a number throws FormatException, and any other weekdayName returns false.
+            switch (weekdayName)
             {
                 case "星期一":
-                    if (str2 != "" && Convert.ToInt32(str2) == 1)
+                    if (weekdayNumber != "" && Convert.ToInt32(weekdayNumber) == 1)
                     {
                         return true;
                     }
                     break;
                 case "星期二":
-                    if (str2 != "" && Convert.ToInt32(str2) == 2)
+                    if (weekdayNumber != "" && Convert.ToInt32(weekdayNumber) == 2)
                     {
                         return true;
                     }
                     break;
                 case "星期三":
-                    if (str2 != "" && Convert.ToInt32(str2) == 3)
+                    if (weekdayNumber != "" && Convert.ToInt32(weekdayNumber) == 3)
                     {
                         return true;
                     }
                     break;
                 case "星期四":
-                    if (str2 != "" && Convert.ToInt32(str2) == 4)
+                    if (weekdayNumber != "" && Convert.ToInt32(weekdayNumber) == 4)
                     {
                         return true;
                     }
                     break;
                 case "星期五":
-                    if (str2 != "" && Convert.ToInt32(str2) == 5)
+                    if (weekdayNumber != "" && Convert.ToInt32(weekdayNumber) == 5)
                     {
                         return true;
                     }
                     break;
                 case "星期六":
-                    if (str2 != "" && Convert.ToInt32(str2) == 6)
+                    if (weekdayNumber != "" && Convert.ToInt32(weekdayNumber) == 6)
                     {
                         return true;
                     }
                     break;
                 case "星期日":
                 case "星期天":
-                    if (str2 != "" && Convert.ToInt32(str2) == 7)
+                    if (weekdayNumber != "" && Convert.ToInt32(weekdayNumber) == 7)
                     {
                         return true;
                     }

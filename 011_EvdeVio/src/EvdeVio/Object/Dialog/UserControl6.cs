@@ -188,17 +188,17 @@ namespace EvdeVio.Object.Dialog
         /// </summary>
         private void textBox_pArrayNum_TextChanged(object sender, EventArgs e)
         {
-            int num = Convert.ToInt32(textBox_pArrayNum.TextBoxValue);
+            int count = Convert.ToInt32(textBox_pArrayNum.TextBoxValue);
             // A count of 0 divides a float by zero, which gives infinity, not an exception.
             if (!textBox_pArraySpace.Enabled)
             {
-                float textBoxValue = textBox_pArrayTotalAngle.TextBoxValue;
-                textBox_pArraySpace.TextBoxValue = textBoxValue / num;
+                float totalAngle = textBox_pArrayTotalAngle.TextBoxValue;
+                textBox_pArraySpace.TextBoxValue = totalAngle / count;
             }
             else if (!textBox_pArrayTotalAngle.Enabled)
             {
-                float textBoxValue = textBox_pArraySpace.TextBoxValue;
-                textBox_pArrayTotalAngle.TextBoxValue = textBoxValue * num;
+                float spacing = textBox_pArraySpace.TextBoxValue;
+                textBox_pArrayTotalAngle.TextBoxValue = spacing * count;
             }
         }
 
@@ -208,21 +208,21 @@ namespace EvdeVio.Object.Dialog
         /// </summary>
         private void textBox_pArraySpace_TextChanged(object sender, EventArgs e)
         {
-            float textBoxValue = textBox_pArraySpace.TextBoxValue;
+            float spacing = textBox_pArraySpace.TextBoxValue;
             if (!textBox_pArrayNum.Enabled)
             {
-                float textBoxValue2 = textBox_pArrayTotalAngle.TextBoxValue;
-                if (textBoxValue == 0f)
+                float totalAngle = textBox_pArrayTotalAngle.TextBoxValue;
+                if (spacing == 0f)
                     return;
-                if (textBoxValue2 / textBoxValue < 0.5)
+                if (totalAngle / spacing < 0.5)
                     textBox_pArrayNum.TextBoxValue = 0.5f;
                 else
-                    textBox_pArrayNum.TextBoxValue = textBoxValue2 / textBoxValue;
+                    textBox_pArrayNum.TextBoxValue = totalAngle / spacing;
             }
             else if (!textBox_pArrayTotalAngle.Enabled)
             {
-                float textBoxValue2 = textBox_pArrayNum.TextBoxValue;
-                textBox_pArrayTotalAngle.TextBoxValue = textBoxValue * textBoxValue2;
+                float count = textBox_pArrayNum.TextBoxValue;
+                textBox_pArrayTotalAngle.TextBoxValue = spacing * count;
             }
         }
 
@@ -232,17 +232,17 @@ namespace EvdeVio.Object.Dialog
         /// </summary>
         private void textBox_pArrayTotalAngle_TextChanged(object sender, EventArgs e)
         {
-            float textBoxValue = textBox_pArrayTotalAngle.TextBoxValue;
-            float textBoxValue2 = textBox_pArraySpace.TextBoxValue;
-            int num = Convert.ToInt32(textBox_pArrayNum.TextBoxValue);
+            float totalAngle = textBox_pArrayTotalAngle.TextBoxValue;
+            float spacing = textBox_pArraySpace.TextBoxValue;
+            int count = Convert.ToInt32(textBox_pArrayNum.TextBoxValue);
             if (!textBox_pArraySpace.Enabled)
-                textBox_pArraySpace.TextBoxValue = textBoxValue / num;
-            else if (!textBox_pArrayNum.Enabled && textBoxValue2 != 0f)
+                textBox_pArraySpace.TextBoxValue = totalAngle / count;
+            else if (!textBox_pArrayNum.Enabled && spacing != 0f)
             {
-                if (textBoxValue / textBoxValue2 < 0.5)
+                if (totalAngle / spacing < 0.5)
                     textBox_pArrayNum.TextBoxValue = 0.5f;
                 else
-                    textBox_pArrayNum.TextBoxValue = textBoxValue / textBoxValue2;
+                    textBox_pArrayNum.TextBoxValue = totalAngle / spacing;
             }
         }
 
@@ -253,10 +253,9 @@ namespace EvdeVio.Object.Dialog
         /// </summary>
         private double Calculate_Relative_Angle()
         {
-            double num = Source_Center_y - (double) m_stPolarArrayData._fPolarArrayCenterY;
-            double num2 = Source_Center_x - (double) m_stPolarArrayData._fPolarArrayCenterX;
-            double num3 = Math.Atan2(num, num2);
-            return num3 / Math.PI * 180.0;
+            double dy = Source_Center_y - m_stPolarArrayData._fPolarArrayCenterY;
+            double dx = Source_Center_x - m_stPolarArrayData._fPolarArrayCenterX;
+            return Math.Atan2(dy, dx) / Math.PI * 180.0;
         }
 
         /// <summary>
