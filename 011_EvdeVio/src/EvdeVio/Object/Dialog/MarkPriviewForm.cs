@@ -802,10 +802,10 @@ namespace EvdeVio.Object.Dialog
             char[] charSeparator = new char[] { ',' };
             // Fixed buffers of 262144 entries are used. A file producing more points throws
             // IndexOutOfRangeException. The unused tail stays zero, and _nRGB is never written.
-            int num = 1024 * 256;
-            PointF[] prct = new PointF[num];
-            int[] _mtypes = new int[num];
-            int[] _nRGB = new int[num];
+            int maxPoints = 1024 * 256;
+            PointF[] prct = new PointF[maxPoints];
+            int[] _mtypes = new int[maxPoints];
+            int[] _nRGB = new int[maxPoints];
             int nIndex = -1;
             // A file whose first line is the "func markPrifix" header uses the subroutine format
             // parsed by AnalysisDataFile. Both streams are closed first because that method
