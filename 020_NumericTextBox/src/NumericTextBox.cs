@@ -20,7 +20,7 @@ namespace NumericTextBox
 		float maximumAllowed = float.MaxValue;
 		float minimumAllowed = float.MinValue;
 
-		bool m_bflag;
+		bool m_bEntering;
         
 		bool allowIntegersOnly = false,negativeNotAllowed = false,zeroNotAllowed = false;
 		System.ComponentModel.IContainer m_IContainer1;
@@ -28,12 +28,12 @@ namespace NumericTextBox
 			
 		string textFormat = "g5";
 		private System.Windows.Forms.Control controlToFocusOnLeave;
-		bool m_bflag2;
+		bool m_bErrorShown;
 		private System.Windows.Forms.Timer timer1;
 
 		bool showErrorMessageAtTextChange= true;
 		int errorMessageShowingDelay = 500;
-		enumType m_enumType1 = enumType.noError;
+		enumType m_errorType = enumType.noError;
 
 		bool allowEmptyText;
 
@@ -98,7 +98,7 @@ namespace NumericTextBox
 			MaxLength = 8;
 			this.SelectionLength = 0;
 			errorMessageShowingDelay = 500;
-			m_enumType1 = enumType.noError;
+			m_errorType = enumType.noError;
 			allowEqualToMinimumLimit = true;
 			AllowEqualToMaximumLimit = true;
 			m_toolTip1 = new System.Windows.Forms.ToolTip();
@@ -106,41 +106,41 @@ namespace NumericTextBox
 		}
 
 		/// <summary>
-		/// Same checks as InputOver, but it does not touch m_enumType1 or the watermark. Empty text
+		/// Same checks as InputOver, but it does not touch m_errorType or the watermark. Empty text
 		/// is always invalid here, even when AllowEmptyText is set.
 		/// </summary>
 		private bool jumpErrorNumber(string string1)
 		{
-			bool bool1 = false;
+			bool result = false;
 			if(string.IsNullOrEmpty(string1))
 			{
-				bool1  = false;
+				result  = false;
 			}
 			else
 			{
 				if(judgeErrorType(string1) == enumType.noError)
 				{
-					bool1 = allowLimitValue(string1);
+					result = allowLimitValue(string1);
 				}
 			}
-			return bool1;
+			return result;
 
 		}
 
 		/// <summary>
 		/// Full validation used when entry is over: emptiness, type, sign, zero, then range. It
-		/// leaves the outcome in m_enumType1 for errorMessageInfo, and accepted empty text also
+		/// leaves the outcome in m_errorType for errorMessageInfo, and accepted empty text also
 		/// switches on the watermark.
 		/// </summary>
 		private bool InputOver(string string1)
 		{
-			m_enumType1 = enumType.noError;
-			bool bool1  = false;
+			m_errorType = enumType.noError;
+			bool result  = false;
 			if(string.IsNullOrEmpty(string1))//judge wether the string1 is empty
 			{
 				if(allowEmptyText)
 				{
-					bool1   = true;
+					result   = true;
 					if(showWatermarkText)
 					{
 						showWaterMarkText(true);
@@ -148,31 +148,31 @@ namespace NumericTextBox
 				}
 				else
 				{
-					bool1  = false;
-					m_enumType1 = enumType.emptyText;
+					result  = false;
+					m_errorType = enumType.emptyText;
 				}
 			}
 			else//when the string1 is not empty
 			{
-				m_enumType1  = judgeErrorType(string1);
-				if(m_enumType1 == enumType.noError)
+				m_errorType  = judgeErrorType(string1);
+				if(m_errorType == enumType.noError)
 				{
 					if(allowLimitValue(string1))
 					{
-						bool1  = true;
+						result  = true;
 						// Reset so a range failure is the only reason recorded when the limits
 						// fail.
-						m_enumType1 = enumType.noError;
+						m_errorType = enumType.noError;
 					}
 					else
 					{
-						bool1 = false;
-						m_enumType1 = enumType.limitalValue;
+						result = false;
+						m_errorType = enumType.limitalValue;
 					}
 				}
 
 			}
-			return bool1;
+			return result;
 		}
 
 		/// <summary>
@@ -189,9 +189,9 @@ namespace NumericTextBox
 
 		private void TextChange(object sender, EventArgs e)
 		{
-			m_bflag2 = false;
+			m_bErrorShown = false;
 			errorProviderClear();
-			m_enumType1 = enumType.noError;
+			m_errorType = enumType.noError;
 			// With delayed messages the error is computed now but shown only when timer1 ticks, so
 			// quick typing restarts the wait instead of flashing errors.
 			if(!showErrorMessageAtTextChange)
@@ -205,7 +205,7 @@ namespace NumericTextBox
 				// interval in milliseconds.
 				if(ErrorMessageShowingDelay == 0)
 				{
-					errorMessageInfo(m_enumType1);
+					errorMessageInfo(m_errorType);
 				}
 				else
 				{
@@ -218,9 +218,9 @@ namespace NumericTextBox
 
 		private void errorMessageInfo(enumType t_enumType)
 		{
-			// m_bflag2 is set by ShowError, so a caller-supplied message is not overwritten by
+			// m_bErrorShown is set by ShowError, so a caller-supplied message is not overwritten by
 			// automatic validation until text changes or ClearError runs.
-			if(!m_bflag2)
+			if(!m_bErrorShown)
 			{
 				if(t_enumType == enumType.noError)
 				{
@@ -314,34 +314,34 @@ namespace NumericTextBox
 		}
 		static private bool charType(char t_char)
 		{
-			bool bool1 = false;
+			bool result = false;
 			if(char.IsNumber(t_char))
 			{
-				bool1 = true;
+				result = true;
 			}
 			if(t_char == '-'||t_char == getDotChar())
 			{
-				bool1 = true;
+				result = true;
 			}
 			// Backspace (8), Tab (9) and Enter (13) are let through so editing and the
 			// finish-entry logic in keyPress still work.
 			if(t_char == (char)8 || t_char == (char)9 || t_char == (char)13)
 			{
-				bool1 = true;
+				result = true;
 			}
 			// Control characters for Ctrl+V (22), Ctrl+C (3), Ctrl+X (24), Ctrl+Z (26) and Esc
 			// (27) must pass this filter, otherwise keyPress never reaches the clipboard and Esc
 			// branches below.
 			if(t_char == (char)22 || t_char == (char)3 || t_char == (char)13 || t_char == (char)24 || t_char == (char)26 || t_char == (char)27)
 			{
-				bool1 = true;
+				result = true;
 			}
-			return bool1;
+			return result;
 		}
 
 		private void keyPress(KeyPressEventArgs e)
 		{
-			string str1 = string.Empty;
+			string candidateText = string.Empty;
 			// Every key starts out rejected and is only let through when a branch below clears
 			// Handled. A new branch that forgets to clear it silently swallows its key.
 			e.Handled = true;
@@ -374,10 +374,9 @@ namespace NumericTextBox
 									// clipboard text replacing the current selection, and
 									// validates that before allowing it. For example, text "12",
 									// caret at 1 and clipboard "5" gives "152".
-									str1 = this.Text.Substring(0,this.SelectionStart)+ textToPaste+this.Text.Substring(this.SelectionStart+this.SelectionLength,this.Text.Length-(this.SelectionStart+this.SelectionLength));
+									candidateText = this.Text.Substring(0,this.SelectionStart)+ textToPaste+this.Text.Substring(this.SelectionStart+this.SelectionLength,this.Text.Length-(this.SelectionStart+this.SelectionLength));
             							
-									bool bool1   = jumpFormatMethod(str1);
-									if(bool1)
+									if(jumpFormatMethod(candidateText))
 									{
 										e.Handled = false;
 									}
@@ -392,10 +391,9 @@ namespace NumericTextBox
 										// The candidate text is checked, not the key alone, so "-"
 										// is accepted only where the whole string still parses or
 										// is the bare sign.
-										str1 = string.Concat(this.Text.Substring(0, this.SelectionStart), e.KeyChar, this.Text.Substring(this.SelectionStart + this.SelectionLength, this.Text.Length - (this.SelectionStart + this.SelectionLength)));
+										candidateText = string.Concat(this.Text.Substring(0, this.SelectionStart), e.KeyChar, this.Text.Substring(this.SelectionStart + this.SelectionLength, this.Text.Length - (this.SelectionStart + this.SelectionLength)));
             							
-										bool bool1   = jumpFormatMethod(str1);
-										if(bool1)
+										if(jumpFormatMethod(candidateText))
 										{
 											e.Handled = false;
 										}
@@ -405,10 +403,9 @@ namespace NumericTextBox
 								else
 									if(e.KeyChar == getDotChar())
 									{
-										str1 = string.Concat(this.Text.Substring(0, this.SelectionStart), e.KeyChar, this.Text.Substring(this.SelectionStart + this.SelectionLength, this.Text.Length - (this.SelectionStart + this.SelectionLength)));
+										candidateText = string.Concat(this.Text.Substring(0, this.SelectionStart), e.KeyChar, this.Text.Substring(this.SelectionStart + this.SelectionLength, this.Text.Length - (this.SelectionStart + this.SelectionLength)));
             							
-										bool bool1 = jumpFormatMethod(str1);
-										if(bool1)
+										if(jumpFormatMethod(candidateText))
 										{
 											e.Handled = false;
 										}
@@ -424,8 +421,8 @@ namespace NumericTextBox
 													// Backspace is allowed only when there is a
 													// character before the caret. At SelectionStart 0 it
 													// stays handled and does nothing.
-													str1 = this.Text.Substring(0,this.SelectionStart -1);
-													if(!this.Text.Equals(str1))
+													candidateText = this.Text.Substring(0,this.SelectionStart -1);
+													if(!this.Text.Equals(candidateText))
 													{
 														e.Handled = false;
 													}
@@ -439,22 +436,21 @@ namespace NumericTextBox
 										else
 											if(e.KeyChar == System.Convert.ToChar(System.Windows.Forms.Keys.Tab )|| e.KeyChar == System.Convert.ToChar(System.Windows.Forms.Keys.Enter))
 											{
-												bool bool1   = InputOver(this.Text);
-												if(bool1 == false)
+												if(InputOver(this.Text) == false)
 												{
-													errorMessageInfo(m_enumType1);
+													errorMessageInfo(m_errorType);
 												}
 												else 
 												{
 													e.Handled = true;
 													// ValueEnteringFinished fires only if editing
-													// actually started (m_bflag). Setting Cancel in the
-													// handler keeps focus here and leaves m_bflag set,
+													// actually started (m_bEntering). Setting Cancel in the
+													// handler keeps focus here and leaves m_bEntering set,
 													// so the next Enter raises the event again.
-													if(m_bflag &&this.valueEnteringFinished!=null)
+													if(m_bEntering &&this.valueEnteringFinished!=null)
 													{
 														System.ComponentModel.CancelEventArgs e1=new System.ComponentModel.CancelEventArgs();
-														m_bflag2 = false;
+														m_bErrorShown = false;
 														this.valueEnteringFinished(this, e1);
 														if(e1.Cancel) 
 														{
@@ -462,7 +458,7 @@ namespace NumericTextBox
 														} 
 														else
 														{
-															m_bflag =  false;
+															m_bEntering =  false;
 															if(this.controlToFocusOnLeave!=null)
 															{
 																this.controlToFocusOnLeave.Focus();
@@ -493,11 +489,11 @@ namespace NumericTextBox
 		
 			}
 			// ValueEnteringStarted is raised once per editing session, on the first accepted
-			// character that is not Tab, Enter or Esc. m_bflag stays set until the entry is
+			// character that is not Tab, Enter or Esc. m_bEntering stays set until the entry is
 			// finished, cancelled or the control is left.
-			if((!m_bflag)&&(e.KeyChar != System.Convert.ToChar(System.Windows.Forms.Keys.Tab) && e.KeyChar != System.Convert.ToChar(System.Windows.Forms.Keys.Enter) && e.KeyChar != (char)27)&&(!e.Handled))
+			if((!m_bEntering)&&(e.KeyChar != System.Convert.ToChar(System.Windows.Forms.Keys.Tab) && e.KeyChar != System.Convert.ToChar(System.Windows.Forms.Keys.Enter) && e.KeyChar != (char)27)&&(!e.Handled))
 			{
-				m_bflag  = true;
+				m_bEntering  = true;
 				if(valueEnteringStarted!=null)
 				{
 					valueEnteringStarted (this, new EventArgs ());
@@ -512,24 +508,24 @@ namespace NumericTextBox
 		{
 			string string1 = getDotChar().ToString();
 			string minusString = "-";
-			bool bool1 = false;
+			bool result = false;
 			// Validates partially typed text, so intermediate states such as a lone decimal
 			// separator or a lone "-" must be accepted even though they do not parse yet.
 			if(string.IsNullOrEmpty(t_string)) 
 			{
-				bool1 = false;
+				result = false;
 			}
 			else if(t_string == string1)
 			{
-				bool1 = !allowIntegersOnly;
+				result = !allowIntegersOnly;
 			}
 			else if(t_string == minusString)
 			{
-				bool1 = ! negativeNotAllowed;
+				result = ! negativeNotAllowed;
 			}
 			else if(t_string == getPatternString(11))
 			{
-				bool1 = true;
+				result = true;
 			}
 			else
 				if(t_string == getPatternString(3)+string1)
@@ -538,23 +534,23 @@ namespace NumericTextBox
 				{
 					if(negativeNotAllowed)
 					{
-						bool1 =  false;;
+						result =  false;;
 					}
 					else
 						if(allowIntegersOnly)
 					{
-						bool1 =  false;
+						result =  false;
 					}
 				}
 				else
 				{
-					bool1 = true;
+					result = true;
 				}
 			}
 			else
 				if(t_string == getPatternString(11)+string1)
 			{
-				bool1 =  !allowIntegersOnly;
+				result =  !allowIntegersOnly;
 			}
 			else
 			{
@@ -562,11 +558,11 @@ namespace NumericTextBox
 				// out-of-range value can be typed and is reported only when input is over.
 				if(judgeCharError(t_string) == enumType.noError)
 				{
-					bool1 = true;
+					result = true;
 				}
 			}
 
-			return bool1;
+			return result;
 		}
 		/// <summary>
 		/// //////////////////Textbox性质
@@ -768,9 +764,9 @@ namespace NumericTextBox
 			get
 			{
 				
-				bool	bool1 = InputOver(this.Text);
-				errorMessageInfo(m_enumType1);
-				return bool1;
+				bool	isValid = InputOver(this.Text);
+				errorMessageInfo(m_errorType);
+				return isValid;
 			}
 		}
 		[System.ComponentModel.Category("Numeric Formating")]
@@ -934,9 +930,9 @@ namespace NumericTextBox
 			{
 				this.Paste(string.Empty);
 				
-				if(m_bflag == false)
+				if(m_bEntering == false)
 				{
-					m_bflag = true;
+					m_bEntering = true;
 					if(this.valueEnteringStarted!=null)
 					{
 						this.valueEnteringStarted(this, new EventArgs());
@@ -952,9 +948,9 @@ namespace NumericTextBox
 				int iSelStar = this.SelectionStart;
 				base.Cut();
 				this.SelectionStart = iSelStar;
-				if(m_bflag==false)
+				if(m_bEntering==false)
 				{
-					m_bflag=true;
+					m_bEntering=true;
 					if(this.valueEnteringStarted!=null)
 					{
 						this.valueEnteringStarted(this, new EventArgs());
@@ -969,20 +965,18 @@ namespace NumericTextBox
 			if(allowCharsCountBeforePaste(text))
 			{
 				float d;
-				bool bool1 = float.TryParse(text,out d);
-				if(bool1)
+				if(float.TryParse(text,out d))
 				{
 					// The parsed float, not the raw clipboard text, is spliced in for validation,
 					// but base.Paste still inserts the raw clipboard text.
-					string str = this.Text.Substring(0,this.SelectionStart)+d+this.Text.Substring(this.SelectionStart+this.SelectionLength,this.Text.Length-(this.SelectionStart+this.SelectionLength));
+					string candidateText = this.Text.Substring(0,this.SelectionStart)+d+this.Text.Substring(this.SelectionStart+this.SelectionLength,this.Text.Length-(this.SelectionStart+this.SelectionLength));
             							
-					bool bool2   = jumpFormatMethod(str);
-					if(bool2)
+					if(jumpFormatMethod(candidateText))
 					{
 						base.Paste();
-						if(m_bflag==false)
+						if(m_bEntering==false)
 						{
-							m_bflag=true;
+							m_bEntering=true;
 							if(this.valueEnteringStarted!=null)
 							{
 								this.valueEnteringStarted(this, new EventArgs());
@@ -998,33 +992,33 @@ namespace NumericTextBox
 		/// </summary>
 		private bool allowCharsCountBeforePaste(string t_string)
 		{
-			bool bool1 = false;
+			bool result = false;
 			if(t_string.Length >0)
 			{
-				bool1 = true;
+				result = true;
 			}
 			for(int int1 = 0;int1<t_string.Length;int1++)
 			{
 				if(t_string[int1] == '+')
 				{
-					bool1 = false;
+					result = false;
 					break;
 				}
 				else if(t_string[int1] =='-')
 				{
 					if(negativeNotAllowed)
 					{
-						bool1 = false;
+						result = false;
 						break;
 					}
 					if(this.SelectionStart != 0)
 					{
-						bool1 = false;
+						result = false;
 						break;
 					}
 				}
 			}
-			return bool1;
+			return result;
 		}
 		private void copy(object sender, EventArgs e)
 		{
@@ -1065,7 +1059,7 @@ namespace NumericTextBox
 				contextMenu1.MenuItems.Add(menu4);
 				contextMenu1.MenuItems.Add(menu5);
 				menu3.Enabled = true;
-				if(m_bflag)
+				if(m_bEntering)
 				{ 
 					menu6.Enabled = true;
 				}
@@ -1139,7 +1133,7 @@ namespace NumericTextBox
 					if(this.SelectionStart < this.Text.Length)
 					{
 						e.Handled = false;
-						m_bflag = true;
+						m_bEntering = true;
 						if(this.valueEnteringStarted!=null)
 						{
 							this.valueEnteringStarted(this, new EventArgs());
@@ -1149,7 +1143,7 @@ namespace NumericTextBox
 				else
 				{
 					e.Handled = false;
-					m_bflag = true;
+					m_bEntering = true;
 					if(this.valueEnteringStarted!=null)
 					{
 						this.valueEnteringStarted(this, new EventArgs());
@@ -1160,13 +1154,13 @@ namespace NumericTextBox
 			{
 				// Esc with no edit in progress goes to the base handler. With an edit in progress
 				// it ends the session and raises ValueEnteringCanceled.
-				if(!m_bflag)
+				if(!m_bEntering)
 				{
 					System.Windows.Forms.KeyEventArgs ke = new KeyEventArgs(e.KeyData);
 					base.OnKeyDown(ke);
 					return;
 				}
-				m_bflag = false;
+				m_bEntering = false;
 				if(this.valueEnteringCanceled!=null)
 				{
 					this.valueEnteringCanceled(this, new EventArgs());
@@ -1267,7 +1261,7 @@ namespace NumericTextBox
 		}
 		private bool allowLimitValue(string t_string)
 		{
-			bool bool1 = false;
+			bool result = false;
 			if(allowIntegersOnly)
 			{
 				int int1;
@@ -1279,7 +1273,7 @@ namespace NumericTextBox
 					|| (!allowEqualToMinimumLimit&&int1>minimumAllowed))&&((allowEqualToMaximumLimit&&int1<=maximumAllowed)
 					|| (!allowEqualToMaximumLimit&&int1<maximumAllowed)))
 				{
-					bool1 = true;
+					result = true;
 				}
 			}
 			else
@@ -1287,10 +1281,10 @@ namespace NumericTextBox
 				float float1;
 				if(float.TryParse(t_string,out float1)&&((allowEqualToMinimumLimit&&float1>=minimumAllowed)||(!allowEqualToMinimumLimit&&float1>minimumAllowed))&&((allowEqualToMaximumLimit&&float1<=maximumAllowed)|| (!allowEqualToMaximumLimit&&float1<maximumAllowed)))
 				{
-					bool1 = true;
+					result = true;
 				}
 			}
-			return bool1;
+			return result;
 		}
 		private void errorProviderClear()
 		{
@@ -1303,18 +1297,17 @@ namespace NumericTextBox
 		/// </summary>
 		private void saveInput()
 		{
-			if(m_bflag)
+			if(m_bEntering)
 			{
 				// Cleared before the events are raised, so a handler that cancels does not
 				// re-enter the session here.
-				m_bflag=false;
-				bool bool1   = InputOver(this.Text);
-				if(bool1)
+				m_bEntering=false;
+				if(InputOver(this.Text))
 				{
 					if(this.valueEnteringFinished!=null)
 					{
 						System.ComponentModel.CancelEventArgs e1=new System.ComponentModel.CancelEventArgs();
-						m_bflag2 = false;
+						m_bErrorShown = false;
 						this.valueEnteringFinished(this, e1);
 						if(e1.Cancel) 
 						{
@@ -1375,9 +1368,9 @@ namespace NumericTextBox
 			if(zeroNotAllowed)
 			{
 				str = fullValueStringAfterScientificString1(t_string, t_int);
-				string str1 = t_string.Remove(t_int);
+				string mantissaText = t_string.Remove(t_int);
 				float float1;
-				if(float.TryParse(str1,out float1))
+				if(float.TryParse(mantissaText,out float1))
 				{
 					string result = float1.ToString("0.00000",CultureInfo.CurrentCulture);
 					if(result =="0.00000")
@@ -1437,21 +1430,21 @@ namespace NumericTextBox
 		/// </summary>
 		string getFullValueStringWithoutScientificNotations(float t_float)
 		{
-			string str = t_float.ToString(textFormat,CultureInfo.CurrentCulture);
-			int index= getSubscriptOfEorE(str);
-			string str1 = str;
-			if(index>=0&&(index+1<str.Length))
+			string formattedText = t_float.ToString(textFormat,CultureInfo.CurrentCulture);
+			int index= getSubscriptOfEorE(formattedText);
+			string fullText = formattedText;
+			if(index>=0&&(index+1<formattedText.Length))
 			{
-				if(str[index+1]=='-')
+				if(formattedText[index+1]=='-')
 				{
-					str1= fullValueStringAfterScientificString(str,index,t_float);
+					fullText= fullValueStringAfterScientificString(formattedText,index,t_float);
 				}
 				else
 				{
-					str1 = t_float.ToString("0.000000",CultureInfo.CurrentCulture);
+					fullText = t_float.ToString("0.000000",CultureInfo.CurrentCulture);
 				}
 			}
-			return str1;
+			return fullText;
 		}
 
 
@@ -1528,11 +1521,10 @@ namespace NumericTextBox
 
 		protected override void OnLeave(EventArgs e)
 		{
-			m_bflag = false;
-			bool bool1 = this.InputOver(this.Text);
-			if(!bool1)
+			m_bEntering = false;
+			if(!this.InputOver(this.Text))
 			{
-				errorMessageInfo(m_enumType1);
+				errorMessageInfo(m_errorType);
 				// ValueIsValidAndSetError validates the same text again, so the old text comes
 				// back whenever the first check failed.
 				if(!ValueIsValidAndSetError)
@@ -1584,7 +1576,7 @@ namespace NumericTextBox
 
 		private void timer1_Tick(object sender, EventArgs e)
 		{
-			errorMessageInfo(m_enumType1);
+			errorMessageInfo(m_errorType);
 			timer1.Stop();
 		}
 		private void fontChange(object sender,EventArgs e)
@@ -1600,16 +1592,16 @@ namespace NumericTextBox
 		{
 			// Every box is checked and cleared, with no early exit on the first failure, so all
 			// boxes are validated in one call.
-			bool bool1 = true;
+			bool result = true;
 			for(int index = 0; index < textBoxes.Length; index++)
 			{
 				textBoxes[index].errorProviderClear();
 				if(!(textBoxes[index].ValueIsValid))
 				{
-					bool1 = false;
+					result = false;
 				}
 			}
-			return bool1;
+			return result;
 		}
 
 
@@ -1619,24 +1611,24 @@ namespace NumericTextBox
 
 		public static bool ValidateTextBoxesAndShowError(params NumericTextBox[]textBoxes)
 		{
-			bool bool1 = true;
+			bool result = true;
 			for(int index = 0; index < textBoxes.Length; index++)
 			{
 				if(!(textBoxes[index].ValueIsValidAndSetError))
 				{
-					bool1 = false;
+					result = false;
 				}
 			}
-			return bool1;
+			return result;
 		}
 		public void ClearError()
 		{
-			m_bflag2 = false;
+			m_bErrorShown = false;
 			errorProviderClear();
 		}
 		public void ShowError(string errorMessage)
 		{
-			m_bflag2 = true;
+			m_bErrorShown = true;
 			this.ErrorProvider1.SetError(this, errorMessage);
 		}
 
