@@ -158,54 +158,47 @@ namespace HM_CSComm
             // The data type argument tells the device how to interpret the 32-bit word: 0 for
             // int32, 1 for uint32, 2 for int16, 3 for uint16, 4 for int8, and 5 for uint8.
             // Negative signed values are passed as their two's-complement bit pattern.
-            uint u32data = (uint)s32data;
-            return RegWrite_DataOut((UInt32)uAddr, 0, u32data);
+            return RegWrite_DataOut(uAddr, 0, (uint)s32data);
         }
         public int RegWrite_Int32_ByIndex(int deviceIndex, uint uAddr, int s32data)
         {
-            uint u32data = (uint)s32data;
-            return RegWrite_DataOut_index(deviceIndex, (UInt32)uAddr, 0, u32data);
+            return RegWrite_DataOut_index(deviceIndex, uAddr, 0, (uint)s32data);
         }
         //写入Uint32数据
         public int RegWrite_Uint32(uint uAddr, uint u32data)
         {
-            uint u32data1 = u32data;
-            return RegWrite_DataOut((UInt32)uAddr, 1, u32data1);
+            return RegWrite_DataOut(uAddr, 1, u32data);
         }
 
         //写入int16数据
         public int RegWrite_Int16(uint uAddr, Int16 s16data)
         {
-            uint u16data = (uint)s16data;
-            return RegWrite_DataOut((UInt32)uAddr, 2, u16data);
+            return RegWrite_DataOut(uAddr, 2, (uint)s16data);
         }
 
         //写入Uint16数据
         public int RegWrite_Uint16(uint uAddr, ushort u16data)
         {
-            uint u16data1 = (uint)u16data;
-            return RegWrite_DataOut((UInt32)uAddr, 3, u16data1);
+            return RegWrite_DataOut(uAddr, 3, u16data);
         }
 
         //写入int8数据
         public int RegWrite_Int8(uint uAddr, sbyte s8data)
         {
-            uint u8data = (uint)s8data;
-            return RegWrite_DataOut((UInt32)uAddr, 4, u8data);
+            return RegWrite_DataOut(uAddr, 4, (uint)s8data);
         }
 
         //写入Uint8数据
         public int RegWrite_Uint8(uint uAddr, byte u8data)
         {
-            uint u8data1 = u8data;
-            return RegWrite_DataOut((UInt32)uAddr, 5, u8data1);
+            return RegWrite_DataOut(uAddr, 5, u8data);
         }
 
         //读取int32数据
         public int RegRead_Int32(uint uAddr, ref int s32data)
         {
             uint u32data = 0;
-            int nRet = RegRead_DataIn((UInt32)uAddr, 0, ref u32data);
+            int nRet = RegRead_DataIn(uAddr, 0, ref u32data);
             // Reinterpreting the bits returns the device's int32 unchanged, even when it is
             // negative. The output is assigned even if the read fails, in which case it holds
             // whatever the call left behind, starting from 0.
@@ -216,7 +209,7 @@ namespace HM_CSComm
         public int RegRead_Int32_ByIndex(int deviceIndex, uint uAddr, ref int s32data)
         {
             uint u32data = 0;
-            int nRet = RegRead_DataIn_ByIndex(deviceIndex, (UInt32)uAddr, 0, ref u32data);
+            int nRet = RegRead_DataIn_ByIndex(deviceIndex, uAddr, 0, ref u32data);
             s32data = (int)u32data;
             return nRet;
         }
@@ -224,45 +217,45 @@ namespace HM_CSComm
         //读取Uint32数据
         public int RegRead_Uint32(uint uAddr, ref uint u32data)
         {
-            uint u32data1 = 0;
-            int nRet = RegRead_DataIn((UInt32)uAddr, 1, ref u32data1);
-            u32data = u32data1;
+            uint regValue = 0;
+            int nRet = RegRead_DataIn(uAddr, 1, ref regValue);
+            u32data = regValue;
             return nRet;
         }
 
         //读取int16数据
         public int RegRead_Int16(uint uAddr, ref Int16 s16data)
         {
-            uint u16data1 = 0;
-            int nRet = RegRead_DataIn((UInt32)uAddr, 2, ref u16data1);
-            s16data = (Int16)u16data1;
+            uint regValue = 0;
+            int nRet = RegRead_DataIn(uAddr, 2, ref regValue);
+            s16data = (Int16)regValue;
             return nRet;
         }
 
         //读取Uint16数据
         public int RegRead_Uint16(uint uAddr, ref ushort u16data)
         {
-            uint u16data1 = 0;
-            int nRet = RegRead_DataIn((UInt32)uAddr, 3, ref u16data1);
-            u16data = (ushort)u16data1;
+            uint regValue = 0;
+            int nRet = RegRead_DataIn(uAddr, 3, ref regValue);
+            u16data = (ushort)regValue;
             return nRet;
         }
 
         //读取int8数据
         public int RegRead_Int8(uint uAddr, ref sbyte s8data)
         {
-            uint u8data1 = 0;
-            int nRet = RegRead_DataIn((UInt32)uAddr, 4, ref u8data1);
-            s8data = (sbyte)u8data1;
+            uint regValue = 0;
+            int nRet = RegRead_DataIn(uAddr, 4, ref regValue);
+            s8data = (sbyte)regValue;
             return nRet;
         }
 
         //读取Uint8数据
         public int RegRead_Uint8(uint uAddr, ref byte u8data)
         {
-            uint u8data1 = 0;
-            int nRet = RegRead_DataIn((UInt32)uAddr, 5, ref u8data1);
-            u8data = (byte)u8data1;
+            uint regValue = 0;
+            int nRet = RegRead_DataIn(uAddr, 5, ref regValue);
+            u8data = (byte)regValue;
             return nRet;
         }
 
@@ -421,28 +414,28 @@ namespace HM_CSComm
         //判断是否是数字
         public static bool StringIsDigit(string strData)
         {
-            int a;
+            int hexValue;
             if (strData.StartsWith("0x"))
             {
                 strData = strData.Replace("0x", "");
-                a = 0;
+                hexValue = 0;
                 // Hex digits are parsed as int with AllowHexSpecifier, so values up to 0xFFFFFFFF
                 // are accepted and wrap to negative numbers. Only the format is checked here, not
                 // the range of the target type.
-                if (!int.TryParse(strData, System.Globalization.NumberStyles.AllowHexSpecifier, null, out a)) return false;
+                if (!int.TryParse(strData, System.Globalization.NumberStyles.AllowHexSpecifier, null, out hexValue)) return false;
             }
             else if (strData.StartsWith("0X"))
             {
                 strData = strData.Replace("0X", "");
-                a = 0;
-                if (!int.TryParse(strData, System.Globalization.NumberStyles.AllowHexSpecifier, null, out a)) return false;
+                hexValue = 0;
+                if (!int.TryParse(strData, System.Globalization.NumberStyles.AllowHexSpecifier, null, out hexValue)) return false;
             }
             else
             {
-                int tempa;
+                int decimalValue;
                 // The decimal check accepts integers only, so text like "1.5" is rejected here
                 // even though StringToU32 would accept it for data type 6.
-                if (!int.TryParse(strData, out tempa)) return false;
+                if (!int.TryParse(strData, out decimalValue)) return false;
                 else return true;
             }
             return true;
@@ -452,8 +445,7 @@ namespace HM_CSComm
         //写入指定类型的int32数据
         public int HM_RegWrite_AsInt(uint uAddr, byte eDataType, int sData)
         {
-            uint uData = (uint)sData;
-            return RegWrite_DataOut(uAddr, eDataType, uData);
+            return RegWrite_DataOut(uAddr, eDataType, (uint)sData);
         }
 
         //写入指定类型的uint32数据
