@@ -31,7 +31,7 @@ namespace OblaTia.form
                 et.Text = e.LayerName;
                 // The layer colour is painted into a 12 x 12 bitmap one pixel at a time, and that
                 // bitmap is the swatch beside the name.
-                Image im =(Image) new Bitmap(12, 12);
+                Image im = new Bitmap(12, 12);
                 for (int i = 0; i < 12; i++)
                 {
                     for (int j = 0; j < 12; j++)

@@ -139,7 +139,7 @@ namespace OblaTia.user_control
                     // it is shown as a frequency: 1 / (P / 1000000) is pulses per second, and /
                     // 1000 scales that down by a thousand. A period of 50 shows 20.0, and a period
                     // of 20 shows 50.0. A period of 0 gives an infinite value.
-                    textBox_pulsePeriod.Text = ((1 / ((float)pam.m_LaserPropritesStruct.m_PulsePeriod / 1000000) / 1000)).ToString("F1");
+                    textBox_pulsePeriod.Text = ((1 / (pam.m_LaserPropritesStruct.m_PulsePeriod / 1000000) / 1000)).ToString("F1");
                 }
             }
             if (m_laser.powerEnable)

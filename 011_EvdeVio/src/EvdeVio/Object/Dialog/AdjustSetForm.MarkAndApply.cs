@@ -132,7 +132,7 @@ namespace EvdeVio.Object.Dialog
                 AdjustParameterStruct sturct;
                 // Grid columns are zero-based while m_GradeNum counts from 1, so column 0 selects
                 // the entry with m_GradeNum 1.
-                int j=((DataGridView)dataGridViewX1).SelectedCells[0].ColumnIndex+1;
+                int j=dataGridViewX1.SelectedCells[0].ColumnIndex+1;
                 for (int i = 0; i < m_adjustList.Count; i++)
                 {
                     // Find searches the whole list and returns the first match, so the loop stops

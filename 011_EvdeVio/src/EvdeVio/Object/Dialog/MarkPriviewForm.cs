@@ -40,7 +40,7 @@ namespace EvdeVio.Object.Dialog
 
             // The thread is created but not started. buttonX4_Click starts it, or replaces it once
             // it has run. It is static, so all instances of this form share it.
-            thread = new System.Threading.Thread(((ThreadStart)(Draw)));
+            thread = new System.Threading.Thread(Draw);
             // Clear and Draw stay disabled until a file has been loaded.
             Start_Sta();
             this.CenterToScreen();
@@ -293,7 +293,7 @@ namespace EvdeVio.Object.Dialog
             }
             else
             {
-                thread = new System.Threading.Thread(((ThreadStart)(Draw)));
+                thread = new System.Threading.Thread(Draw);
                 thread.Start();
             }
         }//private void buttonX4_Click(object sender, EventArgs e)

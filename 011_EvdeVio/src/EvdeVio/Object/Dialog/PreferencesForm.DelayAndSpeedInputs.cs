@@ -49,8 +49,8 @@ namespace EvdeVio.Object.Dialog
                     // gives 50 and 5. The lowest frequency yields the longest period, so
                     // m_minvalueLocal ends up as the upper bound. A zero frequency gives float
                     // infinity here rather than an exception.
-                    m_minvalueLocal = (float)1 / m_CurrectLaser.m_fMinFrequency / 1000 * 1000000;
-                    m_maxvalueLocal = (float)1 / m_CurrectLaser.m_fMaxFrequency /1000 * 1000000;
+                    m_minvalueLocal = 1 / m_CurrectLaser.m_fMinFrequency / 1000 * 1000000;
+                    m_maxvalueLocal = 1 / m_CurrectLaser.m_fMaxFrequency /1000 * 1000000;
 
                     // Because of that inversion the accepted range is m_maxvalueLocal to
                     // m_minvalueLocal inclusive. In the example above that is 5 to 50.
@@ -925,8 +925,8 @@ namespace EvdeVio.Object.Dialog
                         // This is the same inversion as the main pulse period: the minimum
                         // frequency gives the longest period, so m_minvalueLocal is the upper
                         // bound.
-                        m_minvalueLocal = (float)1 / m_CurrectLaser.m_fMinFrequency / 1000 * 1000000;
-                        m_maxvalueLocal = (float)1 / m_CurrectLaser.m_fMaxFrequency / 1000 * 1000000;
+                        m_minvalueLocal = 1 / m_CurrectLaser.m_fMinFrequency / 1000 * 1000000;
+                        m_maxvalueLocal = 1 / m_CurrectLaser.m_fMaxFrequency / 1000 * 1000000;
 
                         if (m_value < m_maxvalueLocal || m_value > m_minvalueLocal)
                         {

@@ -223,7 +223,7 @@ namespace EvdeVio.Object.Dialog
 			// (char)46 and '.' are the same character, so only char.IsNumber characters, the dot
 			// and backspace pass. A minus sign never passes, so no negative value can be typed
 			// here.
-			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)8)|| (e.KeyChar == (char)'.')) 
+			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)8)|| (e.KeyChar == '.')) 
 			{
 				e.Handled = false; 
 				int nPoint = 0;
@@ -354,7 +354,7 @@ namespace EvdeVio.Object.Dialog
 					return;
 				}
 			}
-			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)8)|| (e.KeyChar == (char)'.')) 
+			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)8)|| (e.KeyChar == '.')) 
 			{
 				e.Handled = false; 
 				int nPoint = 0;
@@ -463,7 +463,7 @@ namespace EvdeVio.Object.Dialog
 					return;
 				}
 			}
-			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)8)|| (e.KeyChar == (char)'.')) 
+			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)8)|| (e.KeyChar == '.')) 
 			{
 				e.Handled = false; 
 				int nPoint = 0;
@@ -572,7 +572,7 @@ namespace EvdeVio.Object.Dialog
 					return;
 				}
 			}
-			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)8)|| (e.KeyChar == (char)'.')) 
+			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)8)|| (e.KeyChar == '.')) 
 			{
 				e.Handled = false; 
 				int nPoint = 0;
@@ -677,7 +677,7 @@ namespace EvdeVio.Object.Dialog
 					return;
 				}
 			}
-			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)8)|| (e.KeyChar == (char)'.')) 
+			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)8)|| (e.KeyChar == '.')) 
 			{
 				e.Handled = false; 
 				int nPoint = 0;
@@ -782,7 +782,7 @@ namespace EvdeVio.Object.Dialog
 					return;
 				}
 			}
-			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)8)|| (e.KeyChar == (char)'.')) 
+			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)8)|| (e.KeyChar == '.')) 
 			{
 				e.Handled = false; 
 				int nPoint = 0;
@@ -888,7 +888,7 @@ namespace EvdeVio.Object.Dialog
 					return;
 				}
 			}
-			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)8)|| (e.KeyChar == (char)'.')) 
+			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)8)|| (e.KeyChar == '.')) 
 			{
 				e.Handled = false; 
 				int nPoint = 0;

@@ -17,8 +17,8 @@ namespace EvdeVio.Object.Dialog
 			this.m_stRectArrayData._bDelete_Source_Enable = true;
 			// Runs after InitializeComponent so the last used values replace the designer
 			// defaults.
-			this.textBox_rArrayRows.TextBoxValue = (float)GlobalManager.HM_GlobalData.nArrayRow;
-			this.textBox_rArrayColum.TextBoxValue = (float)GlobalManager.HM_GlobalData.nArrayColumn;
+			this.textBox_rArrayRows.TextBoxValue = GlobalManager.HM_GlobalData.nArrayRow;
+			this.textBox_rArrayColum.TextBoxValue = GlobalManager.HM_GlobalData.nArrayColumn;
 			this.textBox_rArrayRowOffset.TextBoxValue = GlobalManager.HM_GlobalData.nArrayX;
 			this.textBox_rArrayColumOffset.TextBoxValue = GlobalManager.HM_GlobalData.nArrayY;
 			this.textBox_rArrayAngle.TextBoxValue = GlobalManager.HM_GlobalData.nArrayAngle;

@@ -264,9 +264,9 @@ namespace EvdeVio.Object.Dialog
         private double Calculate_Radius()
         {
             return Math.Sqrt((m_stPolarArrayData._fPolarArrayCenterY - Source_Center_y) *
-                             ((double) m_stPolarArrayData._fPolarArrayCenterY - Source_Center_y) +
+                             (m_stPolarArrayData._fPolarArrayCenterY - Source_Center_y) +
                              (m_stPolarArrayData._fPolarArrayCenterX - Source_Center_x) *
-                             ((double) m_stPolarArrayData._fPolarArrayCenterX - Source_Center_x));
+                             (m_stPolarArrayData._fPolarArrayCenterX - Source_Center_x));
         }
 
         /// <summary>

@@ -587,7 +587,7 @@ namespace EvdeVio.Object.Dialog
             // A plain click also takes effect at once, writing both the text and the struct
             // without waiting for a drag.
             this.textBoxX_MinRelScore.Text = Convert.ToString((float)((float)slider1.Value / 10));
-            this.m_strVisionParam.dMinRelScore = (float)((float)slider1.Value / 10);
+            this.m_strVisionParam.dMinRelScore = (float)slider1.Value / 10;
         }
         private void slider1_MouseUp(object sender, MouseEventArgs e)
         {

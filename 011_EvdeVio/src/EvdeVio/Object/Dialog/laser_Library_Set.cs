@@ -1413,7 +1413,7 @@ namespace EvdeVio.Object.Dialog
                             return;
                         }
 
-                        Index = (int)listViewEx1.SelectedItems[0].Index;
+                        Index = listViewEx1.SelectedItems[0].Index;
                         father_win.Del_Exist_File(listViewEx1.Items[Index].SubItems[0].Text);
                         // Removing from m_laserList while iterating it is only allowed because the
                         // loop breaks right after. Continuing the foreach over the changed list
@@ -1468,7 +1468,7 @@ namespace EvdeVio.Object.Dialog
                 {
                     if (laser.laserName == listViewEx1.Items[listViewEx1.SelectedItems[0].Index].SubItems[0].Text)
                     {
-                        Index = (int)listViewEx1.SelectedItems[0].Index;
+                        Index = listViewEx1.SelectedItems[0].Index;
                         father_win.Del_Exist_File(listViewEx1.Items[Index].SubItems[0].Text);
                         break;
                     }
