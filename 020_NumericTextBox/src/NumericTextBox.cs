@@ -183,8 +183,7 @@ namespace NumericTextBox
 		{
 			NumberFormatInfo numberFormatInfo1 = CultureInfo.CurrentCulture.NumberFormat;
 			string string1 = numberFormatInfo1.NumberDecimalSeparator;
-			char char1 = string1.ToCharArray()[0];
-			return char1;
+			return string1.ToCharArray()[0];
 		}
 
 		private void TextChange(object sender, EventArgs e)

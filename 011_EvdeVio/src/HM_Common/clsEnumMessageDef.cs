@@ -381,9 +381,7 @@ namespace HM_Common
 
         public static string DataFormat_GetExampleString(byte eFormat)
         {
-            string stRetVal = m_arrExampleString[eFormat];
-
-            return stRetVal;
+            return m_arrExampleString[eFormat];
         }
 
 
@@ -395,9 +393,7 @@ namespace HM_Common
         public static string DataFormat_GetDefaultFormatExampleStringByDataType(byte eDataType)
         {
             // Whatever eDataType is, the result is the Auto example "+/-123".
-            byte eFormat = clsDataFormat.ENUM_DataFormat_Auto;
-
-            return DataFormat_GetExampleString( eFormat);
+            return DataFormat_GetExampleString( clsDataFormat.ENUM_DataFormat_Auto);
 
         }
 
@@ -408,9 +404,7 @@ namespace HM_Common
         /// <returns></returns>
         public static byte DataFormat_GetDefaultFormatIndexByDataType(byte eDataType)
         {
-            byte eFormat = clsDataFormat.ENUM_DataFormat_Auto;
-
-            return eFormat ;
+            return clsDataFormat.ENUM_DataFormat_Auto;
 
         }
 

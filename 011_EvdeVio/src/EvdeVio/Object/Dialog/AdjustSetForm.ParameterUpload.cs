@@ -198,8 +198,7 @@ namespace EvdeVio.Object.Dialog
             List<AdjustParameterStruct> CalibrationParameterList = new List<AdjustParameterStruct>();
             // Unlike UpLoad, an empty default list is still applied, which leaves a grid with a
             // single blank L1 column.
-            bool bFlag =UpLoadAnalysis(1, ref commonData, ref CalibrationParameterList);
-            if (!bFlag)
+            if (!UpLoadAnalysis(1, ref commonData, ref CalibrationParameterList))
             {
                 return;
             }
