@@ -158,47 +158,47 @@ namespace HM_CSComm
             // The data type argument tells the device how to interpret the 32-bit word: 0 for
             // int32, 1 for uint32, 2 for int16, 3 for uint16, 4 for int8, and 5 for uint8.
             // Negative signed values are passed as their two's-complement bit pattern.
-            return RegWrite_DataOut(uAddr, 0, (uint)s32data);
+            return RegWrite_DataOut(uAddr, HM_Common.clsEnumDataType.ENUM_DataType_INT32, (uint)s32data);
         }
         public int RegWrite_Int32_ByIndex(int deviceIndex, uint uAddr, int s32data)
         {
-            return RegWrite_DataOut_index(deviceIndex, uAddr, 0, (uint)s32data);
+            return RegWrite_DataOut_index(deviceIndex, uAddr, HM_Common.clsEnumDataType.ENUM_DataType_INT32, (uint)s32data);
         }
         //写入Uint32数据
         public int RegWrite_Uint32(uint uAddr, uint u32data)
         {
-            return RegWrite_DataOut(uAddr, 1, u32data);
+            return RegWrite_DataOut(uAddr, HM_Common.clsEnumDataType.ENUM_DataType_UINT32, u32data);
         }
 
         //写入int16数据
         public int RegWrite_Int16(uint uAddr, Int16 s16data)
         {
-            return RegWrite_DataOut(uAddr, 2, (uint)s16data);
+            return RegWrite_DataOut(uAddr, HM_Common.clsEnumDataType.ENUM_DataType_INT16, (uint)s16data);
         }
 
         //写入Uint16数据
         public int RegWrite_Uint16(uint uAddr, ushort u16data)
         {
-            return RegWrite_DataOut(uAddr, 3, u16data);
+            return RegWrite_DataOut(uAddr, HM_Common.clsEnumDataType.ENUM_DataType_UINT16, u16data);
         }
 
         //写入int8数据
         public int RegWrite_Int8(uint uAddr, sbyte s8data)
         {
-            return RegWrite_DataOut(uAddr, 4, (uint)s8data);
+            return RegWrite_DataOut(uAddr, HM_Common.clsEnumDataType.ENUM_DataType_INT8, (uint)s8data);
         }
 
         //写入Uint8数据
         public int RegWrite_Uint8(uint uAddr, byte u8data)
         {
-            return RegWrite_DataOut(uAddr, 5, u8data);
+            return RegWrite_DataOut(uAddr, HM_Common.clsEnumDataType.ENUM_DataType_UINT8, u8data);
         }
 
         //读取int32数据
         public int RegRead_Int32(uint uAddr, ref int s32data)
         {
             uint u32data = 0;
-            int nRet = RegRead_DataIn(uAddr, 0, ref u32data);
+            int nRet = RegRead_DataIn(uAddr, HM_Common.clsEnumDataType.ENUM_DataType_INT32, ref u32data);
             // Reinterpreting the bits returns the device's int32 unchanged, even when it is
             // negative. The output is assigned even if the read fails, in which case it holds
             // whatever the call left behind, starting from 0.
@@ -209,7 +209,7 @@ namespace HM_CSComm
         public int RegRead_Int32_ByIndex(int deviceIndex, uint uAddr, ref int s32data)
         {
             uint u32data = 0;
-            int nRet = RegRead_DataIn_ByIndex(deviceIndex, uAddr, 0, ref u32data);
+            int nRet = RegRead_DataIn_ByIndex(deviceIndex, uAddr, HM_Common.clsEnumDataType.ENUM_DataType_INT32, ref u32data);
             s32data = (int)u32data;
             return nRet;
         }
@@ -218,7 +218,7 @@ namespace HM_CSComm
         public int RegRead_Uint32(uint uAddr, ref uint u32data)
         {
             uint regValue = 0;
-            int nRet = RegRead_DataIn(uAddr, 1, ref regValue);
+            int nRet = RegRead_DataIn(uAddr, HM_Common.clsEnumDataType.ENUM_DataType_UINT32, ref regValue);
             u32data = regValue;
             return nRet;
         }
@@ -227,7 +227,7 @@ namespace HM_CSComm
         public int RegRead_Int16(uint uAddr, ref Int16 s16data)
         {
             uint regValue = 0;
-            int nRet = RegRead_DataIn(uAddr, 2, ref regValue);
+            int nRet = RegRead_DataIn(uAddr, HM_Common.clsEnumDataType.ENUM_DataType_INT16, ref regValue);
             s16data = (Int16)regValue;
             return nRet;
         }
@@ -236,7 +236,7 @@ namespace HM_CSComm
         public int RegRead_Uint16(uint uAddr, ref ushort u16data)
         {
             uint regValue = 0;
-            int nRet = RegRead_DataIn(uAddr, 3, ref regValue);
+            int nRet = RegRead_DataIn(uAddr, HM_Common.clsEnumDataType.ENUM_DataType_UINT16, ref regValue);
             u16data = (ushort)regValue;
             return nRet;
         }
@@ -245,7 +245,7 @@ namespace HM_CSComm
         public int RegRead_Int8(uint uAddr, ref sbyte s8data)
         {
             uint regValue = 0;
-            int nRet = RegRead_DataIn(uAddr, 4, ref regValue);
+            int nRet = RegRead_DataIn(uAddr, HM_Common.clsEnumDataType.ENUM_DataType_INT8, ref regValue);
             s8data = (sbyte)regValue;
             return nRet;
         }
@@ -254,7 +254,7 @@ namespace HM_CSComm
         public int RegRead_Uint8(uint uAddr, ref byte u8data)
         {
             uint regValue = 0;
-            int nRet = RegRead_DataIn(uAddr, 5, ref regValue);
+            int nRet = RegRead_DataIn(uAddr, HM_Common.clsEnumDataType.ENUM_DataType_UINT8, ref regValue);
             u8data = (byte)regValue;
             return nRet;
         }
@@ -269,7 +269,7 @@ namespace HM_CSComm
             // The float parse only runs when the integer parse fails. In that case tempint stays
             // 0, so every integer data type stores 0 for text such as "1.5", and only type 6 uses
             // the float value.
-            if (eDataType == 1 && uint.TryParse(strData, out datavalue))
+            if (eDataType == HM_Common.clsEnumDataType.ENUM_DataType_UINT32 && uint.TryParse(strData, out datavalue))
                 return datavalue;
             if (!int.TryParse(strData, out tempint))//转换为int类型
             {
@@ -282,27 +282,27 @@ namespace HM_CSComm
             }
             switch (eDataType)
             {
-                case 0: datavalue = (UInt32)tempint; break;
-                case 1: datavalue = (UInt32)tempint; break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_INT32: datavalue = (UInt32)tempint; break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_UINT32: datavalue = (UInt32)tempint; break;
                 // The signed narrow cast followed by a widening cast sign-extends the value. For
                 // example -1 becomes 0xFFFFFFFF, while type 3 (unsigned 16-bit) turns -1 into
                 // 0x0000FFFF.
-                case 2: datavalue = (UInt32)(Int16)tempint; break;
-                case 3: datavalue = (UInt16)tempint; break;
-                case 4: datavalue = (UInt32)(sbyte)tempint; break;
-                case 5: datavalue = (Byte)tempint; break;
-                case 6:
+                case HM_Common.clsEnumDataType.ENUM_DataType_INT16: datavalue = (UInt32)(Int16)tempint; break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_UINT16: datavalue = (UInt16)tempint; break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_INT8: datavalue = (UInt32)(sbyte)tempint; break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_UINT8: datavalue = (Byte)tempint; break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_FP32:
                     // When the text parsed as an integer, tempfloat was never set, so the integer
                     // is copied in. An input of "0" takes neither path and sends 0.0, which is the
                     // same result.
                     if (tempfloat == 0 && tempint != 0)
                         tempfloat = tempint;
                     datavalue = dllComm.HM_DataConfig_fp32_to_u32(tempfloat); break;
-                case 7: break;
-                case 8: break;
-                case 9: break;
-                case 10: datavalue = (UInt32)(tempint != 0 ? 1 : 0); break;
-                case 11: datavalue = 0; break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_FP64: break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_INT64: break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_UINT64: break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_BOOL: datavalue = (UInt32)(tempint != 0 ? 1 : 0); break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_STRING: datavalue = 0; break;
                 default: datavalue = 0; break;
             }
             return datavalue;
@@ -319,20 +319,20 @@ namespace HM_CSComm
             uint tempu32 = uint.Parse(strData, System.Globalization.NumberStyles.AllowHexSpecifier);
             switch (eDataType)
             {
-                case 0: datavalue =  tempu32; break;
-                case 1: datavalue =  tempu32; break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_INT32: datavalue =  tempu32; break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_UINT32: datavalue =  tempu32; break;
                 // The value is truncated to 16 bits and then sign-extended, so "0x8000" is stored
                 // as 0xFFFF8000.
-                case 2: datavalue = (uint)(Int16)tempu32; break;
-                case 3: datavalue = (UInt16)tempu32; break;
-                case 4: datavalue = (uint)(sbyte)tempu32; break;
-                case 5: datavalue = (Byte)tempu32; break;
-                case 6: break;	// Hexidecimal is not applicable because it is floating point numbers that are being considered
-                case 7: break;
-                case 8: break;
-                case 9: break;
-                case 10: break;
-                case 11: datavalue = 0; break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_INT16: datavalue = (uint)(Int16)tempu32; break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_UINT16: datavalue = (UInt16)tempu32; break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_INT8: datavalue = (uint)(sbyte)tempu32; break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_UINT8: datavalue = (Byte)tempu32; break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_FP32: break;	// Hexidecimal is not applicable because it is floating point numbers that are being considered
+                case HM_Common.clsEnumDataType.ENUM_DataType_FP64: break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_INT64: break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_UINT64: break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_BOOL: break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_STRING: datavalue = 0; break;
                 default: datavalue = 0; break;
             }
             return datavalue;
@@ -350,31 +350,31 @@ namespace HM_CSComm
                 // The data type code picks the width and signedness used to reinterpret the raw
                 // 32-bit value before formatting. The codes match the write side: 0 is int32, 1
                 // uint32, 2 int16, 3 uint16, 4 int8, 5 uint8, and 6 float.
-                case 0: temps32 = (Int32)tempu32; strData = string.Format(HM_Common.clsDataFormat.DataFormat_GetFormatString(eFormat), temps32); break;
-                case 1: tempu32a = tempu32; strData = string.Format(HM_Common.clsDataFormat.DataFormat_GetFormatString(eFormat), tempu32a); break;
-                case 2: Int16 temps16 = (Int16)tempu32; strData = string.Format(HM_Common.clsDataFormat.DataFormat_GetFormatString(eFormat), temps16); break;
-                case 3: UInt16 tempu16 = (UInt16)tempu32; strData = string.Format(HM_Common.clsDataFormat.DataFormat_GetFormatString(eFormat), tempu16); break;
-                case 4: sbyte temps8 = (sbyte)tempu32; strData = string.Format(HM_Common.clsDataFormat.DataFormat_GetFormatString(eFormat), temps8); break;
-                case 5: byte temps1 = (Byte)tempu32; strData = string.Format(HM_Common.clsDataFormat.DataFormat_GetFormatString(eFormat), temps1); break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_INT32: temps32 = (Int32)tempu32; strData = string.Format(HM_Common.clsDataFormat.DataFormat_GetFormatString(eFormat), temps32); break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_UINT32: tempu32a = tempu32; strData = string.Format(HM_Common.clsDataFormat.DataFormat_GetFormatString(eFormat), tempu32a); break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_INT16: Int16 temps16 = (Int16)tempu32; strData = string.Format(HM_Common.clsDataFormat.DataFormat_GetFormatString(eFormat), temps16); break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_UINT16: UInt16 tempu16 = (UInt16)tempu32; strData = string.Format(HM_Common.clsDataFormat.DataFormat_GetFormatString(eFormat), tempu16); break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_INT8: sbyte temps8 = (sbyte)tempu32; strData = string.Format(HM_Common.clsDataFormat.DataFormat_GetFormatString(eFormat), temps8); break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_UINT8: byte temps1 = (Byte)tempu32; strData = string.Format(HM_Common.clsDataFormat.DataFormat_GetFormatString(eFormat), temps1); break;
                 // The float is turned into text first and then passed to the format string as a
                 // string argument, so numeric format specifiers in that string will not apply to
                 // it.
-                case 6: tempu32a = tempu32;
+                case HM_Common.clsEnumDataType.ENUM_DataType_FP32: tempu32a = tempu32;
                     float tempf = dllComm.HM_DataConfig_u32_to_fp32(tempu32a);
                     strData = tempf.ToString();
                     strData = string.Format(HM_Common.clsDataFormat.DataFormat_GetFormatString(eFormat), strData);
                     break;
-                case 7: break;
-                case 8: break;
-                case 9: break;
-                case 10:
+                case HM_Common.clsEnumDataType.ENUM_DataType_FP64: break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_INT64: break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_UINT64: break;
+                case HM_Common.clsEnumDataType.ENUM_DataType_BOOL:
                     // Type 10 ignores eFormat and shows any non-zero value as "是" and zero as "否".
                     if (tempu32 != 0)
                         strData = "是";
                     else
                         strData = "否";
                     break;
-                case 11:
+                case HM_Common.clsEnumDataType.ENUM_DataType_STRING:
                     break;
                 // Unknown types return an empty string, and so do types 7, 8, 9 and 11.
                 default: tempu32 = 0; break;

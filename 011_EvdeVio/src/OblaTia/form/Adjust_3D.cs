@@ -1036,13 +1036,13 @@ namespace OblaTia.form
                 // These message numbers are posted to this window's handle, which is the handle
                 // passed to HM_StreamDownloadStart_DDR_UDM. Progress, end of download and end of
                 // execution each arrive here.
-                case 6037:
+                case HM_Common.clsEnumMessageDef.HM_MSG_QueryExecProcess:
                     OnMsg_StreamProgress(m.WParam, m.LParam);
                     break;
-                case 6012:
+                case HM_Common.clsEnumMessageDef.HM_MSG_StreamEnd:
                     _processStreamEndMsg();
                     break;
-                case 6035:
+                case HM_Common.clsEnumMessageDef.HM_MSG_DebugHalt:
                     _processDebugHaltMsg();
                     break;
             }

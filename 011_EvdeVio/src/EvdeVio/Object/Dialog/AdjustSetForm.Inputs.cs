@@ -765,7 +765,7 @@ namespace EvdeVio.Object.Dialog
         {
             switch (m.Msg)
             {
-                case 0x177c:
+                case HM_Common.clsEnumMessageDef.HM_MSG_StreamEnd:
                     if (SendStatue == 0)
                     {
                         _processStreamEndMsg();
@@ -780,13 +780,13 @@ namespace EvdeVio.Object.Dialog
                         this.m_bUpload = true;
                     }
                     break;
-                // 0x1793 re-enables the Mark button, which FormClosing turns off during a flash
+                // HM_MSG_DebugHalt re-enables the Mark button, which FormClosing turns off during a flash
                 // download.
-                case 0x1793:
+                case HM_Common.clsEnumMessageDef.HM_MSG_DebugHalt:
                     this.buttonX_Mark.Enabled = true;
                     break;
-                case 0x177B:
-                    // 0x177B carries stream progress in WParam and LParam.
+                case HM_Common.clsEnumMessageDef.HM_MSG_StreamProgress:
+                    // HM_MSG_StreamProgress carries stream progress in WParam and LParam.
                     OnMsg_StreamProgress(m.WParam, m.LParam);
                     break;
             }
