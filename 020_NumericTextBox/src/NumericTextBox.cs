@@ -324,14 +324,14 @@ namespace NumericTextBox
 			}
 			// Backspace (8), Tab (9) and Enter (13) are let through so editing and the
 			// finish-entry logic in keyPress still work.
-			if(t_char == (char)8 || t_char == (char)9 || t_char == (char)13)
+			if(t_char == (char)Keys.Back || t_char == (char)Keys.Tab || t_char == (char)Keys.Enter)
 			{
 				result = true;
 			}
 			// Control characters for Ctrl+V (22), Ctrl+C (3), Ctrl+X (24), Ctrl+Z (26) and Esc
 			// (27) must pass this filter, otherwise keyPress never reaches the clipboard and Esc
 			// branches below.
-			if(t_char == (char)22 || t_char == (char)3 || t_char == (char)13 || t_char == (char)24 || t_char == (char)26 || t_char == (char)27)
+			if(t_char == (char)22 || t_char == (char)3 || t_char == (char)Keys.Enter || t_char == (char)24 || t_char == (char)26 || t_char == (char)Keys.Escape)
 			{
 				result = true;
 			}
@@ -410,7 +410,7 @@ namespace NumericTextBox
 										}
 									}
 									else
-										if(e.KeyChar==(char)8)
+										if(e.KeyChar==(char)Keys.Back)
 										{
 											if(this.SelectionLength == 0)
 											{
@@ -474,7 +474,7 @@ namespace NumericTextBox
 												}
 											}
 											else
-												if(e.KeyChar == (char)27)//Esc
+												if(e.KeyChar == (char)Keys.Escape)//Esc
 												{
 													e.Handled = false;
 												}
@@ -490,7 +490,7 @@ namespace NumericTextBox
 			// ValueEnteringStarted is raised once per editing session, on the first accepted
 			// character that is not Tab, Enter or Esc. m_bEntering stays set until the entry is
 			// finished, cancelled or the control is left.
-			if((!m_bEntering)&&(e.KeyChar != System.Convert.ToChar(System.Windows.Forms.Keys.Tab) && e.KeyChar != System.Convert.ToChar(System.Windows.Forms.Keys.Enter) && e.KeyChar != (char)27)&&(!e.Handled))
+			if((!m_bEntering)&&(e.KeyChar != System.Convert.ToChar(System.Windows.Forms.Keys.Tab) && e.KeyChar != System.Convert.ToChar(System.Windows.Forms.Keys.Enter) && e.KeyChar != (char)Keys.Escape)&&(!e.Handled))
 			{
 				m_bEntering  = true;
 				if(valueEnteringStarted!=null)

@@ -26,7 +26,7 @@ namespace OblaTia.form
         {
             int nIntputNums = 0;
 
-            if (Char.IsNumber(e.KeyChar) || e.KeyChar == (char)8)
+            if (Char.IsNumber(e.KeyChar) || e.KeyChar == (char)Keys.Back)
             {
                 nIntputNums = textBoxX_ReadRecordNum.Text.Length;
 
@@ -34,7 +34,7 @@ namespace OblaTia.form
                 // caps the field at 99999999, which fits an int.
                 if (nIntputNums > 7)
                 {
-                    if (e.KeyChar != (char)8)
+                    if (e.KeyChar != (char)Keys.Back)
                     {
                         e.Handled = true;
                     }

@@ -93,12 +93,12 @@ namespace OblaTia.form
             int bit = 0;
             // Only digits and backspace (char 8) are handled. Backspace always passes, so the
             // field can still be shortened.
-            if (char.IsNumber(e.KeyChar) || e.KeyChar == (char)8)
+            if (char.IsNumber(e.KeyChar) || e.KeyChar == (char)Keys.Back)
             {
                 bit = this.textBoxX_DataBit.Text.Length;
                 if (bit > 7)
                 {
-                    if (e.KeyChar != (char)8)
+                    if (e.KeyChar != (char)Keys.Back)
                     {
                         e.Handled = true;
                     }

@@ -1254,7 +1254,7 @@ namespace OblaTia.user_control
             // it. Once four digits follow the '.', no more can be typed after it.
             if (count > 7)
             {
-                if (e.KeyChar != (char)8)
+                if (e.KeyChar != (char)Keys.Back)
                 {
                     e.Handled = true;
                     return;
@@ -1273,12 +1273,12 @@ namespace OblaTia.user_control
                 }
             }
             if (textBox_JumpSpeed.SelectionStart == 0 && textBox_JumpSpeed.SelectedText.Length == 0 &&
-                textBox_JumpSpeed.Text.Length > 0 && textBox_JumpSpeed.Text[0] == '-' && e.KeyChar != (char)8)
+                textBox_JumpSpeed.Text.Length > 0 && textBox_JumpSpeed.Text[0] == '-' && e.KeyChar != (char)Keys.Back)
             {
                 e.Handled = true;
                 return;
             }
-            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)8 || e.KeyChar == '.')
+            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
                 int n1 = 0;
@@ -1295,7 +1295,7 @@ namespace OblaTia.user_control
                     }
                     if (jump)
                     {
-                        if (char.IsNumber(textBox_JumpSpeed.Text[i]) && e.KeyChar != (char)8 && e.KeyChar != '.')
+                        if (char.IsNumber(textBox_JumpSpeed.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
                             n2++;
                         }
@@ -1326,7 +1326,7 @@ namespace OblaTia.user_control
                     {
                         // In "1.2345", a '6' typed at the end is refused, while digits before the
                         // '.' are still accepted.
-                        if (textBox_JumpSpeed.SelectionStart > textBox_JumpSpeed.Text.IndexOf('.') && textBox_JumpSpeed.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)8)
+                        if (textBox_JumpSpeed.SelectionStart > textBox_JumpSpeed.Text.IndexOf('.') && textBox_JumpSpeed.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
                     }
                 }
@@ -1346,12 +1346,12 @@ namespace OblaTia.user_control
             // typed input at 6 digits. The delay and mark-speed boxes use the same filter.
             int count = 0;
             //只能输入数字和后退键
-            if (char.IsNumber(e.KeyChar) || e.KeyChar == (char)8)
+            if (char.IsNumber(e.KeyChar) || e.KeyChar == (char)Keys.Back)
             {
                 count = textBox_RepeatCount.Text.Length;
                 if (count > 5)
                 {
-                    if (e.KeyChar != (char)8 && textBox_RepeatCount.SelectedText.Length == 0)
+                    if (e.KeyChar != (char)Keys.Back && textBox_RepeatCount.SelectedText.Length == 0)
                     {
                         e.Handled = true;
                         return;
@@ -1420,12 +1420,12 @@ namespace OblaTia.user_control
         {
             int count = 0;
             //只能输入数字和后退键
-            if (char.IsNumber(e.KeyChar) || e.KeyChar == (char)8)
+            if (char.IsNumber(e.KeyChar) || e.KeyChar == (char)Keys.Back)
             {
                 count = textBox_EmitTime.Text.Length;
                 if (count > 7)
                 {
-                    if (e.KeyChar != (char)8)
+                    if (e.KeyChar != (char)Keys.Back)
                     {
                         e.Handled = true;
                         return;
@@ -1444,12 +1444,12 @@ namespace OblaTia.user_control
         {
             int count = 0;
             //只能输入数字和后退键
-            if (char.IsNumber(e.KeyChar) || e.KeyChar == (char)8)
+            if (char.IsNumber(e.KeyChar) || e.KeyChar == (char)Keys.Back)
             {
                 count = textBox_JumpDelay.Text.Length;
                 if (count > 5)
                 {
-                    if (e.KeyChar != (char)8 && textBox_JumpDelay.SelectedText.Length == 0)
+                    if (e.KeyChar != (char)Keys.Back && textBox_JumpDelay.SelectedText.Length == 0)
                     {
                         e.Handled = true;
                         return;
@@ -1488,12 +1488,12 @@ namespace OblaTia.user_control
         {
             int count = 0;
             //只能输入数字和后退键
-            if (char.IsNumber(e.KeyChar) || e.KeyChar == (char)8)
+            if (char.IsNumber(e.KeyChar) || e.KeyChar == (char)Keys.Back)
             {
                 count = textBox_MarkDelay.Text.Length;
                 if (count > 5)
                 {
-                    if (e.KeyChar != (char)8 && textBox_MarkDelay.SelectedText.Length == 0)
+                    if (e.KeyChar != (char)Keys.Back && textBox_MarkDelay.SelectedText.Length == 0)
                     {
                         e.Handled = true;
                         return;
@@ -1532,12 +1532,12 @@ namespace OblaTia.user_control
         {
             int count = 0;
             //只能输入数字和后退键
-            if (char.IsNumber(e.KeyChar) || e.KeyChar == (char)8)
+            if (char.IsNumber(e.KeyChar) || e.KeyChar == (char)Keys.Back)
             {
                 count = textBox_PolyDelay.Text.Length;
                 if (count > 5)
                 {
-                    if (e.KeyChar != (char)8 && textBox_PolyDelay.SelectedText.Length == 0)
+                    if (e.KeyChar != (char)Keys.Back && textBox_PolyDelay.SelectedText.Length == 0)
                     {
                         e.Handled = true;
                         return;
@@ -1576,12 +1576,12 @@ namespace OblaTia.user_control
         {
             int count = 0;
             //只能输入数字和后退键
-            if (char.IsNumber(e.KeyChar) || e.KeyChar == (char)8)
+            if (char.IsNumber(e.KeyChar) || e.KeyChar == (char)Keys.Back)
             {
                 count = textBox_MarkSpeed.Text.Length;
                 if (count > 5)
                 {
-                    if (e.KeyChar != (char)8 && textBox_MarkSpeed.SelectedText.Length == 0)
+                    if (e.KeyChar != (char)Keys.Back && textBox_MarkSpeed.SelectedText.Length == 0)
                     {
                         e.Handled = true;
                         return;
@@ -1652,14 +1652,14 @@ namespace OblaTia.user_control
             // when text is selected.
             if (count > 7)
             {
-                if (e.KeyChar != (char)8 && textBox_FPS_Current.SelectedText.Length == 0)
+                if (e.KeyChar != (char)Keys.Back && textBox_FPS_Current.SelectedText.Length == 0)
                 {
                     e.Handled = true;
                     return;
                 }
             }
             //只能输入数字和小数点和后退键
-            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)8 || e.KeyChar == '.')
+            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
                 int n1 = 0;
@@ -1676,7 +1676,7 @@ namespace OblaTia.user_control
                     }
                     if (jump)
                     {
-                        if (char.IsNumber(textBox_FPS_Current.Text[i]) && e.KeyChar != (char)8 && e.KeyChar != '.')
+                        if (char.IsNumber(textBox_FPS_Current.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
                             n2++;
                         }
@@ -1699,7 +1699,7 @@ namespace OblaTia.user_control
                     }
                     if (n2 == 4)
                     {
-                        if (textBox_FPS_Current.SelectionStart > textBox_FPS_Current.Text.IndexOf('.') && textBox_FPS_Current.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)8)
+                        if (textBox_FPS_Current.SelectionStart > textBox_FPS_Current.Text.IndexOf('.') && textBox_FPS_Current.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
                     }
                 }
@@ -1751,7 +1751,7 @@ namespace OblaTia.user_control
             // Same filter as the jump-speed box, '-' first included.
             if (count > 7)
             {
-                if (e.KeyChar != (char)8)
+                if (e.KeyChar != (char)Keys.Back)
                 {
                     e.Handled = true;
                     return;
@@ -1766,12 +1766,12 @@ namespace OblaTia.user_control
                 }
             }
             if (textBox_FPKDelay.SelectionStart == 0 && textBox_FPKDelay.SelectedText.Length == 0 &&
-                textBox_FPKDelay.Text.Length > 0 && textBox_FPKDelay.Text[0] == '-' && e.KeyChar != (char)8)
+                textBox_FPKDelay.Text.Length > 0 && textBox_FPKDelay.Text[0] == '-' && e.KeyChar != (char)Keys.Back)
             {
                 e.Handled = true;
                 return;
             }
-            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)8 || e.KeyChar == '.')
+            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
                 int n1 = 0;
@@ -1788,7 +1788,7 @@ namespace OblaTia.user_control
                     }
                     if (jump)
                     {
-                        if (char.IsNumber(textBox_FPKDelay.Text[i]) && e.KeyChar != (char)8 && e.KeyChar != '.')
+                        if (char.IsNumber(textBox_FPKDelay.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
                             n2++;
                         }
@@ -1811,7 +1811,7 @@ namespace OblaTia.user_control
                     }
                     if (n2 == 4)
                     {
-                        if (textBox_FPKDelay.SelectionStart > textBox_FPKDelay.Text.IndexOf('.') && textBox_FPKDelay.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)8)
+                        if (textBox_FPKDelay.SelectionStart > textBox_FPKDelay.Text.IndexOf('.') && textBox_FPKDelay.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
                     }
                 }
@@ -1858,7 +1858,7 @@ namespace OblaTia.user_control
             // Same filter as the jump-speed box without '-'.
             if (count > 7)
             {
-                if (e.KeyChar != (char)8)
+                if (e.KeyChar != (char)Keys.Back)
                 {
                     e.Handled = true;
                     return;
@@ -1866,7 +1866,7 @@ namespace OblaTia.user_control
             }
             //只能输入数字和小数点和后退键
 
-            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)8 || e.KeyChar == '.')
+            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
                 int n1 = 0;
@@ -1883,7 +1883,7 @@ namespace OblaTia.user_control
                     }
                     if (jump)
                     {
-                        if (char.IsNumber(textBox_FPKLength.Text[i]) && e.KeyChar != (char)8 && e.KeyChar != '.')
+                        if (char.IsNumber(textBox_FPKLength.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
                             n2++;
                         }
@@ -1906,7 +1906,7 @@ namespace OblaTia.user_control
                     }
                     if (n2 == 4)
                     {
-                        if (textBox_FPKLength.SelectionStart > textBox_FPKLength.Text.IndexOf('.') && textBox_FPKLength.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)8)
+                        if (textBox_FPKLength.SelectionStart > textBox_FPKLength.Text.IndexOf('.') && textBox_FPKLength.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
                     }
                 }
@@ -1968,14 +1968,14 @@ namespace OblaTia.user_control
             // selected.
             if (count > 7)
             {
-                if (e.KeyChar != (char)8 && textBox_power.SelectedText.Length == 0)
+                if (e.KeyChar != (char)Keys.Back && textBox_power.SelectedText.Length == 0)
                 {
                     e.Handled = true;
                     return;
                 }
             }
             //只能输入数字和小数点和后退键
-            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)8 || e.KeyChar == '.')
+            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
                 int n1 = 0;
@@ -1992,7 +1992,7 @@ namespace OblaTia.user_control
                     }
                     if (jump)
                     {
-                        if (char.IsNumber(textBox_power.Text[i]) && e.KeyChar != (char)8 && e.KeyChar != '.')
+                        if (char.IsNumber(textBox_power.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
                             n2++;
                         }
@@ -2015,7 +2015,7 @@ namespace OblaTia.user_control
                     }
                     if (n2 == 4)
                     {
-                        if (textBox_power.SelectionStart > textBox_power.Text.IndexOf('.') && textBox_power.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)8)
+                        if (textBox_power.SelectionStart > textBox_power.Text.IndexOf('.') && textBox_power.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
                     }
                 }
@@ -2105,13 +2105,13 @@ namespace OblaTia.user_control
             // Same filter without '-'. The cap does not give way to a selection.
             if (count > 7)
             {
-                if (e.KeyChar != (char)8)
+                if (e.KeyChar != (char)Keys.Back)
                 {
                     e.Handled = true;
                     return;
                 }
             }
-            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)8 || e.KeyChar == '.')
+            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
                 int n1 = 0;
@@ -2128,7 +2128,7 @@ namespace OblaTia.user_control
                     }
                     if (jump)
                     {
-                        if (char.IsNumber(textBox_pulseWidth.Text[i]) && e.KeyChar != (char)8 && e.KeyChar != '.')
+                        if (char.IsNumber(textBox_pulseWidth.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
                             n2++;
                         }
@@ -2151,7 +2151,7 @@ namespace OblaTia.user_control
                     }
                     if (n2 == 4)
                     {
-                        if (textBox_pulseWidth.SelectionStart > textBox_pulseWidth.Text.IndexOf('.') && textBox_pulseWidth.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)8)
+                        if (textBox_pulseWidth.SelectionStart > textBox_pulseWidth.Text.IndexOf('.') && textBox_pulseWidth.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
                     }
                 }
@@ -2249,13 +2249,13 @@ namespace OblaTia.user_control
             // Same filter without '-'. The cap gives way to a selection.
             if (count > 7)
             {
-                if (e.KeyChar != (char)8 && textBox_pulsePeriod.SelectedText.Length == 0)
+                if (e.KeyChar != (char)Keys.Back && textBox_pulsePeriod.SelectedText.Length == 0)
                 {
                     e.Handled = true;
                     return;
                 }
             }
-            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)8 || e.KeyChar == '.')
+            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
                 int n1 = 0;
@@ -2272,7 +2272,7 @@ namespace OblaTia.user_control
                     }
                     if (jump)
                     {
-                        if (char.IsNumber(textBox_pulsePeriod.Text[i]) && e.KeyChar != (char)8 && e.KeyChar != '.')
+                        if (char.IsNumber(textBox_pulsePeriod.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
                             n2++;
                         }
@@ -2295,7 +2295,7 @@ namespace OblaTia.user_control
                     }
                     if (n2 == 4)
                     {
-                        if (textBox_pulsePeriod.SelectionStart > textBox_pulsePeriod.Text.IndexOf('.') && textBox_pulsePeriod.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)8)
+                        if (textBox_pulsePeriod.SelectionStart > textBox_pulsePeriod.Text.IndexOf('.') && textBox_pulsePeriod.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
                     }
                 }
@@ -2345,7 +2345,7 @@ namespace OblaTia.user_control
 
             if (count > 7)
             {
-                if (e.KeyChar != (char)8 && textBox_laserOffDelay.SelectedText.Length == 0)
+                if (e.KeyChar != (char)Keys.Back && textBox_laserOffDelay.SelectedText.Length == 0)
                 {
                     e.Handled = true;
                     return;
@@ -2361,14 +2361,14 @@ namespace OblaTia.user_control
                 }
             }
             if (textBox_laserOffDelay.SelectionStart == 0 && textBox_laserOffDelay.SelectedText.Length == 0 &&
-                textBox_laserOffDelay.Text.Length > 0 && textBox_laserOffDelay.Text[0] == '-' && e.KeyChar != (char)8)
+                textBox_laserOffDelay.Text.Length > 0 && textBox_laserOffDelay.Text[0] == '-' && e.KeyChar != (char)Keys.Back)
             {
                 e.Handled = true;
                 return;
             }
 
             //只能输入数字和小数点和后退键
-            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)8 || e.KeyChar == '.')
+            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
                 int n1 = 0;
@@ -2385,7 +2385,7 @@ namespace OblaTia.user_control
                     }
                     if (jump)
                     {
-                        if (char.IsNumber(textBox_laserOffDelay.Text[i]) && e.KeyChar != (char)8 && e.KeyChar != '.')
+                        if (char.IsNumber(textBox_laserOffDelay.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
                             n2++;
                         }
@@ -2408,7 +2408,7 @@ namespace OblaTia.user_control
                     }
                     if (n2 == 4)
                     {
-                        if (textBox_laserOffDelay.SelectionStart > textBox_laserOffDelay.Text.IndexOf('.') && textBox_laserOffDelay.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)8)
+                        if (textBox_laserOffDelay.SelectionStart > textBox_laserOffDelay.Text.IndexOf('.') && textBox_laserOffDelay.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
                     }
                 }
@@ -2457,7 +2457,7 @@ namespace OblaTia.user_control
             count = textBox_laserOnDelay.Text.Length;
             if (count > 7)
             {
-                if (e.KeyChar != (char)8 && textBox_laserOnDelay.SelectedText.Length == 0)
+                if (e.KeyChar != (char)Keys.Back && textBox_laserOnDelay.SelectedText.Length == 0)
                 {
                     e.Handled = true;
                     return;
@@ -2472,13 +2472,13 @@ namespace OblaTia.user_control
                 }
             }
             if (textBox_laserOnDelay.SelectionStart == 0 && textBox_laserOnDelay.SelectedText.Length == 0 &&
-                textBox_laserOnDelay.Text.Length > 0 && textBox_laserOnDelay.Text[0] == '-' && e.KeyChar != (char)8)
+                textBox_laserOnDelay.Text.Length > 0 && textBox_laserOnDelay.Text[0] == '-' && e.KeyChar != (char)Keys.Back)
             {
                 e.Handled = true;
                 return;
             }
             //只能输入数字和小数点和后退键
-            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)8 || e.KeyChar == '.')
+            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
                 int n1 = 0;
@@ -2495,7 +2495,7 @@ namespace OblaTia.user_control
                     }
                     if (jump)
                     {
-                        if (char.IsNumber(textBox_laserOnDelay.Text[i]) && e.KeyChar != (char)8 && e.KeyChar != '.')
+                        if (char.IsNumber(textBox_laserOnDelay.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
                             n2++;
                         }
@@ -2518,7 +2518,7 @@ namespace OblaTia.user_control
                     }
                     if (n2 == 4)
                     {
-                        if (textBox_laserOnDelay.SelectionStart > textBox_laserOnDelay.Text.IndexOf('.') && textBox_laserOnDelay.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)8)
+                        if (textBox_laserOnDelay.SelectionStart > textBox_laserOnDelay.Text.IndexOf('.') && textBox_laserOnDelay.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
                     }
                 }

@@ -193,7 +193,7 @@ namespace OblaTia.user_control
             // through.
             if (length > 18)
             {
-                if (e.KeyChar != 8)
+                if (e.KeyChar != (char)Keys.Back)
                 {
                     e.Handled = true;
                 }
@@ -207,7 +207,7 @@ namespace OblaTia.user_control
             {
                 e.Handled = true;
             }
-            else if (e.KeyChar == (char)8 || e.KeyChar == (char)46)
+            else if (e.KeyChar == (char)Keys.Back || e.KeyChar == (char)46)
             {
                 e.Handled = false;
             }
@@ -247,7 +247,7 @@ namespace OblaTia.user_control
             length = this.textBoxX_StartPoint.Text.Length;
             if (length > 18)
             {
-                if (e.KeyChar != 8)
+                if (e.KeyChar != (char)Keys.Back)
                 {
                     e.Handled = true;
                 }
@@ -260,7 +260,7 @@ namespace OblaTia.user_control
             {
                 e.Handled = true;
             }
-            else if (e.KeyChar == (char)8 || e.KeyChar == (char)46)
+            else if (e.KeyChar == (char)Keys.Back || e.KeyChar == (char)46)
             {
                 e.Handled = false;
             }
@@ -296,7 +296,7 @@ namespace OblaTia.user_control
             length = this.textBoxX_EndPoint.Text.Length;
             if (length > 18)
             {
-                if (e.KeyChar != 8)
+                if (e.KeyChar != (char)Keys.Back)
                 {
                     e.Handled = true;
                 }
@@ -309,7 +309,7 @@ namespace OblaTia.user_control
             {
                 e.Handled = true;
             }
-            else if (e.KeyChar == (char)8 || e.KeyChar == (char)46)
+            else if (e.KeyChar == (char)Keys.Back || e.KeyChar == (char)46)
             {
                 e.Handled = false;
             }
@@ -345,7 +345,7 @@ namespace OblaTia.user_control
             length = this.textBoxX_StepLength.Text.Length;
             if (length > 18)
             {
-                if (e.KeyChar != 8)
+                if (e.KeyChar != (char)Keys.Back)
                 {
                     e.Handled = true;
                 }
@@ -358,7 +358,7 @@ namespace OblaTia.user_control
             {
                 e.Handled = true;
             }
-            else if (e.KeyChar == (char)8 || e.KeyChar == (char)46)
+            else if (e.KeyChar == (char)Keys.Back || e.KeyChar == (char)46)
             {
                 e.Handled = false;
             }
@@ -394,7 +394,7 @@ namespace OblaTia.user_control
             length = this.textBoxX_Distance.Text.Length;
             if (length > 18)
             {
-                if (e.KeyChar != 8)
+                if (e.KeyChar != (char)Keys.Back)
                 {
                     e.Handled = true;
                 }
@@ -407,7 +407,7 @@ namespace OblaTia.user_control
             {
                 e.Handled = true;
             }
-            else if (e.KeyChar == (char)8 || e.KeyChar == (char)46)
+            else if (e.KeyChar == (char)Keys.Back || e.KeyChar == (char)46)
             {
                 e.Handled = false;
             }
@@ -445,7 +445,7 @@ namespace OblaTia.user_control
             length = this.textBoxX_JumpNumTotalLength.Text.Length;
             if (length > 18)
             {
-                if (e.KeyChar != 8)
+                if (e.KeyChar != (char)Keys.Back)
                 {
                     e.Handled = true;
                 }
@@ -458,7 +458,7 @@ namespace OblaTia.user_control
             {
                 e.Handled = true;
             }
-            else if (e.KeyChar == (char)8 || e.KeyChar == (char)46)
+            else if (e.KeyChar == (char)Keys.Back || e.KeyChar == (char)46)
             {
                 e.Handled = false;
             }

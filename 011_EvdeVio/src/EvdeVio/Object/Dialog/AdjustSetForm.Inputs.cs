@@ -217,14 +217,14 @@ namespace EvdeVio.Object.Dialog
             int TextLen = txtBox.Text.Length;
             if (TextLen > 5)
             {
-                if (e.KeyChar != 8)
+                if (e.KeyChar != (char)Keys.Back)
                 {
                     e.Handled = true;
                     return;
                 }
             }
 
-            if (Char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == 8 || e.KeyChar == '.')
+            if (Char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
                 int textCount = 0, temp = 0, DotIndex = -1;
@@ -240,7 +240,7 @@ namespace EvdeVio.Object.Dialog
 
                     if (IsHaveDot)
                     {
-                        if (Char.IsNumber(textBoxX_MarkSpace.Text[i]) && e.KeyChar != 8 && e.KeyChar != '.')
+                        if (Char.IsNumber(textBoxX_MarkSpace.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
                             temp++;
                         }
@@ -266,7 +266,7 @@ namespace EvdeVio.Object.Dialog
                     if (temp == 4)
                     {
                         if (textBoxX_MarkSpace.SelectionStart > textBoxX_MarkSpace.Text.IndexOf('.') && textBoxX_MarkSpace.SelectedText.Length == 0
-                                && e.KeyChar != '.' && e.KeyChar != 8)
+                                && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
                     }
                 }
@@ -401,7 +401,7 @@ namespace EvdeVio.Object.Dialog
             int TextLen = txtBox.Text.Length;
             if (TextLen > 5)
             {
-                if (e.KeyChar != 8)
+                if (e.KeyChar != (char)Keys.Back)
                 {
                     e.Handled = true;
                     return;
@@ -416,13 +416,13 @@ namespace EvdeVio.Object.Dialog
                 }
             }
             if (textBoxX_RotateAngle.SelectionStart == 0 && textBoxX_RotateAngle.SelectedText.Length == 0 &&
-                textBoxX_RotateAngle.Text.Length > 0 && textBoxX_RotateAngle.Text[0] == '-' && e.KeyChar != 8)
+                textBoxX_RotateAngle.Text.Length > 0 && textBoxX_RotateAngle.Text[0] == '-' && e.KeyChar != (char)Keys.Back)
             {
                 e.Handled = true;
                 return;
             }
 
-            if (Char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == 8 || e.KeyChar == '.')
+            if (Char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
                 int textCount = 0, temp = 0, DotIndex = -1;
@@ -438,7 +438,7 @@ namespace EvdeVio.Object.Dialog
 
                     if (IsHaveDot)
                     {
-                        if (Char.IsNumber(textBoxX_RotateAngle.Text[i]) && e.KeyChar != 8 && e.KeyChar != '.')
+                        if (Char.IsNumber(textBoxX_RotateAngle.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
                             temp++;
                         }
@@ -459,7 +459,7 @@ namespace EvdeVio.Object.Dialog
                     if (temp == 4)
                     {
                         if (textBoxX_RotateAngle.SelectionStart > textBoxX_RotateAngle.Text.IndexOf('.') && textBoxX_RotateAngle.SelectedText.Length == 0
-                                && e.KeyChar != '.' && e.KeyChar != 8)
+                                && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
                     }
                 }
@@ -512,7 +512,7 @@ namespace EvdeVio.Object.Dialog
             TextLen = textBoxX_OffsetX.Text.Length;
             if (TextLen > 7)
             {
-                if (e.KeyChar != 8)
+                if (e.KeyChar != (char)Keys.Back)
                 {
                     e.Handled = true;
                     return;
@@ -527,13 +527,13 @@ namespace EvdeVio.Object.Dialog
                 }
             }
             if (textBoxX_OffsetX.SelectionStart == 0 && textBoxX_OffsetX.SelectedText.Length == 0 &&
-                textBoxX_OffsetX.Text.Length > 0 && textBoxX_OffsetX.Text[0] == '-' && e.KeyChar != 8)
+                textBoxX_OffsetX.Text.Length > 0 && textBoxX_OffsetX.Text[0] == '-' && e.KeyChar != (char)Keys.Back)
             {
                 e.Handled = true;
                 return;
             }
 
-            if (Char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == 8 || e.KeyChar == '.')
+            if (Char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
                 int textCount = 0, temp = 0, DotIndex = -1;
@@ -549,7 +549,7 @@ namespace EvdeVio.Object.Dialog
 
                     if (IsHaveDot)
                     {
-                        if (Char.IsNumber(textBoxX_OffsetX.Text[i]) && e.KeyChar != 8 && e.KeyChar != '.')
+                        if (Char.IsNumber(textBoxX_OffsetX.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
                             temp++;
                         }
@@ -570,7 +570,7 @@ namespace EvdeVio.Object.Dialog
                     if (temp == 4)
                     {
                         if (textBoxX_OffsetX.SelectionStart > textBoxX_OffsetX.Text.IndexOf('.') && textBoxX_OffsetX.SelectedText.Length == 0
-                                && e.KeyChar != '.' && e.KeyChar != 8)
+                                && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
                     }
                 }
@@ -617,7 +617,7 @@ namespace EvdeVio.Object.Dialog
             TextLen = textBoxX_OffsetY.Text.Length;
             if (TextLen > 7)
             {
-                if (e.KeyChar != 8)
+                if (e.KeyChar != (char)Keys.Back)
                 {
                     e.Handled = true;
                     return;
@@ -632,13 +632,13 @@ namespace EvdeVio.Object.Dialog
                 }
             }
             if (textBoxX_OffsetY.SelectionStart == 0 && textBoxX_OffsetY.SelectedText.Length == 0 &&
-                textBoxX_OffsetY.Text.Length > 0 && textBoxX_OffsetY.Text[0] == '-' && e.KeyChar != 8)
+                textBoxX_OffsetY.Text.Length > 0 && textBoxX_OffsetY.Text[0] == '-' && e.KeyChar != (char)Keys.Back)
             {
                 e.Handled = true;
                 return;
             }
 
-            if (Char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == 8 || e.KeyChar == '.')
+            if (Char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
                 int textCount = 0, temp = 0, DotIndex = -1;
@@ -654,7 +654,7 @@ namespace EvdeVio.Object.Dialog
 
                     if (IsHaveDot)
                     {
-                        if (Char.IsNumber(textBoxX_OffsetY.Text[i]) && e.KeyChar != 8 && e.KeyChar != '.')
+                        if (Char.IsNumber(textBoxX_OffsetY.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
                             temp++;
                         }
@@ -675,7 +675,7 @@ namespace EvdeVio.Object.Dialog
                     if (temp == 4)
                     {
                         if (textBoxX_OffsetY.SelectionStart > textBoxX_OffsetY.Text.IndexOf('.') && textBoxX_OffsetY.SelectedText.Length == 0
-                                && e.KeyChar != '.' && e.KeyChar != 8)
+                                && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
                     }
                 }
@@ -717,7 +717,7 @@ namespace EvdeVio.Object.Dialog
         /// </summary>
         private void dataGridViewX1_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (Char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == 8 || e.KeyChar == '.')
+            if (Char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
                 int textCount = 0, temp = 0, DotIndex = -1;
@@ -728,7 +728,7 @@ namespace EvdeVio.Object.Dialog
                 {
                     if (IsHaveDot)
                     {
-                        if (Char.IsNumber(str[i]) && e.KeyChar != 8 && e.KeyChar != '.')
+                        if (Char.IsNumber(str[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
                             temp++;
                         }

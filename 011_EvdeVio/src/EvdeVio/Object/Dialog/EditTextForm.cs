@@ -454,7 +454,7 @@ namespace EvdeVio.Object.Dialog
 
         /// <summary>
         /// Limits keys to a signed decimal of at most 8 characters, with at most 4 digits after one
-        /// point. Backspace is (char)8 and always gets through once the length limit allows it.
+        /// point. Backspace is (char)Keys.Back and always gets through once the length limit allows it.
         /// </summary>
         private void textBoxX_CharGap_KeyPress(object sender, KeyPressEventArgs e)
         {
@@ -463,7 +463,7 @@ namespace EvdeVio.Object.Dialog
             // With 8 or more characters, only backspace or typing over a selection gets through.
             if (textCount > 7)
             {
-                if (e.KeyChar != (char)8 && this.textBoxX_CharGap.SelectedText.Length == 0)
+                if (e.KeyChar != (char)Keys.Back && this.textBoxX_CharGap.SelectedText.Length == 0)
                 {
                     e.Handled = true;
                     return;
@@ -479,7 +479,7 @@ namespace EvdeVio.Object.Dialog
                     return;
                 }
             }
-            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)8 || e.KeyChar == '.')
+            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
                 int pointNum = 0;
@@ -492,7 +492,7 @@ namespace EvdeVio.Object.Dialog
                     { pointNum++; result = true; pointIndex = i; }
                     if (result)
                     {
-                        if (char.IsNumber(this.textBoxX_CharGap.Text[i]) && e.KeyChar != (char)8 && e.KeyChar != '.')
+                        if (char.IsNumber(this.textBoxX_CharGap.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         { count++; }
                     }
                     // A second point is refused unless the selection being replaced holds the
@@ -522,7 +522,7 @@ namespace EvdeVio.Object.Dialog
                     // "0.1234", a 5 at the end is refused.
                     if (count == 4)
                     {
-                        if (this.textBoxX_CharGap.SelectionStart > this.textBoxX_CharGap.Text.IndexOf('.') && this.textBoxX_CharGap.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)8)
+                        if (this.textBoxX_CharGap.SelectionStart > this.textBoxX_CharGap.Text.IndexOf('.') && this.textBoxX_CharGap.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
                     }
                 }
@@ -543,7 +543,7 @@ namespace EvdeVio.Object.Dialog
             textCount = this.textBox_LineSpace.Text.Length;
             if (textCount > 7)
             {
-                if (e.KeyChar != (char)8 && this.textBox_LineSpace.SelectedText.Length == 0)
+                if (e.KeyChar != (char)Keys.Back && this.textBox_LineSpace.SelectedText.Length == 0)
                 {
                     e.Handled = true;
                     return;
@@ -556,7 +556,7 @@ namespace EvdeVio.Object.Dialog
                     return;
                 }
             }
-            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)8 || e.KeyChar == '.')
+            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
                 int pointNum = 0;
@@ -569,7 +569,7 @@ namespace EvdeVio.Object.Dialog
                     { pointNum++; result = true; pointIndex = i; }
                     if (result)
                     {
-                        if (char.IsNumber(this.textBox_LineSpace.Text[i]) && e.KeyChar != (char)8 && e.KeyChar != '.')
+                        if (char.IsNumber(this.textBox_LineSpace.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         { count++; }
                     }
                     if (pointNum >= 1)
@@ -591,7 +591,7 @@ namespace EvdeVio.Object.Dialog
                     }
                     if (count == 4)
                     {
-                        if (this.textBox_LineSpace.SelectionStart > this.textBox_LineSpace.Text.IndexOf('.') && this.textBox_LineSpace.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)8)
+                        if (this.textBox_LineSpace.SelectionStart > this.textBox_LineSpace.Text.IndexOf('.') && this.textBox_LineSpace.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
                     }
                 }
@@ -640,7 +640,7 @@ namespace EvdeVio.Object.Dialog
             textCount = this.comboBoxEx_FontSize.Text.Length;
             if (textCount > 7)
             {
-                if (e.KeyChar != (char)8)
+                if (e.KeyChar != (char)Keys.Back)
                 {
                     e.Handled = true;
                     return;
@@ -654,7 +654,7 @@ namespace EvdeVio.Object.Dialog
                     return;
                 }
             }
-            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)8 || e.KeyChar == '.')
+            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
                 int pointNum = 0;
@@ -667,7 +667,7 @@ namespace EvdeVio.Object.Dialog
                     { pointNum++; result = true; pointIndex = i; }
                     if (result)
                     {
-                        if (char.IsNumber(this.comboBoxEx_FontSize.Text[i]) && e.KeyChar != (char)8 && e.KeyChar != '.')
+                        if (char.IsNumber(this.comboBoxEx_FontSize.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         { count++; }
                     }
                     if (pointNum >= 1)
@@ -689,7 +689,7 @@ namespace EvdeVio.Object.Dialog
                     }
                     if (count == 4)
                     {
-                        if (this.comboBoxEx_FontSize.SelectionStart > this.comboBoxEx_FontSize.Text.IndexOf('.') && this.comboBoxEx_FontSize.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)8)
+                        if (this.comboBoxEx_FontSize.SelectionStart > this.comboBoxEx_FontSize.Text.IndexOf('.') && this.comboBoxEx_FontSize.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
                     }
                 }

@@ -22,14 +22,14 @@ namespace EvdeVio.Object.Dialog
 			// over a selection.
 			if (textNumValue > 7)
 			{
-				if ((e.KeyChar != 8))
+				if ((e.KeyChar != (char)Keys.Back))
 				{
 					e.Handled = true;
 					return;
 				}
 			}
 
-			if (Char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)8 || e.KeyChar == '.')
+			if (Char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
 			{
 				e.Handled = false;
 				int count1 = 0;
@@ -46,7 +46,7 @@ namespace EvdeVio.Object.Dialog
 					}
 					if (DotExit)
 					{
-						if (Char.IsNumber(textBoxX_CustomizeY.Text[i]) && e.KeyChar != (char)8 && e.KeyChar != '.')
+						if (Char.IsNumber(textBoxX_CustomizeY.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
 						{
 							count2++;
 						}
@@ -78,7 +78,7 @@ namespace EvdeVio.Object.Dialog
 					// text every key that passes the filter is accepted.
 					if (count2 == 4)
 					{
-						if (textBoxX_CustomizeY.SelectionStart > textBoxX_CustomizeY.Text.IndexOf('.') && textBoxX_CustomizeY.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)8)
+						if (textBoxX_CustomizeY.SelectionStart > textBoxX_CustomizeY.Text.IndexOf('.') && textBoxX_CustomizeY.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
 							e.Handled = true;
 					}
 				}
@@ -123,14 +123,14 @@ namespace EvdeVio.Object.Dialog
 			// the value.
 			if (textNumValue > 3)
 			{
-				if ((e.KeyChar != 8) && (textBoxX_TouchNumValid.SelectedText.Length == 0))
+				if ((e.KeyChar != (char)Keys.Back) && (textBoxX_TouchNumValid.SelectedText.Length == 0))
 				{
 					e.Handled = true;
 					return;
 				}
 			}
 
-			if (Char.IsNumber(e.KeyChar) || e.KeyChar == 8)
+			if (Char.IsNumber(e.KeyChar) || e.KeyChar == (char)Keys.Back)
 			{
 				e.Handled = false;
 			}
@@ -168,14 +168,14 @@ namespace EvdeVio.Object.Dialog
 			// still needed.
 			if (textNumValue > 6)
 			{
-				if ((e.KeyChar != 8) && (textBoxX_TouchDelayms.SelectedText.Length == 0))
+				if ((e.KeyChar != (char)Keys.Back) && (textBoxX_TouchDelayms.SelectedText.Length == 0))
 				{
 					e.Handled = true;
 					return;
 				}
 			}
 
-			if (Char.IsNumber(e.KeyChar) || e.KeyChar == 8)
+			if (Char.IsNumber(e.KeyChar) || e.KeyChar == (char)Keys.Back)
 			{
 				e.Handled = false;
 			}
@@ -219,14 +219,14 @@ namespace EvdeVio.Object.Dialog
 			// Once the text is longer than 7 characters, only backspace is accepted.
 			if (textNumValue > 7)
 			{
-				if (!(e.KeyChar == (char)8))
+				if (!(e.KeyChar == (char)Keys.Back))
 				{
 					e.Handled = true;
 					return;
 				}
 			}
 
-			if (Char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)8 || e.KeyChar == '.')
+			if (Char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
 			{
 				e.Handled = false;
 				int count1 = 0;
@@ -243,7 +243,7 @@ namespace EvdeVio.Object.Dialog
 					}
 					if (DotExit)
 					{
-						if (Char.IsNumber(textBoxX_DocSignal.Text[i]) && e.KeyChar != (char)8 && e.KeyChar != '.')
+						if (Char.IsNumber(textBoxX_DocSignal.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
 						{
 							count2++;
 						}
@@ -269,7 +269,7 @@ namespace EvdeVio.Object.Dialog
 
 					if (count2 == 4)
 					{
-						if (textBoxX_DocSignal.SelectionStart > textBoxX_DocSignal.Text.IndexOf('.') && textBoxX_DocSignal.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)8)
+						if (textBoxX_DocSignal.SelectionStart > textBoxX_DocSignal.Text.IndexOf('.') && textBoxX_DocSignal.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
 							e.Handled = true;
 					}
 				}

@@ -89,14 +89,14 @@ namespace EvdeVio.Object.Dialog
             // backspace (char 8) gets through, even when a selection would be replaced.
             if (maxlenght > 7)
             {
-                if (e.KeyChar != 8)
+                if (e.KeyChar != (char)Keys.Back)
                 {
                     e.Handled = true;
                     return;
                 }
             }
             // Char 8 is backspace. It must always pass so the text can be shortened.
-            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == 8 || e.KeyChar=='.')
+            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar=='.')
             {
                 e.Handled = false;
                 int TelNumEspace = 0;
@@ -118,7 +118,7 @@ namespace EvdeVio.Object.Dialog
                         // Digits are counted only after the point, and only when the key itself is
                         // a digit. This way backspace and point never hit the four-decimal limit
                         // below.
-                        if (char.IsNumber(textBox_pulsePeriod.Text[i]) && e.KeyChar != 8 && e.KeyChar != '.')
+                        if (char.IsNumber(textBox_pulsePeriod.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
                             NumberCount++;
                         }
@@ -155,7 +155,7 @@ namespace EvdeVio.Object.Dialog
                         // With four digits already after the point, a new digit is refused when
                         // the caret sits after the point and nothing is selected. Digits before
                         // the point, and typing over a selection, still pass.
-                        if (textBox_pulsePeriod.SelectionStart > textBox_pulsePeriod.Text.IndexOf('.') && textBox_pulsePeriod.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != 8)
+                        if (textBox_pulsePeriod.SelectionStart > textBox_pulsePeriod.Text.IndexOf('.') && textBox_pulsePeriod.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
                     }
                 }
@@ -209,7 +209,7 @@ namespace EvdeVio.Object.Dialog
             maxlenght = textBox_laserOffDelay.Text.Length;
             if (maxlenght > 7)
             {
-                if (e.KeyChar != 8)
+                if (e.KeyChar != (char)Keys.Back)
                 {
                     e.Handled = true;
                     return;
@@ -229,12 +229,12 @@ namespace EvdeVio.Object.Dialog
                 }
             }
             if (textBox_laserOffDelay.SelectionStart == 0 && textBox_laserOffDelay.SelectedText.Length == 0 &&
-                textBox_laserOffDelay.Text.Length > 0 && textBox_laserOffDelay.Text[0] == '-' && e.KeyChar != 8)
+                textBox_laserOffDelay.Text.Length > 0 && textBox_laserOffDelay.Text[0] == '-' && e.KeyChar != (char)Keys.Back)
             {
                 e.Handled = true;
                 return;
             }
-            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == 8 || e.KeyChar=='.')
+            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar=='.')
             {
                 e.Handled = false;
                 int TelNumEspace = 0;
@@ -251,7 +251,7 @@ namespace EvdeVio.Object.Dialog
                     }
                     if (isHaveEspace)
                     {
-                        if (char.IsNumber(textBox_laserOffDelay.Text[i]) && e.KeyChar != 8 && e.KeyChar != '.')
+                        if (char.IsNumber(textBox_laserOffDelay.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
                             NumberCount++;
                         }
@@ -277,7 +277,7 @@ namespace EvdeVio.Object.Dialog
 
                     if (NumberCount == 4)
                     {
-                        if (textBox_laserOffDelay.SelectionStart > textBox_laserOffDelay.Text.IndexOf('.') && textBox_laserOffDelay.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != 8)
+                        if (textBox_laserOffDelay.SelectionStart > textBox_laserOffDelay.Text.IndexOf('.') && textBox_laserOffDelay.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
                     }
                 }
@@ -329,7 +329,7 @@ namespace EvdeVio.Object.Dialog
             bool isReal = true;
             if (maxlenght > 7)
             {
-                if (e.KeyChar != 8)
+                if (e.KeyChar != (char)Keys.Back)
                 {
                     e.Handled = true;
                     return;
@@ -345,12 +345,12 @@ namespace EvdeVio.Object.Dialog
                 }
             }
             if (textBox_laserOnDelay.SelectionStart == 0 && textBox_laserOnDelay.SelectedText.Length == 0 &&
-                textBox_laserOnDelay.Text.Length > 0 && textBox_laserOnDelay.Text[0] == '-' && e.KeyChar != 8)
+                textBox_laserOnDelay.Text.Length > 0 && textBox_laserOnDelay.Text[0] == '-' && e.KeyChar != (char)Keys.Back)
             {
                 e.Handled = true;
                 return;
             }
-            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == 8 || e.KeyChar=='.')
+            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar=='.')
             {
                 e.Handled = false;
                 int TelNumEspace = 0;
@@ -367,7 +367,7 @@ namespace EvdeVio.Object.Dialog
                     }
                     if (isHaveEspace)
                     {
-                        if (char.IsNumber(textBox_laserOnDelay.Text[i]) && e.KeyChar != 8 && e.KeyChar != '.')
+                        if (char.IsNumber(textBox_laserOnDelay.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
                             NumberCount++;
                         }
@@ -393,7 +393,7 @@ namespace EvdeVio.Object.Dialog
 
                     if (NumberCount == 4)
                     {
-                        if (textBox_laserOnDelay.SelectionStart > textBox_laserOnDelay.Text.IndexOf('.') && textBox_laserOnDelay.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != 8)
+                        if (textBox_laserOnDelay.SelectionStart > textBox_laserOnDelay.Text.IndexOf('.') && textBox_laserOnDelay.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
                     }
                 }
@@ -446,7 +446,7 @@ namespace EvdeVio.Object.Dialog
             bool isReal = true;
             if (maxlenght > 7)
             {
-                if (e.KeyChar != 8)
+                if (e.KeyChar != (char)Keys.Back)
                 {
                     e.Handled = true;
                     return;
@@ -462,12 +462,12 @@ namespace EvdeVio.Object.Dialog
                 }
             }
             if (textBox_JumpSpeed.SelectionStart == 0 && textBox_JumpSpeed.SelectedText.Length == 0 &&
-                textBox_JumpSpeed.Text.Length > 0 && textBox_JumpSpeed.Text[0] == '-' && e.KeyChar != 8)
+                textBox_JumpSpeed.Text.Length > 0 && textBox_JumpSpeed.Text[0] == '-' && e.KeyChar != (char)Keys.Back)
             {
                 e.Handled = true;
                 return;
             }
-            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == 8 || e.KeyChar=='.')
+            if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar=='.')
             {
                 e.Handled = false;
                 int TelNumEspace = 0;
@@ -484,7 +484,7 @@ namespace EvdeVio.Object.Dialog
                     }
                     if (isHaveEspace)
                     {
-                        if (char.IsNumber(textBox_JumpSpeed.Text[i]) && e.KeyChar != 8 && e.KeyChar != '.')
+                        if (char.IsNumber(textBox_JumpSpeed.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
                             NumberCount++;
                         }
@@ -510,7 +510,7 @@ namespace EvdeVio.Object.Dialog
 
                     if (NumberCount == 4)
                     {
-                        if (textBox_JumpSpeed.SelectionStart > textBox_JumpSpeed.Text.IndexOf('.') && textBox_JumpSpeed.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != 8)
+                        if (textBox_JumpSpeed.SelectionStart > textBox_JumpSpeed.Text.IndexOf('.') && textBox_JumpSpeed.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
                     }
                 }
@@ -567,14 +567,14 @@ namespace EvdeVio.Object.Dialog
                 int maxlenght = 0;
                 // No point or minus is allowed. This keeps the text a non-negative whole number
                 // that int.Parse can read.
-                if (char.IsNumber(e.KeyChar) || e.KeyChar == 8)
+                if (char.IsNumber(e.KeyChar) || e.KeyChar == (char)Keys.Back)
                 {
                     maxlenght = textBoxAxisXSpeed.Text.Length;
                     // The length limit is checked only for accepted keys, and backspace always
                     // passes, so the box holds at most eight digits.
                     if (maxlenght > 7)
                     {
-                        if (e.KeyChar != 8)
+                        if (e.KeyChar != (char)Keys.Back)
                         {
                             e.Handled = true;
                             return;
@@ -619,12 +619,12 @@ namespace EvdeVio.Object.Dialog
             private void textBoxAxisYSpeed_KeyPress(object sender, KeyPressEventArgs e)
             {
                 int maxlenght = 0;
-                if (char.IsNumber(e.KeyChar) || e.KeyChar == 8)
+                if (char.IsNumber(e.KeyChar) || e.KeyChar == (char)Keys.Back)
                 {
                     maxlenght = textBoxAxisYSpeed.Text.Length;
                     if (maxlenght > 7)
                     {
-                        if (e.KeyChar != 8)
+                        if (e.KeyChar != (char)Keys.Back)
                         {
                             e.Handled = true;
                             return;
@@ -669,12 +669,12 @@ namespace EvdeVio.Object.Dialog
             private void textBoxAxisZSpeed_KeyPress(object sender, KeyPressEventArgs e)
             {
                 int maxlenght = 0;
-                if (char.IsNumber(e.KeyChar) || e.KeyChar == 8)
+                if (char.IsNumber(e.KeyChar) || e.KeyChar == (char)Keys.Back)
                 {
                     maxlenght = textBoxAxisZSpeed.Text.Length;
                     if (maxlenght > 7)
                     {
-                        if (e.KeyChar != 8)
+                        if (e.KeyChar != (char)Keys.Back)
                         {
                             e.Handled = true;
                             return;
@@ -725,12 +725,12 @@ namespace EvdeVio.Object.Dialog
                 int maxlenght = 0;
                 // Only digits and backspace are accepted, so lead time is never fractional or
                 // negative.
-                if ((char.IsNumber(e.KeyChar) || e.KeyChar == 8))
+                if ((char.IsNumber(e.KeyChar) || e.KeyChar == (char)Keys.Back))
                 {
                     maxlenght = textBoxLeadTime.Text.Length;
                     if (maxlenght > 7)
                     {
-                        if (e.KeyChar != 8)
+                        if (e.KeyChar != (char)Keys.Back)
                         {
                             e.Handled = true;
                             return;
@@ -774,12 +774,12 @@ namespace EvdeVio.Object.Dialog
             private void textBoxExtendTime_KeyPress(object sender, KeyPressEventArgs e)
             {
                 int maxlenght = 0;
-                if ((char.IsNumber(e.KeyChar) || e.KeyChar == 8))
+                if ((char.IsNumber(e.KeyChar) || e.KeyChar == (char)Keys.Back))
                 {
                     maxlenght = textBoxExtendTime.Text.Length;
                     if (maxlenght > 7)
                     {
-                        if (e.KeyChar != 8)
+                        if (e.KeyChar != (char)Keys.Back)
                         {
                             e.Handled = true;
                             return;
@@ -832,7 +832,7 @@ namespace EvdeVio.Object.Dialog
                 maxlenght = textBoxX_ModDelay.Text.Length;
                 if (maxlenght > 7)
                 {
-                    if (e.KeyChar != 8)
+                    if (e.KeyChar != (char)Keys.Back)
                     {
                         e.Handled = true;
                         return;
@@ -841,7 +841,7 @@ namespace EvdeVio.Object.Dialog
                 // This is the same decimal filter as the pulse period box: digits, one point, at
                 // most two characters to the right when a point is inserted, and at most four
                 // digits after it.
-                if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == 8 || e.KeyChar=='.')
+                if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar=='.')
                 {
                     e.Handled = false;
                     int TelNumEspace = 0;
@@ -858,7 +858,7 @@ namespace EvdeVio.Object.Dialog
                         }
                         if (isHaveEspace)
                         {
-                            if (char.IsNumber(textBoxX_ModDelay.Text[i]) && e.KeyChar != 8 && e.KeyChar != '.')
+                            if (char.IsNumber(textBoxX_ModDelay.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                             {
                                 NumberCount++;
                             }
@@ -884,7 +884,7 @@ namespace EvdeVio.Object.Dialog
 
                         if (NumberCount == 4)
                         {
-                            if (textBoxX_ModDelay.SelectionStart > textBoxX_ModDelay.Text.IndexOf('.') && textBoxX_ModDelay.SelectedText.Length==0 && e.KeyChar !='.' && e.KeyChar != 8)
+                            if (textBoxX_ModDelay.SelectionStart > textBoxX_ModDelay.Text.IndexOf('.') && textBoxX_ModDelay.SelectedText.Length==0 && e.KeyChar !='.' && e.KeyChar != (char)Keys.Back)
                                 e.Handled = true;
                         }
                     }

@@ -214,7 +214,7 @@ namespace EvdeVio.Object.Dialog
 			// dropped, even one that would replace a selection.
 			if( nCount > 7 )
 			{
-				if(e.KeyChar != (char)8)
+				if(e.KeyChar != (char)System.Windows.Forms.Keys.Back)
 				{
 					e.Handled = true;
 					return;
@@ -223,7 +223,7 @@ namespace EvdeVio.Object.Dialog
 			// (char)46 and '.' are the same character, so only char.IsNumber characters, the dot
 			// and backspace pass. A minus sign never passes, so no negative value can be typed
 			// here.
-			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)8)|| (e.KeyChar == '.')) 
+			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)System.Windows.Forms.Keys.Back)|| (e.KeyChar == '.')) 
 			{
 				e.Handled = false; 
 				int nPoint = 0;
@@ -243,7 +243,7 @@ namespace EvdeVio.Object.Dialog
 					{
 						// Backspace and the dot are never counted here, so the four-decimal cap
 						// below never blocks them.
-						if(char.IsNumber(this.textBox_MarkWidth.Text[i])&&(e.KeyChar != (char)8 && e.KeyChar != 46))
+						if(char.IsNumber(this.textBox_MarkWidth.Text[i])&&(e.KeyChar != (char)System.Windows.Forms.Keys.Back && e.KeyChar != 46))
 						{
 							nLimit++;
 						}
@@ -280,7 +280,7 @@ namespace EvdeVio.Object.Dialog
 					// cannot get longer on that side. A digit typed before the dot still goes in.
 					if(nLimit ==4 )
 					{
-						if(this.textBox_MarkWidth.SelectionStart>this.textBox_MarkWidth.Text.IndexOf('.') && this.textBox_MarkWidth.SelectedText.Length ==0 && e.KeyChar != (char)46 && e.KeyChar != (char)8)
+						if(this.textBox_MarkWidth.SelectionStart>this.textBox_MarkWidth.Text.IndexOf('.') && this.textBox_MarkWidth.SelectedText.Length ==0 && e.KeyChar != (char)46 && e.KeyChar != (char)System.Windows.Forms.Keys.Back)
 							e.Handled = true;
 					}
                 }
@@ -348,13 +348,13 @@ namespace EvdeVio.Object.Dialog
 
 			if( nCount > 7 )
 			{
-				if(e.KeyChar != (char)8)
+				if(e.KeyChar != (char)System.Windows.Forms.Keys.Back)
 				{
 					e.Handled = true;
 					return;
 				}
 			}
-			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)8)|| (e.KeyChar == '.')) 
+			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)System.Windows.Forms.Keys.Back)|| (e.KeyChar == '.')) 
 			{
 				e.Handled = false; 
 				int nPoint = 0;
@@ -371,7 +371,7 @@ namespace EvdeVio.Object.Dialog
 					}
 					if(bPoint)
 					{
-						if(char.IsNumber(this.textBox_MarkHeight.Text[i])&&(e.KeyChar != (char)8 && e.KeyChar != 46))
+						if(char.IsNumber(this.textBox_MarkHeight.Text[i])&&(e.KeyChar != (char)System.Windows.Forms.Keys.Back && e.KeyChar != 46))
 						{
 							nLimit++;
 						}
@@ -399,7 +399,7 @@ namespace EvdeVio.Object.Dialog
 					}
 					if(nLimit ==4 )
 					{
-						if(this.textBox_MarkHeight.SelectionStart>this.textBox_MarkHeight.Text.IndexOf('.') && this.textBox_MarkHeight.SelectedText.Length ==0 && e.KeyChar != (char)46 && e.KeyChar != (char)8)
+						if(this.textBox_MarkHeight.SelectionStart>this.textBox_MarkHeight.Text.IndexOf('.') && this.textBox_MarkHeight.SelectedText.Length ==0 && e.KeyChar != (char)46 && e.KeyChar != (char)System.Windows.Forms.Keys.Back)
 							e.Handled = true;
 					}
                 }
@@ -457,13 +457,13 @@ namespace EvdeVio.Object.Dialog
 			// Same eight-character cap and key rules as the mark size boxes.
 			if( nCount > 7 )
 			{
-				if(e.KeyChar != (char)8)
+				if(e.KeyChar != (char)System.Windows.Forms.Keys.Back)
 				{
 					e.Handled = true;
 					return;
 				}
 			}
-			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)8)|| (e.KeyChar == '.')) 
+			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)System.Windows.Forms.Keys.Back)|| (e.KeyChar == '.')) 
 			{
 				e.Handled = false; 
 				int nPoint = 0;
@@ -480,7 +480,7 @@ namespace EvdeVio.Object.Dialog
 					}
 					if(bPoint)
 					{
-						if(char.IsNumber(this.textBox_OffsetX.Text[i])&&(e.KeyChar != (char)8 && e.KeyChar != 46))
+						if(char.IsNumber(this.textBox_OffsetX.Text[i])&&(e.KeyChar != (char)System.Windows.Forms.Keys.Back && e.KeyChar != 46))
 						{
 							nLimit++;
 						}
@@ -508,7 +508,7 @@ namespace EvdeVio.Object.Dialog
 					}
 					if(nLimit ==4 )
 					{
-						if(this.textBox_OffsetX.SelectionStart>this.textBox_OffsetX.Text.IndexOf('.') && this.textBox_OffsetX.SelectedText.Length ==0 && e.KeyChar != (char)46 && e.KeyChar != (char)8)
+						if(this.textBox_OffsetX.SelectionStart>this.textBox_OffsetX.Text.IndexOf('.') && this.textBox_OffsetX.SelectedText.Length ==0 && e.KeyChar != (char)46 && e.KeyChar != (char)System.Windows.Forms.Keys.Back)
 							e.Handled = true;
 					}
                 }
@@ -566,13 +566,13 @@ namespace EvdeVio.Object.Dialog
 			// dropped.
 			if( nCount > 20 )
 			{
-				if(e.KeyChar != (char)8)
+				if(e.KeyChar != (char)System.Windows.Forms.Keys.Back)
 				{
 					e.Handled = true;
 					return;
 				}
 			}
-			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)8)|| (e.KeyChar == '.')) 
+			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)System.Windows.Forms.Keys.Back)|| (e.KeyChar == '.')) 
 			{
 				e.Handled = false; 
 				int nPoint = 0;
@@ -589,7 +589,7 @@ namespace EvdeVio.Object.Dialog
 					}
 					if(bPoint)
 					{
-						if(char.IsNumber(this.textBox_OffsetY.Text[i])&&(e.KeyChar != (char)8 && e.KeyChar != 46))
+						if(char.IsNumber(this.textBox_OffsetY.Text[i])&&(e.KeyChar != (char)System.Windows.Forms.Keys.Back && e.KeyChar != 46))
 						{
 							nLimit++;
 						}
@@ -617,7 +617,7 @@ namespace EvdeVio.Object.Dialog
 					}
 					if(nLimit ==4 )
 					{
-						if(this.textBox_OffsetY.SelectionStart>this.textBox_OffsetY.Text.IndexOf('.') && this.textBox_OffsetY.SelectedText.Length ==0 && e.KeyChar != (char)46 && e.KeyChar != (char)8)
+						if(this.textBox_OffsetY.SelectionStart>this.textBox_OffsetY.Text.IndexOf('.') && this.textBox_OffsetY.SelectedText.Length ==0 && e.KeyChar != (char)46 && e.KeyChar != (char)System.Windows.Forms.Keys.Back)
 							e.Handled = true;
 					}
                 }
@@ -671,13 +671,13 @@ namespace EvdeVio.Object.Dialog
 
 			if( nCount > 20 )
 			{
-				if(e.KeyChar != (char)8)
+				if(e.KeyChar != (char)System.Windows.Forms.Keys.Back)
 				{
 					e.Handled = true;
 					return;
 				}
 			}
-			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)8)|| (e.KeyChar == '.')) 
+			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)System.Windows.Forms.Keys.Back)|| (e.KeyChar == '.')) 
 			{
 				e.Handled = false; 
 				int nPoint = 0;
@@ -694,7 +694,7 @@ namespace EvdeVio.Object.Dialog
 					}
 					if(bPoint)
 					{
-						if(char.IsNumber(this.textBox_OffsetZ.Text[i])&&(e.KeyChar != (char)8 && e.KeyChar != 46))
+						if(char.IsNumber(this.textBox_OffsetZ.Text[i])&&(e.KeyChar != (char)System.Windows.Forms.Keys.Back && e.KeyChar != 46))
 						{
 							nLimit++;
 						}
@@ -722,7 +722,7 @@ namespace EvdeVio.Object.Dialog
 					}
 					if(nLimit ==4 )
 					{
-						if(this.textBox_OffsetZ.SelectionStart>this.textBox_OffsetZ.Text.IndexOf('.') && this.textBox_OffsetZ.SelectedText.Length ==0 && e.KeyChar != (char)46 && e.KeyChar != (char)8)
+						if(this.textBox_OffsetZ.SelectionStart>this.textBox_OffsetZ.Text.IndexOf('.') && this.textBox_OffsetZ.SelectedText.Length ==0 && e.KeyChar != (char)46 && e.KeyChar != (char)System.Windows.Forms.Keys.Back)
 							e.Handled = true;
 					}
                 }
@@ -776,13 +776,13 @@ namespace EvdeVio.Object.Dialog
 
 			if( nCount > 20 )
 			{
-				if(e.KeyChar != (char)8)
+				if(e.KeyChar != (char)System.Windows.Forms.Keys.Back)
 				{
 					e.Handled = true;
 					return;
 				}
 			}
-			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)8)|| (e.KeyChar == '.')) 
+			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)System.Windows.Forms.Keys.Back)|| (e.KeyChar == '.')) 
 			{
 				e.Handled = false; 
 				int nPoint = 0;
@@ -799,7 +799,7 @@ namespace EvdeVio.Object.Dialog
 					}
 					if(bPoint)
 					{
-						if(char.IsNumber(this.textBox_RotationAngle.Text[i])&&(e.KeyChar != (char)8 && e.KeyChar != 46))
+						if(char.IsNumber(this.textBox_RotationAngle.Text[i])&&(e.KeyChar != (char)System.Windows.Forms.Keys.Back && e.KeyChar != 46))
 						{
 							nLimit++;
 						}
@@ -827,7 +827,7 @@ namespace EvdeVio.Object.Dialog
 					}
 					if(nLimit ==4 )
 					{
-						if(this.textBox_RotationAngle.SelectionStart>this.textBox_RotationAngle.Text.IndexOf('.') && this.textBox_RotationAngle.SelectedText.Length ==0 && e.KeyChar != (char)46 && e.KeyChar != (char)8)
+						if(this.textBox_RotationAngle.SelectionStart>this.textBox_RotationAngle.Text.IndexOf('.') && this.textBox_RotationAngle.SelectedText.Length ==0 && e.KeyChar != (char)46 && e.KeyChar != (char)System.Windows.Forms.Keys.Back)
 							e.Handled = true;
 					}
                 }
@@ -882,13 +882,13 @@ namespace EvdeVio.Object.Dialog
 
 			if( nCount > 20 )
 			{
-				if(e.KeyChar != (char)8)
+				if(e.KeyChar != (char)System.Windows.Forms.Keys.Back)
 				{
 					e.Handled = true;
 					return;
 				}
 			}
-			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)8)|| (e.KeyChar == '.')) 
+			if ( (char.IsNumber(e.KeyChar))|| (e.KeyChar==(char)46) || (e.KeyChar == (char)System.Windows.Forms.Keys.Back)|| (e.KeyChar == '.')) 
 			{
 				e.Handled = false; 
 				int nPoint = 0;
@@ -905,7 +905,7 @@ namespace EvdeVio.Object.Dialog
 					}
 					if(bPoint)
 					{
-						if(char.IsNumber(this.textBox_RotationRefX.Text[i])&&(e.KeyChar != (char)8 && e.KeyChar != 46))
+						if(char.IsNumber(this.textBox_RotationRefX.Text[i])&&(e.KeyChar != (char)System.Windows.Forms.Keys.Back && e.KeyChar != 46))
 						{
 							nLimit++;
 						}
@@ -933,7 +933,7 @@ namespace EvdeVio.Object.Dialog
 					}
 					if(nLimit ==4 )
 					{
-						if(this.textBox_RotationRefX.SelectionStart>this.textBox_RotationRefX.Text.IndexOf('.') && this.textBox_RotationRefX.SelectedText.Length ==0 && e.KeyChar != (char)46 && e.KeyChar != (char)8)
+						if(this.textBox_RotationRefX.SelectionStart>this.textBox_RotationRefX.Text.IndexOf('.') && this.textBox_RotationRefX.SelectedText.Length ==0 && e.KeyChar != (char)46 && e.KeyChar != (char)System.Windows.Forms.Keys.Back)
 							e.Handled = true;
 					}
                 }

@@ -20,7 +20,7 @@ namespace EvdeVio.Object.Dialog
             // over a selection.
             if (tmpPosition > 7)
             {
-                if (e.KeyChar != (char)8)
+                if (e.KeyChar != (char)Keys.Back)
                 {
                     e.Handled = true;
                     return;
@@ -28,7 +28,7 @@ namespace EvdeVio.Object.Dialog
             }
             // Only digits, '.' and backspace pass. Char 46 is the same '.' character. Every other
             // key is swallowed by the else branch.
-            if ((char.IsNumber(e.KeyChar)) || (e.KeyChar == '.') || (e.KeyChar == ((char)8)) || (e.KeyChar == Convert.ToChar(46)))
+            if ((char.IsNumber(e.KeyChar)) || (e.KeyChar == '.') || (e.KeyChar == ((char)Keys.Back)) || (e.KeyChar == Convert.ToChar(46)))
             {
                 e.Handled = false;
                 int Dot = 0;
@@ -50,7 +50,7 @@ namespace EvdeVio.Object.Dialog
                         // Num counts digits after the first dot. It stays 0 when the key is
                         // backspace or a dot, so those keys are never blocked by the decimal
                         // limit.
-                        if ((char.IsNumber(textBoxX_standbyPulsePeriod.Text[i])) && e.KeyChar != (char)8 && e.KeyChar != Convert.ToChar(46))
+                        if ((char.IsNumber(textBoxX_standbyPulsePeriod.Text[i])) && e.KeyChar != (char)Keys.Back && e.KeyChar != Convert.ToChar(46))
                         {
                             Num++;
                         }
@@ -87,7 +87,7 @@ namespace EvdeVio.Object.Dialog
                         {
                             if (e.KeyChar != '.')
                             {
-                                if (e.KeyChar != (char)8)
+                                if (e.KeyChar != (char)Keys.Back)
                                 {
                                     e.Handled = true;
                                 }
@@ -136,13 +136,13 @@ namespace EvdeVio.Object.Dialog
             tmpPosition = this.textBoxX_standbyPulseWidth.Text.Length;
             if (tmpPosition > 7)
             {
-                if (e.KeyChar != (char)8)
+                if (e.KeyChar != (char)Keys.Back)
                 {
                     e.Handled = true;
                     return;
                 }
             }
-            if ((char.IsNumber(e.KeyChar)) || (e.KeyChar == '.') || (e.KeyChar == ((char)8)) || (e.KeyChar == Convert.ToChar(46)))
+            if ((char.IsNumber(e.KeyChar)) || (e.KeyChar == '.') || (e.KeyChar == ((char)Keys.Back)) || (e.KeyChar == Convert.ToChar(46)))
             {
                 e.Handled = false;
                 int Dot = 0;
@@ -159,7 +159,7 @@ namespace EvdeVio.Object.Dialog
                     }
                     if (bIsDot)
                     {
-                        if ((char.IsNumber(textBoxX_standbyPulseWidth.Text[i])) && e.KeyChar != (char)8 && e.KeyChar != Convert.ToChar(46))
+                        if ((char.IsNumber(textBoxX_standbyPulseWidth.Text[i])) && e.KeyChar != (char)Keys.Back && e.KeyChar != Convert.ToChar(46))
                         {
                             Num++;
                         }
@@ -186,7 +186,7 @@ namespace EvdeVio.Object.Dialog
                         {
                             if (e.KeyChar != '.')
                             {
-                                if (e.KeyChar != (char)8)
+                                if (e.KeyChar != (char)Keys.Back)
                                 {
                                     e.Handled = true;
                                 }
@@ -231,13 +231,13 @@ namespace EvdeVio.Object.Dialog
             tmpPosition = this.textBoxX_SimmerCurrent.Text.Length;
             if (tmpPosition > 7)
             {
-                if (e.KeyChar != (char)8)
+                if (e.KeyChar != (char)Keys.Back)
                 {
                     e.Handled = true;
                     return;
                 }
             }
-            if ((char.IsNumber(e.KeyChar)) || (e.KeyChar == '.') || (e.KeyChar == ((char)8)) || (e.KeyChar == Convert.ToChar(46)))
+            if ((char.IsNumber(e.KeyChar)) || (e.KeyChar == '.') || (e.KeyChar == ((char)Keys.Back)) || (e.KeyChar == Convert.ToChar(46)))
             {
                 e.Handled = false;
                 int Dot = 0;
@@ -254,7 +254,7 @@ namespace EvdeVio.Object.Dialog
                     }
                     if (bIsDot)
                     {
-                        if ((char.IsNumber(textBoxX_SimmerCurrent.Text[i])) && e.KeyChar != (char)8 && e.KeyChar != Convert.ToChar(46))
+                        if ((char.IsNumber(textBoxX_SimmerCurrent.Text[i])) && e.KeyChar != (char)Keys.Back && e.KeyChar != Convert.ToChar(46))
                         {
                             Num++;
                         }
@@ -281,7 +281,7 @@ namespace EvdeVio.Object.Dialog
                         {
                             if (e.KeyChar != '.')
                             {
-                                if (e.KeyChar != (char)8)
+                                if (e.KeyChar != (char)Keys.Back)
                                 {
                                     e.Handled = true;
                                 }
@@ -477,13 +477,13 @@ namespace EvdeVio.Object.Dialog
             tmpPosition = this.textBoxX_IdlePower.Text.Length;
             if (tmpPosition > 7)
             {
-                if (e.KeyChar != (char)8)
+                if (e.KeyChar != (char)Keys.Back)
                 {
                     e.Handled = true;
                     return;
                 }
             }
-            if ((char.IsNumber(e.KeyChar)) || (e.KeyChar == '.') || (e.KeyChar == ((char)8)) || (e.KeyChar == Convert.ToChar(46)))
+            if ((char.IsNumber(e.KeyChar)) || (e.KeyChar == '.') || (e.KeyChar == ((char)Keys.Back)) || (e.KeyChar == Convert.ToChar(46)))
             {
                 e.Handled = false;
                 int Dot = 0;
@@ -500,7 +500,7 @@ namespace EvdeVio.Object.Dialog
                     }
                     if (bIsDot)
                     {
-                        if ((char.IsNumber(textBoxX_IdlePower.Text[i])) && e.KeyChar != (char)8 && e.KeyChar != Convert.ToChar(46))
+                        if ((char.IsNumber(textBoxX_IdlePower.Text[i])) && e.KeyChar != (char)Keys.Back && e.KeyChar != Convert.ToChar(46))
                         {
                             Num++;
                         }
@@ -527,7 +527,7 @@ namespace EvdeVio.Object.Dialog
                         {
                             if (e.KeyChar != '.')
                             {
-                                if (e.KeyChar != (char)8)
+                                if (e.KeyChar != (char)Keys.Back)
                                 {
                                     e.Handled = true;
                                 }
@@ -643,12 +643,12 @@ namespace EvdeVio.Object.Dialog
             int tmpPosition = 0;
             // Grid counts accept digits and backspace only. The 8-character cap blocks digits but
             // never backspace.
-            if ((char.IsNumber(e.KeyChar)) || (e.KeyChar == ((char)8)))
+            if ((char.IsNumber(e.KeyChar)) || (e.KeyChar == ((char)Keys.Back)))
             {
                 tmpPosition = this.integerInput_GridCountX.Text.Length;
                 if (tmpPosition > 7)
                 {
-                    if (e.KeyChar != (char)8)
+                    if (e.KeyChar != (char)Keys.Back)
                     {
                         e.Handled = true;
                         return;
@@ -665,12 +665,12 @@ namespace EvdeVio.Object.Dialog
         private void integerInput_GridCountY_KeyPress(object sender, KeyPressEventArgs e)
         {
             int tmpPosition = 0;
-            if ((char.IsNumber(e.KeyChar)) || (e.KeyChar == ((char)8)))
+            if ((char.IsNumber(e.KeyChar)) || (e.KeyChar == ((char)Keys.Back)))
             {
                 tmpPosition = this.integerInput_GridCountY.Text.Length;
                 if (tmpPosition > 7)
                 {
-                    if (e.KeyChar != (char)8)
+                    if (e.KeyChar != (char)Keys.Back)
                     {
                         e.Handled = true;
                         return;
@@ -718,13 +718,13 @@ namespace EvdeVio.Object.Dialog
             tmpPosition = this.textBoxX_TrimmingStep.Text.Length;
             if (tmpPosition > 7)
             {
-                if (e.KeyChar != (char)8)
+                if (e.KeyChar != (char)Keys.Back)
                 {
                     e.Handled = true;
                     return;
                 }
             }
-            if ((char.IsNumber(e.KeyChar)) || (e.KeyChar == '.') || (e.KeyChar == ((char)8)) || (e.KeyChar == Convert.ToChar(46)))
+            if ((char.IsNumber(e.KeyChar)) || (e.KeyChar == '.') || (e.KeyChar == ((char)Keys.Back)) || (e.KeyChar == Convert.ToChar(46)))
             {
                 e.Handled = false;
                 int Dot = 0;
@@ -741,7 +741,7 @@ namespace EvdeVio.Object.Dialog
                     }
                     if (bIsDot)
                     {
-                        if ((char.IsNumber(textBoxX_TrimmingStep.Text[i])) && e.KeyChar != (char)8 && e.KeyChar != Convert.ToChar(46))
+                        if ((char.IsNumber(textBoxX_TrimmingStep.Text[i])) && e.KeyChar != (char)Keys.Back && e.KeyChar != Convert.ToChar(46))
                         {
                             Num++;
                         }
@@ -768,7 +768,7 @@ namespace EvdeVio.Object.Dialog
                         {
                             if (e.KeyChar != '.')
                             {
-                                if (e.KeyChar != (char)8)
+                                if (e.KeyChar != (char)Keys.Back)
                                 {
                                     e.Handled = true;
                                 }
@@ -811,13 +811,13 @@ namespace EvdeVio.Object.Dialog
             tmpPosition = this.textBoxX_CustomizeX.Text.Length;
             if (tmpPosition > 7)
             {
-                if (e.KeyChar != (char)8)
+                if (e.KeyChar != (char)Keys.Back)
                 {
                     e.Handled = true;
                     return;
                 }
             }
-            if ((char.IsNumber(e.KeyChar)) || (e.KeyChar == '.') || (e.KeyChar == ((char)8)) || (e.KeyChar == Convert.ToChar(46)))
+            if ((char.IsNumber(e.KeyChar)) || (e.KeyChar == '.') || (e.KeyChar == ((char)Keys.Back)) || (e.KeyChar == Convert.ToChar(46)))
             {
                 e.Handled = false;
                 int Dot = 0;
@@ -834,7 +834,7 @@ namespace EvdeVio.Object.Dialog
                     }
                     if (bIsDot)
                     {
-                        if ((char.IsNumber(textBoxX_CustomizeX.Text[i])) && e.KeyChar != (char)8 && e.KeyChar != Convert.ToChar(46))
+                        if ((char.IsNumber(textBoxX_CustomizeX.Text[i])) && e.KeyChar != (char)Keys.Back && e.KeyChar != Convert.ToChar(46))
                         {
                             Num++;
                         }
@@ -861,7 +861,7 @@ namespace EvdeVio.Object.Dialog
                         {
                             if (e.KeyChar != '.')
                             {
-                                if (e.KeyChar != (char)8)
+                                if (e.KeyChar != (char)Keys.Back)
                                 {
                                     e.Handled = true;
                                 }

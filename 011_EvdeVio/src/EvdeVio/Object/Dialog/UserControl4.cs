@@ -140,14 +140,14 @@ namespace EvdeVio.Object.Dialog
             // Past 7 characters only backspace (char 8) gets through.
             if (charnum > 7)
             {  //最大位数，6位整数，1位小数和一个小数点
-                if (e.KeyChar != 8)
+                if (e.KeyChar != (char)Keys.Back)
                 {   //8是退格键
                     e.Handled = true;
                     return;
                 }
             }
             // Only digits, '.' and backspace are allowed; every other key is rejected.
-            if ((Char.IsNumber(e.KeyChar)) || (e.KeyChar == '.') || (e.KeyChar == 8) || (e.KeyChar == '.'))
+            if ((Char.IsNumber(e.KeyChar)) || (e.KeyChar == '.') || (e.KeyChar == (char)Keys.Back) || (e.KeyChar == '.'))
             {
                 e.Handled = false;
                 int dotCount = 0;
@@ -165,7 +165,7 @@ namespace EvdeVio.Object.Dialog
                     if (dotEntered == true)
                     {//对数据小数点后的位数进行限制
                         //8是退格键，46是小数点
-                        if ((Char.IsNumber(this.textBox_HelixGap.Text[i])) && ((e.KeyChar != 8) && (e.KeyChar != '.')))
+                        if ((Char.IsNumber(this.textBox_HelixGap.Text[i])) && ((e.KeyChar != (char)Keys.Back) && (e.KeyChar != '.')))
                         {
                             afterDot++;
                         }
@@ -199,7 +199,7 @@ namespace EvdeVio.Object.Dialog
                     if (afterDot == 4)
                     {
                         //8是退格键，46是小数点
-                        if (this.textBox_HelixGap.SelectionStart > this.textBox_HelixGap.Text.IndexOf('.') && this.textBox_HelixGap.SelectedText.Length == 0 && (e.KeyChar != '.' && e.KeyChar != 8))
+                        if (this.textBox_HelixGap.SelectionStart > this.textBox_HelixGap.Text.IndexOf('.') && this.textBox_HelixGap.SelectedText.Length == 0 && (e.KeyChar != '.' && e.KeyChar != (char)Keys.Back))
                             e.Handled = true;
 
                     }

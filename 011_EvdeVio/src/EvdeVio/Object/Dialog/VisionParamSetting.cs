@@ -233,7 +233,7 @@ namespace EvdeVio.Object.Dialog
             // unless the whole text is selected and about to be replaced.
             if (nIndex > 7)
             {
-                if ((e.KeyChar != (char)8) && (this.textBoxX_MinRelScore.SelectedText.Length != nIndex))
+                if ((e.KeyChar != (char)Keys.Back) && (this.textBoxX_MinRelScore.SelectedText.Length != nIndex))
                 {
                     e.Handled = true;
                     return;
@@ -243,14 +243,14 @@ namespace EvdeVio.Object.Dialog
             // When the whole text is selected, digits, backspace, '.' and '-' pass through
             // unchanged to replace it.
             if ((this.textBoxX_MinRelScore.SelectedText.Length == nIndex) &&
-                ((e.KeyChar >= (char)48 && e.KeyChar <= (char)57) || (e.KeyChar == (char)8) || (e.KeyChar == (char)46) || (e.KeyChar == (char)45)))
+                ((e.KeyChar >= (char)48 && e.KeyChar <= (char)57) || (e.KeyChar == (char)Keys.Back) || (e.KeyChar == (char)46) || (e.KeyChar == (char)45)))
             {
 
             }
             else
             {
                 // Anything other than a digit, backspace, '.' or '-' is dropped.
-                if (((e.KeyChar < (char)48 || e.KeyChar > (char)57) && (e.KeyChar != (char)8 && e.KeyChar != (char)46)) && (e.KeyChar != (char)45))
+                if (((e.KeyChar < (char)48 || e.KeyChar > (char)57) && (e.KeyChar != (char)Keys.Back && e.KeyChar != (char)46)) && (e.KeyChar != (char)45))
                 {
                     e.Handled = true;
                 }
@@ -288,8 +288,8 @@ namespace EvdeVio.Object.Dialog
 
                 // After a lone "0", only digits, backspace, '.' or '-' are accepted.
                 if ((((TextBox)sender).Text == "0")
-                    && ((e.KeyChar < (char)48 || e.KeyChar > (char)57) && (e.KeyChar != (char)8 && e.KeyChar != (char)46 && e.KeyChar != (char)45)
-                    && (e.KeyChar != (char)8)))
+                    && ((e.KeyChar < (char)48 || e.KeyChar > (char)57) && (e.KeyChar != (char)Keys.Back && e.KeyChar != (char)46 && e.KeyChar != (char)45)
+                    && (e.KeyChar != (char)Keys.Back)))
                 {
                     e.Handled = true;
                 }
@@ -343,12 +343,12 @@ namespace EvdeVio.Object.Dialog
         {
             int nIndex = 0;
             // Exposure accepts only digits and backspace, up to 8 characters.
-            if (char.IsNumber(e.KeyChar) || e.KeyChar == (char)8)
+            if (char.IsNumber(e.KeyChar) || e.KeyChar == (char)Keys.Back)
             {
                 nIndex = this.textBoxX_Exposure.Text.Length;
                 if (nIndex > 7)
                 {
-                    if (e.KeyChar != (char)8)
+                    if (e.KeyChar != (char)Keys.Back)
                     {
                         e.Handled = true;
                         return;
@@ -395,12 +395,12 @@ namespace EvdeVio.Object.Dialog
         {
             int nIndex = 0;
             // The min gray threshold accepts only digits and backspace, up to 8 characters.
-            if (char.IsNumber(e.KeyChar) || e.KeyChar == (char)8)
+            if (char.IsNumber(e.KeyChar) || e.KeyChar == (char)Keys.Back)
             {
                 nIndex = this.textBoxX_ThresholdMinGray.Text.Length;
                 if (nIndex > 7)
                 {
-                    if (e.KeyChar != (char)8)
+                    if (e.KeyChar != (char)Keys.Back)
                     {
                         e.Handled = true;
                         return;
@@ -443,12 +443,12 @@ namespace EvdeVio.Object.Dialog
         {
             int nIndex = 0;
             // The max gray threshold accepts only digits and backspace, up to 8 characters.
-            if (char.IsNumber(e.KeyChar) || e.KeyChar == (char)8)
+            if (char.IsNumber(e.KeyChar) || e.KeyChar == (char)Keys.Back)
             {
                 nIndex = this.textBoxX_ThresholdMaxGray.Text.Length;
                 if (nIndex > 7)
                 {
-                    if (e.KeyChar != (char)8)
+                    if (e.KeyChar != (char)Keys.Back)
                     {
                         e.Handled = true;
                         return;
@@ -511,7 +511,7 @@ namespace EvdeVio.Object.Dialog
             // leading '-'.
             if (nIndex > 7)
             {
-                if ((e.KeyChar != (char)8) && (this.textBoxX_Gain.SelectedText.Length != nIndex))
+                if ((e.KeyChar != (char)Keys.Back) && (this.textBoxX_Gain.SelectedText.Length != nIndex))
                 {
                     e.Handled = true;
                     return;
@@ -519,13 +519,13 @@ namespace EvdeVio.Object.Dialog
             }
 
             if ((this.textBoxX_Gain.SelectedText.Length == nIndex) &&
-                ((e.KeyChar >= (char)48 && e.KeyChar <= (char)57) || (e.KeyChar == (char)8) || (e.KeyChar == (char)46) || (e.KeyChar == (char)45)))
+                ((e.KeyChar >= (char)48 && e.KeyChar <= (char)57) || (e.KeyChar == (char)Keys.Back) || (e.KeyChar == (char)46) || (e.KeyChar == (char)45)))
             {
 
             }
             else
             {
-                if (((e.KeyChar < (char)48 || e.KeyChar > (char)57) && (e.KeyChar != (char)8 && e.KeyChar != (char)46)) && (e.KeyChar != (char)45))
+                if (((e.KeyChar < (char)48 || e.KeyChar > (char)57) && (e.KeyChar != (char)Keys.Back && e.KeyChar != (char)46)) && (e.KeyChar != (char)45))
                 {
                     e.Handled = true;
                 }
@@ -559,8 +559,8 @@ namespace EvdeVio.Object.Dialog
                 }
 
                 if ((((TextBox)sender).Text == "0")
-                    && ((e.KeyChar < (char)48 || e.KeyChar > (char)57) && (e.KeyChar != (char)8 && e.KeyChar != (char)46 && e.KeyChar != (char)45)
-                    && (e.KeyChar != (char)8)))
+                    && ((e.KeyChar < (char)48 || e.KeyChar > (char)57) && (e.KeyChar != (char)Keys.Back && e.KeyChar != (char)46 && e.KeyChar != (char)45)
+                    && (e.KeyChar != (char)Keys.Back)))
                 {
                     e.Handled = true;
                 }

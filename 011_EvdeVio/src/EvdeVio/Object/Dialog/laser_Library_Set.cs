@@ -1568,12 +1568,12 @@ namespace EvdeVio.Object.Dialog
         {
             int count = 0;
             count = textBoxX_MinWorkCurrent.Text.Length;                                 //判断输入数据
-            if (count > 7 && e.KeyChar != (char)8)                                       //数据上限
+            if (count > 7 && e.KeyChar != (char)Keys.Back)                                       //数据上限
             {
                 e.Handled = true;
                 return;
             }
-            if (Char.IsNumber(e.KeyChar) || e.KeyChar == 46 || e.KeyChar == 8 || e.KeyChar == '.')
+            if (Char.IsNumber(e.KeyChar) || e.KeyChar == 46 || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
                 int nCount = 0;
@@ -1594,7 +1594,7 @@ namespace EvdeVio.Object.Dialog
                     // is backspace or '.'.
                     if (bDot)                //小数点后最多位数
                     {
-                        if (Char.IsNumber(textBoxX_MinWorkCurrent.Text[n]) && e.KeyChar != 8 && e.KeyChar != '.')
+                        if (Char.IsNumber(textBoxX_MinWorkCurrent.Text[n]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
                             frontCount = frontCount + 1;
                         }
@@ -1628,7 +1628,7 @@ namespace EvdeVio.Object.Dialog
                     if (frontCount == 4)
                     {
                         if (textBoxX_MinWorkCurrent.SelectionStart > textBoxX_MinWorkCurrent.Text.IndexOf('.') && textBoxX_MinWorkCurrent.SelectedText.Length == 0
-                            && e.KeyChar != '.' && e.KeyChar != 8)
+                            && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
                     }
 
@@ -1676,12 +1676,12 @@ namespace EvdeVio.Object.Dialog
         {
             int count = 0;
             count = textBoxX_MinFrequency.Text.Length;                                 //判断输入数据
-            if (count > 7 && e.KeyChar != (char)8)                                       //数据上限
+            if (count > 7 && e.KeyChar != (char)Keys.Back)                                       //数据上限
             {
                 e.Handled = true;
                 return;
             }
-            if (Char.IsNumber(e.KeyChar) || e.KeyChar == 46 || e.KeyChar == 8 || e.KeyChar == '.')
+            if (Char.IsNumber(e.KeyChar) || e.KeyChar == 46 || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
                 int nCount = 0;
@@ -1700,7 +1700,7 @@ namespace EvdeVio.Object.Dialog
 
                     if (bDot)                //小数点后最多位数
                     {
-                        if (Char.IsNumber(textBoxX_MinFrequency.Text[n]) && e.KeyChar != 8 && e.KeyChar != '.')
+                        if (Char.IsNumber(textBoxX_MinFrequency.Text[n]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
                             frontCount = frontCount + 1;
                         }
@@ -1727,7 +1727,7 @@ namespace EvdeVio.Object.Dialog
                     if (frontCount == 4)
                     {
                         if (textBoxX_MinFrequency.SelectionStart > textBoxX_MinFrequency.Text.IndexOf('.') && textBoxX_MinFrequency.SelectedText.Length == 0
-                            && e.KeyChar != '.' && e.KeyChar != 8)
+                            && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
                     }
 
@@ -1773,12 +1773,12 @@ namespace EvdeVio.Object.Dialog
         {
             int count = 0;
             count = textBoxX_MaxWorkCurrent.Text.Length;                                 //判断输入数据
-            if (count > 7 && e.KeyChar != (char)8)                                       //数据上限
+            if (count > 7 && e.KeyChar != (char)Keys.Back)                                       //数据上限
             {
                 e.Handled = true;
                 return;
             }
-            if (Char.IsNumber(e.KeyChar) || e.KeyChar == 46 || e.KeyChar == 8 || e.KeyChar == '.')
+            if (Char.IsNumber(e.KeyChar) || e.KeyChar == 46 || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
                 int nCount = 0;
@@ -1797,7 +1797,7 @@ namespace EvdeVio.Object.Dialog
 
                     if (bDot)                //小数点后最多位数
                     {
-                        if (Char.IsNumber(textBoxX_MaxWorkCurrent.Text[n]) && e.KeyChar != 8 && e.KeyChar != '.')
+                        if (Char.IsNumber(textBoxX_MaxWorkCurrent.Text[n]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
                             frontCount = frontCount + 1;
                         }
@@ -1824,7 +1824,7 @@ namespace EvdeVio.Object.Dialog
                     if (frontCount == 4)
                     {
                         if (textBoxX_MaxWorkCurrent.SelectionStart > textBoxX_MaxWorkCurrent.Text.IndexOf('.') && textBoxX_MaxWorkCurrent.SelectedText.Length == 0
-                            && e.KeyChar != '.' && e.KeyChar != 8)
+                            && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
                     }
 
@@ -1870,12 +1870,12 @@ namespace EvdeVio.Object.Dialog
         {
             int count = 0;
             count = textBoxX_MaxFrequency.Text.Length;
-            if (count > 7 && e.KeyChar != (char)8)
+            if (count > 7 && e.KeyChar != (char)Keys.Back)
             {
                 e.Handled = true;
                 return;
             }
-            if (Char.IsNumber(e.KeyChar) || e.KeyChar == 46 || e.KeyChar == 8 || e.KeyChar == '.')
+            if (Char.IsNumber(e.KeyChar) || e.KeyChar == 46 || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
                 int nCount = 0;
@@ -1894,7 +1894,7 @@ namespace EvdeVio.Object.Dialog
 
                     if (bDot)                //小数点后最多位数
                     {
-                        if (Char.IsNumber(textBoxX_MaxFrequency.Text[n]) && e.KeyChar != 8 && e.KeyChar != '.')
+                        if (Char.IsNumber(textBoxX_MaxFrequency.Text[n]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
                             frontCount = frontCount + 1;
                         }
@@ -1921,7 +1921,7 @@ namespace EvdeVio.Object.Dialog
                     if (frontCount == 4)
                     {
                         if (textBoxX_MaxFrequency.SelectionStart > textBoxX_MaxFrequency.Text.IndexOf('.') && textBoxX_MaxFrequency.SelectedText.Length == 0
-                            && e.KeyChar != '.' && e.KeyChar != 8)
+                            && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
                     }
 
