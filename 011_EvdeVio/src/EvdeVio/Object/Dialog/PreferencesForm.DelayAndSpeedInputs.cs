@@ -20,8 +20,8 @@ namespace EvdeVio.Object.Dialog
             //Verify that there is no point in the end or at the beginning
             if (textBox_pulsePeriod.Text.Length != 0 && !textBox_pulsePeriod.Text[textBox_pulsePeriod.Text.Length - 1].Equals('.') && !textBox_pulsePeriod.Text[0].Equals('.'))
             {
-                float m_minvalueLocal,m_maxvalueLocal;
-                float m_value = (float)Convert.ToDouble(textBox_pulsePeriod.Text);
+                float maxPeriod,minPeriod;
+                float inputValue = (float)Convert.ToDouble(textBox_pulsePeriod.Text);
                 // Any unit string other than exactly "us" makes the typed value be checked
                 // directly against the frequency limits. The string comparison is ordinal and
                 // case-sensitive.
@@ -29,7 +29,7 @@ namespace EvdeVio.Object.Dialog
                 {
                     // On an out-of-range value only the error icon is set, so the laser keeps the
                     // last value that passed.
-                    if (m_value < m_CurrectLaser.m_fMinFrequency || m_value>m_CurrectLaser.m_fMaxFrequency)
+                    if (inputValue < m_CurrectLaser.m_fMinFrequency || inputValue>m_CurrectLaser.m_fMaxFrequency)
                     {
                         errorProvider1.SetError(textBox_pulsePeriod, "value should be greater than or equal to" + m_CurrectLaser.m_fMinFrequency.ToString("F0") + "and less than or equals to" + m_CurrectLaser.m_fMaxFrequency.ToString("F0") + "...");
                     }
@@ -47,18 +47,18 @@ namespace EvdeVio.Object.Dialog
                     // The period bounds come from the frequency limits as 1/f/1000*1000000, which
                     // equals 1000/f. With a minimum frequency of 20 and a maximum of 200 this
                     // gives 50 and 5. The lowest frequency yields the longest period, so
-                    // m_minvalueLocal ends up as the upper bound. A zero frequency gives float
+                    // maxPeriod ends up as the upper bound. A zero frequency gives float
                     // infinity here rather than an exception.
-                    m_minvalueLocal = 1 / m_CurrectLaser.m_fMinFrequency / 1000 * 1000000;
-                    m_maxvalueLocal = 1 / m_CurrectLaser.m_fMaxFrequency /1000 * 1000000;
+                    maxPeriod = 1 / m_CurrectLaser.m_fMinFrequency / 1000 * 1000000;
+                    minPeriod = 1 / m_CurrectLaser.m_fMaxFrequency /1000 * 1000000;
 
-                    // Because of that inversion the accepted range is m_maxvalueLocal to
-                    // m_minvalueLocal inclusive. In the example above that is 5 to 50.
-                    if (m_value < m_maxvalueLocal || m_value>m_minvalueLocal)
+                    // Because of that inversion the accepted range is minPeriod to
+                    // maxPeriod inclusive. In the example above that is 5 to 50.
+                    if (inputValue < minPeriod || inputValue>maxPeriod)
                     {
                         // The smaller period bound is listed first so the message reads low to
                         // high. Both bounds use F0, so a limit such as 6.67 appears as 7.
-                        errorProvider1.SetError(textBox_pulsePeriod, "value should be greater than or equal to" + m_maxvalueLocal.ToString("F0") + "and less than or equals to" + m_minvalueLocal.ToString("F0") + "...");
+                        errorProvider1.SetError(textBox_pulsePeriod, "value should be greater than or equal to" + minPeriod.ToString("F0") + "and less than or equals to" + maxPeriod.ToString("F0") + "...");
                     }
                     else
                     {
@@ -183,10 +183,10 @@ namespace EvdeVio.Object.Dialog
             }
             else
             {
-                float m_value = (float)Convert.ToDouble(textBox_laserOffDelay.Text);
+                float inputValue = (float)Convert.ToDouble(textBox_laserOffDelay.Text);
                 // The accepted range is -127000 to 127000 inclusive. The int product is widened to
                 // float for the comparison.
-                if (m_value < -127 * 1000 || m_value > 127 * 1000)
+                if (inputValue < -127 * 1000 || inputValue > 127 * 1000)
                 {
                     errorProvider1.SetError(textBox_laserOffDelay, "value should be greater than or equal to 0 and less than or equals to 127000...");
                 }
@@ -305,9 +305,9 @@ namespace EvdeVio.Object.Dialog
             }
             else
             {
-                float m_value = (float)Convert.ToDouble(textBox_laserOnDelay.Text);
+                float inputValue = (float)Convert.ToDouble(textBox_laserOnDelay.Text);
                 // The on delay uses the same range as the off delay, -127000 to 127000 inclusive.
-                if (m_value <  -127 * 1000 || m_value > 127 * 1000)
+                if (inputValue <  -127 * 1000 || inputValue > 127 * 1000)
                 {
                     errorProvider1.SetError(textBox_laserOnDelay, "value should be greater than or equal to 0 and less than or equals to 127000...");
                 }
@@ -421,9 +421,9 @@ namespace EvdeVio.Object.Dialog
             }
             else
             {
-                float m_value = (float)Convert.ToDouble(textBox_JumpSpeed.Text);
+                float inputValue = (float)Convert.ToDouble(textBox_JumpSpeed.Text);
                 // Jump speed shares the -127000 to 127000 range of the delay fields.
-                if (m_value < -127 * 1000 || m_value > 127 * 1000)
+                if (inputValue < -127 * 1000 || inputValue > 127 * 1000)
                 {
                     errorProvider1.SetError(textBox_JumpSpeed, "value should be greater than or equal to 0 and less than or equals to 127000...");
                 }
@@ -544,9 +544,9 @@ namespace EvdeVio.Object.Dialog
                 {
                     // The range check runs on the float value, but the value stored below comes
                     // from int.Parse. With at most eight digits the text always fits an int.
-                    float m_value = (float)Convert.ToDouble(textBoxAxisXSpeed.Text);
+                    float inputValue = (float)Convert.ToDouble(textBoxAxisXSpeed.Text);
                     // Axis speeds are limited to 0 to 20000 inclusive.
-                    if (m_value < 0 || m_value > 20000)
+                    if (inputValue < 0 || inputValue > 20000)
                     {
                         errorProvider1.SetError(textBoxAxisXSpeed, "value should be greater than or equal to 0 and less than or equals to 20000...");
                     }
@@ -599,8 +599,8 @@ namespace EvdeVio.Object.Dialog
                 }
                 else
                 {
-                    float m_value = (float)Convert.ToDouble(textBoxAxisYSpeed.Text);
-                    if (m_value < 0 || m_value > 20000)
+                    float inputValue = (float)Convert.ToDouble(textBoxAxisYSpeed.Text);
+                    if (inputValue < 0 || inputValue > 20000)
                     {
                         errorProvider1.SetError(textBoxAxisYSpeed, "value should be greater than or equal to 0 and less than or equals to 20000...");
                     }
@@ -649,8 +649,8 @@ namespace EvdeVio.Object.Dialog
                 }
                 else
                 {
-                    float m_value = (float)Convert.ToDouble(textBoxAxisZSpeed.Text);
-                    if (m_value < 0 || m_value > 20000)
+                    float inputValue = (float)Convert.ToDouble(textBoxAxisZSpeed.Text);
+                    if (inputValue < 0 || inputValue > 20000)
                     {
                         errorProvider1.SetError(textBoxAxisZSpeed, "value should be greater than or equal to 0 and less than or equals to 20000...");
                     }
@@ -702,10 +702,10 @@ namespace EvdeVio.Object.Dialog
                 }
                 else
                 {
-                    float m_value = (float)Convert.ToDouble(textBoxLeadTime.Text);
+                    float inputValue = (float)Convert.ToDouble(textBoxLeadTime.Text);
                     // Lead time and extension time share the range 0 to 10000 inclusive and are
                     // stored as whole numbers.
-                    if (m_value < 0 || m_value > 10000)
+                    if (inputValue < 0 || inputValue > 10000)
                     {
                         errorProvider1.SetError(textBoxLeadTime, "value should be greater than or equal to 0 and less than or equals to 10000...");
                     }
@@ -755,8 +755,8 @@ namespace EvdeVio.Object.Dialog
                 }
                 else
                 {
-                    float m_value = (float)Convert.ToDouble(textBoxExtendTime.Text);
-                    if (m_value < 0 || m_value > 10000)
+                    float inputValue = (float)Convert.ToDouble(textBoxExtendTime.Text);
+                    if (inputValue < 0 || inputValue > 10000)
                     {
                         errorProvider1.SetError(textBoxExtendTime, "value should be greater than or equal to 0 and less than or equals to 10000...");
                     }
@@ -803,10 +803,10 @@ namespace EvdeVio.Object.Dialog
                 //Verify that there is no point in the end or at the beginning
                 if (textBoxX_ModDelay.Text.Length != 0 && !textBoxX_ModDelay.Text[textBoxX_ModDelay.Text.Length - 1].Equals('.') && !textBoxX_ModDelay.Text[0].Equals('.'))
                 {
-                    float m_value = (float)Convert.ToDouble(textBoxX_ModDelay.Text);
+                    float inputValue = (float)Convert.ToDouble(textBoxX_ModDelay.Text);
                     // The lower bound is 0, and this box's KeyPress has no minus branch, so
                     // negative delays cannot be typed.
-                    if (m_value < 0 || m_value > 127 * 1000)
+                    if (inputValue < 0 || inputValue > 127 * 1000)
                     {
                         errorProvider1.SetError(textBoxX_ModDelay, "value should be greater than or equal to 0 and less than or equals to 127000...");
                     }
@@ -904,13 +904,13 @@ namespace EvdeVio.Object.Dialog
                 //Verify that there is no point in the end or at the beginning
                 if (textBoxX_standbyPulsePeriod.Text.Length != 0 && !textBoxX_standbyPulsePeriod.Text[textBoxX_standbyPulsePeriod.Text.Length - 1].Equals('.') && !textBoxX_standbyPulsePeriod.Text[0].Equals('.'))
                 {
-                    float m_minvalueLocal, m_maxvalueLocal;
-                    float m_value = (float)Convert.ToDouble(textBoxX_standbyPulsePeriod.Text);
+                    float maxPeriod, minPeriod;
+                    float inputValue = (float)Convert.ToDouble(textBoxX_standbyPulsePeriod.Text);
                     // The standby period shares the unit flag and the frequency limits of the main
                     // pulse period, so both fields change range together when the unit changes.
                     if (m_CurrectLaser.pulsePeriodUint != "us")
                     {
-                        if (m_value < m_CurrectLaser.m_fMinFrequency || m_value > m_CurrectLaser.m_fMaxFrequency)
+                        if (inputValue < m_CurrectLaser.m_fMinFrequency || inputValue > m_CurrectLaser.m_fMaxFrequency)
                         {
                             errorProvider1.SetError(textBoxX_standbyPulsePeriod, "value should be greater than or equal to" + m_CurrectLaser.m_fMinFrequency.ToString("F0") + "and less than or equals to" + m_CurrectLaser.m_fMaxFrequency.ToString("F0") + "...");
                         }
@@ -923,16 +923,16 @@ namespace EvdeVio.Object.Dialog
                     else
                     {
                         // This is the same inversion as the main pulse period: the minimum
-                        // frequency gives the longest period, so m_minvalueLocal is the upper
+                        // frequency gives the longest period, so maxPeriod is the upper
                         // bound.
-                        m_minvalueLocal = 1 / m_CurrectLaser.m_fMinFrequency / 1000 * 1000000;
-                        m_maxvalueLocal = 1 / m_CurrectLaser.m_fMaxFrequency / 1000 * 1000000;
+                        maxPeriod = 1 / m_CurrectLaser.m_fMinFrequency / 1000 * 1000000;
+                        minPeriod = 1 / m_CurrectLaser.m_fMaxFrequency / 1000 * 1000000;
 
-                        if (m_value < m_maxvalueLocal || m_value > m_minvalueLocal)
+                        if (inputValue < minPeriod || inputValue > maxPeriod)
                         {
                             // The bounds are printed with default float formatting rather than F0,
                             // so a fractional limit shows its decimals here.
-                            errorProvider1.SetError(textBoxX_standbyPulsePeriod, "value should be greater than or equal to " + m_maxvalueLocal.ToString() + "and less than or equals to " + m_minvalueLocal.ToString() + "...");
+                            errorProvider1.SetError(textBoxX_standbyPulsePeriod, "value should be greater than or equal to " + minPeriod.ToString() + "and less than or equals to " + maxPeriod.ToString() + "...");
                         }
                         else
                         {

@@ -104,10 +104,10 @@ namespace EvdeVio.Object.Dialog
                 errorProvider1.SetError(textBox_RotationRefY, "Input not valid...");
             else
             {
-                float a = (float)Convert.ToDouble(textBox_RotationRefY.Text);
+                float inputValue = (float)Convert.ToDouble(textBox_RotationRefY.Text);
                 // Accepted range is 1 to 3000 inclusive. Only the error marker changes; no profile
                 // field is written from this box.
-                if (a < 1 || a > 3000)
+                if (inputValue < 1 || inputValue > 3000)
                 {
                     errorProvider1.SetError(textBox_RotationRefY, "value should be greater than or equal to 1 and less than or equals to 3000...");
                 }
@@ -189,8 +189,8 @@ namespace EvdeVio.Object.Dialog
                 errorProvider1.SetError(textBox_RepeatCount, "Input not valid...");
             else
             {
-                double a = Convert.ToDouble(textBox_RepeatCount.Text);
-                if (a < 0 || a > 65535)
+                double inputValue = Convert.ToDouble(textBox_RepeatCount.Text);
+                if (inputValue < 0 || inputValue > 65535)
                 {
                     errorProvider1.SetError(textBox_RepeatCount, "value should be greater than or equal to 0 and less than or equals to 65535...");
                 }
@@ -238,10 +238,10 @@ namespace EvdeVio.Object.Dialog
                 errorProvider1.SetError(textBox_JumpDelay, "Input not valid...");
             else
             {
-                float a = (float)Convert.ToDouble(textBox_JumpDelay.Text);
+                float inputValue = (float)Convert.ToDouble(textBox_JumpDelay.Text);
                 // Accepted range is 0 to 100000 inclusive; the mark and polygon delays use the
                 // same bounds.
-                if (a < 0 || a > 100000)
+                if (inputValue < 0 || inputValue > 100000)
                 {
                     errorProvider1.SetError(textBox_JumpDelay, "value should be greater than or equal to 0 and less than or equals to 100000...");
                 }
@@ -287,8 +287,8 @@ namespace EvdeVio.Object.Dialog
                 errorProvider1.SetError(textBox_MarkDelay, "Input not valid...");
             else
             {
-                float a = (float)Convert.ToDouble(textBox_MarkDelay.Text);
-                if (a < 0 || a > 100000)
+                float inputValue = (float)Convert.ToDouble(textBox_MarkDelay.Text);
+                if (inputValue < 0 || inputValue > 100000)
                 {
                     errorProvider1.SetError(textBox_MarkDelay, "value should be greater than or equal to 0 and less than or equals to 100000...");
                 }
@@ -334,8 +334,8 @@ namespace EvdeVio.Object.Dialog
                 errorProvider1.SetError(textBox_PolyDelay, "Input not valid...");
             else
             {
-                float a = (float)Convert.ToDouble(textBox_PolyDelay.Text);
-                if (a < 0 || a > 100000)
+                float inputValue = (float)Convert.ToDouble(textBox_PolyDelay.Text);
+                if (inputValue < 0 || inputValue > 100000)
                 {
                     errorProvider1.SetError(textBox_PolyDelay, "value should be greater than or equal to 0 and less than or equals to 100000...");
                 }
@@ -380,10 +380,10 @@ namespace EvdeVio.Object.Dialog
                 errorProvider1.SetError(textBox_MarkSpeed, "Input not valid...");
             else
             {
-                float a = (float)Convert.ToDouble(textBox_MarkSpeed.Text);
+                float inputValue = (float)Convert.ToDouble(textBox_MarkSpeed.Text);
                 // a >= 100001 accepts up to 100000 inclusive. Since only whole numbers can be
                 // typed, this is the same as a > 100000.
-                if (a < 0 || a >= 100001)
+                if (inputValue < 0 || inputValue >= 100001)
                 {
                     errorProvider1.SetError(textBox_MarkSpeed, "打标速度应小于100000...");
                 }
@@ -406,10 +406,10 @@ namespace EvdeVio.Object.Dialog
                 errorProvider1.SetError(textBox_FPS_Current, "Input not valid...");
             else
             {
-                float a = (float)Convert.ToDouble(textBox_FPS_Current.Text);
+                float inputValue = (float)Convert.ToDouble(textBox_FPS_Current.Text);
                 // The limits come from the selected laser profile, so switching lasers changes
                 // what is accepted; the text is rechecked only when it changes.
-                if (a < m_CurrectLaser.m_fMinWorkCurrent || a > m_CurrectLaser.m_fMaxWorkCurrent)
+                if (inputValue < m_CurrectLaser.m_fMinWorkCurrent || inputValue > m_CurrectLaser.m_fMaxWorkCurrent)
                 {
                     errorProvider1.SetError(textBox_FPS_Current, "value should be greater than or equal to" + m_CurrectLaser.m_fMinWorkCurrent.ToString("F0")
                     + "and less than or equals to" + m_CurrectLaser.m_fMaxWorkCurrent.ToString("F0") + "...");
@@ -504,11 +504,11 @@ namespace EvdeVio.Object.Dialog
             }
             else
             {
-                float a = (float)Convert.ToDouble(textBox_FPKDelay.Text);
+                float inputValue = (float)Convert.ToDouble(textBox_FPKDelay.Text);
                 // The upper bound is laserOnDelayValue plus 320. With a laser-on delay of 100 the
                 // accepted range is -127000 to 420. The bound is read on each edit, so a later
                 // change to laserOnDelayValue is not applied to this box until its text changes.
-                if (a < -127000 || a > m_CurrectLaser.laserOnDelayValue + 320)
+                if (inputValue < -127000 || inputValue > m_CurrectLaser.laserOnDelayValue + 320)
                 {
                     errorProvider1.SetError(textBox_FPKDelay, "value should be greater than or equal to -127000 " +
                     "and less than or equals to " + (m_CurrectLaser.laserOnDelayValue + 320).ToString("F0"));
@@ -618,9 +618,9 @@ namespace EvdeVio.Object.Dialog
                 errorProvider1.SetError(textBox_FPKLength, "Input not valid...");
             else
             {
-                float a = (float)Convert.ToDouble(textBox_FPKLength.Text);
+                float inputValue = (float)Convert.ToDouble(textBox_FPKLength.Text);
                 // Accepted range is 0 to 200 inclusive.
-                if (a < 0 || a > 200)
+                if (inputValue < 0 || inputValue > 200)
                 {
                     errorProvider1.SetError(textBox_FPKLength, "value should be greater than or equal to 0 and less than or equals to 200...");
                 }
@@ -710,14 +710,14 @@ namespace EvdeVio.Object.Dialog
                 errorProvider1.SetError(textBox_power, "Input not valid...");
             else
             {
-                float a = 0f;
-                a = (float)Convert.ToDouble(textBox_power.Text);
+                float inputValue = 0f;
+                inputValue = (float)Convert.ToDouble(textBox_power.Text);
                 // The unit decides the bounds. With "%" the power must lie from 0 to 100; with any
                 // other unit it uses the laser's work-current limits, the same ones the
                 // first-pulse current box checks.
                 if (m_CurrectLaser.m_laserParameter.m_power._uint == "%")
                 {
-                    if (a < 0 || a > 100)
+                    if (inputValue < 0 || inputValue > 100)
                     {
                         errorProvider1.SetError(textBox_power, "value should be greater than or equal to 0 and less than or equals to 100...");
                     }
@@ -729,7 +729,7 @@ namespace EvdeVio.Object.Dialog
                 }
                 else
                 {
-                    if (a < m_CurrectLaser.m_fMinWorkCurrent || a > m_CurrectLaser.m_fMaxWorkCurrent)
+                    if (inputValue < m_CurrectLaser.m_fMinWorkCurrent || inputValue > m_CurrectLaser.m_fMaxWorkCurrent)
                     {
                         errorProvider1.SetError(textBox_power, "value should be greater than or equal to" + m_CurrectLaser.m_fMinWorkCurrent.ToString()
                         + "and less than or equals to" + m_CurrectLaser.m_fMaxWorkCurrent.ToString() + "...");
@@ -821,12 +821,12 @@ namespace EvdeVio.Object.Dialog
                 errorProvider1.SetError(textBox_pulseWidth, "Input not valid...");
             else
             {
-                float a = (float)Convert.ToDouble(textBox_pulseWidth.Text);
+                float inputValue = (float)Convert.ToDouble(textBox_pulseWidth.Text);
                 // For a "us" period the width must be strictly greater than 0 and strictly less
                 // than pulsePeriodValue. With a period of 20, 19.9999 passes and 20 fails.
                 if (m_CurrectLaser.pulsePeriodUint == "us")
                 {
-                    if (a <= 0 || a >= m_CurrectLaser.pulsePeriodValue)
+                    if (inputValue <= 0 || inputValue >= m_CurrectLaser.pulsePeriodValue)
                     {
                         errorProvider1.SetError(textBox_pulseWidth, "value should be greater than or equal to 0"
                         + "and less than or equals to " + m_CurrectLaser.pulsePeriodValue.ToString("F0") + "...");
@@ -843,7 +843,7 @@ namespace EvdeVio.Object.Dialog
                     // 127000 inclusive, whatever the period.
                     if (m_CurrectLaser.laserName == "MP Laser")
                     {
-                        if (a < 0 || a > 127000)
+                        if (inputValue < 0 || inputValue > 127000)
                         {
                             errorProvider1.SetError(textBox_pulseWidth, "value should be greater than or equal to 0 and less than or equals to 127000...");
                         }
@@ -860,7 +860,7 @@ namespace EvdeVio.Object.Dialog
                         // 1000000, about 50. Float division by zero does not throw, so a value of
                         // 0 gives an infinite ceiling and any positive width passes.
                         float fu = 1.0f / m_CurrectLaser.pulsePeriodValue / 1000 * 1000000;//ns~kHz
-                        if (a <= 0 || a > fu)
+                        if (inputValue <= 0 || inputValue > fu)
                         {
                             errorProvider1.SetError(textBox_pulseWidth, "value should be greater than or equal to 0" + "and less than or equals to"
                             + fu.ToString("F0") + "...");
