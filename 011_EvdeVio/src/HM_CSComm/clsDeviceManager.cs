@@ -493,9 +493,9 @@ namespace HM_CSComm
         //读取某一类型的Unit32数据
         public int HM_RegRead_AsUInt(uint uAddr, byte eDataType, ref uint uData)
         {
-            uint uData1 = 0;
-            int nRet = RegRead_DataIn(uAddr, eDataType, ref uData1);
-            uData = uData1;
+            uint regValue = 0;
+            int nRet = RegRead_DataIn(uAddr, eDataType, ref regValue);
+            uData = regValue;
             return nRet;
         }
 
@@ -685,18 +685,15 @@ namespace HM_CSComm
         {
             // The path is passed through unchanged. The All variant calls the multi-device
             // download with the active index, while the other two download to a single device.
-            string strLocalFilePath1 = strLocalFilePath;
-            return dllComm.HM_StreamDownloadStart_DDR_UDM_SingleDevice(m_nActiveIndex, strLocalFilePath1, bDebug, hWnd, uMsg);
+            return dllComm.HM_StreamDownloadStart_DDR_UDM_SingleDevice(m_nActiveIndex, strLocalFilePath, bDebug, hWnd, uMsg);
         }
         public int HM_StreamDownloadStart_DDR_UDM_All(string strLocalFilePath, int bDebug, IntPtr hWnd, uint uMsg) //已经存入股存储阿宁的绝对路径
         {
-            string strLocalFilePath1 = strLocalFilePath;
-            return dllComm.HM_StreamDownloadStart_DDR_UDM(m_nActiveIndex, strLocalFilePath1, bDebug, hWnd, uMsg);
+            return dllComm.HM_StreamDownloadStart_DDR_UDM(m_nActiveIndex, strLocalFilePath, bDebug, hWnd, uMsg);
         }
         public int HM_StreamDownloadStart_DDR_UDM_Index(int deviceIndex, string strLocalFilePath, int bDebug, IntPtr hWnd, uint uMsg) //已经存入股存储阿宁的绝对路径
         {
-            string strLocalFilePath1 = strLocalFilePath;
-            return dllComm.HM_StreamDownloadStart_DDR_UDM_SingleDevice(deviceIndex, strLocalFilePath1, bDebug, hWnd, uMsg);
+            return dllComm.HM_StreamDownloadStart_DDR_UDM_SingleDevice(deviceIndex, strLocalFilePath, bDebug, hWnd, uMsg);
         }
         //DDR 校正文件
         public int HM_StreamDownloadStart_DDR_Correction(string strLocalFilePath, IntPtr hWnd, uint uMsg)

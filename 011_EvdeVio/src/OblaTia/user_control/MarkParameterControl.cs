@@ -1281,26 +1281,26 @@ namespace OblaTia.user_control
             if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
-                int n1 = 0;
-                int n2 = 0;
-                int n3 = -1;
+                int pointNum = 0;
+                int decimalNum = 0;
+                int pointIndex = -1;
                 bool jump = false;
                 for (int i = 0; i < textBox_JumpSpeed.Text.Length; i++)
                 {
                     if (textBox_JumpSpeed.Text[i] == '.')
                     {
-                        n1++;
+                        pointNum++;
                         jump = true;
-                        n3 = i;
+                        pointIndex = i;
                     }
                     if (jump)
                     {
                         if (char.IsNumber(textBox_JumpSpeed.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
-                            n2++;
+                            decimalNum++;
                         }
                     }
-                    if (n1 >= 1)
+                    if (pointNum >= 1)
                     {
                         if (e.KeyChar == '.')
                         {
@@ -1322,7 +1322,7 @@ namespace OblaTia.user_control
                                 e.Handled = true;
                         }
                     }
-                    if (n2 == 4)
+                    if (decimalNum == 4)
                     {
                         // In "1.2345", a '6' typed at the end is refused, while digits before the
                         // '.' are still accepted.
@@ -1662,26 +1662,26 @@ namespace OblaTia.user_control
             if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
-                int n1 = 0;
-                int n2 = 0;
-                int n3 = -1;
+                int pointNum = 0;
+                int decimalNum = 0;
+                int pointIndex = -1;
                 bool jump = false;
                 for (int i = 0; i < textBox_FPS_Current.Text.Length; i++)
                 {
                     if (textBox_FPS_Current.Text[i] == '.')
                     {
-                        n1++;
+                        pointNum++;
                         jump = true;
-                        n3 = i;
+                        pointIndex = i;
                     }
                     if (jump)
                     {
                         if (char.IsNumber(textBox_FPS_Current.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
-                            n2++;
+                            decimalNum++;
                         }
                     }
-                    if (n1 >= 1)
+                    if (pointNum >= 1)
                     {
                         if (e.KeyChar == '.')
                         {
@@ -1697,7 +1697,7 @@ namespace OblaTia.user_control
                                 e.Handled = true;
                         }
                     }
-                    if (n2 == 4)
+                    if (decimalNum == 4)
                     {
                         if (textBox_FPS_Current.SelectionStart > textBox_FPS_Current.Text.IndexOf('.') && textBox_FPS_Current.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
@@ -1774,26 +1774,26 @@ namespace OblaTia.user_control
             if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
-                int n1 = 0;
-                int n2 = 0;
-                int n3 = -1;
+                int pointNum = 0;
+                int decimalNum = 0;
+                int pointIndex = -1;
                 bool jump = false;
                 for (int i = 0; i < textBox_FPKDelay.Text.Length; i++)
                 {
                     if (textBox_FPKDelay.Text[i] == '.')
                     {
-                        n1++;
+                        pointNum++;
                         jump = true;
-                        n3 = i;
+                        pointIndex = i;
                     }
                     if (jump)
                     {
                         if (char.IsNumber(textBox_FPKDelay.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
-                            n2++;
+                            decimalNum++;
                         }
                     }
-                    if (n1 >= 1)
+                    if (pointNum >= 1)
                     {
                         if (e.KeyChar == '.')
                         {
@@ -1809,7 +1809,7 @@ namespace OblaTia.user_control
                                 e.Handled = true;
                         }
                     }
-                    if (n2 == 4)
+                    if (decimalNum == 4)
                     {
                         if (textBox_FPKDelay.SelectionStart > textBox_FPKDelay.Text.IndexOf('.') && textBox_FPKDelay.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
@@ -1869,26 +1869,26 @@ namespace OblaTia.user_control
             if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
-                int n1 = 0;
-                int n2 = 0;
-                int n3 = -1;
+                int pointNum = 0;
+                int decimalNum = 0;
+                int pointIndex = -1;
                 bool jump = false;
                 for (int i = 0; i < textBox_FPKLength.Text.Length; i++)
                 {
                     if (textBox_FPKLength.Text[i] == '.')
                     {
-                        n1++;
+                        pointNum++;
                         jump = true;
-                        n3 = i;
+                        pointIndex = i;
                     }
                     if (jump)
                     {
                         if (char.IsNumber(textBox_FPKLength.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
-                            n2++;
+                            decimalNum++;
                         }
                     }
-                    if (n1 >= 1)
+                    if (pointNum >= 1)
                     {
                         if (e.KeyChar == '.')
                         {
@@ -1904,7 +1904,7 @@ namespace OblaTia.user_control
                                 e.Handled = true;
                         }
                     }
-                    if (n2 == 4)
+                    if (decimalNum == 4)
                     {
                         if (textBox_FPKLength.SelectionStart > textBox_FPKLength.Text.IndexOf('.') && textBox_FPKLength.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
@@ -1978,26 +1978,26 @@ namespace OblaTia.user_control
             if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
-                int n1 = 0;
-                int n2 = 0;
-                int n3 = -1;
+                int pointNum = 0;
+                int decimalNum = 0;
+                int pointIndex = -1;
                 bool jump = false;
                 for (int i = 0; i < textBox_power.Text.Length; i++)
                 {
                     if (textBox_power.Text[i] == '.')
                     {
-                        n1++;
+                        pointNum++;
                         jump = true;
-                        n3 = i;
+                        pointIndex = i;
                     }
                     if (jump)
                     {
                         if (char.IsNumber(textBox_power.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
-                            n2++;
+                            decimalNum++;
                         }
                     }
-                    if (n1 >= 1)
+                    if (pointNum >= 1)
                     {
                         if (e.KeyChar == '.')
                         {
@@ -2013,7 +2013,7 @@ namespace OblaTia.user_control
                                 e.Handled = true;
                         }
                     }
-                    if (n2 == 4)
+                    if (decimalNum == 4)
                     {
                         if (textBox_power.SelectionStart > textBox_power.Text.IndexOf('.') && textBox_power.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
@@ -2114,26 +2114,26 @@ namespace OblaTia.user_control
             if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
-                int n1 = 0;
-                int n2 = 0;
-                int n3 = -1;
+                int pointNum = 0;
+                int decimalNum = 0;
+                int pointIndex = -1;
                 bool jump = false;
                 for (int i = 0; i < textBox_pulseWidth.Text.Length; i++)
                 {
                     if (textBox_pulseWidth.Text[i] == '.')
                     {
-                        n1++;
+                        pointNum++;
                         jump = true;
-                        n3 = i;
+                        pointIndex = i;
                     }
                     if (jump)
                     {
                         if (char.IsNumber(textBox_pulseWidth.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
-                            n2++;
+                            decimalNum++;
                         }
                     }
-                    if (n1 >= 1)
+                    if (pointNum >= 1)
                     {
                         if (e.KeyChar == '.')
                         {
@@ -2149,7 +2149,7 @@ namespace OblaTia.user_control
                                 e.Handled = true;
                         }
                     }
-                    if (n2 == 4)
+                    if (decimalNum == 4)
                     {
                         if (textBox_pulseWidth.SelectionStart > textBox_pulseWidth.Text.IndexOf('.') && textBox_pulseWidth.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
@@ -2258,26 +2258,26 @@ namespace OblaTia.user_control
             if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
-                int n1 = 0;
-                int n2 = 0;
-                int n3 = -1;
+                int pointNum = 0;
+                int decimalNum = 0;
+                int pointIndex = -1;
                 bool jump = false;
                 for (int i = 0; i < textBox_pulsePeriod.Text.Length; i++)
                 {
                     if (textBox_pulsePeriod.Text[i] == '.')
                     {
-                        n1++;
+                        pointNum++;
                         jump = true;
-                        n3 = i;
+                        pointIndex = i;
                     }
                     if (jump)
                     {
                         if (char.IsNumber(textBox_pulsePeriod.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
-                            n2++;
+                            decimalNum++;
                         }
                     }
-                    if (n1 >= 1)
+                    if (pointNum >= 1)
                     {
                         if (e.KeyChar == '.')
                         {
@@ -2293,7 +2293,7 @@ namespace OblaTia.user_control
                                 e.Handled = true;
                         }
                     }
-                    if (n2 == 4)
+                    if (decimalNum == 4)
                     {
                         if (textBox_pulsePeriod.SelectionStart > textBox_pulsePeriod.Text.IndexOf('.') && textBox_pulsePeriod.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
@@ -2371,26 +2371,26 @@ namespace OblaTia.user_control
             if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
-                int n1 = 0;
-                int n2 = 0;
-                int n3 = -1;
+                int pointNum = 0;
+                int decimalNum = 0;
+                int pointIndex = -1;
                 bool jump = false;
                 for (int i = 0; i < textBox_laserOffDelay.Text.Length; i++)
                 {
                     if (textBox_laserOffDelay.Text[i] == '.')
                     {
-                        n1++;
+                        pointNum++;
                         jump = true;
-                        n3 = i;
+                        pointIndex = i;
                     }
                     if (jump)
                     {
                         if (char.IsNumber(textBox_laserOffDelay.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
-                            n2++;
+                            decimalNum++;
                         }
                     }
-                    if (n1 >= 1)
+                    if (pointNum >= 1)
                     {
                         if (e.KeyChar == '.')
                         {
@@ -2406,7 +2406,7 @@ namespace OblaTia.user_control
                                 e.Handled = true;
                         }
                     }
-                    if (n2 == 4)
+                    if (decimalNum == 4)
                     {
                         if (textBox_laserOffDelay.SelectionStart > textBox_laserOffDelay.Text.IndexOf('.') && textBox_laserOffDelay.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;
@@ -2481,26 +2481,26 @@ namespace OblaTia.user_control
             if (char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
             {
                 e.Handled = false;
-                int n1 = 0;
-                int n2 = 0;
-                int n3 = -1;
+                int pointNum = 0;
+                int decimalNum = 0;
+                int pointIndex = -1;
                 bool jump = false;
                 for (int i = 0; i < textBox_laserOnDelay.Text.Length; i++)
                 {
                     if (textBox_laserOnDelay.Text[i] == '.')
                     {
-                        n1++;
+                        pointNum++;
                         jump = true;
-                        n3 = i;
+                        pointIndex = i;
                     }
                     if (jump)
                     {
                         if (char.IsNumber(textBox_laserOnDelay.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
-                            n2++;
+                            decimalNum++;
                         }
                     }
-                    if (n1 >= 1)
+                    if (pointNum >= 1)
                     {
                         if (e.KeyChar == '.')
                         {
@@ -2516,7 +2516,7 @@ namespace OblaTia.user_control
                                 e.Handled = true;
                         }
                     }
-                    if (n2 == 4)
+                    if (decimalNum == 4)
                     {
                         if (textBox_laserOnDelay.SelectionStart > textBox_laserOnDelay.Text.IndexOf('.') && textBox_laserOnDelay.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
                             e.Handled = true;

@@ -32,15 +32,15 @@ namespace EvdeVio.Object.Dialog
 			if (Char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
 			{
 				e.Handled = false;
-				int count1 = 0;
-				int count2 = 0;
+				int pointNum = 0;
+				int decimalNum = 0;
 				int DotPosition = -1;
 				bool DotExit = false;
 				for (int i = 0; i < textBoxX_CustomizeY.Text.Length; i++)
 				{
 					if (textBoxX_CustomizeY.Text[i] == '.')
 					{
-						count1++;
+						pointNum++;
 						DotExit = true;
 						DotPosition = i;
 					}
@@ -48,13 +48,13 @@ namespace EvdeVio.Object.Dialog
 					{
 						if (Char.IsNumber(textBoxX_CustomizeY.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
 						{
-							count2++;
+							decimalNum++;
 						}
 					}
 
 					// A second dot is rejected unless the selection being replaced contains the
 					// existing dot.
-					if (count1 >= 1)
+					if (pointNum >= 1)
 					{
 						if (e.KeyChar == '.')
 						{
@@ -73,10 +73,10 @@ namespace EvdeVio.Object.Dialog
 						}
 					}
 
-					// count2 counts digits after the dot, so entry stops at 4 decimal places while
+					// decimalNum counts digits after the dot, so entry stops at 4 decimal places while
 					// the caret is past the dot. These checks run inside the loop, so on empty
 					// text every key that passes the filter is accepted.
-					if (count2 == 4)
+					if (decimalNum == 4)
 					{
 						if (textBoxX_CustomizeY.SelectionStart > textBoxX_CustomizeY.Text.IndexOf('.') && textBoxX_CustomizeY.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
 							e.Handled = true;
@@ -229,15 +229,15 @@ namespace EvdeVio.Object.Dialog
 			if (Char.IsNumber(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
 			{
 				e.Handled = false;
-				int count1 = 0;
-				int count2 = 0;
+				int pointNum = 0;
+				int decimalNum = 0;
 				int DotPosition = -1;
 				bool DotExit = false;
 				for (int i = 0; i < textBoxX_DocSignal.Text.Length; i++)
 				{
 					if (textBoxX_DocSignal.Text[i] == '.')
 					{
-						count1++;
+						pointNum++;
 						DotExit = true;
 						DotPosition = i;
 					}
@@ -245,11 +245,11 @@ namespace EvdeVio.Object.Dialog
 					{
 						if (Char.IsNumber(textBoxX_DocSignal.Text[i]) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
 						{
-							count2++;
+							decimalNum++;
 						}
 					}
 
-					if (count1 >= 1)
+					if (pointNum >= 1)
 					{
 						if (e.KeyChar == '.')
 						{
@@ -267,7 +267,7 @@ namespace EvdeVio.Object.Dialog
 						}
 					}
 
-					if (count2 == 4)
+					if (decimalNum == 4)
 					{
 						if (textBoxX_DocSignal.SelectionStart > textBoxX_DocSignal.Text.IndexOf('.') && textBoxX_DocSignal.SelectedText.Length == 0 && e.KeyChar != '.' && e.KeyChar != (char)Keys.Back)
 							e.Handled = true;
