@@ -232,22 +232,22 @@ namespace EvdeVio.Object.Dialog
                     }
                     for (int k = 0; k < this.m_adjustList.Count; k++)
                     {
-                        AdjustParameterStruct struct2 = this.m_adjustList[k];
+                        AdjustParameterStruct storedGrade = this.m_adjustList[k];
                         // Each stored level fills its own column k, so list order must match
                         // column order.
-                        this.m_CurrentGradeStrArr[0] = struct2.m_boxArea.ToString();
-                        this.m_CurrentGradeStrArr[1] = (struct2.m_ScalsX * 100f).ToString();
-                        this.m_CurrentGradeStrArr[2] = (struct2.m_ScalsY * 100f).ToString();
-                        this.m_CurrentGradeStrArr[3] = struct2.m_ConcaveX.ToString();
-                        this.m_CurrentGradeStrArr[4] = struct2.m_ConcaveY.ToString();
-                        this.m_CurrentGradeStrArr[5] = struct2.m_trapeziumX.ToString();
-                        this.m_CurrentGradeStrArr[6] = struct2.m_trapeziumY.ToString();
-                        this.m_CurrentGradeStrArr[7] = struct2.m_polarX.ToString();
-                        this.m_CurrentGradeStrArr[8] = struct2.m_polarY.ToString();
-                        this.m_CurrentGradeStrArr[9] = (struct2.m_PositiveScaleX * 100f).ToString();
-                        this.m_CurrentGradeStrArr[10] = (struct2.m_NegativeScaleX * 100f).ToString();
-                        this.m_CurrentGradeStrArr[11] = (struct2.m_PositiveScaleY * 100f).ToString();
-                        this.m_CurrentGradeStrArr[12] = (struct2.m_NegativeScaleY * 100f).ToString();
+                        this.m_CurrentGradeStrArr[0] = storedGrade.m_boxArea.ToString();
+                        this.m_CurrentGradeStrArr[1] = (storedGrade.m_ScalsX * 100f).ToString();
+                        this.m_CurrentGradeStrArr[2] = (storedGrade.m_ScalsY * 100f).ToString();
+                        this.m_CurrentGradeStrArr[3] = storedGrade.m_ConcaveX.ToString();
+                        this.m_CurrentGradeStrArr[4] = storedGrade.m_ConcaveY.ToString();
+                        this.m_CurrentGradeStrArr[5] = storedGrade.m_trapeziumX.ToString();
+                        this.m_CurrentGradeStrArr[6] = storedGrade.m_trapeziumY.ToString();
+                        this.m_CurrentGradeStrArr[7] = storedGrade.m_polarX.ToString();
+                        this.m_CurrentGradeStrArr[8] = storedGrade.m_polarY.ToString();
+                        this.m_CurrentGradeStrArr[9] = (storedGrade.m_PositiveScaleX * 100f).ToString();
+                        this.m_CurrentGradeStrArr[10] = (storedGrade.m_NegativeScaleX * 100f).ToString();
+                        this.m_CurrentGradeStrArr[11] = (storedGrade.m_PositiveScaleY * 100f).ToString();
+                        this.m_CurrentGradeStrArr[12] = (storedGrade.m_NegativeScaleY * 100f).ToString();
 
                         // Suppresses the cell-changed handler while writing stored values into the
                         // grid.
@@ -265,35 +265,35 @@ namespace EvdeVio.Object.Dialog
                 {
                     // With no saved file, a single default level is created: box 100, scales and
                     // ratios 1 (shown as 100), and all corrections 0.
-                    AdjustParameterStruct struct3 = new AdjustParameterStruct();
-                    struct3.m_GradeNum = 1;
-                    struct3.m_boxArea = 100f;
-                    struct3.m_ConcaveX = 0f;
-                    struct3.m_ConcaveY = 0f;
-                    struct3.m_NegativeScaleX = 1f;
-                    struct3.m_NegativeScaleY = 1f;
-                    struct3.m_polarX = 0f;
-                    struct3.m_polarY = 0f;
-                    struct3.m_ScalsX = 1f;
-                    struct3.m_ScalsY = 1f;
-                    struct3.m_trapeziumX = 0f;
-                    struct3.m_trapeziumY = 0f;
-                    struct3.m_PositiveScaleX = 1f;
-                    struct3.m_PositiveScaleY = 1f;
-                    this.m_adjustList.Add(struct3);
-                    this.m_CurrentGradeStrArr[0] = struct3.m_boxArea.ToString();
-                    this.m_CurrentGradeStrArr[1] = (struct3.m_ScalsX * 100f).ToString();
-                    this.m_CurrentGradeStrArr[2] = (struct3.m_ScalsY * 100f).ToString();
-                    this.m_CurrentGradeStrArr[3] = struct3.m_ConcaveX.ToString();
-                    this.m_CurrentGradeStrArr[4] = struct3.m_ConcaveY.ToString();
-                    this.m_CurrentGradeStrArr[5] = struct3.m_trapeziumX.ToString();
-                    this.m_CurrentGradeStrArr[6] = struct3.m_trapeziumY.ToString();
-                    this.m_CurrentGradeStrArr[7] = struct3.m_polarX.ToString();
-                    this.m_CurrentGradeStrArr[8] = struct3.m_polarY.ToString();
-                    this.m_CurrentGradeStrArr[9] = (struct3.m_PositiveScaleX * 100f).ToString();
-                    this.m_CurrentGradeStrArr[10] = (struct3.m_NegativeScaleX * 100f).ToString();
-                    this.m_CurrentGradeStrArr[11] = (struct3.m_PositiveScaleY * 100f).ToString();
-                    this.m_CurrentGradeStrArr[12] = (struct3.m_NegativeScaleY * 100f).ToString();
+                    AdjustParameterStruct defaultGrade = new AdjustParameterStruct();
+                    defaultGrade.m_GradeNum = 1;
+                    defaultGrade.m_boxArea = 100f;
+                    defaultGrade.m_ConcaveX = 0f;
+                    defaultGrade.m_ConcaveY = 0f;
+                    defaultGrade.m_NegativeScaleX = 1f;
+                    defaultGrade.m_NegativeScaleY = 1f;
+                    defaultGrade.m_polarX = 0f;
+                    defaultGrade.m_polarY = 0f;
+                    defaultGrade.m_ScalsX = 1f;
+                    defaultGrade.m_ScalsY = 1f;
+                    defaultGrade.m_trapeziumX = 0f;
+                    defaultGrade.m_trapeziumY = 0f;
+                    defaultGrade.m_PositiveScaleX = 1f;
+                    defaultGrade.m_PositiveScaleY = 1f;
+                    this.m_adjustList.Add(defaultGrade);
+                    this.m_CurrentGradeStrArr[0] = defaultGrade.m_boxArea.ToString();
+                    this.m_CurrentGradeStrArr[1] = (defaultGrade.m_ScalsX * 100f).ToString();
+                    this.m_CurrentGradeStrArr[2] = (defaultGrade.m_ScalsY * 100f).ToString();
+                    this.m_CurrentGradeStrArr[3] = defaultGrade.m_ConcaveX.ToString();
+                    this.m_CurrentGradeStrArr[4] = defaultGrade.m_ConcaveY.ToString();
+                    this.m_CurrentGradeStrArr[5] = defaultGrade.m_trapeziumX.ToString();
+                    this.m_CurrentGradeStrArr[6] = defaultGrade.m_trapeziumY.ToString();
+                    this.m_CurrentGradeStrArr[7] = defaultGrade.m_polarX.ToString();
+                    this.m_CurrentGradeStrArr[8] = defaultGrade.m_polarY.ToString();
+                    this.m_CurrentGradeStrArr[9] = (defaultGrade.m_PositiveScaleX * 100f).ToString();
+                    this.m_CurrentGradeStrArr[10] = (defaultGrade.m_NegativeScaleX * 100f).ToString();
+                    this.m_CurrentGradeStrArr[11] = (defaultGrade.m_PositiveScaleY * 100f).ToString();
+                    this.m_CurrentGradeStrArr[12] = (defaultGrade.m_NegativeScaleY * 100f).ToString();
                     int rowCount = this.dataGridViewX1.Rows.Count - 1;
                     for (int n = 0; n < rowCount; n++)
                     {
@@ -510,10 +510,10 @@ namespace EvdeVio.Object.Dialog
                                 {
                                     // The struct is a value type, so it is edited as a copy and
                                     // then written back to index 0.
-                                    AdjustParameterStruct struct2 = this.m_adjustList[0];
-                                    struct2.m_boxArea = boxArea;
+                                    AdjustParameterStruct firstGrade = this.m_adjustList[0];
+                                    firstGrade.m_boxArea = boxArea;
                                     this.m_adjustList.RemoveAt(0);
-                                    this.m_adjustList.Insert(0, struct2);
+                                    this.m_adjustList.Insert(0, firstGrade);
                                 }
                             }
                             else
@@ -533,9 +533,9 @@ namespace EvdeVio.Object.Dialog
                                 }
                                 else
                                 {
-                                    AdjustParameterStruct struct3 = this.m_adjustList[currentSelectGrade - 1];
-                                    struct3.m_boxArea = boxArea;
-                                    this.m_adjustList[currentSelectGrade - 1] = struct3;
+                                    AdjustParameterStruct editedGrade = this.m_adjustList[currentSelectGrade - 1];
+                                    editedGrade.m_boxArea = boxArea;
+                                    this.m_adjustList[currentSelectGrade - 1] = editedGrade;
                                 }
                             }
                         }
@@ -554,66 +554,66 @@ namespace EvdeVio.Object.Dialog
                                 };
                                 AdjustParameterStruct item = this.m_adjustList.Find(match);
                                 item.m_GradeNum = currentSelectGrade;
-                                AdjustParameterStruct struct4 = item;
+                                AdjustParameterStruct editedGrade = item;
                                 this.m_adjustList.Remove(item);
                                 switch (row)
                                 {
                                     case 0:
-                                        struct4.m_boxArea = Convert.ToSingle(view.SelectedCells[0].Value);
+                                        editedGrade.m_boxArea = Convert.ToSingle(view.SelectedCells[0].Value);
                                         break;
 
                                     case 1:
                                         // Scale and ratio cells show percentages, while the struct
                                         // stores fractions. A cell value of 98.5 is stored as
                                         // 0.985.
-                                        struct4.m_ScalsX = Convert.ToSingle(view.SelectedCells[0].Value) / 100f;
+                                        editedGrade.m_ScalsX = Convert.ToSingle(view.SelectedCells[0].Value) / 100f;
                                         break;
 
                                     case 2:
-                                        struct4.m_ScalsY = Convert.ToSingle(view.SelectedCells[0].Value) / 100f;
+                                        editedGrade.m_ScalsY = Convert.ToSingle(view.SelectedCells[0].Value) / 100f;
                                         break;
 
                                     case 3:
-                                        struct4.m_ConcaveX = Convert.ToSingle(view.SelectedCells[0].Value);
+                                        editedGrade.m_ConcaveX = Convert.ToSingle(view.SelectedCells[0].Value);
                                         break;
 
                                     case 4:
-                                        struct4.m_ConcaveY = Convert.ToSingle(view.SelectedCells[0].Value);
+                                        editedGrade.m_ConcaveY = Convert.ToSingle(view.SelectedCells[0].Value);
                                         break;
 
                                     case 5:
-                                        struct4.m_trapeziumX = Convert.ToSingle(view.SelectedCells[0].Value);
+                                        editedGrade.m_trapeziumX = Convert.ToSingle(view.SelectedCells[0].Value);
                                         break;
 
                                     case 6:
-                                        struct4.m_trapeziumY = Convert.ToSingle(view.SelectedCells[0].Value);
+                                        editedGrade.m_trapeziumY = Convert.ToSingle(view.SelectedCells[0].Value);
                                         break;
 
                                     case 7:
-                                        struct4.m_polarX = Convert.ToSingle(view.SelectedCells[0].Value);
+                                        editedGrade.m_polarX = Convert.ToSingle(view.SelectedCells[0].Value);
                                         break;
 
                                     case 8:
-                                        struct4.m_polarY = Convert.ToSingle(view.SelectedCells[0].Value);
+                                        editedGrade.m_polarY = Convert.ToSingle(view.SelectedCells[0].Value);
                                         break;
 
                                     case 9:
-                                        struct4.m_PositiveScaleX = Convert.ToSingle(view.SelectedCells[0].Value) / 100f;
+                                        editedGrade.m_PositiveScaleX = Convert.ToSingle(view.SelectedCells[0].Value) / 100f;
                                         break;
 
                                     case 10:
-                                        struct4.m_NegativeScaleX = Convert.ToSingle(view.SelectedCells[0].Value) / 100f;
+                                        editedGrade.m_NegativeScaleX = Convert.ToSingle(view.SelectedCells[0].Value) / 100f;
                                         break;
 
                                     case 11:
-                                        struct4.m_PositiveScaleY = Convert.ToSingle(view.SelectedCells[0].Value) / 100f;
+                                        editedGrade.m_PositiveScaleY = Convert.ToSingle(view.SelectedCells[0].Value) / 100f;
                                         break;
 
                                     case 12:
-                                        struct4.m_NegativeScaleY = Convert.ToSingle(view.SelectedCells[0].Value) / 100f;
+                                        editedGrade.m_NegativeScaleY = Convert.ToSingle(view.SelectedCells[0].Value) / 100f;
                                         break;
                                 }
-                                this.m_adjustList.Insert(currentSelectGrade - 1, struct4);
+                                this.m_adjustList.Insert(currentSelectGrade - 1, editedGrade);
                             }
                         }
                     }
