@@ -1266,14 +1266,14 @@ namespace OblaTia.form
 
             // The motor position of the clicked row becomes the Z used for the next mark. An empty
             // cell selects 0.
-            object str1 = this.dataGridViewX1.Rows[e.RowIndex].Cells["Column_MotorPosition"].Value;
-            object str2 = this.dataGridViewX1.Rows[e.RowIndex].Cells["Column_FocalDistance"].Value;
+            object motorPosition = this.dataGridViewX1.Rows[e.RowIndex].Cells["Column_MotorPosition"].Value;
+            object focalDistance = this.dataGridViewX1.Rows[e.RowIndex].Cells["Column_FocalDistance"].Value;
 
-            if (str1!=null)
+            if (motorPosition!=null)
             {
                 // Numbers are parsed with the current culture, so cell text must use the locale's
                 // decimal separator.
-                currentMotorZ = float.Parse(str1.ToString());
+                currentMotorZ = float.Parse(motorPosition.ToString());
             }
             else
             {

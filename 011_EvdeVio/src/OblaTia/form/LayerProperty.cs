@@ -76,12 +76,12 @@ namespace OblaTia.form
                 this.m_userChange = false;
                 if (this.listViewEx_Layer.SelectedItems.Count > 0)
                 {
-                    int index1 = this.listViewEx_Layer.SelectedItems[0].Index;
+                    int selectedIndex = this.listViewEx_Layer.SelectedItems[0].Index;
                     foreach (LayerData layer in this.m_LayerList)
                     {
                         // List items show edited names, so the match is on m_stChangeName. There
                         // is no break, so if two layers share that name the last one wins.
-                        if (layer.m_stChangeName == this.listViewEx_Layer.Items[index1].SubItems[0].Text)
+                        if (layer.m_stChangeName == this.listViewEx_Layer.Items[selectedIndex].SubItems[0].Text)
                         {
                             this.m_CurrectLayer = layer;
                             this.textBoxX_LayerName.Text = this.m_CurrectLayer.m_stChangeName;
