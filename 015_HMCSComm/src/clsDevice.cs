@@ -27,7 +27,7 @@ namespace HM_CSComm
         {
             // A negative value sign-extends: -2 becomes 0xFFFFFFFE before the write.
             uint uData = (uint)s16data;
-            return (WriteReg_DataOut(nIndex, uAddr, 0x02, uData));
+            return (WriteReg_DataOut(nIndex, uAddr, (byte)eREG_DATA_TYPE.dINT16, uData));
         }//end of public static bool WriteReg_Int16(int nIndex, uint uAddr, Int16 s16data)        //ok
         public static bool WriteReg_Uint16(int nIndex, uint uAddr, UInt16 u16data)        //ok
         {
@@ -135,7 +135,7 @@ namespace HM_CSComm
             switch (eDataType)
             {
                 case (byte)eREG_DATA_TYPE.dINT32: Int32 s32 = (Int32)tmp; ; strData = String.Format("{0:d}", s32); break;
-                case (byte)eREG_DATA_TYPE.dUINT32: UInt32 u32 = (UInt32)tmp; strData = String.Format("{0:d}", u32); break;
+                case (byte)eREG_DATA_TYPE.dUINT32: UInt32 u32 = tmp; strData = String.Format("{0:d}", u32); break;
                 case (byte)eREG_DATA_TYPE.dINT16: Int16 s16 = (Int16)tmp; break;
                 case (byte)eREG_DATA_TYPE.dUINT16: UInt16 u16 = (UInt16)tmp; break;
                 case (byte)eREG_DATA_TYPE.dINT8: sbyte s8 = (sbyte)tmp; break;
