@@ -102,7 +102,7 @@ namespace NumericTextBox
 			allowEqualToMinimumLimit = true;
 			AllowEqualToMaximumLimit = true;
 			m_toolTip1 = new System.Windows.Forms.ToolTip();
-			m_font1 = (Font)this.Font.Clone ();
+			m_normalFont = (Font)this.Font.Clone ();
 		}
 
 		/// <summary>
@@ -996,14 +996,14 @@ namespace NumericTextBox
 			{
 				result = true;
 			}
-			for(int int1 = 0;int1<t_string.Length;int1++)
+			for(int i = 0;i<t_string.Length;i++)
 			{
-				if(t_string[int1] == '+')
+				if(t_string[i] == '+')
 				{
 					result = false;
 					break;
 				}
-				else if(t_string[int1] =='-')
+				else if(t_string[i] =='-')
 				{
 					if(negativeNotAllowed)
 					{
@@ -1183,18 +1183,18 @@ namespace NumericTextBox
 			enumType enumType1 = enumType.noError;
 			if(allowIntegersOnly)
 			{
-				int int1;
-				if(!int.TryParse(t_string,out int1))
+				int intValue;
+				if(!int.TryParse(t_string,out intValue))
 				{
 					enumType1 = enumType.notInteger;
 				}
 				else
 				{
-					if(negativeNotAllowed&&int1<0)
+					if(negativeNotAllowed&&intValue<0)
 					{
 						enumType1 = enumType.negativeInteger;
 					}
-					else if(zeroNotAllowed&&int1==0)
+					else if(zeroNotAllowed&&intValue==0)
 					{
 						enumType1 = enumType.zero;
 					}
@@ -1202,18 +1202,18 @@ namespace NumericTextBox
 			}
 			else
 			{
-				float float1;
-				if(!float.TryParse(t_string,out float1))
+				float floatValue;
+				if(!float.TryParse(t_string,out floatValue))
 				{
 					enumType1 = enumType.notFloat;
 				}
 				else
 				{
-					if(negativeNotAllowed&&(float1<0f))
+					if(negativeNotAllowed&&(floatValue<0f))
 					{
 						enumType1 = enumType.negativeInteger;
 					}
-					else if(zeroNotAllowed&&(float1==0f))
+					else if(zeroNotAllowed&&(floatValue==0f))
 					{
 						enumType1 = enumType.zero;
 					}
@@ -1226,14 +1226,14 @@ namespace NumericTextBox
 			enumType enumType1 = enumType.noError;
 			if(allowIntegersOnly)
 			{
-				int int1;
-				if(!int.TryParse(t_string,out int1))
+				int intValue;
+				if(!int.TryParse(t_string,out intValue))
 				{
 					enumType1 = enumType.notInteger;
 				}
 				else
 				{
-					if(negativeNotAllowed&&int1<0)
+					if(negativeNotAllowed&&intValue<0)
 					{
 						enumType1 = enumType.negativeInteger;
 					}
@@ -1242,14 +1242,14 @@ namespace NumericTextBox
 			}
 			else
 			{
-				float float1;
-				if(!float.TryParse(t_string,out float1))
+				float floatValue;
+				if(!float.TryParse(t_string,out floatValue))
 				{
 					enumType1 = enumType.notFloat;
 				}
 				else
 				{
-					if(negativeNotAllowed&&(float1<0f))
+					if(negativeNotAllowed&&(floatValue<0f))
 					{
 						enumType1 = enumType.negativeInteger;
 					}
@@ -1263,22 +1263,22 @@ namespace NumericTextBox
 			bool result = false;
 			if(allowIntegersOnly)
 			{
-				int int1;
+				int intValue;
 				// Each limit is inclusive or exclusive depending on its AllowEqualTo flag. The int
 				// is compared against float bounds, so large integers are widened to float before
 				// the comparison.
-				if(int.TryParse(t_string,out int1)
-					&&((allowEqualToMinimumLimit&&int1>=minimumAllowed)
-					|| (!allowEqualToMinimumLimit&&int1>minimumAllowed))&&((allowEqualToMaximumLimit&&int1<=maximumAllowed)
-					|| (!allowEqualToMaximumLimit&&int1<maximumAllowed)))
+				if(int.TryParse(t_string,out intValue)
+					&&((allowEqualToMinimumLimit&&intValue>=minimumAllowed)
+					|| (!allowEqualToMinimumLimit&&intValue>minimumAllowed))&&((allowEqualToMaximumLimit&&intValue<=maximumAllowed)
+					|| (!allowEqualToMaximumLimit&&intValue<maximumAllowed)))
 				{
 					result = true;
 				}
 			}
 			else
 			{
-				float float1;
-				if(float.TryParse(t_string,out float1)&&((allowEqualToMinimumLimit&&float1>=minimumAllowed)||(!allowEqualToMinimumLimit&&float1>minimumAllowed))&&((allowEqualToMaximumLimit&&float1<=maximumAllowed)|| (!allowEqualToMaximumLimit&&float1<maximumAllowed)))
+				float floatValue;
+				if(float.TryParse(t_string,out floatValue)&&((allowEqualToMinimumLimit&&floatValue>=minimumAllowed)||(!allowEqualToMinimumLimit&&floatValue>minimumAllowed))&&((allowEqualToMaximumLimit&&floatValue<=maximumAllowed)|| (!allowEqualToMaximumLimit&&floatValue<maximumAllowed)))
 				{
 					result = true;
 				}
@@ -1368,10 +1368,10 @@ namespace NumericTextBox
 			{
 				str = fullValueStringAfterScientificString1(t_string, t_int);
 				string mantissaText = t_string.Remove(t_int);
-				float float1;
-				if(float.TryParse(mantissaText,out float1))
+				float floatValue;
+				if(float.TryParse(mantissaText,out floatValue))
 				{
-					string result = float1.ToString("0.00000",CultureInfo.CurrentCulture);
+					string result = floatValue.ToString("0.00000",CultureInfo.CurrentCulture);
 					if(result =="0.00000")
 					{
 						str = str.Remove(str.Length-1,1);
@@ -1390,14 +1390,14 @@ namespace NumericTextBox
 				{
 					// Rounds to precision minus one decimals. With "g5" and 0.0000123, rounding to
 					// 4 places gives 0, shown as "0".
-					float float1 = (float) System.Math.Round(t_float, TextFormatFloat-1);
-					if(float1==0)
+					float floatValue = (float) System.Math.Round(t_float, TextFormatFloat-1);
+					if(floatValue==0)
 					{
 						str = "0";
 					}
 					else
 					{
-						str = float1.ToString("F"+(TextFormatFloat-1),CultureInfo.CurrentCulture);
+						str = floatValue.ToString("F"+(TextFormatFloat-1),CultureInfo.CurrentCulture);
 					}
 				}
 			}
@@ -1447,7 +1447,7 @@ namespace NumericTextBox
 		}
 
 
-		Font m_font1;
+		Font m_normalFont;
         
 		/// <summary>
 		/// Switches only when the requested state differs from the current one, so repeated calls
@@ -1455,7 +1455,7 @@ namespace NumericTextBox
 		/// </summary>
 		private void showWaterMarkText(bool t_bool)
 		{
-			if(t_bool!=m_bflag3)
+			if(t_bool!=m_bWatermarkShown)
 			{
 				if(t_bool)
 				{
@@ -1476,12 +1476,12 @@ namespace NumericTextBox
 				Font font = new Font(this.Font.FontFamily, this.Font.Size, this.Font.Style, this.Font.Unit);
 				int alpha = 127;
 				SolidBrush brush = new SolidBrush(Color.FromArgb(alpha, Color.Gray));//设置半透明
-				e.Graphics.DrawString(m_bflag3?WatermarkText:this.Text, font, brush, new PointF(0, 0));
+				e.Graphics.DrawString(m_bWatermarkShown?WatermarkText:this.Text, font, brush, new PointF(0, 0));
                 
 				base.OnPaint(e);
 			}
 		}
-		bool m_bflag3;
+		bool m_bWatermarkShown;
         
 		private void showWaterMarkText()
 		{
@@ -1492,19 +1492,19 @@ namespace NumericTextBox
 				this.Text = string.Empty;
 
 				this.SetStyle(ControlStyles.UserPaint, true);
-				m_bflag3 = true;
+				m_bWatermarkShown = true;
 				this.Refresh();
 			}
 		}
 		private void ShowNormalText()
 		{
-			m_bflag3 = false;
+			m_bWatermarkShown = false;
 			this.SetStyle(ControlStyles.UserPaint, false);
-			if(m_font1 != null)
+			if(m_normalFont != null)
 			{
 				// Restores the font saved by fontChange, because user painting may have left a
 				// different font in use.
-				this.Font = new Font(m_font1.FontFamily,m_font1.Size,m_font1.Style,m_font1.Unit,0);
+				this.Font = new Font(m_normalFont.FontFamily,m_normalFont.Size,m_normalFont.Style,m_normalFont.Unit,0);
 			}
 		}
 		
@@ -1580,7 +1580,7 @@ namespace NumericTextBox
 		}
 		private void fontChange(object sender,EventArgs e)
 		{
-			m_font1 = (Font)this.Font.Clone ();
+			m_normalFont = (Font)this.Font.Clone ();
 		}
 
 		/************************************************************************/
