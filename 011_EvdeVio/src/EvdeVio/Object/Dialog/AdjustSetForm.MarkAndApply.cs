@@ -29,9 +29,9 @@ namespace EvdeVio.Object.Dialog
         /// Only the button image changes here; the mode sent to the controller comes from
         /// m_positionStyle through Select_CoordinateMode.
         /// </summary>
-        private void ChangeDisplayPosition(PositionEnum e)
+        private void ChangeDisplayPosition(PositionEnum position)
         {
-            switch (e)
+            switch (position)
             {
                 case PositionEnum.X_P_Y_P:
                     buttonX_PositionXY.Image = this.buttonItem1.Image;
