@@ -35,8 +35,8 @@ namespace EvdeVio.Object.Dialog
 
                 int pointNum = 0;    //.点的数量
                 int decimalNum = 0;    //小数点位数
-                int count = -1;
-                bool bShow = false;
+                int pointIndex = -1;
+                bool bPointFound = false;
                 // The checks run inside this scan, so with an empty box none of them fire and any
                 // digit or '.' is accepted. The TextChanged handler then reports a lone '.' as
                 // invalid.
@@ -45,10 +45,10 @@ namespace EvdeVio.Object.Dialog
                     if (textBox_RotationRefY.Text[i] == '.')
                     {
                         pointNum++;
-                        bShow = true;
-                        count = i;
+                        bPointFound = true;
+                        pointIndex = i;
                     }
-                    if (bShow == true)
+                    if (bPointFound == true)
                     {
                         // decimalNum counts digits to the right of the first '.', and only while a
                         // digit is being typed. For Backspace or '.' it stays 0, so the four-place
@@ -69,7 +69,7 @@ namespace EvdeVio.Object.Dialog
                                 e.Handled = true;
                         }
                     }
-                    if (bShow == false)
+                    if (bPointFound == false)
                     {
                         // Before a '.' has been seen, a new '.' is refused if more than two
                         // characters would follow it. With "12345" and the caret after "1", four
@@ -443,17 +443,17 @@ namespace EvdeVio.Object.Dialog
 
                 int pointNum = 0;    //.点的数量
                 int decimalNum = 0;    //小数点位数
-                int count = -1;
-                bool bShow = false;
+                int pointIndex = -1;
+                bool bPointFound = false;
                 for (int i = 0; i < textBox_FPS_Current.Text.Length; i++)
                 {
                     if (textBox_FPS_Current.Text[i] == '.')
                     {
                         pointNum++;
-                        bShow = true;
-                        count = i;
+                        bPointFound = true;
+                        pointIndex = i;
                     }
-                    if (bShow == true)
+                    if (bPointFound == true)
                     {
                         if (Char.IsNumber(textBox_FPS_Current.Text[i]) && (e.KeyChar != (char)Keys.Back) && e.KeyChar != '.')
                         {
@@ -468,7 +468,7 @@ namespace EvdeVio.Object.Dialog
                                 e.Handled = true;
                         }
                     }
-                    if (bShow == false)
+                    if (bPointFound == false)
                     {
                         if (e.KeyChar == '.')
                         {
@@ -566,17 +566,17 @@ namespace EvdeVio.Object.Dialog
 
                 int pointNum = 0;    //.点的数量
                 int decimalNum = 0;    //小数点位数
-                int count = -1;
-                bool bShow = false;
+                int pointIndex = -1;
+                bool bPointFound = false;
                 for (int i = 0; i < textBox_FPKDelay.Text.Length; i++)
                 {
                     if (textBox_FPKDelay.Text[i] == '.')
                     {
                         pointNum++;
-                        bShow = true;
-                        count = i;
+                        bPointFound = true;
+                        pointIndex = i;
                     }
-                    if (bShow == true)
+                    if (bPointFound == true)
                     {
                         if (Char.IsNumber(textBox_FPKDelay.Text[i]) && (e.KeyChar != (char)Keys.Back) && e.KeyChar != '.')
                         {
@@ -591,7 +591,7 @@ namespace EvdeVio.Object.Dialog
                                 e.Handled = true;
                         }
                     }
-                    if (bShow == false)
+                    if (bPointFound == false)
                     {
                         if (e.KeyChar == '.')
                         {
@@ -653,17 +653,17 @@ namespace EvdeVio.Object.Dialog
 
                 int pointNum = 0;    //.点的数量
                 int decimalNum = 0;    //小数点位数
-                int count = -1;
-                bool bShow = false;
+                int pointIndex = -1;
+                bool bPointFound = false;
                 for (int i = 0; i < textBox_FPKLength.Text.Length; i++)
                 {
                     if (textBox_FPKLength.Text[i] == '.')
                     {
                         pointNum++;
-                        bShow = true;
-                        count = i;
+                        bPointFound = true;
+                        pointIndex = i;
                     }
-                    if (bShow == true)
+                    if (bPointFound == true)
                     {
                         if (Char.IsNumber(textBox_FPKLength.Text[i]) && (e.KeyChar != (char)Keys.Back) && e.KeyChar != '.')
                         {
@@ -678,7 +678,7 @@ namespace EvdeVio.Object.Dialog
                                 e.Handled = true;
                         }
                     }
-                    if (bShow == false)
+                    if (bPointFound == false)
                     {
                         if (e.KeyChar == '.')
                         {
@@ -764,17 +764,17 @@ namespace EvdeVio.Object.Dialog
 
                 int pointNum = 0;    //.点的数量
                 int decimalNum = 0;    //小数点位数
-                int count = -1;
-                bool bShow = false;
+                int pointIndex = -1;
+                bool bPointFound = false;
                 for (int i = 0; i < textBox_power.Text.Length; i++)
                 {
                     if (textBox_power.Text[i] == '.')
                     {
                         pointNum++;
-                        bShow = true;
-                        count = i;
+                        bPointFound = true;
+                        pointIndex = i;
                     }
-                    if (bShow == true)
+                    if (bPointFound == true)
                     {
                         if (Char.IsNumber(textBox_power.Text[i]) && (e.KeyChar != (char)Keys.Back) && e.KeyChar != '.')
                         {
@@ -789,7 +789,7 @@ namespace EvdeVio.Object.Dialog
                                 e.Handled = true;
                         }
                     }
-                    if (bShow == false)
+                    if (bPointFound == false)
                     {
                         if (e.KeyChar == '.')
                         {
@@ -899,17 +899,17 @@ namespace EvdeVio.Object.Dialog
 
                 int pointNum = 0;    //.点的数量
                 int decimalNum = 0;    //小数点位数
-                int count = -1;
-                bool bShow = false;
+                int pointIndex = -1;
+                bool bPointFound = false;
                 for (int i = 0; i < textBox_pulseWidth.Text.Length; i++)
                 {
                     if (textBox_pulseWidth.Text[i] == '.')
                     {
                         pointNum++;
-                        bShow = true;
-                        count = i;
+                        bPointFound = true;
+                        pointIndex = i;
                     }
-                    if (bShow == true)
+                    if (bPointFound == true)
                     {
                         if (Char.IsNumber(textBox_pulseWidth.Text[i]) && (e.KeyChar != (char)Keys.Back) && e.KeyChar != '.')
                         {
@@ -924,7 +924,7 @@ namespace EvdeVio.Object.Dialog
                                 e.Handled = true;
                         }
                     }
-                    if (bShow == false)
+                    if (bPointFound == false)
                     {
                         if (e.KeyChar == '.')
                         {
