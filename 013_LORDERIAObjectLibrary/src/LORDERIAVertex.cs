@@ -1,101 +1,101 @@
 using System;
-using System.Collections.Generic;
-using System.Collections;
 
 namespace LORDERIA.ObjectLibrary
 {
-    /// <summary>
-    /// Orders by edge index, then, within the same edge, along its direction: X ascending or
-    /// descending for sloped edges, and Y for parallel edges.
-    /// </summary>
-    public class EdgeVertexComparer : IComparer
-    {
-        public int Compare(object x, object y)
-        {
-            int retVal = -1;
-            EdgeVertex edgeVertx = (EdgeVertex)x;
-            EdgeVertex edgeVerty = (EdgeVertex)y;
-            retVal = edgeVertx.Index.CompareTo(edgeVerty.Index);
+/// <summary>
+/// Drawing entity for a single point; explosion into mesh lines ignores it.
+/// </summary>
+[Serializable()]
+	public class LORDERIAVertex:LORDERIAEntity
+	{
+		private	LORDERIAPointEx      vtexPt;
+		private int             vertexFlag;
 
-            if (retVal == 0)
-            {
-                // Only the direction of the first argument is used. For an unknown direction,
-                // equal indices yield 0.
-                switch (edgeVertx.Edge.Direction)
-                {
-                    case EN_EdgeDirection.INCREASING:
-                        {
-                            return edgeVertx.Vertex.Vertex.X.CompareTo(edgeVerty.Vertex.Vertex.X);
-                        }
-                    case EN_EdgeDirection.DECREASING:
-                        {
-                            return -edgeVertx.Vertex.Vertex.X.CompareTo(edgeVerty.Vertex.Vertex.X);
-                        }
-                    case EN_EdgeDirection.PARALLELDOWN:
-                        {
-                            return -edgeVertx.Vertex.Vertex.Y.CompareTo(edgeVerty.Vertex.Vertex.Y);
-                        }
-                    case EN_EdgeDirection.PARALLELUP:
-                        {
-                            return edgeVertx.Vertex.Vertex.Y.CompareTo(edgeVerty.Vertex.Vertex.Y);
-                        }
-                }
-            }
-            return retVal;
-        }
-    }
+		public LORDERIAVertex()  : base()
+		{
+			entityType = EN_EntityType.VERTEX;
+			vertexFlag=0;
+			vtexPt=new LORDERIAPointEx();
+		}
 
-    [Serializable]
-    public class EdgeVertex : System.Runtime.Serialization.ISerializable
-    {
-        private int ind;
-        private PolyLineEdge polyEdge;
-        private LORDERIAVertex vert;
+		protected LORDERIAVertex(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context)
+		{
+			// Key names must match those written in GetObjectData.
+			vertexFlag  = (int) info.GetInt32("vertexFlag"); 
+			vtexPt      = (LORDERIAPointEx) info.GetValue("vertexPoint", typeof(LORDERIAPointEx));
+		}
 
-        public EdgeVertex()
-        {
-            vert = new LORDERIAVertex();
-        }
-        /// <summary>
-        /// For files before the first modified version the vertex stays null here, unlike the
-        /// default constructor, which creates one.
-        /// </summary>
-        protected EdgeVertex(System.Runtime.Serialization.SerializationInfo info, 
-            System.Runtime.Serialization.StreamingContext context)
-        {
-            if (LORDERIAVersion.CurrentFileVersion >= LORDERIAVersion.FirstModifiedVersion)
-            {
-                this.vert = (LORDERIAVertex)info.GetValue("vert", typeof(LORDERIAVertex));
-                this.ind = info.GetInt32("index");
-                this.polyEdge = (PolyLineEdge)info.GetValue("edge", typeof(PolyLineEdge));
+		public LORDERIAVertex(double x, double y) : base()
+		{
+			entityType = EN_EntityType.VERTEX;
+			vertexFlag=0;
+			vtexPt=new LORDERIAPointEx(x,y);
+		}
+	
+		public LORDERIAVertex(double x, double y, double z):    base()
+		{
+			entityType = EN_EntityType.VERTEX;
+			vertexFlag=0;
+			vtexPt=new LORDERIAPointEx(x,y,z);
+		}
 
-            }
-        }
+		public int Flag
+		{
+			get{ return vertexFlag; }
+			set{ vertexFlag=value;}
+		}
+		public LORDERIAPointEx Vertex
+		{
+			get{ return vtexPt; }
+			set{ vtexPt=value;}
+		}
 
-        public virtual void GetObjectData(System.Runtime.Serialization.SerializationInfo info, 
-            System.Runtime.Serialization.StreamingContext context)
-        {
-            info.AddValue("vert", this.vert);
-            info.AddValue("index", this.ind);
-            info.AddValue("edge", (PolyLineEdge)this.polyEdge);
-        }
+		public override void SetNewScaleFac(double ScaleFacX, double ScaleFacY)
+		{
+			if(vtexPt!=null)
+				vtexPt.SetNewScaleFac(ScaleFacX,ScaleFacY);
+		}
 
-        public PolyLineEdge Edge
-        {
-            get { return polyEdge; }
-            set { polyEdge = value; }
-        }
+		public override void SetNewPos(LORDERIAPointEx BasePos, LORDERIAPointEx InsertPos)
+		{
+			if(vtexPt!=null)
+				vtexPt.SetNewPos(BasePos, InsertPos);
+		}
 
-        public int Index
-        {
-            get { return ind; }
-            set { ind = value; }
-        }
+		public override void SetNewAngle(double angle)
+		{
+			if(vtexPt!=null)
+				vtexPt.SetNewAngle(angle);
+		}
+		public override object Clone()
+		{
+			LORDERIAVertex  vtx = new LORDERIAVertex();
+			//Fill the entity fields
+			CopyEntityFields(vtx);
+			//Fill the extended fields
+			vtx.Flag     = this.vertexFlag;
+			// Clone fails if the point was set to null, unlike the transform methods, which check
+			// for it.
+			vtx.Vertex   = (LORDERIAPointEx) this.vtexPt.Clone();
+			return (vtx);
+		}
+		public bool EqualXY(LORDERIAVertex point)
+		{
+			// Compares only X and Y with a fixed 1E-5 tolerance, which is separate from the mesh
+			// tolerance.
+			if(Math.Abs(vtexPt.X - point.Vertex.X)<1E-5 && 
+				Math.Abs(vtexPt.Y - point.Vertex.Y)<1E-5 )
+				return true;
+			else return false;
 
-        public LORDERIAVertex Vertex
-        {
-            get { return vert; }
-            set { vert = value; }
-        }
-    }
+		}
+
+		public override void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+		{
+			info.AddValue("vertexFlag", vertexFlag);
+			info.AddValue("vertexPoint", vtexPt);
+			// Base fields are written after this class's values, under their own keys.
+			base.GetObjectData(info, context);
+		}
+	}
 }
