@@ -1032,57 +1032,57 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         public static EN_IntersectionPoint CheckLineIntersection(LORDERIAPointEx pt1, LORDERIAPointEx pt2, LORDERIAPointEx pt3, LORDERIAPointEx pt4, LORDERIAPointEx pt)
         {
-            EN_IntersectionPoint none = EN_IntersectionPoint.NONE;
-            double x = pt1.X;
-            double num2 = pt2.X;
-            double num3 = pt3.X;
-            double num4 = pt4.X;
-            double y = pt1.Y;
-            double num6 = pt2.Y;
-            double num7 = pt3.Y;
-            double num8 = pt4.Y;
-            double num9 = y - num7;
-            double num10 = x - num3;
-            double num11 = num4 - num3;
-            double num12 = num8 - num7;
-            double num13 = num2 - x;
-            double num14 = num6 - y;
-            double num15 = (num11 * num9) - (num12 * num10);
-            double num16 = (num13 * num9) - (num14 * num10);
+            EN_IntersectionPoint result = EN_IntersectionPoint.NONE;
+            double x1 = pt1.X;
+            double x2 = pt2.X;
+            double x3 = pt3.X;
+            double x4 = pt4.X;
+            double y1 = pt1.Y;
+            double y2 = pt2.Y;
+            double y3 = pt3.Y;
+            double y4 = pt4.Y;
+            double dy13 = y1 - y3;
+            double dx13 = x1 - x3;
+            double dx34 = x4 - x3;
+            double dy34 = y4 - y3;
+            double dx12 = x2 - x1;
+            double dy12 = y2 - y1;
+            double numeratorA = (dx34 * dy13) - (dy34 * dx13);
+            double numeratorB = (dx12 * dy13) - (dy12 * dx13);
             // Determinant of the two directions. Zero means parallel or collinear.
-            double num17 = (num12 * num13) - (num11 * num14);
-            if (num17 == 0.0)
+            double determinant = (dy34 * dx12) - (dx34 * dy12);
+            if (determinant == 0.0)
             {
-                return none;
+                return result;
             }
-            // num18 is the parameter along pt1-pt2 and num19 the one along pt3-pt4.
-            double num18 = Math.Round((double) (num15 / num17), 5);
-            double num19 = Math.Round((double) (num16 / num17), 5);
-            if (((num17 == 0.0) && (num15 == 0.0)) && (num16 == 0.0))
+            // paramA is the parameter along pt1-pt2 and paramB the one along pt3-pt4.
+            double paramA = Math.Round((double) (numeratorA / determinant), 5);
+            double paramB = Math.Round((double) (numeratorB / determinant), 5);
+            if (((determinant == 0.0) && (numeratorA == 0.0)) && (numeratorB == 0.0))
             {
-                none = EN_IntersectionPoint.NONE;
-                num18 = Math.Round((double) (num15 / num17), 5);
-                num19 = Math.Round((double) (num16 / num17), 5);
-                return none;
+                result = EN_IntersectionPoint.NONE;
+                paramA = Math.Round((double) (numeratorA / determinant), 5);
+                paramB = Math.Round((double) (numeratorB / determinant), 5);
+                return result;
             }
-            if (((num18 > 0.0) && (num18 < 1.0)) && ((num19 > 0.0) && (num19 < 1.0)))
+            if (((paramA > 0.0) && (paramA < 1.0)) && ((paramB > 0.0) && (paramB < 1.0)))
             {
                 // The offset is cast to float before it is added, so pt loses some precision on
                 // large drawings.
-                pt.X = x + ((float) (num18 * num13));
-                pt.Y = y + ((float) (num18 * num14));
+                pt.X = x1 + ((float) (paramA * dx12));
+                pt.Y = y1 + ((float) (paramA * dy12));
                 return EN_IntersectionPoint.INNER;
             }
             // The expression is false only when both parameters are in {0,1}, so OUTER also takes
             // cases where one parameter is 0 or 1 but the other is not.
-            if (((num18 != 0.0) || ((num19 != 0.0) && (num19 != 1.0))) && (((num19 != 0.0) || ((num18 != 0.0) && (num18 != 1.0))) && (((num18 != 1.0) || ((num19 != 0.0) && (num19 != 1.0))) && ((num19 != 1.0) || ((num18 != 0.0) && (num18 != 1.0))))))
+            if (((paramA != 0.0) || ((paramB != 0.0) && (paramB != 1.0))) && (((paramB != 0.0) || ((paramA != 0.0) && (paramA != 1.0))) && (((paramA != 1.0) || ((paramB != 0.0) && (paramB != 1.0))) && ((paramB != 1.0) || ((paramA != 0.0) && (paramA != 1.0))))))
             {
-                pt.X = x + ((float) (num18 * num13));
-                pt.Y = y + ((float) (num18 * num14));
+                pt.X = x1 + ((float) (paramA * dx12));
+                pt.Y = y1 + ((float) (paramA * dy12));
                 return EN_IntersectionPoint.OUTER;
             }
-            pt.X = x + ((float) (num18 * num13));
-            pt.Y = y + ((float) (num18 * num14));
+            pt.X = x1 + ((float) (paramA * dx12));
+            pt.Y = y1 + ((float) (paramA * dy12));
             return EN_IntersectionPoint.ONEND;
         }
 
@@ -1104,79 +1104,79 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         public static IntersectionTypes CheckLineIntersectionEx(double aX1, double aY1, double aX2, double aY2, double bX1, double bY1, double bX2, double bY2, LORDERIAPointEx intersectionPoint)
         {
-            IntersectionTypes none = IntersectionTypes.None;
-            double num = aY1 - bY1;
-            double num2 = aX1 - bX1;
-            double num3 = bX2 - bX1;
-            double num4 = bY2 - bY1;
-            double num5 = aX2 - aX1;
-            double num6 = aY2 - aY1;
-            double num7 = (num3 * num) - (num4 * num2);
-            double num8 = (num5 * num) - (num6 * num2);
-            double num9 = (num4 * num5) - (num3 * num6);
-            if (num9 == 0.0)
+            IntersectionTypes intersectionType = IntersectionTypes.None;
+            double dyAB = aY1 - bY1;
+            double dxAB = aX1 - bX1;
+            double dxB = bX2 - bX1;
+            double dyB = bY2 - bY1;
+            double dxA = aX2 - aX1;
+            double dyA = aY2 - aY1;
+            double numeratorA = (dxB * dyAB) - (dyB * dxAB);
+            double numeratorB = (dxA * dyAB) - (dyA * dxAB);
+            double determinant = (dyB * dxA) - (dxB * dyA);
+            if (determinant == 0.0)
             {
-                return none;
+                return intersectionType;
             }
-            // num10 is the parameter along A, num11 the one along B. Example: A (0,0)-(2,0) and B
-            // (1,-1)-(1,1) give num10 = 0.5 and num11 = 0.5, so InnerA | InnerB at (1,0).
-            double num10 = num7 / num9;
-            double num11 = num8 / num9;
-            intersectionPoint.X = aX1 + (num10 * num5);
-            intersectionPoint.Y = aY1 + (num10 * num6);
-            if (num10 < 0.0)
+            // paramA is the parameter along A, paramB the one along B. Example: A (0,0)-(2,0) and B
+            // (1,-1)-(1,1) give paramA = 0.5 and paramB = 0.5, so InnerA | InnerB at (1,0).
+            double paramA = numeratorA / determinant;
+            double paramB = numeratorB / determinant;
+            intersectionPoint.X = aX1 + (paramA * dxA);
+            intersectionPoint.Y = aY1 + (paramA * dyA);
+            if (paramA < 0.0)
             {
-                none = IntersectionTypes.OuterStartA;
+                intersectionType = IntersectionTypes.OuterStartA;
             }
-            else if (num10 == 0.0)
+            else if (paramA == 0.0)
             {
-                none = IntersectionTypes.OnStartA;
+                intersectionType = IntersectionTypes.OnStartA;
             }
-            else if ((num10 > 0.0) && (num10 < 1.0))
+            else if ((paramA > 0.0) && (paramA < 1.0))
             {
-                none = IntersectionTypes.InnerA;
+                intersectionType = IntersectionTypes.InnerA;
             }
-            else if (num10 == 1.0)
+            else if (paramA == 1.0)
             {
                 // Exact end hits copy the stored end point, so the result matches it bit for bit
                 // instead of carrying rounding from the formula.
-                none = IntersectionTypes.OnEndA;
+                intersectionType = IntersectionTypes.OnEndA;
                 intersectionPoint.X = aX2;
                 intersectionPoint.Y = aY2;
             }
-            else if (num10 > 1.0)
+            else if (paramA > 1.0)
             {
-                none = IntersectionTypes.OuterEndA;
+                intersectionType = IntersectionTypes.OuterEndA;
             }
-            if (num11 < 0.0)
+            if (paramB < 0.0)
             {
-                return none | IntersectionTypes.OuterStartB;
+                return intersectionType | IntersectionTypes.OuterStartB;
             }
-            if (num11 == 0.0)
+            if (paramB == 0.0)
             {
-                none |= IntersectionTypes.OnStartB;
-                // With num11 exactly 0 this works out to (bX1, bY1), which overrides A's snapped
+                intersectionType |= IntersectionTypes.OnStartB;
+                // With paramB exactly 0 this works out to (bX1, bY1), which overrides A's snapped
                 // point.
-                intersectionPoint.X = bX1 + (num11 * num3);
-                intersectionPoint.Y = bY1 + (num11 * num4);
-                return none;
+                intersectionPoint.X = bX1 + (paramB * dxB);
+                intersectionPoint.Y = bY1 + (paramB * dyB);
+                return intersectionType;
             }
-            if ((num11 > 0.0) && (num11 < 1.0))
+            if ((paramB > 0.0) && (paramB < 1.0))
             {
-                return none | IntersectionTypes.InnerB;
+                return intersectionType | IntersectionTypes.InnerB;
             }
-            if (num11 == 1.0)
+            if (paramB == 1.0)
             {
-                none |= IntersectionTypes.OnEndB;
+                intersectionType |= IntersectionTypes.OnEndB;
                 intersectionPoint.X = bX2;
                 intersectionPoint.Y = bY2;
-                return none;
+                return intersectionType;
             }
-            if (num11 > 1.0)
+            if (paramB > 1.0)
             {
-                none |= IntersectionTypes.OuterEndB;
+                intersectionType |= IntersectionTypes.OuterEndB;
             }
-            return none;
+            return intersectionType;
         }
 
         /// <summary>
@@ -1883,11 +1883,11 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         public static double CrossProduct(double x1, double y1, double x2, double y2, double x3, double y3)
         {
-            double num = x1 - x2;
-            double num2 = y1 - y2;
-            double num3 = x3 - x2;
-            double num4 = y3 - y2;
-            return ((num * num4) - (num2 * num3));
+            double dx1 = x1 - x2;
+            double dy1 = y1 - y2;
+            double dx3 = x3 - x2;
+            double dy3 = y3 - y2;
+            return ((dx1 * dy3) - (dy1 * dx3));
         }
 
         /// <summary>
@@ -1898,104 +1898,104 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         private static void DecomposeSplineIntoBeziers(int n, int p, double[] knots, LORDERIAPointEx[] currentControlPoints, ref int numberOfBeziers, ArrayList newControlPoints)
         {
-            // num is the last knot index (m = n + p + 1).
-            int num = (n + p) + 1;
-            int num2 = p;
-            int num3 = p + 1;
-            bool flag2 = false;
+            // m = n + p + 1.
+            int lastKnotIndex = (n + p) + 1;
+            int pieceStartKnot = p;
+            int pieceEndKnot = p + 1;
+            bool outOfControlPoints = false;
             numberOfBeziers = 0;
-            LORDERIAPointEx[] item = new LORDERIAPointEx[p + 1];
+            LORDERIAPointEx[] piece = new LORDERIAPointEx[p + 1];
             // Holds the p-1 points that the next piece starts with, filled while the current piece
             // is being refined.
-            LORDERIAPointEx[] exArray2 = new LORDERIAPointEx[p - 1];
+            LORDERIAPointEx[] nextPieceStart = new LORDERIAPointEx[p - 1];
             for (int i = 0; i <= p; i++)
             {
-                item[i] = (LORDERIAPointEx) currentControlPoints[i].Clone();
+                piece[i] = (LORDERIAPointEx) currentControlPoints[i].Clone();
             }
-            while (num3 < num)
+            while (pieceEndKnot < lastKnotIndex)
             {
-                int num4;
-                int num5;
-                int num9;
-                int num10;
-                // Moves num3 past repeated knots. num6 ends up as the multiplicity of the knot at
-                // num3.
-                for (num4 = num3; (num3 < num) && (knots[num3 + 1] == knots[num3]); num3++)
+                int firstRepeatedKnot;
+                int alphaIndex;
+                int sourceIndex;
+                int pointIndex;
+                // Moves pieceEndKnot past repeated knots, whose count is the multiplicity of the knot
+                // at pieceEndKnot.
+                for (firstRepeatedKnot = pieceEndKnot; (pieceEndKnot < lastKnotIndex) && (knots[pieceEndKnot + 1] == knots[pieceEndKnot]); pieceEndKnot++)
                 {
                 }
-                int num6 = (num3 - num4) + 1;
-                double num7 = knots[num3] - knots[num2];
+                int multiplicity = (pieceEndKnot - firstRepeatedKnot) + 1;
+                double numerator = knots[pieceEndKnot] - knots[pieceStartKnot];
                 // Only knots with multiplicity below p need inserting. Full multiplicity already
                 // splits the curve.
-                if (num6 < p)
+                if (multiplicity < p)
                 {
-                    double[] numArray = new double[p - num6];
-                    for (num10 = p; num10 > num6; num10--)
+                    double[] alphas = new double[p - multiplicity];
+                    for (pointIndex = p; pointIndex > multiplicity; pointIndex--)
                     {
-                        // Blend factors for inserting the knot p - num6 times. numArray is indexed
-                        // from 0 for num10 = num6+1 upward.
-                        numArray[num10 - num6 - 1] = num7 / (knots[num2 + num10] - knots[num2]);
+                        // Blend factors for inserting the knot p - multiplicity times. alphas is indexed
+                        // from 0 for pointIndex = multiplicity+1 upward.
+                        alphas[pointIndex - multiplicity - 1] = numerator / (knots[pieceStartKnot + pointIndex] - knots[pieceStartKnot]);
                     }
-                    int num11 = p - num6;
-                    for (int j = 1; j <= num11; j++)
+                    int insertions = p - multiplicity;
+                    for (int j = 1; j <= insertions; j++)
                     {
-                        int num12 = num11 - j;
-                        int num8 = num6 + j;
-                        num10 = p;
-                        while (num10 >= num8)
+                        int saveIndex = insertions - j;
+                        int firstChanged = multiplicity + j;
+                        pointIndex = p;
+                        while (pointIndex >= firstChanged)
                         {
-                            LORDERIAPointEx ex = new LORDERIAPointEx();
-                            num5 = num10 - num8;
-                            ex.X = (numArray[num5] * item[num10].X) + ((1.0 - numArray[num5]) * item[num10 - 1].X);
-                            ex.Y = (numArray[num5] * item[num10].Y) + ((1.0 - numArray[num5]) * item[num10 - 1].Y);
-                            ex.W = (numArray[num5] * item[num10].W) + ((1.0 - numArray[num5]) * item[num10 - 1].W);
-                            item[num10] = ex;
-                            num10--;
+                            LORDERIAPointEx blended = new LORDERIAPointEx();
+                            alphaIndex = pointIndex - firstChanged;
+                            blended.X = (alphas[alphaIndex] * piece[pointIndex].X) + ((1.0 - alphas[alphaIndex]) * piece[pointIndex - 1].X);
+                            blended.Y = (alphas[alphaIndex] * piece[pointIndex].Y) + ((1.0 - alphas[alphaIndex]) * piece[pointIndex - 1].Y);
+                            blended.W = (alphas[alphaIndex] * piece[pointIndex].W) + ((1.0 - alphas[alphaIndex]) * piece[pointIndex - 1].W);
+                            piece[pointIndex] = blended;
+                            pointIndex--;
                         }
-                        if (num3 < num)
+                        if (pieceEndKnot < lastKnotIndex)
                         {
                             // The last point after each insertion step is also the start of the
-                            // next piece, so it is saved into exArray2.
-                            exArray2[num12] = (LORDERIAPointEx) item[p].Clone();
+                            // next piece, so it is saved into nextPieceStart.
+                            nextPieceStart[saveIndex] = (LORDERIAPointEx) piece[p].Clone();
                         }
                     }
                 }
                 numberOfBeziers++;
-                newControlPoints.Add(item);
-                item = new LORDERIAPointEx[p + 1];
-                for (num10 = 0; num10 < exArray2.Length; num10++)
+                newControlPoints.Add(piece);
+                piece = new LORDERIAPointEx[p + 1];
+                for (pointIndex = 0; pointIndex < nextPieceStart.Length; pointIndex++)
                 {
-                    if (exArray2[num10] != null)
+                    if (nextPieceStart[pointIndex] != null)
                     {
-                        item[num10] = (LORDERIAPointEx) exArray2[num10].Clone();
+                        piece[pointIndex] = (LORDERIAPointEx) nextPieceStart[pointIndex].Clone();
                     }
                 }
-                exArray2 = new LORDERIAPointEx[p - 1];
+                nextPieceStart = new LORDERIAPointEx[p - 1];
                 // Refills the tail of the next piece from the original control points, starting
                 // after the points it takes over.
-                if (num3 < num)
+                if (pieceEndKnot < lastKnotIndex)
                 {
-                    num10 = p - num6;
-                    while (num10 <= p)
+                    pointIndex = p - multiplicity;
+                    while (pointIndex <= p)
                     {
-                        num9 = (num3 - p) + num10;
-                        if ((num10 >= 0) && (num9 < currentControlPoints.Length))
+                        sourceIndex = (pieceEndKnot - p) + pointIndex;
+                        if ((pointIndex >= 0) && (sourceIndex < currentControlPoints.Length))
                         {
-                            item[num10] = (LORDERIAPointEx) currentControlPoints[(num3 - p) + num10].Clone();
+                            piece[pointIndex] = (LORDERIAPointEx) currentControlPoints[(pieceEndKnot - p) + pointIndex].Clone();
                         }
                         // Running out of original control points ends the split, even if knots
                         // remain.
-                        if (num9 >= currentControlPoints.Length)
+                        if (sourceIndex >= currentControlPoints.Length)
                         {
-                            flag2 = true;
+                            outOfControlPoints = true;
                             break;
                         }
-                        num10++;
+                        pointIndex++;
                     }
-                    num2 = num3;
-                    num3++;
+                    pieceStartKnot = pieceEndKnot;
+                    pieceEndKnot++;
                 }
-                if (flag2)
+                if (outOfControlPoints)
                 {
                     break;
                 }
@@ -2004,11 +2004,11 @@ namespace LORDERIA.ObjectLibrary
 
         public static double DotProduct(double x1, double y1, double x2, double y2, double x3, double y3)
         {
-            double num = x1 - x2;
-            double num2 = y1 - y2;
-            double num3 = x3 - x2;
-            double num4 = y3 - y2;
-            return ((num * num3) + (num2 * num4));
+            double dx1 = x1 - x2;
+            double dy1 = y1 - y2;
+            double dx3 = x3 - x2;
+            double dy3 = y3 - y2;
+            return ((dx1 * dx3) + (dy1 * dy3));
         }
 
         /// <summary>
@@ -2017,8 +2017,8 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         public static bool DoubleEQ(double a, double b)
         {
-            double num = 1E-10;
-            return (((a - b) - num) * ((a - b) + num)) <= 0.0;
+            double tolerance = 1E-10;
+            return (((a - b) - tolerance) * ((a - b) + tolerance)) <= 0.0;
         }
 
         public static bool DoubleEQ(double a, double b, double tolerance)
@@ -2276,68 +2276,68 @@ namespace LORDERIA.ObjectLibrary
             if (length < 4)
             {
                 LORDERIAPointEx endPoint;
-                double x;
-                double y;
+                double midX;
+                double midY;
                 LORDERIAPointEx startPoint;
-                double num4;
-                double num5;
-                double num8;
-                double num9;
-                LORDERIAPointEx ex5;
-                LORDERIAPointEx ex6;
-                double num10;
-                double num11;
-                double num12;
-                double num13;
-                LORDERIAPointEx ex7;
-                LORDERIAPointEx ex8;
-                LORDERIAPointEx ex9;
-                LORDERIAPointEx[] pointExArray = new LORDERIAPointEx[4];
+                double firstDx;
+                double firstDy;
+                double secondDx;
+                double secondDy;
+                LORDERIAPointEx segmentStart;
+                LORDERIAPointEx midPoint;
+                double quadFirstDx;
+                double quadFirstDy;
+                double quadSecondDx;
+                double quadSecondDy;
+                LORDERIAPointEx segmentEnd;
+                LORDERIAPointEx quadStart;
+                LORDERIAPointEx quadControl;
+                LORDERIAPointEx[] bezierPoints = new LORDERIAPointEx[4];
                 switch (length)
                 {
                     case 1:
                         // One control point gives a cubic with all four points the same.
-                        pointExArray[3] = endPoint = controlPoints[0];
-                        pointExArray[2] = startPoint = endPoint;
-                        pointExArray[0] = pointExArray[1] = startPoint;
+                        bezierPoints[3] = endPoint = controlPoints[0];
+                        bezierPoints[2] = startPoint = endPoint;
+                        bezierPoints[0] = bezierPoints[1] = startPoint;
                         break;
 
                     case 2:
                         // Two points: the inner controls are put at 1/3 and 2/3 along the segment
                         // so the cubic is a straight line. Example: (0,0)-(3,0) gives (1,0) and
                         // (2,0).
-                        x = (controlPoints[0].X + controlPoints[1].X) / 2.0;
-                        y = (controlPoints[0].Y + controlPoints[1].Y) / 2.0;
-                        num4 = 0.66666666666666663 * (x - controlPoints[0].X);
-                        num5 = 0.66666666666666663 * (y - controlPoints[0].Y);
-                        num8 = (0.66666666666666663 * (x - controlPoints[0].X)) + (0.33333333333333331 * (controlPoints[1].X - controlPoints[0].X));
-                        num9 = (0.66666666666666663 * (y - controlPoints[0].Y)) + (0.33333333333333331 * (controlPoints[1].Y - controlPoints[0].Y));
-                        ex5 = controlPoints[0];
-                        ex6 = new LORDERIAPointEx(x, y);
-                        ex7 = controlPoints[1];
-                        pointExArray[0] = ex5;
-                        pointExArray[1] = new LORDERIAPointEx(ex5.X + num4, ex5.Y + num5);
-                        pointExArray[2] = new LORDERIAPointEx(ex5.X + num8, ex5.Y + num9);
-                        pointExArray[3] = ex7;
+                        midX = (controlPoints[0].X + controlPoints[1].X) / 2.0;
+                        midY = (controlPoints[0].Y + controlPoints[1].Y) / 2.0;
+                        firstDx = 0.66666666666666663 * (midX - controlPoints[0].X);
+                        firstDy = 0.66666666666666663 * (midY - controlPoints[0].Y);
+                        secondDx = (0.66666666666666663 * (midX - controlPoints[0].X)) + (0.33333333333333331 * (controlPoints[1].X - controlPoints[0].X));
+                        secondDy = (0.66666666666666663 * (midY - controlPoints[0].Y)) + (0.33333333333333331 * (controlPoints[1].Y - controlPoints[0].Y));
+                        segmentStart = controlPoints[0];
+                        midPoint = new LORDERIAPointEx(midX, midY);
+                        segmentEnd = controlPoints[1];
+                        bezierPoints[0] = segmentStart;
+                        bezierPoints[1] = new LORDERIAPointEx(segmentStart.X + firstDx, segmentStart.Y + firstDy);
+                        bezierPoints[2] = new LORDERIAPointEx(segmentStart.X + secondDx, segmentStart.Y + secondDy);
+                        bezierPoints[3] = segmentEnd;
                         break;
 
                     case 3:
                         // Three points are taken as a quadratic and raised: c1 = p0 + 2/3(p1 - p0)
                         // and c2 = c1 + (p2 - p0)/3.
-                        ex8 = controlPoints[0];
-                        ex9 = controlPoints[1];
+                        quadStart = controlPoints[0];
+                        quadControl = controlPoints[1];
                         endPoint = controlPoints[2];
-                        num10 = 0.66666666666666663 * (ex9.X - ex8.X);
-                        num11 = 0.66666666666666663 * (ex9.Y - ex8.Y);
-                        num12 = (0.66666666666666663 * (ex9.X - ex8.X)) + (0.33333333333333331 * (endPoint.X - ex8.X));
-                        num13 = (0.66666666666666663 * (ex9.Y - ex8.Y)) + (0.33333333333333331 * (endPoint.Y - ex8.Y));
-                        pointExArray[0] = ex8;
-                        pointExArray[1] = new LORDERIAPointEx(ex8.X + num10, ex8.Y + num11);
-                        pointExArray[2] = new LORDERIAPointEx(ex8.X + num12, ex8.Y + num13);
-                        pointExArray[3] = endPoint;
+                        quadFirstDx = 0.66666666666666663 * (quadControl.X - quadStart.X);
+                        quadFirstDy = 0.66666666666666663 * (quadControl.Y - quadStart.Y);
+                        quadSecondDx = (0.66666666666666663 * (quadControl.X - quadStart.X)) + (0.33333333333333331 * (endPoint.X - quadStart.X));
+                        quadSecondDy = (0.66666666666666663 * (quadControl.Y - quadStart.Y)) + (0.33333333333333331 * (endPoint.Y - quadStart.Y));
+                        bezierPoints[0] = quadStart;
+                        bezierPoints[1] = new LORDERIAPointEx(quadStart.X + quadFirstDx, quadStart.Y + quadFirstDy);
+                        bezierPoints[2] = new LORDERIAPointEx(quadStart.X + quadSecondDx, quadStart.Y + quadSecondDy);
+                        bezierPoints[3] = endPoint;
                         break;
                 }
-                LORDERIADeg3Bezier bezier = new LORDERIADeg3Bezier(pointExArray) {
+                LORDERIADeg3Bezier bezier = new LORDERIADeg3Bezier(bezierPoints) {
                     Thickness = spline.Thickness
                 };
                 LORDERIADeg3Bezier item = bezier;
@@ -3054,9 +3054,9 @@ namespace LORDERIA.ObjectLibrary
             LORDERIAPointEx[] controlPoints = spline.ControlPoints;
             ArrayList newControlPoints = new ArrayList();
             LORDERIAPointEx[] cubicBezierCtrlPts = new LORDERIAPointEx[4];
-            int num = knots.Length - 1;
+            int lastKnotIndex = knots.Length - 1;
             int n = controlPoints.Length - 1;
-            int p = (num - n) - 1;
+            int p = (lastKnotIndex - n) - 1;
             int numberOfBeziers = 0;
             // X and Y are multiplied by W so the knot insertion works in weighted coordinates.
             for (int i = 0; i < controlPoints.Length; i++)
@@ -3075,12 +3075,12 @@ namespace LORDERIA.ObjectLibrary
                     LORDERIAPointEx startPoint = new LORDERIAPointEx();
                     for (int j = 0; j < numberOfBeziers; j++)
                     {
-                        LORDERIAPointEx[] pointExArray2 = (LORDERIAPointEx[]) newControlPoints[j];
-                        ConvertQuadraticToCubicBezier(pointExArray2[0], pointExArray2[1], pointExArray2[2], startPoint, endPoint);
-                        cubicBezierCtrlPts[0] = pointExArray2[0];
+                        LORDERIAPointEx[] quadraticPoints = (LORDERIAPointEx[]) newControlPoints[j];
+                        ConvertQuadraticToCubicBezier(quadraticPoints[0], quadraticPoints[1], quadraticPoints[2], startPoint, endPoint);
+                        cubicBezierCtrlPts[0] = quadraticPoints[0];
                         cubicBezierCtrlPts[1] = startPoint;
                         cubicBezierCtrlPts[2] = endPoint;
-                        cubicBezierCtrlPts[3] = pointExArray2[2];
+                        cubicBezierCtrlPts[3] = quadraticPoints[2];
                         CreateDegreeThreeBeziers(cubicBezierCtrlPts, spline, curves);
                     }
                     break;
@@ -3091,24 +3091,24 @@ namespace LORDERIA.ObjectLibrary
                     for (int k = 0; k < numberOfBeziers; k++)
                     {
                         cubicBezierCtrlPts = (LORDERIAPointEx[]) newControlPoints[k];
-                        LORDERIAPointEx[] pointExArray4 = new LORDERIAPointEx[4];
-                        pointExArray4[0] = new LORDERIAPointEx();
-                        pointExArray4[0].X = cubicBezierCtrlPts[0].X / cubicBezierCtrlPts[0].W;
-                        pointExArray4[0].Y = cubicBezierCtrlPts[0].Y / cubicBezierCtrlPts[0].W;
-                        pointExArray4[0].W = cubicBezierCtrlPts[0].W;
-                        pointExArray4[1] = new LORDERIAPointEx();
-                        pointExArray4[1].X = cubicBezierCtrlPts[1].X / cubicBezierCtrlPts[1].W;
-                        pointExArray4[1].Y = cubicBezierCtrlPts[1].Y / cubicBezierCtrlPts[1].W;
-                        pointExArray4[1].W = cubicBezierCtrlPts[1].W;
-                        pointExArray4[2] = new LORDERIAPointEx();
-                        pointExArray4[2].X = cubicBezierCtrlPts[2].X / cubicBezierCtrlPts[2].W;
-                        pointExArray4[2].Y = cubicBezierCtrlPts[2].Y / cubicBezierCtrlPts[2].W;
-                        pointExArray4[2].W = cubicBezierCtrlPts[2].W;
-                        pointExArray4[3] = new LORDERIAPointEx();
-                        pointExArray4[3].X = cubicBezierCtrlPts[3].X / cubicBezierCtrlPts[3].W;
-                        pointExArray4[3].Y = cubicBezierCtrlPts[3].Y / cubicBezierCtrlPts[3].W;
-                        pointExArray4[3].W = cubicBezierCtrlPts[3].W;
-                        CreateDegreeThreeBeziers(pointExArray4, spline, curves);
+                        LORDERIAPointEx[] unweightedPoints = new LORDERIAPointEx[4];
+                        unweightedPoints[0] = new LORDERIAPointEx();
+                        unweightedPoints[0].X = cubicBezierCtrlPts[0].X / cubicBezierCtrlPts[0].W;
+                        unweightedPoints[0].Y = cubicBezierCtrlPts[0].Y / cubicBezierCtrlPts[0].W;
+                        unweightedPoints[0].W = cubicBezierCtrlPts[0].W;
+                        unweightedPoints[1] = new LORDERIAPointEx();
+                        unweightedPoints[1].X = cubicBezierCtrlPts[1].X / cubicBezierCtrlPts[1].W;
+                        unweightedPoints[1].Y = cubicBezierCtrlPts[1].Y / cubicBezierCtrlPts[1].W;
+                        unweightedPoints[1].W = cubicBezierCtrlPts[1].W;
+                        unweightedPoints[2] = new LORDERIAPointEx();
+                        unweightedPoints[2].X = cubicBezierCtrlPts[2].X / cubicBezierCtrlPts[2].W;
+                        unweightedPoints[2].Y = cubicBezierCtrlPts[2].Y / cubicBezierCtrlPts[2].W;
+                        unweightedPoints[2].W = cubicBezierCtrlPts[2].W;
+                        unweightedPoints[3] = new LORDERIAPointEx();
+                        unweightedPoints[3].X = cubicBezierCtrlPts[3].X / cubicBezierCtrlPts[3].W;
+                        unweightedPoints[3].Y = cubicBezierCtrlPts[3].Y / cubicBezierCtrlPts[3].W;
+                        unweightedPoints[3].W = cubicBezierCtrlPts[3].W;
+                        CreateDegreeThreeBeziers(unweightedPoints, spline, curves);
                     }
                     break;
                 }
@@ -3126,9 +3126,9 @@ namespace LORDERIA.ObjectLibrary
                         beziers.Clear();
                         p--;
                     }
-                    for (int num5 = 0; num5 < numberOfBeziers; num5++)
+                    for (int bezierIndex = 0; bezierIndex < numberOfBeziers; bezierIndex++)
                     {
-                        cubicBezierCtrlPts = (LORDERIAPointEx[]) newControlPoints[num5];
+                        cubicBezierCtrlPts = (LORDERIAPointEx[]) newControlPoints[bezierIndex];
                         CreateDegreeThreeBeziers(cubicBezierCtrlPts, spline, curves);
                     }
                     break;
@@ -3156,44 +3156,44 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         public static int GetCubicRoots(double[] coeff, double[] roots)
         {
-            double num = coeff[0];
-            double num2 = coeff[1];
-            double num3 = coeff[2];
-            double num4 = coeff[3];
-            if (num == 0.0)
+            double a = coeff[0];
+            double b = coeff[1];
+            double c = coeff[2];
+            double d = coeff[3];
+            if (a == 0.0)
             {
-                if (num2 == 0.0)
+                if (b == 0.0)
                 {
-                    double[] numArray = new double[] { coeff[2], coeff[3] };
-                    return GetLinearRoots(numArray, roots);
+                    double[] linearCoeff = new double[] { coeff[2], coeff[3] };
+                    return GetLinearRoots(linearCoeff, roots);
                 }
-                double[] numArray2 = new double[] { coeff[1], coeff[2], coeff[3] };
-                return GetQuadraticRoots(numArray2, roots);
+                double[] quadraticCoeff = new double[] { coeff[1], coeff[2], coeff[3] };
+                return GetQuadraticRoots(quadraticCoeff, roots);
             }
-            double num5 = num2 / num;
-            double num6 = num3 / num;
-            double num7 = num4 / num;
-            // Depressed cubic y^3 + p*y + q' = 0 with x = y - b/(3a). num8 is p and num9 is -q'.
-            double num8 = num6 - ((num5 * num5) / 3.0);
-            double num9 = ((((9.0 * num6) * num5) - (2.0 * ((num5 * num5) * num5))) / 27.0) - num7;
-            double num10 = ((num9 * num9) / 4.0) + (((num8 * num8) * num8) / 27.0);
+            double bOverA = b / a;
+            double cOverA = c / a;
+            double dOverA = d / a;
+            // Depressed cubic y^3 + p*y + q' = 0 with x = y - b/(3a). depressedP is p and minusQ is -q'.
+            double depressedP = cOverA - ((bOverA * bOverA) / 3.0);
+            double minusQ = ((((9.0 * cOverA) * bOverA) - (2.0 * ((bOverA * bOverA) * bOverA))) / 27.0) - dOverA;
+            double discriminant = ((minusQ * minusQ) / 4.0) + (((depressedP * depressedP) * depressedP) / 27.0);
             // At or below zero there are three real roots, found with the cosine formula. This
-            // branch needs num8 < 0, or the square root inside Acos is zero.
-            if (num10 <= 0.0)
+            // branch needs depressedP < 0, or the square root inside Acos is zero.
+            if (discriminant <= 0.0)
             {
-                double num11 = Math.Acos(((num9 / 2.0) / Math.Sqrt(((-1.0 * ((num8 * num8) * num8)) / 27.0))));
-                double num12 = 2.0 * Math.Sqrt((-1.0 * num8) / 3.0);
-                roots[0] = (num12 * Math.Cos(num11 / 3.0)) - (num5 / 3.0);
-                roots[1] = (num12 * Math.Cos((num11 + 6.2831853071795862) / 3.0)) - (num5 / 3.0);
-                roots[2] = (num12 * Math.Cos(((num11 - 3.1415926535897931) - 3.1415926535897931) / 3.0)) - (num5 / 3.0);
+                double theta = Math.Acos(((minusQ / 2.0) / Math.Sqrt(((-1.0 * ((depressedP * depressedP) * depressedP)) / 27.0))));
+                double amplitude = 2.0 * Math.Sqrt((-1.0 * depressedP) / 3.0);
+                roots[0] = (amplitude * Math.Cos(theta / 3.0)) - (bOverA / 3.0);
+                roots[1] = (amplitude * Math.Cos((theta + 6.2831853071795862) / 3.0)) - (bOverA / 3.0);
+                roots[2] = (amplitude * Math.Cos(((theta - 3.1415926535897931) - 3.1415926535897931) / 3.0)) - (bOverA / 3.0);
                 return 3;
             }
-            double num13 = (num9 / 2.0) + Math.Sqrt(num10);
-            double num14 = (num9 / 2.0) - Math.Sqrt(num10);
+            double u = (minusQ / 2.0) + Math.Sqrt(discriminant);
+            double v = (minusQ / 2.0) - Math.Sqrt(discriminant);
             // Real cube roots keep their sign, since Math.Pow gives NaN for negative bases.
-            num13 = (num13 < 0.0) ? -Math.Pow(-num13, 0.33333333333333331) : Math.Pow(num13, 0.33333333333333331);
-            num14 = (num14 < 0.0) ? -Math.Pow(-num14, 0.33333333333333331) : Math.Pow(num14, 0.33333333333333331);
-            roots[0] = (((-1.0 * num5) / 3.0) + num13) + num14;
+            u = (u < 0.0) ? -Math.Pow(-u, 0.33333333333333331) : Math.Pow(u, 0.33333333333333331);
+            v = (v < 0.0) ? -Math.Pow(-v, 0.33333333333333331) : Math.Pow(v, 0.33333333333333331);
+            roots[0] = (((-1.0 * bOverA) / 3.0) + u) + v;
             return 1;
         }
 
@@ -3243,13 +3243,13 @@ namespace LORDERIA.ObjectLibrary
                     LORDERIAArc arc = (LORDERIAArc) entity;
                     double radius = arc.Radius;
                     double startParam = arc.StartParam;
-                    double x = arc.CenterPoint.X;
-                    double y = arc.CenterPoint.Y;
-                    startPoint.X = (radius * Math.Cos(startParam)) + x;
-                    startPoint.Y = (radius * Math.Sin(startParam)) + y;
+                    double centerX = arc.CenterPoint.X;
+                    double centerY = arc.CenterPoint.Y;
+                    startPoint.X = (radius * Math.Cos(startParam)) + centerX;
+                    startPoint.Y = (radius * Math.Sin(startParam)) + centerY;
                     startParam = arc.EndParam;
-                    endPoint.X = (radius * Math.Cos(startParam)) + x;
-                    endPoint.Y = (radius * Math.Sin(startParam)) + y;
+                    endPoint.X = (radius * Math.Cos(startParam)) + centerX;
+                    endPoint.Y = (radius * Math.Sin(startParam)) + centerY;
                     return;
                 }
                 case EN_EntityType.ELLIPTICALARC:
@@ -3260,20 +3260,20 @@ namespace LORDERIA.ObjectLibrary
                 }
                 case EN_EntityType.LWPOLYLINE:
                 {
-                    ETLLWPolyLine line2 = (ETLLWPolyLine) entity;
-                    ArrayList entityList = line2.EntityList;
-                    LORDERIAEntity entity2 = (LORDERIAEntity) entityList[0];
-                    LORDERIAEntity entity3 = (LORDERIAEntity) entityList[entityList.Count - 1];
+                    ETLLWPolyLine lwPolyline = (ETLLWPolyLine) entity;
+                    ArrayList entityList = lwPolyline.EntityList;
+                    LORDERIAEntity firstEntity = (LORDERIAEntity) entityList[0];
+                    LORDERIAEntity lastEntity = (LORDERIAEntity) entityList[entityList.Count - 1];
                     LORDERIAPointEx startPt = new LORDERIAPointEx();
                     LORDERIAPointEx endPt = new LORDERIAPointEx();
-                    GetEndPoints(entity2, startPoint, startPt);
-                    GetEndPoints(entity3, endPt, endPoint);
+                    GetEndPoints(firstEntity, startPoint, startPt);
+                    GetEndPoints(lastEntity, endPt, endPoint);
                     return;
                 }
                 case EN_EntityType.POLYLINE:
                 {
-                    LORDERIAPolyLine line3 = (LORDERIAPolyLine) entity;
-                    ArrayList verticesAray = line3.VerticesAray;
+                    LORDERIAPolyLine polyline = (LORDERIAPolyLine) entity;
+                    ArrayList verticesAray = polyline.VerticesAray;
                     startPoint.X = ((LORDERIAVertex) verticesAray[0]).Vertex.X;
                     startPoint.Y = ((LORDERIAVertex) verticesAray[0]).Vertex.Y;
                     endPoint.X = ((LORDERIAVertex) verticesAray[verticesAray.Count - 1]).Vertex.X;
@@ -3297,24 +3297,24 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         public static string GetFileExtension(string fName)
         {
-            int length = fName.LastIndexOf(".");
-            string str = "";
-            if (length > 0)
+            int dotIndex = fName.LastIndexOf(".");
+            string extension = "";
+            if (dotIndex > 0)
             {
-                str = fName.Substring(length + 1);
+                extension = fName.Substring(dotIndex + 1);
             }
-            return str;
+            return extension;
         }
 
         public static int GetLinearRoots(double[] coeff, double[] roots)
         {
-            double num = coeff[0];
-            double num2 = coeff[1];
-            if (num == 0.0)
+            double a = coeff[0];
+            double b = coeff[1];
+            if (a == 0.0)
             {
                 return 0;
             }
-            roots[0] = (-1.0 * num2) / num;
+            roots[0] = (-1.0 * b) / a;
             return 1;
         }
 
@@ -3353,28 +3353,28 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         public static int GetQuadraticRoots(double[] coeff, double[] roots)
         {
-            double num = coeff[0];
-            double num2 = coeff[1];
-            double num3 = coeff[2];
-            if (num == 0.0)
+            double a = coeff[0];
+            double b = coeff[1];
+            double c = coeff[2];
+            if (a == 0.0)
             {
-                double[] numArray = new double[] { coeff[1], coeff[2] };
-                return GetLinearRoots(numArray, roots);
+                double[] linearCoeff = new double[] { coeff[1], coeff[2] };
+                return GetLinearRoots(linearCoeff, roots);
             }
-            double num4 = num2 / (2.0 * num);
-            double num5 = num3 / num;
-            double num6 = (num4 * num4) - num5;
-            if (num6 < 0.0)
+            double halfBOverA = b / (2.0 * a);
+            double cOverA = c / a;
+            double discriminant = (halfBOverA * halfBOverA) - cOverA;
+            if (discriminant < 0.0)
             {
                 return 0;
             }
-            if (num6 == 0.0)
+            if (discriminant == 0.0)
             {
-                roots[0] = -1.0 * num4;
+                roots[0] = -1.0 * halfBOverA;
                 return 1;
             }
-            roots[0] = (-num4 + Math.Sqrt(num6));
-            roots[1] = (-2.0 * num4) - roots[0];
+            roots[0] = (-halfBOverA + Math.Sqrt(discriminant));
+            roots[1] = (-2.0 * halfBOverA) - roots[0];
             return 2;
         }
 
@@ -4248,84 +4248,84 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         private static void ReduceDegreeOfBezier(ArrayList beziers, int p, ArrayList Qw)
         {
-            bool flag;
+            bool degreeIsEven;
             if ((p % 2) == 0)
             {
-                flag = true;
+                degreeIsEven = true;
             }
             else
             {
-                flag = false;
+                degreeIsEven = false;
             }
             if (p > 3)
             {
-                int num4;
-                double num5;
-                double num6;
+                int lastFromStart;
+                double alpha;
+                double oneMinusAlpha;
                 for (int i = 0; i < beziers.Count; i++)
                 {
-                    int num;
-                    int num2;
-                    LORDERIAPointEx[] exArray = (LORDERIAPointEx[]) beziers[i];
-                    LORDERIAPointEx[] exArray2 = new LORDERIAPointEx[p];
-                    int num3 = (p - 1) / 2;
+                    int firstFromEnd;
+                    int lastFromEnd;
+                    LORDERIAPointEx[] source = (LORDERIAPointEx[]) beziers[i];
+                    LORDERIAPointEx[] reduced = new LORDERIAPointEx[p];
+                    int middle = (p - 1) / 2;
                     if ((p % 2) == 0)
                     {
-                        num4 = num3;
+                        lastFromStart = middle;
                     }
                     else
                     {
-                        num4 = num3 - 1;
+                        lastFromStart = middle - 1;
                     }
-                    exArray2[0] = new LORDERIAPointEx();
-                    exArray2[0].X = exArray[0].X;
-                    exArray2[0].Y = exArray[0].Y;
-                    exArray2[p - 1] = new LORDERIAPointEx();
-                    exArray2[p - 1].X = exArray[p].X;
-                    exArray2[p - 1].Y = exArray[p].Y;
-                    for (int j = 1; j <= num4; j++)
+                    reduced[0] = new LORDERIAPointEx();
+                    reduced[0].X = source[0].X;
+                    reduced[0].Y = source[0].Y;
+                    reduced[p - 1] = new LORDERIAPointEx();
+                    reduced[p - 1].X = source[p].X;
+                    reduced[p - 1].Y = source[p].Y;
+                    for (int j = 1; j <= lastFromStart; j++)
                     {
-                        num5 = ((double) j) / ((double) p);
-                        num6 = 1.0 - num5;
-                        exArray2[j] = new LORDERIAPointEx();
-                        exArray2[j].X = (exArray[j].X - (num5 * exArray2[j - 1].X)) / num6;
-                        exArray2[j].Y = (exArray[j].Y - (num5 * exArray2[j - 1].Y)) / num6;
+                        alpha = ((double) j) / ((double) p);
+                        oneMinusAlpha = 1.0 - alpha;
+                        reduced[j] = new LORDERIAPointEx();
+                        reduced[j].X = (source[j].X - (alpha * reduced[j - 1].X)) / oneMinusAlpha;
+                        reduced[j].Y = (source[j].Y - (alpha * reduced[j - 1].Y)) / oneMinusAlpha;
                     }
-                    if ((p - 2) <= (num3 + 1))
+                    if ((p - 2) <= (middle + 1))
                     {
-                        num = p - 2;
-                        num2 = num3 + 1;
+                        firstFromEnd = p - 2;
+                        lastFromEnd = middle + 1;
                     }
                     else
                     {
-                        num = num3 + 1;
-                        num2 = p - 2;
+                        firstFromEnd = middle + 1;
+                        lastFromEnd = p - 2;
                     }
-                    for (int k = num2; k >= num; k--)
+                    for (int k = lastFromEnd; k >= firstFromEnd; k--)
                     {
-                        num5 = ((double) (k + 1)) / ((double) p);
-                        exArray2[k] = new LORDERIAPointEx();
-                        exArray2[k].X = (exArray[k + 1].X - ((1.0 - num5) * exArray2[k + 1].X)) / num5;
-                        exArray2[k].Y = (exArray[k + 1].Y - ((1.0 - num5) * exArray2[k + 1].Y)) / num5;
+                        alpha = ((double) (k + 1)) / ((double) p);
+                        reduced[k] = new LORDERIAPointEx();
+                        reduced[k].X = (source[k + 1].X - ((1.0 - alpha) * reduced[k + 1].X)) / alpha;
+                        reduced[k].Y = (source[k + 1].Y - ((1.0 - alpha) * reduced[k + 1].Y)) / alpha;
                     }
-                    if (!flag)
+                    if (!degreeIsEven)
                     {
-                        num5 = ((double) num3) / ((double) p);
-                        num6 = 1.0 - num5;
-                        LORDERIAPointEx ex = new LORDERIAPointEx();
-                        ex.X = (exArray[num3].X - (num5 * exArray2[num3 - 1].X)) / num6;
-                        ex.Y = (exArray[num3].Y - (num5 * exArray2[num3 - 1].Y)) / num6;
-                        LORDERIAPointEx ex2 = ex;
-                        num5 = ((double) (num3 + 1)) / ((double) p);
-                        ex = new LORDERIAPointEx();
-                        ex.X = (exArray[num3 + 1].X - ((1.0 - num5) * exArray2[num3 + 1].X)) / num5;
-                        ex.Y = (exArray[num3 + 1].Y - ((1.0 - num5) * exArray2[num3 + 1].Y)) / num5;
-                        LORDERIAPointEx ex3 = ex;
-                        exArray2[num3] = new LORDERIAPointEx();
-                        exArray2[num3].X = 0.5 * (ex2.X + ex3.X);
-                        exArray2[num3].Y = 0.5 * (ex2.Y + ex3.Y);
+                        alpha = ((double) middle) / ((double) p);
+                        oneMinusAlpha = 1.0 - alpha;
+                        LORDERIAPointEx estimate = new LORDERIAPointEx();
+                        estimate.X = (source[middle].X - (alpha * reduced[middle - 1].X)) / oneMinusAlpha;
+                        estimate.Y = (source[middle].Y - (alpha * reduced[middle - 1].Y)) / oneMinusAlpha;
+                        LORDERIAPointEx fromStart = estimate;
+                        alpha = ((double) (middle + 1)) / ((double) p);
+                        estimate = new LORDERIAPointEx();
+                        estimate.X = (source[middle + 1].X - ((1.0 - alpha) * reduced[middle + 1].X)) / alpha;
+                        estimate.Y = (source[middle + 1].Y - ((1.0 - alpha) * reduced[middle + 1].Y)) / alpha;
+                        LORDERIAPointEx fromEnd = estimate;
+                        reduced[middle] = new LORDERIAPointEx();
+                        reduced[middle].X = 0.5 * (fromStart.X + fromEnd.X);
+                        reduced[middle].Y = 0.5 * (fromStart.Y + fromEnd.Y);
                     }
-                    Qw.Add(exArray2);
+                    Qw.Add(reduced);
                 }
             }
         }
@@ -4546,8 +4546,8 @@ namespace LORDERIA.ObjectLibrary
             {
                 LORDERIAPointEx ex;
                 LORDERIAPointEx ex2;
-                ArrayList list = new ArrayList();
-                ArrayList list2 = new ArrayList();
+                ArrayList firstLevel = new ArrayList();
+                ArrayList secondLevel = new ArrayList();
                 for (int i = 0; i < (orgPts.Length - 1); i++)
                 {
                     ex = new LORDERIAPointEx();
@@ -4558,45 +4558,45 @@ namespace LORDERIA.ObjectLibrary
                     ex.X /= ex.W;
                     ex.Y = (ex2.Y * ex2.W) + ((t * ((ex3.Y * ex3.W) - (ex2.Y * ex2.W))));
                     ex.Y /= ex.W;
-                    list.Add(ex);
+                    firstLevel.Add(ex);
                 }
-                for (int j = 0; j < (list.Count - 1); j++)
+                for (int j = 0; j < (firstLevel.Count - 1); j++)
                 {
-                    LORDERIAPointEx ex4 = new LORDERIAPointEx();
-                    ex = (LORDERIAPointEx) list[j];
-                    ex2 = (LORDERIAPointEx) list[j + 1];
-                    ex4.W = ex.W + (t * (ex2.W - ex.W));
-                    ex4.X = (ex.X * ex.W) + (t * ((ex2.X * ex2.W) - (ex.X * ex.W)));
-                    ex4.X /= ex4.W;
-                    ex4.Y = (ex.Y * ex.W) + (t * ((ex2.Y * ex2.W) - (ex.Y * ex.W)));
-                    ex4.Y /= ex4.W;
-                    list2.Add(ex4);
+                    LORDERIAPointEx secondLevelPoint = new LORDERIAPointEx();
+                    ex = (LORDERIAPointEx) firstLevel[j];
+                    ex2 = (LORDERIAPointEx) firstLevel[j + 1];
+                    secondLevelPoint.W = ex.W + (t * (ex2.W - ex.W));
+                    secondLevelPoint.X = (ex.X * ex.W) + (t * ((ex2.X * ex2.W) - (ex.X * ex.W)));
+                    secondLevelPoint.X /= secondLevelPoint.W;
+                    secondLevelPoint.Y = (ex.Y * ex.W) + (t * ((ex2.Y * ex2.W) - (ex.Y * ex.W)));
+                    secondLevelPoint.Y /= secondLevelPoint.W;
+                    secondLevel.Add(secondLevelPoint);
                 }
-                LORDERIAPointEx ex5 = new LORDERIAPointEx();
-                ex = (LORDERIAPointEx) list2[0];
-                ex2 = (LORDERIAPointEx) list2[1];
-                ex5.W = ex.W + (t * (ex2.W - ex.W));
-                ex5.X = (ex.X * ex.W) + ((t * ((ex2.X * ex2.W) - (ex.X * ex.W))));
-                ex5.X /= ex5.W;
-                ex5.Y = (ex.Y * ex.W) + ((t * ((ex2.Y * ex2.W) - (ex.Y * ex.W))));
-                ex5.Y /= ex5.W;
-                list2.Add(ex5);
+                LORDERIAPointEx splitPoint = new LORDERIAPointEx();
+                ex = (LORDERIAPointEx) secondLevel[0];
+                ex2 = (LORDERIAPointEx) secondLevel[1];
+                splitPoint.W = ex.W + (t * (ex2.W - ex.W));
+                splitPoint.X = (ex.X * ex.W) + ((t * ((ex2.X * ex2.W) - (ex.X * ex.W))));
+                splitPoint.X /= splitPoint.W;
+                splitPoint.Y = (ex.Y * ex.W) + ((t * ((ex2.Y * ex2.W) - (ex.Y * ex.W))));
+                splitPoint.Y /= splitPoint.W;
+                secondLevel.Add(splitPoint);
                 backPts[0] = orgPts[0];
-                backPts[1] = (LORDERIAPointEx) list[0];
-                backPts[2] = (LORDERIAPointEx) list2[0];
-                backPts[3] = (LORDERIAPointEx) list2[2];
-                frontPts[0] = (LORDERIAPointEx) list2[2];
-                frontPts[1] = (LORDERIAPointEx) list2[1];
-                frontPts[2] = (LORDERIAPointEx) list[2];
+                backPts[1] = (LORDERIAPointEx) firstLevel[0];
+                backPts[2] = (LORDERIAPointEx) secondLevel[0];
+                backPts[3] = (LORDERIAPointEx) secondLevel[2];
+                frontPts[0] = (LORDERIAPointEx) secondLevel[2];
+                frontPts[1] = (LORDERIAPointEx) secondLevel[1];
+                frontPts[2] = (LORDERIAPointEx) firstLevel[2];
                 frontPts[3] = orgPts[3];
             }
         }
 
         public static void Swap(double[] a, int i, int j)
         {
-            double num = a[i];
+            double value = a[i];
             a[i] = a[j];
-            a[j] = num;
+            a[j] = value;
         }
 
         /// <summary>
