@@ -43,158 +43,160 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         private static void AddToClosedPolylinesList(ArrayList closedPolyLines, LORDERIAEntity firstEty, LORDERIAEntity lastEty, NodePoint firstNode, NodePoint lastNode, Extreme extreme, LORDERIAEntity ln, LORDERIAEntity lwp, string layerName)
         {
-            int index = -1;
-            int num2 = -1;
-            bool appendToStart = false;
-            bool flag2 = false;
+            int firstChainIndex = -1;
+            int secondChainIndex = -1;
+            bool firstAtChainEnd = false;
+            bool secondAtChainStart = false;
             // Scans every chain and records at most two that end at one of the gap's entities.
-            // index is the first hit and num2 the second. appendToStart is set when the first hit
-            // matched at its tail, and flag2 when the second hit matched at its head.
+            // firstChainIndex is the first hit and secondChainIndex the second. firstAtChainEnd is
+            // set when the first hit matched at its tail, and secondAtChainStart when the second
+            // hit matched at its head.
             for (int i = 0; i < closedPolyLines.Count; i++)
             {
                 if (((LORDERIAEntity) closedPolyLines[i]).EntityType == EN_EntityType.LWPOLYLINE)
                 {
-                    ETLLWPolyLine line = (ETLLWPolyLine) closedPolyLines[i];
+                    ETLLWPolyLine chain = (ETLLWPolyLine) closedPolyLines[i];
                     // Tail match on firstEty: the free end to continue from belongs to lastNode.
-                    if (line.EntityList[line.EntityList.Count - 1] == firstEty)
+                    if (chain.EntityList[chain.EntityList.Count - 1] == firstEty)
                     {
                         extreme = lastNode.extreme;
-                        if (index == -1)
+                        if (firstChainIndex == -1)
                         {
-                            index = i;
-                            appendToStart = true;
+                            firstChainIndex = i;
+                            firstAtChainEnd = true;
                         }
                         else
                         {
-                            num2 = i;
+                            secondChainIndex = i;
                         }
                     }
-                    else if (line.EntityList[line.EntityList.Count - 1] == lastEty)
+                    else if (chain.EntityList[chain.EntityList.Count - 1] == lastEty)
                     {
                         extreme = firstNode.extreme;
-                        if (index == -1)
+                        if (firstChainIndex == -1)
                         {
-                            index = i;
-                            appendToStart = true;
+                            firstChainIndex = i;
+                            firstAtChainEnd = true;
                         }
                         else
                         {
-                            num2 = i;
+                            secondChainIndex = i;
                         }
                     }
-                    else if (line.EntityList[0] == firstEty)
+                    else if (chain.EntityList[0] == firstEty)
                     {
                         extreme = lastNode.extreme;
-                        if (index == -1)
+                        if (firstChainIndex == -1)
                         {
-                            index = i;
+                            firstChainIndex = i;
                         }
                         else
                         {
-                            num2 = i;
-                            flag2 = true;
+                            secondChainIndex = i;
+                            secondAtChainStart = true;
                         }
                     }
-                    else if (line.EntityList[0] == lastEty)
+                    else if (chain.EntityList[0] == lastEty)
                     {
                         extreme = firstNode.extreme;
-                        if (index == -1)
+                        if (firstChainIndex == -1)
                         {
-                            index = i;
+                            firstChainIndex = i;
                         }
                         else
                         {
-                            num2 = i;
-                            flag2 = true;
+                            secondChainIndex = i;
+                            secondAtChainStart = true;
                         }
                     }
                 }
             }
             // No chain touched the gap, so the else branch starts a new chain.
-            if (index > -1)
+            if (firstChainIndex > -1)
             {
                 // Two chains meet across this gap. The first is turned so its tail is at the join
                 // and the second so its head is at the join. Then the second is appended and
                 // removed from the list.
-                if (num2 > -1)
+                if (secondChainIndex > -1)
                 {
-                    ETLLWPolyLine line2 = (ETLLWPolyLine) closedPolyLines[index];
-                    ETLLWPolyLine line3 = (ETLLWPolyLine) closedPolyLines[num2];
-                    if (!appendToStart)
+                    ETLLWPolyLine firstChain = (ETLLWPolyLine) closedPolyLines[firstChainIndex];
+                    ETLLWPolyLine secondChain = (ETLLWPolyLine) closedPolyLines[secondChainIndex];
+                    if (!firstAtChainEnd)
                     {
-                        ReversePath(line2);
+                        ReversePath(firstChain);
                     }
-                    if (!flag2)
+                    if (!secondAtChainStart)
                     {
-                        ReversePath(line3);
+                        ReversePath(secondChain);
                     }
-                    // The bridge line goes between the two chains before the second chain's
+                    // The bridge chain goes between the two chains before the second chain's
                     // entities are added.
                     if (ln != null)
                     {
-                        AppendShapeToLWPolyline(line2, ln, false, Extreme.START);
+                        AppendShapeToLWPolyline(firstChain, ln, false, Extreme.START);
                     }
-                    line2.EntityList.AddRange(line3.EntityList);
-                    // Removing by num2 is safe because index was found first in the scan, so index
-                    // < num2 and index still points to the merged chain.
-                    closedPolyLines.RemoveAt(num2);
+                    firstChain.EntityList.AddRange(secondChain.EntityList);
+                    // Removing by secondChainIndex is safe because firstChainIndex was found first
+                    // in the scan, so firstChainIndex < secondChainIndex and firstChainIndex still
+                    // points to the merged chain.
+                    closedPolyLines.RemoveAt(secondChainIndex);
                 }
                 else
                 {
-                    // Only one chain touches the gap. The bridge line and the far entity are added
+                    // Only one chain touches the gap. The bridge chain and the far entity are added
                     // on the side where the match was found, unless the far entity already closes
                     // the chain at its other end.
-                    ETLLWPolyLine line4 = (ETLLWPolyLine) closedPolyLines[index];
-                    bool flag3 = false;
+                    ETLLWPolyLine touchedChain = (ETLLWPolyLine) closedPolyLines[firstChainIndex];
+                    bool appendToStart = false;
                     // Tail match: entities are appended at the end (appendToStart false).
-                    if (line4.EntityList[line4.EntityList.Count - 1] == firstEty)
+                    if (touchedChain.EntityList[touchedChain.EntityList.Count - 1] == firstEty)
                     {
-                        flag3 = false;
+                        appendToStart = false;
                         if (ln != null)
                         {
-                            AppendShapeToLWPolyline(line4, ln, flag3, Extreme.START);
+                            AppendShapeToLWPolyline(touchedChain, ln, appendToStart, Extreme.START);
                         }
                         // If lastEty is already the head, the chain is closing on itself, so
                         // adding it again would duplicate it.
-                        if (lastEty != line4.EntityList[0])
+                        if (lastEty != touchedChain.EntityList[0])
                         {
-                            AppendShapeToLWPolyline(line4, lastEty, flag3, extreme);
+                            AppendShapeToLWPolyline(touchedChain, lastEty, appendToStart, extreme);
                         }
                     }
-                    else if (line4.EntityList[line4.EntityList.Count - 1] == lastEty)
+                    else if (touchedChain.EntityList[touchedChain.EntityList.Count - 1] == lastEty)
                     {
-                        flag3 = false;
+                        appendToStart = false;
                         if (ln != null)
                         {
-                            AppendShapeToLWPolyline(line4, ln, flag3, Extreme.END);
+                            AppendShapeToLWPolyline(touchedChain, ln, appendToStart, Extreme.END);
                         }
-                        if (firstEty != line4.EntityList[0])
+                        if (firstEty != touchedChain.EntityList[0])
                         {
-                            AppendShapeToLWPolyline(line4, firstEty, flag3, extreme);
+                            AppendShapeToLWPolyline(touchedChain, firstEty, appendToStart, extreme);
                         }
                     }
-                    else if (line4.EntityList[0] == firstEty)
+                    else if (touchedChain.EntityList[0] == firstEty)
                     {
-                        flag3 = true;
+                        appendToStart = true;
                         if (ln != null)
                         {
-                            AppendShapeToLWPolyline(line4, ln, flag3, Extreme.START);
+                            AppendShapeToLWPolyline(touchedChain, ln, appendToStart, Extreme.START);
                         }
-                        if (lastEty != line4.EntityList[line4.EntityList.Count - 1])
+                        if (lastEty != touchedChain.EntityList[touchedChain.EntityList.Count - 1])
                         {
-                            AppendShapeToLWPolyline(line4, lastEty, flag3, extreme);
+                            AppendShapeToLWPolyline(touchedChain, lastEty, appendToStart, extreme);
                         }
                     }
-                    else if (line4.EntityList[0] == lastEty)
+                    else if (touchedChain.EntityList[0] == lastEty)
                     {
-                        flag3 = true;
+                        appendToStart = true;
                         if (ln != null)
                         {
-                            AppendShapeToLWPolyline(line4, ln, flag3, Extreme.END);
+                            AppendShapeToLWPolyline(touchedChain, ln, appendToStart, Extreme.END);
                         }
-                        if (firstEty != line4.EntityList[line4.EntityList.Count - 1])
+                        if (firstEty != touchedChain.EntityList[touchedChain.EntityList.Count - 1])
                         {
-                            AppendShapeToLWPolyline(line4, firstEty, flag3, extreme);
+                            AppendShapeToLWPolyline(touchedChain, firstEty, appendToStart, extreme);
                         }
                     }
                 }
@@ -1209,89 +1211,89 @@ namespace LORDERIA.ObjectLibrary
             GapsTree tree = lineTree;
             // CreateTree returns shapes that have no ends to pair. They are added to the result
             // untouched at the end.
-            ArrayList list2 = CreateTree(entityList, tree);
+            ArrayList closedShapes = CreateTree(entityList, tree);
             ArrayList isolatedEtys = new ArrayList();
-            ArrayList list4 = DrawLines(tree, isolatedEtys);
+            ArrayList gapEnds = DrawLines(tree, isolatedEtys);
             ArrayList closedPolyLines = new ArrayList();
             LORDERIAEntity lwp = new ETLLWPolyLine();
             closeFlag = false;
-            if (list4.Count > 0)
+            if (gapEnds.Count > 0)
             {
                 closeFlag = true;
             }
             // DrawLines returns end points two at a time, each pair being one gap. A trailing odd
             // entry is ignored.
-            for (int i = 0; i < (list4.Count - 1); i += 2)
+            for (int i = 0; i < (gapEnds.Count - 1); i += 2)
             {
-                NodePoint point = (NodePoint) list4[i];
-                NodePoint point2 = (NodePoint) list4[i + 1];
-                double x = point.X;
-                double y = point.Y;
-                int index = point.index;
-                double num5 = point2.X;
-                double num6 = point2.Y;
-                int num7 = point2.index;
+                NodePoint firstNode = (NodePoint) gapEnds[i];
+                NodePoint secondNode = (NodePoint) gapEnds[i + 1];
+                double firstX = firstNode.X;
+                double firstY = firstNode.Y;
+                int firstIndex = firstNode.index;
+                double secondX = secondNode.X;
+                double secondY = secondNode.Y;
+                int secondIndex = secondNode.index;
                 Extreme start = Extreme.START;
-                LORDERIAEntity firstEty = (LORDERIAEntity) entityList[index];
-                LORDERIAEntity lastEty = (LORDERIAEntity) entityList[num7];
+                LORDERIAEntity firstEty = (LORDERIAEntity) entityList[firstIndex];
+                LORDERIAEntity lastEty = (LORDERIAEntity) entityList[secondIndex];
                 // The pair does not say which end of each entity it is, so it is worked out again
                 // by exact comparison with the entity's end points.
-                SetExtreme(firstEty, point);
-                SetExtreme(lastEty, point2);
+                SetExtreme(firstEty, firstNode);
+                SetExtreme(lastEty, secondNode);
                 LORDERIAEntity ln = null;
-                double num10 = x - num5;
-                double num11 = y - num6;
-                bool flag = false;
-                bool flag3 = false;
-                // Ends this close are already joined. No line or extension is made, but the
+                double dx = firstX - secondX;
+                double dy = firstY - secondY;
+                bool extended = false;
+                bool closedOnItself = false;
+                // Ends this close are already joined. No fallbackLine or extension is made, but the
                 // entities are still chained.
-                if (((num10 * num10) > connectedThresholdSquared) || ((num11 * num11) > connectedThresholdSquared))
+                if (((dx * dx) > connectedThresholdSquared) || ((dy * dy) > connectedThresholdSquared))
                 {
                     switch (closeGapType)
                     {
                         case CloseGapsTypes.ADD_LINE:
-                            LORDERIALine line2 = new LORDERIALine(x, y, num5, num6);
-                            line2.LayerName = layerName;
-                            ln = line2;
+                            LORDERIALine gapLine = new LORDERIALine(firstX, firstY, secondX, secondY);
+                            gapLine.LayerName = layerName;
+                            ln = gapLine;
                             break;
 
                         case CloseGapsTypes.EXTENSION:
                             // The ref arguments let an arc or elliptical arc that closes on itself
                             // come back as a new full circle or ellipse.
-                            flag = HandleCloseGapExtension(ref firstEty, ref lastEty, point.extreme, point2.extreme);
+                            extended = HandleCloseGapExtension(ref firstEty, ref lastEty, firstNode.extreme, secondNode.extreme);
                             // A full circle or ellipse has no open ends, so it goes straight into
                             // the result instead of into a chain.
                             if ((firstEty.EntityType == EN_EntityType.ELLIPSE) || (firstEty.EntityType == EN_EntityType.CIRCLE))
                             {
                                 firstEty.LayerName = lastEty.LayerName;
                                 closedPolyLines.Add(firstEty);
-                                flag3 = true;
+                                closedOnItself = true;
                             }
-                            // If the shapes could not be extended to meet, a straight bridge line
+                            // If the shapes could not be extended to meet, a straight bridge fallbackLine
                             // is used instead.
-                            if (!flag)
+                            if (!extended)
                             {
-                                LORDERIALine line = new LORDERIALine(x, y, num5, num6);
-                                line.LayerName = layerName;
-                                ln = line;
+                                LORDERIALine fallbackLine = new LORDERIALine(firstX, firstY, secondX, secondY);
+                                fallbackLine.LayerName = layerName;
+                                ln = fallbackLine;
                             }
                             break;
                     }
                 }
-                if (!flag3)
+                if (!closedOnItself)
                 {
-                    AddToClosedPolylinesList(closedPolyLines, firstEty, lastEty, point, point2, start, ln, lwp, layerName);
+                    AddToClosedPolylinesList(closedPolyLines, firstEty, lastEty, firstNode, secondNode, start, ln, lwp, layerName);
                 }
             }
-            if (list2.Count > 0)
+            if (closedShapes.Count > 0)
             {
-                closedPolyLines.AddRange(list2);
+                closedPolyLines.AddRange(closedShapes);
             }
             if (isolatedEtys.Count > 0)
             {
-                foreach (int num13 in isolatedEtys)
+                foreach (int entityIndex in isolatedEtys)
                 {
-                    LORDERIAEntity isolatedEty = (LORDERIAEntity) entityList[num13];
+                    LORDERIAEntity isolatedEty = (LORDERIAEntity) entityList[entityIndex];
                     closedPolyLines.Add(isolatedEty);
                 }
             }
@@ -1305,138 +1307,138 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         public static ArrayList CloseGapsInDocumentEntitiesEx(ArrayList entityList, string LayerName, double Threshold)
         {
-            ArrayList list = new ArrayList();
+            ArrayList gapEnds = new ArrayList();
             GapsTree lineTree = new GapsTree();
             lineTree.threasHold = Threshold;
             GapsTree tree = lineTree;
             CreateTree(entityList, tree);
             ArrayList isolatedEtys = new ArrayList();
-            list = DrawLines(tree, isolatedEtys);
-            ArrayList list3 = new ArrayList();
-            ArrayList list4 = new ArrayList();
+            gapEnds = DrawLines(tree, isolatedEtys);
+            ArrayList chains = new ArrayList();
+            ArrayList bridgeLines = new ArrayList();
             LORDERIAEntity lwp = new ETLLWPolyLine();
-            for (int i = 0; i < (list.Count - 1); i += 2)
+            for (int i = 0; i < (gapEnds.Count - 1); i += 2)
             {
-                double x = ((NodePoint) list[i]).X;
-                double num3 = ((NodePoint) list[i]).Y;
-                int index = ((NodePoint) list[i]).index;
-                double num5 = ((NodePoint) list[i + 1]).X;
-                double num6 = ((NodePoint) list[i + 1]).Y;
-                int num7 = ((NodePoint) list[i + 1]).index;
-                LORDERIALine line2 = new LORDERIALine(x, num3, num5, num6);
-                line2.LayerName = LayerName;
-                LORDERIAEntity ln = line2;
-                LORDERIAEntity entity2 = (LORDERIAEntity) entityList[index];
-                LORDERIAEntity entity3 = (LORDERIAEntity) entityList[num7];
-                int num8 = -1;
-                int num9 = -1;
-                bool flag = false;
-                bool flag2 = false;
-                for (int j = 0; j < list3.Count; j++)
+                double firstX = ((NodePoint) gapEnds[i]).X;
+                double firstY = ((NodePoint) gapEnds[i]).Y;
+                int firstIndex = ((NodePoint) gapEnds[i]).index;
+                double secondX = ((NodePoint) gapEnds[i + 1]).X;
+                double secondY = ((NodePoint) gapEnds[i + 1]).Y;
+                int secondIndex = ((NodePoint) gapEnds[i + 1]).index;
+                LORDERIALine bridgeLine = new LORDERIALine(firstX, firstY, secondX, secondY);
+                bridgeLine.LayerName = LayerName;
+                LORDERIAEntity ln = bridgeLine;
+                LORDERIAEntity firstEntity = (LORDERIAEntity) entityList[firstIndex];
+                LORDERIAEntity secondEntity = (LORDERIAEntity) entityList[secondIndex];
+                int firstChainIndex = -1;
+                int secondChainIndex = -1;
+                bool firstAtChainEnd = false;
+                bool secondAtChainStart = false;
+                for (int j = 0; j < chains.Count; j++)
                 {
-                    ETLLWPolyLine line3 = (ETLLWPolyLine) list3[j];
-                    if (line3.EntityList[line3.EntityList.Count - 1] == entity2)
+                    ETLLWPolyLine chain = (ETLLWPolyLine) chains[j];
+                    if (chain.EntityList[chain.EntityList.Count - 1] == firstEntity)
                     {
-                        if (num8 == -1)
+                        if (firstChainIndex == -1)
                         {
-                            num8 = j;
-                            flag = true;
+                            firstChainIndex = j;
+                            firstAtChainEnd = true;
                         }
                         else
                         {
-                            num9 = j;
+                            secondChainIndex = j;
                         }
                     }
-                    else if (line3.EntityList[line3.EntityList.Count - 1] == entity3)
+                    else if (chain.EntityList[chain.EntityList.Count - 1] == secondEntity)
                     {
-                        if (num8 == -1)
+                        if (firstChainIndex == -1)
                         {
-                            num8 = j;
-                            flag = true;
+                            firstChainIndex = j;
+                            firstAtChainEnd = true;
                         }
                         else
                         {
-                            num9 = j;
+                            secondChainIndex = j;
                         }
                     }
-                    else if (line3.EntityList[0] == entity2)
+                    else if (chain.EntityList[0] == firstEntity)
                     {
-                        if (num8 == -1)
+                        if (firstChainIndex == -1)
                         {
-                            num8 = j;
+                            firstChainIndex = j;
                         }
                         else
                         {
-                            num9 = j;
-                            flag2 = true;
+                            secondChainIndex = j;
+                            secondAtChainStart = true;
                         }
                     }
-                    else if (line3.EntityList[0] == entity3)
+                    else if (chain.EntityList[0] == secondEntity)
                     {
-                        if (num8 == -1)
+                        if (firstChainIndex == -1)
                         {
-                            num8 = j;
+                            firstChainIndex = j;
                         }
                         else
                         {
-                            num9 = j;
-                            flag2 = true;
+                            secondChainIndex = j;
+                            secondAtChainStart = true;
                         }
                     }
                 }
-                if (num8 > -1)
+                if (firstChainIndex > -1)
                 {
-                    if (num9 > -1)
+                    if (secondChainIndex > -1)
                     {
-                        ETLLWPolyLine line4 = (ETLLWPolyLine) list3[num8];
-                        ETLLWPolyLine line5 = (ETLLWPolyLine) list3[num9];
-                        // Chains are flipped here by reversing only the list order. The entities
+                        ETLLWPolyLine firstChain = (ETLLWPolyLine) chains[firstChainIndex];
+                        ETLLWPolyLine secondChain = (ETLLWPolyLine) chains[secondChainIndex];
+                        // Chains are flipped here by reversing only the gapEnds order. The entities
                         // themselves are not reversed, because only the bridge lines are returned.
-                        if (!flag)
+                        if (!firstAtChainEnd)
                         {
-                            line4.EntityList.Reverse();
+                            firstChain.EntityList.Reverse();
                         }
-                        if (!flag2)
+                        if (!secondAtChainStart)
                         {
-                            line5.EntityList.Reverse();
+                            secondChain.EntityList.Reverse();
                         }
-                        list4.Add(line2);
-                        line4.EntityList.AddRange(line5.EntityList);
-                        list3.RemoveAt(num9);
+                        bridgeLines.Add(bridgeLine);
+                        firstChain.EntityList.AddRange(secondChain.EntityList);
+                        chains.RemoveAt(secondChainIndex);
                     }
                     else
                     {
-                        ETLLWPolyLine line6 = (ETLLWPolyLine) list3[num8];
-                        if (line6.EntityList[line6.EntityList.Count - 1] == entity2)
+                        ETLLWPolyLine foundChain = (ETLLWPolyLine) chains[firstChainIndex];
+                        if (foundChain.EntityList[foundChain.EntityList.Count - 1] == firstEntity)
                         {
-                            list4.Add(line2);
-                            if (entity3 != line6.EntityList[0])
+                            bridgeLines.Add(bridgeLine);
+                            if (secondEntity != foundChain.EntityList[0])
                             {
-                                line6.EntityList.Add(entity3);
+                                foundChain.EntityList.Add(secondEntity);
                             }
                         }
-                        else if (line6.EntityList[line6.EntityList.Count - 1] == entity3)
+                        else if (foundChain.EntityList[foundChain.EntityList.Count - 1] == secondEntity)
                         {
-                            list4.Add(line2);
-                            if (entity2 != line6.EntityList[0])
+                            bridgeLines.Add(bridgeLine);
+                            if (firstEntity != foundChain.EntityList[0])
                             {
-                                line6.EntityList.Add(entity2);
+                                foundChain.EntityList.Add(firstEntity);
                             }
                         }
-                        else if (line6.EntityList[0] == entity2)
+                        else if (foundChain.EntityList[0] == firstEntity)
                         {
-                            list4.Add(line2);
-                            if (entity3 != line6.EntityList[line6.EntityList.Count - 1])
+                            bridgeLines.Add(bridgeLine);
+                            if (secondEntity != foundChain.EntityList[foundChain.EntityList.Count - 1])
                             {
-                                line6.EntityList.Insert(0, entity3);
+                                foundChain.EntityList.Insert(0, secondEntity);
                             }
                         }
-                        else if (line6.EntityList[0] == entity3)
+                        else if (foundChain.EntityList[0] == secondEntity)
                         {
-                            list4.Add(line2);
-                            if (entity2 != line6.EntityList[line6.EntityList.Count - 1])
+                            bridgeLines.Add(bridgeLine);
+                            if (firstEntity != foundChain.EntityList[foundChain.EntityList.Count - 1])
                             {
-                                line6.EntityList.Insert(0, entity2);
+                                foundChain.EntityList.Insert(0, firstEntity);
                             }
                         }
                     }
@@ -1444,17 +1446,17 @@ namespace LORDERIA.ObjectLibrary
                 else
                 {
                     lwp = new ETLLWPolyLine();
-                    ((ETLLWPolyLine) lwp).EntityList.Add(entity2);
-                    list4.Add(line2);
-                    if (entity2 != entity3)
+                    ((ETLLWPolyLine) lwp).EntityList.Add(firstEntity);
+                    bridgeLines.Add(bridgeLine);
+                    if (firstEntity != secondEntity)
                     {
-                        ((ETLLWPolyLine) lwp).EntityList.Add(entity3);
+                        ((ETLLWPolyLine) lwp).EntityList.Add(secondEntity);
                     }
                     lwp.LayerName = LayerName;
-                    list3.Add(lwp);
+                    chains.Add(lwp);
                 }
             }
-            return list4;
+            return bridgeLines;
         }
 
         /// <summary>
@@ -1761,15 +1763,15 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         public static ArrayList CreateTree(ArrayList entityList, GapsTree lineTree)
         {
-            ArrayList list = new ArrayList();
+            ArrayList shapesWithoutEnds = new ArrayList();
             int index = 0;
             foreach (LORDERIAEntity entity in entityList)
             {
-                bool flag = false;
+                bool hasEnds = false;
                 switch (entity.EntityType)
                 {
                     case EN_EntityType.LINE:
-                        flag = true;
+                        hasEnds = true;
                         lineTree.AddEntity(((LORDERIALine) entity).StartPoint, index, EN_EntityType.LINE, Extreme.START);
                         // index++ runs only on the END call, so both ends of an entity share one
                         // index.
@@ -1778,7 +1780,7 @@ namespace LORDERIA.ObjectLibrary
 
                     case EN_EntityType.ARC:
                     {
-                        flag = true;
+                        hasEnds = true;
                         LORDERIAArc arc = (LORDERIAArc) entity;
                         double radius = arc.Radius;
                         double startParam = arc.StartParam;
@@ -1795,7 +1797,7 @@ namespace LORDERIA.ObjectLibrary
                     }
                     case EN_EntityType.ELLIPTICALARC:
                     {
-                        flag = true;
+                        hasEnds = true;
                         LORDERIAPointEx startPt = new LORDERIAPointEx();
                         LORDERIAPointEx endPt = new LORDERIAPointEx();
                         FindExtreamsOfElipticalArc((LORDERIAEllipse) entity, startPt, endPt);
@@ -1805,13 +1807,13 @@ namespace LORDERIA.ObjectLibrary
                     }
                     case EN_EntityType.POLYLINE:
                     {
-                        LORDERIAPolyLine line = (LORDERIAPolyLine) entity;
+                        LORDERIAPolyLine polyline = (LORDERIAPolyLine) entity;
                         // Flag 0 means the polyline is open. Closed ones fall through to the
-                        // returned list.
-                        if (line.Flag == 0)
+                        // returned shapesWithoutEnds.
+                        if (polyline.Flag == 0)
                         {
-                            flag = true;
-                            ArrayList verticesAray = line.VerticesAray;
+                            hasEnds = true;
+                            ArrayList verticesAray = polyline.VerticesAray;
                             lineTree.AddEntity(((LORDERIAVertex) verticesAray[0]).Vertex, index, EN_EntityType.POLYLINE, Extreme.START);
                             lineTree.AddEntity(((LORDERIAVertex) verticesAray[verticesAray.Count - 1]).Vertex, index++, EN_EntityType.POLYLINE, Extreme.END);
                         }
@@ -1819,62 +1821,62 @@ namespace LORDERIA.ObjectLibrary
                     }
                     case EN_EntityType.SPLINE:
                     {
-                        flag = true;
+                        hasEnds = true;
                         LORDERIASpline spline = (LORDERIASpline) entity;
                         // Spline ends are taken as the first and last control points.
                         LORDERIAPointEx pLPointEx = spline.ControlPoints[0];
-                        LORDERIAPointEx ex7 = spline.ControlPoints[spline.NoOfControlPoints - 1];
+                        LORDERIAPointEx lastControlPoint = spline.ControlPoints[spline.NoOfControlPoints - 1];
                         lineTree.AddEntity(pLPointEx, index, EN_EntityType.SPLINE, Extreme.START);
-                        lineTree.AddEntity(ex7, index++, EN_EntityType.SPLINE, Extreme.END);
+                        lineTree.AddEntity(lastControlPoint, index++, EN_EntityType.SPLINE, Extreme.END);
                         break;
                     }
                     case EN_EntityType.LWPOLYLINE:
                     {
-                        flag = true;
-                        ETLLWPolyLine line2 = (ETLLWPolyLine) entity;
-                        ArrayList segmentList = line2.EntityList;
-                        LORDERIAEntity entity2 = (LORDERIAEntity) segmentList[0];
-                        LORDERIAEntity entity3 = (LORDERIAEntity) segmentList[segmentList.Count - 1];
-                        // Only line and arc segments give a chain end. With any other first or
+                        hasEnds = true;
+                        ETLLWPolyLine chain = (ETLLWPolyLine) entity;
+                        ArrayList segmentList = chain.EntityList;
+                        LORDERIAEntity firstSegment = (LORDERIAEntity) segmentList[0];
+                        LORDERIAEntity lastSegment = (LORDERIAEntity) segmentList[segmentList.Count - 1];
+                        // Only polyline and arc segments give a chain end. With any other first or
                         // last segment, that end of the chain is not put in the tree.
-                        if (entity2.EntityType == EN_EntityType.LINE)
+                        if (firstSegment.EntityType == EN_EntityType.LINE)
                         {
-                            lineTree.AddEntity(((LORDERIALine) entity2).StartPoint, index, EN_EntityType.LWPOLYLINE, Extreme.START);
+                            lineTree.AddEntity(((LORDERIALine) firstSegment).StartPoint, index, EN_EntityType.LWPOLYLINE, Extreme.START);
                         }
-                        else if (entity2.EntityType == EN_EntityType.ARC)
+                        else if (firstSegment.EntityType == EN_EntityType.ARC)
                         {
-                            LORDERIAArc arc2 = (LORDERIAArc) entity2;
-                            double num9 = arc2.Radius;
-                            double startParam = arc2.StartParam;
-                            double num11 = arc2.CenterPoint.X;
-                            double num12 = arc2.CenterPoint.Y;
-                            LORDERIAPointEx pLPointEx = new LORDERIAPointEx((num9 * Math.Cos(startParam)) + num11, (num9 * Math.Sin(startParam)) + num12);
+                            LORDERIAArc firstArc = (LORDERIAArc) firstSegment;
+                            double firstRadius = firstArc.Radius;
+                            double startParam = firstArc.StartParam;
+                            double firstCenterX = firstArc.CenterPoint.X;
+                            double firstCenterY = firstArc.CenterPoint.Y;
+                            LORDERIAPointEx pLPointEx = new LORDERIAPointEx((firstRadius * Math.Cos(startParam)) + firstCenterX, (firstRadius * Math.Sin(startParam)) + firstCenterY);
                             lineTree.AddEntity(pLPointEx, index, EN_EntityType.LWPOLYLINE, Extreme.START);
                         }
-                        if (entity3.EntityType == EN_EntityType.LINE)
+                        if (lastSegment.EntityType == EN_EntityType.LINE)
                         {
-                            lineTree.AddEntity(((LORDERIALine) entity3).EndPoint, index++, EN_EntityType.LWPOLYLINE, Extreme.END);
+                            lineTree.AddEntity(((LORDERIALine) lastSegment).EndPoint, index++, EN_EntityType.LWPOLYLINE, Extreme.END);
                         }
-                        else if (entity3.EntityType == EN_EntityType.ARC)
+                        else if (lastSegment.EntityType == EN_EntityType.ARC)
                         {
-                            LORDERIAArc arc3 = (LORDERIAArc) entity3;
-                            double radius = arc3.Radius;
-                            double x = arc3.CenterPoint.X;
-                            double y = arc3.CenterPoint.Y;
-                            double endParam = arc3.EndParam;
+                            LORDERIAArc lastArc = (LORDERIAArc) lastSegment;
+                            double radius = lastArc.Radius;
+                            double x = lastArc.CenterPoint.X;
+                            double y = lastArc.CenterPoint.Y;
+                            double endParam = lastArc.EndParam;
                             LORDERIAPointEx pLPointEx = new LORDERIAPointEx((radius * Math.Cos(endParam)) + x, (radius * Math.Sin(endParam)) + y);
                             lineTree.AddEntity(pLPointEx, index++, EN_EntityType.LWPOLYLINE, Extreme.END);
                         }
                         break;
                     }
                 }
-                if (!flag)
+                if (!hasEnds)
                 {
                     index++;
-                    list.Add(entity);
+                    shapesWithoutEnds.Add(entity);
                 }
             }
-            return list;
+            return shapesWithoutEnds;
         }
 
         /// <summary>
@@ -2043,7 +2045,7 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         public static ArrayList DrawLines(GapsTree ltree, ArrayList IsolatedEtys)
         {
-            ArrayList list = new ArrayList();
+            ArrayList pairs = new ArrayList();
             foreach (NodePoint point in ltree.pointList)
             {
                 if (!point.added)
@@ -2057,61 +2059,61 @@ namespace LORDERIA.ObjectLibrary
                     ltree.maxY = point.Y + ltree.threasHold;
                     ltree.minY = point.Y - ltree.threasHold;
                     ltree.range(ltree.root, true);
-                    NodePoint point2 = ltree.nearest();
-                    bool flag = true;
-                    if (point2 != null)
+                    NodePoint partner = ltree.nearest();
+                    bool noPartner = true;
+                    if (partner != null)
                     {
-                        double x = point2.X;
-                        double num2 = point.X;
-                        double y = point2.Y;
-                        double num4 = point.Y;
+                        double partnerX = partner.X;
+                        double pointX = point.X;
+                        double partnerY = partner.Y;
+                        double pointY = point.Y;
                         for (int i = 0; i < IsolatedEtys.Count; i++)
                         {
-                            int num6 = (int) IsolatedEtys[i];
-                            if ((num6 == point2.index) || (num6 == point.index))
+                            int isolatedIndex = (int) IsolatedEtys[i];
+                            if ((isolatedIndex == partner.index) || (isolatedIndex == point.index))
                             {
                                 IsolatedEtys.RemoveAt(i);
                                 i--;
                             }
                         }
-                        list.Add(point2);
+                        pairs.Add(partner);
                         // The order within a pair is neighbour then point.
                         // CloseGapsInDocumentEntities uses the first as firstEty.
-                        list.Add(point);
-                        point2.added = true;
-                        flag = false;
+                        pairs.Add(point);
+                        partner.added = true;
+                        noPartner = false;
                     }
-                    if (flag)
+                    if (noPartner)
                     {
                         // The point is marked free again so it can still be taken as another
                         // point's nearest neighbour.
                         point.added = false;
-                        int key = point.index;
-                        bool flag2 = false;
+                        int entityIndex = point.index;
+                        bool alreadyListed = false;
                         for (int k = 0; k < IsolatedEtys.Count; k++)
                         {
-                            if (((int) IsolatedEtys[k]) == key)
+                            if (((int) IsolatedEtys[k]) == entityIndex)
                             {
-                                flag2 = true;
+                                alreadyListed = true;
                                 break;
                             }
                         }
-                        for (int m = 0; m < list.Count; m++)
+                        for (int m = 0; m < pairs.Count; m++)
                         {
-                            if (((NodePoint) list[m]).index == key)
+                            if (((NodePoint) pairs[m]).index == entityIndex)
                             {
-                                flag2 = true;
+                                alreadyListed = true;
                                 break;
                             }
                         }
-                        if (!flag2)
+                        if (!alreadyListed)
                         {
-                            IsolatedEtys.Add(key);
+                            IsolatedEtys.Add(entityIndex);
                         }
                     }
                 }
             }
-            return list;
+            return pairs;
         }
 
         /// <summary>
