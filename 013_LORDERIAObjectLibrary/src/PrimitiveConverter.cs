@@ -259,77 +259,77 @@ namespace LORDERIA.ObjectLibrary
             // Major radius is the length of the end-major vector relative to the centre, and the
             // minor radius is that length times the ratio. For example (0, 3) with ratio 0.5 gives
             // 3 and 1.5.
-            double num = Math.Abs(Math.Sqrt(Math.Pow(ellipse.EndMajorPoint.X, 2.0) + Math.Pow(ellipse.EndMajorPoint.Y, 2.0)));
-            double num2 = num * ellipse.RatioMinorMajor;
+            double majorRadius = Math.Abs(Math.Sqrt(Math.Pow(ellipse.EndMajorPoint.X, 2.0) + Math.Pow(ellipse.EndMajorPoint.Y, 2.0)));
+            double minorRadius = majorRadius * ellipse.RatioMinorMajor;
             // Rotation of the major axis, folded into [0, 2π). Adding 2π before the remainder
             // turns a negative Atan2 result positive; for example an end-major point of (0, -3)
             // gives -π/2 + 2π = 3π/2.
-            double num3 = (6.2831853071795862 + Math.Atan2(ellipse.EndMajorPoint.Y, ellipse.EndMajorPoint.X)) % 6.2831853071795862;
-            double a = ellipse.StartParam;
-            double b = ellipse.EndParam;
-            // Start and end offsets from the centre: the parametric point (num·cos t, num2·sin t)
-            // rotated by num3. The end offset is kept so the last vertex lands exactly on the end
-            // point and does not depend on accumulated steps.
-            double x = ((num * Math.Cos(a)) * Math.Cos(num3)) - ((num2 * Math.Sin(a)) * Math.Sin(num3));
-            double num7 = ((num * Math.Cos(a)) * Math.Sin(num3)) + ((num2 * Math.Sin(a)) * Math.Cos(num3));
-            double num8 = ((num * Math.Cos(b)) * Math.Cos(num3)) - ((num2 * Math.Sin(b)) * Math.Sin(num3));
-            double num9 = ((num * Math.Cos(b)) * Math.Sin(num3)) + ((num2 * Math.Sin(b)) * Math.Cos(num3));
+            double rotation = (6.2831853071795862 + Math.Atan2(ellipse.EndMajorPoint.Y, ellipse.EndMajorPoint.X)) % 6.2831853071795862;
+            double param = ellipse.StartParam;
+            double endParam = ellipse.EndParam;
+            // Start and end offsets from the centre: the parametric point (majorRadius·cos t,
+            // minorRadius·sin t) rotated by rotation. The end offset is kept so the last vertex
+            // lands exactly on the end point and does not depend on accumulated steps.
+            double startDx = ((majorRadius * Math.Cos(param)) * Math.Cos(rotation)) - ((minorRadius * Math.Sin(param)) * Math.Sin(rotation));
+            double startDy = ((majorRadius * Math.Cos(param)) * Math.Sin(rotation)) + ((minorRadius * Math.Sin(param)) * Math.Cos(rotation));
+            double endDx = ((majorRadius * Math.Cos(endParam)) * Math.Cos(rotation)) - ((minorRadius * Math.Sin(endParam)) * Math.Sin(rotation));
+            double endDy = ((majorRadius * Math.Cos(endParam)) * Math.Sin(rotation)) + ((minorRadius * Math.Sin(endParam)) * Math.Cos(rotation));
             // A span of a full turn or more is reduced to exactly one turn that starts at the
             // start parameter normalised to [0, 2π). When the end is ahead, the end point is set
             // to the start point so the outline closes on itself.
             if (Math.Abs((double) (ellipse.EndParam - ellipse.StartParam)) >= 6.2831853071795862)
             {
-                a = ((ellipse.StartParam % 6.2831853071795862) < 0.0) ? (6.2831853071795862 + (ellipse.StartParam % 6.2831853071795862)) : (ellipse.StartParam % 6.2831853071795862);
+                param = ((ellipse.StartParam % 6.2831853071795862) < 0.0) ? (6.2831853071795862 + (ellipse.StartParam % 6.2831853071795862)) : (ellipse.StartParam % 6.2831853071795862);
                 if (ellipse.EndParam > ellipse.StartParam)
                 {
-                    num8 = x;
-                    num9 = num7;
-                    b = a + 6.2831853071795862;
+                    endDx = startDx;
+                    endDy = startDy;
+                    endParam = param + 6.2831853071795862;
                 }
                 else
                 {
-                    b = ((ellipse.EndParam % 6.2831853071795862) < 0.0) ? (6.2831853071795862 + (ellipse.EndParam % 6.2831853071795862)) : (ellipse.EndParam % 6.2831853071795862);
+                    endParam = ((ellipse.EndParam % 6.2831853071795862) < 0.0) ? (6.2831853071795862 + (ellipse.EndParam % 6.2831853071795862)) : (ellipse.EndParam % 6.2831853071795862);
                 }
             }
             // After normalisation the loop only walks forward, so an end below the start is moved
             // one turn ahead. For example start 5.5 and end 0.5 become 5.5 and 6.78.
-            if (b < a)
+            if (endParam < param)
             {
-                b += 6.2831853071795862;
+                endParam += 6.2831853071795862;
             }
             // Angle in degrees used both as the skip zone around parameter 0° and ±180° and as the
             // probe step for the adaptive increment below.
-            double num11 = 2.0;
+            double stepDegrees = 2.0;
             LORDERIAVertex vertex = new LORDERIAVertex {
                 Vertex = { 
-                    X = ellipse.CenterPoint.X + x,
-                    Y = ellipse.CenterPoint.Y + num7
+                    X = ellipse.CenterPoint.X + startDx,
+                    Y = ellipse.CenterPoint.Y + startDy
                 }
             };
             LORDERIAVertex v = vertex;
             poly.AddVertex(ref v);
-            while (a < b)
+            while (param < endParam)
             {
-                // Within 2° of 0° or ±180°, sin(a) is near zero and the tangent-based step below
+                // Within 2° of 0° or ±180°, sin(param) is near zero and the tangent-based step
                 // collapses to its minimum. The parameter is pushed 2° forward instead.
-                if ((Math.Abs((double) ((a * 180.0) / 3.1415926535897931)) < num11) || (Math.Abs(Math.Abs((double) ((a * 180.0) / 3.1415926535897931)) - 180.0) < num11))
+                if ((Math.Abs((double) ((param * 180.0) / 3.1415926535897931)) < stepDegrees) || (Math.Abs(Math.Abs((double) ((param * 180.0) / 3.1415926535897931)) - 180.0) < stepDegrees))
                 {
-                    a += (num11 * 3.1415926535897931) / 180.0;
+                    param += (stepDegrees * 3.1415926535897931) / 180.0;
                 }
-                // Direction of the tangent at parameter a. The step is sized from how fast tan of
+                // Direction of the tangent at parameter param. The step is sized from how fast tan of
                 // that direction changes over 2°, scaled by the ellipse proportions. It is clamped
                 // to 0.01–0.3 radians, so a full ellipse never has more than about 630 loop steps
                 // nor fewer than about 21.
-                double num12 = Math.Atan2(num2 * Math.Cos(a), -num * Math.Sin(a));
-                double num13 = Math.Min(Math.Max((double) (((Math.Abs((double) (Math.Tan(num12 + ((num11 * 3.1415926535897931) / 180.0)) - Math.Tan(num12))) * num) * Math.Pow(Math.Sin(a), 2.0)) / num2), 0.01), 0.3);
-                // The step never overshoots b, which is what ends the loop.
-                a = ((a + num13) >= b) ? b : (a + num13);
-                double num14 = ((num * Math.Cos(a)) * Math.Cos(num3)) - ((num2 * Math.Sin(a)) * Math.Sin(num3));
-                double num15 = ((num * Math.Cos(a)) * Math.Sin(num3)) + ((num2 * Math.Sin(a)) * Math.Cos(num3));
+                double tangentAngle = Math.Atan2(minorRadius * Math.Cos(param), -majorRadius * Math.Sin(param));
+                double step = Math.Min(Math.Max((double) (((Math.Abs((double) (Math.Tan(tangentAngle + ((stepDegrees * 3.1415926535897931) / 180.0)) - Math.Tan(tangentAngle))) * majorRadius) * Math.Pow(Math.Sin(param), 2.0)) / minorRadius), 0.01), 0.3);
+                // The step never overshoots endParam, which is what ends the loop.
+                param = ((param + step) >= endParam) ? endParam : (param + step);
+                double dx = ((majorRadius * Math.Cos(param)) * Math.Cos(rotation)) - ((minorRadius * Math.Sin(param)) * Math.Sin(rotation));
+                double dy = ((majorRadius * Math.Cos(param)) * Math.Sin(rotation)) + ((minorRadius * Math.Sin(param)) * Math.Cos(rotation));
                 LORDERIAVertex vertex2 = new LORDERIAVertex {
                     Vertex = { 
-                        X = ellipse.CenterPoint.X + num14,
-                        Y = ellipse.CenterPoint.Y + num15
+                        X = ellipse.CenterPoint.X + dx,
+                        Y = ellipse.CenterPoint.Y + dy
                     }
                 };
                 v = vertex2;
@@ -337,8 +337,8 @@ namespace LORDERIA.ObjectLibrary
             }
             LORDERIAVertex vertex3 = new LORDERIAVertex {
                 Vertex = { 
-                    X = ellipse.CenterPoint.X + num8,
-                    Y = ellipse.CenterPoint.Y + num9
+                    X = ellipse.CenterPoint.X + endDx,
+                    Y = ellipse.CenterPoint.Y + endDy
                 }
             };
             v = vertex3;
@@ -358,15 +358,15 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         protected void ConvertEntityInsert(LORDERIAEntity entity)
         {
-            ArrayList array = new ArrayList();
+            ArrayList insertEntities = new ArrayList();
             LORDERIAInsert insert = (LORDERIAInsert) entity;
-            this.ExtractInsertEntities(ref array, ref insert);
-            foreach (LORDERIAEntity entity2 in array)
+            this.ExtractInsertEntities(ref insertEntities, ref insert);
+            foreach (LORDERIAEntity entity2 in insertEntities)
             {
                 LORDERIAEntity entity3 = entity2;
                 this.ConvertEntity(entity3);
             }
-            array.Clear();
+            insertEntities.Clear();
         }
 
         protected void ConvertEntityLine(LORDERIAEntity entity)
@@ -420,51 +420,51 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         protected void ConvertEntityMLine(LORDERIAEntity entity)
         {
-            ETLMLine line = (ETLMLine) entity;
-            int num = 0;
-            num = line.NoOfVertices;
-            int num2 = 0;
-            num2 = 2 * line.NoOfLines;
-            double x = 0.0;
-            double y = 0.0;
-            for (int i = 0; i <= (num2 - 1); i += 2)
+            ETLMLine mline = (ETLMLine) entity;
+            int vertexCount = 0;
+            vertexCount = mline.NoOfVertices;
+            int offsetCount = 0;
+            offsetCount = 2 * mline.NoOfLines;
+            double firstX = 0.0;
+            double firstY = 0.0;
+            for (int i = 0; i <= (offsetCount - 1); i += 2)
             {
                 LORDERIAPolyLine obj2 = new LORDERIAPolyLine();
                 LORDERIAPolyLine poly = obj2;
                 LORDERIAVertex v;
-                for (int j = 1; j < num; j++)
+                for (int j = 1; j < vertexCount; j++)
                 {
-                    double num5 = 0.0;
-                    double num6 = 0.0;
-                    double num7 = 0.0;
-                    double num8 = 0.0;
-                    double num9 = Math.Atan2(line[j - 1].MiterDirectionY, line[j - 1].MiterDirectionX);
-                    double num10 = Math.Atan2(line[j].MiterDirectionY, line[j].MiterDirectionX);
-                    double num11 = Math.Atan2(line[j - 1].SegmentDirectionY, line[j - 1].SegmentDirectionX);
-                    num5 = line[j - 1].BaseX + (line[j - 1].Offsets[i] * Math.Cos(num9));
-                    num6 = line[j - 1].BaseY + (line[j - 1].Offsets[i] * Math.Sin(num9));
-                    num7 = line[j].BaseX + (line[j].Offsets[i] * Math.Cos(num10));
-                    num8 = line[j].BaseY + (line[j].Offsets[i] * Math.Sin(num10));
+                    double startX = 0.0;
+                    double startY = 0.0;
+                    double endX = 0.0;
+                    double endY = 0.0;
+                    double startMiterAngle = Math.Atan2(mline[j - 1].MiterDirectionY, mline[j - 1].MiterDirectionX);
+                    double endMiterAngle = Math.Atan2(mline[j].MiterDirectionY, mline[j].MiterDirectionX);
+                    double segmentAngle = Math.Atan2(mline[j - 1].SegmentDirectionY, mline[j - 1].SegmentDirectionX);
+                    startX = mline[j - 1].BaseX + (mline[j - 1].Offsets[i] * Math.Cos(startMiterAngle));
+                    startY = mline[j - 1].BaseY + (mline[j - 1].Offsets[i] * Math.Sin(startMiterAngle));
+                    endX = mline[j].BaseX + (mline[j].Offsets[i] * Math.Cos(endMiterAngle));
+                    endY = mline[j].BaseY + (mline[j].Offsets[i] * Math.Sin(endMiterAngle));
                     // The first offset point of each element is remembered so a closed multiline
                     // can return to it.
                     if (j == 1)
                     {
-                        x = num5;
-                        y = num6;
+                        firstX = startX;
+                        firstY = startY;
                     }
                     // The leading vertex of a segment is emitted only on the first segment or when
                     // the element has a non-zero along-segment offset there. Otherwise the
                     // previous segment's end vertex already covers it.
-                    if ((line[j - 1].Offsets[i + 1] != 0.0) || (j == 1))
+                    if ((mline[j - 1].Offsets[i + 1] != 0.0) || (j == 1))
                     {
-                        num5 += line[j - 1].Offsets[i + 1] * Math.Cos(num11);
-                        num6 += line[j - 1].Offsets[i + 1] * Math.Sin(num11);
-                        if (num > 0)
+                        startX += mline[j - 1].Offsets[i + 1] * Math.Cos(segmentAngle);
+                        startY += mline[j - 1].Offsets[i + 1] * Math.Sin(segmentAngle);
+                        if (vertexCount > 0)
                         {
                             LORDERIAVertex vertex = new LORDERIAVertex {
                                 Vertex = { 
-                                    X = num5,
-                                    Y = num6
+                                    X = startX,
+                                    Y = startY
                                 }
                             };
                             v = vertex;
@@ -473,20 +473,20 @@ namespace LORDERIA.ObjectLibrary
                     }
                     LORDERIAVertex vertex2 = new LORDERIAVertex {
                         Vertex = { 
-                            X = num7,
-                            Y = num8
+                            X = endX,
+                            Y = endY
                         }
                     };
                     v = vertex2;
                     poly.AddVertex(ref v);
                 }
                 // Bit value 2 of Flags closes each element back to its remembered first point.
-                if ((line.Flags & 2) == 2)
+                if ((mline.Flags & 2) == 2)
                 {
                     LORDERIAVertex vertex3 = new LORDERIAVertex {
                         Vertex = { 
-                            X = x,
-                            Y = y
+                            X = firstX,
+                            Y = firstY
                         }
                     };
                     v = vertex3;
@@ -800,7 +800,7 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         protected void ConvertEntityXLine(LORDERIAEntity entity)
         {
-            LORDERIAPointEx e = null;
+            LORDERIAPointEx otherEnd = null;
             LORDERIAPointEx entityNode = null;
             ETLXLine line = (ETLXLine) entity;
             double xMin = this.headerInfo.ExtMin.X;
@@ -811,19 +811,19 @@ namespace LORDERIA.ObjectLibrary
             double yStart = line.StartPoint.Y;
             if ((line.DirectionX == 0.0) && ((xMin - xStart) * (xMax - xStart)) < 0.0)
             {
-                e = new LORDERIAPointEx();
+                otherEnd = new LORDERIAPointEx();
                 entityNode = new LORDERIAPointEx();
-                e.X = xStart;
-                e.Y = yMax;
+                otherEnd.X = xStart;
+                otherEnd.Y = yMax;
                 entityNode.X = xStart;
                 entityNode.Y = yMin;
             }
             else if ((line.DirectionY == 0.0) && ((yMin - yStart) * (yMax - yStart)) < 0.0)
             {
-                e = new LORDERIAPointEx();
+                otherEnd = new LORDERIAPointEx();
                 entityNode = new LORDERIAPointEx();
-                e.X = xMax;
-                e.Y = yStart;
+                otherEnd.X = xMax;
+                otherEnd.Y = yStart;
                 entityNode.X = xMin;
                 entityNode.Y = yStart;
             }
@@ -831,7 +831,7 @@ namespace LORDERIA.ObjectLibrary
             {
                 // The four edges are tested in the order right, left, top, bottom. A hit on a
                 // corner can match two edges. The null checks keep the first hit in entityNode and
-                // fill e only once.
+                // fill otherEnd only once.
                 yStart = ((line.DirectionY / line.DirectionX) * (xMax - line.StartPoint.X)) + line.StartPoint.Y;
                 if (((yMax - yStart) * (yMin - yStart)) <= 0.0)
                 {
@@ -858,7 +858,7 @@ namespace LORDERIA.ObjectLibrary
                             X = xMin,
                             Y = yStart
                         };
-                        e = ex5;
+                        otherEnd = ex5;
                     }
                 }
                 xStart = ((line.DirectionX / line.DirectionY) * (yMax - line.StartPoint.Y)) + line.StartPoint.X;
@@ -872,32 +872,32 @@ namespace LORDERIA.ObjectLibrary
                         };
                         entityNode = ex6;
                     }
-                    else if (e == null)
+                    else if (otherEnd == null)
                     {
                         LORDERIAPointEx ex7 = new LORDERIAPointEx {
                             X = xStart,
                             Y = yMax
                         };
-                        e = ex7;
+                        otherEnd = ex7;
                     }
                 }
                 xStart = ((line.DirectionX / line.DirectionY) * (yMin - line.StartPoint.Y)) + line.StartPoint.X;
                 if (((xMax - xStart) * (xMin - xStart)) <= 0.0)
                 {
-                    if (e == null)
+                    if (otherEnd == null)
                     {
                         LORDERIAPointEx ex8 = new LORDERIAPointEx {
                             X = xStart,
                             Y = yMin
                         };
-                        e = ex8;
+                        otherEnd = ex8;
                     }
                 }
             }
-            if ((e != null) && (entityNode != null))
+            if ((otherEnd != null) && (entityNode != null))
             {
-                LORDERIALine line2 = new LORDERIALine(e.X, e.Y, entityNode.X, entityNode.Y);
-                this.newEntityList.Add(line2);
+                LORDERIALine clippedLine = new LORDERIALine(otherEnd.X, otherEnd.Y, entityNode.X, entityNode.Y);
+                this.newEntityList.Add(clippedLine);
             }
         }
 
@@ -928,33 +928,33 @@ namespace LORDERIA.ObjectLibrary
                     LORDERIABlock block = entity.BlockEty;
                     if (block != null)
                     {
-                        foreach (LORDERIAEntity entity2 in block.EntityList)
+                        foreach (LORDERIAEntity blockEntity in block.EntityList)
                         {
-                            LORDERIAEntity entity3 = (LORDERIAEntity) entity2.Clone();
-                            if (entity3.EntityType == EN_EntityType.INSERT)
+                            LORDERIAEntity copy = (LORDERIAEntity) blockEntity.Clone();
+                            if (copy.EntityType == EN_EntityType.INSERT)
                             {
                                 // A nested insert is expanded first using its own transform.
-                                // Everything it appended, from count to num2, is then transformed
+                                // Everything it appended, from nestedStart to nestedEnd, is then transformed
                                 // again by the outer insert, so deep nesting composes from the
                                 // inside out.
-                                LORDERIAInsert insert = (LORDERIAInsert) entity3;
-                                int count = insArray.Count;
+                                LORDERIAInsert insert = (LORDERIAInsert) copy;
+                                int nestedStart = insArray.Count;
                                 this.ExtractInsertEntities(ref insArray, ref insert);
-                                int num2 = insArray.Count;
-                                for (int i = count; i < num2; i++)
+                                int nestedEnd = insArray.Count;
+                                for (int i = nestedStart; i < nestedEnd; i++)
                                 {
-                                    LORDERIAEntity entity4 = (LORDERIAEntity) insArray[i];
-                                    entity4.SetNewScaleFac(entity.ScaleFactorX, entity.ScaleFactorY);
-                                    entity4.SetNewAngle(entity.RotationAngle);
-                                    entity4.SetNewPos(block.BasePoint, entity.InsertionPoint);
+                                    LORDERIAEntity nestedEntity = (LORDERIAEntity) insArray[i];
+                                    nestedEntity.SetNewScaleFac(entity.ScaleFactorX, entity.ScaleFactorY);
+                                    nestedEntity.SetNewAngle(entity.RotationAngle);
+                                    nestedEntity.SetNewPos(block.BasePoint, entity.InsertionPoint);
                                 }
                             }
                             else
                             {
-                                entity3.SetNewScaleFac(entity.ScaleFactorX, entity.ScaleFactorY);
-                                entity3.SetNewAngle(entity.RotationAngle);
-                                entity3.SetNewPos(block.BasePoint, entity.InsertionPoint);
-                                insArray.Add(entity3);
+                                copy.SetNewScaleFac(entity.ScaleFactorX, entity.ScaleFactorY);
+                                copy.SetNewAngle(entity.RotationAngle);
+                                copy.SetNewPos(block.BasePoint, entity.InsertionPoint);
+                                insArray.Add(copy);
                             }
                         }
                     }
