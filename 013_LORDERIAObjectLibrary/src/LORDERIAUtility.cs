@@ -1604,10 +1604,9 @@ namespace LORDERIA.ObjectLibrary
                 EndParam = 6.2831853071795862,
                 Radius = arc.Radius
             };
-            LORDERIACircle circle2 = circle;
-            circle2.CenterPoint.X = arc.CenterPoint.X;
-            circle2.CenterPoint.Y = arc.CenterPoint.Y;
-            return circle2;
+            circle.CenterPoint.X = arc.CenterPoint.X;
+            circle.CenterPoint.Y = arc.CenterPoint.Y;
+            return circle;
         }
 
         private static void CreateDegreeThreeBeziers(LORDERIAPointEx[] cubicBezierCtrlPts, LORDERIASpline spline, ArrayList curves)
@@ -1615,10 +1614,9 @@ namespace LORDERIA.ObjectLibrary
             LORDERIADeg3Bezier bezier = new LORDERIADeg3Bezier(cubicBezierCtrlPts) {
                 Thickness = spline.Thickness
             };
-            LORDERIADeg3Bezier item = bezier;
-            item.SetLineCapType(spline.GetLineCapType());
-            item.SetLineJoinType(spline.GetLineJoinType());
-            curves.Add(item);
+            bezier.SetLineCapType(spline.GetLineCapType());
+            bezier.SetLineJoinType(spline.GetLineJoinType());
+            curves.Add(bezier);
         }
 
         /// <summary>
@@ -1648,13 +1646,12 @@ namespace LORDERIA.ObjectLibrary
                 EndParam = 6.2831853071795862,
                 RatioMinorMajor = ellipticArc.RatioMinorMajor
             };
-            LORDERIAEllipse ellipse2 = ellipse;
-            ellipse2.EndMajorPoint.X = ellipticArc.EndMajorPoint.X;
-            ellipse2.EndMajorPoint.Y = ellipticArc.EndMajorPoint.Y;
-            ellipse2.CenterPoint.X = ellipticArc.CenterPoint.X;
-            ellipse2.CenterPoint.Y = ellipticArc.CenterPoint.Y;
-            ellipse2.EntityType = EN_EntityType.ELLIPSE;
-            return ellipse2;
+            ellipse.EndMajorPoint.X = ellipticArc.EndMajorPoint.X;
+            ellipse.EndMajorPoint.Y = ellipticArc.EndMajorPoint.Y;
+            ellipse.CenterPoint.X = ellipticArc.CenterPoint.X;
+            ellipse.CenterPoint.Y = ellipticArc.CenterPoint.Y;
+            ellipse.EntityType = EN_EntityType.ELLIPSE;
+            return ellipse;
         }
 
         /// <summary>
@@ -2342,10 +2339,9 @@ namespace LORDERIA.ObjectLibrary
                 LORDERIADeg3Bezier bezier = new LORDERIADeg3Bezier(bezierPoints) {
                     Thickness = spline.Thickness
                 };
-                LORDERIADeg3Bezier item = bezier;
-                item.SetLineCapType(spline.GetLineCapType());
-                item.SetLineJoinType(spline.GetLineJoinType());
-                curves.Add(item);
+                bezier.SetLineCapType(spline.GetLineCapType());
+                bezier.SetLineJoinType(spline.GetLineJoinType());
+                curves.Add(bezier);
             }
             else
             {
@@ -2386,13 +2382,11 @@ namespace LORDERIA.ObjectLibrary
                 LORDERIAPointEx[] qSplinePts = new LORDERIAPointEx[4];
                 for (int i = 0; i < num2; i++)
                 {
-                    LORDERIAPointEx ex = new LORDERIAPointEx {
+                    qSplinePts[i] = new LORDERIAPointEx {
                         X = spline.ControlPoints[i].X,
                         Y = spline.ControlPoints[i].Y,
                         W = spline.ControlPoints[i].W
                     };
-                    LORDERIAPointEx ex2 = ex;
-                    qSplinePts[i] = ex2;
                 }
                 curves.Add(new LORDERIADeg3Bezier(qSplinePts));
                 if (spline.ControlPoints.Length > 5)
@@ -2401,13 +2395,11 @@ namespace LORDERIA.ObjectLibrary
                     LORDERIAPointEx[] controlPoints = new LORDERIAPointEx[(spline.ControlPoints.Length - p) - 1];
                     for (int j = p + 1; j < spline.ControlPoints.Length; j++)
                     {
-                        LORDERIAPointEx ex3 = new LORDERIAPointEx {
+                        controlPoints[j - (p + 1)] = new LORDERIAPointEx {
                             X = spline.ControlPoints[j].X,
                             Y = spline.ControlPoints[j].Y,
                             W = spline.ControlPoints[j].W
                         };
-                        LORDERIAPointEx ex4 = ex3;
-                        controlPoints[j - (p + 1)] = ex4;
                     }
                     double[] knots = new double[spline.Knots.Length - 4];
                     for (int k = 0; k < (spline.Knots.Length - 4); k++)
@@ -2423,13 +2415,11 @@ namespace LORDERIA.ObjectLibrary
                     LORDERIAPointEx[] pointExArray5 = new LORDERIAPointEx[4];
                     for (int m = 0; m < (p + 1); m++)
                     {
-                        LORDERIAPointEx ex5 = new LORDERIAPointEx {
+                        pointExArray5[m] = new LORDERIAPointEx {
                             X = spline.ControlPoints[m].X,
                             Y = spline.ControlPoints[m].Y,
                             W = spline.ControlPoints[m].W
                         };
-                        LORDERIAPointEx ex6 = ex5;
-                        pointExArray5[m] = ex6;
                     }
                     curves.Add(new LORDERIADeg3Bezier(pointExArray5));
                 }
@@ -2444,33 +2434,30 @@ namespace LORDERIA.ObjectLibrary
                 // edge in list2 and the new right edge in list4.
                 for (int n = num2 - p; n <= (num2 - num4); n++)
                 {
-                    LORDERIAPointEx ex7 = new LORDERIAPointEx {
+                    LORDERIAPointEx item = new LORDERIAPointEx {
                         X = spline.ControlPoints[n].X,
                         Y = spline.ControlPoints[n].Y,
                         W = spline.ControlPoints[n].W
                     };
-                    LORDERIAPointEx item = ex7;
                     list.Add(item);
                 }
                 for (int num7 = 0; num7 < 2; num7++)
                 {
-                    LORDERIAPointEx ex8 = new LORDERIAPointEx {
+                    LORDERIAPointEx leftEdgePoint = new LORDERIAPointEx {
                         X = spline.ControlPoints[num7].X,
                         Y = spline.ControlPoints[num7].Y,
                         W = spline.ControlPoints[num7].W
                     };
-                    LORDERIAPointEx ex9 = ex8;
-                    list2.Add(ex9);
+                    list2.Add(leftEdgePoint);
                 }
                 for (int num8 = 0; num8 <= num4; num8++)
                 {
-                    LORDERIAPointEx ex10 = new LORDERIAPointEx {
+                    LORDERIAPointEx rightEdgePoint = new LORDERIAPointEx {
                         X = spline.ControlPoints[num2 - num8].X,
                         Y = spline.ControlPoints[num2 - num8].Y,
                         W = spline.ControlPoints[num2 - num8].W
                     };
-                    LORDERIAPointEx ex11 = ex10;
-                    list4.Add(ex11);
+                    list4.Add(rightEdgePoint);
                 }
                 for (int num9 = 1; num9 < ((p - num4) + 1); num9++)
                 {
@@ -2506,13 +2493,11 @@ namespace LORDERIA.ObjectLibrary
                 LORDERIAPointEx[] pointExArray6 = new LORDERIAPointEx[list2.Count];
                 for (int num12 = 0; num12 <= (list2.Count - 1); num12++)
                 {
-                    LORDERIAPointEx ex19 = new LORDERIAPointEx {
+                    pointExArray6[num12] = new LORDERIAPointEx {
                         X = ((LORDERIAPointEx) list2[num12]).X,
                         Y = ((LORDERIAPointEx) list2[num12]).Y,
                         W = ((LORDERIAPointEx) list2[num12]).W
                     };
-                    LORDERIAPointEx ex20 = ex19;
-                    pointExArray6[num12] = ex20;
                 }
                 curves.Add(new LORDERIADeg3Bezier(pointExArray6));
                 list4.Reverse();
@@ -2522,23 +2507,19 @@ namespace LORDERIA.ObjectLibrary
                     LORDERIAPointEx[] controlPoints = new LORDERIAPointEx[spline.ControlPoints.Length - 1];
                     for (int num13 = 0; num13 < list4.Count; num13++)
                     {
-                        LORDERIAPointEx ex21 = new LORDERIAPointEx {
+                        controlPoints[num13] = new LORDERIAPointEx {
                             X = ((LORDERIAPointEx) list4[num13]).X,
                             Y = ((LORDERIAPointEx) list4[num13]).Y,
                             W = ((LORDERIAPointEx) list4[num13]).W
                         };
-                        LORDERIAPointEx ex22 = ex21;
-                        controlPoints[num13] = ex22;
                     }
                     for (int num14 = list4.Count + 1; num14 < spline.ControlPoints.Length; num14++)
                     {
-                        LORDERIAPointEx ex23 = new LORDERIAPointEx {
+                        controlPoints[num14 - 1] = new LORDERIAPointEx {
                             X = spline.ControlPoints[num14].X,
                             Y = spline.ControlPoints[num14].Y,
                             W = spline.ControlPoints[num14].W
                         };
-                        LORDERIAPointEx ex24 = ex23;
-                        controlPoints[num14 - 1] = ex24;
                     }
                     double[] knots = new double[spline.Knots.Length - 1];
                     for (int num15 = 0; num15 <= p; num15++)
@@ -2558,13 +2539,11 @@ namespace LORDERIA.ObjectLibrary
                     LORDERIAPointEx[] pointExArray11 = new LORDERIAPointEx[list4.Count];
                     for (int num17 = 0; num17 < list4.Count; num17++)
                     {
-                        LORDERIAPointEx ex25 = new LORDERIAPointEx {
+                        pointExArray11[num17] = new LORDERIAPointEx {
                             X = ((LORDERIAPointEx) list4[num17]).X,
                             Y = ((LORDERIAPointEx) list4[num17]).Y,
                             W = ((LORDERIAPointEx) list4[num17]).W
                         };
-                        LORDERIAPointEx ex26 = ex25;
-                        pointExArray11[num17] = ex26;
                     }
                     curves.Add(new LORDERIADeg3Bezier(pointExArray11));
                 }
@@ -3063,10 +3042,8 @@ namespace LORDERIA.ObjectLibrary
             // X and Y are multiplied by W so the knot insertion works in weighted coordinates.
             for (int i = 0; i < controlPoints.Length; i++)
             {
-                LORDERIAPointEx ex = controlPoints[i];
-                ex.X *= controlPoints[i].W;
-                LORDERIAPointEx ex2 = controlPoints[i];
-                ex2.Y *= controlPoints[i].W;
+                controlPoints[i].X *= controlPoints[i].W;
+                controlPoints[i].Y *= controlPoints[i].W;
             }
             DecomposeSplineIntoBeziers(n, p, knots, controlPoints, ref numberOfBeziers, newControlPoints);
             switch (p)
@@ -3771,15 +3748,13 @@ namespace LORDERIA.ObjectLibrary
                 X = qSplinePts[0].X * qSplinePts[0].W + ((2.0 * ((qSplinePts[1].X * qSplinePts[1].W) - (qSplinePts[0].X * qSplinePts[0].W))) / 3.0),
                 Y = qSplinePts[0].Y * qSplinePts[0].W + ((2.0 * ((qSplinePts[1].Y * qSplinePts[1].W) - (qSplinePts[0].Y * qSplinePts[0].W))) / 3.0)
             };
-            LORDERIAPointEx ex3 = ex;
-            bezierPts[1] = ex3;
+            bezierPts[1] = ex;
             ex = new LORDERIAPointEx {
                 W = qSplinePts[1].W + ((qSplinePts[2].W - qSplinePts[1].W) / 3.0),
                 X = qSplinePts[1].X * qSplinePts[1].W + (((qSplinePts[2].X * qSplinePts[2].W) - (qSplinePts[1].X * qSplinePts[1].W)) / 3.0),
                 Y = qSplinePts[1].Y * qSplinePts[1].W + (((qSplinePts[2].Y * qSplinePts[2].W) - (qSplinePts[1].Y * qSplinePts[1].W)) / 3.0)
             };
-            LORDERIAPointEx ex2 = ex;
-            bezierPts[2] = ex2;
+            bezierPts[2] = ex;
             bezierPts[3] = qSplinePts[2];
         }
 

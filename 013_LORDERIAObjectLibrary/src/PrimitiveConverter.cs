@@ -193,32 +193,29 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         protected void ConvertEntityDeg3Bezier(LORDERIAEntity entity)
         {
-            LORDERIAPolyLine obj2 = new LORDERIAPolyLine();
-            obj2.Thickness = entity.Thickness;
-            LORDERIAPolyLine poly = obj2;
+            LORDERIAPolyLine poly = new LORDERIAPolyLine();
+            poly.Thickness = entity.Thickness;
             poly.SetLineCapType(entity.GetLineCapType());
             poly.SetLineJoinType(entity.GetLineJoinType());
             LORDERIAPointEx[] controlPoints = ((LORDERIADeg3Bezier)entity).ControlPoints;
             double num3 = 0.15;
-            LORDERIAVertex vertex = new LORDERIAVertex {
+            LORDERIAVertex v = new LORDERIAVertex {
                 Vertex = { 
                     X = controlPoints[0].X,
                     Y = controlPoints[0].Y
                 }
             };
-            LORDERIAVertex v = vertex;
             poly.AddVertex(ref v);
             // When each end control point coincides with its neighbour, the curve is a straight
             // segment, so only its two ends are added.
             if (((controlPoints[0].X == controlPoints[1].X) && (controlPoints[0].Y == controlPoints[1].Y)) && ((controlPoints[2].X == controlPoints[3].X) && (controlPoints[2].Y == controlPoints[3].Y)))
             {
-                LORDERIAVertex vertex2 = new LORDERIAVertex {
+                v = new LORDERIAVertex {
                     Vertex = { 
                         X = controlPoints[3].X,
                         Y = controlPoints[3].Y
                     }
                 };
-                v = vertex2;
                 poly.AddVertex(ref v);
             }
             else
@@ -227,22 +224,20 @@ namespace LORDERIA.ObjectLibrary
                 for (double j = 0.0; j <= 1.0; j += num3)
                 {
                     o = LORDERIAUtility.BezierCurveFunc(controlPoints, j, 3);
-                    LORDERIAVertex vertex3 = new LORDERIAVertex {
+                    v = new LORDERIAVertex {
                         Vertex = { 
                             X = o.X,
                             Y = o.Y
                         }
                     };
-                    v = vertex3;
                     poly.AddVertex(ref v);
                 }
-                LORDERIAVertex vertex4 = new LORDERIAVertex {
+                v = new LORDERIAVertex {
                     Vertex = { 
                         X = controlPoints[3].X,
                         Y = controlPoints[3].Y
                     }
                 };
-                v = vertex4;
                 poly.AddVertex(ref v);
             }
             this.newEntityList.Add(poly);
@@ -251,9 +246,8 @@ namespace LORDERIA.ObjectLibrary
         protected void ConvertEntityEllipticalArc(LORDERIAEntity entity)
         {
             LORDERIAEllipse ellipse = (LORDERIAEllipse) entity;
-            LORDERIAPolyLine obj2 = new LORDERIAPolyLine();
-            obj2.Thickness = entity.Thickness;
-            LORDERIAPolyLine poly = obj2;
+            LORDERIAPolyLine poly = new LORDERIAPolyLine();
+            poly.Thickness = entity.Thickness;
             poly.SetLineCapType(entity.GetLineCapType());
             poly.SetLineJoinType(entity.GetLineJoinType());
             // Major radius is the length of the end-major vector relative to the centre, and the
@@ -300,13 +294,12 @@ namespace LORDERIA.ObjectLibrary
             // Angle in degrees used both as the skip zone around parameter 0° and ±180° and as the
             // probe step for the adaptive increment below.
             double stepDegrees = 2.0;
-            LORDERIAVertex vertex = new LORDERIAVertex {
+            LORDERIAVertex v = new LORDERIAVertex {
                 Vertex = { 
                     X = ellipse.CenterPoint.X + startDx,
                     Y = ellipse.CenterPoint.Y + startDy
                 }
             };
-            LORDERIAVertex v = vertex;
             poly.AddVertex(ref v);
             while (param < endParam)
             {
@@ -326,22 +319,20 @@ namespace LORDERIA.ObjectLibrary
                 param = ((param + step) >= endParam) ? endParam : (param + step);
                 double dx = ((majorRadius * Math.Cos(param)) * Math.Cos(rotation)) - ((minorRadius * Math.Sin(param)) * Math.Sin(rotation));
                 double dy = ((majorRadius * Math.Cos(param)) * Math.Sin(rotation)) + ((minorRadius * Math.Sin(param)) * Math.Cos(rotation));
-                LORDERIAVertex vertex2 = new LORDERIAVertex {
+                v = new LORDERIAVertex {
                     Vertex = { 
                         X = ellipse.CenterPoint.X + dx,
                         Y = ellipse.CenterPoint.Y + dy
                     }
                 };
-                v = vertex2;
                 poly.AddVertex(ref v);
             }
-            LORDERIAVertex vertex3 = new LORDERIAVertex {
+            v = new LORDERIAVertex {
                 Vertex = { 
                     X = ellipse.CenterPoint.X + endDx,
                     Y = ellipse.CenterPoint.Y + endDy
                 }
             };
-            v = vertex3;
             poly.AddVertex(ref v);
             // Only a full ellipse gets Flag 1, the same value set for solids and traces. An
             // elliptical arc stays open.
@@ -363,8 +354,7 @@ namespace LORDERIA.ObjectLibrary
             this.ExtractInsertEntities(ref insertEntities, ref insert);
             foreach (LORDERIAEntity entity2 in insertEntities)
             {
-                LORDERIAEntity entity3 = entity2;
-                this.ConvertEntity(entity3);
+                this.ConvertEntity(entity2);
             }
             insertEntities.Clear();
         }
@@ -387,8 +377,7 @@ namespace LORDERIA.ObjectLibrary
                 this.newEntityList = new ArrayList();
                 foreach (LORDERIAEntity entity in this.curEntityList)
                 {
-                    LORDERIAEntity entity2 = entity;
-                    this.ConvertEntity(entity2);
+                    this.ConvertEntity(entity);
                 }
                 layer.EntityList = this.newEntityList;
                 foreach (LORDERIAEntity entity3 in this.newEntityList)
@@ -407,8 +396,7 @@ namespace LORDERIA.ObjectLibrary
             ETLLWPolyLine line = (ETLLWPolyLine) entity;
             foreach (LORDERIAEntity entity2 in line.EntityList)
             {
-                LORDERIAEntity entity3 = entity2;
-                this.ConvertEntity(entity3);
+                this.ConvertEntity(entity2);
             }
         }
 
@@ -429,8 +417,7 @@ namespace LORDERIA.ObjectLibrary
             double firstY = 0.0;
             for (int i = 0; i <= (offsetCount - 1); i += 2)
             {
-                LORDERIAPolyLine obj2 = new LORDERIAPolyLine();
-                LORDERIAPolyLine poly = obj2;
+                LORDERIAPolyLine poly = new LORDERIAPolyLine();
                 LORDERIAVertex v;
                 for (int j = 1; j < vertexCount; j++)
                 {
@@ -461,35 +448,32 @@ namespace LORDERIA.ObjectLibrary
                         startY += mline[j - 1].Offsets[i + 1] * Math.Sin(segmentAngle);
                         if (vertexCount > 0)
                         {
-                            LORDERIAVertex vertex = new LORDERIAVertex {
+                            v = new LORDERIAVertex {
                                 Vertex = { 
                                     X = startX,
                                     Y = startY
                                 }
                             };
-                            v = vertex;
                             poly.AddVertex(ref v);
                         }
                     }
-                    LORDERIAVertex vertex2 = new LORDERIAVertex {
+                    v = new LORDERIAVertex {
                         Vertex = { 
                             X = endX,
                             Y = endY
                         }
                     };
-                    v = vertex2;
                     poly.AddVertex(ref v);
                 }
                 // Bit value 2 of Flags closes each element back to its remembered first point.
                 if ((mline.Flags & 2) == 2)
                 {
-                    LORDERIAVertex vertex3 = new LORDERIAVertex {
+                    v = new LORDERIAVertex {
                         Vertex = { 
                             X = firstX,
                             Y = firstY
                         }
                     };
-                    v = vertex3;
                     poly.AddVertex(ref v);
                 }
                 this.newEntityList.Add(poly);
@@ -525,24 +509,22 @@ namespace LORDERIA.ObjectLibrary
                             // sub-path. A first entry that is not a POINT would leave pl null.
                             if (k != 0)
                             {
-                                LORDERIAVertex vertex2 = new LORDERIAVertex {
+                                v = new LORDERIAVertex {
                                     Vertex = { 
                                         X = p.X,
                                         Y = p.Y
                                     }
                                 };
-                                v = vertex2;
                                 pl.AddVertex(ref v);
                             }
                             pl = new LORDERIAPolyLine();
                             this.newEntityList.Add(pl);
-                            LORDERIAVertex vertex3 = new LORDERIAVertex {
+                            v = new LORDERIAVertex {
                                 Vertex = { 
                                     X = draw[k].X,
                                     Y = draw[k].Y
                                 }
                             };
-                            v = vertex3;
                             pl.AddVertex(ref v);
                             currentPos.X = draw[k].X;
                             currentPos.Y = draw[k].Y;
@@ -566,13 +548,12 @@ namespace LORDERIA.ObjectLibrary
                             break;
                     }
                 }
-                LORDERIAVertex vertex4 = new LORDERIAVertex {
+                v = new LORDERIAVertex {
                     Vertex = { 
                         X = p.X,
                         Y = p.Y
                     }
                 };
-                v = vertex4;
                 pl.AddVertex(ref v);
             }
         }
@@ -600,39 +581,35 @@ namespace LORDERIA.ObjectLibrary
             // slope branches below never divide by a zero direction component.
             if (ray.DirectionX == 0.0)
             {
-                LORDERIAPointEx ex4 = new LORDERIAPointEx {
+                entityNode = new LORDERIAPointEx {
                     X = ray.StartPoint.X,
                     Y = (ray.DirectionY > 0.0) ? yTopLeft : yBottomRight
                 };
-                entityNode = ex4;
             }
             else if (ray.DirectionY == 0.0)
             {
-                LORDERIAPointEx ex5 = new LORDERIAPointEx {
+                entityNode = new LORDERIAPointEx {
                     X = (ray.DirectionX > 0.0) ? xBottomRight : xTopLeft,
                     Y = ray.StartPoint.Y
                 };
-                entityNode = ex5;
             }
             else if ((ray.DirectionX > 0.0) && (ray.DirectionY > 0.0))
             {
                 yStart = ((ray.DirectionY / ray.DirectionX) * (xBottomRight - ray.StartPoint.X)) + ray.StartPoint.Y;
                 if (((yTopLeft - yStart) * (yBottomRight - yStart)) <= 0.0)
                 {
-                    LORDERIAPointEx ex6 = new LORDERIAPointEx {
+                    entityNode = new LORDERIAPointEx {
                         X = xBottomRight,
                         Y = yStart
                     };
-                    entityNode = ex6;
                 }
                 else
                 {
                     xStart = ((ray.DirectionX / ray.DirectionY) * (yTopLeft - ray.StartPoint.Y)) + ray.StartPoint.X;
-                    LORDERIAPointEx ex7 = new LORDERIAPointEx {
+                    entityNode = new LORDERIAPointEx {
                         X = xStart,
                         Y = yTopLeft
                     };
-                    entityNode = ex7;
                 }
             }
             else if ((ray.DirectionX > 0.0) && (ray.DirectionY < 0.0))
@@ -640,20 +617,18 @@ namespace LORDERIA.ObjectLibrary
                 yStart = ((ray.DirectionY / ray.DirectionX) * (xBottomRight - ray.StartPoint.X)) + ray.StartPoint.Y;
                 if (((yTopLeft - yStart) * (yBottomRight - yStart)) <= 0.0)
                 {
-                    LORDERIAPointEx ex8 = new LORDERIAPointEx {
+                    entityNode = new LORDERIAPointEx {
                         X = xBottomRight,
                         Y = yStart
                     };
-                    entityNode = ex8;
                 }
                 else
                 {
                     xStart = ((ray.DirectionX / ray.DirectionY) * (yBottomRight - ray.StartPoint.Y)) + ray.StartPoint.X;
-                    LORDERIAPointEx ex9 = new LORDERIAPointEx {
+                    entityNode = new LORDERIAPointEx {
                         X = xStart,
                         Y = yBottomRight
                     };
-                    entityNode = ex9;
                 }
             }
             else if ((ray.DirectionX < 0.0) && (ray.DirectionY > 0.0))
@@ -661,20 +636,18 @@ namespace LORDERIA.ObjectLibrary
                 yStart = ((ray.DirectionY / ray.DirectionX) * (xTopLeft - ray.StartPoint.X)) + ray.StartPoint.Y;
                 if (((yTopLeft - yStart) * (yBottomRight - yStart)) <= 0.0)
                 {
-                    LORDERIAPointEx ex10 = new LORDERIAPointEx {
+                    entityNode = new LORDERIAPointEx {
                         X = xTopLeft,
                         Y = yStart
                     };
-                    entityNode = ex10;
                 }
                 else
                 {
                     xStart = ((ray.DirectionX / ray.DirectionY) * (yTopLeft - ray.StartPoint.Y)) + ray.StartPoint.X;
-                    LORDERIAPointEx ex11 = new LORDERIAPointEx {
+                    entityNode = new LORDERIAPointEx {
                         X = xStart,
                         Y = yTopLeft
                     };
-                    entityNode = ex11;
                 }
             }
             else
@@ -682,20 +655,18 @@ namespace LORDERIA.ObjectLibrary
                 yStart = ((ray.DirectionY / ray.DirectionX) * (xTopLeft - ray.StartPoint.X)) + ray.StartPoint.Y;
                 if (((yTopLeft - yStart) * (yBottomRight - yStart)) <= 0.0)
                 {
-                    LORDERIAPointEx ex12 = new LORDERIAPointEx {
+                    entityNode = new LORDERIAPointEx {
                         X = xTopLeft,
                         Y = yStart
                     };
-                    entityNode = ex12;
                 }
                 else
                 {
                     xStart = ((ray.DirectionX / ray.DirectionY) * (yBottomRight - ray.StartPoint.Y)) + ray.StartPoint.X;
-                    LORDERIAPointEx ex13 = new LORDERIAPointEx {
+                    entityNode = new LORDERIAPointEx {
                         X = xStart,
                         Y = yBottomRight
                     };
-                    entityNode = ex13;
                 }
             }
             LORDERIALine line = new LORDERIALine(ray.StartPoint.X, ray.StartPoint.Y, entityNode.X, entityNode.Y);
@@ -707,8 +678,7 @@ namespace LORDERIA.ObjectLibrary
             LORDERIAShape shape = (LORDERIAShape) entity;
             foreach (LORDERIAEntity entity2 in shape.ShapeEntityList)
             {
-                LORDERIAEntity entity3 = entity2;
-                this.ConvertEntity(entity3);
+                this.ConvertEntity(entity2);
             }
         }
 
@@ -720,25 +690,22 @@ namespace LORDERIA.ObjectLibrary
         {
             LORDERIASolid solid = (LORDERIASolid) entity;
             LORDERIAPolyLine pl = new LORDERIAPolyLine();
-            LORDERIAVertex vertex = new LORDERIAVertex {
+            LORDERIAVertex v = new LORDERIAVertex {
                 Vertex = (LORDERIAPointEx) solid.FirstCorner.Clone()
             };
-            LORDERIAVertex v = vertex;
             pl.AddVertex(ref v);
             LORDERIAVertex vertex2 = new LORDERIAVertex {
                 Vertex = (LORDERIAPointEx) solid.SecondCorner.Clone()
             };
             v = vertex2;
             pl.AddVertex(ref v);
-            LORDERIAVertex vertex3 = new LORDERIAVertex {
+            v = new LORDERIAVertex {
                 Vertex = (LORDERIAPointEx) solid.FourthCorner.Clone()
             };
-            v = vertex3;
             pl.AddVertex(ref v);
-            LORDERIAVertex vertex4 = new LORDERIAVertex {
+            v = new LORDERIAVertex {
                 Vertex = (LORDERIAPointEx) solid.ThirdCorner.Clone()
             };
-            v = vertex4;
             pl.AddVertex(ref v);
             pl.Flag = 1;
             this.newEntityList.Add(pl);
@@ -765,25 +732,22 @@ namespace LORDERIA.ObjectLibrary
         {
             LORDERIATrace trace = (LORDERIATrace) entity;
             LORDERIAPolyLine pl = new LORDERIAPolyLine();
-            LORDERIAVertex vertex = new LORDERIAVertex {
+            LORDERIAVertex v = new LORDERIAVertex {
                 Vertex = (LORDERIAPointEx) trace.FirstCorner.Clone()
             };
-            LORDERIAVertex v = vertex;
             pl.AddVertex(ref v);
-            LORDERIAVertex vertex2 = new LORDERIAVertex {
+            v = new LORDERIAVertex {
                 Vertex = (LORDERIAPointEx) trace.SecondCorner.Clone()
             };
-            v = vertex2;
             pl.AddVertex(ref v);
             LORDERIAVertex vertex3 = new LORDERIAVertex {
                 Vertex = (LORDERIAPointEx) trace.FourthCorner.Clone()
             };
             v = vertex3;
             pl.AddVertex(ref v);
-            LORDERIAVertex vertex4 = new LORDERIAVertex {
+            v = new LORDERIAVertex {
                 Vertex = (LORDERIAPointEx) trace.ThirdCorner.Clone()
             };
-            v = vertex4;
             pl.AddVertex(ref v);
             pl.Flag = 1;
             this.newEntityList.Add(pl);
@@ -835,30 +799,27 @@ namespace LORDERIA.ObjectLibrary
                 yStart = ((line.DirectionY / line.DirectionX) * (xMax - line.StartPoint.X)) + line.StartPoint.Y;
                 if (((yMax - yStart) * (yMin - yStart)) <= 0.0)
                 {
-                    LORDERIAPointEx ex3 = new LORDERIAPointEx {
+                    entityNode = new LORDERIAPointEx {
                         X = xMax,
                         Y = yStart
                     };
-                    entityNode = ex3;
                 }
                 yStart = ((line.DirectionY / line.DirectionX) * (xMin - line.StartPoint.X)) + line.StartPoint.Y;
                 if (((yMax - yStart) * (yMin - yStart)) <= 0.0)
                 {
                     if (entityNode == null)
                     {
-                        LORDERIAPointEx ex4 = new LORDERIAPointEx {
+                        entityNode = new LORDERIAPointEx {
                             X = xMin,
                             Y = yStart
                         };
-                        entityNode = ex4;
                     }
                     else
                     {
-                        LORDERIAPointEx ex5 = new LORDERIAPointEx {
+                        otherEnd = new LORDERIAPointEx {
                             X = xMin,
                             Y = yStart
                         };
-                        otherEnd = ex5;
                     }
                 }
                 xStart = ((line.DirectionX / line.DirectionY) * (yMax - line.StartPoint.Y)) + line.StartPoint.X;
@@ -866,19 +827,17 @@ namespace LORDERIA.ObjectLibrary
                 {
                     if (entityNode == null)
                     {
-                        LORDERIAPointEx ex6 = new LORDERIAPointEx {
+                        entityNode = new LORDERIAPointEx {
                             X = xStart,
                             Y = yMax
                         };
-                        entityNode = ex6;
                     }
                     else if (otherEnd == null)
                     {
-                        LORDERIAPointEx ex7 = new LORDERIAPointEx {
+                        otherEnd = new LORDERIAPointEx {
                             X = xStart,
                             Y = yMax
                         };
-                        otherEnd = ex7;
                     }
                 }
                 xStart = ((line.DirectionX / line.DirectionY) * (yMin - line.StartPoint.Y)) + line.StartPoint.X;
@@ -886,11 +845,10 @@ namespace LORDERIA.ObjectLibrary
                 {
                     if (otherEnd == null)
                     {
-                        LORDERIAPointEx ex8 = new LORDERIAPointEx {
+                        otherEnd = new LORDERIAPointEx {
                             X = xStart,
                             Y = yMin
                         };
-                        otherEnd = ex8;
                     }
                 }
             }
@@ -981,11 +939,10 @@ namespace LORDERIA.ObjectLibrary
             {
                 ctrlPoints[0] = (LORDERIAPointEx) CurrentPos.Clone();
                 ctrlPoints[1] = (LORDERIAPointEx) polyEty.PointList[k];
-                LORDERIAPointEx ex3 = new LORDERIAPointEx {
+                ctrlPoints[2] = new LORDERIAPointEx {
                     X = (((LORDERIAPointEx) polyEty.PointList[k]).X + ((LORDERIAPointEx) polyEty.PointList[k + 1]).X) / 2.0,
                     Y = (((LORDERIAPointEx) polyEty.PointList[k]).Y + ((LORDERIAPointEx) polyEty.PointList[k + 1]).Y) / 2.0
                 };
-                ctrlPoints[2] = ex3;
                 LORDERIAUtility.MakeBezierFromQBSpline(ctrlPoints, bezierPoints);
                 entity = new LORDERIADeg3Bezier(bezierPoints);
                 this.ExtractPolyDrawDeg3Bezier(entity, CurrentPos, poly);
@@ -1013,13 +970,12 @@ namespace LORDERIA.ObjectLibrary
             double t = 0.15;
             if (((controlPoints[0].X == controlPoints[1].X) && (controlPoints[0].Y == controlPoints[1].Y)) && ((controlPoints[2].X == controlPoints[3].X) && (controlPoints[2].Y == controlPoints[3].Y)))
             {
-                LORDERIAVertex vertex2 = new LORDERIAVertex {
+                vertex = new LORDERIAVertex {
                     Vertex = { 
                         X = controlPoints[3].X,
                         Y = controlPoints[3].Y
                     }
                 };
-                vertex = vertex2;
                 poly.AddVertex(ref vertex);
             }
             else
@@ -1028,22 +984,20 @@ namespace LORDERIA.ObjectLibrary
                 for (double j = 0.0 + t; j <= 1.0; j += t)
                 {
                     ex = LORDERIAUtility.BezierCurveFunc(controlPoints, j, 3);
-                    LORDERIAVertex vertex3 = new LORDERIAVertex {
+                    vertex = new LORDERIAVertex {
                         Vertex = { 
                             X = ex.X,
                             Y = ex.Y
                         }
                     };
-                    vertex = vertex3;
                     poly.AddVertex(ref vertex);
                 }
-                LORDERIAVertex vertex4 = new LORDERIAVertex {
+                vertex = new LORDERIAVertex {
                     Vertex = { 
                         X = controlPoints[3].X,
                         Y = controlPoints[3].Y
                     }
                 };
-                vertex = vertex4;
                 poly.AddVertex(ref vertex);
             }
             currentPos.X = controlPoints[3].X;
@@ -1053,13 +1007,12 @@ namespace LORDERIA.ObjectLibrary
         private void ExtractPolyDrawLines(LORDERIAPolyDraw polyEty, ref int k, ref LORDERIAPointEx CurrentPos, LORDERIAPolyLine poly)
         {
             LORDERIAVertex vertex;
-            LORDERIAVertex vertex2 = new LORDERIAVertex {
+            vertex = new LORDERIAVertex {
                 Vertex = { 
                     X = polyEty[k].X,
                     Y = polyEty[k].Y
                 }
             };
-            vertex = vertex2;
             poly.AddVertex(ref vertex);
             CurrentPos.X = polyEty[k].X;
             CurrentPos.Y = polyEty[k].Y;
