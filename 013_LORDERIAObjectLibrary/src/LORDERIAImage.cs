@@ -210,7 +210,7 @@ namespace LORDERIA.ObjectLibrary
 		{
             LORDERIAPointEx endPtAfterRot = (LORDERIAPointEx)secondPt.Clone();
             // ImageAngle is multiplied by 180/π before being passed to SetNewAngle.
-            endPtAfterRot.SetNewAngle(ImageAngle * 180 / 3.141592653589793, insertPt);
+            endPtAfterRot.SetNewAngle(ImageAngle * 180 / Math.PI, insertPt);
 			if(insertPt.X<endPtAfterRot.X)
 			{
 				entityLowerLeftPt.X=insertPt.X;

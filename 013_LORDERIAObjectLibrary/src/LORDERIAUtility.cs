@@ -454,7 +454,7 @@ namespace LORDERIA.ObjectLibrary
             LORDERIAEllipse ellipArc = (LORDERIAEllipse) ellipArc1.Clone();
             // Major axis angle of the first arc in degrees, because SetNewAngle is called with
             // degrees here.
-            double num2 = (Math.Atan2(ellipArc1.EndMajorPoint.Y, ellipArc1.EndMajorPoint.X) * 180.0) / 3.1415926535897931;
+            double num2 = (Math.Atan2(ellipArc1.EndMajorPoint.Y, ellipArc1.EndMajorPoint.X) * 180.0) / Math.PI;
             ellipArc.SetNewAngle(-num2);
             LORDERIAEllipse ellipse2 = (LORDERIAEllipse) ellipArc2.Clone();
             ellipse2.SetNewAngle(-num2);
@@ -529,7 +529,7 @@ namespace LORDERIA.ObjectLibrary
                         // The tan(angle/2) substitution cannot reach angle = pi. The opposite
                         // angle is kept as a second candidate for when the first does not land on
                         // the second ellipse.
-                        double num36 = angle + 3.1415926535897931;
+                        double num36 = angle + Math.PI;
                         angle = GetAngleInZeroTo2PI(angle);
                         num36 = GetAngleInZeroTo2PI(num36);
                         LORDERIAPointEx ex4 = new LORDERIAPointEx();
@@ -1058,13 +1058,13 @@ namespace LORDERIA.ObjectLibrary
                 return result;
             }
             // paramA is the parameter along pt1-pt2 and paramB the one along pt3-pt4.
-            double paramA = Math.Round((double) (numeratorA / determinant), 5);
-            double paramB = Math.Round((double) (numeratorB / determinant), 5);
+            double paramA = Math.Round(numeratorA / determinant, 5);
+            double paramB = Math.Round(numeratorB / determinant, 5);
             if (((determinant == 0.0) && (numeratorA == 0.0)) && (numeratorB == 0.0))
             {
                 result = EN_IntersectionPoint.NONE;
-                paramA = Math.Round((double) (numeratorA / determinant), 5);
-                paramB = Math.Round((double) (numeratorB / determinant), 5);
+                paramA = Math.Round(numeratorA / determinant, 5);
+                paramB = Math.Round(numeratorB / determinant, 5);
                 return result;
             }
             if (((paramA > 0.0) && (paramA < 1.0)) && ((paramB > 0.0) && (paramB < 1.0)))
@@ -2221,7 +2221,7 @@ namespace LORDERIA.ObjectLibrary
             LORDERIALine line2 = (LORDERIALine) line.Clone();
             double num10 = Math.Atan2(ellipticalArc.EndMajorPoint.Y, ellipticalArc.EndMajorPoint.X);
             double sweepAngle = CalculateSweepAngle(ellipticalArc);
-            double num13 = (num10 * 180.0) / 3.1415926535897931;
+            double num13 = (num10 * 180.0) / Math.PI;
             line2.SetNewAngle(-num13);
             LORDERIAEllipse eArc = (LORDERIAEllipse) ellipticalArc.Clone();
             eArc.SetNewAngle(-num13);
@@ -3164,7 +3164,7 @@ namespace LORDERIA.ObjectLibrary
                 double amplitude = 2.0 * Math.Sqrt((-1.0 * depressedP) / 3.0);
                 roots[0] = (amplitude * Math.Cos(theta / 3.0)) - (bOverA / 3.0);
                 roots[1] = (amplitude * Math.Cos((theta + 6.2831853071795862) / 3.0)) - (bOverA / 3.0);
-                roots[2] = (amplitude * Math.Cos(((theta - 3.1415926535897931) - 3.1415926535897931) / 3.0)) - (bOverA / 3.0);
+                roots[2] = (amplitude * Math.Cos(((theta - Math.PI) - Math.PI) / 3.0)) - (bOverA / 3.0);
                 return 3;
             }
             double u = (minusQ / 2.0) + Math.Sqrt(discriminant);
@@ -3188,13 +3188,13 @@ namespace LORDERIA.ObjectLibrary
             {
                 return Math.Atan(Math.Tan(angle) / ratioMinorMajor);
             }
-            if ((angle > 1.5707963267948966) && (angle <= 3.1415926535897931))
+            if ((angle > 1.5707963267948966) && (angle <= Math.PI))
             {
-                return 3.1415926535897931 + Math.Atan(Math.Tan(angle) / ratioMinorMajor);
+                return Math.PI + Math.Atan(Math.Tan(angle) / ratioMinorMajor);
             }
-            if (((angle > 3.1415926535897931) && (angle <= 4.7123889803846897)) || ((angle > -3.1415926535897931) && (angle <= -1.5707963267948966)))
+            if (((angle > Math.PI) && (angle <= 4.7123889803846897)) || ((angle > -Math.PI) && (angle <= -1.5707963267948966)))
             {
-                return (Math.Atan(Math.Tan(angle) / ratioMinorMajor) + 3.1415926535897931);
+                return (Math.Atan(Math.Tan(angle) / ratioMinorMajor) + Math.PI);
             }
             return (Math.Atan(Math.Tan(angle) / ratioMinorMajor) + 6.2831853071795862);
         }
@@ -3543,7 +3543,7 @@ namespace LORDERIA.ObjectLibrary
         private static void LineEllipticArcIntersection(LORDERIALine line, LORDERIAEllipse ellipticArc, ArrayList tList)
         {
             LORDERIALine line2 = (LORDERIALine) line.Clone();
-            double num = (Math.Atan2(ellipticArc.EndMajorPoint.Y, ellipticArc.EndMajorPoint.X) * 180.0) / 3.1415926535897931;
+            double num = (Math.Atan2(ellipticArc.EndMajorPoint.Y, ellipticArc.EndMajorPoint.X) * 180.0) / Math.PI;
             line2.SetNewAngle(-num);
             LORDERIAEllipse eArc = (LORDERIAEllipse) ellipticArc.Clone();
             eArc.SetNewAngle(-num);

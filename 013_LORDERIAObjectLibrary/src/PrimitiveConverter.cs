@@ -271,7 +271,7 @@ namespace LORDERIA.ObjectLibrary
             // A span of a full turn or more is reduced to exactly one turn that starts at the
             // start parameter normalised to [0, 2π). When the end is ahead, the end point is set
             // to the start point so the outline closes on itself.
-            if (Math.Abs((double) (ellipse.EndParam - ellipse.StartParam)) >= 6.2831853071795862)
+            if (Math.Abs(ellipse.EndParam - ellipse.StartParam) >= 6.2831853071795862)
             {
                 param = ((ellipse.StartParam % 6.2831853071795862) < 0.0) ? (6.2831853071795862 + (ellipse.StartParam % 6.2831853071795862)) : (ellipse.StartParam % 6.2831853071795862);
                 if (ellipse.EndParam > ellipse.StartParam)
@@ -305,16 +305,16 @@ namespace LORDERIA.ObjectLibrary
             {
                 // Within 2° of 0° or ±180°, sin(param) is near zero and the tangent-based step
                 // collapses to its minimum. The parameter is pushed 2° forward instead.
-                if ((Math.Abs((double) ((param * 180.0) / 3.1415926535897931)) < stepDegrees) || (Math.Abs(Math.Abs((double) ((param * 180.0) / 3.1415926535897931)) - 180.0) < stepDegrees))
+                if ((Math.Abs((param * 180.0) / Math.PI) < stepDegrees) || (Math.Abs(Math.Abs((param * 180.0) / Math.PI) - 180.0) < stepDegrees))
                 {
-                    param += (stepDegrees * 3.1415926535897931) / 180.0;
+                    param += (stepDegrees * Math.PI) / 180.0;
                 }
                 // Direction of the tangent at parameter param. The step is sized from how fast tan of
                 // that direction changes over 2°, scaled by the ellipse proportions. It is clamped
                 // to 0.01–0.3 radians, so a full ellipse never has more than about 630 loop steps
                 // nor fewer than about 21.
                 double tangentAngle = Math.Atan2(minorRadius * Math.Cos(param), -majorRadius * Math.Sin(param));
-                double step = Math.Min(Math.Max((double) (((Math.Abs((double) (Math.Tan(tangentAngle + ((stepDegrees * 3.1415926535897931) / 180.0)) - Math.Tan(tangentAngle))) * majorRadius) * Math.Pow(Math.Sin(param), 2.0)) / minorRadius), 0.01), 0.3);
+                double step = Math.Min(Math.Max(((Math.Abs(Math.Tan(tangentAngle + ((stepDegrees * Math.PI) / 180.0)) - Math.Tan(tangentAngle)) * majorRadius) * Math.Pow(Math.Sin(param), 2.0)) / minorRadius, 0.01), 0.3);
                 // The step never overshoots endParam, which is what ends the loop.
                 param = ((param + step) >= endParam) ? endParam : (param + step);
                 double dx = ((majorRadius * Math.Cos(param)) * Math.Cos(rotation)) - ((minorRadius * Math.Sin(param)) * Math.Sin(rotation));
