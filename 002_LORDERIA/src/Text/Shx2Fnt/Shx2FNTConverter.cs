@@ -318,9 +318,9 @@ namespace LORDERIA.Text.Shx2Fnt
 		/// </summary>
 		/// <param name="radius"></param>
 		/// <param name="startOctant"></param>
-		/// <param name="num"></param>
+		/// <param name="octantCount"></param>
 		/// <param name="ccw"></param>
-		void Process10(int radius, int startOctant, int num, bool ccw)
+		void Process10(int radius, int startOctant, int octantCount, bool ccw)
 		{
 			double endAngle, startAngle;
 			double centerx = 0;
@@ -340,8 +340,8 @@ namespace LORDERIA.Text.Shx2Fnt
 					startAngle = startAngle + 2 * Math.PI;
 				}
 				startAngle = startAngle % (2 * Math.PI);
-				endAngle = num * Math.PI / 4 + startAngle;
-				if (num == 0)
+				endAngle = octantCount * Math.PI / 4 + startAngle;
+				if (octantCount == 0)
 				{
 					endAngle = endAngle + 2 * Math.PI;
 				}
@@ -362,8 +362,8 @@ namespace LORDERIA.Text.Shx2Fnt
 					startAngle = startAngle + 2 * Math.PI;
 				}
 				startAngle = startAngle % (2 * Math.PI);
-				endAngle = startAngle - num * Math.PI / 4;
-				if (num == 0 && startOctant == 0)
+				endAngle = startAngle - octantCount * Math.PI / 4;
+				if (octantCount == 0 && startOctant == 0)
 				{
 					endAngle = startAngle + 2 * Math.PI;
 				}
@@ -380,9 +380,9 @@ namespace LORDERIA.Text.Shx2Fnt
 		/// <param name="startOctant"></param>
 		/// <param name="startOffset"></param>
 		/// <param name="endOffset"></param>
-		/// <param name="num"></param>
+		/// <param name="octantCount"></param>
 		/// <param name="ccw"></param>
-		void Process11(int radiusVal, int startOctant, double startOffset, double endOffset, int num, bool ccw)
+		void Process11(int radiusVal, int startOctant, double startOffset, double endOffset, int octantCount, bool ccw)
 		{
 			double endAngle, startAngle;
 			double centerx = 0;
@@ -407,11 +407,11 @@ namespace LORDERIA.Text.Shx2Fnt
 			{
 				if (endOffset == 0)
 				{
-					endAngle = (num + startOctant) * PI_4;
+					endAngle = (octantCount + startOctant) * PI_4;
 				}
 				else
 				{
-					endAngle = (num - 1 + startOctant + (endOffset / 256)) * PI_4;
+					endAngle = (octantCount - 1 + startOctant + (endOffset / 256)) * PI_4;
 				}
 			}
 			else
@@ -419,40 +419,40 @@ namespace LORDERIA.Text.Shx2Fnt
 				// clockwise
 				if (endOffset == 0)
 				{
-					if ((startOctant - (num - 1)) < 0)
+					if ((startOctant - (octantCount - 1)) < 0)
 					{
-						num = startOctant - num + 8;
-						endAngle = PI_4 * num;
+						octantCount = startOctant - octantCount + 8;
+						endAngle = PI_4 * octantCount;
 					}
 					else
 					{
-						endAngle = (startOctant - num) * PI_4;
+						endAngle = (startOctant - octantCount) * PI_4;
 					}
 				}
 				else
 				{
-					if ((startOctant - num) < 0)
+					if ((startOctant - octantCount) < 0)
 					{
-						num = startOctant - num + 8;
-						endAngle = ((double)num + endOffset / 256) * PI_4;
-						endAngle = ((double)(num + 1) * PI_4 - (endAngle - num * PI_4));
+						octantCount = startOctant - octantCount + 8;
+						endAngle = ((double)octantCount + endOffset / 256) * PI_4;
+						endAngle = ((double)(octantCount + 1) * PI_4 - (endAngle - octantCount * PI_4));
 					}
 					else
 					{
-						if (num == 0)
+						if (octantCount == 0)
 						{
-							endAngle = ((double)startOctant - num + endOffset / 256) * PI_4;
+							endAngle = ((double)startOctant - octantCount + endOffset / 256) * PI_4;
 							endAngle = ((double)(startOctant + 1) * PI_4 - (endAngle - startOctant * PI_4));
 						}
 						else
 						{
-							endAngle = ((double)startOctant - (num - 1) + endOffset / 256) * PI_4;
-							endAngle = PI_4 * (startOctant - (num - 1)) - (endAngle - PI_4 * (startOctant - (num - 1)));
+							endAngle = ((double)startOctant - (octantCount - 1) + endOffset / 256) * PI_4;
+							endAngle = PI_4 * (startOctant - (octantCount - 1)) - (endAngle - PI_4 * (startOctant - (octantCount - 1)));
 						}
 					}
 				}
 			}
-			if ((startOctant - num) == 0)
+			if ((startOctant - octantCount) == 0)
 				endAngle = endAngle + 2 * Math.PI;
 			if (endAngle > 2 * Math.PI)
 				endAngle = endAngle - 2 * Math.PI;
@@ -607,7 +607,7 @@ namespace LORDERIA.Text.Shx2Fnt
 			font = new SHXFont();
 			long offset = 0;
 			int filesize = 0;
-			int num = 0;
+			int shapeCount = 0;
 			long crit = 0; // critical position to check when reading the stroke information set.
 			long descoffset = 0; // file position where the font's description begins
 
@@ -615,9 +615,9 @@ namespace LORDERIA.Text.Shx2Fnt
 			// get the number of shapes
 			nextbyte = reader.ReadByte();
 			next2byte = reader.ReadByte();
-			num = nextbyte + next2byte * 256;
+			shapeCount = nextbyte + next2byte * 256;
 			filesize = 0;
-			reader.Seek(num * 4 + 2, SeekOrigin.Current);
+			reader.Seek(shapeCount * 4 + 2, SeekOrigin.Current);
 			// get the offset of the font's description
 			nextbyte = reader.ReadByte();
 			next2byte = reader.ReadByte();
@@ -708,7 +708,7 @@ namespace LORDERIA.Text.Shx2Fnt
 			font.normalfont = true;
 			// number of shapes
 			reader.Seek(28, SeekOrigin.Begin);
-			int num = reader.ReadByte() - 1;
+			int shapeCount = reader.ReadByte() - 1;
 			nextbyte = reader.ReadByte();
 			next2byte = reader.ReadByte();
 			if (nextbyte == 0 && next2byte == 0)
@@ -717,7 +717,7 @@ namespace LORDERIA.Text.Shx2Fnt
 				next2byte = reader.ReadByte(); // 0
 				next2byte = reader.ReadByte(); // 0
 				// get shape numbers
-				for (int i = 0; i < num; i++)
+				for (int i = 0; i < shapeCount; i++)
 				{
 					SHXShapeInfo sh = new SHXShapeInfo();
 					// shape no.
