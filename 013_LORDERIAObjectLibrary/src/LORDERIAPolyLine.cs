@@ -221,11 +221,11 @@ namespace LORDERIA.ObjectLibrary
 		{
 			LORDERIAPolyLine retPoly = new LORDERIAPolyLine();
 			retPoly.Flag = (int)EN_PolyLineFlag.CLOSED;
-			LORDERIALine line1 = null;
-			LORDERIALine line2 = null;
+			LORDERIALine currentLine = null;
+			LORDERIALine previousLine = null;
 			ArrayList offsetLineList = new ArrayList();
 			LORDERIAVertex Pt = new LORDERIAVertex();
-			LORDERIAArc array = new LORDERIAArc();
+			LORDERIAArc cornerArc = new LORDERIAArc();
 			LORDERIAPointEx center = new LORDERIAPointEx();
 			// Calculate Offset Line List
 			 for (int i = 0; i < polEty.VerticesNo; i++)
@@ -245,26 +245,26 @@ namespace LORDERIA.ObjectLibrary
 				pt2.X += offsetVal * deltaX;
 				pt2.Y += offsetVal * deltaY;
 
-				line1 = new LORDERIALine();
-				line1.StartPoint = pt1;
-				line1.EndPoint = pt2;
-				offsetLineList.Add(line1);
+				currentLine = new LORDERIALine();
+				currentLine.StartPoint = pt1;
+				currentLine.EndPoint = pt2;
+				offsetLineList.Add(currentLine);
 			}
 
 			// The previous line starts as the last offset edge, so the first corner joins the
 			// closing edge to edge 0.
-			line2 = (LORDERIALine)offsetLineList[offsetLineList.Count - 1];
+			previousLine = (LORDERIALine)offsetLineList[offsetLineList.Count - 1];
 		
 			// Handle Concavities and Convexities
 			for (int j = 0; j < offsetLineList.Count; j++)
 			{
-                line1 = (LORDERIALine)offsetLineList[j];
+                currentLine = (LORDERIALine)offsetLineList[j];
 
 				LORDERIAPointEx testPt = new LORDERIAPointEx();
 				// Where two neighbouring offset edges cross inside both segments, that crossing
 				// becomes the corner vertex.
-				if (LORDERIAUtility.CheckLineIntersection(line2.StartPoint, line2.EndPoint,
-					line1.StartPoint, line1.EndPoint, testPt) == EN_IntersectionPoint.INNER)
+				if (LORDERIAUtility.CheckLineIntersection(previousLine.StartPoint, previousLine.EndPoint,
+					currentLine.StartPoint, currentLine.EndPoint, testPt) == EN_IntersectionPoint.INNER)
 				{
 					LORDERIAVertex vt = new LORDERIAVertex();
 					vt.Vertex = testPt;
@@ -281,10 +281,10 @@ namespace LORDERIA.ObjectLibrary
 					if (Math.Sqrt((center.X - testPt.X) * (center.X - testPt.X) +
 						(center.Y - testPt.Y) * (center.Y - testPt.Y)) > Math.Abs(offsetVal) + Math.Abs(offsetVal * 0.1))
 					{
-						array.CenterPoint = (LORDERIAPointEx)center.Clone();
-						array.Radius = Math.Abs(offsetVal);
-						double param1 = Math.Atan2(line2.EndPoint.Y - center.Y, line2.EndPoint.X - center.X);
-						double param2 = Math.Atan2(line1.StartPoint.Y - center.Y, line1.StartPoint.X - center.X);
+						cornerArc.CenterPoint = (LORDERIAPointEx)center.Clone();
+						cornerArc.Radius = Math.Abs(offsetVal);
+						double param1 = Math.Atan2(previousLine.EndPoint.Y - center.Y, previousLine.EndPoint.X - center.X);
+						double param2 = Math.Atan2(currentLine.StartPoint.Y - center.Y, currentLine.StartPoint.X - center.X);
 						LORDERIAPolyLine temp;
 						// For a negative offset, the arc runs from the end of the previous edge to
 						// the start of this edge. For a positive offset, it is built the other way
@@ -292,16 +292,16 @@ namespace LORDERIA.ObjectLibrary
 						// order.
 						if (offsetVal < 0)
 						{
-							array.StartParam = param1;
-							array.EndParam = param2;
-							temp = ArcToPolyLine(array);
+							cornerArc.StartParam = param1;
+							cornerArc.EndParam = param2;
+							temp = ArcToPolyLine(cornerArc);
 							retPoly.h.AddRange(temp.h);
 						}
 						else
 						{
-							array.StartParam = param2;
-							array.EndParam = param1;
-							temp = ArcToPolyLine(array);
+							cornerArc.StartParam = param2;
+							cornerArc.EndParam = param1;
+							temp = ArcToPolyLine(cornerArc);
 							temp.h.Reverse();
 							retPoly.h.AddRange(temp.h);
 						}
@@ -314,7 +314,7 @@ namespace LORDERIA.ObjectLibrary
 						retPoly.AddVertex(ref Pt);
 					}
 				}
-				line2 = line1;
+				previousLine = currentLine;
 			}
 			return retPoly;
 		}

@@ -297,18 +297,18 @@ namespace LORDERIA.ObjectLibrary
         {
             // Major axis direction. EndMajorPoint is a vector from the centre, not an absolute
             // point.
-            double num = Math.Atan2(ellipArc.EndMajorPoint.Y, ellipArc.EndMajorPoint.X);
-            double num2 = Math.Sqrt((ellipArc.EndMajorPoint.X * ellipArc.EndMajorPoint.X) + (ellipArc.EndMajorPoint.Y * ellipArc.EndMajorPoint.Y));
-            double num3 = ellipArc.RatioMinorMajor * num2;
-            double num4 = ellipArc.CenterPoint.X;
-            double num5 = ellipArc.CenterPoint.Y;
-            double num7 = Math.Cos(num);
-            double num8 = Math.Sin(num);
+            double majorAngle = Math.Atan2(ellipArc.EndMajorPoint.Y, ellipArc.EndMajorPoint.X);
+            double majorRadius = Math.Sqrt((ellipArc.EndMajorPoint.X * ellipArc.EndMajorPoint.X) + (ellipArc.EndMajorPoint.Y * ellipArc.EndMajorPoint.Y));
+            double minorRadius = ellipArc.RatioMinorMajor * majorRadius;
+            double centerX = ellipArc.CenterPoint.X;
+            double centerY = ellipArc.CenterPoint.Y;
+            double cosMajor = Math.Cos(majorAngle);
+            double sinMajor = Math.Sin(majorAngle);
             // Local x over the major semi-axis, giving cos of the parameter.
-            double num9 = ((((x * num7) + (y * num8)) - (num4 * num7)) - (num5 * num8)) / num2;
+            double cosParam = ((((x * cosMajor) + (y * sinMajor)) - (centerX * cosMajor)) - (centerY * sinMajor)) / majorRadius;
             // Local y over the minor semi-axis, giving sin of the parameter.
-            double num10 = ((((num4 * num8) - (num5 * num7)) - (x * num8)) + (y * num7)) / num3;
-            return Math.Atan2(num10, num9);
+            double sinParam = ((((centerX * sinMajor) - (centerY * cosMajor)) - (x * sinMajor)) + (y * cosMajor)) / minorRadius;
+            return Math.Atan2(sinParam, cosParam);
         }
 
         /// <summary>
@@ -396,49 +396,49 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         public static bool ArcArcExtension(LORDERIAEllipse ellipArc1, LORDERIAEllipse ellipArc2, Extreme extremeOffistEty, Extreme extremeOfSecondEty)
         {
-            bool flag = false;
+            bool extended = false;
             ArrayList thetaList = new ArrayList();
             // Sweep is measured counter-clockwise from StartParam, in [0, 2*pi).
-            double num = CalculateSweepAngle(ellipArc1);
+            double sweepAngle = CalculateSweepAngle(ellipArc1);
             double theta = 0.0;
             ArcArcIntersection(ellipArc1, ellipArc2, thetaList);
             if (thetaList.Count > 0)
             {
-                ArrayList list2;
+                ArrayList candidates;
                 if (extremeOffistEty == Extreme.START)
                 {
                     // To extend backwards, each candidate is moved to the last value at or below
                     // StartParam. The largest of these is the nearest point behind the start.
-                    list2 = CreateThetaListLessThanGivenValue(thetaList, ellipArc1.StartParam);
-                    list2.Sort();
-                    theta = (double) list2[list2.Count - 1];
+                    candidates = CreateThetaListLessThanGivenValue(thetaList, ellipArc1.StartParam);
+                    candidates.Sort();
+                    theta = (double) candidates[candidates.Count - 1];
                     ellipArc1.StartParam = theta;
                 }
                 else
                 {
                     // To extend forwards, each candidate is moved to the first value at or after
                     // the current end. The smallest is the nearest point ahead.
-                    list2 = CreateThetaListGreaterThanGivenValue(thetaList, ellipArc1.StartParam + num);
-                    list2.Sort();
-                    theta = (double) list2[0];
+                    candidates = CreateThetaListGreaterThanGivenValue(thetaList, ellipArc1.StartParam + sweepAngle);
+                    candidates.Sort();
+                    theta = (double) candidates[0];
                     ellipArc1.EndParam = theta;
                 }
-                flag = true;
+                extended = true;
             }
-            if (flag)
+            if (extended)
             {
-                LORDERIAPointEx ex = PointOnEllipseOfGivenAngle(theta, ellipArc1);
+                LORDERIAPointEx meetingPoint = PointOnEllipseOfGivenAngle(theta, ellipArc1);
                 // The meeting point is mapped onto the second arc's own parameter, since the two
                 // ellipses are shaped differently.
-                theta = AngleOfPointOnEllipse(ex.X, ex.Y, ellipArc2);
+                theta = AngleOfPointOnEllipse(meetingPoint.X, meetingPoint.Y, ellipArc2);
                 if (extremeOfSecondEty == Extreme.START)
                 {
                     ellipArc2.StartParam = theta;
-                    return flag;
+                    return extended;
                 }
                 ellipArc2.EndParam = theta;
             }
-            return flag;
+            return extended;
         }
 
         /// <summary>
@@ -2121,10 +2121,10 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         public static bool EllipticalArcLineExtension(LORDERIAEllipse ellipArc, LORDERIALine line, Extreme extremeOffistEty, Extreme extremeOfSecondEty)
         {
-            bool flag = false;
+            bool extended = false;
             ArrayList thetaList = new ArrayList();
-            double x = 0.0;
-            double y = 0.0;
+            double jointX = 0.0;
+            double jointY = 0.0;
             LineEllipticArcIntersection(line, ellipArc, thetaList);
             if (thetaList.Count > 0)
             {
@@ -2133,74 +2133,74 @@ namespace LORDERIA.ObjectLibrary
                     // t is measured along the line, 0 at StartPoint and 1 at EndPoint. Extending
                     // the start looks for the largest t <= 0. The value 1.0 marks that none has
                     // been found yet.
-                    double num3 = 1.0;
-                    double num4 = 0.0;
+                    double bestStartT = 1.0;
+                    double candidateStartT = 0.0;
                     for (int i = 0; i < thetaList.Count; i++)
                     {
-                        num4 = (double) thetaList[i];
-                        if (num4 <= 0.0)
+                        candidateStartT = (double) thetaList[i];
+                        if (candidateStartT <= 0.0)
                         {
-                            if (num3 == 1.0)
+                            if (bestStartT == 1.0)
                             {
-                                num3 = num4;
+                                bestStartT = candidateStartT;
                             }
-                            else if (num4 > num3)
+                            else if (candidateStartT > bestStartT)
                             {
-                                num3 = num4;
+                                bestStartT = candidateStartT;
                             }
                         }
                     }
-                    if (num3 != 1.0)
+                    if (bestStartT != 1.0)
                     {
-                        flag = true;
-                        x = (num3 * (line.EndPoint.X - line.StartPoint.X)) + line.StartPoint.X;
-                        y = (num3 * (line.EndPoint.Y - line.StartPoint.Y)) + line.StartPoint.Y;
-                        line.StartPoint.X = x;
-                        line.StartPoint.Y = y;
+                        extended = true;
+                        jointX = (bestStartT * (line.EndPoint.X - line.StartPoint.X)) + line.StartPoint.X;
+                        jointY = (bestStartT * (line.EndPoint.Y - line.StartPoint.Y)) + line.StartPoint.Y;
+                        line.StartPoint.X = jointX;
+                        line.StartPoint.Y = jointY;
                     }
                 }
                 else
                 {
                     // Extending the end looks for the smallest t >= 1. The value -1.0 marks that
                     // none has been found yet.
-                    double num6 = -1.0;
-                    double num7 = 0.0;
+                    double bestEndT = -1.0;
+                    double candidateEndT = 0.0;
                     for (int j = 0; j < thetaList.Count; j++)
                     {
-                        num7 = (double) thetaList[j];
-                        if (num7 >= 1.0)
+                        candidateEndT = (double) thetaList[j];
+                        if (candidateEndT >= 1.0)
                         {
-                            if (num6 == -1.0)
+                            if (bestEndT == -1.0)
                             {
-                                num6 = num7;
+                                bestEndT = candidateEndT;
                             }
-                            else if (num7 < num6)
+                            else if (candidateEndT < bestEndT)
                             {
-                                num6 = num7;
+                                bestEndT = candidateEndT;
                             }
                         }
                     }
-                    if (num6 != -1.0)
+                    if (bestEndT != -1.0)
                     {
-                        flag = true;
-                        x = (num6 * (line.EndPoint.X - line.StartPoint.X)) + line.StartPoint.X;
-                        y = (num6 * (line.EndPoint.Y - line.StartPoint.Y)) + line.StartPoint.Y;
-                        line.EndPoint.X = x;
-                        line.EndPoint.Y = y;
+                        extended = true;
+                        jointX = (bestEndT * (line.EndPoint.X - line.StartPoint.X)) + line.StartPoint.X;
+                        jointY = (bestEndT * (line.EndPoint.Y - line.StartPoint.Y)) + line.StartPoint.Y;
+                        line.EndPoint.X = jointX;
+                        line.EndPoint.Y = jointY;
                     }
                 }
             }
-            if (flag)
+            if (extended)
             {
-                double angle = AngleOfPointOnEllipse(x, y, ellipArc);
+                double angle = AngleOfPointOnEllipse(jointX, jointY, ellipArc);
                 if (extremeOffistEty == Extreme.START)
                 {
                     ellipArc.StartParam = angle;
-                    return flag;
+                    return extended;
                 }
                 ellipArc.EndParam = angle;
             }
-            return flag;
+            return extended;
         }
 
         /// <summary>
@@ -2210,48 +2210,48 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         private static void EllipticalArcLineIntersection(LORDERIAEllipse ellipticalArc, LORDERIALine line, ArrayList thetaList)
         {
-            double num3 = 0.0;
-            double num4 = 0.0;
-            double num5 = 0.0;
-            double num6 = 0.0;
-            double num7 = 0.0;
-            double num8 = 0.0;
-            double num9 = 0.0;
+            double dx = 0.0;
+            double dy = 0.0;
+            double startDx = 0.0;
+            double startDy = 0.0;
+            double quadA = 0.0;
+            double majorRadius = 0.0;
+            double minorRadius = 0.0;
             float tolerance = 0f;
-            LORDERIALine line2 = (LORDERIALine) line.Clone();
-            double num10 = Math.Atan2(ellipticalArc.EndMajorPoint.Y, ellipticalArc.EndMajorPoint.X);
+            LORDERIALine rotatedLine = (LORDERIALine) line.Clone();
+            double majorAngle = Math.Atan2(ellipticalArc.EndMajorPoint.Y, ellipticalArc.EndMajorPoint.X);
             double sweepAngle = CalculateSweepAngle(ellipticalArc);
-            double num13 = (num10 * 180.0) / Math.PI;
-            line2.SetNewAngle(-num13);
+            double majorDegrees = (majorAngle * 180.0) / Math.PI;
+            rotatedLine.SetNewAngle(-majorDegrees);
             LORDERIAEllipse eArc = (LORDERIAEllipse) ellipticalArc.Clone();
-            eArc.SetNewAngle(-num13);
-            num8 = Math.Sqrt((eArc.EndMajorPoint.X * eArc.EndMajorPoint.X) + (eArc.EndMajorPoint.Y * eArc.EndMajorPoint.Y));
-            num9 = eArc.RatioMinorMajor * num8;
-            num3 = line2.EndPoint.X - line2.StartPoint.X;
-            num4 = line2.EndPoint.Y - line2.StartPoint.Y;
-            num5 = line2.StartPoint.X - eArc.CenterPoint.X;
-            num6 = line2.StartPoint.Y - eArc.CenterPoint.Y;
-            num7 = (num9 * num9) * num3 * num3 + (num8 * num8) * num4 * num4;
-            double num11 = ((num9 * num9) * 2.0 * num3 * num5) + ((num8 * num8) * 2.0 * num4 * num6);
-            double num12 = ((num9 * num9) * num5 * num5) + ((num8 * num8) * num6 * num6) - ((num8 * num8) * num9 * num9);
-            double[] realPart = new double[] { num7, num11, num12 };
-            double[] imaginaryPart = new double[2];
-            double[] numArray3 = new double[2];
-            if ((num7 != 0.0) || (num11 != 0.0))
+            eArc.SetNewAngle(-majorDegrees);
+            majorRadius = Math.Sqrt((eArc.EndMajorPoint.X * eArc.EndMajorPoint.X) + (eArc.EndMajorPoint.Y * eArc.EndMajorPoint.Y));
+            minorRadius = eArc.RatioMinorMajor * majorRadius;
+            dx = rotatedLine.EndPoint.X - rotatedLine.StartPoint.X;
+            dy = rotatedLine.EndPoint.Y - rotatedLine.StartPoint.Y;
+            startDx = rotatedLine.StartPoint.X - eArc.CenterPoint.X;
+            startDy = rotatedLine.StartPoint.Y - eArc.CenterPoint.Y;
+            quadA = (minorRadius * minorRadius) * dx * dx + (majorRadius * majorRadius) * dy * dy;
+            double quadB = ((minorRadius * minorRadius) * 2.0 * dx * startDx) + ((majorRadius * majorRadius) * 2.0 * dy * startDy);
+            double quadC = ((minorRadius * minorRadius) * startDx * startDx) + ((majorRadius * majorRadius) * startDy * startDy) - ((majorRadius * majorRadius) * minorRadius * minorRadius);
+            double[] coefficients = new double[] { quadA, quadB, quadC };
+            double[] rootRealParts = new double[2];
+            double[] rootImaginaryParts = new double[2];
+            if ((quadA != 0.0) || (quadB != 0.0))
             {
-                // FindRoot's real parts go into imaginaryPart and its imaginary parts into
-                // numArray3.
-                FindRoot(realPart, 2, out imaginaryPart, out numArray3);
+                // FindRoot's real parts go into rootRealParts and its imaginary parts into
+                // rootImaginaryParts.
+                FindRoot(coefficients, 2, out rootRealParts, out rootImaginaryParts);
                 for (int i = 0; i < 2; i++)
                 {
-                    if (numArray3[i] == 0.0)
+                    if (rootImaginaryParts[i] == 0.0)
                     {
-                        double t = imaginaryPart[i];
+                        double t = rootRealParts[i];
                         if ((t >= 0.0) && (t <= 1.0))
                         {
-                            double num16 = ((t * num3) + num5) / num8;
-                            double num17 = ((t * num4) + num6) / num9;
-                            double theta = Math.Atan2(num17, num16);
+                            double cosTheta = ((t * dx) + startDx) / majorRadius;
+                            double sinTheta = ((t * dy) + startDy) / minorRadius;
+                            double theta = Math.Atan2(sinTheta, cosTheta);
                             if (!AngleOnOrInsideRange(theta, eArc.StartParam, sweepAngle, 1E-06f))
                             {
                                 AddThetaToThetaList(theta, thetaList, eArc.StartParam, sweepAngle, tolerance);
@@ -2773,14 +2773,14 @@ namespace LORDERIA.ObjectLibrary
         {
             LORDERIAPointEx startPt = new LORDERIAPointEx();
             LORDERIAPointEx endPt = new LORDERIAPointEx();
-            bool flag = true;
+            bool isFirst = true;
             foreach (LORDERIALayer layer in docAccess.GetObjectList(EN_ListType.LAYER))
             {
                 foreach (LORDERIAEntity entity in layer.EntityList)
                 {
-                    if (flag)
+                    if (isFirst)
                     {
-                        flag = false;
+                        isFirst = false;
                         lowerLeftPt.X = double.PositiveInfinity;
                         lowerLeftPt.Y = double.PositiveInfinity;
                         upperRightPt.X = double.NegativeInfinity;
@@ -2796,7 +2796,7 @@ namespace LORDERIA.ObjectLibrary
                 }
             }
             // Infinities remain only when no entity gave extents.
-            if (((flag || double.IsPositiveInfinity(lowerLeftPt.X)) || double.IsPositiveInfinity(lowerLeftPt.Y)) || double.IsNegativeInfinity(upperRightPt.X))
+            if (((isFirst || double.IsPositiveInfinity(lowerLeftPt.X)) || double.IsPositiveInfinity(lowerLeftPt.Y)) || double.IsNegativeInfinity(upperRightPt.X))
             {
                 return false;
             }
@@ -2807,12 +2807,12 @@ namespace LORDERIA.ObjectLibrary
         {
             LORDERIAPointEx startPt = new LORDERIAPointEx();
             LORDERIAPointEx endPt = new LORDERIAPointEx();
-            bool flag = true;
+            bool isFirst = true;
             foreach (LORDERIAEntity entity in entityList)
             {
-                if (flag)
+                if (isFirst)
                 {
-                    flag = false;
+                    isFirst = false;
                     lowerLeftPt.X = double.PositiveInfinity;
                     lowerLeftPt.Y = double.PositiveInfinity;
                     upperRightPt.X = double.NegativeInfinity;
@@ -2826,7 +2826,7 @@ namespace LORDERIA.ObjectLibrary
                     upperRightPt.Y = Math.Max(upperRightPt.Y, endPt.Y);
                 }
             }
-            if (((flag || double.IsPositiveInfinity(lowerLeftPt.X)) || double.IsPositiveInfinity(lowerLeftPt.Y)) || double.IsNegativeInfinity(upperRightPt.X))
+            if (((isFirst || double.IsPositiveInfinity(lowerLeftPt.X)) || double.IsPositiveInfinity(lowerLeftPt.Y)) || double.IsNegativeInfinity(upperRightPt.X))
             {
                 return false;
             }
@@ -2840,12 +2840,12 @@ namespace LORDERIA.ObjectLibrary
         {
             LORDERIAPointEx startPt = new LORDERIAPointEx();
             LORDERIAPointEx endPt = new LORDERIAPointEx();
-            bool flag = true;
+            bool isFirst = true;
             foreach (LORDERIAEntity entity in entityList)
             {
-                if (flag)
+                if (isFirst)
                 {
-                    flag = false;
+                    isFirst = false;
                     lowerLeftPt.X = double.PositiveInfinity;
                     lowerLeftPt.Y = double.PositiveInfinity;
                     lowerLeftPt.Z = double.PositiveInfinity;
@@ -2863,7 +2863,7 @@ namespace LORDERIA.ObjectLibrary
                     upperRightPt.Z = Math.Max(upperRightPt.Z, endPt.Z);
                 }
             }
-            if (((flag || double.IsPositiveInfinity(lowerLeftPt.X)) || double.IsPositiveInfinity(lowerLeftPt.Y)) || double.IsNegativeInfinity(upperRightPt.X))
+            if (((isFirst || double.IsPositiveInfinity(lowerLeftPt.X)) || double.IsPositiveInfinity(lowerLeftPt.Y)) || double.IsNegativeInfinity(upperRightPt.X))
             {
                 return false;
             }
@@ -2878,23 +2878,23 @@ namespace LORDERIA.ObjectLibrary
         public static void FindExtreamsOfElipticalArc(LORDERIAEllipse ellipticalArc, LORDERIAPointEx startPt, LORDERIAPointEx endPt)
         {
             double ratioMinorMajor = ellipticalArc.RatioMinorMajor;
-            double x = ellipticalArc.EndMajorPoint.X;
-            double y = ellipticalArc.EndMajorPoint.Y;
-            double num3 = Math.Sqrt((x * x) + (y * y));
-            double num4 = x / num3;
-            double num5 = y / num3;
-            double num6 = Math.Cos(ellipticalArc.StartParam);
-            double num7 = Math.Sin(ellipticalArc.StartParam);
-            double num8 = (num4 * num6) - (num5 * num7);
-            double num9 = (num5 * num6) + (num4 * num7);
-            startPt.X = (ellipticalArc.CenterPoint.X + ((1.0 - ratioMinorMajor) * x * num6)) + (ratioMinorMajor * num3 * num8);
-            startPt.Y = (ellipticalArc.CenterPoint.Y + ((1.0 - ratioMinorMajor) * y * num6)) + (ratioMinorMajor * num3 * num9);
-            num6 = Math.Cos(ellipticalArc.EndParam);
-            num7 = Math.Sin(ellipticalArc.EndParam);
-            num8 = (num4 * num6) - (num5 * num7);
-            num9 = (num5 * num6) + (num4 * num7);
-            endPt.X = (ellipticalArc.CenterPoint.X + ((1.0 - ratioMinorMajor) * x * num6)) + (ratioMinorMajor * num3 * num8);
-            endPt.Y = (ellipticalArc.CenterPoint.Y + ((1.0 - ratioMinorMajor) * y * num6)) + (ratioMinorMajor * num3 * num9);
+            double majorX = ellipticalArc.EndMajorPoint.X;
+            double majorY = ellipticalArc.EndMajorPoint.Y;
+            double majorLength = Math.Sqrt((majorX * majorX) + (majorY * majorY));
+            double majorCos = majorX / majorLength;
+            double majorSin = majorY / majorLength;
+            double cosParam = Math.Cos(ellipticalArc.StartParam);
+            double sinParam = Math.Sin(ellipticalArc.StartParam);
+            double rotatedCos = (majorCos * cosParam) - (majorSin * sinParam);
+            double rotatedSin = (majorSin * cosParam) + (majorCos * sinParam);
+            startPt.X = (ellipticalArc.CenterPoint.X + ((1.0 - ratioMinorMajor) * majorX * cosParam)) + (ratioMinorMajor * majorLength * rotatedCos);
+            startPt.Y = (ellipticalArc.CenterPoint.Y + ((1.0 - ratioMinorMajor) * majorY * cosParam)) + (ratioMinorMajor * majorLength * rotatedSin);
+            cosParam = Math.Cos(ellipticalArc.EndParam);
+            sinParam = Math.Sin(ellipticalArc.EndParam);
+            rotatedCos = (majorCos * cosParam) - (majorSin * sinParam);
+            rotatedSin = (majorSin * cosParam) + (majorCos * sinParam);
+            endPt.X = (ellipticalArc.CenterPoint.X + ((1.0 - ratioMinorMajor) * majorX * cosParam)) + (ratioMinorMajor * majorLength * rotatedCos);
+            endPt.Y = (ellipticalArc.CenterPoint.Y + ((1.0 - ratioMinorMajor) * majorY * cosParam)) + (ratioMinorMajor * majorLength * rotatedSin);
         }
 
         /// <summary>
@@ -3542,51 +3542,51 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         private static void LineEllipticArcIntersection(LORDERIALine line, LORDERIAEllipse ellipticArc, ArrayList tList)
         {
-            LORDERIALine line2 = (LORDERIALine) line.Clone();
-            double num = (Math.Atan2(ellipticArc.EndMajorPoint.Y, ellipticArc.EndMajorPoint.X) * 180.0) / Math.PI;
-            line2.SetNewAngle(-num);
+            LORDERIALine rotatedLine = (LORDERIALine) line.Clone();
+            double majorDegrees = (Math.Atan2(ellipticArc.EndMajorPoint.Y, ellipticArc.EndMajorPoint.X) * 180.0) / Math.PI;
+            rotatedLine.SetNewAngle(-majorDegrees);
             LORDERIAEllipse eArc = (LORDERIAEllipse) ellipticArc.Clone();
-            eArc.SetNewAngle(-num);
-            double num2 = Math.Sqrt((ellipticArc.EndMajorPoint.X * ellipticArc.EndMajorPoint.X) + (ellipticArc.EndMajorPoint.Y * ellipticArc.EndMajorPoint.Y));
-            double num3 = num2 * eArc.RatioMinorMajor;
+            eArc.SetNewAngle(-majorDegrees);
+            double majorRadius = Math.Sqrt((ellipticArc.EndMajorPoint.X * ellipticArc.EndMajorPoint.X) + (ellipticArc.EndMajorPoint.Y * ellipticArc.EndMajorPoint.Y));
+            double minorRadius = majorRadius * eArc.RatioMinorMajor;
             LORDERIAPointEx centerPoint = (LORDERIAPointEx) eArc.CenterPoint.Clone();
-            double num5 = 0.0;
-            double num6 = 0.0;
-            double num7 = 0.0;
-            double num8 = 0.0;
-            double num9 = 0.0;
-            double num10 = 0.0;
-            double num11 = 0.0;
-            double num12 = 0.0;
-            double num13 = 0.0;
-            double num14 = 0.0;
+            double squaredDyTerm = 0.0;
+            double squaredDxTerm = 0.0;
+            double linearDyTerm = 0.0;
+            double linearDxTerm = 0.0;
+            double radiiProductSquared = 0.0;
+            double constantXTerm = 0.0;
+            double constantYTerm = 0.0;
+            double quadA = 0.0;
+            double quadB = 0.0;
+            double quadC = 0.0;
             // Coefficients of a²b²-form: b²(x0+t*dx)² + a²(y0+t*dy)² = a²b² with the centre moved
             // to the origin. They are kept in highest-power-first order.
-            num5 = Math.Pow(num2 * (line2.EndPoint.Y - line2.StartPoint.Y), 2.0);
-            num6 = Math.Pow(num3 * (line2.EndPoint.X - line2.StartPoint.X), 2.0);
-            num7 = ((2.0 * Math.Pow(num2, 2.0)) * (line2.EndPoint.Y - line2.StartPoint.Y)) * (line2.StartPoint.Y - centerPoint.Y);
-            num8 = ((2.0 * Math.Pow(num3, 2.0)) * (line2.EndPoint.X - line2.StartPoint.X)) * (line2.StartPoint.X - centerPoint.X);
-            num9 = Math.Pow(num3, 2.0) * Math.Pow(num2, 2.0);
-            num10 = Math.Pow(num3 * (line2.StartPoint.X - centerPoint.X), 2.0);
-            num11 = Math.Pow(num2 * (line2.StartPoint.Y - centerPoint.Y), 2.0);
-            num12 = num5 + num6;
-            num13 = num7 + num8;
-            num14 = (num10 + num11) - num9;
-            double[] coefficientArray2 = new double[] { num12, num13, num14 };
+            squaredDyTerm = Math.Pow(majorRadius * (rotatedLine.EndPoint.Y - rotatedLine.StartPoint.Y), 2.0);
+            squaredDxTerm = Math.Pow(minorRadius * (rotatedLine.EndPoint.X - rotatedLine.StartPoint.X), 2.0);
+            linearDyTerm = ((2.0 * Math.Pow(majorRadius, 2.0)) * (rotatedLine.EndPoint.Y - rotatedLine.StartPoint.Y)) * (rotatedLine.StartPoint.Y - centerPoint.Y);
+            linearDxTerm = ((2.0 * Math.Pow(minorRadius, 2.0)) * (rotatedLine.EndPoint.X - rotatedLine.StartPoint.X)) * (rotatedLine.StartPoint.X - centerPoint.X);
+            radiiProductSquared = Math.Pow(minorRadius, 2.0) * Math.Pow(majorRadius, 2.0);
+            constantXTerm = Math.Pow(minorRadius * (rotatedLine.StartPoint.X - centerPoint.X), 2.0);
+            constantYTerm = Math.Pow(majorRadius * (rotatedLine.StartPoint.Y - centerPoint.Y), 2.0);
+            quadA = squaredDyTerm + squaredDxTerm;
+            quadB = linearDyTerm + linearDxTerm;
+            quadC = (constantXTerm + constantYTerm) - radiiProductSquared;
+            double[] coefficients = new double[] { quadA, quadB, quadC };
             double[] realPart = new double[2];
             double[] imaginaryPart = new double[2];
             // With no t or t² term there is nothing to solve, and both imaginary parts stay 0 with
             // real parts 0. Then t = 0 is tried.
-            if ((num12 != 0.0) || (num13 != 0.0))
+            if ((quadA != 0.0) || (quadB != 0.0))
             {
-                FindRoot(coefficientArray2, 2, out realPart, out imaginaryPart);
+                FindRoot(coefficients, 2, out realPart, out imaginaryPart);
             }
             for (int i = 0; i < 2; i++)
             {
                 if (imaginaryPart[i] == 0.0)
                 {
                     float root = (float) realPart[i];
-                    UpdateTListOfLineExtendToByArc(tList, line2, eArc, root);
+                    UpdateTListOfLineExtendToByArc(tList, rotatedLine, eArc, root);
                 }
             }
         }
@@ -3606,112 +3606,112 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         private static bool LineLineExtension(LORDERIAPointEx startPt1, LORDERIAPointEx endPt1, LORDERIAPointEx startPt2, LORDERIAPointEx endPt2, Extreme extremeOfFirstEty, Extreme extremeOfSecondEty)
         {
-            bool flag = false;
-            double num = startPt1.X - startPt2.X;
-            double num2 = startPt1.Y - startPt2.Y;
-            double num3 = endPt1.X - startPt1.X;
-            double num4 = endPt1.Y - startPt1.Y;
-            double num5 = endPt2.X - startPt2.X;
-            double num6 = endPt2.Y - startPt2.Y;
-            double num7 = (num5 * num4) - (num3 * num6);
-            if (num7 == 0.0)
+            bool extended = false;
+            double dxStarts = startPt1.X - startPt2.X;
+            double dyStarts = startPt1.Y - startPt2.Y;
+            double dx1 = endPt1.X - startPt1.X;
+            double dy1 = endPt1.Y - startPt1.Y;
+            double dx2 = endPt2.X - startPt2.X;
+            double dy2 = endPt2.Y - startPt2.Y;
+            double determinant = (dx2 * dy1) - (dx1 * dy2);
+            if (determinant == 0.0)
             {
-                return flag;
+                return extended;
             }
-            // num8 is the parameter along line 1 and num9 the one along line 2.
-            double num8 = ((num * num6) - (num2 * num5)) / num7;
-            double num9 = ((num * num4) - (num2 * num3)) / num7;
-            LORDERIAPointEx ex = new LORDERIAPointEx();
+            // param1 is the parameter along line 1 and param2 the one along line 2.
+            double param1 = ((dxStarts * dy2) - (dyStarts * dx2)) / determinant;
+            double param2 = ((dxStarts * dy1) - (dyStarts * dx1)) / determinant;
+            LORDERIAPointEx joint = new LORDERIAPointEx();
             if (extremeOfFirstEty != Extreme.START)
             {
-                if (num8 < 1.0)
+                if (param1 < 1.0)
                 {
-                    return flag;
+                    return extended;
                 }
                 if (extremeOfSecondEty == Extreme.START)
                 {
-                    if (num9 > 0.0)
+                    if (param2 > 0.0)
                     {
-                        return flag;
+                        return extended;
                     }
                     // If line 2 is vertical, its exact X is used so the joined point does not pick
                     // up rounding.
-                    if (num5 == 0.0)
+                    if (dx2 == 0.0)
                     {
-                        ex.X = startPt2.X;
+                        joint.X = startPt2.X;
                     }
                     else
                     {
-                        ex.X = startPt1.X + (num8 * num3);
+                        joint.X = startPt1.X + (param1 * dx1);
                     }
-                    ex.Y = startPt1.Y + (num8 * num4);
-                    endPt1.X = ex.X;
-                    startPt2.X = ex.X;
-                    endPt1.Y = ex.Y;
-                    startPt2.Y = ex.Y;
+                    joint.Y = startPt1.Y + (param1 * dy1);
+                    endPt1.X = joint.X;
+                    startPt2.X = joint.X;
+                    endPt1.Y = joint.Y;
+                    startPt2.Y = joint.Y;
                     return true;
                 }
-                if (num9 < 1.0)
+                if (param2 < 1.0)
                 {
-                    return flag;
+                    return extended;
                 }
-                if (num5 == 0.0)
+                if (dx2 == 0.0)
                 {
-                    ex.X = startPt2.X;
+                    joint.X = startPt2.X;
                 }
                 else
                 {
-                    ex.X = startPt1.X + (num8 * num3);
+                    joint.X = startPt1.X + (param1 * dx1);
                 }
-                ex.Y = startPt1.Y + (num8 * num4);
-                endPt1.X = ex.X;
-                endPt2.X = ex.X;
-                endPt1.Y = ex.Y;
-                endPt2.Y = ex.Y;
+                joint.Y = startPt1.Y + (param1 * dy1);
+                endPt1.X = joint.X;
+                endPt2.X = joint.X;
+                endPt1.Y = joint.Y;
+                endPt2.Y = joint.Y;
                 return true;
             }
-            if (num8 > 0.0)
+            if (param1 > 0.0)
             {
-                return flag;
+                return extended;
             }
             if (extremeOfSecondEty == Extreme.START)
             {
-                if (num9 > 0.0)
+                if (param2 > 0.0)
                 {
-                    return flag;
+                    return extended;
                 }
-                if (num5 == 0.0)
+                if (dx2 == 0.0)
                 {
-                    ex.X = startPt2.X;
+                    joint.X = startPt2.X;
                 }
                 else
                 {
-                    ex.X = startPt1.X + (num8 * num3);
+                    joint.X = startPt1.X + (param1 * dx1);
                 }
-                ex.Y = startPt1.Y + (num8 * num4);
-                startPt1.X = ex.X;
-                startPt2.X = ex.X;
-                startPt1.Y = ex.Y;
-                startPt2.Y = ex.Y;
+                joint.Y = startPt1.Y + (param1 * dy1);
+                startPt1.X = joint.X;
+                startPt2.X = joint.X;
+                startPt1.Y = joint.Y;
+                startPt2.Y = joint.Y;
                 return true;
             }
-            if (num9 < 1.0)
+            if (param2 < 1.0)
             {
-                return flag;
+                return extended;
             }
-            if (num5 == 0.0)
+            if (dx2 == 0.0)
             {
-                ex.X = startPt2.X;
+                joint.X = startPt2.X;
             }
             else
             {
-                ex.X = startPt1.X + (num8 * num3);
+                joint.X = startPt1.X + (param1 * dx1);
             }
-            ex.Y = startPt1.Y + (num8 * num4);
-            startPt1.X = ex.X;
-            startPt1.Y = ex.Y;
-            endPt2.X = ex.X;
-            endPt2.Y = ex.Y;
+            joint.Y = startPt1.Y + (param1 * dy1);
+            startPt1.X = joint.X;
+            startPt1.Y = joint.Y;
+            endPt2.X = joint.X;
+            endPt2.Y = joint.Y;
             return true;
         }
 
@@ -3790,18 +3790,18 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         private static LORDERIAPointEx PointOnEllipseOfGivenAngle(double angle, LORDERIAEllipse ellipArc)
         {
-            double num = Math.Atan2(ellipArc.EndMajorPoint.Y, ellipArc.EndMajorPoint.X);
-            double num2 = Math.Sqrt((ellipArc.EndMajorPoint.X * ellipArc.EndMajorPoint.X) + (ellipArc.EndMajorPoint.Y * ellipArc.EndMajorPoint.Y));
-            double num3 = ellipArc.RatioMinorMajor * num2;
-            double x = ellipArc.CenterPoint.X;
-            double y = ellipArc.CenterPoint.Y;
-            double num6 = Math.Cos(num);
-            double num7 = Math.Sin(num);
-            double num8 = Math.Cos(angle);
-            double num9 = Math.Sin(angle);
-            double num10 = (x + (num2 * num6 * num8)) - (num3 * num7 * num9);
-            double num11 = (y + (num2 * num7 * num8)) + (num3 * num6 * num9);
-            return new LORDERIAPointEx(num10, num11);
+            double majorAngle = Math.Atan2(ellipArc.EndMajorPoint.Y, ellipArc.EndMajorPoint.X);
+            double majorRadius = Math.Sqrt((ellipArc.EndMajorPoint.X * ellipArc.EndMajorPoint.X) + (ellipArc.EndMajorPoint.Y * ellipArc.EndMajorPoint.Y));
+            double minorRadius = ellipArc.RatioMinorMajor * majorRadius;
+            double centerX = ellipArc.CenterPoint.X;
+            double centerY = ellipArc.CenterPoint.Y;
+            double cosMajor = Math.Cos(majorAngle);
+            double sinMajor = Math.Sin(majorAngle);
+            double cosAngle = Math.Cos(angle);
+            double sinAngle = Math.Sin(angle);
+            double pointX = (centerX + (majorRadius * cosMajor * cosAngle)) - (minorRadius * sinMajor * sinAngle);
+            double pointY = (centerY + (majorRadius * sinMajor * cosAngle)) + (minorRadius * cosMajor * sinAngle);
+            return new LORDERIAPointEx(pointX, pointY);
         }
 
         /// <summary>
