@@ -2903,22 +2903,21 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         public static ArrayList FindIsolatedPointList(ArrayList entityList, double Threshold)
         {
-            ArrayList list = new ArrayList();
-            ArrayList list2 = new ArrayList();
+            ArrayList isolatedPoints = new ArrayList();
             GapsTree lineTree = new GapsTree();
             lineTree.threasHold = Threshold;
             GapsTree tree = lineTree;
-            ArrayList list3 = CreateTree(entityList, tree);
+            ArrayList shapesWithoutEnds = CreateTree(entityList, tree);
             ArrayList isolatedEtys = new ArrayList();
-            ArrayList list5 = DrawLines(tree, isolatedEtys);
+            ArrayList pairs = DrawLines(tree, isolatedEtys);
             foreach (NodePoint point in tree.pointList)
             {
                 if (!point.added)
                 {
-                    list.Add(new LORDERIAPointEx(point.X, point.Y));
+                    isolatedPoints.Add(new LORDERIAPointEx(point.X, point.Y));
                 }
             }
-            return list;
+            return isolatedPoints;
         }
 
         /// <summary>
@@ -2939,36 +2938,36 @@ namespace LORDERIA.ObjectLibrary
             else
             {
                 Array.Reverse(coefficientArray);
-                int num = 50;
+                int bufferSize = 50;
                 // A fixed 50x50 buffer, so degree must be at most 50. Only the top-left degree x
                 // degree block is used.
-                double[,] magnitudeArray1 = new double[num, num];
+                double[,] companionMatrix = new double[bufferSize, bufferSize];
                 for (int i = 0; i < degree; i++)
                 {
                     // Companion matrix: the first row is minus each coefficient over the leading
                     // one, with ones on the subdiagonal. After the reverse,
                     // coefficientArray[degree] is the leading coefficient, so it must not be zero.
-                    magnitudeArray1[0, i] = (-1.0 * coefficientArray[(degree - i) - 1]) / coefficientArray[degree];
+                    companionMatrix[0, i] = (-1.0 * coefficientArray[(degree - i) - 1]) / coefficientArray[degree];
                     for (int j = 1; j < degree; j++)
                     {
-                        magnitudeArray1[j, i] = 0.0;
+                        companionMatrix[j, i] = 0.0;
                     }
                     if (i != (degree - 1))
                     {
-                        magnitudeArray1[i + 1, i] = 1.0;
+                        companionMatrix[i + 1, i] = 1.0;
                     }
                 }
-                BalancedMatrix(magnitudeArray1, degree);
-                FindEigenValues(magnitudeArray1, degree, realPart, imaginaryPart);
+                BalancedMatrix(companionMatrix, degree);
+                FindEigenValues(companionMatrix, degree, realPart, imaginaryPart);
                 // Insertion sort that moves real and imaginary parts together.
                 for (int k = 1; k < degree; k++)
                 {
-                    double num4 = realPart[k];
-                    double num5 = imaginaryPart[k];
+                    double realValue = realPart[k];
+                    double imaginaryValue = imaginaryPart[k];
                     int m = k - 1;
                     while (m >= 0)
                     {
-                        if (realPart[m] <= num4)
+                        if (realPart[m] <= realValue)
                         {
                             break;
                         }
@@ -2976,8 +2975,8 @@ namespace LORDERIA.ObjectLibrary
                         imaginaryPart[m + 1] = imaginaryPart[m];
                         m--;
                     }
-                    realPart[m + 1] = num4;
-                    imaginaryPart[m + 1] = num5;
+                    realPart[m + 1] = realValue;
+                    imaginaryPart[m + 1] = imaginaryValue;
                 }
             }
         }
@@ -2993,24 +2992,24 @@ namespace LORDERIA.ObjectLibrary
             imaginaryPart = new double[degree];
             if (degree == 2)
             {
-                double num = coefficientArray[0];
-                double num2 = coefficientArray[1];
-                double num3 = coefficientArray[2];
-                double num4 = (num2 * num2) - ((4.0 * num) * num3);
-                if (num4 > 0.0)
+                double a = coefficientArray[0];
+                double b = coefficientArray[1];
+                double c = coefficientArray[2];
+                double discriminant = (b * b) - ((4.0 * a) * c);
+                if (discriminant > 0.0)
                 {
-                    realPart[0] = (-num2 + Math.Sqrt(num4)) / (2.0 * num);
-                    realPart[1] = (-num2 - Math.Sqrt(num4)) / (2.0 * num);
+                    realPart[0] = (-b + Math.Sqrt(discriminant)) / (2.0 * a);
+                    realPart[1] = (-b - Math.Sqrt(discriminant)) / (2.0 * a);
                     imaginaryPart[0] = 0.0;
                     imaginaryPart[1] = 0.0;
                 }
                 else
                 {
-                    num4 = -num4;
-                    realPart[0] = (-1.0 * num2) / (2.0 * num);
-                    realPart[1] = (-1.0 * num2) / (2.0 * num);
-                    imaginaryPart[0] = Math.Sqrt(num4) / (2.0 * num);
-                    imaginaryPart[1] = (-1.0 * Math.Sqrt(num4)) / (2.0 * num);
+                    discriminant = -discriminant;
+                    realPart[0] = (-1.0 * b) / (2.0 * a);
+                    realPart[1] = (-1.0 * b) / (2.0 * a);
+                    imaginaryPart[0] = Math.Sqrt(discriminant) / (2.0 * a);
+                    imaginaryPart[1] = (-1.0 * Math.Sqrt(discriminant)) / (2.0 * a);
                 }
             }
         }
@@ -3918,28 +3917,28 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         private static bool ProcessWithLine(LORDERIAPointEx startPt, LORDERIAPointEx endPt, LORDERIAPointEx root, double newAngle, Extreme extremeOfFirstEty, Extreme extremeOfSecondEty, LORDERIAArc secondArc)
         {
-            bool flag = false;
-            double num = (root.X - startPt.X) / (root.X - endPt.X);
-            double num2 = (root.X - startPt.X) / (endPt.X - startPt.X);
+            bool extended = false;
+            double rootToStartOverRootToEnd = (root.X - startPt.X) / (root.X - endPt.X);
+            double rootAlongLine = (root.X - startPt.X) / (endPt.X - startPt.X);
             if (extremeOfFirstEty == Extreme.START)
             {
-                if ((num >= 0.0) && (num2 <= 0.0))
+                if ((rootToStartOverRootToEnd >= 0.0) && (rootAlongLine <= 0.0))
                 {
-                    flag = true;
+                    extended = true;
                     startPt.X = root.X;
                     startPt.Y = root.Y;
                     if (extremeOfSecondEty == Extreme.START)
                     {
                         secondArc.StartParam = newAngle;
-                        return flag;
+                        return extended;
                     }
                     secondArc.EndParam = newAngle;
                 }
-                return flag;
+                return extended;
             }
-            if ((num >= 0.0) && (num2 >= 0.0))
+            if ((rootToStartOverRootToEnd >= 0.0) && (rootAlongLine >= 0.0))
             {
-                flag = true;
+                extended = true;
                 endPt.X = root.X;
                 endPt.Y = root.Y;
                 if (extremeOfSecondEty == Extreme.START)
@@ -3947,19 +3946,19 @@ namespace LORDERIA.ObjectLibrary
                     if (secondArc.Direction == EN_EllipseDirection.CCW)
                     {
                         secondArc.StartParam = newAngle;
-                        return flag;
+                        return extended;
                     }
                     secondArc.EndParam = newAngle;
-                    return flag;
+                    return extended;
                 }
                 if (secondArc.Direction == EN_EllipseDirection.CCW)
                 {
                     secondArc.EndParam = newAngle;
-                    return flag;
+                    return extended;
                 }
                 secondArc.StartParam = newAngle;
             }
-            return flag;
+            return extended;
         }
 
         /// <summary>
@@ -4384,13 +4383,13 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         public static void Rotate(double angle, LORDERIAPointEx point, LORDERIAPointEx refPoint)
         {
-            double num = Math.Cos(angle);
-            double num2 = Math.Sin(angle);
-            double x = point.X;
-            double y = point.Y;
-            point.X = (((x * num) - (y * num2)) + (refPoint.X * (1.0 - num))) + (refPoint.Y * num2);
-            point.Y = (y * num) + (x * num2);
-            point.Y += (refPoint.Y * (1.0 - num)) - (refPoint.X * num2);
+            double cos = Math.Cos(angle);
+            double sin = Math.Sin(angle);
+            double oldX = point.X;
+            double oldY = point.Y;
+            point.X = (((oldX * cos) - (oldY * sin)) + (refPoint.X * (1.0 - cos))) + (refPoint.Y * sin);
+            point.Y = (oldY * cos) + (oldX * sin);
+            point.Y += (refPoint.Y * (1.0 - cos)) - (refPoint.X * sin);
         }
 
         /// <summary>
@@ -4400,43 +4399,43 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         public static void ScaleRelativeToCenterOfDrawing(ArrayList entityList, double scaleX, double scaleY)
         {
-            LORDERIAPointEx ex = new LORDERIAPointEx();
-            LORDERIAPointEx ex2 = new LORDERIAPointEx();
+            LORDERIAPointEx lowerLeft = new LORDERIAPointEx();
+            LORDERIAPointEx upperRight = new LORDERIAPointEx();
             LORDERIAPointEx startPt = new LORDERIAPointEx();
             LORDERIAPointEx endPt = new LORDERIAPointEx();
-            LORDERIAPointEx ex5 = new LORDERIAPointEx();
-            bool flag = true;
+            LORDERIAPointEx center = new LORDERIAPointEx();
+            bool isFirst = true;
             foreach (LORDERIAEntity entity in entityList)
             {
-                if (flag)
+                if (isFirst)
                 {
-                    flag = false;
-                    ex.X = double.PositiveInfinity;
-                    ex.Y = double.PositiveInfinity;
-                    ex2.X = double.NegativeInfinity;
-                    ex2.Y = double.NegativeInfinity;
+                    isFirst = false;
+                    lowerLeft.X = double.PositiveInfinity;
+                    lowerLeft.Y = double.PositiveInfinity;
+                    upperRight.X = double.NegativeInfinity;
+                    upperRight.Y = double.NegativeInfinity;
                 }
                 if (entity.FindExtents(startPt, endPt))
                 {
-                    ex.X = Math.Min(ex.X, startPt.X);
-                    ex.Y = Math.Min(ex.Y, startPt.Y);
-                    ex2.X = Math.Max(ex2.X, endPt.X);
-                    ex2.Y = Math.Max(ex2.Y, endPt.Y);
+                    lowerLeft.X = Math.Min(lowerLeft.X, startPt.X);
+                    lowerLeft.Y = Math.Min(lowerLeft.Y, startPt.Y);
+                    upperRight.X = Math.Max(upperRight.X, endPt.X);
+                    upperRight.Y = Math.Max(upperRight.Y, endPt.Y);
                 }
             }
-            ex5.X = (ex.X + ex2.X) / 2.0;
-            ex5.Y = (ex.Y + ex2.Y) / 2.0;
-            LORDERIAPointEx ex6 = new LORDERIAPointEx();
-            ex6.X = 0.0;
-            ex6.Y = 0.0;
-            LORDERIAPointEx newScalPt = ex6;
+            center.X = (lowerLeft.X + upperRight.X) / 2.0;
+            center.Y = (lowerLeft.Y + upperRight.Y) / 2.0;
+            LORDERIAPointEx origin = new LORDERIAPointEx();
+            origin.X = 0.0;
+            origin.Y = 0.0;
+            LORDERIAPointEx newScalPt = origin;
             double newScalFacX = scaleX;
             double newScalFacY = scaleY;
-            foreach (LORDERIAEntity entity2 in entityList)
+            foreach (LORDERIAEntity scaledEntity in entityList)
             {
-                entity2.SetNewPos(ex5, newScalPt);
-                entity2.SetNewScaleFac(newScalFacX, newScalFacY);
-                entity2.SetNewPos(newScalPt, ex5);
+                scaledEntity.SetNewPos(center, newScalPt);
+                scaledEntity.SetNewScaleFac(newScalFacX, newScalFacY);
+                scaledEntity.SetNewPos(newScalPt, center);
             }
         }
 
@@ -4596,15 +4595,15 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         private static void UpdateTListOfLineExtendToByArc(ArrayList tList, LORDERIALine extendLine, LORDERIAEllipse boundaryArc, double t)
         {
-            double num = Math.Sqrt((boundaryArc.EndMajorPoint.X * boundaryArc.EndMajorPoint.X) + (boundaryArc.EndMajorPoint.Y * boundaryArc.EndMajorPoint.Y));
-            double num2 = boundaryArc.RatioMinorMajor * num;
+            double majorRadius = Math.Sqrt((boundaryArc.EndMajorPoint.X * boundaryArc.EndMajorPoint.X) + (boundaryArc.EndMajorPoint.Y * boundaryArc.EndMajorPoint.Y));
+            double minorRadius = boundaryArc.RatioMinorMajor * majorRadius;
             LORDERIAPointEx centerPoint = boundaryArc.CenterPoint;
-            double num5 = 0.0;
-            double num6 = 0.0;
-            double num7 = CalculateSweepAngle(boundaryArc);
-            num5 = ((t * (extendLine.EndPoint.X - extendLine.StartPoint.X)) + (extendLine.StartPoint.X - centerPoint.X)) / num;
-            num6 = ((t * (extendLine.EndPoint.Y - extendLine.StartPoint.Y)) + (extendLine.StartPoint.Y - centerPoint.Y)) / num2;
-            if (!AngleOnOrInsideRange(Math.Atan2(num6, num5), boundaryArc.StartParam, num7, 1E-06f))
+            double cosParam = 0.0;
+            double sinParam = 0.0;
+            double sweepAngle = CalculateSweepAngle(boundaryArc);
+            cosParam = ((t * (extendLine.EndPoint.X - extendLine.StartPoint.X)) + (extendLine.StartPoint.X - centerPoint.X)) / majorRadius;
+            sinParam = ((t * (extendLine.EndPoint.Y - extendLine.StartPoint.Y)) + (extendLine.StartPoint.Y - centerPoint.Y)) / minorRadius;
+            if (!AngleOnOrInsideRange(Math.Atan2(sinParam, cosParam), boundaryArc.StartParam, sweepAngle, 1E-06f))
             {
                 AddtToTList(t, tList);
             }
