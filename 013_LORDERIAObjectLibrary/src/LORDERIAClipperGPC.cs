@@ -260,7 +260,7 @@ namespace LORDERIA.ObjectLibrary
                 }
                 gpc_contour = (IntPtr)((long)gpc_contour + System.Runtime.InteropServices.Marshal.SizeOf(gpc_contour_vertivces));
                 // Flag 1 is set on every polyline produced here.
-                polyLine.Flag = 1;
+                polyLine.Flag = (int)EN_PolyLineFlag.CLOSED;
                 output[i] = polyLine;
             }
             return output;

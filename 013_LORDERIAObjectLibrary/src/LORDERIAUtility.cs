@@ -1514,7 +1514,7 @@ namespace LORDERIA.ObjectLibrary
                     // 1). CreateTree then treats it as having no free ends.
                     if ((((LORDERIAVertex) verticesAray[0]).Vertex.X == ((LORDERIAVertex) verticesAray[verticesAray.Count - 1]).Vertex.X) && (((LORDERIAVertex) verticesAray[0]).Vertex.Y == ((LORDERIAVertex) verticesAray[verticesAray.Count - 1]).Vertex.Y))
                     {
-                        ((LORDERIAPolyLine) entity).Flag = 1;
+                        ((LORDERIAPolyLine) entity).Flag = (int) EN_PolyLineFlag.CLOSED;
                     }
                 }
             }
@@ -1807,7 +1807,7 @@ namespace LORDERIA.ObjectLibrary
                         LORDERIAPolyLine polyline = (LORDERIAPolyLine) entity;
                         // Flag 0 means the polyline is open. Closed ones fall through to the
                         // returned shapesWithoutEnds.
-                        if (polyline.Flag == 0)
+                        if (polyline.Flag == (int) EN_PolyLineFlag.OPEN)
                         {
                             hasEnds = true;
                             ArrayList verticesAray = polyline.VerticesAray;

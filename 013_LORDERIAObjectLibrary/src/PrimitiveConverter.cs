@@ -338,7 +338,7 @@ namespace LORDERIA.ObjectLibrary
             // elliptical arc stays open.
             if (entity.EntityType == EN_EntityType.ELLIPSE)
             {
-                poly.Flag = 1;
+                poly.Flag = (int) EN_PolyLineFlag.CLOSED;
             }
             this.newEntityList.Add(poly);
         }
@@ -707,7 +707,7 @@ namespace LORDERIA.ObjectLibrary
                 Vertex = (LORDERIAPointEx) solid.ThirdCorner.Clone()
             };
             pl.AddVertex(ref v);
-            pl.Flag = 1;
+            pl.Flag = (int) EN_PolyLineFlag.CLOSED;
             this.newEntityList.Add(pl);
         }
 
@@ -749,7 +749,7 @@ namespace LORDERIA.ObjectLibrary
                 Vertex = (LORDERIAPointEx) trace.ThirdCorner.Clone()
             };
             pl.AddVertex(ref v);
-            pl.Flag = 1;
+            pl.Flag = (int) EN_PolyLineFlag.CLOSED;
             this.newEntityList.Add(pl);
         }
 
