@@ -868,7 +868,7 @@ namespace LORDERIA.ObjectLibrary
             LORDERIAArc arc = new LORDERIAArc();
             // Direction is judged from vectors relative to the centre: the start is minus the
             // centre offset, the end is the end offset minus the centre offset.
-            int num = ArcDirection(-relativeCenterX, -relativeCenterY, relativeEndX - relativeCenterX, relativeEndY - relativeCenterY);
+            int direction = ArcDirection(-relativeCenterX, -relativeCenterY, relativeEndX - relativeCenterX, relativeEndY - relativeCenterY);
             arc.CenterPoint = new LORDERIAPointEx(currentX + relativeCenterX, currentY + relativeCenterY);
             // Radius is taken from the start side only. An end point off the circle is not
             // corrected.
@@ -878,40 +878,40 @@ namespace LORDERIA.ObjectLibrary
             arc.RatioMinorMajor = 1.0;
             // Results other than 1 or 2 leave StartParam and EndParam at whatever the new arc
             // starts with.
-            switch (num)
+            switch (direction)
             {
                 case 1:
                 {
                     arc.StartParam = (float) Math.Atan2(-relativeCenterY, -relativeCenterX);
-                    float num2 = (float) Math.Atan2(relativeEndY - relativeCenterY, relativeEndX - relativeCenterX);
+                    float clockwiseEnd = (float) Math.Atan2(relativeEndY - relativeCenterY, relativeEndX - relativeCenterX);
                     // Case 1: EndParam is moved to the last value not above StartParam, so it runs
                     // clockwise with a span in (-2*pi, 0].
-                    while (num2 < arc.StartParam)
+                    while (clockwiseEnd < arc.StartParam)
                     {
-                        num2 += 6.283185f;
+                        clockwiseEnd += 6.283185f;
                     }
-                    while (num2 > arc.StartParam)
+                    while (clockwiseEnd > arc.StartParam)
                     {
-                        num2 -= 6.283185f;
+                        clockwiseEnd -= 6.283185f;
                     }
-                    arc.EndParam = num2;
+                    arc.EndParam = clockwiseEnd;
                     break;
                 }
                 case 2:
                 {
                     arc.StartParam = (float) Math.Atan2(-relativeCenterY, -relativeCenterX);
-                    float num3 = (float) Math.Atan2(relativeEndY - relativeCenterY, relativeEndX - relativeCenterX);
+                    float counterClockwiseEnd = (float) Math.Atan2(relativeEndY - relativeCenterY, relativeEndX - relativeCenterX);
                     // Case 2: EndParam is moved to the first value not below StartParam, a span in
                     // [0, 2*pi).
-                    while (num3 > arc.StartParam)
+                    while (counterClockwiseEnd > arc.StartParam)
                     {
-                        num3 -= 6.283185f;
+                        counterClockwiseEnd -= 6.283185f;
                     }
-                    while (num3 < arc.StartParam)
+                    while (counterClockwiseEnd < arc.StartParam)
                     {
-                        num3 += 6.283185f;
+                        counterClockwiseEnd += 6.283185f;
                     }
-                    arc.EndParam = num3;
+                    arc.EndParam = counterClockwiseEnd;
                     break;
                 }
             }
@@ -1469,44 +1469,44 @@ namespace LORDERIA.ObjectLibrary
         {
             float x = 0f;
             float y = 0f;
-            ArrayList list = new ArrayList();
-            LORDERIAPolyLine item = null;
+            ArrayList shapes = new ArrayList();
+            LORDERIAPolyLine polyline = null;
             for (int i = 0; i < cbnData.Length; i += 3)
             {
                 if (cbnData[i] == 41.0)
                 {
                     // The first draw of a run puts the current pen position in as the polyline's
                     // first vertex.
-                    if (item == null)
+                    if (polyline == null)
                     {
-                        item = new LORDERIAPolyLine();
-                        list.Add(item);
-                        item.VerticesAray.Add(new LORDERIAVertex((double) x, (double) y));
+                        polyline = new LORDERIAPolyLine();
+                        shapes.Add(polyline);
+                        polyline.VerticesAray.Add(new LORDERIAVertex((double) x, (double) y));
                     }
                     x += cbnData[i + 1];
                     y += cbnData[i + 2];
-                    item.VerticesAray.Add(new LORDERIAVertex((double) x, (double) y));
+                    polyline.VerticesAray.Add(new LORDERIAVertex((double) x, (double) y));
                 }
                 else if (cbnData[i] == 40.0)
                 {
-                    item = null;
+                    polyline = null;
                     x += cbnData[i + 1];
                     y += cbnData[i + 2];
                 }
                 else if (cbnData[i] == 42.0)
                 {
-                    item = null;
+                    polyline = null;
                     LORDERIAArc arc = ArcFromCbn(x, y, cbnData[i + 1], cbnData[i + 2], cbnData[i + 3], cbnData[i + 4]);
                     x += cbnData[i + 1];
                     y += cbnData[i + 2];
-                    list.Add(arc);
+                    shapes.Add(arc);
                     // An arc record is five floats, so two are skipped on top of the loop's three.
                     i += 2;
                 }
             }
-            for (int j = 0; j < list.Count; j++)
+            for (int j = 0; j < shapes.Count; j++)
             {
-                LORDERIAEntity entity = (LORDERIAEntity) list[j];
+                LORDERIAEntity entity = (LORDERIAEntity) shapes[j];
                 if (entity.EntityType == EN_EntityType.POLYLINE)
                 {
                     ArrayList verticesAray = ((LORDERIAPolyLine) entity).VerticesAray;
@@ -1518,7 +1518,7 @@ namespace LORDERIA.ObjectLibrary
                     }
                 }
             }
-            return list;
+            return shapes;
         }
 
         /// <summary>
@@ -3983,66 +3983,66 @@ namespace LORDERIA.ObjectLibrary
         private static LORDERIAArc ReadEntityArc(string[] logoData, LORDERIAPointEx pointLast)
         {
             LORDERIAArc arc = new LORDERIAArc();
-            float num = Convert.ToSingle(logoData[1], CultureInfo.CurrentCulture);
-            float num2 = Convert.ToSingle(logoData[2], CultureInfo.CurrentCulture);
-            float num3 = Convert.ToSingle(logoData[3], CultureInfo.CurrentCulture);
-            float num4 = Convert.ToSingle(logoData[4], CultureInfo.CurrentCulture);
-            LORDERIAPointEx ptCenter = new LORDERIAPointEx(pointLast.X + num3, pointLast.Y + num4);
-            double num5 = 0.0;
-            double num6 = 0.0;
+            float endDx = Convert.ToSingle(logoData[1], CultureInfo.CurrentCulture);
+            float endDy = Convert.ToSingle(logoData[2], CultureInfo.CurrentCulture);
+            float centerDx = Convert.ToSingle(logoData[3], CultureInfo.CurrentCulture);
+            float centerDy = Convert.ToSingle(logoData[4], CultureInfo.CurrentCulture);
+            LORDERIAPointEx ptCenter = new LORDERIAPointEx(pointLast.X + centerDx, pointLast.Y + centerDy);
+            double endParam = 0.0;
+            double startParam = 0.0;
             arc.CenterPoint = ptCenter;
-            arc.Radius = (float) Math.Sqrt(Math.Pow((double) num3, 2.0) + Math.Pow((double) num4, 2.0));
+            arc.Radius = (float) Math.Sqrt(Math.Pow((double) centerDx, 2.0) + Math.Pow((double) centerDy, 2.0));
             arc.EndMajorPoint.X = arc.Radius;
             arc.EndMajorPoint.Y = 0.0;
             arc.RatioMinorMajor = 1.0;
-            switch (ArcDirection(-1.0 * num3, -1.0 * num4, num - num3, num2 - num4))
+            switch (ArcDirection(-1.0 * centerDx, -1.0 * centerDy, endDx - centerDx, endDy - centerDy))
             {
                 case -1:
                     return null;
 
                 case 1:
-                    num6 = Math.Atan2((double) (-1f * num4), (double) (-1f * num3));
+                    startParam = Math.Atan2((double) (-1f * centerDy), (double) (-1f * centerDx));
                     // The start angle is moved into [0, 2*pi) before the end is placed against it.
-                    while (num6 < 0.0)
+                    while (startParam < 0.0)
                     {
-                        num6 += 6.2831853071795862;
+                        startParam += 6.2831853071795862;
                     }
-                    num5 = Math.Atan2((double) (num2 - num4), (double) (num - num3));
+                    endParam = Math.Atan2((double) (endDy - centerDy), (double) (endDx - centerDx));
                     // Clockwise case: the end is put at the last value not above the start.
-                    while (num6 > num5)
+                    while (startParam > endParam)
                     {
-                        num5 += 6.2831853071795862;
+                        endParam += 6.2831853071795862;
                     }
-                    while (num6 < num5)
+                    while (startParam < endParam)
                     {
-                        num5 -= 6.2831853071795862;
+                        endParam -= 6.2831853071795862;
                     }
-                    arc.StartParam = (float) num6;
-                    arc.EndParam = num5;
+                    arc.StartParam = (float) startParam;
+                    arc.EndParam = endParam;
                     break;
 
                 case 2:
-                    num6 = Math.Atan2((double) (-1f * num4), (double) (-1f * num3));
-                    while (num6 < 0.0)
+                    startParam = Math.Atan2((double) (-1f * centerDy), (double) (-1f * centerDx));
+                    while (startParam < 0.0)
                     {
-                        num6 += 6.2831853071795862;
+                        startParam += 6.2831853071795862;
                     }
-                    num5 = Math.Atan2((double) (num2 - num4), (double) (num - num3));
+                    endParam = Math.Atan2((double) (endDy - centerDy), (double) (endDx - centerDx));
                     // Counter-clockwise case: the end is put at the first value not below the
                     // start.
-                    while (num5 < num6)
+                    while (endParam < startParam)
                     {
-                        num5 += 6.2831853071795862;
+                        endParam += 6.2831853071795862;
                     }
-                    arc.StartParam = (float) num6;
-                    arc.EndParam = (float) num5;
+                    arc.StartParam = (float) startParam;
+                    arc.EndParam = (float) endParam;
                     break;
 
                 case 3:
                     return null;
             }
-            pointLast.X += num;
-            pointLast.Y += num2;
+            pointLast.X += endDx;
+            pointLast.Y += endDy;
             return arc;
         }
 
@@ -4102,33 +4102,33 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         private static bool ReadLogoFile(StreamReader reader, out float[] cbnData, float[] boundary)
         {
-            LORDERIAPointEx ex = new LORDERIAPointEx();
-            LORDERIAPointEx ex2 = new LORDERIAPointEx();
-            ex.X = double.PositiveInfinity;
-            ex.Y = double.PositiveInfinity;
-            ex2.X = double.NegativeInfinity;
-            ex2.Y = double.NegativeInfinity;
-            string[] strArray = new string[] { string.Empty, string.Empty, string.Empty, string.Empty, string.Empty };
+            LORDERIAPointEx minPoint = new LORDERIAPointEx();
+            LORDERIAPointEx maxPoint = new LORDERIAPointEx();
+            minPoint.X = double.PositiveInfinity;
+            minPoint.Y = double.PositiveInfinity;
+            maxPoint.X = double.NegativeInfinity;
+            maxPoint.Y = double.NegativeInfinity;
+            string[] logoData = new string[] { string.Empty, string.Empty, string.Empty, string.Empty, string.Empty };
             string seg = null;
             LORDERIAPointEx pointLast = new LORDERIAPointEx();
-            ArrayList list = new ArrayList();
+            ArrayList records = new ArrayList();
             while ((seg = ReadLineFromLogo(reader)) != null)
             {
-                GetLogoData(seg, strArray);
-                switch (strArray[0].ToUpper(CultureInfo.CurrentCulture))
+                GetLogoData(seg, logoData);
+                switch (logoData[0].ToUpper(CultureInfo.CurrentCulture))
                 {
                     case "MOV":
                     case "MOVE":
                     {
-                        list.Add(40f);
-                        float num = Convert.ToSingle(strArray[1], CultureInfo.CurrentCulture);
-                        float num2 = Convert.ToSingle(strArray[2], CultureInfo.CurrentCulture);
-                        list.Add(num);
-                        list.Add(num2);
+                        records.Add(40f);
+                        float moveDx = Convert.ToSingle(logoData[1], CultureInfo.CurrentCulture);
+                        float moveDy = Convert.ToSingle(logoData[2], CultureInfo.CurrentCulture);
+                        records.Add(moveDx);
+                        records.Add(moveDy);
                         // The pen is moved so later draws measure the boundary from the right
                         // place. Arcs do not move it in this reader.
-                        pointLast.X += num;
-                        pointLast.Y += num2;
+                        pointLast.X += moveDx;
+                        pointLast.Y += moveDy;
                         continue;
                     }
                     case "DW":
@@ -4138,15 +4138,15 @@ namespace LORDERIA.ObjectLibrary
                     case "A":
                     case "ARC":
                     {
-                        list.Add(42f);
-                        float num3 = Convert.ToSingle(strArray[1], CultureInfo.CurrentCulture);
-                        float num4 = Convert.ToSingle(strArray[2], CultureInfo.CurrentCulture);
-                        float num5 = Convert.ToSingle(strArray[3], CultureInfo.CurrentCulture);
-                        float num6 = Convert.ToSingle(strArray[4], CultureInfo.CurrentCulture);
-                        list.Add(num3);
-                        list.Add(num4);
-                        list.Add(num5);
-                        list.Add(num6);
+                        records.Add(42f);
+                        float arcEndDx = Convert.ToSingle(logoData[1], CultureInfo.CurrentCulture);
+                        float arcEndDy = Convert.ToSingle(logoData[2], CultureInfo.CurrentCulture);
+                        float arcCenterDx = Convert.ToSingle(logoData[3], CultureInfo.CurrentCulture);
+                        float arcCenterDy = Convert.ToSingle(logoData[4], CultureInfo.CurrentCulture);
+                        records.Add(arcEndDx);
+                        records.Add(arcEndDy);
+                        records.Add(arcCenterDx);
+                        records.Add(arcCenterDy);
                         continue;
                     }
                     default:
@@ -4155,25 +4155,25 @@ namespace LORDERIA.ObjectLibrary
                     }
                 }
                 // The start and end of each draw are both added to the boundary.
-                SetMaxMin(pointLast, ex, ex2);
-                list.Add(41f);
-                float num7 = Convert.ToSingle(strArray[1], CultureInfo.CurrentCulture);
-                float num8 = Convert.ToSingle(strArray[2], CultureInfo.CurrentCulture);
-                list.Add(num7);
-                list.Add(num8);
-                pointLast.X += num7;
-                pointLast.Y += num8;
-                SetMaxMin(pointLast, ex, ex2);
+                SetMaxMin(pointLast, minPoint, maxPoint);
+                records.Add(41f);
+                float drawDx = Convert.ToSingle(logoData[1], CultureInfo.CurrentCulture);
+                float drawDy = Convert.ToSingle(logoData[2], CultureInfo.CurrentCulture);
+                records.Add(drawDx);
+                records.Add(drawDy);
+                pointLast.X += drawDx;
+                pointLast.Y += drawDy;
+                SetMaxMin(pointLast, minPoint, maxPoint);
             }
-            cbnData = new float[list.Count];
-            for (int i = 0; i < list.Count; i++)
+            cbnData = new float[records.Count];
+            for (int i = 0; i < records.Count; i++)
             {
-                cbnData[i] = (float) list[i];
+                cbnData[i] = (float) records[i];
             }
-            boundary[0] = (float) ex.X;
-            boundary[1] = (float) ex.Y;
-            boundary[2] = (float) ex2.X;
-            boundary[3] = (float) ex2.Y;
+            boundary[0] = (float) minPoint.X;
+            boundary[1] = (float) minPoint.Y;
+            boundary[2] = (float) maxPoint.X;
+            boundary[3] = (float) maxPoint.Y;
             return true;
         }
 
@@ -4184,7 +4184,7 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         public static bool ReadLogoFile(string fileName, out float[] cbnData, float[] boundary)
         {
-            bool flag = false;
+            bool result = false;
             StreamReader reader = null;
             try
             {
@@ -4192,10 +4192,10 @@ namespace LORDERIA.ObjectLibrary
                 {
                     reader = new StreamReader(fileName);
                     CultureInfo currentCulture = CultureInfo.CurrentCulture;
-                    CultureInfo culture2 = new CultureInfo("en-US");
+                    CultureInfo usCulture = new CultureInfo("en-US");
                     // Numbers are read with en-US rules, so '.' is the decimal separator whatever
                     // the user's settings. The earlier culture is put back after reading.
-                    Thread.CurrentThread.CurrentCulture = culture2;
+                    Thread.CurrentThread.CurrentCulture = usCulture;
                     ReadLogoFile(reader, out cbnData, boundary);
                     Thread.CurrentThread.CurrentCulture = currentCulture;
                     return true;
@@ -4205,7 +4205,7 @@ namespace LORDERIA.ObjectLibrary
             catch (IOException)
             {
                 cbnData = new float[0];
-                flag = false;
+                result = false;
             }
             finally
             {
@@ -4214,7 +4214,7 @@ namespace LORDERIA.ObjectLibrary
                     reader.Close();
                 }
             }
-            return flag;
+            return result;
         }
 
         /// <summary>
