@@ -748,61 +748,61 @@ namespace LORDERIA.ObjectLibrary
             // The points are in opposite quadrants. Signs are worked out to spot when they share
             // an axis side, in which case the sense is ambiguous.
             int q = 5;
-            int num2 = q;
-            int num3 = q;
-            int num4 = q;
-            int num5 = q;
+            int signYEnd = q;
+            int signXEnd = q;
+            int signYStart = q;
+            int signXStart = q;
             if (x_s < 0.0)
             {
-                num5 = -1;
+                signXStart = -1;
             }
             else if (x_s > 0.0)
             {
-                num5 = 1;
+                signXStart = 1;
             }
             else
             {
-                num5 = 0;
+                signXStart = 0;
             }
             if (x_e < 0.0)
             {
-                num3 = -1;
+                signXEnd = -1;
             }
             else if (x_e > 0.0)
             {
-                num3 = 1;
+                signXEnd = 1;
             }
             else
             {
-                num3 = 0;
+                signXEnd = 0;
             }
             if (y_s < 0.0)
             {
-                num4 = -1;
+                signYStart = -1;
             }
             else if (y_s > 0.0)
             {
-                num4 = 1;
+                signYStart = 1;
             }
             else
             {
-                num4 = 0;
+                signYStart = 0;
             }
             if (y_e < 0.0)
             {
-                num2 = -1;
+                signYEnd = -1;
             }
             else if (y_e > 0.0)
             {
-                num2 = 1;
+                signYEnd = 1;
             }
             else
             {
-                num2 = 0;
+                signYEnd = 0;
             }
             // A shared sign on either axis has already been handled above, or is a case that
             // cannot be decided.
-            if ((num5 == num3) || (num4 == num2))
+            if ((signXStart == signXEnd) || (signYStart == signYEnd))
             {
                 return -1;
             }
@@ -990,30 +990,30 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         public static LORDERIAPointEx BezierCurveFunc(LORDERIAPointEx[] P, double u, int degree)
         {
-            LORDERIAPointEx ex = new LORDERIAPointEx();
+            LORDERIAPointEx point = new LORDERIAPointEx();
             switch (degree)
             {
                 case 1:
-                    ex.W = ((1.0 - u) * P[0].W) + (u * P[1].W);
-                    ex.X = (((1.0 - u) * P[0].X) * P[0].W) + (u * P[1].X * P[1].W);
-                    ex.X /= ex.W;
-                    ex.Y = (((1.0 - u) * P[0].Y) * P[0].W) + (u * P[1].Y * P[1].W);
-                    ex.Y /= ex.W;
+                    point.W = ((1.0 - u) * P[0].W) + (u * P[1].W);
+                    point.X = (((1.0 - u) * P[0].X) * P[0].W) + (u * P[1].X * P[1].W);
+                    point.X /= point.W;
+                    point.Y = (((1.0 - u) * P[0].Y) * P[0].W) + (u * P[1].Y * P[1].W);
+                    point.Y /= point.W;
                     break;
 
                 case 2:
-                    ex.W = (((((1.0 - u) * (1.0 - u)) * P[0].W) + ((((2.0 * u) * (1.0 - u)) * P[1].W))) + ((u * u) * P[2].W));
-                    ex.X = (((((((1.0 - u) * (1.0 - u)) * P[0].X) * P[0].W) + ((((((2.0 * u) * (1.0 - u)) * P[1].X) * P[1].W))) + (((u * u) * P[2].X) * P[2].W))) / ex.W);
-                    ex.Y = (((((((1.0 - u) * (1.0 - u)) * P[0].Y) * P[0].W) + ((((((2.0 * u) * (1.0 - u)) * P[1].Y) * P[1].W))) + (((u * u) * P[2].Y) * P[2].W))) / ex.W);
+                    point.W = (((((1.0 - u) * (1.0 - u)) * P[0].W) + ((((2.0 * u) * (1.0 - u)) * P[1].W))) + ((u * u) * P[2].W));
+                    point.X = (((((((1.0 - u) * (1.0 - u)) * P[0].X) * P[0].W) + ((((((2.0 * u) * (1.0 - u)) * P[1].X) * P[1].W))) + (((u * u) * P[2].X) * P[2].W))) / point.W);
+                    point.Y = (((((((1.0 - u) * (1.0 - u)) * P[0].Y) * P[0].W) + ((((((2.0 * u) * (1.0 - u)) * P[1].Y) * P[1].W))) + (((u * u) * P[2].Y) * P[2].W))) / point.W);
                     break;
 
                 case 3:
-                    ex.W = (((((((((1.0 - u) * (1.0 - u)) * (1.0 - u)) * P[0].W) + ((((((3.0 * u) * (1.0 - u)) * (1.0 - u)) * P[1].W)))) + ((((((3.0 * u) * u) * (1.0 - u)) * P[2].W)))) + ((((((u * u) * u) * P[3].W)))))));
-                    ex.X = (((((((((((1.0 - u) * (1.0 - u)) * (1.0 - u)) * P[0].X) * P[0].W) + ((((((((3.0 * u) * (1.0 - u)) * (1.0 - u)) * P[1].X) * P[1].W)))) + ((((((((3.0 * u) * u) * (1.0 - u)) * P[2].X) * P[2].W)))) + ((((((((u * u) * u) * P[3].X) * P[3].W)))))))))) / ex.W);
-                    ex.Y = (((((((((((1.0 - u) * (1.0 - u)) * (1.0 - u)) * P[0].Y) * P[0].W) + ((((((((3.0 * u) * (1.0 - u)) * (1.0 - u)) * P[1].Y) * P[1].W)))) + ((((((((3.0 * u) * u) * (1.0 - u)) * P[2].Y) * P[2].W)))) + ((((((((u * u) * u) * P[3].Y) * P[3].W)))))))))) / ex.W);
+                    point.W = (((((((((1.0 - u) * (1.0 - u)) * (1.0 - u)) * P[0].W) + ((((((3.0 * u) * (1.0 - u)) * (1.0 - u)) * P[1].W)))) + ((((((3.0 * u) * u) * (1.0 - u)) * P[2].W)))) + ((((((u * u) * u) * P[3].W)))))));
+                    point.X = (((((((((((1.0 - u) * (1.0 - u)) * (1.0 - u)) * P[0].X) * P[0].W) + ((((((((3.0 * u) * (1.0 - u)) * (1.0 - u)) * P[1].X) * P[1].W)))) + ((((((((3.0 * u) * u) * (1.0 - u)) * P[2].X) * P[2].W)))) + ((((((((u * u) * u) * P[3].X) * P[3].W)))))))))) / point.W);
+                    point.Y = (((((((((((1.0 - u) * (1.0 - u)) * (1.0 - u)) * P[0].Y) * P[0].W) + ((((((((3.0 * u) * (1.0 - u)) * (1.0 - u)) * P[1].Y) * P[1].W)))) + ((((((((3.0 * u) * u) * (1.0 - u)) * P[2].Y) * P[2].W)))) + ((((((((u * u) * u) * P[3].Y) * P[3].W)))))))))) / point.W);
                     break;
             }
-            return ex;
+            return point;
         }
 
         /// <summary>
@@ -1662,21 +1662,21 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         public static string CreateExportFileName(string fileName, string ex)
         {
-            string str = ex;
+            string extension = ex;
             string fileExtension = GetFileExtension(fileName);
-            int num = fileName.LastIndexOf(".");
+            int dotIndex = fileName.LastIndexOf(".");
             if (fileExtension == "")
             {
-                return (fileName + "." + str.ToLower());
+                return (fileName + "." + extension.ToLower());
             }
             if (fileExtension.Length > 3)
             {
-                return (fileName + "." + str.ToLower());
+                return (fileName + "." + extension.ToLower());
             }
-            if (fileExtension.ToLower() != str.ToLower())
+            if (fileExtension.ToLower() != extension.ToLower())
             {
-                fileName = fileName.Remove(num + 1, fileExtension.Length);
-                fileName = fileName + str.ToLower();
+                fileName = fileName.Remove(dotIndex + 1, fileExtension.Length);
+                fileName = fileName + extension.ToLower();
             }
             return fileName;
         }
@@ -3388,7 +3388,7 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         private static bool HandleCloseGapExtension(ref LORDERIAEntity firstEntity, ref LORDERIAEntity secondEntity, Extreme extremeOfFirstEty, Extreme extremeOfSecondEty)
         {
-            bool flag = false;
+            bool extended = false;
             switch (firstEntity.EntityType)
             {
                 case EN_EntityType.LINE:
@@ -3399,7 +3399,7 @@ namespace LORDERIA.ObjectLibrary
 
                         case EN_EntityType.CIRCLE:
                         case EN_EntityType.ELLIPSE:
-                            return flag;
+                            return extended;
 
                         case EN_EntityType.ARC:
                         {
@@ -3408,10 +3408,10 @@ namespace LORDERIA.ObjectLibrary
                             CreateEllipArcFromCircularArc(secondArc, ellipArc);
                             // The arguments are swapped so the arc comes first. Each end value
                             // goes with its own shape.
-                            flag = EllipticalArcLineExtension(ellipArc, (LORDERIALine) firstEntity, extremeOfSecondEty, extremeOfFirstEty);
+                            extended = EllipticalArcLineExtension(ellipArc, (LORDERIALine) firstEntity, extremeOfSecondEty, extremeOfFirstEty);
                             secondArc.StartParam = ellipArc.StartParam;
                             secondArc.EndParam = ellipArc.EndParam;
-                            return flag;
+                            return extended;
                         }
                         case EN_EntityType.ELLIPTICALARC:
                             return EllipticalArcLineExtension((LORDERIAEllipse) secondEntity, (LORDERIALine) firstEntity, extremeOfSecondEty, extremeOfFirstEty);
@@ -3419,11 +3419,11 @@ namespace LORDERIA.ObjectLibrary
                         case EN_EntityType.POLYLINE:
                             return LinePolylineExtension((LORDERIALine) firstEntity, extremeOfFirstEty, (LORDERIAPolyLine) secondEntity, extremeOfSecondEty);
                     }
-                    return flag;
+                    return extended;
 
                 case EN_EntityType.CIRCLE:
                 case EN_EntityType.ELLIPSE:
-                    return flag;
+                    return extended;
 
                 case EN_EntityType.ARC:
                     switch (secondEntity.EntityType)
@@ -3433,14 +3433,14 @@ namespace LORDERIA.ObjectLibrary
                             LORDERIAEllipse ellipse2 = new LORDERIAEllipse();
                             LORDERIAArc arc2 = (LORDERIAArc) firstEntity;
                             CreateEllipArcFromCircularArc(arc2, ellipse2);
-                            flag = EllipticalArcLineExtension(ellipse2, (LORDERIALine) secondEntity, extremeOfFirstEty, extremeOfSecondEty);
+                            extended = EllipticalArcLineExtension(ellipse2, (LORDERIALine) secondEntity, extremeOfFirstEty, extremeOfSecondEty);
                             arc2.StartParam = ellipse2.StartParam;
                             arc2.EndParam = ellipse2.EndParam;
-                            return flag;
+                            return extended;
                         }
                         case EN_EntityType.CIRCLE:
                         case EN_EntityType.ELLIPSE:
-                            return flag;
+                            return extended;
 
                         case EN_EntityType.ARC:
                             if (firstEntity != secondEntity)
@@ -3451,12 +3451,12 @@ namespace LORDERIA.ObjectLibrary
                                 LORDERIAArc arc4 = (LORDERIAArc) secondEntity;
                                 LORDERIAEllipse ellipse5 = new LORDERIAEllipse();
                                 CreateEllipArcFromCircularArc(arc4, ellipse5);
-                                flag = ArcArcExtension(ellipArc, ellipse5, extremeOfFirstEty, extremeOfSecondEty);
+                                extended = ArcArcExtension(ellipArc, ellipse5, extremeOfFirstEty, extremeOfSecondEty);
                                 arc.StartParam = ellipArc.StartParam;
                                 arc.EndParam = ellipArc.EndParam;
                                 arc4.StartParam = ellipse5.StartParam;
                                 arc4.EndParam = ellipse5.EndParam;
-                                return flag;
+                                return extended;
                             }
                             // Both ends of one arc meet: it becomes a full circle.
                             firstEntity = CreateCircleFromCircularArc((LORDERIAArc) firstEntity);
@@ -3467,15 +3467,15 @@ namespace LORDERIA.ObjectLibrary
                             LORDERIAArc arc5 = (LORDERIAArc) firstEntity;
                             LORDERIAEllipse ellipse6 = new LORDERIAEllipse();
                             CreateEllipArcFromCircularArc(arc5, ellipse6);
-                            flag = ArcArcExtension(ellipse6, (LORDERIAEllipse) secondEntity, extremeOfFirstEty, extremeOfSecondEty);
+                            extended = ArcArcExtension(ellipse6, (LORDERIAEllipse) secondEntity, extremeOfFirstEty, extremeOfSecondEty);
                             arc5.StartParam = ellipse6.StartParam;
                             arc5.EndParam = ellipse6.EndParam;
-                            return flag;
+                            return extended;
                         }
                         case EN_EntityType.POLYLINE:
                             return PolylineArcExtension((LORDERIAPolyLine) secondEntity, extremeOfSecondEty, (LORDERIAArc) firstEntity, extremeOfFirstEty);
                     }
-                    return flag;
+                    return extended;
 
                 case EN_EntityType.ELLIPTICALARC:
                     switch (secondEntity.EntityType)
@@ -3485,17 +3485,17 @@ namespace LORDERIA.ObjectLibrary
 
                         case EN_EntityType.CIRCLE:
                         case EN_EntityType.ELLIPSE:
-                            return flag;
+                            return extended;
 
                         case EN_EntityType.ARC:
                         {
                             LORDERIAArc secondArc = (LORDERIAArc) secondEntity;
                             LORDERIAEllipse firstEllipArc = new LORDERIAEllipse();
                             CreateEllipArcFromCircularArc(secondArc, firstEllipArc);
-                            flag = ArcArcExtension((LORDERIAEllipse) firstEntity, firstEllipArc, extremeOfFirstEty, extremeOfSecondEty);
+                            extended = ArcArcExtension((LORDERIAEllipse) firstEntity, firstEllipArc, extremeOfFirstEty, extremeOfSecondEty);
                             secondArc.StartParam = firstEllipArc.StartParam;
                             secondArc.EndParam = firstEllipArc.EndParam;
-                            return flag;
+                            return extended;
                         }
                         case EN_EntityType.ELLIPTICALARC:
                             if (firstEntity != secondEntity)
@@ -3508,7 +3508,7 @@ namespace LORDERIA.ObjectLibrary
                         case EN_EntityType.POLYLINE:
                             return PolylineEllipticalArcExtension((LORDERIAPolyLine) secondEntity, extremeOfSecondEty, (LORDERIAEllipse) firstEntity, extremeOfFirstEty);
                     }
-                    return flag;
+                    return extended;
 
                 case EN_EntityType.POLYLINE:
                     switch (secondEntity.EntityType)
@@ -3518,7 +3518,7 @@ namespace LORDERIA.ObjectLibrary
 
                         case EN_EntityType.CIRCLE:
                         case EN_EntityType.ELLIPSE:
-                            return flag;
+                            return extended;
 
                         case EN_EntityType.ARC:
                             return PolylineArcExtension((LORDERIAPolyLine) firstEntity, extremeOfFirstEty, (LORDERIAArc) secondEntity, extremeOfSecondEty);
@@ -3529,9 +3529,9 @@ namespace LORDERIA.ObjectLibrary
                         case EN_EntityType.POLYLINE:
                             return PolylinePolylineExtension((LORDERIAPolyLine) firstEntity, extremeOfFirstEty, (LORDERIAPolyLine) secondEntity, extremeOfSecondEty);
                     }
-                    return flag;
+                    return extended;
             }
-            return flag;
+            return extended;
         }
 
         /// <summary>
@@ -3742,18 +3742,18 @@ namespace LORDERIA.ObjectLibrary
         public static void MakeBezierFromQBSpline(LORDERIAPointEx[] qSplinePts, LORDERIAPointEx[] bezierPts)
         {
             bezierPts[0] = qSplinePts[0];
-            LORDERIAPointEx ex = new LORDERIAPointEx {
+            LORDERIAPointEx controlPoint = new LORDERIAPointEx {
                 W = qSplinePts[0].W + ((2.0 * (qSplinePts[1].W - qSplinePts[0].W)) / 3.0),
                 X = qSplinePts[0].X * qSplinePts[0].W + ((2.0 * ((qSplinePts[1].X * qSplinePts[1].W) - (qSplinePts[0].X * qSplinePts[0].W))) / 3.0),
                 Y = qSplinePts[0].Y * qSplinePts[0].W + ((2.0 * ((qSplinePts[1].Y * qSplinePts[1].W) - (qSplinePts[0].Y * qSplinePts[0].W))) / 3.0)
             };
-            bezierPts[1] = ex;
-            ex = new LORDERIAPointEx {
+            bezierPts[1] = controlPoint;
+            controlPoint = new LORDERIAPointEx {
                 W = qSplinePts[1].W + ((qSplinePts[2].W - qSplinePts[1].W) / 3.0),
                 X = qSplinePts[1].X * qSplinePts[1].W + (((qSplinePts[2].X * qSplinePts[2].W) - (qSplinePts[1].X * qSplinePts[1].W)) / 3.0),
                 Y = qSplinePts[1].Y * qSplinePts[1].W + (((qSplinePts[2].Y * qSplinePts[2].W) - (qSplinePts[1].Y * qSplinePts[1].W)) / 3.0)
             };
-            bezierPts[2] = ex;
+            bezierPts[2] = controlPoint;
             bezierPts[3] = qSplinePts[2];
         }
 
@@ -3811,7 +3811,7 @@ namespace LORDERIA.ObjectLibrary
         {
             LORDERIAPointEx ln;
             LORDERIAPointEx tN;
-            bool flag = false;
+            bool extended = false;
             if (extremeOfFirstEty == Extreme.START)
             {
                 ln = ((LORDERIAVertex) firstPoly.VerticesAray[0]).Vertex;
@@ -3825,21 +3825,21 @@ namespace LORDERIA.ObjectLibrary
             LORDERIAEllipse ellipArc = new LORDERIAEllipse();
             LORDERIALine line = new LORDERIALine(ln.X, ln.Y, tN.X, tN.Y);
             CreateEllipArcFromCircularArc(secondArc, ellipArc);
-            flag = EllipticalArcLineExtension(ellipArc, line, extremeOfSecondEty, extremeOfFirstEty);
+            extended = EllipticalArcLineExtension(ellipArc, line, extremeOfSecondEty, extremeOfFirstEty);
             ln.X = line.StartPoint.X;
             ln.Y = line.StartPoint.Y;
             tN.X = line.EndPoint.X;
             tN.Y = line.EndPoint.Y;
             secondArc.StartParam = ellipArc.StartParam;
             secondArc.EndParam = ellipArc.EndParam;
-            return flag;
+            return extended;
         }
 
         private static bool PolylineEllipticalArcExtension(LORDERIAPolyLine firstPoly, Extreme extremeOfFirstEty, LORDERIAEllipse secondArc, Extreme extremeOfSecondEty)
         {
             LORDERIAPointEx startPoint;
             LORDERIAPointEx endPoint;
-            bool flag = false;
+            bool extended = false;
             if (extremeOfFirstEty == Extreme.START)
             {
                 startPoint = ((LORDERIAVertex) firstPoly.VerticesAray[0]).Vertex;
@@ -3853,15 +3853,15 @@ namespace LORDERIA.ObjectLibrary
             LORDERIALine line = new LORDERIALine(startPoint.X, startPoint.Y, endPoint.X, endPoint.Y);
             // The arc comes first so its end and the polyline's end are swapped into
             // EllipticalArcLineExtension's order.
-            flag = EllipticalArcLineExtension(secondArc, line, extremeOfSecondEty, extremeOfFirstEty);
-            if (flag)
+            extended = EllipticalArcLineExtension(secondArc, line, extremeOfSecondEty, extremeOfFirstEty);
+            if (extended)
             {
                 startPoint.X = line.StartPoint.X;
                 startPoint.Y = line.StartPoint.Y;
                 endPoint.X = line.EndPoint.X;
                 endPoint.Y = line.EndPoint.Y;
             }
-            return flag;
+            return extended;
         }
 
         private static bool PolylineLineExtension(LORDERIAPolyLine firstPoly, Extreme extremeOfFirstEty, LORDERIALine secondLine, Extreme extremeOfSecondEty)
@@ -4347,8 +4347,8 @@ namespace LORDERIA.ObjectLibrary
                 }
                 case EN_EntityType.LWPOLYLINE:
                 {
-                    ETLLWPolyLine line2 = (ETLLWPolyLine) entity;
-                    ArrayList entityList = line2.EntityList;
+                    ETLLWPolyLine chain = (ETLLWPolyLine) entity;
+                    ArrayList entityList = chain.EntityList;
                     for (int i = 0; i < entityList.Count; i++)
                     {
                         ReversePath((LORDERIAEntity) entityList[i]);
@@ -4358,8 +4358,8 @@ namespace LORDERIA.ObjectLibrary
                 }
                 case EN_EntityType.POLYLINE:
                 {
-                    LORDERIAPolyLine line3 = (LORDERIAPolyLine) entity;
-                    line3.VerticesAray.Reverse();
+                    LORDERIAPolyLine polyline = (LORDERIAPolyLine) entity;
+                    polyline.VerticesAray.Reverse();
                     return;
                 }
                 case EN_EntityType.SPLINE:
@@ -4582,10 +4582,10 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         public static LORDERIAPointEx TransformToRS(LORDERIAPointEx pt, LORDERIAPointEx[] P)
         {
-            LORDERIAPointEx ex = new LORDERIAPointEx();
-            ex.X = (((pt.X - P[0].X) * (P[1].X - P[0].X)) + ((pt.Y - P[0].Y) * (P[1].Y - P[0].Y))) / Math.Sqrt((((P[1].X - P[0].X) * (P[1].X - P[0].X)) + ((P[1].Y - P[0].Y) * (P[1].Y - P[0].Y))));
-            ex.Y = (((pt.X - P[0].X) * (P[1].Y - P[0].Y)) - ((pt.Y - P[0].Y) * (P[1].X - P[0].X))) / Math.Sqrt((((P[1].X - P[0].X) * (P[1].X - P[0].X)) + ((P[1].Y - P[0].Y) * (P[1].Y - P[0].Y))));
-            return ex;
+            LORDERIAPointEx transformed = new LORDERIAPointEx();
+            transformed.X = (((pt.X - P[0].X) * (P[1].X - P[0].X)) + ((pt.Y - P[0].Y) * (P[1].Y - P[0].Y))) / Math.Sqrt((((P[1].X - P[0].X) * (P[1].X - P[0].X)) + ((P[1].Y - P[0].Y) * (P[1].Y - P[0].Y))));
+            transformed.Y = (((pt.X - P[0].X) * (P[1].Y - P[0].Y)) - ((pt.Y - P[0].Y) * (P[1].X - P[0].X))) / Math.Sqrt((((P[1].X - P[0].X) * (P[1].X - P[0].X)) + ((P[1].Y - P[0].Y) * (P[1].Y - P[0].Y))));
+            return transformed;
         }
 
         /// <summary>
