@@ -451,128 +451,126 @@ namespace LORDERIA.ObjectLibrary
         {
             float tolerance = 1E-06f;
             // Clones are rotated so the caller's arcs are never moved by this search.
-            LORDERIAEllipse ellipArc = (LORDERIAEllipse) ellipArc1.Clone();
+            LORDERIAEllipse firstEllipse = (LORDERIAEllipse) ellipArc1.Clone();
             // Major axis angle of the first arc in degrees, because SetNewAngle is called with
             // degrees here.
-            double num2 = (Math.Atan2(ellipArc1.EndMajorPoint.Y, ellipArc1.EndMajorPoint.X) * 180.0) / Math.PI;
-            ellipArc.SetNewAngle(-num2);
-            LORDERIAEllipse ellipse2 = (LORDERIAEllipse) ellipArc2.Clone();
-            ellipse2.SetNewAngle(-num2);
-            double num3 = Math.Sqrt((ellipArc.EndMajorPoint.X * ellipArc.EndMajorPoint.X) + (ellipArc.EndMajorPoint.Y * ellipArc.EndMajorPoint.Y));
-            double num4 = ellipArc.RatioMinorMajor * num3;
-            double num5 = Math.Sqrt((ellipse2.EndMajorPoint.X * ellipse2.EndMajorPoint.X) + (ellipse2.EndMajorPoint.Y * ellipse2.EndMajorPoint.Y));
-            double num6 = ellipse2.RatioMinorMajor * num5;
-            double num7 = Math.Atan2(ellipse2.EndMajorPoint.Y, ellipse2.EndMajorPoint.X);
-            double num8 = Math.Cos(num7);
-            double num9 = Math.Sin(num7);
-            double x = ellipArc.CenterPoint.X;
-            double y = ellipArc.CenterPoint.Y;
-            double num12 = ellipse2.CenterPoint.X;
-            double num13 = ellipse2.CenterPoint.Y;
-            double num14 = 0.0;
-            double num15 = 0.0;
-            double num16 = 0.0;
-            double num17 = 0.0;
-            double num18 = 0.0;
-            double num19 = 0.0;
-            double num20 = 0.0;
-            double num21 = 0.0;
-            double num22 = 0.0;
-            double num23 = 0.0;
-            double num24 = 0.0;
-            double num25 = 0.0;
-            double num26 = 0.0;
-            double num27 = 0.0;
-            double num28 = 0.0;
-            double num29 = 0.0;
-            double num30 = 0.0;
+            double majorDegrees = (Math.Atan2(ellipArc1.EndMajorPoint.Y, ellipArc1.EndMajorPoint.X) * 180.0) / Math.PI;
+            firstEllipse.SetNewAngle(-majorDegrees);
+            LORDERIAEllipse secondEllipse = (LORDERIAEllipse) ellipArc2.Clone();
+            secondEllipse.SetNewAngle(-majorDegrees);
+            double firstMajor = Math.Sqrt((firstEllipse.EndMajorPoint.X * firstEllipse.EndMajorPoint.X) + (firstEllipse.EndMajorPoint.Y * firstEllipse.EndMajorPoint.Y));
+            double firstMinor = firstEllipse.RatioMinorMajor * firstMajor;
+            double secondMajor = Math.Sqrt((secondEllipse.EndMajorPoint.X * secondEllipse.EndMajorPoint.X) + (secondEllipse.EndMajorPoint.Y * secondEllipse.EndMajorPoint.Y));
+            double secondMinor = secondEllipse.RatioMinorMajor * secondMajor;
+            double secondAngle = Math.Atan2(secondEllipse.EndMajorPoint.Y, secondEllipse.EndMajorPoint.X);
+            double cosSecond = Math.Cos(secondAngle);
+            double sinSecond = Math.Sin(secondAngle);
+            double firstCenterX = firstEllipse.CenterPoint.X;
+            double firstCenterY = firstEllipse.CenterPoint.Y;
+            double secondCenterX = secondEllipse.CenterPoint.X;
+            double secondCenterY = secondEllipse.CenterPoint.Y;
+            double cosSquaredCoeff = 0.0;
+            double cosCoeff = 0.0;
+            double sinCoeff = 0.0;
+            double sinCosCoeff = 0.0;
+            double xxTerm = 0.0;
+            double yyTerm = 0.0;
+            double rightSide = 0.0;
+            double xyTerm = 0.0;
+            double centerDx = 0.0;
+            double centerDy = 0.0;
+            double sinSquaredCoeff = 0.0;
+            double constantCoeff = 0.0;
+            double u4Coeff = 0.0;
+            double u3Coeff = 0.0;
+            double u2Coeff = 0.0;
+            double u1Coeff = 0.0;
+            double u0Coeff = 0.0;
             // The coefficients come from putting the first ellipse's point (x+a*cos, y+b*sin) into
-            // the second ellipse's implicit equation. num18, num19 and num21 are that equation's
-            // x², y² and xy terms after its rotation by num7.
-            num20 = ((num6 * num6) * num5) * num5 * ((num8 * num8) + (num9 * num9)) * ((num8 * num8) + (num9 * num9));
-            num21 = (2.0 * num8) * num9 * ((num6 * num6) - (num5 * num5));
-            num22 = x - num12;
-            num23 = y - num13;
-            num18 = ((num6 * num6) * num8) * num8 + ((num5 * num5) * num9) * num9;
-            num19 = ((num6 * num6) * num9) * num9 + ((num5 * num5) * num8) * num8;
-            num14 = num18 * (num3 * num3);
-            num24 = num19 * (num4 * num4);
-            num15 = ((2.0 * num22) * num18) * num3 + ((num21 * num23) * num3);
-            num16 = ((2.0 * num23) * num19) * num4 + ((num21 * num22) * num4);
-            num17 = (num21 * num3) * num4;
-            num25 = ((num18 * num22) * num22 + (num19 * num23) * num23) + (num21 * num22) * num23 - num20;
-            num26 = (num14 + num25) - num15;
-            num27 = ((2.0 * num16) - (2.0 * num17));
-            num28 = (((4.0 * num24) + (2.0 * num25)) - (2.0 * num14));
-            num29 = (2.0 * num16) + (2.0 * num17);
-            num30 = (num14 + num25) + num15;
-            // Coefficients are given highest power first: num26 u^4 down to num30.
-            double[] realPart = new double[] { num26, num27, num28, num29, num30 };
-            double[] imaginaryPart = new double[4];
-            double[] numArray3 = new double[4];
-            double num33 = CalculateSweepAngle(ellipArc);
-            double num34 = CalculateSweepAngle(ellipse2);
+            // the second ellipse's implicit equation. xxTerm, yyTerm and xyTerm are that
+            // equation's x², y² and xy terms after its rotation by secondAngle.
+            rightSide = ((secondMinor * secondMinor) * secondMajor) * secondMajor * ((cosSecond * cosSecond) + (sinSecond * sinSecond)) * ((cosSecond * cosSecond) + (sinSecond * sinSecond));
+            xyTerm = (2.0 * cosSecond) * sinSecond * ((secondMinor * secondMinor) - (secondMajor * secondMajor));
+            centerDx = firstCenterX - secondCenterX;
+            centerDy = firstCenterY - secondCenterY;
+            xxTerm = ((secondMinor * secondMinor) * cosSecond) * cosSecond + ((secondMajor * secondMajor) * sinSecond) * sinSecond;
+            yyTerm = ((secondMinor * secondMinor) * sinSecond) * sinSecond + ((secondMajor * secondMajor) * cosSecond) * cosSecond;
+            cosSquaredCoeff = xxTerm * (firstMajor * firstMajor);
+            sinSquaredCoeff = yyTerm * (firstMinor * firstMinor);
+            cosCoeff = ((2.0 * centerDx) * xxTerm) * firstMajor + ((xyTerm * centerDy) * firstMajor);
+            sinCoeff = ((2.0 * centerDy) * yyTerm) * firstMinor + ((xyTerm * centerDx) * firstMinor);
+            sinCosCoeff = (xyTerm * firstMajor) * firstMinor;
+            constantCoeff = ((xxTerm * centerDx) * centerDx + (yyTerm * centerDy) * centerDy) + (xyTerm * centerDx) * centerDy - rightSide;
+            u4Coeff = (cosSquaredCoeff + constantCoeff) - cosCoeff;
+            u3Coeff = ((2.0 * sinCoeff) - (2.0 * sinCosCoeff));
+            u2Coeff = (((4.0 * sinSquaredCoeff) + (2.0 * constantCoeff)) - (2.0 * cosSquaredCoeff));
+            u1Coeff = (2.0 * sinCoeff) + (2.0 * sinCosCoeff);
+            u0Coeff = (cosSquaredCoeff + constantCoeff) + cosCoeff;
+            // Coefficients are given highest power first: u4Coeff u^4 down to u0Coeff.
+            double[] coefficients = new double[] { u4Coeff, u3Coeff, u2Coeff, u1Coeff, u0Coeff };
+            double[] rootRealParts = new double[4];
+            double[] rootImaginaryParts = new double[4];
+            double firstSweep = CalculateSweepAngle(firstEllipse);
+            double secondSweep = CalculateSweepAngle(secondEllipse);
             // If every coefficient above the constant is zero, the equation has no unknown left,
             // so the root search is skipped.
-            if (((num26 != 0.0) || (num27 != 0.0)) || ((num28 != 0.0) || (num29 != 0.0)))
+            if (((u4Coeff != 0.0) || (u3Coeff != 0.0)) || ((u2Coeff != 0.0) || (u1Coeff != 0.0)))
             {
-                // The out arrays are named the other way round from FindRoot's parameters. Here
-                // imaginaryPart receives the real parts and numArray3 the imaginary parts.
-                FindRoot(realPart, 4, out imaginaryPart, out numArray3);
+                FindRoot(coefficients, 4, out rootRealParts, out rootImaginaryParts);
                 for (int i = 0; i < 4; i++)
                 {
                     // Only exactly real roots are used. Near-real pairs with a tiny imaginary part
                     // are dropped.
-                    if (numArray3[i] == 0.0)
+                    if (rootImaginaryParts[i] == 0.0)
                     {
-                        double angle = 2.0 * Math.Atan(imaginaryPart[i]);
+                        double angle = 2.0 * Math.Atan(rootRealParts[i]);
                         // The tan(angle/2) substitution cannot reach angle = pi. The opposite
                         // angle is kept as a second candidate for when the first does not land on
                         // the second ellipse.
-                        double num36 = angle + Math.PI;
+                        double oppositeAngle = angle + Math.PI;
                         angle = GetAngleInZeroTo2PI(angle);
-                        num36 = GetAngleInZeroTo2PI(num36);
-                        LORDERIAPointEx ex4 = new LORDERIAPointEx();
-                        double num37 = 0.0;
-                        double num38 = 0.0;
-                        LORDERIAPointEx ex5 = new LORDERIAPointEx();
-                        bool flag = false;
-                        bool flag2 = false;
-                        // num37 and num38 are the second ellipse's sin and cos of its own
-                        // parameter at this point, so num39 is that parameter.
-                        num37 = ((((-num5 * num9) * (num22 + (num3 * Math.Cos(angle)))) + ((num5 * num8) * (num23 + (num4 * Math.Sin(angle))))) / ((num6 * num5) * ((num9 * num9) + (num8 * num8))));
-                        num38 = (((num6 * num8) * (num22 + (num3 * Math.Cos(angle)))) + ((num6 * num9) * (num23 + (num4 * Math.Sin(angle))))) / ((num6 * num5) * ((num9 * num9) + (num8 * num8)));
-                        double num39 = Math.Atan2(num37, num38);
-                        ex4.X = x + (num3 * Math.Cos(angle));
-                        ex4.Y = y + (num4 * Math.Sin(angle));
-                        ex5.X = ((num12 + (num5 * num8) * num38) - (num6 * num9) * num37);
-                        ex5.Y = ((num13 + (num5 * num9) * num38) + (num6 * num8) * num37);
+                        oppositeAngle = GetAngleInZeroTo2PI(oppositeAngle);
+                        LORDERIAPointEx pointOnFirst = new LORDERIAPointEx();
+                        double sinSecondParam = 0.0;
+                        double cosSecondParam = 0.0;
+                        LORDERIAPointEx pointOnSecond = new LORDERIAPointEx();
+                        bool xMatches = false;
+                        bool yMatches = false;
+                        // sinSecondParam and cosSecondParam are the second ellipse's sin and cos of
+                        // its own parameter at this point, so secondParam is that parameter.
+                        sinSecondParam = ((((-secondMajor * sinSecond) * (centerDx + (firstMajor * Math.Cos(angle)))) + ((secondMajor * cosSecond) * (centerDy + (firstMinor * Math.Sin(angle))))) / ((secondMinor * secondMajor) * ((sinSecond * sinSecond) + (cosSecond * cosSecond))));
+                        cosSecondParam = (((secondMinor * cosSecond) * (centerDx + (firstMajor * Math.Cos(angle)))) + ((secondMinor * sinSecond) * (centerDy + (firstMinor * Math.Sin(angle))))) / ((secondMinor * secondMajor) * ((sinSecond * sinSecond) + (cosSecond * cosSecond)));
+                        double secondParam = Math.Atan2(sinSecondParam, cosSecondParam);
+                        pointOnFirst.X = firstCenterX + (firstMajor * Math.Cos(angle));
+                        pointOnFirst.Y = firstCenterY + (firstMinor * Math.Sin(angle));
+                        pointOnSecond.X = ((secondCenterX + (secondMajor * cosSecond) * cosSecondParam) - (secondMinor * sinSecond) * sinSecondParam);
+                        pointOnSecond.Y = ((secondCenterY + (secondMajor * sinSecond) * cosSecondParam) + (secondMinor * cosSecond) * sinSecondParam);
                         // Confirms the root by checking that both ellipses give the same point
                         // within 1e-6. This rejects roots spoiled by rounding.
-                        flag = FloatEq(ex4.X, ex5.X, tolerance);
-                        flag2 = FloatEq(ex4.Y, ex5.Y, tolerance);
-                        if (flag && flag2)
+                        xMatches = FloatEq(pointOnFirst.X, pointOnSecond.X, tolerance);
+                        yMatches = FloatEq(pointOnFirst.Y, pointOnSecond.Y, tolerance);
+                        if (xMatches && yMatches)
                         {
                             // A point inside either existing span is not an extension target, so
                             // it is skipped.
-                            if (!(AngleOnOrInsideRange(angle, ellipArc.StartParam, num33, tolerance) || AngleOnOrInsideRange(num39, ellipse2.StartParam, num34, tolerance)))
+                            if (!(AngleOnOrInsideRange(angle, firstEllipse.StartParam, firstSweep, tolerance) || AngleOnOrInsideRange(secondParam, secondEllipse.StartParam, secondSweep, tolerance)))
                             {
-                                AddThetaToThetaList(angle, thetaList, ellipArc.StartParam, num33, tolerance);
+                                AddThetaToThetaList(angle, thetaList, firstEllipse.StartParam, firstSweep, tolerance);
                             }
                         }
-                        else if (!(AngleOnOrInsideRange(num36, ellipArc.StartParam, num33, tolerance) || AngleOnOrInsideRange(num39, ellipse2.StartParam, num34, tolerance)))
+                        else if (!(AngleOnOrInsideRange(oppositeAngle, firstEllipse.StartParam, firstSweep, tolerance) || AngleOnOrInsideRange(secondParam, secondEllipse.StartParam, secondSweep, tolerance)))
                         {
-                            ex4.X = x + (num3 * Math.Cos(num36));
-                            ex4.Y = y + (num4 * Math.Sin(num36));
-                            num37 = ((((-num5 * num9) * (num22 + (num3 * Math.Cos(num36)))) + ((num5 * num8) * (num23 + (num4 * Math.Sin(num36))))) / ((num6 * num5) * ((num9 * num9) + (num8 * num8))));
-                            num38 = (((num6 * num8) * (num22 + (num3 * Math.Cos(num36)))) + ((num6 * num9) * (num23 + (num4 * Math.Sin(num36))))) / ((num6 * num5) * ((num9 * num9) + (num8 * num8)));
-                            ex5.X = ((num12 + (num5 * num8) * num38) - (num6 * num9) * num37);
-                            ex5.Y = ((num13 + (num5 * num9) * num38) + (num6 * num8) * num37);
-                            flag = FloatEq(ex4.X, ex5.X, tolerance);
-                            flag2 = FloatEq(ex4.Y, ex5.Y, tolerance);
-                            if (flag && flag2)
+                            pointOnFirst.X = firstCenterX + (firstMajor * Math.Cos(oppositeAngle));
+                            pointOnFirst.Y = firstCenterY + (firstMinor * Math.Sin(oppositeAngle));
+                            sinSecondParam = ((((-secondMajor * sinSecond) * (centerDx + (firstMajor * Math.Cos(oppositeAngle)))) + ((secondMajor * cosSecond) * (centerDy + (firstMinor * Math.Sin(oppositeAngle))))) / ((secondMinor * secondMajor) * ((sinSecond * sinSecond) + (cosSecond * cosSecond))));
+                            cosSecondParam = (((secondMinor * cosSecond) * (centerDx + (firstMajor * Math.Cos(oppositeAngle)))) + ((secondMinor * sinSecond) * (centerDy + (firstMinor * Math.Sin(oppositeAngle))))) / ((secondMinor * secondMajor) * ((sinSecond * sinSecond) + (cosSecond * cosSecond)));
+                            pointOnSecond.X = ((secondCenterX + (secondMajor * cosSecond) * cosSecondParam) - (secondMinor * sinSecond) * sinSecondParam);
+                            pointOnSecond.Y = ((secondCenterY + (secondMajor * sinSecond) * cosSecondParam) + (secondMinor * cosSecond) * sinSecondParam);
+                            xMatches = FloatEq(pointOnFirst.X, pointOnSecond.X, tolerance);
+                            yMatches = FloatEq(pointOnFirst.Y, pointOnSecond.Y, tolerance);
+                            if (xMatches && yMatches)
                             {
-                                AddThetaToThetaList(num36, thetaList, ellipArc.StartParam, num33, tolerance);
+                                AddThetaToThetaList(oppositeAngle, thetaList, firstEllipse.StartParam, firstSweep, tolerance);
                             }
                         }
                     }
