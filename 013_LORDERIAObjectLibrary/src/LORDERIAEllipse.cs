@@ -188,11 +188,11 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         private bool IsAngleOnEllipticalArc(double theta, double stTheta, double endTheta)
         {
-            bool flag = false;
+            bool onArc = false;
             if (stTheta > endTheta)
             {
                 if (theta < stTheta && theta > endTheta)
-                    return flag;
+                    return onArc;
                 else
                     return true;
             }
@@ -200,9 +200,9 @@ namespace LORDERIA.ObjectLibrary
             {
                 if ((theta - stTheta) * (theta - endTheta) <= 0)
                 {
-                    flag = true;
+                    onArc = true;
                 }
-                return flag;
+                return onArc;
             }
         }
 
