@@ -923,57 +923,57 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         private static void BalancedMatrix(double[,] hessMatrix, int n)
         {
-            double num = 2.0;
+            double radix = 2.0;
             // Scaling by powers of the radix keeps the values exact in binary floating point.
-            double num2 = num * num;
-            int num3 = 0;
-            while (num3 == 0)
+            double radixSquared = radix * radix;
+            int done = 0;
+            while (done == 0)
             {
-                num3 = 1;
+                done = 1;
                 for (int i = 0; i < n; i++)
                 {
-                    double num4 = 0.0;
-                    double num5 = 0.0;
+                    double columnNorm = 0.0;
+                    double rowNorm = 0.0;
                     for (int j = 0; j < n; j++)
                     {
                         if (j != i)
                         {
-                            num4 += Math.Abs(hessMatrix[j, i]);
-                            num5 += Math.Abs(hessMatrix[i, j]);
+                            columnNorm += Math.Abs(hessMatrix[j, i]);
+                            rowNorm += Math.Abs(hessMatrix[i, j]);
                         }
                     }
                     // A row or column with zero off-diagonal norm cannot be balanced and is
                     // skipped.
-                    if ((num4 != 0.0) && (num5 != 0.0))
+                    if ((columnNorm != 0.0) && (rowNorm != 0.0))
                     {
-                        double num6 = num5 / num;
-                        double num7 = 1.0;
-                        double num8 = num4 + num5;
-                        while (num4 < num6)
+                        double limit = rowNorm / radix;
+                        double scale = 1.0;
+                        double normSum = columnNorm + rowNorm;
+                        while (columnNorm < limit)
                         {
-                            num4 *= num2;
+                            columnNorm *= radixSquared;
                         }
-                        num6 = num5 * num;
+                        limit = rowNorm * radix;
                         // 0x3e8 (1000) caps the down-scaling steps, so a huge ratio cannot loop
                         // forever.
-                        for (int k = 0; (num4 > num6) && (k < 0x3e8); k++)
+                        for (int k = 0; (columnNorm > limit) && (k < 0x3e8); k++)
                         {
-                            num7 /= num;
-                            num4 /= num2;
+                            scale /= radix;
+                            columnNorm /= radixSquared;
                         }
                         // Scaling is only applied when it cuts the combined norm by at least 5
                         // percent. This is what lets the outer loop end.
-                        if (((num4 + num5) / num7) < (0.95 * num8))
+                        if (((columnNorm + rowNorm) / scale) < (0.95 * normSum))
                         {
-                            num3 = 0;
-                            num6 = 1.0 / num7;
+                            done = 0;
+                            limit = 1.0 / scale;
                             for (int m = 0; m < n; m++)
                             {
-                                hessMatrix[i, m] *= num6;
+                                hessMatrix[i, m] *= limit;
                             }
-                            for (int num12 = 0; num12 < n; num12++)
+                            for (int row = 0; row < n; row++)
                             {
-                                hessMatrix[num12, i] *= num7;
+                                hessMatrix[row, i] *= scale;
                             }
                         }
                     }
@@ -2558,22 +2558,22 @@ namespace LORDERIA.ObjectLibrary
             double num2 = 0.0;
             double num3 = 0.0;
             double num4 = 0.0;
-            double num5 = 0.0;
-            // num5 is the matrix norm. It stands in when both diagonal entries next to a
+            double matrixNorm = 0.0;
+            // matrixNorm stands in when both diagonal entries next to a
             // subdiagonal entry are zero, in the test that decides the entry is small enough.
             for (int i = 0; i < degreeOfMat; i++)
             {
-                for (int num20 = Math.Max(i - 1, 0); num20 < degreeOfMat; num20++)
+                for (int normColumn = Math.Max(i - 1, 0); normColumn < degreeOfMat; normColumn++)
                 {
-                    num5 += Math.Abs(hessMatrix[i, num20]);
+                    matrixNorm += Math.Abs(hessMatrix[i, normColumn]);
                 }
             }
             int j = degreeOfMat;
-            double num21 = 0.0;
+            double shiftTotal = 0.0;
             while (j >= 1)
             {
                 int a;
-                int num11 = 0;
+                int iterations = 0;
                 do
                 {
                     double num17 = 0.0;
@@ -2583,7 +2583,7 @@ namespace LORDERIA.ObjectLibrary
                         num17 = Math.Abs(hessMatrix[a - 1, a - 1]) + Math.Abs(hessMatrix[a, a]);
                         if (num17 == 0.0)
                         {
-                            num17 = num5;
+                            num17 = matrixNorm;
                         }
                         // The subdiagonal entry counts as zero when adding it does not change its
                         // neighbours' size. The matrix then splits at a.
@@ -2595,11 +2595,11 @@ namespace LORDERIA.ObjectLibrary
                     }
                     a++;
                     double num23 = hessMatrix[j - 1, j - 1];
-                    // A 1x1 block gives one real eigenvalue. num21 adds back the shifts taken so
-                    // far.
+                    // A 1x1 block gives one real eigenvalue. shiftTotal adds back the shifts taken
+                    // so far.
                     if (a == j)
                     {
-                        wr[j - 1] = num23 + num21;
+                        wr[j - 1] = num23 + shiftTotal;
                         wi[j - 1] = 0.0;
                         j--;
                     }
@@ -2614,7 +2614,7 @@ namespace LORDERIA.ObjectLibrary
                             num3 = 0.5 * (x - num23);
                             num4 = (num3 * num3) + num13;
                             num14 = Math.Sqrt(Math.Abs(num4));
-                            num23 += num21;
+                            num23 += shiftTotal;
                             if (num4 >= 0.0)
                             {
                                 double num15 = (num3 >= 0.0) ? Math.Abs(num14) : -Math.Abs(num14);
@@ -2638,23 +2638,23 @@ namespace LORDERIA.ObjectLibrary
                         }
                         else
                         {
-                            switch (num11)
+                            switch (iterations)
                             {
                                 // At iterations 10 and 20 a special shift is used to break cycles
                                 // that do not converge.
                                 case 10:
                                 case 20:
-                                    num21 += num23;
-                                    for (int num24 = 0; num24 < j; num24++)
+                                    shiftTotal += num23;
+                                    for (int diagonal = 0; diagonal < j; diagonal++)
                                     {
-                                        hessMatrix[num24, num24] -= num23;
+                                        hessMatrix[diagonal, diagonal] -= num23;
                                     }
                                     num17 = Math.Abs(hessMatrix[j - 1, j - 2]) + Math.Abs(hessMatrix[j - 2, j - 3]);
                                     x = num23 = 0.75 * num17;
                                     num13 = -0.4375 * num17 * num17;
                                     break;
                             }
-                            num11++;
+                            iterations++;
                             int k = j - 3;
                             // Looks for two small subdiagonal entries in a row, so the
                             // double-shift step can start lower down.
@@ -2731,28 +2731,28 @@ namespace LORDERIA.ObjectLibrary
                                     num14 = num2 / num17;
                                     num4 /= num3;
                                     num2 /= num3;
-                                    for (int num30 = n; num30 < j; num30++)
+                                    for (int column = n; column < j; column++)
                                     {
-                                        num3 = hessMatrix[n, num30] + (num4 * hessMatrix[n + 1, num30]);
+                                        num3 = hessMatrix[n, column] + (num4 * hessMatrix[n + 1, column]);
                                         if (n != (j - 2))
                                         {
-                                            num3 += num2 * hessMatrix[n + 2, num30];
-                                            hessMatrix[n + 2, num30] -= num3 * num14;
+                                            num3 += num2 * hessMatrix[n + 2, column];
+                                            hessMatrix[n + 2, column] -= num3 * num14;
                                         }
-                                        hessMatrix[n + 1, num30] -= num3 * x;
-                                        hessMatrix[n, num30] -= num3 * num23;
+                                        hessMatrix[n + 1, column] -= num3 * x;
+                                        hessMatrix[n, column] -= num3 * num23;
                                     }
-                                    int num31 = ((j - 1) < (n + 3)) ? (j - 1) : (n + 3);
-                                    for (int num32 = a - 1; num32 <= num31; num32++)
+                                    int lastRow = ((j - 1) < (n + 3)) ? (j - 1) : (n + 3);
+                                    for (int row = a - 1; row <= lastRow; row++)
                                     {
-                                        num3 = (num23 * hessMatrix[num32, n]) + (x * hessMatrix[num32, n + 1]);
+                                        num3 = (num23 * hessMatrix[row, n]) + (x * hessMatrix[row, n + 1]);
                                         if (n != (j - 2))
                                         {
-                                            num3 += num14 * hessMatrix[num32, n + 2];
-                                            hessMatrix[num32, n + 2] -= num3 * num2;
+                                            num3 += num14 * hessMatrix[row, n + 2];
+                                            hessMatrix[row, n + 2] -= num3 * num2;
                                         }
-                                        hessMatrix[num32, n + 1] -= num3 * num4;
-                                        hessMatrix[num32, n] -= num3;
+                                        hessMatrix[row, n + 1] -= num3 * num4;
+                                        hessMatrix[row, n] -= num3;
                                     }
                                 }
                             }
