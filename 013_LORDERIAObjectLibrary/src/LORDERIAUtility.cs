@@ -320,7 +320,7 @@ namespace LORDERIA.ObjectLibrary
         {
             // Float-rounded 2*pi. This stepping does not match the double constant used by the
             // angle helpers below.
-            float num = 6.283185f;
+            float floatTwoPi = 6.283185f;
             // A zero sweep is a single direction. theta is not wrapped here, so 2*pi away from
             // startAngle counts as outside.
             if (sweepAngle == 0.0)
@@ -331,25 +331,25 @@ namespace LORDERIA.ObjectLibrary
             // against the lower bound.
             if (sweepAngle <= 0.0)
             {
-                while (theta < ((startAngle + tolerance) - num))
+                while (theta < ((startAngle + tolerance) - floatTwoPi))
                 {
-                    theta += num;
+                    theta += floatTwoPi;
                 }
                 while (theta > (startAngle + tolerance))
                 {
-                    theta -= num;
+                    theta -= floatTwoPi;
                 }
                 return theta >= ((startAngle + sweepAngle) - tolerance);
             }
             // Counter-clockwise span: theta is brought into [start-tol, start-tol+2*pi), then
             // checked against the upper bound.
-            while (theta > ((startAngle - tolerance) + num))
+            while (theta > ((startAngle - tolerance) + floatTwoPi))
             {
-                theta -= num;
+                theta -= floatTwoPi;
             }
             while (theta < (startAngle - tolerance))
             {
-                theta += num;
+                theta += floatTwoPi;
             }
             return theta <= ((startAngle + sweepAngle) + tolerance);
         }
@@ -1539,9 +1539,9 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         public static EN_UnitType ConvertStringUnitToEnum(string strUnit)
         {
-            string str = strUnit.ToUpper();
-            EN_UnitType uNITLESS = EN_UnitType.UNITLESS;
-            switch (str)
+            string unit = strUnit.ToUpper();
+            EN_UnitType unitType = EN_UnitType.UNITLESS;
+            switch (unit)
             {
                 case "UNITLESS":
                     return EN_UnitType.UNITLESS;
@@ -1588,7 +1588,7 @@ namespace LORDERIA.ObjectLibrary
                 case "DECAMETERS":
                     return EN_UnitType.DECAMETERS;
             }
-            return uNITLESS;
+            return unitType;
         }
 
         /// <summary>
@@ -1714,7 +1714,7 @@ namespace LORDERIA.ObjectLibrary
 
         public static ArrayList CreateThetaListGreaterThanGivenValue(ArrayList thetaList, double minimumTheta)
         {
-            ArrayList list = new ArrayList();
+            ArrayList movedThetas = new ArrayList();
             for (int i = 0; i < thetaList.Count; i++)
             {
                 double theta = (double) thetaList[i];
@@ -1726,14 +1726,14 @@ namespace LORDERIA.ObjectLibrary
                 {
                     theta += 6.2831854820251465;
                 }
-                list.Add(theta);
+                movedThetas.Add(theta);
             }
-            return list;
+            return movedThetas;
         }
 
         public static ArrayList CreateThetaListLessThanGivenValue(ArrayList thetaList, double maximumTheta)
         {
-            ArrayList list = new ArrayList();
+            ArrayList movedThetas = new ArrayList();
             for (int i = 0; i < thetaList.Count; i++)
             {
                 double theta = (double) thetaList[i];
@@ -1745,9 +1745,9 @@ namespace LORDERIA.ObjectLibrary
                 {
                     theta -= 6.2831854820251465;
                 }
-                list.Add(theta);
+                movedThetas.Add(theta);
             }
-            return list;
+            return movedThetas;
         }
 
         /// <summary>
@@ -3768,10 +3768,10 @@ namespace LORDERIA.ObjectLibrary
         public static int Partition(double[] a, int low, int high)
         {
             int i = low;
-            double num2 = a[i];
+            double pivot = a[i];
             for (int j = low + 1; j <= high; j++)
             {
-                if (a[j] < num2)
+                if (a[j] < pivot)
                 {
                     i++;
                     Swap(a, i, j);
@@ -3967,9 +3967,9 @@ namespace LORDERIA.ObjectLibrary
         {
             if (low < high)
             {
-                int num = Partition(a, low, high);
-                QuickSort(a, low, num - 1);
-                QuickSort(a, num + 1, high);
+                int pivotIndex = Partition(a, low, high);
+                QuickSort(a, low, pivotIndex - 1);
+                QuickSort(a, pivotIndex + 1, high);
             }
         }
 
@@ -4051,31 +4051,31 @@ namespace LORDERIA.ObjectLibrary
         /// </summary>
         private static void ReadEntityList(ArrayList entityList)
         {
-            ArrayList list = new ArrayList();
+            ArrayList values = new ArrayList();
             using (StreamReader reader = new StreamReader("E:\\Entities.txt"))
             {
-                string str;
-                while ((str = reader.ReadLine()) != null)
+                string line;
+                while ((line = reader.ReadLine()) != null)
                 {
-                    list.Add(Convert.ToDouble(str.Trim()));
+                    values.Add(Convert.ToDouble(line.Trim()));
                 }
                 LORDERIAEllipse ellipArc = new LORDERIAEllipse();
-                ellipArc.CenterPoint.X = (double) list[0];
-                ellipArc.CenterPoint.Y = (double) list[1];
-                ellipArc.StartParam = (double) list[2];
-                ellipArc.EndParam = (double) list[3];
-                ellipArc.EndMajorPoint.X = (double) list[4];
-                ellipArc.EndMajorPoint.Y = (double) list[5];
-                ellipArc.RatioMinorMajor = (double) list[6];
+                ellipArc.CenterPoint.X = (double) values[0];
+                ellipArc.CenterPoint.Y = (double) values[1];
+                ellipArc.StartParam = (double) values[2];
+                ellipArc.EndParam = (double) values[3];
+                ellipArc.EndMajorPoint.X = (double) values[4];
+                ellipArc.EndMajorPoint.Y = (double) values[5];
+                ellipArc.RatioMinorMajor = (double) values[6];
                 entityList.Add(ellipArc);
                 ellipArc = new LORDERIAEllipse();
-                ellipArc.CenterPoint.X = (double) list[7];
-                ellipArc.CenterPoint.Y = (double) list[8];
-                ellipArc.StartParam = (double) list[9];
-                ellipArc.EndParam = (double) list[10];
-                ellipArc.EndMajorPoint.X = (double) list[11];
-                ellipArc.EndMajorPoint.Y = (double) list[12];
-                ellipArc.RatioMinorMajor = (double) list[13];
+                ellipArc.CenterPoint.X = (double) values[7];
+                ellipArc.CenterPoint.Y = (double) values[8];
+                ellipArc.StartParam = (double) values[9];
+                ellipArc.EndParam = (double) values[10];
+                ellipArc.EndMajorPoint.X = (double) values[11];
+                ellipArc.EndMajorPoint.Y = (double) values[12];
+                ellipArc.RatioMinorMajor = (double) values[13];
                 entityList.Add(ellipArc);
                 reader.Close();
             }
@@ -4083,13 +4083,13 @@ namespace LORDERIA.ObjectLibrary
 
         private static string ReadLineFromLogo(StreamReader reader)
         {
-            string str = string.Empty;
-            str = reader.ReadLine();
-            if (str != null)
+            string line = string.Empty;
+            line = reader.ReadLine();
+            if (line != null)
             {
-                str = str.Trim();
+                line = line.Trim();
             }
-            return str;
+            return line;
         }
 
         /// <summary>
