@@ -1073,7 +1073,7 @@ namespace LORDERIA.Conversion.Primitive
 					{
 						foreach ( LORDERIAShape shape in shpList )
 						{
-							LORDERIAEntity ent = (LORDERIAEntity) shape;
+							LORDERIAEntity ent = shape;
 
 							shape.SetNewAngle( text.RotAngle );
 							StartOfText.X	=	text.FirstAllignPt.X;
@@ -1483,7 +1483,7 @@ namespace LORDERIA.Conversion.Primitive
 			IntPtr glyph = IntPtr.Zero;
 			try
 			{
-				GetGlyphOutline( hDC, (uint)'M', (uint) 2, out gm, (uint) 0, glyph, ref mat2 );
+				GetGlyphOutline( hDC, 'M', 2, out gm, 0, glyph, ref mat2 );
 
 				double factor	=	height/gm.gmBlackBoxY;
 
@@ -1499,7 +1499,7 @@ namespace LORDERIA.Conversion.Primitive
 				{
 					LORDERIAEntity ent2			=	new LORDERIAPolyDraw();
 					ArrayList ary1			=	new ArrayList();
-					int uChar				=	(int) text[j];
+					int uChar				=	text[j];
 					int bufferSize;
 
 					glyph = IntPtr.Zero;

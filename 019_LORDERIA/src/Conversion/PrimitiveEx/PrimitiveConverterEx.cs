@@ -626,8 +626,8 @@ namespace LORDERIA.Conversion.PrimitiveEx
                     if (nData[i2] == 40)
                     {
                         // 移动指令
-                        double tX = (double)nData[i2 + 1] / 1000.0;
-                        double tY = (double)nData[i2 + 2] / 1000.0;
+                        double tX = nData[i2 + 1] / 1000.0;
+                        double tY = nData[i2 + 2] / 1000.0;
 
                         currPos.X += tX;
                         currPos.Y += tY;
@@ -635,8 +635,8 @@ namespace LORDERIA.Conversion.PrimitiveEx
                     if (nData[i2] == 41)
                     {
                         // 绘线指令			
-                        double tX = (double)nData[i2 + 1] / 1000.0;
-                        double tY = (double)nData[i2 + 2] / 1000.0;
+                        double tX = nData[i2 + 1] / 1000.0;
+                        double tY = nData[i2 + 2] / 1000.0;
                         LORDERIALine tmpLine = new LORDERIALine(currPos.X, currPos.Y, currPos.X + tX, currPos.Y + tY);
 
                         // Call DXF Convertor's method to convert current draw shapes by line seriels 
@@ -667,7 +667,7 @@ namespace LORDERIA.Conversion.PrimitiveEx
             // always returns true.
             for (int i = 0; i < text.Length; i++)
             {
-                LORDERIAShape shp = (LORDERIAShape)conv.GetShape(text[i], height, width);
+                LORDERIAShape shp = conv.GetShape(text[i], height, width);
                 //存储处理后的轮廓列表
                 LORDERIAPointEx newBase = new LORDERIAPointEx();
                 newBase.X = xmax;
@@ -820,7 +820,7 @@ namespace LORDERIA.Conversion.PrimitiveEx
                         pts.Add(pt0);
                         // hdr.cb counts the bytes of one contour including its header, so epos
                         // marks where the next TTPOLYGONHEADER begins in the buffer.
-                        int epos = index + (int)hdr.cb;
+                        int epos = index + hdr.cb;
                         index += iHeaderSize;
                         //循环读取轮廓内各段结构体，验证控制点是否算法不正确会使得曲线不光滑
                         while (index < epos)
@@ -1407,7 +1407,7 @@ namespace LORDERIA.Conversion.PrimitiveEx
             LORDERIAPointEx newBase = new LORDERIAPointEx(0, 0);
             for (int i = 0; i < text.Length; i++)
             {
-                LORDERIAShape shp = fntConv.GetShape((char)text[i], height, width);
+                LORDERIAShape shp = fntConv.GetShape(text[i], height, width);
                 //存储处理后的轮廓列表
                 newBase.X = xmax;
                 shp.SetNewPos(beginPoint, newBase);

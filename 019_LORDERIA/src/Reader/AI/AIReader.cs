@@ -1178,7 +1178,7 @@ namespace LORDERIA.Reader.AI
             for (int i = 2; i >= 0; i--)
             {
                 int temp = Convert.ToInt32(octValue[i].ToString());
-                int temp1 = (int) (Math.Pow((double) (8), (octValue.Length - (i + 1))));
+                int temp1 = (int) (Math.Pow(8, (octValue.Length - (i + 1))));
                 retVal = retVal + (temp * temp1);
             }
 
@@ -1844,7 +1844,7 @@ namespace LORDERIA.Reader.AI
                             fs.Seek((long)tblDir.uOffset + nameRecord.uStringOffset + tableHeader.uStorageOffset, SeekOrigin.Begin);
 
                             // Strings longer than 100 bytes overflow the buffer and throw.
-                            fs.Read(tmpChArray, 0, (int)nameRecord.uStringLength);
+                            fs.Read(tmpChArray, 0, nameRecord.uStringLength);
 
                             // minimally check if the string is not garbage
                             // i.e, does not contain 0 (NUL char)
@@ -1856,7 +1856,7 @@ namespace LORDERIA.Reader.AI
                                     // name records.
                                     charArray[k] = (char) tmpChArray[k];
                                 }
-                                string nameStr = new string(charArray, 0, (int) nameRecord.uStringLength);
+                                string nameStr = new string(charArray, 0, nameRecord.uStringLength);
 
                                 switch ( nameRecord.uNameID )
                                 {
@@ -1925,7 +1925,7 @@ namespace LORDERIA.Reader.AI
             {
                 // Bytes are combined most significant first; bytes 0x00 0x00 0x01 0x2C give 300.
                 num <<= 8;
-                num |= (byte)b[ii];
+                num |= b[ii];
             }
             
             return num;

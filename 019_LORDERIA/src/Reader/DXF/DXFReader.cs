@@ -444,7 +444,7 @@ namespace LORDERIA.Reader.DXF
                     {
                         //Read Blocok
                         case "BLOCK":
-                            block = (LORDERIABlock)ReadBlock();
+                            block = ReadBlock();
                             if (block != null)
                             {
                                 ReadBlockEntities(block);

@@ -149,7 +149,7 @@ namespace LORDERIA.Reader.LOGO
 									linePloy.AddVertex(ref v1);
 									linePloy.AddVertex(ref v2);
 									
-									entity = (LORDERIAEntity)linePloy;
+									entity = linePloy;
 									
 								}
 								else

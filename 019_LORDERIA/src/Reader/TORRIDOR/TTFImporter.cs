@@ -313,7 +313,7 @@ namespace LORDERIA.Reader.TORRIDOR
                             // A surrogate pair would be split by reversing char by char.
                             for (int i = tempCharStr.Length - 1; i >= 0; i--)
                             {
-                                char tempC = (char)tempCharStr[i];
+                                char tempC = tempCharStr[i];
                                 tempBuf = tempBuf + tempC;
                             }
                             torridorText.TextString = tempBuf;

@@ -500,8 +500,8 @@ namespace LORDERIA.Conversion.Fonts.FNT
 			if((lorderiaArc.StartParam - lorderiaArc.EndParam) % (2 * Math.PI) == doubleTolerance)
 			{
 				LORDERIACircle lorderiaCircle = new LORDERIACircle();
-				((LORDERIACircle) lorderiaCircle).Radius = lorderiaArc.Radius;
-				((LORDERIACircle) lorderiaCircle).CenterPoint = lorderiaArc.CenterPoint;
+				lorderiaCircle.Radius = lorderiaArc.Radius;
+				lorderiaCircle.CenterPoint = lorderiaArc.CenterPoint;
 				newEntity = lorderiaCircle;
 				return newEntity;
 			}
