@@ -328,7 +328,7 @@ namespace LORDERIA.Writer.CMD
 
 			foreach (LORDERIAEntity ety in eList)
 			{
-				LORDERIAEntity etyEx = (LORDERIAEntity)ety;
+				LORDERIAEntity etyEx = ety;
 
 				WriteEntity(ref etyEx);
 			}
@@ -362,7 +362,7 @@ namespace LORDERIA.Writer.CMD
 				
 				foreach (LORDERIAEntity ety2 in ety.EntityList)
 				{
-					LORDERIAEntity etyEx = (LORDERIAEntity)ety2;
+					LORDERIAEntity etyEx = ety2;
 
 					WriteEntity(ref etyEx);
 				}
@@ -657,7 +657,7 @@ namespace LORDERIA.Writer.CMD
 							tmpPoint.Y = offsetPoint.Y;
 							foreach (LORDERIAEntity ety2 in ((TextInfo)textInfos[k]).entityList)
 							{
-								LORDERIAEntity etyEx = (LORDERIAEntity)ety2;
+								LORDERIAEntity etyEx = ety2;
 								etyEx.SetNewPos(new LORDERIAPointEx(), tmpPoint);
 								// Text outlines are rotated to the text direction and collected.
 								// After all rows are written they are filled with the global hatch
@@ -1202,7 +1202,7 @@ namespace LORDERIA.Writer.CMD
 
 				foreach (LORDERIAEntity ety2 in ety.ShapeEntityList)
 				{
-					LORDERIAEntity etyEx = (LORDERIAEntity)ety2;
+					LORDERIAEntity etyEx = ety2;
 					WriteEntity(ref etyEx);
 				}
 				rtnState = true;
@@ -1232,7 +1232,7 @@ namespace LORDERIA.Writer.CMD
 				{
 					if (ety2.StyleName.ToLower() == textStyleName)
 					{
-						textStyle = (LORDERIAStyle)ety2;
+						textStyle = ety2;
 						break;
 					}
 				}
@@ -1276,7 +1276,7 @@ namespace LORDERIA.Writer.CMD
 					{
 						foreach (LORDERIAPolyDraw ety2 in entityList)
 						{
-							LORDERIAEntity etyEx = (LORDERIAEntity)ety2;
+							LORDERIAEntity etyEx = ety2;
 
 							etyEx.SetNewAngle(ety.RotAngle);
 							offsetPoint.X = ety.FirstAllignPt.X;
@@ -1306,7 +1306,7 @@ namespace LORDERIA.Writer.CMD
 					{
 						foreach (LORDERIAPolyDraw ety2 in entityList)
 						{
-							LORDERIAEntity etyEx = (LORDERIAEntity)ety2;
+							LORDERIAEntity etyEx = ety2;
 
 							etyEx.SetNewAngle(ety.RotAngle);
 							offsetPoint.X = ety.FirstAllignPt.X;
@@ -1342,7 +1342,7 @@ namespace LORDERIA.Writer.CMD
 					{
 						foreach (LORDERIAShape sub in shps)
 						{
-							LORDERIAEntity etyEx = (LORDERIAEntity)sub;
+							LORDERIAEntity etyEx = sub;
 
 							sub.SetNewAngle(ety.RotAngle);
 							offsetPoint.X = ety.FirstAllignPt.X;
@@ -2143,8 +2143,8 @@ namespace LORDERIA.Writer.CMD
 
 			( (LORDERIALine)ety ).StartPoint.X = CurrentPos.X;
 			( (LORDERIALine)ety ).StartPoint.Y = CurrentPos.Y;
-			( (LORDERIALine)ety ).EndPoint.X = ( (LORDERIAPointEx)polyEty[ k ] ).X;
-			( (LORDERIALine)ety ).EndPoint.Y = ( (LORDERIAPointEx)polyEty[ k ] ).Y;
+			( (LORDERIALine)ety ).EndPoint.X = polyEty[ k ].X;
+			( (LORDERIALine)ety ).EndPoint.Y = polyEty[ k ].Y;
 			WriteEntityLine(ref ety, ref CurrentPos, scale);
 			k = k + 1;
 		}
@@ -2159,7 +2159,7 @@ namespace LORDERIA.Writer.CMD
 			{
 				if (ety2.StyleName.ToLower() == textStyleName)
 				{
-					textStyle = (LORDERIAStyle)ety2;
+					textStyle = ety2;
 					break;
 				}
 			}

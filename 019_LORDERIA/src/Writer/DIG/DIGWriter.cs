@@ -26,8 +26,8 @@ namespace LORDERIA.Writer.DIG
     {
         #region Attributes
 
-        private const byte digDraw = (byte)0;
-        private const byte digMove = (byte)1;
+        private const byte digDraw = 0;
+        private const byte digMove = 1;
         private ArrayList patList;
         private FileStream fileStreamWriter = null;
         private LORDERIAHeader headerInfo = null;
@@ -1635,7 +1635,7 @@ namespace LORDERIA.Writer.DIG
                     // scaled.
                     while (i + 2 < resultArray.Length)
                     {
-                        if (resultArray[i] == (int)'(')
+                        if (resultArray[i] == '(')
                         {
                             double x = resultArray[i + 1] / 1000.0;
                             double y = resultArray[i + 2] / 1000.0;
@@ -1652,7 +1652,7 @@ namespace LORDERIA.Writer.DIG
                                 WriteDIGEntity();
                             }
                         }
-                        else if (resultArray[i] == (int)')')
+                        else if (resultArray[i] == ')')
                         {
                             double x = resultArray[i + 1] / 1000.0;
                             double y = resultArray[i + 2] / 1000.0;
@@ -2665,7 +2665,7 @@ namespace LORDERIA.Writer.DIG
         /// </summary>
         private void WriteDIGEntity()
         {
-            GCHandle handle = GCHandle.Alloc((object)buff, GCHandleType.Pinned);
+            GCHandle handle = GCHandle.Alloc(buff, GCHandleType.Pinned);
             Marshal.StructureToPtr(strucDIG, handle.AddrOfPinnedObject(), false);
             handle.Free();
             fileStreamWriter.Write(buff, 0, strucSize);

@@ -2140,7 +2140,7 @@ namespace LORDERIA.Writer.GCODE
 				// Get the overall height of the TTF character
 				GetGlyphOutline(destDC,'M',GGO_NATIVE,out gm,0,pt,ref mat2);
 				// calculate the scaled height of the TTF character
-				scale = height/((double)gm.gmBlackBoxY);
+				scale = height/gm.gmBlackBoxY;
 
 				ABC abc = new ABC(); 
 				for (int i = 0; i < text.Length; i++)
@@ -2148,14 +2148,14 @@ namespace LORDERIA.Writer.GCODE
 					// For every character in the item being rendered. 
 					LORDERIAEntity itemEty = new LORDERIAPolyDraw();
 					ArrayList pointerList = new ArrayList();
-					int c = (int)text[i];
+					int c = text[i];
 					pt = IntPtr.Zero;
 					// The first call with a zero buffer returns the size needed. The second call
 					// fills the allocated buffer.
-					uint size =(uint) GetGlyphOutline(destDC,(uint)c, GGO_NATIVE, out gm, 
+					uint size =GetGlyphOutline(destDC,(uint)c, GGO_NATIVE, out gm, 
 						0, pt, ref mat2);
 					pt = Marshal.AllocHGlobal((int)size);
-					size =(uint) GetGlyphOutline(destDC,(uint)c,GGO_NATIVE,out gm, size, pt,
+					size =GetGlyphOutline(destDC,(uint)c,GGO_NATIVE,out gm, size, pt,
 						ref mat2);
 
 					int thisStructSize = Marshal.SizeOf(typeof(TTPOLYGONHEADER)); 
@@ -2179,8 +2179,8 @@ namespace LORDERIA.Writer.GCODE
 					for(int AA = 0; AA<size;)
 					{						
 						TTPOLYGONHEADER fxd1Ty = (TTPOLYGONHEADER)Marshal.PtrToStructure(new IntPtr(pt.ToInt64()+AA),typeof(TTPOLYGONHEADER));
-						double fxd_x = (double)fxd1Ty.pfxStart.x.value;
-						double fxd_y = (double)fxd1Ty.pfxStart.y.value;
+						double fxd_x = fxd1Ty.pfxStart.x.value;
+						double fxd_y = fxd1Ty.pfxStart.y.value;
 
 						ArrayList arrTemp = pointerList;
 						LORDERIAPointEx tmps = new LORDERIAPointEx();
@@ -2325,7 +2325,7 @@ namespace LORDERIA.Writer.GCODE
 	                // big-endian number, which is cast straight to FontStyle. The four offset bytes
 	                // are also big-endian: bytes 0x00 0x00 0x01 0x2C give offset 300, so the read
 	                // happens at 344.
-	                ttfFont.Seek((long)(offset_subtable_size*256*256*256 + ordinal*256*256 + offset*256 + lower + 44), SeekOrigin.Begin);
+	                ttfFont.Seek(offset_subtable_size*256*256*256 + ordinal*256*256 + offset*256 + lower + 44, SeekOrigin.Begin);
 	                offset_subtable_size = ttfFont.ReadByte();
 	                ordinal = ttfFont.ReadByte();
 
@@ -2366,7 +2366,7 @@ namespace LORDERIA.Writer.GCODE
 	                // Only the first family from the file is used. The em height is used as the
 	                // size, so the outlines come out in font units.
 	                FontFamily family = pfc.Families[0];
-	                Font font = new Font(family, (Single) family.GetEmHeight(fs), fs);
+	                Font font = new Font(family, family.GetEmHeight(fs), fs);
 	                ret = font;
 	            }
 	        }
@@ -2395,7 +2395,7 @@ namespace LORDERIA.Writer.GCODE
 	                pfc.AddFontFile(ttfPath);
 
 	                FontFamily family = pfc.Families[0];
-	                Font font = new Font(family, (Single) family.GetEmHeight(fntStyle), fntStyle);
+	                Font font = new Font(family, family.GetEmHeight(fntStyle), fntStyle);
 	                ret = font;
 	            }
 	        }

@@ -1100,7 +1100,7 @@ namespace LORDERIA.Writer.LOGO
 							LORDERIAHatchEx hatchex=new LORDERIAHatchEx();
 							hatchex.BoundaryLorderiaList=hatchBoundaryList;
 							hatchex.PatternList=hatchPatList;
-							LORDERIAEntity tmpEty=(LORDERIAEntity)hatchex;
+							LORDERIAEntity tmpEty=hatchex;
 
 							WriteEntity(ref tmpEty);
 						}
@@ -1208,7 +1208,7 @@ namespace LORDERIA.Writer.LOGO
 
 				ety.Flag=0;
 
-				LORDERIAEntity tmpEty=(LORDERIAEntity)ety;
+				LORDERIAEntity tmpEty=ety;
 				WriteEntityPolyLine(ref tmpEty, ref CurrentPos, scale);
 
                 ArrayList hatchPatList=GetHatchExPatternList();
@@ -1217,7 +1217,7 @@ namespace LORDERIA.Writer.LOGO
                     LORDERIAHatchEx hatcEty=new LORDERIAHatchEx();
                     hatcEty.BoundaryLorderiaList.Add(ety);
                     hatcEty.PatternList = hatchPatList;
-                    tmpEty=(LORDERIAEntity)hatcEty;
+                    tmpEty=hatcEty;
                     WriteEntityHatchEx(ref tmpEty, ref CurrentPos, scale);
                 }
 				
@@ -1255,7 +1255,7 @@ namespace LORDERIA.Writer.LOGO
 
 				ety.Flag=0;
 
-				LORDERIAEntity tmpEty=(LORDERIAEntity)ety;
+				LORDERIAEntity tmpEty=ety;
 				WriteEntityPolyLine(ref tmpEty, ref CurrentPos, scale);
 				CurrentPos.X = solidEty.FirstCorner.X;
 				CurrentPos.Y = solidEty.FirstCorner.Y;
@@ -1266,7 +1266,7 @@ namespace LORDERIA.Writer.LOGO
 					LORDERIAHatchEx hatcEty=new LORDERIAHatchEx();
 					hatcEty.BoundaryLorderiaList.Add(ety);
 					hatcEty.PatternList = hatchPatList;
-					tmpEty=(LORDERIAEntity)hatcEty;
+					tmpEty=hatcEty;
 
 					WriteEntityHatchEx(ref tmpEty, ref CurrentPos, scale);
 				}
@@ -1985,7 +1985,7 @@ namespace LORDERIA.Writer.LOGO
 									LORDERIAHatchEx hatchex=new LORDERIAHatchEx();
 									hatchex.BoundaryLorderiaList=polyList;
 									hatchex.PatternList=hatchPatList;
-									LORDERIAEntity tmpEty=(LORDERIAEntity)hatchex;
+									LORDERIAEntity tmpEty=hatchex;
 
 									WriteEntity(ref tmpEty);
 								}
@@ -2294,7 +2294,7 @@ namespace LORDERIA.Writer.LOGO
 					hatchex.PatternList = GetHatchExPatternList();
 					hatchex.BoundaryLorderiaList = hatchEty.Explode();
 					hatchex.LayerName = hatchEty.LayerName;
-					tmpEty=(LORDERIAEntity)hatchex;
+					tmpEty=hatchex;
 					WriteEntityHatchEx(ref tmpEty, ref CurrentPos, scale);
 				}
 				else
@@ -2486,7 +2486,7 @@ namespace LORDERIA.Writer.LOGO
 			LORDERIAPointEx tmpPt=new LORDERIAPointEx(0,0);
 			for(int i=0; i<text.Length; ++i)
 			{
-				LORDERIAShape shape=(LORDERIAShape)fntConv.GetShape(text[i], height, width);
+				LORDERIAShape shape=fntConv.GetShape(text[i], height, width);
 				// Each glyph is placed at the running width, so characters follow each other left
 				// to right. xmax ends at the total width and ymax at the tallest glyph.
 				tempPt.X=xmax;
@@ -2576,14 +2576,14 @@ namespace LORDERIA.Writer.LOGO
 			{
 				//Computing the height of string "M"
 				GetGlyphOutline(hdc, Convert.ToUInt32('M'), TTFUtil.GGO_NATIVE, out gm, 
-					(uint)0, currentPtr, ref mat2);
+					0, currentPtr, ref mat2);
 				
 				// Outline units are scaled so that the black-box height of "M" equals the
 				// requested text height.
 				double ttfHeightScaleFac=height / gm.gmBlackBoxY;
-				dfLeft = (dfLeft - (double)0x00010000) * ttfHeightScaleFac;
+				dfLeft = (dfLeft - 0x00010000) * ttfHeightScaleFac;
 				dfRight=dfRight * ttfHeightScaleFac;
-				dfTop *= (dfTop - (double)0x00010000) * ttfHeightScaleFac;
+				dfTop *= (dfTop - 0x00010000) * ttfHeightScaleFac;
 				dfBottom=dfBottom*ttfHeightScaleFac;
 
 				ABC abc;
@@ -2606,7 +2606,7 @@ namespace LORDERIA.Writer.LOGO
 
 					// Get the size of the outline data
 					int outlineSize= (int)GetGlyphOutline(hdc, (uint)UChar, TTFUtil.GGO_NATIVE,
-						out gm, (uint)0, currentPtr, ref mat2); 
+						out gm, 0, currentPtr, ref mat2); 
 					// allocate a buffer to store the outline data.
                     currentPtr = Marshal.AllocHGlobal(outlineSize);
 					// Grab the outline data now.
@@ -3824,7 +3824,7 @@ namespace LORDERIA.Writer.LOGO
 								if(curFont.ToLower().IndexOf("shx")<0 &&
 									curFont.ToLower().IndexOf("ttf")<0)
 								{
-									curFont=(string)(curFont + ".shx");
+									curFont=curFont + ".shx";
 								}
 							}
 							break;

@@ -220,7 +220,7 @@ namespace LORDERIA.Writer.LOGOInt
 				LORDERIAPoint ety = (LORDERIAPoint)entity;
 				this.WriteMove(CurrentPos, ety.PointLoc, scale);
                 // A zero-length draw marks the point after moving onto it.
-                this.fileStreamWriter.WriteLine("draw {0}, {1}",(int)0,(int)0);
+                this.fileStreamWriter.WriteLine("draw {0}, {1}",0,0);
 
                 retVal = true;
 			}
@@ -1339,7 +1339,7 @@ namespace LORDERIA.Writer.LOGOInt
 					{
 						// Outline points are walked by type. A POINT starts a new contour, so the
 						// previous contour is first closed back to its start.
-						switch(((LORDERIAPointEx)ety[k]).PointType)
+						switch(ety[k].PointType)
 						{
 							case EN_PointType.POINT:
 							{
@@ -1550,7 +1550,7 @@ namespace LORDERIA.Writer.LOGOInt
 				{
 					LORDERIAEntity tempEty = new LORDERIAPolyDraw();//so that can change the properties afterwards...
 					ArrayList polyInCurArray = new ArrayList();
-					int wchar = (int)text[count];	//Fixed width unsigned integer
+					int wchar = text[count];	//Fixed width unsigned integer
 					
 					pBuf = IntPtr.Zero;
 					// The first call with a null buffer returns the outline size, and the second
