@@ -1933,8 +1933,7 @@ namespace LORDERIA.Reader.AI
 
         private ushort MakeShort(byte hByte, byte lByte)
         {
-            ushort num = (ushort)((hByte<<8) | lByte);
-            return num;
+            return (ushort)((hByte<<8) | lByte);
         }
 
         #endregion Private members

@@ -984,8 +984,7 @@ namespace LORDERIA.Reader.STL
 		/// </summary>
 		protected override bool ReadFile (StreamReader fileStream)
 		{
-            bool bResult = false;
-            return bResult;
+            return false;
 		}
         #region struct PointF
         /// <summary>
