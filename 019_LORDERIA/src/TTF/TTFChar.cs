@@ -71,10 +71,10 @@ namespace LORDERIA.TTF
                             {
                                 POINTFX fx = (POINTFX)Marshal.PtrToStructure(new IntPtr(ptr.ToInt64() + j), typeof(POINTFX));
                                 points.Add(new LORDERIAPointEx(fx.x.val * scaleFactor, fx.y.val * scaleFactor)
-                                    { PointType = curve.wType == 1 ? EN_PointType.LINETO : EN_PointType.OFFCURVE_QSPLINETO });
+                                    { PointType = curve.wType == (short)GLYPH_CURVETYPES.TT_PRIM_LINE ? EN_PointType.LINETO : EN_PointType.OFFCURVE_QSPLINETO });
                                 j += point_size;
                             }
-                            if (curve.wType == 2)
+                            if (curve.wType == (short)GLYPH_CURVETYPES.TT_PRIM_QSPLINE)
                                 ((LORDERIAPointEx)points[points.Count - 1]).PointType = EN_PointType.ONCURVE_QSPLINETO;
                         }
                     }

@@ -1483,7 +1483,7 @@ namespace LORDERIA.Conversion.Primitive
 			IntPtr glyph = IntPtr.Zero;
 			try
 			{
-				GetGlyphOutline( hDC, 'M', 2, out gm, 0, glyph, ref mat2 );
+				GetGlyphOutline( hDC, 'M', TTFUtil.GGO_NATIVE, out gm, 0, glyph, ref mat2 );
 
 				double factor	=	height/gm.gmBlackBoxY;
 
@@ -1503,9 +1503,9 @@ namespace LORDERIA.Conversion.Primitive
 					int bufferSize;
 
 					glyph = IntPtr.Zero;
-					bufferSize = (int) GetGlyphOutline( hDC, (uint) uChar, 2, out gm, 0, glyph , ref mat2);
+					bufferSize = (int) GetGlyphOutline( hDC, (uint) uChar, TTFUtil.GGO_NATIVE, out gm, 0, glyph , ref mat2);
 					glyph = Marshal.AllocHGlobal( bufferSize );
-					bufferSize = (int) GetGlyphOutline( hDC, (uint) uChar, 2, out gm, (uint) bufferSize, glyph, ref mat2 );
+					bufferSize = (int) GetGlyphOutline( hDC, (uint) uChar, TTFUtil.GGO_NATIVE, out gm, (uint) bufferSize, glyph, ref mat2 );
 
 					int offset;
 					int pfHeadLength = Marshal.SizeOf( typeof(TTPOLYGONHEADER) );
@@ -1557,7 +1557,7 @@ namespace LORDERIA.Conversion.Primitive
 
 							switch ( pfh2.wType )
 							{
-								case 1:
+								case (short)GLYPH_CURVETYPES.TT_PRIM_LINE:
 									for ( int z = 0; z < pfh2.cpfx; z++ )
 									{
 										ArrayList parray	=	ary1;
@@ -1570,7 +1570,7 @@ namespace LORDERIA.Conversion.Primitive
 									}
 									break;
 
-								case 2:
+								case (short)GLYPH_CURVETYPES.TT_PRIM_QSPLINE:
 									for ( int z = 0; z < pfh2.cpfx; z++ )
 									{
 										ArrayList parray	=	ary1;

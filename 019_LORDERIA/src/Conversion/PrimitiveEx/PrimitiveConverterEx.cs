@@ -831,7 +831,7 @@ namespace LORDERIA.Conversion.PrimitiveEx
                             index += iCurveSize;
                             switch (curve.wType) //类型：1 直线；2 二次bazier 曲线
                             {
-                                case 1: //polyline
+                                case (short)GLYPH_CURVETYPES.TT_PRIM_LINE: //polyline
                                     for (int i = 0; i < curve.cpfx; i++)
                                     {
                                         LORDERIAPointEx pt = new LORDERIAPointEx();
@@ -847,7 +847,7 @@ namespace LORDERIA.Conversion.PrimitiveEx
                                     }
                                     break;
 
-                                case 2: //QSpline 2次曲线
+                                case (short)GLYPH_CURVETYPES.TT_PRIM_QSPLINE: //QSpline 2次曲线
                                     for (int i = 0; i < curve.cpfx; i++)
                                     {
                                         LORDERIAPointEx pt = new LORDERIAPointEx();

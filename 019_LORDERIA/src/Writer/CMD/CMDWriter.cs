@@ -1679,7 +1679,7 @@ namespace LORDERIA.Writer.CMD
 			{
 				// The black-box height of 'M' sets the scale from font units to the requested
 				// height. Example: 700 units and height 7 give 0.01.
-				GetGlyphOutline(hDC, 'M', 2, out gm, 0, buffer, ref mat2);
+				GetGlyphOutline(hDC, 'M', TTFUtil.GGO_NATIVE, out gm, 0, buffer, ref mat2);
 
 				double scale    = height / gm.gmBlackBoxY;
 
@@ -1696,10 +1696,10 @@ namespace LORDERIA.Writer.CMD
 					// size.
 					Marshal.FreeHGlobal(buffer);
 					buffer = new IntPtr();
-                    int nBuffSize = (int)GetGlyphOutline(hDC, (uint)uniChar, 2,
+                    int nBuffSize = (int)GetGlyphOutline(hDC, (uint)uniChar, TTFUtil.GGO_NATIVE,
                         out gm, 0, buffer, ref mat2);
                     buffer = Marshal.AllocHGlobal(nBuffSize);
-                    nBuffSize = (int)GetGlyphOutline(hDC, (uint)uniChar, 2,
+                    nBuffSize = (int)GetGlyphOutline(hDC, (uint)uniChar, TTFUtil.GGO_NATIVE,
                         out gm, (uint)nBuffSize, buffer, ref mat2);
 
                     int headerSize = Marshal.SizeOf(typeof(TTPOLYGONHEADER));
@@ -1744,7 +1744,7 @@ namespace LORDERIA.Writer.CMD
 							offset += curveHeaderSize;
 							switch (tpc.wType) 
 							{
-								case 1:
+								case (short)GLYPH_CURVETYPES.TT_PRIM_LINE:
 									for (int j = 0; j < tpc.cpfx; j++)
 									{
 										pointList.Add(new LORDERIAPointEx() {
@@ -1754,7 +1754,7 @@ namespace LORDERIA.Writer.CMD
 										offset += pointFxSize;
 									}
 									break;
-								case 2:
+								case (short)GLYPH_CURVETYPES.TT_PRIM_QSPLINE:
 									for (int j = 0; j < tpc.cpfx; j++)
 									{
 										pointList.Add(new LORDERIAPointEx() {

@@ -1783,7 +1783,7 @@ namespace LORDERIA.Writer.DIG
             {
                 // The height of the 'M' glyph's black box sets the scale. For example, a 20-unit
                 // requested height and a 1400-unit black box give fitHeight ≈ 0.0143.
-                GetGlyphOutline(dc, 0x4D, 2, out gm, 0, buffer, ref mt2);
+                GetGlyphOutline(dc, 0x4D, TTFUtil.GGO_NATIVE, out gm, 0, buffer, ref mt2);
                 double fitHeight = height / gm.gmBlackBoxY;
                 top = (top - 65536) * fitHeight;
                 right = right * fitHeight;
@@ -1802,9 +1802,9 @@ namespace LORDERIA.Writer.DIG
                     // The first call with a zero buffer returns the required size in bytes. The
                     // second call fills the allocated buffer with TTPOLYGONHEADER and
                     // TTPOLYCURVEHEADER records.
-                    gmSize = (int)GetGlyphOutline(dc, (uint)nChar, 2u, out gm, 0, buffer, ref mt2);
+                    gmSize = (int)GetGlyphOutline(dc, (uint)nChar, TTFUtil.GGO_NATIVE, out gm, 0, buffer, ref mt2);
                     buffer = Marshal.AllocHGlobal(gmSize);
-                    gmSize = (int)GetGlyphOutline(dc, (uint)nChar, 0x2, out gm, (uint)gmSize, buffer, ref mt2);
+                    gmSize = (int)GetGlyphOutline(dc, (uint)nChar, TTFUtil.GGO_NATIVE, out gm, (uint)gmSize, buffer, ref mt2);
 
                     int headerSize = Marshal.SizeOf(typeof(TTPOLYGONHEADER));
                     int curveSize = Marshal.SizeOf(typeof(TTPOLYCURVEHEADER));
@@ -1846,7 +1846,7 @@ namespace LORDERIA.Writer.DIG
 
                             switch (ch.wType)
                             {
-                                case 1:
+                                case (short)GLYPH_CURVETYPES.TT_PRIM_LINE:
                                     for (int rc = 0; rc < ch.cpfx; rc++)
                                     {
                                         pointList.Add(new LORDERIAPointEx
@@ -1861,7 +1861,7 @@ namespace LORDERIA.Writer.DIG
                                     }
                                     break;
 
-                                case 2:
+                                case (short)GLYPH_CURVETYPES.TT_PRIM_QSPLINE:
                                     for (int rc = 0; rc < ch.cpfx; rc++)
                                     {
                                         pointList.Add(new LORDERIAPointEx

@@ -1543,7 +1543,7 @@ namespace LORDERIA.Writer.LOGOInt
 			try
 			{
 				// The height of 'M' sets the scale from font units to the requested height.
-				GetGlyphOutline(hdc, 'M', 2, out gm, 0, pBuf, ref mat);
+				GetGlyphOutline(hdc, 'M', TTFUtil.GGO_NATIVE, out gm, 0, pBuf, ref mat);
 				double byResh = height/gm.gmBlackBoxY;
 				ABC charWidth = new ABC();
 				for(int count = 0; count < text.Length; count++)
@@ -1556,10 +1556,10 @@ namespace LORDERIA.Writer.LOGOInt
 					// The first call with a null buffer returns the outline size, and the second
 					// call fills the allocated buffer.
 					int iRetSize
-						= (int)GetGlyphOutline(hdc, (uint)wchar, 2, out gm, 0, pBuf, ref mat);
+						= (int)GetGlyphOutline(hdc, (uint)wchar, TTFUtil.GGO_NATIVE, out gm, 0, pBuf, ref mat);
 					pBuf = System.Runtime.InteropServices.Marshal.AllocHGlobal(iRetSize);
 					iRetSize	
-						= (int)GetGlyphOutline(hdc, (uint)wchar, 2, out gm, (uint)iRetSize, pBuf, ref mat);
+						= (int)GetGlyphOutline(hdc, (uint)wchar, TTFUtil.GGO_NATIVE, out gm, (uint)iRetSize, pBuf, ref mat);
 
 					int tPOLYGONHEADERIncrValue = Marshal.SizeOf(typeof(TTPOLYGONHEADER));
 					int tPOLYCURVEHEADERIncrValue = Marshal.SizeOf(typeof(TTPOLYCURVEHEADER));
