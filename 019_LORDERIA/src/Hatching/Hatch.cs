@@ -390,7 +390,7 @@ namespace LORDERIA.Hatching {
                     list.Add(CreateArc(pLine[i].Vertex, pLine[i + 1].Vertex));
             }
 
-            if (pLine.Flag == 1) {
+            if (pLine.Flag == (int)EN_PolyLineFlag.CLOSED) {
                 if (pLine[pLine.VerticesNo - 1].Vertex.Buldge == 0)
                     list.Add(new LORDERIALine {
                         StartPoint = { X = pLine[pLine.VerticesNo - 1].Vertex.X, Y = pLine[pLine.VerticesNo - 1].Vertex.Y },

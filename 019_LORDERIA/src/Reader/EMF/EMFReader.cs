@@ -568,9 +568,9 @@ namespace LORDERIA.Reader.EMF
 
 									polyLine.VerticesAray.Add(new LORDERIAVertex(x, y));
 								}
-								if (etyPolyLine.Flag == 1)
+								if (etyPolyLine.Flag == (int)EN_PolyLineFlag.CLOSED)
 								{
-									polyLine.Flag = 1;
+									polyLine.Flag = (int)EN_PolyLineFlag.CLOSED;
 									this.isClosedPolyline = false;
 								}
 								polyLine.LayerName = this.layerName;

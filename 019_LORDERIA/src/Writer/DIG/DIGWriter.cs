@@ -431,7 +431,7 @@ namespace LORDERIA.Writer.DIG
                 // A flag of 1 closes the outline with a draw back to the first vertex.
                 int flag = polyLine.Flag;
 
-                if (flag == 1)
+                if (flag == (int)EN_PolyLineFlag.CLOSED)
                 {
                     // 끝점 다시 빗금은 넣지 않는다.
                     x2 = (polyLine[0].Vertex.X - CurrentPos.X) * scale;

@@ -308,7 +308,7 @@ namespace LORDERIA.Writer.LOGOInt
                 int flag = ety.Flag;
                 // Flag 1 closes the polyline back to the first vertex. With no vertices,
                 // ety[vertNo - 1] throws and the exception handler reports it.
-                if (flag == 1)
+                if (flag == (int)EN_PolyLineFlag.CLOSED)
                 {
                     this.WriteDraw(ety[vertNo - 1].Vertex, ety[0].Vertex, scale);
                 }
