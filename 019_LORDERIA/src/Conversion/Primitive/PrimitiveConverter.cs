@@ -978,21 +978,21 @@ namespace LORDERIA.Conversion.Primitive
 			
 				TTFText itext = new TTFText( fnt, fntStyle, text.TextString, textHeight );
 
-				ArrayList array;
+				ArrayList outlines;
 				if ( style.Flag == 4 || style.Flag == 8)
 				{
 					if ( style.Flag == 4 )
-						array = itext.GetOutLinesAI();
+						outlines = itext.GetOutLinesAI();
 					else
-						array = itext.GetOutLinesBackward();
+						outlines = itext.GetOutLinesBackward();
 				}
 				else
-					array = itext.GetOutlines();
+					outlines = itext.GetOutlines();
 
-                if (array == null)
+                if (outlines == null)
                     return;
 
-				foreach ( LORDERIAPolyDraw outline in array )
+				foreach ( LORDERIAPolyDraw outline in outlines )
 				{
 					if ( text.XWidthFac != 1 )
 						outline.SetNewScaleFac( text.XWidthFac, 1 );
@@ -1017,22 +1017,22 @@ namespace LORDERIA.Conversion.Primitive
 					TTFText itext	=	new TTFText( fontfile, FontStyle.Regular, text.TextString, textHeight );
 					
 					
-					ArrayList array;
+					ArrayList outlines;
 
 					if ( style.Flag == 4 || style.Flag == 8 )
 					{
 						if ( style.Flag == 4 )
-							array = itext.GetOutLinesAI();
+							outlines = itext.GetOutLinesAI();
 						else
-							array = itext.GetOutLinesBackward();
+							outlines = itext.GetOutLinesBackward();
 					}
 					else
-						array = itext.GetOutlines();
+						outlines = itext.GetOutlines();
 
-	                if (array == null)
+	                if (outlines == null)
 	                    return;
 
-					foreach ( LORDERIAPolyDraw outline in array )
+					foreach ( LORDERIAPolyDraw outline in outlines )
 					{
 						if ( text.XWidthFac != 1 )
 							outline.SetNewScaleFac( text.XWidthFac, 1 );
@@ -1254,11 +1254,11 @@ namespace LORDERIA.Conversion.Primitive
 				}
 
 				LORDERIA.Hatching.Hatch oneHatch = new LORDERIA.Hatching.Hatch( entityList, patternList );
-				ArrayList array = oneHatch.FillAll();
+				ArrayList hatchEntities = oneHatch.FillAll();
 
-				for ( int i=0; i<array.Count; i++ )
+				for ( int i=0; i<hatchEntities.Count; i++ )
 				{
-					LORDERIAEntity e =(LORDERIAEntity) array[i];
+					LORDERIAEntity e =(LORDERIAEntity) hatchEntities[i];
 					ConvertEntity( e );
 				}
 				

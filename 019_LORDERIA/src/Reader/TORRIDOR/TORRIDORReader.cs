@@ -1530,13 +1530,13 @@ namespace LORDERIA.Reader.TORRIDOR
 			string replStr		= actualStr.Replace(" " , "_");
 			string fullStr		= "\"" + actualStr + "\"";
 
-			string str2			= str.Replace( fullStr , replStr );
+			string joinedStr	= str.Replace( fullStr , replStr );
 
 
 			string[] retValues = new string[nValues];
-			str2 = str2.Replace(',', ' ');
+			joinedStr = joinedStr.Replace(',', ' ');
 			int nEnum = 0;
-			string[] args = str2.Split(new char[] { ' ' });
+			string[] args = joinedStr.Split(new char[] { ' ' });
 			for (int argCount = 0; (nEnum < nValues) && (valueStartingIndex + argCount < args.Length);)
 			{
 				string sVar = args[argCount + valueStartingIndex];
