@@ -1631,9 +1631,9 @@ namespace LORDERIA.Conversion.Primitive
 			{
 				FileStream fsIn = new FileStream( ttfPath, FileMode.Open );
 				fsIn.Position = 4;
-				int c = fsIn.ReadByte();
-				int d = fsIn.ReadByte();
-				int numTables = c*256 + d;
+				int byte1 = fsIn.ReadByte();
+				int byte2 = fsIn.ReadByte();
+				int numTables = byte1*256 + byte2;
 				fsIn.Position = 12;
 
 				while ( numTables > 0 )
@@ -1653,17 +1653,17 @@ namespace LORDERIA.Conversion.Primitive
 				}
 
 				fsIn.Seek( 4, SeekOrigin.Current );
-				c = fsIn.ReadByte();
-				d = fsIn.ReadByte();
-				int e = fsIn.ReadByte();
-				int f = fsIn.ReadByte();
+				byte1 = fsIn.ReadByte();
+				byte2 = fsIn.ReadByte();
+				int byte3 = fsIn.ReadByte();
+				int byte4 = fsIn.ReadByte();
 
-				fsIn.Seek( c*256*256*256 + d*256*256 + e*256 + f + 44, SeekOrigin.Begin );
+				fsIn.Seek( byte1*256*256*256 + byte2*256*256 + byte3*256 + byte4 + 44, SeekOrigin.Begin );
 
-				c = fsIn.ReadByte();
-				d = fsIn.ReadByte();
+				byte1 = fsIn.ReadByte();
+				byte2 = fsIn.ReadByte();
 		
-				FontStyle fontStyle = (FontStyle) ( c*256 + d );
+				FontStyle fontStyle = (FontStyle) ( byte1*256 + byte2 );
 
 				fsIn.Close();
 

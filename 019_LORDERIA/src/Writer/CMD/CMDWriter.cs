@@ -1802,23 +1802,23 @@ namespace LORDERIA.Writer.CMD
 				//Read number of tables
 				fs.Position = 4;
 
-				int codeLetters = fs.ReadByte();
-				int flagLetters = fs.ReadByte();
-				int tableNum = codeLetters*256 + flagLetters;
+				int byte1 = fs.ReadByte();
+				int byte2 = fs.ReadByte();
+				int tableNum = byte1*256 + byte2;
 
 				//Seek 12 bytes from the beginning of the file to skip ttf header 
 				fs.Position = 12;
 
-				string			headerPara = "";
+				string			tag = "";
 				for (;tableNum > 0;) 
 				{
-					headerPara = "";
+					tag = "";
 					for (int i = 0; i < 4; i++) 
 					{
-						headerPara += Convert.ToChar(fs.ReadByte());
+						tag += Convert.ToChar(fs.ReadByte());
 					}
 					
-					if (headerPara == "head") 
+					if (tag == "head") 
 					{
 						break;
 					}
@@ -1828,11 +1828,11 @@ namespace LORDERIA.Writer.CMD
 
 				//Skip the checksum and read the table offset
 				fs.Seek(4, SeekOrigin.Current);
-				codeLetters = fs.ReadByte();
-				flagLetters = fs.ReadByte();
-				int unit1 = fs.ReadByte();
-				int unit2 = fs.ReadByte();
-				fs.Seek(codeLetters * (256 * 256 * 256) + flagLetters * (256 * 256) + unit1 * 256 + unit2 + 36, SeekOrigin.Begin);
+				byte1 = fs.ReadByte();
+				byte2 = fs.ReadByte();
+				int byte3 = fs.ReadByte();
+				int byte4 = fs.ReadByte();
+				fs.Seek(byte1 * (256 * 256 * 256) + byte2 * (256 * 256) + byte3 * 256 + byte4 + 36, SeekOrigin.Begin);
 				
 				fs.ReadByte();
 				fs.ReadByte();
@@ -1844,9 +1844,9 @@ namespace LORDERIA.Writer.CMD
 				fs.ReadByte();
 				fs.ReadByte();
 
-				codeLetters = fs.ReadByte();
-				flagLetters = fs.ReadByte();
-				fntStyle = (FontStyle)(codeLetters*256 + flagLetters);
+				byte1 = fs.ReadByte();
+				byte2 = fs.ReadByte();
+				fntStyle = (FontStyle)(byte1*256 + byte2);
 				fs.Close();
 			}
 			catch(Exception e)

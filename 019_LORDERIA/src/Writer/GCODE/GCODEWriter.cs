@@ -2278,27 +2278,27 @@ namespace LORDERIA.Writer.GCODE
 
 	                //Bytes 4 and 5 contain the number of tables
 	                ttfFont.Position = 4;
-	                int offset_subtable_size = ttfFont.ReadByte();
-	                int ordinal = ttfFont.ReadByte();
+	                int byte1 = ttfFont.ReadByte();
+	                int byte2 = ttfFont.ReadByte();
 	                // The table count is stored big-endian in two bytes. For example, 0x00 then
 	                // 0x0F gives 15 tables to scan.
-	                int subTableSize = offset_subtable_size*256 + ordinal;
+	                int tableCount = byte1*256 + byte2;
 
 	                //The table records start at byte 12
 	                ttfFont.Position = 12;
-	                string fontName;
+	                string tag;
 
 	                // Each table record is 16 bytes: a 4-byte tag followed by 12 bytes that are
 	                // skipped here. If no "head" tag is found, the loop ends and the reads below
 	                // use whatever position the stream has reached.
-	                while (subTableSize > 0)
+	                while (tableCount > 0)
 	                {
 	                    //The tag is a 4 character string
-	                    fontName = "";
+	                    tag = "";
 	                    for (int i = 0; i < 4; i++)
-	                        fontName += Convert.ToChar(ttfFont.ReadByte());
+	                        tag += Convert.ToChar(ttfFont.ReadByte());
 
-	                    if (fontName == "head")
+	                    if (tag == "head")
 	                    {
 	                        //we found the entry
 	                        break;
@@ -2308,30 +2308,30 @@ namespace LORDERIA.Writer.GCODE
 	                        // Skips the rest of this 16-byte record (checksum, offset, length) to
 	                        // land on the next tag.
 	                        ttfFont.Seek(12, SeekOrigin.Current);
-	                        subTableSize--;
+	                        tableCount--;
 	                        continue;
 	                    }
 	                }
 
 	                //Skip the checksum and read the offset of the table
 	                ttfFont.Seek(4, SeekOrigin.Current);
-	                offset_subtable_size = ttfFont.ReadByte();
-	                ordinal = ttfFont.ReadByte();
+	                byte1 = ttfFont.ReadByte();
+	                byte2 = ttfFont.ReadByte();
 
-	                int offset = ttfFont.ReadByte();
-	                int lower = ttfFont.ReadByte();
+	                int byte3 = ttfFont.ReadByte();
+	                int byte4 = ttfFont.ReadByte();
 
 	                // Jumps to the table offset plus 44 (macStyle) and reads two bytes there as a
 	                // big-endian number, which is cast straight to FontStyle. The four offset bytes
 	                // are also big-endian: bytes 0x00 0x00 0x01 0x2C give offset 300, so the read
 	                // happens at 344.
-	                ttfFont.Seek(offset_subtable_size*256*256*256 + ordinal*256*256 + offset*256 + lower + 44, SeekOrigin.Begin);
-	                offset_subtable_size = ttfFont.ReadByte();
-	                ordinal = ttfFont.ReadByte();
+	                ttfFont.Seek(byte1*256*256*256 + byte2*256*256 + byte3*256 + byte4 + 44, SeekOrigin.Begin);
+	                byte1 = ttfFont.ReadByte();
+	                byte2 = ttfFont.ReadByte();
 
 	                // Any failure in this method, including a truncated file, falls back to
 	                // FontStyle.Regular in the catch block.
-	                FontStyle ret1 = (FontStyle) (offset_subtable_size*256 + ordinal);
+	                FontStyle ret1 = (FontStyle) (byte1*256 + byte2);
 
 	                ttfFont.Close();
 	                ret = ret1;

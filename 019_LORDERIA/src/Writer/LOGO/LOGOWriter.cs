@@ -2755,9 +2755,9 @@ namespace LORDERIA.Writer.LOGO
 					// TrueType files are big-endian. The table count is the 16-bit value at byte
 					// 4, and the 16-byte table records start at byte 12.
 					reader.Position=4;
-					int temp1=reader.ReadByte();
-					int temp2=reader.ReadByte();
-					int tableCount=(temp1*256)+temp2;
+					int byte1=reader.ReadByte();
+					int byte2=reader.ReadByte();
+					int tableCount=(byte1*256)+byte2;
 
 					reader.Position=12;
 					while(tableCount>0)
@@ -2781,16 +2781,16 @@ namespace LORDERIA.Writer.LOGO
 					// is read. The style is then read from the big-endian 16-bit fsSelection value
 					// 62 bytes into that table, whose bits are mapped to FontStyle.
 					reader.Seek(4, SeekOrigin.Current);
-					temp1=reader.ReadByte();
-					temp2=reader.ReadByte();
-					int temp3=reader.ReadByte();
-					int temp4=reader.ReadByte();
+					byte1=reader.ReadByte();
+					byte2=reader.ReadByte();
+					int byte3=reader.ReadByte();
+					int byte4=reader.ReadByte();
 
-					reader.Seek((temp1*256*256*256)+(temp2*256*256)+(temp3*256)+temp4+62, SeekOrigin.Begin);
+					reader.Seek((byte1*256*256*256)+(byte2*256*256)+(byte3*256)+byte4+62, SeekOrigin.Begin);
 
-					temp1=reader.ReadByte();
-					temp2=reader.ReadByte();
-					int fsSelection=(temp1*256)+temp2;
+					byte1=reader.ReadByte();
+					byte2=reader.ReadByte();
+					int fsSelection=(byte1*256)+byte2;
 					FontStyle returnStyle = FontStyle.Regular;
 					if((fsSelection & 0x01)!=0)returnStyle|=FontStyle.Italic;
 					if((fsSelection & 0x02)!=0)returnStyle|=FontStyle.Underline;

@@ -1701,9 +1701,9 @@ namespace LORDERIA.Writer.LOGOInt
 				// In the SFNT header the table count is a big-endian 16-bit value at offset 4, and
 				// table records start at offset 12.
 				fs.Position = 4;
-				int i1 = fs.ReadByte();
-				int i2	= fs.ReadByte();
-				int c	 = i1*256 + i2;
+				int byte1 = fs.ReadByte();
+				int byte2	= fs.ReadByte();
+				int c	 = byte1*256 + byte2;
 				fs.Position = 12;
 				while(c>0)
 				{
@@ -1720,16 +1720,16 @@ namespace LORDERIA.Writer.LOGOInt
 				}
 
 				fs.Seek(4,System.IO.SeekOrigin.Current);
-				i1 = fs.ReadByte();
-				i2 = fs.ReadByte();
-				int i3 = fs.ReadByte();
-				int i4 = fs.ReadByte();
+				byte1 = fs.ReadByte();
+				byte2 = fs.ReadByte();
+				int byte3 = fs.ReadByte();
+				int byte4 = fs.ReadByte();
 				// The head table offset is read big-endian, and the style bits (macStyle) are taken
 				// at byte 44 into that table.
-				fs.Seek(i1*256*256*256 + i2*256*256 + i3*256 + i4 + 44,System.IO.SeekOrigin.Begin);
-				i1 = fs.ReadByte();
-				i2 = fs.ReadByte();
-				fntStyle = (FontStyle)(i1 * 256 + i2) ;
+				fs.Seek(byte1*256*256*256 + byte2*256*256 + byte3*256 + byte4 + 44,System.IO.SeekOrigin.Begin);
+				byte1 = fs.ReadByte();
+				byte2 = fs.ReadByte();
+				fntStyle = (FontStyle)(byte1 * 256 + byte2) ;
 				fs.Close();
 			}
 			catch(Exception ex)
