@@ -821,36 +821,36 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag     = false;
+                    bool handled  = false;
                     string nextSeg = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "10":  ety.StartPoint.X    = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "20":  ety.StartPoint.Y    = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "30":  ety.StartPoint.Z    = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "11":  ety.EndPoint.X      = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "21":  ety.EndPoint.Y      = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "31":  ety.EndPoint.Z      = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
                     }
 
-                    if(flag == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
+                    if(handled == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
                 }
             }
             catch(Exception ex)
@@ -873,40 +873,40 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag     = false;
+                    bool handled  = false;
                     string nextSeg = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "10":  ety.CenterPoint.X   = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "20":  ety.CenterPoint.Y   = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "40":  ety.Radius          = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "210": ety.ExtrusionX      = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "220": ety.ExtrusionY      = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "230": ety.ExtrusionZ      = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "38":  ety.Elevation       = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
                     }
 
-                    if(flag == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
+                    if(handled == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
                 }
             }
             catch(Exception ex)
@@ -929,64 +929,64 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag     = false;
+                    bool handled  = false;
                     string nextSeg = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "10":  ety.CenterPoint.X       = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "20":  ety.CenterPoint.Y       = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "30":  ety.CenterPoint.Z       = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "11":  ety.EndMajorPoint.X     = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "21":  ety.EndMajorPoint.Y     = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "31":  ety.EndMajorPoint.Z     = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "40":  ety.RatioMinorMajor     = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "41":  ety.StartParam          = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "42":  ety.EndParam            = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "210": ety.ExtrusionX          = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "220": ety.ExtrusionY          = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "230": ety.ExtrusionZ          = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "38":  ety.Elevation           = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
                     }
 
-                    if(flag == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity );
+                    if(handled == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity );
                 }
             }
             catch(Exception ex)
@@ -1009,48 +1009,48 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag       = false;
+                    bool handled    = false;
                     string nextSeg  = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "10":  ety.CenterPoint.X   = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "20":  ety.CenterPoint.Y   = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "40":  ety.Radius          = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "50":  ety.StartParam      = (Convert.ToDouble(nextSeg))*Math.PI / 180;
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "51":  ety.EndParam        = (Convert.ToDouble(nextSeg))*Math.PI / 180;
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "210": ety.ExtrusionX      = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "220": ety.ExtrusionY      = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "230": ety.ExtrusionZ      = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "38":  ety.Elevation       = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
                     }
 
-                    if(flag == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
+                    if(handled == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
                 }
             }
             catch(Exception ex)
@@ -1073,20 +1073,20 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag       = false;
+                    bool handled    = false;
                     string nextSeg  = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "10":  ety.PointLoc.X = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "20":  ety.PointLoc.Y = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
                     }
 
-                    if(flag == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
+                    if(handled == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
                 }
             }
             catch(Exception ex)
@@ -1109,56 +1109,56 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag       = false;
+                    bool handled    = false;
                     string nextSeg  = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "2":   ety.BlockName       = nextSeg;
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "10":  ety.InsertionPoint.X= Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "20":  ety.InsertionPoint.Y= Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "30":  ety.InsertionPoint.Z= Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "41":  ety.ScaleFactorX    = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "42":  ety.ScaleFactorY    = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "43":  ety.ScaleFactorZ    = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "50":  ety.RotationAngle   = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "210": ety.ExtrusionX      = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "220": ety.ExtrusionY      = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "230": ety.ExtrusionZ      = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
                     }
 
-                    if(flag == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
+                    if(handled == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
                 }
             }
             catch(Exception ex)
@@ -1181,20 +1181,20 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag = false;
+                    bool handled = false;
                     string nextSeg = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "10":  ety[0] = nextSeg;
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "20":  ety[1] = nextSeg;
-                                    flag = true;
+                                    handled = true;
                                     break;
                     }
 
-                    if(flag == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
+                    if(handled == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
                 }
             }
             catch(Exception ex )
@@ -1218,62 +1218,62 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag       = false;
+                    bool handled    = false;
                     string nextSeg  = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "90":  ety.VerticesNo          = Convert.ToInt32(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "70":  if((Convert.ToInt32(nextSeg) & 1) > 0)
                                         ety.Flag            = 1;
                                     else
                                         ety.Flag            = 0;
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "10":  i++;
                                     ety[i]                  = new LORDERIAPointEx();
                                     ety[i].X                = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "20":  ety[i].Y                = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "40":  ety[i].StartWidth       = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "50":  ety[i].EndWidth         = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "42":  ety[i].Buldge           = Convert.ToDouble(nextSeg);
                                     ety[i].IsCurvePoint     = true;
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "210": ety.ExtrusionX          = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "220": ety.ExtrusionY          = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "230": ety.ExtrusionZ          = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "38":  ety.Elevation           = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
                     }
 
-                    if(flag == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity );
+                    if(handled == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity );
                 }
                 ety.Explode();
             }
@@ -1297,44 +1297,44 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag       = false;
+                    bool handled    = false;
                     string nextSeg  = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "40":  ety.StartWidth          = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "41":  ety.EndWidth            = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "70":  ety.Flag                = Convert.ToInt32(nextSeg) & 1;  // closed or open; the other bits are not kept
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "75":  ety.CurveType           = Convert.ToInt32(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "210": ety.ExtrusionX          = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "220": ety.ExtrusionY          = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "230": ety.ExtrusionZ          = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "30":  ety.Elevation           = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
                     }
 
-                    if(flag == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity );
+                    if(handled == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity );
                 }
             }
             catch(Exception ex)
@@ -1357,46 +1357,46 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag       = false;
+                    bool handled    = false;
                     string nextSeg  = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "10":  ety.Vertex.X        = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "20":  ety.Vertex.Y        = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "30":  ety.Vertex.Z        = Convert.ToDouble(nextSeg);
             						ety.ExtrudeChanged  = true;
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "40":  ety.Vertex.StartWidth= Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "41":  ety.Vertex.EndWidth = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "42":  ety.Vertex.Buldge   = Convert.ToDouble(nextSeg);
                                     ety.Vertex.IsCurvePoint   = true;
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "50":  ety.Vertex.CurveFitTangent = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "70":  ety.Flag            = Convert.ToInt32(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
                     }
 
-                    if(flag == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity );
+                    if(handled == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity );
                 }
             }
             catch(Exception ex)
@@ -1420,68 +1420,68 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag       = false;
+                    bool handled    = false;
                     string nextSeg  = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "2":   ety.LineStyle        = nextSeg;
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "40":  ety.Scale            = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "70":  ety.Justification    = Convert.ToInt32(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "71":  ety.Flags            = Convert.ToInt32(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "72":  ety.NoOfVertices     = Convert.ToInt32(nextSeg);
                                     ety.MLineVertices=new ETLMLineVertex[ety.NoOfVertices];
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "73":  ety.NoOfLines        = Convert.ToInt32(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "11":  j=-1;
                                     i++;
                                     ety.addVertex(i);
                                     ety[i].BaseX         = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "21":  ety[i].BaseY         = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "12":  ety[i].SegmentDirectionX = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "22":  ety[i].SegmentDirectionY = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "13":  ety[i].MiterDirectionX = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "23":  ety[i].MiterDirectionY = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "41":  ety[i].Offsets[++j] = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;                                
                     }
 
-                    if(flag == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
+                    if(handled == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
                 }
             }
             catch(Exception ex)
@@ -1504,27 +1504,27 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag = false;
+                    bool handled = false;
                     string nextSeg = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "10":  ety.StartPoint.X    = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "20":  ety.StartPoint.Y    = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "11":  ety.DirectionX      = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
 
                         case "21":  ety.DirectionY      = Convert.ToDouble(nextSeg);
-                                    flag                    = true;
+                                    handled                 = true;
                                     break;
                     }
-                    if(flag == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
+                    if(handled == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
                 }
             }
             catch(Exception ex)
@@ -1547,28 +1547,28 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag = false;
+                    bool handled = false;
                     string nextSeg = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "10":  ety.StartPoint.X = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "20":  ety.StartPoint.Y = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "11":  ety.DirectionX = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "21":  ety.DirectionY = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
                     }
 
-                    if(flag == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
+                    if(handled == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
                 }
             }
             catch(Exception ex )
@@ -1592,76 +1592,76 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag       = false;
+                    bool handled    = false;
                     string nextSeg  = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "10":  ety.InsertPoint.X = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "20":  ety.InsertPoint.Y = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "11":  ety.UVectorX    = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "21":  ety.UVectorY    = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "12":  ety.VVectorX    = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "22":  ety.VVectorY    = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "13":  ety.SizeU       = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "23":  ety.SizeV       = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "340": ety.ImagedefRef = nextSeg;
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "70":  ety.DispProperties = Convert.ToInt32(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "280": if(Convert.ToInt32(nextSeg) == 1)   ety.ClipState = true;
                                     else                                ety.ClipState = false;
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "71":  if(Convert.ToInt32(nextSeg) == 2)   ety.BoundryType = true;
                                     else                                ety.BoundryType = false;
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "91":  ety.ClipBoundry.VerticesNo = Convert.ToInt32(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "14":  i++;
                                     ety.ClipBoundry[i]          = new LORDERIAPointEx();
                                     ety.ClipBoundry[i].X        = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "24":  ety.ClipBoundry[i].Y        = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
                     }
 
-                    if(flag == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
+                    if(handled == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
                 }
             }
             catch(Exception ex)
@@ -1685,100 +1685,100 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag       = false;
+                    bool handled    = false;
                     string nextSeg  = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "70":  ety.Flag = Convert.ToInt32(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "71":  ety.Degree = Convert.ToInt32(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "72":  ety.NoOfKnots = Convert.ToInt32(nextSeg);
                                     ety.Knots=new double[ety.NoOfKnots];
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "73":  ety.NoOfControlPoints = Convert.ToInt32(nextSeg);
                             		ety.ControlPoints = new LORDERIAPointEx[ety.NoOfControlPoints];
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "74":  ety.NoOfFitPoints = Convert.ToInt32(nextSeg);
                                     ety.FitPoints=new LORDERIAPointEx[ety.NoOfFitPoints];
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "42":  ety.KnotTolerance = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "43":  ety.ControlTolerance = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "44":  ety.FitTolerance = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "12":  ety.StartTangentX = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "22":  ety.StartTangentY = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "13":  ety.EndTangentX = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "23":  ety.EndTangentY = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "40":  ety.AddKnot(++k, Convert.ToDouble(nextSeg));
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "10":  ety.AddControlPoint(++i);
                                     ety.ControlPoints[i].X = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "20":  ety.ControlPoints[i].Y = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "41":  ety.ControlPoints[i].W = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "11":  ety.AddFitPoint(++j);
                                     ety.FitPoints[j].X = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "21":  ety.FitPoints[j].Y = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "210": ety.ExtrusionX = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "220": ety.ExtrusionY = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "230": ety.ExtrusionZ = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
                     }
-                    if(flag == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
+                    if(handled == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
                 }
             }
             catch(Exception ex)
@@ -1801,72 +1801,72 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag       = false;
+                    bool handled    = false;
                     string nextSeg  = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "10":  ety.FirstCorner.X   = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "20":  ety.FirstCorner.Y   = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "30":  ety.FirstCorner.Z   = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "11":  ety.SecondCorner.X  = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "21":  ety.SecondCorner.Y  = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "31":  ety.SecondCorner.Z  = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "12":  ety.ThirdCorner.X   = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "22":  ety.ThirdCorner.Y   = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "32":  ety.ThirdCorner.Z   = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "13":  ety.FourthCorner.X  = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "23":  ety.FourthCorner.Y  = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "33":  ety.FourthCorner.Z  = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "210": ety.ExtrusionX      = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "220": ety.ExtrusionY      = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
 
                         case "230": ety.ExtrusionZ      = Convert.ToDouble(nextSeg);
-                                    flag                = true;
+                                    handled             = true;
                                     break;
                     }
 
-                    if(flag == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
+                    if(handled == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
                 }
             }
             catch(Exception ex)
@@ -1889,60 +1889,60 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag       = false;
+                    bool handled    = false;
                     string nextSeg  = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "10":  ety.CenterPoint.X   = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "20":  ety.CenterPoint.Y   = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "40":  ety.WidthPSUnits    = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "41":  ety.HieghtPSUnits   = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "68":  ety.VpStatusField   = (int)Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "17":  ety.VwTargetPt.X    = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "27":  ety.VwTargetPt.Y    = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "45":  ety.VwHeight        = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "51":  ety.VwTwistAng      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "72":  ety.CircleZmPercent = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "90":  ety.VpStatusFlag    = (int)Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "340": ety.BoundryPointer  = (int)Convert.ToInt64(nextSeg, 16);
-                                    flag = true;
+                                    handled = true;
                                     break;                                                                                        
                     }
 
-                    if(flag == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
+                    if(handled == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
                 }
             }
             catch(Exception ex)
@@ -1967,33 +1967,33 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag       = false;
+                    bool handled    = false;
                     string nextSeg  = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "2":   ety.PatternName = nextSeg;                
-						            flag = true;
+						            handled = true;
                                     break;
                       
                         case "70":  ety.SolidFill = (nextSeg=="1");
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "71":  ety.Associativity = (nextSeg=="1");
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "91":  ety.NoOfBoundaryPaths = Convert.ToInt32(nextSeg);
                                     ety.BoundaryPaths
                                              = new LORDERIAHatchBoundary[ety.NoOfBoundaryPaths];
-						            flag = true;
+						            handled = true;
                                     i=-1;
                                     break;
       
                         case "92":  ety.BoundaryPaths[++i]    = new LORDERIAHatchBoundary();
                                     ety.BoundaryPaths[i].BoundaryType
                                                               = Convert.ToInt32(nextSeg);
-                        			flag = true;
+                        			handled = true;
 						            d=-1;
                                     break;
 
@@ -2007,7 +2007,7 @@ namespace LORDERIA.Reader.DXF
 										ety.BoundaryPaths[i].Initialize();
 										j = -1;
 									}
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "72":  if(((ety.BoundaryPaths[i].BoundaryType>>1) & 1) != 1)
@@ -2025,7 +2025,7 @@ namespace LORDERIA.Reader.DXF
 										d = EN_BoundaryEntity.POLY;
 										j++;
 									}
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "10":  if(k >= ety.NoOfSeedPoints - 1 || ety.NoOfSeedPoints == 0)
@@ -2077,7 +2077,7 @@ namespace LORDERIA.Reader.DXF
                                     	ety.SeedPoints[++k]   = new LORDERIAPointEx();
                                     	ety.SeedPoints[k].X   = Convert.ToDouble(nextSeg);
                                     }
-						            flag = true;						
+						            handled = true;						
                                     break;
 
                         case "20":  if(k >= ety.NoOfSeedPoints || ety.NoOfSeedPoints == 0)
@@ -2125,7 +2125,7 @@ namespace LORDERIA.Reader.DXF
                                     {
                                     	ety.SeedPoints[k].Y = Convert.ToDouble(nextSeg);
                                     }
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "42":  if(d == EN_BoundaryEntity.SPLINE)
@@ -2145,7 +2145,7 @@ namespace LORDERIA.Reader.DXF
                                         LORDERIAVertex vert = pl[p];
                                         vert.Vertex.Buldge = dblTemp;
                                       }
-                        			flag = true;
+                        			handled = true;
                                     break;
       
                         case "11":  if(d == EN_BoundaryEntity.LINE)
@@ -2162,7 +2162,7 @@ namespace LORDERIA.Reader.DXF
                                         ety.BoundaryPaths[i].getEdgeAt(j);
                                         ellp.EndMajorPoint.X = Convert.ToDouble(nextSeg);
                                       }
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "21":  if(d == EN_BoundaryEntity.LINE)
@@ -2179,14 +2179,14 @@ namespace LORDERIA.Reader.DXF
                                         ety.BoundaryPaths[i].getEdgeAt(j);
                                         ellp.EndMajorPoint.Y = Convert.ToDouble(nextSeg);
                                       }
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "94":  LORDERIASpline sp5;
                                     sp5 = (LORDERIASpline)
                                     ety.BoundaryPaths[i].getEdgeAt(j);
                                     sp5.Degree = Convert.ToInt32(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "73":  switch (d)
@@ -2231,14 +2231,14 @@ namespace LORDERIA.Reader.DXF
 													pl.Flag = Convert.ToInt32(nextSeg);
 													break;
 									}
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "74":  LORDERIASpline sp2;
                                     sp2 = (LORDERIASpline)
                                     ety.BoundaryPaths[i].getEdgeAt(j);
                                     sp2.Flag += (Convert.ToInt32(nextSeg))*2;
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "95":  LORDERIASpline sp3;
@@ -2246,7 +2246,7 @@ namespace LORDERIA.Reader.DXF
                                     ety.BoundaryPaths[i].getEdgeAt(j);
                                     sp3.NoOfKnots = Convert.ToInt32(nextSeg);
                                     sp3.Knots=new double[sp3.NoOfKnots];
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "96":  LORDERIASpline sp4;
@@ -2254,7 +2254,7 @@ namespace LORDERIA.Reader.DXF
                                     ety.BoundaryPaths[i].getEdgeAt(j);
                                     sp4.NoOfControlPoints = Convert.ToInt32(nextSeg);
                             		sp4.ControlPoints = new LORDERIAPointEx[sp4.NoOfControlPoints];
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "40":  switch (d)
@@ -2282,7 +2282,7 @@ namespace LORDERIA.Reader.DXF
 																         (nextSeg));
 													break;
 									}
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "50":  switch (d)
@@ -2311,7 +2311,7 @@ namespace LORDERIA.Reader.DXF
 																	   minDist*Math.Cos(param));
 													break;
 									}						          					  
-                        			flag = true;
+                        			handled = true;
                                     break;
 
 						case "51":  switch (d)
@@ -2341,31 +2341,31 @@ namespace LORDERIA.Reader.DXF
 																	   minDist*Math.Cos(param));
 													break;
 									}
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "75":  ety.HatchStyle = Convert.ToInt32(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
 
 		                case "76":  ety.PatternType = Convert.ToInt32(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "52":  ety.PatternAngle = Convert.ToDouble(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "41":  ety.PatternSpacing = Convert.ToDouble(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "77":  ety.PatternDouble = (nextSeg == "1");
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "78":  ety.NoOfpatternDefLines = Convert.ToInt32(nextSeg);
-						            flag = true;
+						            handled = true;
                                     ety.PatternLines = new LORDERIAHatchPatternLine[
                                                        ety.NoOfpatternDefLines];
                                     n = -1;
@@ -2373,55 +2373,55 @@ namespace LORDERIA.Reader.DXF
 
                         case "53":  ety.PatternLines[++n] = new LORDERIAHatchPatternLine();
                                     ety.PatternLines[n].Angle = Convert.ToDouble(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "43":  ety.PatternLines[n].BaseX = Convert.ToDouble(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "44":  ety.PatternLines[n].BaseY = Convert.ToDouble(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "45":  ety.PatternLines[n].OffsetX = Convert.ToDouble(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "46":  ety.PatternLines[n].OffsetY = Convert.ToDouble(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "79":  ety.PatternLines[n].NoOfDashes = Convert.ToInt32(nextSeg);
                                     ety.PatternLines[n].Dashes = new double[
                         						 Convert.ToInt32 (nextSeg)];
                                     o = -1;
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "49":  ety.PatternLines[n].Dashes[++o] = Convert.ToDouble(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
 
 		                case "98":  ety.NoOfSeedPoints = Convert.ToInt32(nextSeg);
                                     ety.SeedPoints = new LORDERIAPointEx[ety.NoOfSeedPoints];
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "210": ety.ExtrusionX = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "220": ety.ExtrusionY = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                         			break;
 
                         case "230": ety.ExtrusionZ = Convert.ToDouble(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
                     }
 
-                    if(flag == false)   ReadCommonEntityData(lineSeg, nextSeg, ref entity);
+                    if(handled == false)   ReadCommonEntityData(lineSeg, nextSeg, ref entity);
                 }
             }
             catch(Exception ex)
@@ -2444,72 +2444,72 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag       = false;
+                    bool handled    = false;
                     string nextSeg  = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "10":  ety.FirstCorner.X   = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "20":  ety.FirstCorner.Y   = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "30":  ety.FirstCorner.Z   = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "11":  ety.SecondCorner.X  = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "21":  ety.SecondCorner.Y  = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "31":  ety.SecondCorner.Z  = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "12":  ety.ThirdCorner.X   = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "22":  ety.ThirdCorner.Y   = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "32":  ety.ThirdCorner.Z   = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "13":  ety.FourthCorner.X  = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "23":  ety.FourthCorner.Y  = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "33":  ety.FourthCorner.Z  = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "210": ety.ExtrusionX      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "220": ety.ExtrusionY      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "230": ety.ExtrusionZ      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
                     }
 
-                    if(flag == false) ReadCommonEntityData(lineSeg, nextSeg, ref entity);
+                    if(handled == false) ReadCommonEntityData(lineSeg, nextSeg, ref entity);
                 }
             }
             catch(Exception ex)
@@ -2532,64 +2532,64 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag       = false;
+                    bool handled    = false;
                     string nextSeg  = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "10":  ety.FirstCorner.X   = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "20":  ety.FirstCorner.Y   = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "30":  ety.FirstCorner.Z   = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "11":  ety.SecondCorner.X  = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "21":  ety.SecondCorner.Y  = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
                                     
                         case "31":  ety.SecondCorner.Z  = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "12":  ety.ThirdCorner.X   = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "22":  ety.ThirdCorner.Y   = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "32":  ety.ThirdCorner.Z   = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "13":  ety.FourthCorner.X  = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "23":  ety.FourthCorner.Y  = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "33":  ety.FourthCorner.Z  = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "70":  ety.InvisibleEdgeFlag= Convert.ToInt32(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
                     }
 
-                    if(flag == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
+                    if(handled == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
                 }
             }
             catch(Exception ex)
@@ -2612,90 +2612,90 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag       = false;
+                    bool handled    = false;
                     string nextSeg  = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "10":  ety.FirstPoint.X            = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "20":  ety.FirstPoint.Y            = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "40":  ety.TextHeight              = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "1":   ety.Text                    = nextSeg;
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "50":  ety.TextRotationAngle       = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "41":  ety.XScaleFactor            = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "51":  ety.ObliqueAngle            = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "7":   if(nextSeg.ToLower().IndexOf(".") <= 0)
                                         nextSeg                 += ".ttf";
                                     ety.Style                   = nextSeg;
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "71":  ety.TextFlag                = Convert.ToInt32(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "72":  ety.HorizontalJustification = Convert.ToInt32(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "11":  ety.SecondPoint.X           = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "21":  ety.SecondPoint.Y           = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "3":   ety.Prompt                  = nextSeg;
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "2":   ety.Tag                     = nextSeg;
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "70":  ety.AttributeFlag           = Convert.ToInt32(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "74":  ety.VerticalJustification   = Convert.ToInt32(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "210": ety.ExtrusionX              = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                         			break;
 
                         case "220": ety.ExtrusionY              = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "230": ety.ExtrusionZ              = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
                     }
 
-                    if(flag == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity );
+                    if(handled == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity );
                 }
             }
             catch(Exception ex)
@@ -2718,90 +2718,90 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag       = false;
+                    bool handled    = false;
                     string nextSeg  = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "10":  ety.FirstPoint.X    = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "20":  ety.FirstPoint.Y    = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "40":  ety.TextHeight      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "1":   ety.Text            = nextSeg;
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "50":  ety.TextRotationAngle= Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "41":  ety.XScaleFactor    = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "51":  ety.ObliqueAngle    = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "7":   if(nextSeg.ToLower().IndexOf(".") <= 0)
                                         nextSeg             += ".ttf";
                                     ety.Style           = nextSeg;
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "71":  ety.TextFlag        = Convert.ToInt32(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "72":  ety.HorizontalJustification = Convert.ToInt32(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "11":  ety.SecondPoint.X   = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "21":  ety.SecondPoint.Y   = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "3":   ety.Prompt          = nextSeg;
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "2":   ety.Tag             = nextSeg;
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "70":  ety.AttributeFlag   = Convert.ToInt32(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "74":  ety.VerticalJustification = Convert.ToInt32(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "210": ety.ExtrusionX      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "220": ety.ExtrusionY      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "230": ety.ExtrusionZ      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
                     }
 
-                    if(flag == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity );
+                    if(handled == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity );
                 }
             }
             catch(Exception ex)
@@ -2824,52 +2824,52 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag       = false;
+                    bool handled    = false;
                     string nextSeg  = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "10":  ety.PointLoc.X      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "20":  ety.PointLoc.Y      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "40":  ety.Size            = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "2":   ety.ShapeName       = nextSeg;
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "50":  ety.Angle           = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "41":  ety.XScaleFactor    = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "51":  ety.ObliqueAngle    = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "210": ety.ExtrusionX      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "220": ety.ExtrusionY      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "230": ety.ExtrusionZ      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
                     }
 
-                    if(flag == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity );
+                    if(handled == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity );
                 }
             }
             catch(Exception ex)
@@ -2892,20 +2892,20 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag       = false;
+                    bool handled    = false;
                     string nextSeg  = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "70":  ety.OLEVersionNumber = Convert.ToInt32(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "90":  ety.Length          = Convert.ToInt32(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
                     }
 
-                    if(flag == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
+                    if(handled == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
                 }
             }
             catch(Exception ex)
@@ -2928,40 +2928,40 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag       = false;
+                    bool handled    = false;
                     string nextSeg  = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "70":  ety.OLEVersionNumber = Convert.ToInt32(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "3":   ety.ObjectType      = nextSeg;
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "10":  ety.PointUpLeft.X   = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "20":  ety.PointUpLeft.Y   = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "11":  ety.PointLowerRight.X=Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "21":  ety.PointLowerRight.Y = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "90":  ety.Length          = Convert.ToInt32(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
                     }
 
-                    if(flag == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
+                    if(handled == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity);
                 }
             }
             catch(Exception ex)
@@ -2984,89 +2984,89 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag       = false;
+                    bool handled    = false;
                     string nextSeg  = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "10":  ety.InsertPoint.X   = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "20":  ety.InsertPoint.Y   = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "40":  ety.TextHeight      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "41":  ety.RectWidth       = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "71":  ety.Attachment      = Convert.ToInt32(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "72":  ety.DrawDirection   = Convert.ToInt32(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "1":   ety.TextString     += nextSeg;
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "3":   ety.TextString     += nextSeg;
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "7":   ety.TextStyle       = nextSeg;
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "11":  ety.DirectionX      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "21":  ety.DirectionY      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "42":  ety.HorzWidthTotal  = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "43":  ety.MtextHeight     = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "50":  ety.DirectionX      = Math.Cos(Convert.ToDouble(nextSeg));
                                     ety.DirectionY      = Math.Sin(Convert.ToDouble(nextSeg));
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "73":  ety.SpacingStyle    = Convert.ToInt32(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "44":  ety.SpacingFac      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "210": ety.ExtrusionX      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "220": ety.ExtrusionY      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "230": ety.ExtrusionZ      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
                     }
 
-                    if(flag == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity );
+                    if(handled == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity );
                 }
             }
             catch(Exception ex)
@@ -3091,80 +3091,80 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag       = false;
+                    bool handled    = false;
                     string nextSeg  = ReadLineFromDXFWithoutTrim();
                     switch (lineSeg)
                     {
                         case "39":  ety.Thickness           = Convert.ToDouble(nextSeg.Trim());
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "10":  ety.FirstAllignPt.X     = Convert.ToDouble(nextSeg.Trim());
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "20":  ety.FirstAllignPt.Y     = Convert.ToDouble(nextSeg.Trim());
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "40":  ety.TextHeight          = Convert.ToDouble(nextSeg.Trim());
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "1":   ety.TextString          = ParseTextString(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "50":  ety.RotAngle            = Convert.ToDouble(nextSeg.Trim());
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "41":  ety.XWidthFac           = Convert.ToDouble(nextSeg.Trim());
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "51":  ety.ObliqAngle          = Convert.ToDouble(nextSeg.Trim());
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "7":   ety.TextStyle           = nextSeg.Trim();
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "71":  ety.TextGenerationFlag  = Convert.ToInt32(nextSeg.Trim());
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "72":  ety.HorzTextJust        = Convert.ToInt32(nextSeg.Trim());
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "11":  ety.SecndAllignPt.X     = Convert.ToDouble(nextSeg.Trim());
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "21":  ety.SecndAllignPt.Y     = Convert.ToDouble(nextSeg.Trim());
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "73":  ety.VertTextJust        = Convert.ToInt32(nextSeg.Trim());
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "210": ety.ExtrusionX          = Convert.ToDouble(nextSeg.Trim());
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "220": ety.ExtrusionY          = Convert.ToDouble(nextSeg.Trim());
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "230": ety.ExtrusionZ          = Convert.ToDouble(nextSeg.Trim());
-                                    flag = true;
+                                    handled = true;
                                     break;
                     }
 
-                    if(flag == false)  ReadCommonEntityData(lineSeg, nextSeg.Trim(), ref entity );
+                    if(handled == false)  ReadCommonEntityData(lineSeg, nextSeg.Trim(), ref entity );
                 }
                 if(ety.HorzTextJust == EN_TextAlignment.FIT)
             	    AdjustFitJustification(ety);
@@ -3189,132 +3189,132 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag       = false;
+                    bool handled    = false;
                     string nextSeg  = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "2":   ety.BlockRef        = nextSeg;
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "10":  ety.DefPoint0.X     = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "20":  ety.DefPoint0.Y     = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "11":  ety.TextMidPoint.X  = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "21":  ety.TextMidPoint.Y  = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "70":  ety.DimType         = Convert.ToInt32(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "71":  ety.Attachment      = Convert.ToInt32(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "72":  ety.SpacingStl      = Convert.ToInt32(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "41":  ety.SpacingFac      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "42":  ety.ActualMeasurement= Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "1":   ety.DimText         = nextSeg;
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "53":  ety.TxtRotAng       = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "51":  ety.HorzDir         = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "3":   ety.DimStyle        = Convert.ToString(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "12":  ety.InsertPoint.X   = Convert.ToDouble(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "22":  ety.InsertPoint.Y   = Convert.ToDouble(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "13":  ety.DefPoint3.X     = Convert.ToDouble(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "23":  ety.DefPoint3.Y     = Convert.ToDouble(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "14":  ety.DefPoint4.X     = Convert.ToDouble(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "24":  ety.DefPoint4.Y     = Convert.ToDouble(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "50":  ety.DimRotAng       = Convert.ToDouble(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "52":  ety.DimObqAng       = Convert.ToDouble(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "15":  ety.DefPoint5.X     = Convert.ToDouble(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "25":  ety.DefPoint5.Y     = Convert.ToDouble(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "40":  ety.LeaderLength    = Convert.ToDouble(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "16":  ety.DefPoint6.X     = Convert.ToDouble(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "26":  ety.DefPoint6.Y     = Convert.ToDouble(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "210": ety.ExtrusionX      = Convert.ToDouble(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "220": ety.ExtrusionY      = Convert.ToDouble(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
 
                         case "230": ety.ExtrusionZ      = Convert.ToDouble(nextSeg);
-                        			flag = true;
+                        			handled = true;
                                     break;
                     }
 
-                    if(flag == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity );
+                    if(handled == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity );
                 }
             }
             catch(Exception ex)
@@ -3337,48 +3337,48 @@ namespace LORDERIA.Reader.DXF
                 //Read Untill Inner End
                 while ((lineSeg = ReadLineFromDXF()) != "0" && lineSeg != null)
                 {
-                    bool flag       = false;
+                    bool handled    = false;
                     string nextSeg  = ReadLineFromDXF();
                     switch (lineSeg)
                     {
                         case "3":   ety.DimStyle        = nextSeg;
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "10":  ety.InsertPt.X      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "20":  ety.InsertPt.Y      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "1":   ety.TextStr         = nextSeg;
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "11":  ety.DirectionX      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "21":  ety.DirectionY      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "210": ety.ExtrusionX      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "220": ety.ExtrusionY      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
 
                         case "230": ety.ExtrusionZ      = Convert.ToDouble(nextSeg);
-                                    flag = true;
+                                    handled = true;
                                     break;
                     }
 
-                    if(flag == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity );
+                    if(handled == false)  ReadCommonEntityData(lineSeg, nextSeg, ref entity );
                 }
             }
             catch(Exception ex)
@@ -3642,10 +3642,10 @@ namespace LORDERIA.Reader.DXF
             if (iEtyCreate != null)
             {
             	dxfFileName = fileName;
-                bool flag = iEtyCreate.ClearDocument();
+                bool cleared = iEtyCreate.ClearDocument();
                 try
                 {
-                    if (fileName != "" && flag)
+                    if (fileName != "" && cleared)
                     {
 						if(fileStreamReader != null)
 						{
