@@ -283,9 +283,9 @@ namespace LORDERIA.Reader.STL
                         for (int p2 = ixp1; p2 <= ixp2; p2++)
                         {
                             float X = p2 * fx + ox;		// pixel position (unscaled)
-                            float b = GetHeight(X, Y, ii);		// height 
-                            if (b > max)
-                                max = b;		//track the maximum height
+                            float height = GetHeight(X, Y, ii);
+                            if (height > max)
+                                max = height;		//track the maximum height
 
                             // flipping
                             int l_b = p1 * m_nBmpWidht + m_nBmpWidht - 1 - p2;
@@ -294,8 +294,8 @@ namespace LORDERIA.Reader.STL
                             // not read afterwards.
                             if (iTotalDataBufLength < l_b)
                                 iTotalDataBufLength = l_b;	// track max length
-                            if (b > m_pHeightMatrix[l_b])
-                                m_pHeightMatrix[l_b] = b;
+                            if (height > m_pHeightMatrix[l_b])
+                                m_pHeightMatrix[l_b] = height;
                         }
                     }
                 }
@@ -343,13 +343,13 @@ namespace LORDERIA.Reader.STL
                         for (int p2 = ixp1; p2 <= ixp2; p2++)
                         {
                             float X = p2 * fx + ox;		// pixel position (unscaled)
-                            float b = GetHeight(X, Y, ii);		// height 
-                            if (b > max)
-                                max = b;		//track the maximum height
+                            float height = GetHeight(X, Y, ii);
+                            if (height > max)
+                                max = height;		//track the maximum height
 
                             int l_b = p1 * m_nBmpWidht + m_nBmpWidht - 1 - p2;
-                            if (b > m_pHeightMatrix[l_b])
-                                m_pHeightMatrix[l_b] = b;
+                            if (height > m_pHeightMatrix[l_b])
+                                m_pHeightMatrix[l_b] = height;
                         }
                     }
                 }
@@ -468,16 +468,16 @@ namespace LORDERIA.Reader.STL
                         for (int p2 = ixp1; p2 <= ixp2; p2++)
                         {
                             float X = p2 * fx + ox;		// pixel position (unscaled)
-                            float b = GetHeight(X, Y, ii);		// height 
-                            if (b > max)
-                                max = b;		//track the maximum height
+                            float height = GetHeight(X, Y, ii);
+                            if (height > max)
+                                max = height;		//track the maximum height
 
                             // flipping
                             int l_b = p1 * m_nBmpWidht + m_nBmpWidht - 1 - p2;
 
                             if (iTotalDataBufLength < l_b)
                                 iTotalDataBufLength = l_b;	// track max length
-                            m_pHeightMatrix[l_b] = b;
+                            m_pHeightMatrix[l_b] = height;
                         }
                     }
                 }
@@ -525,12 +525,12 @@ namespace LORDERIA.Reader.STL
                         for (int p2 = ixp1; p2 <= ixp2; p2++)
                         {
                             float X = p2 * fx + ox;		// pixel position (unscaled)
-                            float b = GetHeight(X, Y, ii);		// height 
-                            if (b > max)
-                                max = b;		//track the maximum height
+                            float height = GetHeight(X, Y, ii);
+                            if (height > max)
+                                max = height;		//track the maximum height
 
                             int l_b = p1 * m_nBmpWidht + m_nBmpWidht - 1 - p2;
-                            m_pHeightMatrix[l_b] = b;
+                            m_pHeightMatrix[l_b] = height;
                         }
                     }
                 }
