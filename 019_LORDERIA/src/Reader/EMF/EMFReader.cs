@@ -1210,7 +1210,7 @@ namespace LORDERIA.Reader.EMF
 		/// <param name="buff"></param>
 		protected void ReadEMFEntityTextOutW(ref LORDERIAEntity entity, byte[] buff) 
 		{
-			int s = 68;
+			int charOffset = 68;
 			
 			int p = 0;
 			int sizeOfString = Math.Abs(ConvertByteValueToInt(buff, 36, 4));
@@ -1244,8 +1244,8 @@ namespace LORDERIA.Reader.EMF
 			
 			while (p < sizeOfString)
 			{
-				str[p++] = (char)BitConverter.ToUInt16(buff, s);
-				s += 2;
+				str[p++] = (char)BitConverter.ToUInt16(buff, charOffset);
+				charOffset += 2;
 			}
 			etyText.TextString = new string(str);
 		}
