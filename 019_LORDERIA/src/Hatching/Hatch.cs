@@ -626,25 +626,25 @@ namespace LORDERIA.Hatching {
                                     if (start1 + dashLength - (double)cutPoints[i] <= 0)
                                         start1 += +dashLength;
                                     else if (start1 + dashLength - (double)cutPoints[i + 1] <= 0) {
-                                        LORDERIALine temp2 = new LORDERIALine();
-                                        temp2.StartPoint.X = (double)cutPoints[i];
-                                        temp2.EndPoint.X = start1 + dashLength;
-                                        start1 = temp2.EndPoint.X;
-                                        temp2.StartPoint.Y = y;
-                                        temp2.EndPoint.Y = y;
-                                        temp2.SetNewAngle(angle * 180 / Math.PI);
-                                        filledEtys.Add(temp2);
+                                        LORDERIALine segment = new LORDERIALine();
+                                        segment.StartPoint.X = (double)cutPoints[i];
+                                        segment.EndPoint.X = start1 + dashLength;
+                                        start1 = segment.EndPoint.X;
+                                        segment.StartPoint.Y = y;
+                                        segment.EndPoint.Y = y;
+                                        segment.SetNewAngle(angle * 180 / Math.PI);
+                                        filledEtys.Add(segment);
                                     }
                                     else {
-                                        LORDERIALine temp2 = new LORDERIALine();
-                                        temp2.StartPoint.X = (double)cutPoints[i];
-                                        temp2.EndPoint.X = (double)cutPoints[i + 1];
+                                        LORDERIALine segment = new LORDERIALine();
+                                        segment.StartPoint.X = (double)cutPoints[i];
+                                        segment.EndPoint.X = (double)cutPoints[i + 1];
                                         cont = false;
                                         start1 += +dashLength;
-                                        temp2.StartPoint.Y = y;
-                                        temp2.EndPoint.Y = y;
-                                        temp2.SetNewAngle(angle * 180 / Math.PI);
-                                        filledEtys.Add(temp2);
+                                        segment.StartPoint.Y = y;
+                                        segment.EndPoint.Y = y;
+                                        segment.SetNewAngle(angle * 180 / Math.PI);
+                                        filledEtys.Add(segment);
                                     }
                                 }
                                 else {
@@ -660,26 +660,26 @@ namespace LORDERIA.Hatching {
                                     }
                                     else {
                                         if (start1 + dashLength - (double)cutPoints[i + 1] <= 0) {
-                                            LORDERIALine temp2;
-                                            temp2 = new LORDERIALine();
-                                            temp2.StartPoint.X = start1;
+                                            LORDERIALine segment;
+                                            segment = new LORDERIALine();
+                                            segment.StartPoint.X = start1;
                                             start1 = start1 + dashLength;
-                                            temp2.EndPoint.X = start1;
-                                            temp2.StartPoint.Y = y;
-                                            temp2.EndPoint.Y = y;
-                                            temp2.SetNewAngle(angle * 180 / Math.PI);
-                                            filledEtys.Add(temp2);
+                                            segment.EndPoint.X = start1;
+                                            segment.StartPoint.Y = y;
+                                            segment.EndPoint.Y = y;
+                                            segment.SetNewAngle(angle * 180 / Math.PI);
+                                            filledEtys.Add(segment);
                                         }
                                         else {
-                                            LORDERIALine temp2 = new LORDERIALine();
-                                            temp2.StartPoint.X = start1;
+                                            LORDERIALine segment = new LORDERIALine();
+                                            segment.StartPoint.X = start1;
                                             start1 += dashLength;
-                                            temp2.EndPoint.X = (double)cutPoints[i + 1];
+                                            segment.EndPoint.X = (double)cutPoints[i + 1];
                                             cont = false;
-                                            temp2.StartPoint.Y = y;
-                                            temp2.EndPoint.Y = y;
-                                            temp2.SetNewAngle(angle * 180 / Math.PI);
-                                            filledEtys.Add(temp2);
+                                            segment.StartPoint.Y = y;
+                                            segment.EndPoint.Y = y;
+                                            segment.SetNewAngle(angle * 180 / Math.PI);
+                                            filledEtys.Add(segment);
                                         }
                                     }
                                 }
@@ -706,14 +706,14 @@ namespace LORDERIA.Hatching {
                         }
                     }
                     else {
-                        LORDERIALine temp2;
-                        temp2 = new LORDERIALine();
-                        temp2.StartPoint.X = (double)cutPoints[i];
-                        temp2.EndPoint.X = (double)cutPoints[i + 1];
-                        temp2.StartPoint.Y = y;
-                        temp2.EndPoint.Y = y;
-                        temp2.SetNewAngle(angle * 180 / Math.PI);
-                        filledEtys.Add(temp2);
+                        LORDERIALine segment;
+                        segment = new LORDERIALine();
+                        segment.StartPoint.X = (double)cutPoints[i];
+                        segment.EndPoint.X = (double)cutPoints[i + 1];
+                        segment.StartPoint.Y = y;
+                        segment.EndPoint.Y = y;
+                        segment.SetNewAngle(angle * 180 / Math.PI);
+                        filledEtys.Add(segment);
                     }
                 }
 
@@ -743,28 +743,28 @@ namespace LORDERIA.Hatching {
                                     if (start + pt.Dashes[inc] - (double)cutPoints[i] <= 0)
                                         start += +pt.Dashes[inc];
                                     else if (start + pt.Dashes[inc] - (double)cutPoints[i + 1] <= 0) {
-                                        LORDERIALine temp2;
-                                        temp2 = new LORDERIALine();
-                                        temp2.StartPoint.X = (double)cutPoints[i];
-                                        temp2.EndPoint.X = start + pt.Dashes[inc];
-                                        start = temp2.EndPoint.X;
-                                        temp2.StartPoint.Y = y;
-                                        temp2.EndPoint.Y = y;
-                                        temp2.SetNewAngle(angle * 180 / Math.PI);
-                                        filledEtys.Add(temp2);
+                                        LORDERIALine segment;
+                                        segment = new LORDERIALine();
+                                        segment.StartPoint.X = (double)cutPoints[i];
+                                        segment.EndPoint.X = start + pt.Dashes[inc];
+                                        start = segment.EndPoint.X;
+                                        segment.StartPoint.Y = y;
+                                        segment.EndPoint.Y = y;
+                                        segment.SetNewAngle(angle * 180 / Math.PI);
+                                        filledEtys.Add(segment);
 
                                     }
                                     else {
-                                        LORDERIALine temp2;
-                                        temp2 = new LORDERIALine();
-                                        temp2.StartPoint.X = (double)cutPoints[i];
-                                        temp2.EndPoint.X = (double)cutPoints[i + 1];
+                                        LORDERIALine segment;
+                                        segment = new LORDERIALine();
+                                        segment.StartPoint.X = (double)cutPoints[i];
+                                        segment.EndPoint.X = (double)cutPoints[i + 1];
                                         cont = false;
                                         start = start + pt.Dashes[inc];
-                                        temp2.StartPoint.Y = y;
-                                        temp2.EndPoint.Y = y;
-                                        temp2.SetNewAngle(angle * 180 / Math.PI);
-                                        filledEtys.Add(temp2);
+                                        segment.StartPoint.Y = y;
+                                        segment.EndPoint.Y = y;
+                                        segment.SetNewAngle(angle * 180 / Math.PI);
+                                        filledEtys.Add(segment);
                                     }
                                 }
                                 else {
@@ -783,26 +783,26 @@ namespace LORDERIA.Hatching {
                                     }
                                     else {
                                         if (start + pt.Dashes[inc] - (double)cutPoints[i + 1] <= 0) {
-                                            LORDERIALine temp2;
-                                            temp2 = new LORDERIALine();
-                                            temp2.StartPoint.X = start;
+                                            LORDERIALine segment;
+                                            segment = new LORDERIALine();
+                                            segment.StartPoint.X = start;
                                             start = start + pt.Dashes[inc];
-                                            temp2.EndPoint.X = start;
-                                            temp2.StartPoint.Y = y;
-                                            temp2.EndPoint.Y = y;
-                                            temp2.SetNewAngle(angle * 180 / Math.PI);
-                                            filledEtys.Add(temp2);
+                                            segment.EndPoint.X = start;
+                                            segment.StartPoint.Y = y;
+                                            segment.EndPoint.Y = y;
+                                            segment.SetNewAngle(angle * 180 / Math.PI);
+                                            filledEtys.Add(segment);
                                         }
                                         else {
-                                            LORDERIALine temp2 = new LORDERIALine();
-                                            temp2.StartPoint.X = start;
+                                            LORDERIALine segment = new LORDERIALine();
+                                            segment.StartPoint.X = start;
                                             start += pt.Dashes[inc];
-                                            temp2.EndPoint.X = (double)cutPoints[i + 1];
+                                            segment.EndPoint.X = (double)cutPoints[i + 1];
                                             cont = false;
-                                            temp2.StartPoint.Y = y;
-                                            temp2.EndPoint.Y = y;
-                                            temp2.SetNewAngle(angle * 180 / Math.PI);
-                                            filledEtys.Add(temp2);
+                                            segment.StartPoint.Y = y;
+                                            segment.EndPoint.Y = y;
+                                            segment.SetNewAngle(angle * 180 / Math.PI);
+                                            filledEtys.Add(segment);
                                         }
                                     }
                                 }
