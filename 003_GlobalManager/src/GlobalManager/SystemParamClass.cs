@@ -14,8 +14,8 @@ namespace GlobalManager
     {
         //定义临时存储路径
         static string systemParamPath = AppDomain.CurrentDomain.BaseDirectory + "systemParam.dat";
-        static string systemParamPath1 = AppDomain.CurrentDomain.BaseDirectory + "systemParam1.dat";
-        static object obj = new object();
+        static string systemParamBackupPath = AppDomain.CurrentDomain.BaseDirectory + "systemParam1.dat";
+        static object saveLock = new object();
         /// <summary>
         /// 加载系统配置文件
         /// </summary>
@@ -50,12 +50,12 @@ namespace GlobalManager
                     // File.Copy without overwrite throws when the destination exists, so the old
                     // backup is deleted first. An exception here still runs the backup path below,
                     // replacing the loaded object with the backup contents.
-                    if (File.Exists(systemParamPath1))
+                    if (File.Exists(systemParamBackupPath))
                     {
-                        File.Delete(systemParamPath1);
+                        File.Delete(systemParamBackupPath);
                     }
                     
-                    File.Copy(systemParamPath, systemParamPath1);
+                    File.Copy(systemParamPath, systemParamBackupPath);
                     
                     System.Threading.Thread.Sleep(1);
                 }
@@ -72,12 +72,12 @@ namespace GlobalManager
                 {
                     // If the backup is missing or also fails, the defaults built above are
                     // returned after the message.
-                    if (File.Exists(systemParamPath1))
+                    if (File.Exists(systemParamBackupPath))
                     {
-                        Stream stream1 = File.Open(systemParamPath1, FileMode.Open);
-                        BinaryFormatter binFormat1 = new BinaryFormatter();
-                        systemParamStruct = (SystemParamStruct)binFormat1.Deserialize(stream1);
-                        stream1.Close();
+                        Stream backupStream = File.Open(systemParamBackupPath, FileMode.Open);
+                        BinaryFormatter backupFormat = new BinaryFormatter();
+                        systemParamStruct = (SystemParamStruct)backupFormat.Deserialize(backupStream);
+                        backupStream.Close();
                     }
                     else
                     {
@@ -101,7 +101,7 @@ namespace GlobalManager
         public static void Save_PreferenceData(SystemParamStruct param)
         {
             // The lock serializes saves within this process. Read_PreferenceData does not take it.
-            lock (obj)
+            lock (saveLock)
             {
                 FileStream stream = null;
                 try
