@@ -28,57 +28,57 @@ namespace VALDETIA
             /// </summary>
             public static EN_IntersectionPoint CheckLineIntersection(LORDERIAPointEx pt1, LORDERIAPointEx pt2, LORDERIAPointEx pt3, LORDERIAPointEx pt4, LORDERIAPointEx pt)
             {
-                EN_IntersectionPoint none = EN_IntersectionPoint.NONE;
-                double x = pt1.X;
-                double num2 = pt2.X;
-                double num3 = pt3.X;
-                double num4 = pt4.X;
-                double y = pt1.Y;
-                double num6 = pt2.Y;
-                double num7 = pt3.Y;
-                double num8 = pt4.Y;
-                double num9 = y - num7;
-                double num10 = x - num3;
-                double num11 = num4 - num3;
-                double num12 = num8 - num7;
-                double num13 = num2 - x;
-                double num14 = num6 - y;
-                double num15 = (num11 * num9) - (num12 * num10);
-                double num16 = (num13 * num9) - (num14 * num10);
+                EN_IntersectionPoint result = EN_IntersectionPoint.NONE;
+                double x1 = pt1.X;
+                double x2 = pt2.X;
+                double x3 = pt3.X;
+                double x4 = pt4.X;
+                double y1 = pt1.Y;
+                double y2 = pt2.Y;
+                double y3 = pt3.Y;
+                double y4 = pt4.Y;
+                double dy31 = y1 - y3;
+                double dx31 = x1 - x3;
+                double dx43 = x4 - x3;
+                double dy43 = y4 - y3;
+                double dx21 = x2 - x1;
+                double dy21 = y2 - y1;
+                double numeratorA = (dx43 * dy31) - (dy43 * dx31);
+                double numeratorB = (dx21 * dy31) - (dy21 * dx31);
                 // Determinant of the two directions. Zero means parallel or collinear.
-                double num17 = (num12 * num13) - (num11 * num14);
-                if (num17 == 0.0)
+                double denominator = (dy43 * dx21) - (dx43 * dy21);
+                if (denominator == 0.0)
                 {
-                    return none;
+                    return result;
                 }
-                // num18 is the parameter along pt1-pt2 and num19 the one along pt3-pt4.
-                double num18 = Math.Round((double) (num15 / num17), 5);
-                double num19 = Math.Round((double) (num16 / num17), 5);
-                if (((num17 == 0.0) && (num15 == 0.0)) && (num16 == 0.0))
+                // ua is the parameter along pt1-pt2 and ub the one along pt3-pt4.
+                double ua = Math.Round(numeratorA / denominator, 5);
+                double ub = Math.Round(numeratorB / denominator, 5);
+                if (((denominator == 0.0) && (numeratorA == 0.0)) && (numeratorB == 0.0))
                 {
-                    none = EN_IntersectionPoint.NONE;
-                    num18 = Math.Round((double) (num15 / num17), 5);
-                    num19 = Math.Round((double) (num16 / num17), 5);
-                    return none;
+                    result = EN_IntersectionPoint.NONE;
+                    ua = Math.Round(numeratorA / denominator, 5);
+                    ub = Math.Round(numeratorB / denominator, 5);
+                    return result;
                 }
-                if (((num18 > 0.0) && (num18 < 1.0)) && ((num19 > 0.0) && (num19 < 1.0)))
+                if (((ua > 0.0) && (ua < 1.0)) && ((ub > 0.0) && (ub < 1.0)))
                 {
                     // The offset is cast to float before it is added, so pt loses some precision on
                     // large drawings.
-                    pt.X = x + ((float) (num18 * num13));
-                    pt.Y = y + ((float) (num18 * num14));
+                    pt.X = x1 + ((float) (ua * dx21));
+                    pt.Y = y1 + ((float) (ua * dy21));
                     return EN_IntersectionPoint.INNER;
                 }
                 // The expression is false only when both parameters are in {0,1}, so OUTER also takes
                 // cases where one parameter is 0 or 1 but the other is not.
-                if (((num18 != 0.0) || ((num19 != 0.0) && (num19 != 1.0))) && (((num19 != 0.0) || ((num18 != 0.0) && (num18 != 1.0))) && (((num18 != 1.0) || ((num19 != 0.0) && (num19 != 1.0))) && ((num19 != 1.0) || ((num18 != 0.0) && (num18 != 1.0))))))
+                if (((ua != 0.0) || ((ub != 0.0) && (ub != 1.0))) && (((ub != 0.0) || ((ua != 0.0) && (ua != 1.0))) && (((ua != 1.0) || ((ub != 0.0) && (ub != 1.0))) && ((ub != 1.0) || ((ua != 0.0) && (ua != 1.0))))))
                 {
-                    pt.X = x + ((float) (num18 * num13));
-                    pt.Y = y + ((float) (num18 * num14));
+                    pt.X = x1 + ((float) (ua * dx21));
+                    pt.Y = y1 + ((float) (ua * dy21));
                     return EN_IntersectionPoint.OUTER;
                 }
-                pt.X = x + ((float) (num18 * num13));
-                pt.Y = y + ((float) (num18 * num14));
+                pt.X = x1 + ((float) (ua * dx21));
+                pt.Y = y1 + ((float) (ua * dy21));
                 return EN_IntersectionPoint.ONEND;
             }
 
@@ -99,20 +99,18 @@ namespace VALDETIA
             public static void MakeBezierFromQBSpline(LORDERIAPointEx[] qSplinePts, LORDERIAPointEx[] bezierPts)
             {
                 bezierPts[0] = qSplinePts[0];
-                LORDERIAPointEx ex = new LORDERIAPointEx {
+                LORDERIAPointEx ctrlPt = new LORDERIAPointEx {
                     W = qSplinePts[0].W + ((2.0 * (qSplinePts[1].W - qSplinePts[0].W)) / 3.0),
                     X = qSplinePts[0].X * qSplinePts[0].W + ((2.0 * ((qSplinePts[1].X * qSplinePts[1].W) - (qSplinePts[0].X * qSplinePts[0].W))) / 3.0),
                     Y = qSplinePts[0].Y * qSplinePts[0].W + ((2.0 * ((qSplinePts[1].Y * qSplinePts[1].W) - (qSplinePts[0].Y * qSplinePts[0].W))) / 3.0)
                 };
-                LORDERIAPointEx ex3 = ex;
-                bezierPts[1] = ex3;
-                ex = new LORDERIAPointEx {
+                bezierPts[1] = ctrlPt;
+                ctrlPt = new LORDERIAPointEx {
                     W = qSplinePts[1].W + ((qSplinePts[2].W - qSplinePts[1].W) / 3.0),
                     X = qSplinePts[1].X * qSplinePts[1].W + (((qSplinePts[2].X * qSplinePts[2].W) - (qSplinePts[1].X * qSplinePts[1].W)) / 3.0),
                     Y = qSplinePts[1].Y * qSplinePts[1].W + (((qSplinePts[2].Y * qSplinePts[2].W) - (qSplinePts[1].Y * qSplinePts[1].W)) / 3.0)
                 };
-                LORDERIAPointEx ex2 = ex;
-                bezierPts[2] = ex2;
+                bezierPts[2] = ctrlPt;
                 bezierPts[3] = qSplinePts[2];
             }
 
@@ -129,8 +127,8 @@ namespace VALDETIA
                 {
                     LORDERIAPointEx ex;
                     LORDERIAPointEx ex2;
-                    ArrayList list = new ArrayList();
-                    ArrayList list2 = new ArrayList();
+                    ArrayList firstLevel = new ArrayList();
+                    ArrayList secondLevel = new ArrayList();
                     for (int i = 0; i < (orgPts.Length - 1); i++)
                     {
                         ex = new LORDERIAPointEx();
@@ -141,36 +139,36 @@ namespace VALDETIA
                         ex.X /= ex.W;
                         ex.Y = (ex2.Y * ex2.W) + ((t * ((ex3.Y * ex3.W) - (ex2.Y * ex2.W))));
                         ex.Y /= ex.W;
-                        list.Add(ex);
+                        firstLevel.Add(ex);
                     }
-                    for (int j = 0; j < (list.Count - 1); j++)
+                    for (int j = 0; j < (firstLevel.Count - 1); j++)
                     {
-                        LORDERIAPointEx ex4 = new LORDERIAPointEx();
-                        ex = (LORDERIAPointEx) list[j];
-                        ex2 = (LORDERIAPointEx) list[j + 1];
-                        ex4.W = ex.W + (t * (ex2.W - ex.W));
-                        ex4.X = (ex.X * ex.W) + (t * ((ex2.X * ex2.W) - (ex.X * ex.W)));
-                        ex4.X /= ex4.W;
-                        ex4.Y = (ex.Y * ex.W) + (t * ((ex2.Y * ex2.W) - (ex.Y * ex.W)));
-                        ex4.Y /= ex4.W;
-                        list2.Add(ex4);
+                        LORDERIAPointEx midPt = new LORDERIAPointEx();
+                        ex = (LORDERIAPointEx) firstLevel[j];
+                        ex2 = (LORDERIAPointEx) firstLevel[j + 1];
+                        midPt.W = ex.W + (t * (ex2.W - ex.W));
+                        midPt.X = (ex.X * ex.W) + (t * ((ex2.X * ex2.W) - (ex.X * ex.W)));
+                        midPt.X /= midPt.W;
+                        midPt.Y = (ex.Y * ex.W) + (t * ((ex2.Y * ex2.W) - (ex.Y * ex.W)));
+                        midPt.Y /= midPt.W;
+                        secondLevel.Add(midPt);
                     }
-                    LORDERIAPointEx ex5 = new LORDERIAPointEx();
-                    ex = (LORDERIAPointEx) list2[0];
-                    ex2 = (LORDERIAPointEx) list2[1];
-                    ex5.W = ex.W + (t * (ex2.W - ex.W));
-                    ex5.X = (ex.X * ex.W) + ((t * ((ex2.X * ex2.W) - (ex.X * ex.W))));
-                    ex5.X /= ex5.W;
-                    ex5.Y = (ex.Y * ex.W) + ((t * ((ex2.Y * ex2.W) - (ex.Y * ex.W))));
-                    ex5.Y /= ex5.W;
-                    list2.Add(ex5);
+                    LORDERIAPointEx splitPt = new LORDERIAPointEx();
+                    ex = (LORDERIAPointEx) secondLevel[0];
+                    ex2 = (LORDERIAPointEx) secondLevel[1];
+                    splitPt.W = ex.W + (t * (ex2.W - ex.W));
+                    splitPt.X = (ex.X * ex.W) + ((t * ((ex2.X * ex2.W) - (ex.X * ex.W))));
+                    splitPt.X /= splitPt.W;
+                    splitPt.Y = (ex.Y * ex.W) + ((t * ((ex2.Y * ex2.W) - (ex.Y * ex.W))));
+                    splitPt.Y /= splitPt.W;
+                    secondLevel.Add(splitPt);
                     backPts[0] = orgPts[0];
-                    backPts[1] = (LORDERIAPointEx) list[0];
-                    backPts[2] = (LORDERIAPointEx) list2[0];
-                    backPts[3] = (LORDERIAPointEx) list2[2];
-                    frontPts[0] = (LORDERIAPointEx) list2[2];
-                    frontPts[1] = (LORDERIAPointEx) list2[1];
-                    frontPts[2] = (LORDERIAPointEx) list[2];
+                    backPts[1] = (LORDERIAPointEx) firstLevel[0];
+                    backPts[2] = (LORDERIAPointEx) secondLevel[0];
+                    backPts[3] = (LORDERIAPointEx) secondLevel[2];
+                    frontPts[0] = (LORDERIAPointEx) secondLevel[2];
+                    frontPts[1] = (LORDERIAPointEx) secondLevel[1];
+                    frontPts[2] = (LORDERIAPointEx) firstLevel[2];
                     frontPts[3] = orgPts[3];
                 }
             }
@@ -182,10 +180,10 @@ namespace VALDETIA
             /// </summary>
             public static LORDERIAPointEx TransformToRS(LORDERIAPointEx pt, LORDERIAPointEx[] P)
             {
-                LORDERIAPointEx ex = new LORDERIAPointEx();
-                ex.X = (((pt.X - P[0].X) * (P[1].X - P[0].X)) + ((pt.Y - P[0].Y) * (P[1].Y - P[0].Y))) / Math.Sqrt((((P[1].X - P[0].X) * (P[1].X - P[0].X)) + ((P[1].Y - P[0].Y) * (P[1].Y - P[0].Y))));
-                ex.Y = (((pt.X - P[0].X) * (P[1].Y - P[0].Y)) - ((pt.Y - P[0].Y) * (P[1].X - P[0].X))) / Math.Sqrt((((P[1].X - P[0].X) * (P[1].X - P[0].X)) + ((P[1].Y - P[0].Y) * (P[1].Y - P[0].Y))));
-                return ex;
+                LORDERIAPointEx result = new LORDERIAPointEx();
+                result.X = (((pt.X - P[0].X) * (P[1].X - P[0].X)) + ((pt.Y - P[0].Y) * (P[1].Y - P[0].Y))) / Math.Sqrt((((P[1].X - P[0].X) * (P[1].X - P[0].X)) + ((P[1].Y - P[0].Y) * (P[1].Y - P[0].Y))));
+                result.Y = (((pt.X - P[0].X) * (P[1].Y - P[0].Y)) - ((pt.Y - P[0].Y) * (P[1].X - P[0].X))) / Math.Sqrt((((P[1].X - P[0].X) * (P[1].X - P[0].X)) + ((P[1].Y - P[0].Y) * (P[1].Y - P[0].Y))));
+                return result;
             }
         }
     }
