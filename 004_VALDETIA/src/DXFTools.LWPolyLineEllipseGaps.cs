@@ -267,57 +267,57 @@ namespace VALDETIA
 				// create a new arc entity
 				DXFTools.LORDERIAArc arc = new DXFTools.LORDERIAArc();
 
-				double thispoint_7	= thisPoint.X;
-				double thispoint_15 = thisPoint.Y;
-				double nextpoint_7	= nextPoint.X; 
-				double nextpoint_15 = nextPoint.Y;
+				double startX	= thisPoint.X;
+				double startY = thisPoint.Y;
+				double endX	= nextPoint.X; 
+				double endY = nextPoint.Y;
 			
 				// k is the chord's slope. It is infinite when both points share X (a vertical
 				// chord); that case takes the separate branch below. When both points coincide it
 				// is NaN, but the zero-length check returns before k is used.
-				double k = (nextpoint_15 - thispoint_15) / (nextpoint_7 - thispoint_7);
+				double k = (endY - startY) / (endX - startX);
 			
-				// v4 is the chord length between the two vertices.
-				double v4 = Math.Sqrt(Math.Pow(((double)thispoint_7) - ((double)nextpoint_7), 2.0) + 
-									  Math.Pow((double)thispoint_15 - (double)nextpoint_15, 2.0));
+				// chord is the length of the chord between the two vertices.
+				double chord = Math.Sqrt(Math.Pow(startX - endX, 2.0) + 
+									  Math.Pow(startY - endY, 2.0));
 				// A zero-length chord cannot define an arc, so null is returned. Callers must
 				// check for null, as Explode does.
-				if (v4 == 0.0)
+				if (chord == 0.0)
 				{
 					arc = null;
 					return arc;
 				}
 				else 
 				{
-					// v5 is the sagitta, the height of the arc above the chord midpoint: |bulge| *
+					// sagitta is the height of the arc above the chord midpoint: |bulge| *
 					// chord / 2. The bulge is the tangent of a quarter of the included angle.
-					double v5 = Math.Abs((double)thisPoint.Buldge * (double)v4 / 2.0);
+					double sagitta = Math.Abs(thisPoint.Buldge * chord / 2.0);
 			
-					// v6 is the radius, r = (s^2 + (c/2)^2) / (2s). For example, a chord of 2 with
+					// radius is r = (s^2 + (c/2)^2) / (2s). For example, a chord of 2 with
 					// bulge 1 gives s = 1 and r = (1 + 1) / 2 = 1, a semicircle centred on the
 					// chord midpoint.
-					double v6 = (v5 * v5 + v4 / 2.0 * (v4 / 2.0)) / (2.0 * v5);
-					arc.Radius = v6;
+					double radius = (sagitta * sagitta + chord / 2.0 * (chord / 2.0)) / (2.0 * sagitta);
+					arc.Radius = radius;
 
 					if (Double.IsInfinity(k))
 					{
 						// hit the bug.
 
 						// distance of the arc midpoint from the segment
-						double arcMid = v6 - v5;
+						double arcMid = radius - sagitta;
 
-						double a1 = Math.Atan2(thispoint_15 - (thispoint_15 + nextpoint_15)/2.0, 
-											   thispoint_7 - (thispoint_7 + nextpoint_7)/2.0 - arcMid);
-						double a2 = Math.Atan2(nextpoint_15 - (thispoint_15 + nextpoint_15)/2.0, 
-											   nextpoint_7  - (thispoint_7 + nextpoint_7)/2.0 - arcMid);
+						double a1 = Math.Atan2(startY - (startY + endY)/2.0, 
+											   startX - (startX + endX)/2.0 - arcMid);
+						double a2 = Math.Atan2(endY - (startY + endY)/2.0, 
+											   endX  - (startX + endX)/2.0 - arcMid);
 
-						arc.CenterPoint.Y = (thispoint_15 + nextpoint_15)/2.0;
+						arc.CenterPoint.Y = (startY + endY)/2.0;
 						if (thisPoint.Buldge > 0)
 						{
 							// anti-clock
-							if (thispoint_15 > nextpoint_15)
+							if (startY > endY)
 							{
-								arc.CenterPoint.X = (thispoint_7 + nextpoint_7)/2.0 + arcMid;
+								arc.CenterPoint.X = (startX + endX)/2.0 + arcMid;
 
 								// Adding 2*PI and taking the remainder maps the Atan2 result from
 								// (-PI, PI] into [0, 2*PI).
@@ -326,14 +326,14 @@ namespace VALDETIA
 							}
 							else
 							{
-								arc.CenterPoint.X = (thispoint_7 + nextpoint_7)/2.0 - arcMid;
+								arc.CenterPoint.X = (startX + endX)/2.0 - arcMid;
 
 								arc.StartParam = 
-									(Math.Atan2(thispoint_15 - (thispoint_15 + nextpoint_15)/2.0, 
-												thispoint_7 - (thispoint_7 + nextpoint_7)/2.0 + arcMid) + 2*Math.PI)%(2*Math.PI);
+									(Math.Atan2(startY - (startY + endY)/2.0, 
+												startX - (startX + endX)/2.0 + arcMid) + 2*Math.PI)%(2*Math.PI);
 								arc.EndParam = 
-									(Math.Atan2(nextpoint_15 - (thispoint_15 + nextpoint_15)/2.0, 
-												nextpoint_7 - (thispoint_7 + nextpoint_7)/2.0 + arcMid) + 2*Math.PI)%(2*Math.PI);
+									(Math.Atan2(endY - (startY + endY)/2.0, 
+												endX - (startX + endX)/2.0 + arcMid) + 2*Math.PI)%(2*Math.PI);
 							}
 						}
 						else
@@ -341,90 +341,90 @@ namespace VALDETIA
 							// For a negative bulge the start and end parameters are swapped, so
 							// the stored arc still runs counter-clockwise from StartParam to
 							// EndParam. Direction is set to CW afterwards.
-							if (thispoint_15 < nextpoint_15)
+							if (startY < endY)
 							{
-								arc.CenterPoint.X = (thispoint_7 + nextpoint_7)/2.0 + arcMid;
+								arc.CenterPoint.X = (startX + endX)/2.0 + arcMid;
 								arc.StartParam = (a2 + 2*Math.PI) % (2*Math.PI);
 								arc.EndParam = (a1 + 2*Math.PI) % (2*Math.PI);
 							}
 							else
 							{
-								arc.CenterPoint.X = (thispoint_7 + nextpoint_7)/2.0 - arcMid;
+								arc.CenterPoint.X = (startX + endX)/2.0 - arcMid;
 
 								arc.EndParam = 
-									(Math.Atan2(thispoint_15 - (thispoint_15 + nextpoint_15)/2.0, 
-												thispoint_7 - (thispoint_7 + nextpoint_7)/2.0 + arcMid) + 2*Math.PI)%(2*Math.PI);
+									(Math.Atan2(startY - (startY + endY)/2.0, 
+												startX - (startX + endX)/2.0 + arcMid) + 2*Math.PI)%(2*Math.PI);
 								arc.StartParam = 
-									(Math.Atan2(nextpoint_15 - (thispoint_15 + nextpoint_15)/2.0, 
-												nextpoint_7 - (thispoint_7 + nextpoint_7)/2.0 + arcMid) + 2*Math.PI)%(2*Math.PI);
+									(Math.Atan2(endY - (startY + endY)/2.0, 
+												endX - (startX + endX)/2.0 + arcMid) + 2*Math.PI)%(2*Math.PI);
 							}
 						}
 					}//Infinity
 					else
 					{
-						// v13 is the centre's offset from the chord midpoint, (r - s), projected
+						// centreOffset is the centre's offset from the chord midpoint, (r - s), projected
 						// onto the Y axis. The unit perpendicular to slope k is (k, -1) / sqrt(1 +
-						// k^2), so the centre is midpoint + (k*v13, -v13) or midpoint - (k*v13,
-						// -v13).
-						double v13 = (v6 - v5) / Math.Sqrt(1.0 + k * k);
-						// v14 and v15 are the angles of the start and end vertices as seen from
-						// the candidate centre midpoint + (k*v13, -v13).
-						double v14 = Math.Atan2(thispoint_15 - ((nextpoint_15 + thispoint_15)/2.0 - v13), 
-							thispoint_7 - (nextpoint_7 + thispoint_7)/2.0 - k * v13);
+						// k^2), so the centre is midpoint + (k*centreOffset, -centreOffset) or midpoint - (k*centreOffset,
+						// -centreOffset).
+						double centreOffset = (radius - sagitta) / Math.Sqrt(1.0 + k * k);
+						// startAngle and endAngle are the angles of the start and end vertices as seen from
+						// the candidate centre midpoint + (k*centreOffset, -centreOffset).
+						double startAngle = Math.Atan2(startY - ((endY + startY)/2.0 - centreOffset), 
+							startX - (endX + startX)/2.0 - k * centreOffset);
 
-						double v15 = Math.Atan2(nextpoint_15 - ((nextpoint_15 + thispoint_15)/2.0 - v13), 
-							nextpoint_7 - (nextpoint_7 + thispoint_7)/2.0 - k * v13);
+						double endAngle = Math.Atan2(endY - ((endY + startY)/2.0 - centreOffset), 
+							endX - (endX + startX)/2.0 - k * centreOffset);
 
 						if (thisPoint.Buldge > 0)
 						{
-							// The comparison of |v14| and |v15| picks which side of the chord
+							// The comparison of |startAngle| and |endAngle| picks which side of the chord
 							// holds the centre. The other side is used by recomputing the angles
 							// with the offset negated.
-							if (Math.Abs(v14) <= Math.Abs(v15))
+							if (Math.Abs(startAngle) <= Math.Abs(endAngle))
 							{
-								arc.CenterPoint.X = (thispoint_7 + nextpoint_7)/2.0 + k * v13;
-								arc.CenterPoint.Y = (thispoint_15 + nextpoint_15)/2.0 - v13;
+								arc.CenterPoint.X = (startX + endX)/2.0 + k * centreOffset;
+								arc.CenterPoint.Y = (startY + endY)/2.0 - centreOffset;
 							
-								arc.StartParam = (v14 + 2*Math.PI) % (2*Math.PI);
-								arc.EndParam = (v15 + 2*Math.PI) % (2*Math.PI);
+								arc.StartParam = (startAngle + 2*Math.PI) % (2*Math.PI);
+								arc.EndParam = (endAngle + 2*Math.PI) % (2*Math.PI);
 							}
 							else
 							{
 					
-								arc.CenterPoint.X = (thispoint_7 + nextpoint_7)/2.0 - k * v13;
-								arc.CenterPoint.Y = (thispoint_15 + nextpoint_15)/2.0 + v13;
+								arc.CenterPoint.X = (startX + endX)/2.0 - k * centreOffset;
+								arc.CenterPoint.Y = (startY + endY)/2.0 + centreOffset;
 
 								arc.StartParam = 
-									(Math.Atan2(thispoint_15 - (thispoint_15 + nextpoint_15)/2.0 - v13, 
-												thispoint_7 - (thispoint_7 + nextpoint_7)/2.0 + k * v13) + 2*Math.PI) % (2*Math.PI);
+									(Math.Atan2(startY - (startY + endY)/2.0 - centreOffset, 
+												startX - (startX + endX)/2.0 + k * centreOffset) + 2*Math.PI) % (2*Math.PI);
 
 								arc.EndParam = 
-									(Math.Atan2(nextpoint_15 - (thispoint_15 + nextpoint_15)/2.0 - v13, 
-												nextpoint_7 - (thispoint_7 + nextpoint_7)/2.0 + k * v13) + 2*Math.PI) % (2*Math.PI);
+									(Math.Atan2(endY - (startY + endY)/2.0 - centreOffset, 
+												endX - (startX + endX)/2.0 + k * centreOffset) + 2*Math.PI) % (2*Math.PI);
 							}
 						}//buldge >0
 						else
 						{ // buldge < 0
-							if (Math.Abs(v14) >= Math.Abs(v15))
+							if (Math.Abs(startAngle) >= Math.Abs(endAngle))
 							{
-								arc.CenterPoint.X = (thispoint_7 + nextpoint_7)/2.0 + k * v13;
-								arc.CenterPoint.Y = (thispoint_15 + nextpoint_15)/2.0 - v13;
+								arc.CenterPoint.X = (startX + endX)/2.0 + k * centreOffset;
+								arc.CenterPoint.Y = (startY + endY)/2.0 - centreOffset;
 
-								arc.StartParam = (v15 + 2*Math.PI) % (2*Math.PI);
-								arc.EndParam   = (v14 + 2*Math.PI) % (2*Math.PI);
+								arc.StartParam = (endAngle + 2*Math.PI) % (2*Math.PI);
+								arc.EndParam   = (startAngle + 2*Math.PI) % (2*Math.PI);
 							}
 							else
 							{
-								arc.CenterPoint.X = (thispoint_7 + nextpoint_7)/2.0 - k * v13;
-								arc.CenterPoint.Y = (thispoint_15 + nextpoint_15)/2.0 + v13;
+								arc.CenterPoint.X = (startX + endX)/2.0 - k * centreOffset;
+								arc.CenterPoint.Y = (startY + endY)/2.0 + centreOffset;
 							
 								arc.StartParam = 
-									(Math.Atan2(nextpoint_15 - (thispoint_15 + nextpoint_15)/2.0 - v13, 
-												nextpoint_7  - (thispoint_7 + nextpoint_7)/2.0 + k * v13) + 2*Math.PI) % (2*Math.PI);
+									(Math.Atan2(endY - (startY + endY)/2.0 - centreOffset, 
+												endX  - (startX + endX)/2.0 + k * centreOffset) + 2*Math.PI) % (2*Math.PI);
 
 								arc.EndParam = 
-									(Math.Atan2(thispoint_15 - (thispoint_15 + nextpoint_15)/2.0 - v13,
-									thispoint_7 - (thispoint_7 + nextpoint_7)/2.0 + k * v13) + 2*Math.PI) % (2*Math.PI);
+									(Math.Atan2(startY - (startY + endY)/2.0 - centreOffset,
+									startX - (startX + endX)/2.0 + k * centreOffset) + 2*Math.PI) % (2*Math.PI);
 
 							}//else
 						}//else buldge < 0
@@ -497,9 +497,9 @@ namespace VALDETIA
 				{
 					// deserializing local data
 					etyList = (ArrayList)info.GetValue("lwpolyEtyList", typeof(ArrayList));
-					exploded = (Boolean)info.GetBoolean("lwpolyExploded");
-					plFlag = (Int32)info.GetInt32("lwpolyFlag");
-					verticesCount = (Int32)info.GetInt32("lwpolyVeticesCount");
+					exploded = info.GetBoolean("lwpolyExploded");
+					plFlag = info.GetInt32("lwpolyFlag");
+					verticesCount = info.GetInt32("lwpolyVeticesCount");
 					verticesInfo = (LORDERIAPointEx[])info.GetValue("lwpolyVerticeInfo", typeof(LORDERIAPointEx[]));
 				}
 				else
