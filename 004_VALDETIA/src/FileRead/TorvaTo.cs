@@ -237,23 +237,23 @@ namespace FileRead
 
         /// <summary>
         /// Douglas-Peucker simplification, done in place. It keeps the first point, the last
-        /// distinct point, and every point that deviates by more than t_float1. Lists with fewer
+        /// distinct point, and every point that deviates by more than tolerance. Lists with fewer
         /// than 3 points are left untouched.
         /// </summary>
-        private void polyLineFunc1(IList<PointF> t_list1, float t_float1)
+        private void simplifyPolyline(IList<PointF> points, float tolerance)
         {
-            if (t_list1 == null || t_list1.Count < 3)
+            if (points == null || points.Count < 3)
                 return;
             int beginIndex = 0;
-            int endIndex = t_list1.Count - 1;
+            int endIndex = points.Count - 1;
             List<int> allIntList = new List<int>();
             allIntList.Add(beginIndex);
             allIntList.Add(endIndex);
-            float tmpFloatX = t_list1[beginIndex].X - t_list1[endIndex].X;
-            float tmpFloatY = t_list1[beginIndex].Y - t_list1[endIndex].Y;
+            float tmpFloatX = points[beginIndex].X - points[endIndex].X;
+            float tmpFloatY = points[beginIndex].Y - points[endIndex].Y;
             double dis = Math.Sqrt(tmpFloatX * tmpFloatX + tmpFloatY * tmpFloatY);
             // In a closed path the first and last points coincide, so the chord between them would
-            // have zero length and the distance in polyLineFunc3 would divide by zero. The end is
+            // have zero length and the distance in distanceToLine would divide by zero. The end is
             // therefore walked back to the last point that differs from the start. Every trailing
             // duplicate index is kept.
             bool flag = dis < 0.0001f;//同一点
@@ -262,61 +262,61 @@ namespace FileRead
                 endIndex--;
                 allIntList.Add(endIndex);
 
-                tmpFloatX = t_list1[beginIndex].X - t_list1[endIndex].X;
-                tmpFloatY = t_list1[beginIndex].Y - t_list1[endIndex].Y;
+                tmpFloatX = points[beginIndex].X - points[endIndex].X;
+                tmpFloatY = points[beginIndex].Y - points[endIndex].Y;
                 dis = Math.Sqrt(tmpFloatX * tmpFloatX + tmpFloatY * tmpFloatY);
                 flag = dis < 0.0001f;//同一点
                 if (endIndex <= 0)
                     break;
             }
-            polyLineFunc2(t_list1, beginIndex, endIndex, t_float1, allIntList);
+            keepFarthestPoints(points, beginIndex, endIndex, tolerance, allIntList);
             // Kept indices are sorted so BinarySearch works. Removal runs from the end so the
             // indices of points not yet visited stay valid.
             allIntList.Sort();
-            for (int i = t_list1.Count - 1; i >= 0; i--)
+            for (int i = points.Count - 1; i >= 0; i--)
             {
                 int index = allIntList.BinarySearch(i);
                 if (index < 0)
-                    t_list1.RemoveAt(i);
+                    points.RemoveAt(i);
             }
         }
-        private void polyLineFunc2(IList<PointF> t_list1, int t_int1, int t_int2, float t_float1, List<int> t_listInt1)
+        private void keepFarthestPoints(IList<PointF> points, int firstIndex, int lastIndex, float tolerance, List<int> keptIndices)
         {
-            float maxFloat = 0;
-            int maxInt = 0;
-            for (int i = t_int1 + 1; i < t_int2; i++)
+            float maxDistance = 0;
+            int maxIndex = 0;
+            for (int i = firstIndex + 1; i < lastIndex; i++)
             {
-                float tmpF = polyLineFunc3(t_list1[t_int1], t_list1[t_int2], t_list1[i]);
-                if (tmpF > maxFloat)
+                float distance = distanceToLine(points[firstIndex], points[lastIndex], points[i]);
+                if (distance > maxDistance)
                 {
-                    maxFloat = tmpF;
-                    maxInt = i;
+                    maxDistance = distance;
+                    maxIndex = i;
                 }
             }
-            // maxInt != 0 guards the case where no interior point exceeded zero. Splitting at the
+            // maxIndex != 0 guards the case where no interior point exceeded zero. Splitting at the
             // farthest point and recursing on both halves keeps all the corners.
-            if (maxFloat > t_float1 && maxInt != 0)
+            if (maxDistance > tolerance && maxIndex != 0)
             {
-                t_listInt1.Add(maxInt);
-                polyLineFunc2(t_list1, t_int1, maxInt, t_float1, t_listInt1);
-                polyLineFunc2(t_list1, maxInt, t_int2, t_float1, t_listInt1);
+                keptIndices.Add(maxIndex);
+                keepFarthestPoints(points, firstIndex, maxIndex, tolerance, keptIndices);
+                keepFarthestPoints(points, maxIndex, lastIndex, tolerance, keptIndices);
             }
         }
         /// <summary>
-        /// Returns the perpendicular distance from t_point3 to the line through t_point1 and
-        /// t_point2. This is twice the shoelace triangle area divided by the base. For example,
+        /// Returns the perpendicular distance from point to the line through lineStart and
+        /// lineEnd. This is twice the shoelace triangle area divided by the base. For example,
         /// with (0,0), (4,0) and (2,3): area 6, base 4, result 6/4*2 = 3.
         /// </summary>
-        private float polyLineFunc3(PointF t_point1, PointF t_point2, PointF t_point3)
+        private float distanceToLine(PointF lineStart, PointF lineEnd, PointF point)
         {
-            float tmp1 = (float)Math.Abs(0.5 * (t_point1.X * t_point2.Y + t_point2.X * t_point3.Y + t_point3.X * t_point1.Y - t_point2.X * t_point1.Y - t_point3.X * t_point2.Y - t_point1.X * t_point3.Y));
-            float tmp2 = (float)Math.Sqrt((t_point1.X - t_point2.X) * (t_point1.X - t_point2.X) + (t_point1.Y - t_point2.Y) * (t_point1.Y - t_point2.Y));
-            return tmp1 / tmp2 * 2;
+            float area = (float)Math.Abs(0.5 * (lineStart.X * lineEnd.Y + lineEnd.X * point.Y + point.X * lineStart.Y - lineEnd.X * lineStart.Y - point.X * lineEnd.Y - lineStart.X * point.Y));
+            float baseLength = (float)Math.Sqrt((lineStart.X - lineEnd.X) * (lineStart.X - lineEnd.X) + (lineStart.Y - lineEnd.Y) * (lineStart.Y - lineEnd.Y));
+            return area / baseLength * 2;
         }
 
         private void smoothPolyline(IList<PointF> vertices,float smoothTolerance)
         {
-            polyLineFunc1(vertices, smoothTolerance);
+            simplifyPolyline(vertices, smoothTolerance);
         }
 
         /// <summary>
