@@ -30,7 +30,7 @@ namespace VALDETIA
             // Asin of |dy| / length gives the reference angle from 0 to 90 degrees. The branches
             // below map it into the quadrant set by the signs.
             double fAngle = Math.Asin(Math.Abs(looky) / a1);
-            fAngle = (fAngle * 180) / 3.1415926535897932384626433832795;
+            fAngle = (fAngle * 180) / Math.PI;
             if (lookx >= 0 && looky >= 0) { ;}
 
             if (lookx < 0 && looky >= 0)
@@ -61,7 +61,7 @@ namespace VALDETIA
         private PointF Rotate(double x, double y, double fAngle)
         {
             // Counter-clockwise rotation about the origin, with the angle in degrees.
-            double fRotateAngle = fAngle * 3.1415926535897932384626433832795 / (double)180;
+            double fRotateAngle = fAngle * Math.PI / (double)180;
             double p1x = x;
             double p1y = y;
             double tempp1x = Math.Cos(fRotateAngle);
@@ -95,7 +95,7 @@ namespace VALDETIA
             {
                 PF = new List<PointF>();
                 string key = all.LWPolylines1[i].LayerName;
-                bool flag = dicPF.ContainsKey(key);
+                bool layerListed = dicPF.ContainsKey(key);
                 for (int p = 0; p < all.LWPolylines1[i].PointFs1.Count; p++)
                 {
 
@@ -126,7 +126,7 @@ namespace VALDETIA
                         PF.Add(endF);
                     }
                 }
-                if (flag)
+                if (layerListed)
                 {
                     //进行添加，不是新建key
                     dicPF[key].AddRange(PF);
@@ -149,7 +149,7 @@ namespace VALDETIA
                     PF = new List<PointF>();
 
                     string key = all.Arcs1[i].LayerName;
-                    bool flag = dicPF.ContainsKey(key);
+                    bool layerListed = dicPF.ContainsKey(key);
 
                     // Each arc is sampled at 200 points. Its Start and End are treated as radians
                     // by creatArc.
@@ -180,7 +180,7 @@ namespace VALDETIA
                             PF.Add(endF);
                         }
                     }
-                    if (flag)
+                    if (layerListed)
                     {
                         //进行添加，不是新建key
                         dicPF[key].AddRange(PF);
@@ -213,7 +213,7 @@ namespace VALDETIA
                     PF = new List<PointF>();
 
                     string key = all.Circles1[i].LayerName;
-                    bool flag = dicPF.ContainsKey(key);
+                    bool layerListed = dicPF.ContainsKey(key);
 
                     for (int p = 0; p < pointsTemp.Count; p++)
                     {
@@ -240,7 +240,7 @@ namespace VALDETIA
                             PF.Add(endF);
                         }
                     }
-                    if (flag)
+                    if (layerListed)
                     {
                         //进行添加，不是新建key
                         dicPF[key].AddRange(PF);
@@ -267,7 +267,7 @@ namespace VALDETIA
                     PF = new List<PointF>();
 
                     string key = all.Polylines1[i].LayerName;
-                    bool flag = dicPF.ContainsKey(key);
+                    bool layerListed = dicPF.ContainsKey(key);
 
 
                     for (int p = 0; p < all.Polylines1[i].PointFs1.Count(); p++)
@@ -295,7 +295,7 @@ namespace VALDETIA
                             PF.Add(endF);
                         }
                     }
-                    if (flag)
+                    if (layerListed)
                     {
                         //进行添加，不是新建key
                         dicPF[key].AddRange(PF);
@@ -314,12 +314,12 @@ namespace VALDETIA
             {
                 PF = new List<PointF>();
                 string key = all.Lines1[i].LayerName;
-                bool flag = dicPF.ContainsKey(key);
+                bool layerListed = dicPF.ContainsKey(key);
 
                 PF.Add(all.Lines1[i].Frist);
                 PF.Add(all.Lines1[i].Second);
 
-                if (flag)
+                if (layerListed)
                 {
                     //进行添加，不是新建key
                     dicPF[key].AddRange(PF);
@@ -338,13 +338,13 @@ namespace VALDETIA
                 List<PointF> pointsTemp = new List<PointF>();
                 PF = new List<PointF>();
                 string key = all.Text1[i].LayerName;
-                bool flag = dicPF.ContainsKey(key);
+                bool layerListed = dicPF.ContainsKey(key);
                 // Text contours are flattened into segment pairs before being merged into the
                 // layer.
                 pointsTemp = dealText(creatText(all.Text1[i]));
 
                 PF = pointsTemp;
-                if (flag)
+                if (layerListed)
                 {
                     //进行添加，不是新建key
                     dicPF[key].AddRange(PF);
@@ -384,7 +384,7 @@ namespace VALDETIA
                 PF = new List<PointF>();
 
                 string key = all.Splines1[i].LayerName;
-                bool flag = dicPF.ContainsKey(key);
+                bool layerListed = dicPF.ContainsKey(key);
 
 
                 for (int p = 0; p < pointsTemp.Count; p++)
@@ -412,7 +412,7 @@ namespace VALDETIA
                         PF.Add(endF);
                     }
                 }
-                if (flag)
+                if (layerListed)
                 {
                     //进行添加，不是新建key
                     dicPF[key].AddRange(PF);
@@ -434,7 +434,7 @@ namespace VALDETIA
                 PF = new List<PointF>();
 
                 string key = all.Mtexts1[i].LayerName;
-                bool flag = dicPF.ContainsKey(key);
+                bool layerListed = dicPF.ContainsKey(key);
 
 
                 for (int p = 0; p < pointsTemp.Count; p++)
@@ -482,7 +482,7 @@ namespace VALDETIA
                         }
                     }
                 }
-                if (flag)
+                if (layerListed)
                 {
                     //进行添加，不是新建key
                     dicPF[key].AddRange(PF);
