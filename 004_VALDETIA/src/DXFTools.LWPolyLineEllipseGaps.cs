@@ -739,7 +739,7 @@ namespace VALDETIA
 				if (LORDERIAVersion.CurrentFileVersion >= LORDERIAVersion.FirstModifiedVersion)
 				{
 					vert = (DXFTools.LORDERIAVertex)info.GetValue("vert", typeof(DXFTools.LORDERIAVertex));
-					ind = (Int32)info.GetInt32("index");
+					ind = info.GetInt32("index");
 					polyEdge = (DXFTools.PolyLineEdge)info.GetValue("edge", typeof(DXFTools.PolyLineEdge));
 				}
 			}

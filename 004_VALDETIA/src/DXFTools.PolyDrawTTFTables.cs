@@ -589,7 +589,7 @@ namespace VALDETIA
 			{
 				InstalledFontCollection installedFonts = new InstalledFontCollection();
 				FontFamily[] families = installedFonts.Families;
-				for (int i = 0; i < (int)families.Length; i++)
+				for (int i = 0; i < families.Length; i++)
 				{
 					FontFamily family = families[i];
 					if (family.Name == fontFaceName)
@@ -636,7 +636,7 @@ namespace VALDETIA
 					string fontDir = string.Concat(Environment.GetEnvironmentVariable("windir"), "\\Fonts");
 					string[] files = Directory.GetFiles(fontDir, "*.ttf");
 					string[] ttfFiles = files;
-					for (int i = 0; i < (int)ttfFiles.Length; i++)
+					for (int i = 0; i < ttfFiles.Length; i++)
 					{
 						string ttfFile = ttfFiles[i];
 						DXFTools.FONT_PROPERTIES ttfProps = new DXFTools.FONT_PROPERTIES();
@@ -645,7 +645,7 @@ namespace VALDETIA
 					}
 					files = Directory.GetFiles(fontDir, "*.pfm");
 					string[] pfmFiles = files;
-					for (int j = 0; j < (int)pfmFiles.Length; j++)
+					for (int j = 0; j < pfmFiles.Length; j++)
 					{
 						string pfmFile = pfmFiles[j];
 						DXFTools.FONT_PROPERTIES pfmProps = new DXFTools.FONT_PROPERTIES();
@@ -835,7 +835,7 @@ namespace VALDETIA
 					string fontDir = string.Concat(Environment.GetEnvironmentVariable("windir"), "\\Fonts");
 					string[] files = Directory.GetFiles(fontDir, "*.ttf");
 					string[] ttfFiles = files;
-					for (int i = 0; i < (int)ttfFiles.Length; i++)
+					for (int i = 0; i < ttfFiles.Length; i++)
 					{
 						string ttfFile = ttfFiles[i];
 						DXFTools.FONT_PROPERTIES ttfProps = new DXFTools.FONT_PROPERTIES();
@@ -844,7 +844,7 @@ namespace VALDETIA
 					}
 					files = Directory.GetFiles(fontDir, "*.pfm");
 					string[] pfmFiles = files;
-					for (int j = 0; j < (int)pfmFiles.Length; j++)
+					for (int j = 0; j < pfmFiles.Length; j++)
 					{
 						string pfmFile = pfmFiles[j];
 						DXFTools.FONT_PROPERTIES pfmProps = new DXFTools.FONT_PROPERTIES();

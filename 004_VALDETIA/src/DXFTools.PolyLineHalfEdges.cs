@@ -730,7 +730,7 @@ namespace VALDETIA
 				{
 					foreach (HEFace fc2 in faces)
 					{
-						if (IsPointInFace((fc2 as HEFace).edge.vert.x, (fc2 as HEFace).edge.vert.y, fc1) && !IsVertexOnFace((fc2 as HEFace).edge.vert, fc1))
+						if (IsPointInFace(fc2.edge.vert.x, fc2.edge.vert.y, fc1) && !IsVertexOnFace(fc2.edge.vert, fc1))
 						{
 							faces[faces.IndexOf(fc1)] = faces[0];
 							faces[0] = fc1;

@@ -343,7 +343,7 @@ namespace VALDETIA
                                     &&
                                     (kp.wSecond == (short)txtString[index]))
                                 {
-                                    xShift += (double)(((double)kp.iKernAmount) * scale);
+                                    xShift += ((double)kp.iKernAmount) * scale;
                                     break;
                                 }
                         }
@@ -526,7 +526,7 @@ namespace VALDETIA
                                     &&
                                     (kp.wSecond == (short)txtString[index]))
                                 {
-                                    xShift += (double)(((double)kp.iKernAmount) * scale);
+                                    xShift += ((double)kp.iKernAmount) * scale;
                                     break;
                                 }
                         }

@@ -61,7 +61,7 @@ namespace VALDETIA
         private PointF Rotate(double x, double y, double fAngle)
         {
             // Counter-clockwise rotation about the origin, with the angle in degrees.
-            double fRotateAngle = fAngle * Math.PI / (double)180;
+            double fRotateAngle = fAngle * Math.PI / 180;
             double p1x = x;
             double p1y = y;
             double tempp1x = Math.Cos(fRotateAngle);

@@ -171,7 +171,7 @@ namespace VALDETIA
                         // subdiagonal gets 1s. That matches the upper Hessenberg form
                         // FindEigenValues expects. For x^3 - 6x^2 + 11x - 6, row 0 is 6, -11, 6,
                         // with 1s at [1,0] and [2,1], giving eigenvalues 1, 2 and 3.
-                        a[0, j] = (double)(-coefficientArray[degree - j - 1] / coefficientArray[degree]);
+                        a[0, j] = -coefficientArray[degree - j - 1] / coefficientArray[degree];
                         for (int i = 1; i < degree; ++i)
                         {
                             a[i, j] = 0;
@@ -317,7 +317,7 @@ namespace VALDETIA
                         realPart[1] = -b / (2 * a);
                         // For a negative a, this places the negative imaginary part first. The
                         // pair is still conjugate.
-                        imaginaryPart[0] = (double)Math.Sqrt(discr) / (2 * a);
+                        imaginaryPart[0] = Math.Sqrt(discr) / (2 * a);
                         imaginaryPart[1] = (double)-Math.Sqrt(discr) / (2 * a);
                     }
                 }
@@ -337,7 +337,7 @@ namespace VALDETIA
                 {
                     // anorm sums the magnitudes on and above the subdiagonal. It stands in as the
                     // scale when both diagonal neighbours are zero.
-                    for (int j = (int)Math.Max(i - 1, 0); j < degreeOfMat; ++j)
+                    for (int j = Math.Max(i - 1, 0); j < degreeOfMat; ++j)
                     {
                         anorm += Math.Abs(hessMatrix[i, j]);
                     }

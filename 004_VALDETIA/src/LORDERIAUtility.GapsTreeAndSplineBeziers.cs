@@ -290,8 +290,8 @@ namespace VALDETIA
                         case EN_EntityType.LINE:
 
                             inTree = true;
-                            lineTree.AddEntity((LORDERIAPointEx)((LORDERIALine)ety).StartPoint, (int)i, EN_EntityType.LINE, Extreme.START);
-                            lineTree.AddEntity((LORDERIAPointEx)((LORDERIALine)ety).EndPoint, (int)i++, EN_EntityType.LINE, Extreme.END);
+                            lineTree.AddEntity(((LORDERIALine)ety).StartPoint, i, EN_EntityType.LINE, Extreme.START);
+                            lineTree.AddEntity(((LORDERIALine)ety).EndPoint, i++, EN_EntityType.LINE, Extreme.END);
 
                             break;
                         case EN_EntityType.CIRCLE:
@@ -309,10 +309,10 @@ namespace VALDETIA
                             // StartParam and EndParam, so both params are in radians. Example:
                             // centre (1,1), radius 2, param 0 gives (3,1).
                             LORDERIAPointEx startPt = new LORDERIAPointEx(radius * Math.Cos(angle) + cx, radius * Math.Sin(angle) + cy);
-                            lineTree.AddEntity((LORDERIAPointEx)startPt, (int)i, EN_EntityType.ARC, Extreme.START);
+                            lineTree.AddEntity(startPt, i, EN_EntityType.ARC, Extreme.START);
                             angle = arc.EndParam;
                             LORDERIAPointEx endPt = new LORDERIAPointEx(radius * Math.Cos(angle) + cx, radius * Math.Sin(angle) + cy);
-                            lineTree.AddEntity((LORDERIAPointEx)endPt, (int)i++, EN_EntityType.ARC, Extreme.END);
+                            lineTree.AddEntity(endPt, i++, EN_EntityType.ARC, Extreme.END);
 
                             break;
                         case EN_EntityType.ELLIPTICALARC:
@@ -321,8 +321,8 @@ namespace VALDETIA
                             LORDERIAPointEx ellStartPt = new LORDERIAPointEx();
                             LORDERIAPointEx ellEndPt = new LORDERIAPointEx();
                             FindExtreamsOfElipticalArc((LORDERIAEllipse)ety, ellStartPt, ellEndPt);
-                            lineTree.AddEntity((LORDERIAPointEx)ellStartPt, (int)i, EN_EntityType.ELLIPTICALARC, Extreme.START);
-                            lineTree.AddEntity((LORDERIAPointEx)ellEndPt, (int)i++, EN_EntityType.ELLIPTICALARC, Extreme.END);
+                            lineTree.AddEntity(ellStartPt, i, EN_EntityType.ELLIPTICALARC, Extreme.START);
+                            lineTree.AddEntity(ellEndPt, i++, EN_EntityType.ELLIPTICALARC, Extreme.END);
 
                             break;
                         case EN_EntityType.LWPOLYLINE:
@@ -336,7 +336,7 @@ namespace VALDETIA
                             LORDERIAEntity enty2 = (LORDERIAEntity)plyEntities[plyEntities.Count - 1];
                             if (enty1.EntityType == EN_EntityType.LINE)
                             {
-                                lineTree.AddEntity((LORDERIAPointEx)((LORDERIALine)enty1).StartPoint, (int)i, EN_EntityType.LWPOLYLINE, Extreme.START);
+                                lineTree.AddEntity(((LORDERIALine)enty1).StartPoint, i, EN_EntityType.LWPOLYLINE, Extreme.START);
 
                             }
                             else if (enty1.EntityType == EN_EntityType.ARC)
@@ -347,11 +347,11 @@ namespace VALDETIA
                                 double tcx = tarc.CenterPoint.X;
                                 double tcy = tarc.CenterPoint.Y;
                                 LORDERIAPointEx tstartPt = new LORDERIAPointEx(tradius * Math.Cos(tangle) + tcx, tradius * Math.Sin(tangle) + tcy);
-                                lineTree.AddEntity((LORDERIAPointEx)tstartPt, (int)i, EN_EntityType.LWPOLYLINE, Extreme.START);
+                                lineTree.AddEntity(tstartPt, i, EN_EntityType.LWPOLYLINE, Extreme.START);
                             }
                             if (enty2.EntityType == EN_EntityType.LINE)
                             {
-                                lineTree.AddEntity((LORDERIAPointEx)((LORDERIALine)enty2).EndPoint, (int)i++, EN_EntityType.LWPOLYLINE, Extreme.END);
+                                lineTree.AddEntity(((LORDERIALine)enty2).EndPoint, i++, EN_EntityType.LWPOLYLINE, Extreme.END);
                             }
                             else if (enty2.EntityType == EN_EntityType.ARC)
                             {
@@ -361,7 +361,7 @@ namespace VALDETIA
                                 double tcy = tarc.CenterPoint.Y;
                                 double tangle = tarc.EndParam;
                                 LORDERIAPointEx tendPt = new LORDERIAPointEx(tradius * Math.Cos(tangle) + tcx, tradius * Math.Sin(tangle) + tcy);
-                                lineTree.AddEntity((LORDERIAPointEx)tendPt, (int)i++, EN_EntityType.LWPOLYLINE, Extreme.END);
+                                lineTree.AddEntity(tendPt, i++, EN_EntityType.LWPOLYLINE, Extreme.END);
                             }
                             break;
                         case EN_EntityType.VERTEX:
@@ -376,8 +376,8 @@ namespace VALDETIA
                                 ArrayList list = ty.VerticesAray;
                                 LORDERIAVertex s = (LORDERIAVertex)list[0];
                                 LORDERIAVertex e = (LORDERIAVertex)list[list.Count - 1];
-                                lineTree.AddEntity((LORDERIAPointEx)s.Vertex, (int)i, EN_EntityType.POLYLINE, Extreme.START);
-                                lineTree.AddEntity((LORDERIAPointEx)e.Vertex, (int)i++, EN_EntityType.POLYLINE, Extreme.END);
+                                lineTree.AddEntity(s.Vertex, i, EN_EntityType.POLYLINE, Extreme.START);
+                                lineTree.AddEntity(e.Vertex, i++, EN_EntityType.POLYLINE, Extreme.END);
                             }
                             break;
                         case EN_EntityType.SPLINE:
@@ -387,8 +387,8 @@ namespace VALDETIA
                             // points.
                             LORDERIAPointEx sf = ptsC.ControlPoints[0];
                             LORDERIAPointEx ef = ptsC.ControlPoints[ptsC.NoOfControlPoints - 1];
-                            lineTree.AddEntity((LORDERIAPointEx)sf, (int)i, EN_EntityType.SPLINE, Extreme.START);
-                            lineTree.AddEntity((LORDERIAPointEx)ef, (int)i++, EN_EntityType.SPLINE, Extreme.END);
+                            lineTree.AddEntity(sf, i, EN_EntityType.SPLINE, Extreme.START);
+                            lineTree.AddEntity(ef, i++, EN_EntityType.SPLINE, Extreme.END);
                             break;
                     }
                     if (!inTree)
@@ -812,7 +812,7 @@ namespace VALDETIA
                         // r is the middle index: (p - 1) / 2 with integer division. halfCheck
                         // stops the forward pass before the middle, leaving the middle to the
                         // backward pass or the odd-case average.
-                        int r = (int)((p - 1) / 2);
+                        int r = (p - 1) / 2;
                         int halfCheck;
                         if (p % 2 == 0)
                             halfCheck = r;
