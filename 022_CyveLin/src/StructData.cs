@@ -245,15 +245,15 @@ namespace CyveLin
         /// </summary>
         protected LaserGalvoParameter(SerializationInfo info, StreamingContext context)
         {
-            LaserName = (String)info.GetString("LaserName");
+            LaserName = info.GetString("LaserName");
             LaserPara = (LaserParameter)info.GetValue("LaserPara", typeof(LaserParameter));
             MarkPara = (MarkParameter)info.GetValue("MarkPara", typeof(MarkParameter));
         }
         public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
         {
-            info.AddValue("LaserName", (object)LaserName);
-            info.AddValue("LaserPara", (object)LaserPara);
-            info.AddValue("MarkPara", (object)MarkPara);
+            info.AddValue("LaserName", LaserName);
+            info.AddValue("LaserPara", LaserPara);
+            info.AddValue("MarkPara", MarkPara);
         }
 
         public override string ToString()
