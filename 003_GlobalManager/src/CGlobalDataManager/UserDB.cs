@@ -217,8 +217,7 @@ namespace CGlobalDataManager
             DataSet ds = new DataSet();
 
             adapter.Fill(ds);
-            int res = ds.Tables[0].Rows.Count;
-            return res;
+            return ds.Tables[0].Rows.Count;
         }
 
         #endregion

@@ -238,8 +238,7 @@ namespace CGlobalDataManager
             // gap even after TickCount wraps. For example, 5 - 4294967000 gives 301 ms.
             Int64 lTime = unchecked((uint)Environment.TickCount - vLastInputInfo.dwTime);
             // Whole seconds, rounded down. 0 is also returned when the API call fails.
-            Int64 SecondTime = lTime / 1000;
-            return SecondTime;
+            return lTime / 1000;
         }
     }
 
