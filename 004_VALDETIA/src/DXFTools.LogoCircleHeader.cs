@@ -868,8 +868,6 @@ namespace VALDETIA
             protected LORDERIACircle(SerializationInfo info, StreamingContext context)
                 : base(info, context)
             {
-                double curVersion = LORDERIAVersion.CurrentFileVersion;
-                double firstModVersion = LORDERIAVersion.FirstModifiedVersion;
             }
         }
 

@@ -64,12 +64,9 @@ namespace VALDETIA
             double fRotateAngle = fAngle * Math.PI / 180;
             double p1x = x;
             double p1y = y;
-            double tempp1x = Math.Cos(fRotateAngle);
-            double tempp1y = Math.Sin(fRotateAngle);
             float fix = (float)(p1x * Math.Cos(fRotateAngle) - p1y * Math.Sin(fRotateAngle));
             float fiy = (float)(p1y * Math.Cos(fRotateAngle) + p1x * Math.Sin(fRotateAngle));
-            PointF pf = new PointF { X = fix, Y = fiy };
-            return pf;
+            return new PointF { X = fix, Y = fiy };
         }
         #endregion
 
@@ -601,7 +598,6 @@ namespace VALDETIA
             double tempStart1 = Math.PI / 180.0 * tempStart;
 
             double tempEnd1 = Math.PI / 180.0 * tempEnd;
-            double h1 = 2 * radius;
 
             // nCount samples include both endpoints. With a 90-degree sweep and 200 samples, the
             // step is about 0.45 degrees.
@@ -647,7 +643,6 @@ namespace VALDETIA
 
             int Textgen = t.Textgen1;
             height = t.Height1;
-            float Scal_X = t.WidthScal;
 
             Font font = new Font("Arial", height, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(0)));
             StringFormat StrFormat = new StringFormat();
@@ -686,7 +681,6 @@ namespace VALDETIA
             //原本的规格
             //右下bottom
             RectangleF rectTemp = gp.GetBounds();
-            float gpWidth = rectTemp.Width;
             float gpHeight = rectTemp.Height;
             float gpxMin = rectTemp.Left;
             //确定偏移
@@ -715,8 +709,6 @@ namespace VALDETIA
             gp1.Transform(mouTransY);
 
             RectangleF aaa = gp1.GetBounds();
-            float gaaaWidth = aaa.Width;
-            float gaaaHeight= aaa.Height;
             float gaaaxMin = aaa.Left;
             //确定偏移
             float gaaayMin = aaa.Bottom - aaa.Height;
@@ -965,7 +957,6 @@ namespace VALDETIA
             gp.AddString(newText, familyName, ((int)(font.Style)), height,
                 new PointF(0, 0), StrFormat);
             RectangleF rectTemp = gp.GetBounds();
-            float gpWidth = rectTemp.Width;
             float gpHeight = rectTemp.Height;
 
             // Scale so the rendered glyph bounds match the nominal height. For example, if a 2.5
@@ -987,8 +978,6 @@ namespace VALDETIA
                 0, 0);
             gp1.Transform(matrix1);
             RectangleF rectTemp1 = gp1.GetBounds();
-            float gaaaWidth = rectTemp1.Width;
-            float gaaaHeight = rectTemp1.Height;
             float gaaaxMin = rectTemp1.Left;
             //确定偏移
             float gaaayMin = rectTemp1.Bottom - rectTemp1.Height;

@@ -220,10 +220,6 @@ namespace VALDETIA
                         bool isolated = true;
                         if (fnP != null)
                         {
-                            double x1 = fnP.X;
-                            double x2 = nP.X;
-                            double y1 = fnP.Y;
-                            double y2 = nP.Y;
                             // Entities that gain a pair are removed from the isolated list.
                             for (int i = 0; i < IsolatedEtys.Count; i++)
                             {
