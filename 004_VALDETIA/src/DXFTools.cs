@@ -674,9 +674,9 @@ namespace VALDETIA
            
             System.Collections.ArrayList tf = font1.GetOutlines();
 
-            DXFTools.Boundary bun;
+            DXFTools.Boundary tightBox;
             //获取边界boundary
-            bun = font1.GetTightBoundingBox();
+            tightBox = font1.GetTightBoundingBox();
 
             //原本的规格
             //右下bottom
@@ -690,7 +690,7 @@ namespace VALDETIA
 
             // Ratio of the outline's tight glyph height to the GDI+ path height. The second path
             // is built at height * heightScale.
-            float heightScale = (float)(bun.ymax - bun.ymin) / gpHeight;
+            float heightScale = (float)(tightBox.ymax - tightBox.ymin) / gpHeight;
 
             GraphicsPath gp1 = new GraphicsPath();
 
@@ -701,30 +701,30 @@ namespace VALDETIA
             Matrix matrix1 = new Matrix(1.0f, 0.0f, 0.0f, -1.0f,
                 0, 0);
             gp1.Transform(matrix1);
-            Matrix mouTransY = new Matrix();
-            double angel = first * Math.PI / 180;
+            Matrix shearMatrix = new Matrix();
+            double shearAngle = first * Math.PI / 180;
             // The shear factor here is the oblique angle converted to radians, not its tangent. A
             // 15-degree oblique gives a factor of about 0.262 rather than tan 15 ≈ 0.268.
-            mouTransY.Shear((float)angel, 0.0f);
-            gp1.Transform(mouTransY);
+            shearMatrix.Shear((float)shearAngle, 0.0f);
+            gp1.Transform(shearMatrix);
 
-            RectangleF aaa = gp1.GetBounds();
-            float gaaaxMin = aaa.Left;
+            RectangleF shearedBounds = gp1.GetBounds();
+            float pathXMin = shearedBounds.Left;
             //确定偏移
-            float gaaayMin = aaa.Bottom - aaa.Height;
+            float pathYMin = shearedBounds.Bottom - shearedBounds.Height;
 
 
             float offx = 0;
             float offy = 0;
             // Both bounding-box minimums are forced to zero here, so the offset below depends only
             // on gp1's bounds and the insertion point.
-            bun.xmin = 0;
-            bun.ymin = 0;
+            tightBox.xmin = 0;
+            tightBox.ymin = 0;
 
             // Shift the path so its left and bottom bounds land on (ix, iy). Example: bounds left
             // = -3 with ix = 50 gives offx = 53.
-            offx = (float)bun.xmin - gaaaxMin + ix;
-            offy = (float)bun.ymin - gaaayMin + iy;
+            offx = (float)tightBox.xmin - pathXMin + ix;
+            offy = (float)tightBox.ymin - pathYMin + iy;
 
 
             Matrix matrixOne = new Matrix();
@@ -777,7 +777,7 @@ namespace VALDETIA
 
             int i = Templist.Length;
             List<PointF> pointTemp = new List<PointF>();
-            byte[] aaaList = gp1.PathTypes;
+            byte[] pathTypes = gp1.PathTypes;
             List<List<PointF>> pointTempList = new List<List<PointF>>();
             for (int j = 0; j < i; j++)
             {
@@ -785,7 +785,7 @@ namespace VALDETIA
                 // A CloseSubpath flag ends one glyph contour. The contour's first point is
                 // appended so the loop closes, then a new list is started. Points after the last
                 // flagged point are never added to the result.
-                if ((aaaList[j] & (byte)(System.Drawing.Drawing2D.PathPointType.CloseSubpath)) != 0)
+                if ((pathTypes[j] & (byte)(System.Drawing.Drawing2D.PathPointType.CloseSubpath)) != 0)
                 {
                     pointTemp.Add(new PointF(pointTemp[0].X, pointTemp[0].Y));
                     pointTempList.Add(pointTemp);
@@ -851,11 +851,11 @@ namespace VALDETIA
 
             List<PointF> pointFT = new List<PointF>();
 
-            for (int mou = 0; mou < verticesT.Count; mou++)
+            for (int vertexIndex = 0; vertexIndex < verticesT.Count; vertexIndex++)
             {
                 PointF pTemp = new PointF();
-                pTemp.X = (float)verticesT[mou].X;
-                pTemp.Y = (float)verticesT[mou].Y;
+                pTemp.X = (float)verticesT[vertexIndex].X;
+                pTemp.Y = (float)verticesT[vertexIndex].Y;
                 pointFT.Add(pTemp);
             }
 
@@ -978,9 +978,9 @@ namespace VALDETIA
                 0, 0);
             gp1.Transform(matrix1);
             RectangleF rectTemp1 = gp1.GetBounds();
-            float gaaaxMin = rectTemp1.Left;
+            float pathXMin = rectTemp1.Left;
             //确定偏移
-            float gaaayMin = rectTemp1.Bottom - rectTemp1.Height;
+            float pathYMin = rectTemp1.Bottom - rectTemp1.Height;
 
 
             float offx = 0;
@@ -988,8 +988,8 @@ namespace VALDETIA
 
 
             // Moves the path's lower-left bound onto (xMin + insertX, yMin + insertY).
-            offx = -gaaaxMin + xx + insertX;
-            offy = -gaaayMin + yy + insertY;
+            offx = -pathXMin + xx + insertX;
+            offy = -pathYMin + yy + insertY;
 
 
             Matrix matrixOne = new Matrix();
@@ -1008,14 +1008,14 @@ namespace VALDETIA
 
             int i = Templist.Length;
             List<PointF> pointTemp = new List<PointF>();
-            byte[] aaaList = gp1.PathTypes;
+            byte[] pathTypes = gp1.PathTypes;
             List<List<PointF>> pointTempList = new List<List<PointF>>();
             for (int j = 0; j < i; j++)
             {
                 // Each closed contour gets its first point appended again, giving the same
                 // closed-loop rule as in creatText.
                 pointTemp.Add(new PointF(Templist[j].X, Templist[j].Y));
-                if ((aaaList[j] & (byte)(System.Drawing.Drawing2D.PathPointType.CloseSubpath)) != 0)
+                if ((pathTypes[j] & (byte)(System.Drawing.Drawing2D.PathPointType.CloseSubpath)) != 0)
                 {
                     pointTemp.Add(new PointF(pointTemp[0].X, pointTemp[0].Y));
                     pointTempList.Add(pointTemp);
