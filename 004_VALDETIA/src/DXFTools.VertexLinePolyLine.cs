@@ -1316,18 +1316,18 @@ namespace VALDETIA
 			{
 				LORDERIAPolyLine poly1 = (LORDERIAPolyLine)this.Clone();
 				this.RemoveCollinearAndClose();
-				ArrayList list1;
+				ArrayList simpleLoops;
 				//finding self intersection points
-				poly1.RemoveSelfIntersections(out list1);
-				foreach (LORDERIAPolyLine poly in list1)
+				poly1.RemoveSelfIntersections(out simpleLoops);
+				foreach (LORDERIAPolyLine poly in simpleLoops)
 				{
 					LORDERIAPolyLine newPoly = this.CalculateOffsetPolyLine(poly, offsetVal);
 					//finding self intersection points
-					ArrayList list2;
-					newPoly.RemoveSelfIntersections(out list2);
-					// Only the first loop of each offset result is kept, so an empty list2 would
+					ArrayList offsetLoops;
+					newPoly.RemoveSelfIntersections(out offsetLoops);
+					// Only the first loop of each offset result is kept, so an empty offsetLoops would
 					// throw here.
-					offsetList.Add(list2[0]);
+					offsetList.Add(offsetLoops[0]);
 				}
 			}
 		}
