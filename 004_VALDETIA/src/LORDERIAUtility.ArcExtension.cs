@@ -330,18 +330,18 @@ namespace VALDETIA
                 // multiplying by m²n² gives this quadratic in t. Example: m = n = 1, centre at the
                 // origin, S = (-2,0), d = (4,0) gives 16t² - 16t + 3 = 0, so t = 0.25 and t =
                 // 0.75, the points (-1,0) and (1,0).
-                double temp1 = n * n * dx * dx + m * m * dy * dy;
+                double tSquaredCoeff = n * n * dx * dx + m * m * dy * dy;
 
-                double temp2 = (n * n * 2 * dx * x0xc) + (m * m * 2 * dy * y0yc);
+                double tCoeff = (n * n * 2 * dx * x0xc) + (m * m * 2 * dy * y0yc);
 
-                double temp3 = (n * n * x0xc * x0xc) + (m * m * y0yc * y0yc) - (m * m * n * n);
-                double[] coeff = { temp1, temp2, temp3 };
+                double constantTerm = (n * n * x0xc * x0xc) + (m * m * y0yc * y0yc) - (m * m * n * n);
+                double[] coeff = { tSquaredCoeff, tCoeff, constantTerm };
                 double[] tempT = new double[2];
                 double[] errorStatus = new double[2];
 
                 // When both the t² and t coefficients are zero, the segment has no length and
                 // there is no equation to solve.
-                if (temp1 != 0 || temp2 != 0)
+                if (tSquaredCoeff != 0 || tCoeff != 0)
                 {
                     // Discriminant is zero then one root otherwise two roots
                     FindRoot(coeff, 2, out tempT, out errorStatus);
@@ -400,16 +400,16 @@ namespace VALDETIA
                 double temp5 = Math.Pow(b, 2) * Math.Pow(a, 2);
                 double temp6 = Math.Pow(b * (concLine.StartPoint.X - center.X), 2);
                 double temp7 = Math.Pow(a * (concLine.StartPoint.Y - center.Y), 2);
-                double temp8 = temp1 + temp2;
-                double temp9 = temp3 + temp4;
-                double temp10 = temp6 + temp7 - temp5;
-                double[] coeff = { temp8, temp9, temp10 };
+                double tSquaredCoeff = temp1 + temp2;
+                double tCoeff = temp3 + temp4;
+                double constantTerm = temp6 + temp7 - temp5;
+                double[] coeff = { tSquaredCoeff, tCoeff, constantTerm };
                 double[] tempT = new double[2];
                 double[] errorStatus = new double[2];
                 // When the guard fails, tempT and errorStatus stay as freshly allocated zeros, so
                 // t = 0 is passed on. AddtToTList then drops it because it is within tolerance of
                 // 0.
-                if (temp8 != 0 || temp9 != 0)
+                if (tSquaredCoeff != 0 || tCoeff != 0)
                 {
                     // Discriminant is zero then one root otherwise two roots
                     FindRoot(coeff, 2, out tempT, out errorStatus);
