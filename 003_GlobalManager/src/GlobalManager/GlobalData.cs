@@ -131,12 +131,12 @@ namespace GlobalManager
 
                                 // The backup is refreshed only from a file that has just
                                 // deserialized, so it always holds the last readable copy.
-                                string name1 = name + "1";
-                                if (File.Exists(name1))
+                                string backupName = name + "1";
+                                if (File.Exists(backupName))
                                 {
-                                    File.Delete(name1);
+                                    File.Delete(backupName);
                                 }
-                                File.Copy(name, name1);
+                                File.Copy(name, backupName);
 
                                 // Short pause between files. It has no effect on the result.
                                 Thread.Sleep(1);
@@ -148,8 +148,8 @@ namespace GlobalManager
                                 // Fallback to the backup. If the backup is also missing or
                                 // unreadable, the exception goes to the outer catch. That ends the
                                 // scan, and the method returns only the presets read so far.
-                                string name_ = name + "1";
-                                stream = File.Open(name_, FileMode.Open);
+                                string backupName = name + "1";
+                                stream = File.Open(backupName, FileMode.Open);
                                 BinaryFormatter bf = new BinaryFormatter();
                                 DefaultMarkParemeterStruct file = (DefaultMarkParemeterStruct)bf.Deserialize(stream);
                                 stream.Close();
