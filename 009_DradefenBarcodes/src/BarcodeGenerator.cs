@@ -30,25 +30,25 @@ namespace Dradefen.Barcodes
         {
             if (units == m_Units)
                 return;
-            double f = units == eBarcodeUnits.BCD_METRIC ? 25.4 : 1 / 25.4;
-            encodeData.dBCHeight *= f;
-            encodeData.dBCWidth *= f;
-            encodeData.dNarrowBarWidth *= f;
-            encodeData.dNarrowSpaceWidth *= f;
-            encodeData.dModuleHeight *= f;
-            encodeData.dNotchHeight *= f;
-            encodeData.dBorderWidth *= f;
-            encodeData.dBeamDiameter *= f;
-            encodeData.dTopBorderDis *= f;
-            encodeData.dLeftBorderDis *= f;
-            encodeData.dLineDistance *= f;
-            encodeData.dLatticeBarRadius *= f;
-            encodeData.dNegativeMatrixBorderWidth *= f;
-            encodeData.dNegativeMatrixBorderHeight *= f;
+            double factor = units == eBarcodeUnits.BCD_METRIC ? 25.4 : 1 / 25.4;
+            encodeData.dBCHeight *= factor;
+            encodeData.dBCWidth *= factor;
+            encodeData.dNarrowBarWidth *= factor;
+            encodeData.dNarrowSpaceWidth *= factor;
+            encodeData.dModuleHeight *= factor;
+            encodeData.dNotchHeight *= factor;
+            encodeData.dBorderWidth *= factor;
+            encodeData.dBeamDiameter *= factor;
+            encodeData.dTopBorderDis *= factor;
+            encodeData.dLeftBorderDis *= factor;
+            encodeData.dLineDistance *= factor;
+            encodeData.dLatticeBarRadius *= factor;
+            encodeData.dNegativeMatrixBorderWidth *= factor;
+            encodeData.dNegativeMatrixBorderHeight *= factor;
             for (int i = 0; encodeData.dBarSizes != null && i < encodeData.dBarSizes.Length; i++)
-                encodeData.dBarSizes[i] *= f;
+                encodeData.dBarSizes[i] *= factor;
             for (int i = 0; encodeData.dSpaceSizes != null && i < encodeData.dSpaceSizes.Length; i++)
-                encodeData.dSpaceSizes[i] *= f;
+                encodeData.dSpaceSizes[i] *= factor;
             m_Units = units;
             m_EncodeData = encodeData;
         }
