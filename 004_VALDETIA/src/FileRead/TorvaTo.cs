@@ -379,10 +379,10 @@ namespace FileRead
             if (allList == null || allList.Count <= 1)
                 return result;
 
-            List<bool> intList = new List<bool>();
+            List<bool> handled = new List<bool>();
             for (int i = 0; i < allList.Count; i++)
             {
-                intList.Add(false);
+                handled.Add(false);
             }
 
             float allowError = 0.001f;
@@ -390,13 +390,13 @@ namespace FileRead
             for (int i = 0; i < allList.Count; i++)
             {
                 List<PointF> tmpI = allList[i];
-                if (intList[i])//已被删除
+                if (handled[i])//已被删除
                     continue;
                 result.Add(tmpI);
-                intList[i] = true;
+                handled[i] = true;
                 for (int j = i + 1; j < allList.Count; j++)
                 {
-                    if (intList[j])//已被删除
+                    if (handled[j])//已被删除
                         continue;
                     List<PointF> tmpJ = allList[j];
                     bool samePolyline = true;
@@ -419,7 +419,7 @@ namespace FileRead
                     }
                     if (samePolyline)
                     {
-                        intList[j] = true;
+                        handled[j] = true;
                         // After the first duplicate of tmpI is found the inner loop stops, so only
                         // one copy per kept polyline is marked as removed.
                         break;
