@@ -626,134 +626,134 @@ namespace FileRead
         {
             if (allList == null || allList.Count == 0)
                 return null;
-            List<PointF> tempList = new List<PointF>();
-            List<PolylineTmp> pt = new List<PolylineTmp>();
+            List<PointF> endPoints = new List<PointF>();
+            List<PolylineTmp> polylines = new List<PolylineTmp>();
             foreach (List<PointF> list in allList)
             {
                 if (list == null || list.Count <= 1)
                     continue;
-                pt.Add(new PolylineTmp(list));
-                tempList.Add(list[0]);
-                tempList.Add(list[list.Count - 1]);
+                polylines.Add(new PolylineTmp(list));
+                endPoints.Add(list[0]);
+                endPoints.Add(list[list.Count - 1]);
             }
 
             List<int> indices = new List<int>();
             Dictionary<PointTmp, int> map = new Dictionary<PointTmp, int>();
             var globalVectors = new List<PointTmp>();
-            for (int i = 0; i < tempList.Count - 1; i += 2)
+            for (int i = 0; i < endPoints.Count - 1; i += 2)
             {
-                AddVectors(map, indices, globalVectors, new PointTmp(tempList[i]), i / 2);
-                AddVectors(map, indices, globalVectors, new PointTmp(tempList[i + 1]), i / 2);
+                AddVectors(map, indices, globalVectors, new PointTmp(endPoints[i]), i / 2);
+                AddVectors(map, indices, globalVectors, new PointTmp(endPoints[i + 1]), i / 2);
             }
 
-            List<EdgeTmp> allEdge2 = new List<EdgeTmp>();
+            List<EdgeTmp> edges = new List<EdgeTmp>();
             for (int i = 0; i < indices.Count; i += 2)
             {
                 EdgeTmp tmp = new EdgeTmp(indices[i], indices[i + 1]);
-                // i / 2 matches pt only because indices gets exactly two entries per polyline that
+                // i / 2 matches polylines only because indices gets exactly two entries per polyline that
                 // was kept, in the same order.
-                tmp.Polyline = pt[i / 2];
-                allEdge2.Add(tmp);
+                tmp.Polyline = polylines[i / 2];
+                edges.Add(tmp);
             }
-            List<int> tmpList = new List<int>();
-            List<List<int>> outPut = new List<List<int>>();
+            List<int> indexChain = new List<int>();
+            List<List<int>> indexChains = new List<List<int>>();
 
-            List<PointF> outPut2 = new List<PointF>();
-            List<List<PointF>> outPut2List = new List<List<PointF>>();
-            foreach (EdgeTmp atmp in allEdge2)
+            List<PointF> chainPoints = new List<PointF>();
+            List<List<PointF>> chainPointLists = new List<List<PointF>>();
+            foreach (EdgeTmp startEdge in edges)
             {
-                if (atmp.Flag)
+                if (startEdge.Flag)
                     continue;
-                tmpList.Add(atmp.StartIndex);
-                tmpList.Add(atmp.EndIndex);
+                indexChain.Add(startEdge.StartIndex);
+                indexChain.Add(startEdge.EndIndex);
                 // The original list objects are appended directly. Joined edges may be reversed in
                 // place, which also changes the caller's polylines.
-                outPut2.AddRange(atmp.Polyline.polyline);
+                chainPoints.AddRange(startEdge.Polyline.polyline);
 
-                atmp.Flag = true;
-                int index = atmp.EndIndex;
+                startEdge.Flag = true;
+                int index = startEdge.EndIndex;
                 while (true)
                 {
-                    bool fund = false;
+                    bool found = false;
                     foreach (int i in globalVectors[index].EdgeIndexList)
                     {
-                        fund = false;
-                        if (allEdge2[i].Flag)
+                        found = false;
+                        if (edges[i].Flag)
                             continue;
-                        if (allEdge2[i].StartIndex == index)
+                        if (edges[i].StartIndex == index)
                         {
-                            tmpList.Add(allEdge2[i].EndIndex);
-                            index = allEdge2[i].EndIndex;
-                            allEdge2[i].Flag = true;
-                            fund = true;
+                            indexChain.Add(edges[i].EndIndex);
+                            index = edges[i].EndIndex;
+                            edges[i].Flag = true;
+                            found = true;
 
 
-                            outPut2.AddRange(allEdge2[i].Polyline.polyline);
+                            chainPoints.AddRange(edges[i].Polyline.polyline);
 
                             break;
                         }
-                        else if (allEdge2[i].EndIndex == index)
+                        else if (edges[i].EndIndex == index)
                         {
-                            tmpList.Add(allEdge2[i].StartIndex);
-                            index = allEdge2[i].StartIndex;
-                            allEdge2[i].Flag = true;
-                            fund = true;
+                            indexChain.Add(edges[i].StartIndex);
+                            index = edges[i].StartIndex;
+                            edges[i].Flag = true;
+                            found = true;
 
-                            List<PointF> tmpPoints = allEdge2[i].Polyline.polyline;
+                            List<PointF> tmpPoints = edges[i].Polyline.polyline;
                             tmpPoints.Reverse();
-                            outPut2.AddRange(tmpPoints);
+                            chainPoints.AddRange(tmpPoints);
 
                             break;
                         }
                     }
-                    if (!fund)
+                    if (!found)
                         break;
                 }
 
-                index = atmp.StartIndex;
+                index = startEdge.StartIndex;
                 while (true)
                 {
-                    bool fund = false;
+                    bool found = false;
                     foreach (int i in globalVectors[index].EdgeIndexList)
                     {
-                        fund = false;
-                        if (allEdge2[i].Flag)
+                        found = false;
+                        if (edges[i].Flag)
                             continue;
-                        if (allEdge2[i].StartIndex == index)
+                        if (edges[i].StartIndex == index)
                         {
-                            tmpList.Insert(0, allEdge2[i].EndIndex);
-                            index = allEdge2[i].EndIndex;
-                            allEdge2[i].Flag = true;
+                            indexChain.Insert(0, edges[i].EndIndex);
+                            index = edges[i].EndIndex;
+                            edges[i].Flag = true;
 
-                            List<PointF> tmpPoints = allEdge2[i].Polyline.polyline;
+                            List<PointF> tmpPoints = edges[i].Polyline.polyline;
                             tmpPoints.Reverse();
-                            outPut2.InsertRange(0, tmpPoints);
-                            fund = true;
+                            chainPoints.InsertRange(0, tmpPoints);
+                            found = true;
                             break;
                         }
-                        else if (allEdge2[i].EndIndex == index)
+                        else if (edges[i].EndIndex == index)
                         {
-                            tmpList.Insert(0, allEdge2[i].StartIndex);
-                            index = allEdge2[i].StartIndex;
-                            allEdge2[i].Flag = true;
+                            indexChain.Insert(0, edges[i].StartIndex);
+                            index = edges[i].StartIndex;
+                            edges[i].Flag = true;
 
-                            outPut2.InsertRange(0, allEdge2[i].Polyline.polyline);
+                            chainPoints.InsertRange(0, edges[i].Polyline.polyline);
 
-                            fund = true;
+                            found = true;
                             break;
                         }
                     }
-                    if (!fund)
+                    if (!found)
                         break;
                 }
-                outPut.Add(tmpList);
-                tmpList = new List<int>();
+                indexChains.Add(indexChain);
+                indexChain = new List<int>();
 
-                outPut2List.Add(outPut2);
-                outPut2 = new List<PointF>();
+                chainPointLists.Add(chainPoints);
+                chainPoints = new List<PointF>();
             }
 
-            return outPut2List;
+            return chainPointLists;
         }
 
         private void AddVectors(
