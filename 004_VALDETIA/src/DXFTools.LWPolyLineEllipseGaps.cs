@@ -1052,9 +1052,9 @@ namespace VALDETIA
 					{
 						if (this.CompareTwoEdges((DXFTools.HalfEdge)edges[i - 1], (DXFTools.HalfEdge)edges[i]) > 0)
 						{
-							object obj = edges[i - 1];
+							object earlier = edges[i - 1];
 							edges[i - 1] = edges[i];
-							edges[i] = obj;
+							edges[i] = earlier;
 						}
 					}
 				}

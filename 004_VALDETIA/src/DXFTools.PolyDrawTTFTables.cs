@@ -35,18 +35,18 @@ namespace VALDETIA
 			{
 				get
 				{
-					object obj;
+					object point;
 					// Out-of-range indexes read as null and are ignored on write, instead of
 					// throwing as ArrayList does.
 					if (index >= 0 && index <= this.ptList.Count - 1)
 					{
-						obj = this.ptList[index];
+						point = this.ptList[index];
 					}
 					else
 					{
-						obj = null;
+						point = null;
 					}
-					return (LORDERIAPointEx)obj;
+					return (LORDERIAPointEx)point;
 				}
 				set
 				{

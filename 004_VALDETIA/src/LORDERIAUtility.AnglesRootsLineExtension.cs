@@ -615,7 +615,7 @@ namespace VALDETIA
                                                 LORDERIAPointEx root, double newAngle, Extreme extremeOfFirstEty,
                                                 Extreme extremeOfSecondEty, LORDERIAArc secondArc)
             {
-                bool flag = false;
+                bool extended = false;
 
                 // These ratios use only X coordinates, so a vertical segment or a root sharing an
                 // X with an end gives infinity or NaN.
@@ -629,7 +629,7 @@ namespace VALDETIA
                 {
                     if (startT >= 0 && endT <= 0)
                     {
-                        flag = true;
+                        extended = true;
                         startPt.X = root.X;
                         startPt.Y = root.Y;
                         if (extremeOfSecondEty == Extreme.START)
@@ -646,7 +646,7 @@ namespace VALDETIA
                 {
                     if (startT >= 0 && endT >= 0)
                     {
-                        flag = true;
+                        extended = true;
                         endPt.X = root.X;
                         endPt.Y = root.Y;
                         if (extremeOfSecondEty == Extreme.START)
@@ -675,7 +675,7 @@ namespace VALDETIA
                         }
                     }
                 }
-                return flag;
+                return extended;
             }
 
             private static bool PolylineLineExtension(LORDERIAPolyLine firstPoly, Extreme extremeOfFirstEty,
@@ -756,7 +756,7 @@ namespace VALDETIA
                                            LORDERIAPointEx startPt2, LORDERIAPointEx endPt2,
                                            Extreme extremeOfFirstEty, Extreme extremeOfSecondEty)
             {
-                bool flag = false;
+                bool extended = false;
                 LORDERIAPointEx iPt = new LORDERIAPointEx();
                 double x21 = startPt1.X - startPt2.X;
                 double y21 = startPt1.Y - startPt2.Y;
@@ -794,7 +794,7 @@ namespace VALDETIA
                                     iPt.Y = startPt1.Y + y12 * t;
                                     startPt1.X = iPt.X; startPt2.X = iPt.X;
                                     startPt1.Y = iPt.Y; startPt2.Y = iPt.Y;
-                                    flag = true;
+                                    extended = true;
                                 }
                             }
                             else
@@ -814,7 +814,7 @@ namespace VALDETIA
                                     startPt1.Y = iPt.Y;
                                     endPt2.X = iPt.X;
                                     endPt2.Y = iPt.Y;
-                                    flag = true;
+                                    extended = true;
                                 }
                             }
                         }
@@ -838,7 +838,7 @@ namespace VALDETIA
                                     iPt.Y = startPt1.Y + y12 * t;
                                     endPt1.X = iPt.X; endPt1.Y = iPt.Y;
                                     startPt2.X = iPt.X; startPt2.Y = iPt.Y;
-                                    flag = true;
+                                    extended = true;
                                 }
                             }
                             else
@@ -856,13 +856,13 @@ namespace VALDETIA
                                     iPt.Y = startPt1.Y + y12 * t;
                                     endPt1.X = iPt.X; endPt1.Y = iPt.Y;
                                     endPt2.X = iPt.X; endPt2.Y = iPt.Y;
-                                    flag = true;
+                                    extended = true;
                                 }
                             }
                         }
                     }
                 }
-                return flag;
+                return extended;
             }
 
             private static bool LineLineExtension(LORDERIALine firstLine, Extreme extremeOfFirstEty,

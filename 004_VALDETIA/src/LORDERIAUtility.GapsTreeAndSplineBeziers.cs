@@ -652,7 +652,7 @@ namespace VALDETIA
                 // the piece count is returned through numberOfBeziers.
                 int m = (n + p + 1);
                 int a = p, b = p + 1;
-                bool flag = false;
+                bool pastLastControlPoint = false;
                 numberOfBeziers = 0;
                 LORDERIAPointEx[] alphas = new LORDERIAPointEx[p - 1];
                 double[] numerators = new double[p - 1];
@@ -728,14 +728,14 @@ namespace VALDETIA
                                 tempControls[i] = (LORDERIAPointEx)currentControlPoints[b - p + i].Clone();
                             if (z >= currentControlPoints.Length)
                             {
-                                flag = true;
+                                pastLastControlPoint = true;
                                 break;
                             }
                         }
                         a = b;
                         b++;
                     }
-                    if (flag) break;
+                    if (pastLastControlPoint) break;
                 }
             }
 
