@@ -256,8 +256,8 @@ namespace FileRead
             // have zero length and the distance in distanceToLine would divide by zero. The end is
             // therefore walked back to the last point that differs from the start. Every trailing
             // duplicate index is kept.
-            bool flag = dis < 0.0001f;//同一点
-            while (flag)
+            bool endsCoincide = dis < 0.0001f;//同一点
+            while (endsCoincide)
             {
                 endIndex--;
                 allIntList.Add(endIndex);
@@ -265,7 +265,7 @@ namespace FileRead
                 tmpFloatX = points[beginIndex].X - points[endIndex].X;
                 tmpFloatY = points[beginIndex].Y - points[endIndex].Y;
                 dis = Math.Sqrt(tmpFloatX * tmpFloatX + tmpFloatY * tmpFloatY);
-                flag = dis < 0.0001f;//同一点
+                endsCoincide = dis < 0.0001f;//同一点
                 if (endIndex <= 0)
                     break;
             }
