@@ -315,9 +315,9 @@ namespace VALDETIA
                     double scale = height / gm.gmptGlyphOrigin.y.fract;
                     if (gm.gmptGlyphOrigin.y.fract == 0)
                         scale = height / 2048;
-                    int structSize1 = Marshal.SizeOf(typeof(TTPOLYGONHEADER));
-                    int structSize2 = Marshal.SizeOf(typeof(TTPOLYCURVEHEADER));
-                    int structSize3 = Marshal.SizeOf(typeof(POINTFX));
+                    int polygonHeaderSize = Marshal.SizeOf(typeof(TTPOLYGONHEADER));
+                    int curveHeaderSize = Marshal.SizeOf(typeof(TTPOLYCURVEHEADER));
+                    int pointFxSize = Marshal.SizeOf(typeof(POINTFX));
 
                     for (int index = 0; index < txtString.Length; index++)
                     {
@@ -359,44 +359,44 @@ namespace VALDETIA
                             // fract part is dropped.
                             double xpos = polyGonHeader.pfxStart.x.val;
                             double ypos = polyGonHeader.pfxStart.y.val;
-                            LORDERIAPointEx ptTemp = new LORDERIAPointEx();
-                            ptTemp.X = (-1) * ((double)(scale * xpos) + xShift);
-                            ptTemp.Y = (double)(scale * ypos) - yShift;
-                            ptTemp.PointType = EN_PointType.POINT;
-                            alPts.Add(ptTemp);
+                            LORDERIAPointEx contourStart = new LORDERIAPointEx();
+                            contourStart.X = (-1) * ((double)(scale * xpos) + xShift);
+                            contourStart.Y = (double)(scale * ypos) - yShift;
+                            contourStart.PointType = EN_PointType.POINT;
+                            alPts.Add(contourStart);
 
                             int iEndPoly = offset + polyGonHeader.cb;
-                            offset += structSize1;
+                            offset += polygonHeaderSize;
 
                             while (offset < iEndPoly)
                             {
                                 TTPOLYCURVEHEADER polyCurveHeader = (TTPOLYCURVEHEADER)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt64() + offset), typeof(TTPOLYCURVEHEADER));
-                                offset += structSize2;
+                                offset += curveHeaderSize;
 
                                 switch (polyCurveHeader.wType)
                                 {
                                     case 1 : //TT_PRIM_LINE
                                         for (int j = 0; j < polyCurveHeader.cpfx; j++)
                                         {
-                                            LORDERIAPointEx ptTemp2 = new LORDERIAPointEx();
+                                            LORDERIAPointEx curvePoint = new LORDERIAPointEx();
                                             POINTFX pntFx = (POINTFX)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt64() + offset), typeof(POINTFX));
-                                            ptTemp2.X = (-1) * (xShift + scale * pntFx.x.val);
-                                            ptTemp2.Y = (double)(scale * pntFx.y.val) - yShift;
-                                            ptTemp2.PointType = EN_PointType.LINETO;
-                                            alPts.Add(ptTemp2);
-                                            offset += structSize3;
+                                            curvePoint.X = (-1) * (xShift + scale * pntFx.x.val);
+                                            curvePoint.Y = (double)(scale * pntFx.y.val) - yShift;
+                                            curvePoint.PointType = EN_PointType.LINETO;
+                                            alPts.Add(curvePoint);
+                                            offset += pointFxSize;
                                         }
                                         break;
                                     case 2 : //TT_PRIM_QSPLINE
                                         for (int j = 0; j < polyCurveHeader.cpfx; j++)
                                         {
-                                            LORDERIAPointEx ptTemp2 = new LORDERIAPointEx();
+                                            LORDERIAPointEx curvePoint = new LORDERIAPointEx();
                                             POINTFX pntFx = (POINTFX)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt64() + offset), typeof(POINTFX));
-                                            ptTemp2.X = (-1) * (xShift + scale * pntFx.x.val);
-                                            ptTemp2.Y = (double)(scale * pntFx.y.val) - yShift;
-                                            ptTemp2.PointType = EN_PointType.OFFCURVE_QSPLINETO;
-                                            alPts.Add(ptTemp2);
-                                            offset += structSize3;
+                                            curvePoint.X = (-1) * (xShift + scale * pntFx.x.val);
+                                            curvePoint.Y = (double)(scale * pntFx.y.val) - yShift;
+                                            curvePoint.PointType = EN_PointType.OFFCURVE_QSPLINETO;
+                                            alPts.Add(curvePoint);
+                                            offset += pointFxSize;
                                         }
 
                                         ((LORDERIAPointEx)alPts[alPts.Count - 1]).PointType = EN_PointType.ONCURVE_QSPLINETO;
@@ -495,9 +495,9 @@ namespace VALDETIA
                 {
                     TTFUtil.GetGlyphOutline(hdc, (uint)65, 2u, out gm, 0, lpvData, ref matrix);
                     double scale = height / gm.gmptGlyphOrigin.y.fract;
-                    int structSize1 = Marshal.SizeOf(typeof(TTPOLYGONHEADER));
-                    int structSize2 = Marshal.SizeOf(typeof(TTPOLYCURVEHEADER));
-                    int structSize3 = Marshal.SizeOf(typeof(POINTFX));
+                    int polygonHeaderSize = Marshal.SizeOf(typeof(TTPOLYGONHEADER));
+                    int curveHeaderSize = Marshal.SizeOf(typeof(TTPOLYCURVEHEADER));
+                    int pointFxSize = Marshal.SizeOf(typeof(POINTFX));
 
                     if (nop)
                         yShift = (double)(otm.otmAscent + otm.otmTextMetrics.tmInternalLeading + otm.otmTextMetrics.tmExternalLeading / 2) * scale;
@@ -538,53 +538,53 @@ namespace VALDETIA
                             TTPOLYGONHEADER polyGonHeader = (TTPOLYGONHEADER)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt64() + offset), typeof(TTPOLYGONHEADER));
                             double xpos = polyGonHeader.pfxStart.x.val;
                             double ypos = polyGonHeader.pfxStart.y.val;
-                            LORDERIAPointEx ptTemp = new LORDERIAPointEx();
+                            LORDERIAPointEx contourStart = new LORDERIAPointEx();
 
                             if (!nop)
                             {
-                                ptTemp.X = (double)(xpos * scale + xShift);
-                                ptTemp.Y = (double)(ypos * scale);
+                                contourStart.X = (double)(xpos * scale + xShift);
+                                contourStart.Y = (double)(ypos * scale);
                             }
                             else
                             {
-                                ptTemp.X = scale * xpos + xShift;
-                                ptTemp.Y = scale * ypos - yShift;
+                                contourStart.X = scale * xpos + xShift;
+                                contourStart.Y = scale * ypos - yShift;
                             }
 
-                            ptTemp.PointType = EN_PointType.POINT;
-                            alPts.Add(ptTemp);
+                            contourStart.PointType = EN_PointType.POINT;
+                            alPts.Add(contourStart);
                             int iEndPoly = offset + polyGonHeader.cb;
-                            offset += structSize1;
+                            offset += polygonHeaderSize;
 
                             while (offset < iEndPoly)
                             {
                                 TTPOLYCURVEHEADER polyCurveHeader = (TTPOLYCURVEHEADER)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt64() + offset), typeof(TTPOLYCURVEHEADER));
-                                offset += structSize2;
+                                offset += curveHeaderSize;
 
                                 switch (polyCurveHeader.wType)
                                 {
                                     case 1 : //TT_PRIM_LINE
                                         for (int j = 0; j < polyCurveHeader.cpfx; j++)
                                         {
-                                            LORDERIAPointEx ptTemp2 = new LORDERIAPointEx();
+                                            LORDERIAPointEx curvePoint = new LORDERIAPointEx();
                                             POINTFX pntFx = (POINTFX)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt64() + offset), typeof(POINTFX));
-                                            ptTemp2.X = (double)(scale * pntFx.x.val + xShift);
-                                            ptTemp2.Y = (double)(scale * pntFx.y.val - yShift);
-                                            ptTemp2.PointType = EN_PointType.LINETO;
-                                            alPts.Add(ptTemp2);
-                                            offset += structSize3;
+                                            curvePoint.X = (double)(scale * pntFx.x.val + xShift);
+                                            curvePoint.Y = (double)(scale * pntFx.y.val - yShift);
+                                            curvePoint.PointType = EN_PointType.LINETO;
+                                            alPts.Add(curvePoint);
+                                            offset += pointFxSize;
                                         }
                                         break;
                                     case 2: //TT_PRIM_QSPLINE
                                         for (int j = 0; j < polyCurveHeader.cpfx; j++)
                                         {
-                                            LORDERIAPointEx ptTemp2 = new LORDERIAPointEx();
+                                            LORDERIAPointEx curvePoint = new LORDERIAPointEx();
                                             POINTFX pntFx = (POINTFX)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt64() + offset), typeof(POINTFX));
-                                            ptTemp2.X = (double)(scale * pntFx.x.val + xShift);
-                                            ptTemp2.Y = (double)(scale * pntFx.y.val - yShift);
-                                            ptTemp2.PointType = EN_PointType.OFFCURVE_QSPLINETO;
-                                            alPts.Add(ptTemp2);
-                                            offset += structSize3;
+                                            curvePoint.X = (double)(scale * pntFx.x.val + xShift);
+                                            curvePoint.Y = (double)(scale * pntFx.y.val - yShift);
+                                            curvePoint.PointType = EN_PointType.OFFCURVE_QSPLINETO;
+                                            alPts.Add(curvePoint);
+                                            offset += pointFxSize;
                                         }
 
                                         ((LORDERIAPointEx)alPts[alPts.Count - 1]).PointType = EN_PointType.ONCURVE_QSPLINETO;
@@ -677,9 +677,9 @@ namespace VALDETIA
                     if (gm.gmptGlyphOrigin.y.fract == 0)
                         scale = height / 2048;
 
-                    int structSize1 = Marshal.SizeOf(typeof(TTPOLYGONHEADER));
-                    int structSize2 = Marshal.SizeOf(typeof(TTPOLYCURVEHEADER));
-                    int structSize3 = Marshal.SizeOf(typeof(POINTFX));
+                    int polygonHeaderSize = Marshal.SizeOf(typeof(TTPOLYGONHEADER));
+                    int curveHeaderSize = Marshal.SizeOf(typeof(TTPOLYCURVEHEADER));
+                    int pointFxSize = Marshal.SizeOf(typeof(POINTFX));
 
                     for (int index = 0; index < txtString.Length; index++)
                     {
@@ -741,45 +741,45 @@ namespace VALDETIA
                             TTPOLYGONHEADER polyGonHeader = (TTPOLYGONHEADER)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt64() + offset), typeof(TTPOLYGONHEADER));
                             double xpos = polyGonHeader.pfxStart.x.val;
                             double ypos = polyGonHeader.pfxStart.y.val;
-                            LORDERIAPointEx ptTemp = new LORDERIAPointEx();
-                            ptTemp.X = (double)((double)xpos * scale + xShift);
-                            ptTemp.Y = (double)((double)ypos * scale);
-                            ptTemp.PointType = EN_PointType.POINT;
-                            alPts.Add(ptTemp);
+                            LORDERIAPointEx contourStart = new LORDERIAPointEx();
+                            contourStart.X = (double)((double)xpos * scale + xShift);
+                            contourStart.Y = (double)((double)ypos * scale);
+                            contourStart.PointType = EN_PointType.POINT;
+                            alPts.Add(contourStart);
 
                             int iEndPoly = offset + polyGonHeader.cb;
-                            offset += structSize1;
+                            offset += polygonHeaderSize;
 
                             while (offset < iEndPoly)
                             {
                                 TTPOLYCURVEHEADER polyCurveHeader = (TTPOLYCURVEHEADER)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt64() + offset), typeof(TTPOLYCURVEHEADER));
-                                offset += structSize2;
+                                offset += curveHeaderSize;
 
                                 switch (polyCurveHeader.wType)
                                 {
                                     case 1 : //TT_PRIM_LINE
                                         for (int j = 0; j < polyCurveHeader.cpfx; j++)
                                         {
-                                            LORDERIAPointEx ptTemp2 = new LORDERIAPointEx();
+                                            LORDERIAPointEx curvePoint = new LORDERIAPointEx();
                                             POINTFX pntFx = (POINTFX)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt64() + offset), typeof(POINTFX));
-                                            ptTemp2.X = (double)(xShift + scale * pntFx.x.val);
-                                            ptTemp2.Y = (double)(scale * pntFx.y.val);
-                                            ptTemp2.PointType = EN_PointType.LINETO;
-                                            alPts.Add(ptTemp2);
-                                            offset += structSize3;
+                                            curvePoint.X = (double)(xShift + scale * pntFx.x.val);
+                                            curvePoint.Y = (double)(scale * pntFx.y.val);
+                                            curvePoint.PointType = EN_PointType.LINETO;
+                                            alPts.Add(curvePoint);
+                                            offset += pointFxSize;
                                         }
                                         break;
 
                                     case 2: //TT_PRIM_QSPLINE
                                         for (int j = 0; j < polyCurveHeader.cpfx; j++)
                                         {
-                                            LORDERIAPointEx ptTemp2 = new LORDERIAPointEx();
+                                            LORDERIAPointEx curvePoint = new LORDERIAPointEx();
                                             POINTFX pntFx = (POINTFX)Marshal.PtrToStructure(new IntPtr(lpvData.ToInt64() + offset), typeof(POINTFX));
-                                            ptTemp2.X = (double)(xShift + scale * pntFx.x.val);
-                                            ptTemp2.Y = (double)(scale * pntFx.y.val);
-                                            ptTemp2.PointType = EN_PointType.OFFCURVE_QSPLINETO;
-                                            alPts.Add(ptTemp2);
-                                            offset += structSize3;
+                                            curvePoint.X = (double)(xShift + scale * pntFx.x.val);
+                                            curvePoint.Y = (double)(scale * pntFx.y.val);
+                                            curvePoint.PointType = EN_PointType.OFFCURVE_QSPLINETO;
+                                            alPts.Add(curvePoint);
+                                            offset += pointFxSize;
                                         }
                                         ((LORDERIAPointEx)alPts[alPts.Count - 1]).PointType = EN_PointType.ONCURVE_QSPLINETO;
                                         break;
