@@ -154,26 +154,26 @@ namespace HM_PropertyGridView
         private void buttonHatch_Click(object sender, EventArgs e)
         {
             List<HatchPattern> PatternList = new List<HatchPattern>();
-            I_UI_FillForm f = new I_UI_FillForm();
+            I_UI_FillForm fillForm = new I_UI_FillForm();
             // The dialog works on its own list filled from the shape's patterns. The shape's list
             // is replaced only when OK is returned.
             PatternList = ety.PatternDataList;
             for (int i = 0; i < PatternList.Count; i++)
             {
-                f.PatternList.Add(PatternList[i]);
+                fillForm.PatternList.Add(PatternList[i]);
             }
 
-            int m_ndocCount = 1;
+            int result = 1;
             if (0 == PatternList.Count)
             {
-                m_ndocCount = f.ShowDialog(1);
+                result = fillForm.ShowDialog(1);
             }
             else
             {
-                m_ndocCount = f.ShowDialog(0);
+                result = fillForm.ShowDialog(0);
             }
 
-            if (0 == m_ndocCount)
+            if (0 == result)
             {
                 List<LorderiaShape> Shapelist = new List<LorderiaShape>();
                 Shapelist.Add(ety);
@@ -183,7 +183,7 @@ namespace HM_PropertyGridView
             // changes and no undo step is added.
             action.SetOldState(Shapelist);
             ety.ClearHatchPatternList();
-            ety.PatternDataList = f.PatternList;
+            ety.PatternDataList = fillForm.PatternList;
             ety.IsCalHatchDate = true;
             action.SetNewState(Shapelist);
                 Action_Base ac = action;

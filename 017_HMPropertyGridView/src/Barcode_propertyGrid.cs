@@ -968,7 +968,7 @@ namespace HM_PropertyGridView
 
             if (ctl.DialogResult == DialogResult.OK)
             {
-                CTextChange temp = ctl.TextChange;
+                CTextChange newTextChange = ctl.TextChange;
 
                 // IDs come from a per-panel counter and link each list item, through its Tag, to
                 // its segment. The counter is kept above the IDs already in the list.
@@ -982,7 +982,7 @@ namespace HM_PropertyGridView
                         }
                     }
                 }
-                temp.ChangeTextID = changeTextID++;
+                newTextChange.ChangeTextID = changeTextID++;
 
                 // The list can be null after jump numbering was switched off, so the first added
                 // segment recreates it.
@@ -990,7 +990,7 @@ namespace HM_PropertyGridView
                 {
                     textChangeList = new List<CTextChange>();
                 }
-                textChangeList.Add(temp);
+                textChangeList.Add(newTextChange);
 
                 //在ListViewEx1上添加一项
                 ListViewItem item = new ListViewItem();
@@ -999,21 +999,21 @@ namespace HM_PropertyGridView
 
                 // Types 1, 2 and 3 get the TEXT, Number and Data prefixes. Any other type leaves
                 // the item text empty.
-                if (temp.TextShapeType == 1)
+                if (newTextChange.TextShapeType == 1)
                 {
-                    item.Text = "TEXT:" + temp.GetTextStr();
+                    item.Text = "TEXT:" + newTextChange.GetTextStr();
                 }
-                else if (temp.TextShapeType == 2)
+                else if (newTextChange.TextShapeType == 2)
                 {
-                    item.Text = "Number:" + temp.GetTextStr();
+                    item.Text = "Number:" + newTextChange.GetTextStr();
                 }
-                else if (temp.TextShapeType == 3)
+                else if (newTextChange.TextShapeType == 3)
                 {
-                    item.Text = "Data:" + temp.GetTextStr();
+                    item.Text = "Data:" + newTextChange.GetTextStr();
                 }
 
                 item.Selected = true;
-                item.Tag = temp.ChangeTextID;
+                item.Tag = newTextChange.ChangeTextID;
 
                 listViewEx1.Items.Add(item);
 
@@ -1077,13 +1077,13 @@ namespace HM_PropertyGridView
 
             // A null return means the dialog was cancelled, and the caller then keeps the old
             // segment.
-            CTextChange temp = null;
+            CTextChange retTextChange = null;
             if (ctl.DialogResult == DialogResult.OK)
             {
-                temp = ctl.TextChange;
+                retTextChange = ctl.TextChange;
             }
 
-            return temp;
+            return retTextChange;
         }
 
         //修改一个跳号
@@ -1100,30 +1100,30 @@ namespace HM_PropertyGridView
                 {
                     if (textChangeList[i].ChangeTextID.ToString() == item.Tag.ToString())
                     {
-                        CTextChange temp = EditListViewEx(textChangeList[i]);
+                        CTextChange textChange = EditListViewEx(textChangeList[i]);
 
-                        if (temp != null)
+                        if (textChange != null)
                         {
                             // The edited segment keeps the old ID so the Tag link stays valid.
-                            temp.ChangeTextID = (int)item.Tag;
-                            textChangeList[i] = temp;
+                            textChange.ChangeTextID = (int)item.Tag;
+                            textChangeList[i] = textChange;
 
                             listViewEx1.BeginUpdate();
 
-                            if (temp.TextShapeType == 1)
+                            if (textChange.TextShapeType == 1)
                             {
-                                item.Text = "TEXT:" + temp.GetTextStr();
+                                item.Text = "TEXT:" + textChange.GetTextStr();
                             }
-                            else if (temp.TextShapeType == 2)
+                            else if (textChange.TextShapeType == 2)
                             {
-                                item.Text = "Number:" + temp.GetTextStr();
+                                item.Text = "Number:" + textChange.GetTextStr();
                             }
-                            else if (temp.TextShapeType == 3)
+                            else if (textChange.TextShapeType == 3)
                             {
-                                item.Text = "Data:" + temp.GetTextStr();
+                                item.Text = "Data:" + textChange.GetTextStr();
                             }
                             item.Selected = true;
-                            item.Tag = temp.ChangeTextID;
+                            item.Tag = textChange.ChangeTextID;
 
                             listViewEx1.EndUpdate();
                         }
@@ -1151,9 +1151,9 @@ namespace HM_PropertyGridView
                 {
                     if (textChangeList[i].ChangeTextID.ToString() == item.Tag.ToString())
                     {
-                        CTextChange temp = textChangeList[i];
+                        CTextChange textChange = textChangeList[i];
                         textChangeList.RemoveAt(i);
-                        textChangeList.Insert(i - 1, temp);
+                        textChangeList.Insert(i - 1, textChange);
 
                         break;
                     }
@@ -1183,9 +1183,9 @@ namespace HM_PropertyGridView
                 {
                     if (textChangeList[i].ChangeTextID.ToString() == item.Tag.ToString())
                     {
-                        CTextChange temp = textChangeList[i];
+                        CTextChange textChange = textChangeList[i];
                         textChangeList.RemoveAt(i);
-                        textChangeList.Insert(i + 1, temp);
+                        textChangeList.Insert(i + 1, textChange);
 
                         break;
                     }
@@ -1208,28 +1208,28 @@ namespace HM_PropertyGridView
 
             listViewEx1.Clear();
 
-            foreach (CTextChange temp in textChangeList)
+            foreach (CTextChange textChange in textChangeList)
             {
                 //在ListViewEx1上添加一项
                 ListViewItem item = new ListViewItem();
 
                 listViewEx1.BeginUpdate();
 
-                if (temp.TextShapeType == 1)
+                if (textChange.TextShapeType == 1)
                 {
-                    item.Text = "TEXT:" + temp.GetTextStr();
+                    item.Text = "TEXT:" + textChange.GetTextStr();
                 }
-                else if (temp.TextShapeType == 2)
+                else if (textChange.TextShapeType == 2)
                 {
-                    item.Text = "Number:" + temp.GetTextStr();
+                    item.Text = "Number:" + textChange.GetTextStr();
                 }
-                else if (temp.TextShapeType == 3)
+                else if (textChange.TextShapeType == 3)
                 {
-                    item.Text = "Data:" + temp.GetTextStr();
+                    item.Text = "Data:" + textChange.GetTextStr();
                 }
 
                 item.Selected = true;
-                item.Tag = temp.ChangeTextID;
+                item.Tag = textChange.ChangeTextID;
 
                 listViewEx1.Items.Add(item);
 
@@ -1244,9 +1244,9 @@ namespace HM_PropertyGridView
             string strBarCodeText = "";
             // The barcode text is the concatenation of all segment strings in list order. If the
             // result is empty, the existing text is kept.
-            foreach (CTextChange temp in textChangeList)
+            foreach (CTextChange textChange in textChangeList)
             {
-                strBarCodeText += temp.GetTextStr();
+                strBarCodeText += textChange.GetTextStr();
             }
 
             if (strBarCodeText != "")

@@ -187,26 +187,26 @@ namespace HM_PropertyGridView
 
         private void buttonHatch_Click(object sender, EventArgs e)
         {
-            List<Lorderia.Framework.Hatch.HatchPattern> temp = new List<Lorderia.Framework.Hatch.HatchPattern>();
+            List<Lorderia.Framework.Hatch.HatchPattern> patternList = new List<Lorderia.Framework.Hatch.HatchPattern>();
             OblaTia.Interface.I_UI_FillForm formfill = new OblaTia.Interface.I_UI_FillForm();
-            temp = ety.PatternDataList;
+            patternList = ety.PatternDataList;
             // Patterns are added to the dialog's own list. The shape's list is replaced only when
             // the dialog result is not 1.
-            for (int i = 0; i < temp.Count; i++)
+            for (int i = 0; i < patternList.Count; i++)
             {
-                formfill.PatternList.Add(temp[i]);
+                formfill.PatternList.Add(patternList[i]);
             }
-            int dlg_id;
-            if (0 == temp.Count)
+            int result;
+            if (0 == patternList.Count)
             {
-                dlg_id = formfill.ShowDialog(1);
+                result = formfill.ShowDialog(1);
             }
             else
             {
-                dlg_id = formfill.ShowDialog(0);
+                result = formfill.ShowDialog(0);
             }
 
-            if (1 != dlg_id)
+            if (1 != result)
             {
                 List<Lorderia.Framework.Shapes.LorderiaShape> OldEtyList = new List<Lorderia.Framework.Shapes.LorderiaShape>();
                 OldEtyList.Add(ety);

@@ -345,23 +345,23 @@ namespace HM_PropertyGridView
 
         private void buttonHatch_Click(object sender, EventArgs e)
         {
-            List<Lorderia.Framework.Hatch.HatchPattern> temp = new List<Lorderia.Framework.Hatch.HatchPattern>();
-            I_UI_FillForm s = new I_UI_FillForm();
+            List<Lorderia.Framework.Hatch.HatchPattern> patternList = new List<Lorderia.Framework.Hatch.HatchPattern>();
+            I_UI_FillForm fillForm = new I_UI_FillForm();
 
-            temp = TextProperty.PatternDataList;
-            for (int i = 0; i < temp.Count; i++)
+            patternList = TextProperty.PatternDataList;
+            for (int i = 0; i < patternList.Count; i++)
             {
-                s.PatternList.Add(temp[i]);
+                fillForm.PatternList.Add(patternList[i]);
             }
 
             int result = 1;
-            if (0 == temp.Count)
+            if (0 == patternList.Count)
             {
-                result = s.ShowDialog(1);
+                result = fillForm.ShowDialog(1);
             }
             else
             {
-                result = s.ShowDialog(0);
+                result = fillForm.ShowDialog(0);
             }
             // A dialog result of 1 leaves the patterns untouched. Any other result replaces them.
             if (1 == result)
@@ -378,7 +378,7 @@ namespace HM_PropertyGridView
                 action.SetOldState(shapeList);
                 TextProperty.ClearHatchPatternList();
 
-                TextProperty.PatternDataList = s.PatternList;
+                TextProperty.PatternDataList = fillForm.PatternList;
                 TextProperty.IsCalHatchDate = true;
 
                 action.SetNewState(shapeList);
@@ -447,11 +447,11 @@ namespace HM_PropertyGridView
 
         private void button_Add_Click(object sender, EventArgs e)
         {
-            HM_PropertyGrid.FromJumpNumber s = new HM_PropertyGrid.FromJumpNumber();
-            s.ShowDialog();
-            if (s.DialogResult == System.Windows.Forms.DialogResult.OK)
+            HM_PropertyGrid.FromJumpNumber jumpNumberForm = new HM_PropertyGrid.FromJumpNumber();
+            jumpNumberForm.ShowDialog();
+            if (jumpNumberForm.DialogResult == System.Windows.Forms.DialogResult.OK)
             {
-                CTextChange newTextChange = s.TextChange;
+                CTextChange newTextChange = jumpNumberForm.TextChange;
                 // IDs come from a counter that is kept above every ID already in the list. The
                 // list rows and the segments are matched only through this ID.
                 if (textChangeList != null)
@@ -502,14 +502,14 @@ namespace HM_PropertyGridView
         /// </summary>
         private CTextChange EditListViewEx(CTextChange _textChange)
         {
-            HM_PropertyGrid.FromJumpNumber s = new HM_PropertyGrid.FromJumpNumber();
-            s.TextChange = _textChange;
-            s.RefreshUI();
-            s.ShowDialog();
+            HM_PropertyGrid.FromJumpNumber jumpNumberForm = new HM_PropertyGrid.FromJumpNumber();
+            jumpNumberForm.TextChange = _textChange;
+            jumpNumberForm.RefreshUI();
+            jumpNumberForm.ShowDialog();
             CTextChange retTextChange = null;
-            if (s.DialogResult == System.Windows.Forms.DialogResult.OK)
+            if (jumpNumberForm.DialogResult == System.Windows.Forms.DialogResult.OK)
             {
-                retTextChange = s.TextChange;
+                retTextChange = jumpNumberForm.TextChange;
 
             }
             return retTextChange;

@@ -385,11 +385,11 @@ namespace HM_PropertyGridView.HM_PropertyGrid
                     IEnumerator iter = listView_VisionTemplateList.CheckedItems.GetEnumerator();
                     while (iter.MoveNext())
                     {
-                        ListViewItem s = (ListViewItem)(iter.Current);
-                        if (s != e.Item)
+                        ListViewItem checkedItem = (ListViewItem)(iter.Current);
+                        if (checkedItem != e.Item)
                         {
-                            s.Checked = false;
-                            s.Selected = false;
+                            checkedItem.Checked = false;
+                            checkedItem.Selected = false;
                         }
                     }
                 }
