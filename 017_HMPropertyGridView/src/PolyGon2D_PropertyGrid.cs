@@ -311,8 +311,8 @@ namespace HM_PropertyGridView
                     // The ratio comes from the shape's committed size, not from the boxes. For
                     // example, Width 20 and Height 10 give a rate of 2, so typing 15 sets Width to
                     // 30. A committed Height of 0 makes the division infinite or NaN.
-                    double m_dRate = ((HM_PolyGon2D)ety).Width / ((HM_PolyGon2D)ety).Height;
-                    numeric_Width.TextBoxValue = (float)(m_dRate * numeric_Height.TextBoxValue);
+                    double rate = ((HM_PolyGon2D)ety).Width / ((HM_PolyGon2D)ety).Height;
+                    numeric_Width.TextBoxValue = (float)(rate * numeric_Height.TextBoxValue);
                 }
             }
         }
@@ -325,8 +325,8 @@ namespace HM_PropertyGridView
                 {
                     // This is the inverse of the Height case. Width 20 and Height 10 give a rate
                     // of 0.5, so typing 40 sets Height to 20.
-                    double m_dRate = ((HM_PolyGon2D)ety).Height / ((HM_PolyGon2D)ety).Width;
-                    numeric_Height.TextBoxValue = (float)(m_dRate * numeric_Width.TextBoxValue);
+                    double rate = ((HM_PolyGon2D)ety).Height / ((HM_PolyGon2D)ety).Width;
+                    numeric_Height.TextBoxValue = (float)(rate * numeric_Width.TextBoxValue);
                 }
             }
         }

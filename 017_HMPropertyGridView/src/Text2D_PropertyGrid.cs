@@ -733,13 +733,13 @@ namespace HM_PropertyGridView
 
             DrataTix.HM_Text2D curShape = (DrataTix.HM_Text2D)TextProperty;
 
-            TTF_Info m_info = curShape.getTTFInfo();
+            TTF_Info ttfInfo = curShape.getTTFInfo();
             // An empty join keeps the existing strEdit in the TTF info.
             if (strText != "")
             {
-                m_info.strEdit = strText;
+                ttfInfo.strEdit = strText;
             }
-            curShape.setTTFInfo(m_info);
+            curShape.setTTFInfo(ttfInfo);
             curShape.IsCalHatchDate = true;
 
 
