@@ -563,7 +563,7 @@ namespace HM_PropertyGridView
             ((HM_Arc2D)anticlockwiseArc).Radius = numeric_Radius.TextBoxValue;
             ((HM_Arc2D)anticlockwiseArc).StartAngle = numeric_StartAngle.TextBoxValue;
             ((HM_Arc2D)anticlockwiseArc).SweepAngle = numeric_SweepAngle.TextBoxValue;
-            ((LorderiaShape)anticlockwiseArc).FindExtents(new LORDERIAPointEx(), new LORDERIAPointEx());
+            anticlockwiseArc.FindExtents(new LORDERIAPointEx(), new LORDERIAPointEx());
             
             if (GlobalManager.HM_GlobalData.m_SetPosStyle == 0)
             {

@@ -148,7 +148,7 @@ namespace HM_PropertyGridView
            ((HM_Ellipse2D)ellipse).StartMarkAngle = (double)numeric_MarkAngle.TextBoxValue;
 
            //重新计算更新后实体形状的范围
-           ((LorderiaShape)ellipse).FindExtents(new LORDERIAPointEx(), new LORDERIAPointEx());
+           ellipse.FindExtents(new LORDERIAPointEx(), new LORDERIAPointEx());
 
            // The fields are refilled after applying. In relative mode they drop back to 0, so a
            // second SetValue does not move the shape again.

@@ -128,7 +128,7 @@ namespace HM_PropertyGridView
             checkBox_HatchFirst.Checked = !rectangleProperty.bMarkOutLineFirst;
 
             #region 按钮状态
-            if (!((LorderiaShape)rectangleProperty).EqualFlag)
+            if (!rectangleProperty.EqualFlag)
             {
                 buttonX_Lock.Image = Properties.Resources.Unlock;
             }
@@ -236,7 +236,7 @@ namespace HM_PropertyGridView
             // infinity or NaN instead of throwing.
             if (!m_WidthChange && m_HeightChange)
             {
-                if (((LorderiaShape)rectangleProperty).EqualFlag == true)
+                if (rectangleProperty.EqualFlag == true)
                 {
                     double WidthHeightRate = ((HM_Rectangle2D)rectangleProperty).Width /
                                              ((HM_Rectangle2D)rectangleProperty).Height;
@@ -255,7 +255,7 @@ namespace HM_PropertyGridView
             // Example: a 20 x 10 shape with the width typed as 40 gives a height of 0.5 * 40 = 20.
             if (!m_HeightChange && m_WidthChange)
             {
-                if (((LorderiaShape)rectangleProperty).EqualFlag == true)
+                if (rectangleProperty.EqualFlag == true)
                 {
                     double WidthHeightRate = ((HM_Rectangle2D)rectangleProperty).Height /
                                              ((HM_Rectangle2D)rectangleProperty).Width;
@@ -351,15 +351,15 @@ namespace HM_PropertyGridView
         #region CheckBox状态启用与不启用
         private void buttonX_Lock_Click(object sender, EventArgs e)
         {
-            if (!((LorderiaShape)rectangleProperty).EqualFlag)
+            if (!rectangleProperty.EqualFlag)
             {
                 buttonX_Lock.Image = Properties.Resources.Lock;
-                ((LorderiaShape)rectangleProperty).EqualFlag = true;
+                rectangleProperty.EqualFlag = true;
             }
             else
             {
                 buttonX_Lock.Image = Properties.Resources.Unlock;
-                ((LorderiaShape)rectangleProperty).EqualFlag = false;
+                rectangleProperty.EqualFlag = false;
             }
         }
 

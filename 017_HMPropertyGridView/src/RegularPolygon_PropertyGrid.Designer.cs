@@ -143,7 +143,7 @@ namespace HM_PropertyGridView
             ((DrataTix.HM_RegularPolygon)this.etyRegular).changePropertyLocationAndScale();
 
             this.etyRegular.IsCalHatchDate = true;
-            ((Lorderia.Framework.Shapes.LorderiaShape)this.etyRegular).FindExtents(new LORDERIA.ObjectLibrary.LORDERIAPointEx(), new LORDERIA.ObjectLibrary.LORDERIAPointEx());
+            this.etyRegular.FindExtents(new LORDERIA.ObjectLibrary.LORDERIAPointEx(), new LORDERIA.ObjectLibrary.LORDERIAPointEx());
 
             if (GlobalManager.HM_GlobalData.m_SetPosStyle == 0)
             {
@@ -189,10 +189,10 @@ namespace HM_PropertyGridView
             HM_BLL_Action.Action_Hatch pAction = new HM_BLL_Action.Action_Hatch();
             pAction.SetOldState(oldShapes);
 
-            ((Lorderia.Framework.Shapes.LorderiaShape)this.etyRegular).ClearHatchPatternList();
+            this.etyRegular.ClearHatchPatternList();
 
             this.etyRegular.PatternDataList = dlgFill.PatternList;
-            ((Lorderia.Framework.Shapes.LorderiaShape)this.etyRegular).IsCalHatchDate = true;
+            this.etyRegular.IsCalHatchDate = true;
 
             pAction.SetNewState(oldShapes);
             HM_BLL_Action.Action_Base pBase = pAction;
@@ -207,7 +207,7 @@ namespace HM_PropertyGridView
             HM_BLL_Action.Action_Hatch pAction = new HM_BLL_Action.Action_Hatch();
             pAction.SetOldState(oldShapes);
 
-            ((Lorderia.Framework.Shapes.LorderiaShape)this.etyRegular).ClearHatchPatternList();
+            this.etyRegular.ClearHatchPatternList();
 
             this.etyRegular.PatternDataList = new List<Lorderia.Framework.Hatch.HatchPattern>();
 

@@ -981,8 +981,8 @@ namespace FenneLin
                     {
                         GL.Begin(BeginMode.Lines);
                         GL.Color4(0.0f, 0.0f, 0.0f, 1.0f);
-                        GL.Vertex3((float)boardSize, -boardSize, 0.0f);
-                        GL.Vertex3((float)boardSize, boardSize, 0.0f);
+                        GL.Vertex3(boardSize, -boardSize, 0.0f);
+                        GL.Vertex3(boardSize, boardSize, 0.0f);
                         GL.End();
                     }
                 }
@@ -998,8 +998,8 @@ namespace FenneLin
                     {
                         GL.Begin(BeginMode.Lines);
                         GL.Color4(0.0f, 0.0f, 0.0f, 1.0f);
-                        GL.Vertex3((float)-boardSize, -boardSize, 0.0f);
-                        GL.Vertex3((float)-boardSize, boardSize, 0.0f);
+                        GL.Vertex3(-boardSize, -boardSize, 0.0f);
+                        GL.Vertex3(-boardSize, boardSize, 0.0f);
                         GL.End();
                     }
                 }
@@ -1016,8 +1016,8 @@ namespace FenneLin
                     {
                         GL.Begin(BeginMode.Lines);
                         GL.Color4(0.0f, 0.0f, 0.0f, 1.0f);
-                        GL.Vertex3((float)-boardSize, (float)boardSize, 0.0f);
-                        GL.Vertex3((float)boardSize, (float)boardSize, 0.0f);
+                        GL.Vertex3(-boardSize, boardSize, 0.0f);
+                        GL.Vertex3(boardSize, boardSize, 0.0f);
                         GL.End();
                     }
                 }
@@ -1033,8 +1033,8 @@ namespace FenneLin
                     {
                         GL.Begin(BeginMode.Lines);
                         GL.Color4(0.0f, 0.0f, 0.0f, 1.0f);
-                        GL.Vertex3((float)-boardSize, (float)-boardSize, 0.0f);
-                        GL.Vertex3((float)boardSize, (float)-boardSize, 0.0f);
+                        GL.Vertex3(-boardSize, -boardSize, 0.0f);
+                        GL.Vertex3(boardSize, -boardSize, 0.0f);
                         GL.End();
                     }
                 }

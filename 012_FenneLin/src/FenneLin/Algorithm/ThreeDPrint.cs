@@ -716,7 +716,7 @@ namespace FenneLin.Algorithm
                 List<PointF3D> polylinePoints = new List<PointF3D>();
                 foreach (int data in linePoints)
                 {
-                    polylinePoints.Add(globalVectors[(int)data]);
+                    polylinePoints.Add(globalVectors[data]);
                 }
                 layer.AddPolyline(new Polyline3D(polylinePoints));
             }
