@@ -1320,8 +1320,8 @@ namespace FenneLin
                 // paint, and IsPrepared is cleared so they can be rebuilt.
                 if (item.ShapeType3D == LorderiaShapeType3D.StlFlie3D)
                 {
-                    unusedVBOs.AddRange(((LorderiaStlFile)(object)item).CleanUp());
-                    ((LorderiaStlFile)(object)item).IsPrepared = false;
+                    unusedVBOs.AddRange(((LorderiaStlFile)item).CleanUp());
+                    ((LorderiaStlFile)item).IsPrepared = false;
                 }
             }
             this.Invalidate();
