@@ -657,19 +657,19 @@ namespace FenneLin
 			{
 				i_UI_FillForm.PatternList.Add(PatternList[i]);
 			}
-			int num;
+			int result;
 			// With no patterns yet the form is opened with argument 1, otherwise with 0.
 			if (0 == PatternList.Count)
 			{
-				num = i_UI_FillForm.ShowDialog(1);
+				result = i_UI_FillForm.ShowDialog(1);
 			}
 			else
 			{
-				num = i_UI_FillForm.ShowDialog(0);
+				result = i_UI_FillForm.ShowDialog(0);
 			}
 			// A result of 1 leaves the current list untouched. Any other result adopts the fill
 			// form's list object.
-			if (1 == num)
+			if (1 == result)
 			{
 				return;
 			}

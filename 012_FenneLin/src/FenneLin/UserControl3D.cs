@@ -670,9 +670,9 @@ namespace FenneLin
                 {
                     continue;
                 }
-                foreach (int num in shape.IndexList)
+                foreach (int pointIndex in shape.IndexList)
                 {
-                    list.Add(shape.GlobalPoints3D[num]);
+                    list.Add(shape.GlobalPoints3D[pointIndex]);
                 }
             }
 
@@ -1144,9 +1144,9 @@ namespace FenneLin
         }
 
         /// <summary>
-        /// Splits one segment into num = floor(length / m_3DStep) + 1 evenly spaced points,
+        /// Splits one segment into pointCount = floor(length / m_3DStep) + 1 evenly spaced points,
         /// starting at startPoint and ending before endPoint. For example, a length of 10 with a
-        /// step of 3 gives num 4 and a spacing of 2.5, so the points sit at 0, 2.5, 5 and 7.5 along
+        /// step of 3 gives pointCount 4 and a spacing of 2.5, so the points sit at 0, 2.5, 5 and 7.5 along
         /// the segment. The end point is added only when bEnd is true.
         /// </summary>
         private List<LorderiaPoint> LineToPointList(LorderiaPoint startPoint, LorderiaPoint endPoint, bool bEnd)
@@ -1154,14 +1154,14 @@ namespace FenneLin
             double step = GlobalManager.HM_GlobalData._SystemParam.m_3DStep;
             List<LorderiaPoint> result = new List<LorderiaPoint>();
             double dxy = Math.Sqrt((Math.Pow(startPoint.X - endPoint.X, 2) + Math.Pow(startPoint.Y - endPoint.Y, 2)));
-            int num = (int)(dxy / step) + 1;
+            int pointCount = (int)(dxy / step) + 1;
             // A segment with almost no X change is walked along Y instead, so the slope k below is
             // never computed with a near-zero divisor. A zero-length segment takes this branch,
-            // gets num 1 and yields only the start point.
+            // gets pointCount 1 and yields only the start point.
             if (Math.Abs(startPoint.X - endPoint.X) < 0.00001)
             {
-                step = (endPoint.Y - startPoint.Y) / num;
-                for (int i = 0; i < num; i++)
+                step = (endPoint.Y - startPoint.Y) / pointCount;
+                for (int i = 0; i < pointCount; i++)
                 {
                     LorderiaPoint pt = new LorderiaPoint();
                     pt.X = startPoint.X;
@@ -1171,10 +1171,10 @@ namespace FenneLin
             }
             else
             {
-                step = (endPoint.X - startPoint.X) / num;
+                step = (endPoint.X - startPoint.X) / pointCount;
                 double k = (endPoint.Y - startPoint.Y) / (endPoint.X - startPoint.X);
                 double b = startPoint.Y - k * startPoint.X;
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < pointCount; i++)
                 {
                     LorderiaPoint pt = new LorderiaPoint();
                     pt.X = (float)(startPoint.X + i * step);

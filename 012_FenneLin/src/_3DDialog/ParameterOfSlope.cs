@@ -91,12 +91,12 @@ namespace FenneLin._3DDialog
         {
             // All nine boxes are checked, including the ones hidden for the unused method, so a
             // bad hidden value also fails validation.
-            bool flag = NumericTextBox.NumericTextBox.ValidateTextBoxesAndShowError(txt_SlopeX0, txt_SlopeY0, txt_SlopeZ0, Text_Length, TextBox_Width, TextBox_Angle,txt_SlopeX1,txt_SlopeY1,txt_SlopeZ1);
-            if (!flag)
+            bool valid = NumericTextBox.NumericTextBox.ValidateTextBoxesAndShowError(txt_SlopeX0, txt_SlopeY0, txt_SlopeZ0, Text_Length, TextBox_Width, TextBox_Angle,txt_SlopeX1,txt_SlopeY1,txt_SlopeZ1);
+            if (!valid)
             {
                 messageError = "请输入正确参数";
             }
-            return flag;
+            return valid;
 
         }
         #endregion

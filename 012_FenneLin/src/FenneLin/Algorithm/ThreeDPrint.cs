@@ -343,15 +343,15 @@ namespace FenneLin.Algorithm
             // The layer count is how many layers of the average thickness fit into the span.
             // Example: span 10, thicknesses 3 and 1 give 2·10/4 = 5 layers, step (3−1)/4 = 0.5,
             // thicknesses 3, 2.5, 2, 1.5, 1.
-            int num = (int)(2 * Math.Abs(startModelZ - endModelZ) / (startHeight + endHeight)); //层数
+            int layerCount = (int)(2 * Math.Abs(startModelZ - endModelZ) / (startHeight + endHeight)); //层数
             float nodeH = 0;
-            // The leading 0 makes the first output height the span's end Z itself. If num is 1 or
+            // The leading 0 makes the first output height the span's end Z itself. If layerCount is 1 or
             // less, only that single height is produced.
             sliceHeightList.Add(0);
-            if (num > 1)
+            if (layerCount > 1)
             {
-                nodeH = (startHeight - endHeight) / (num - 1); //计算每层的层厚
-                for (int i = 0; i < num; i++)
+                nodeH = (startHeight - endHeight) / (layerCount - 1); //计算每层的层厚
+                for (int i = 0; i < layerCount; i++)
                 {
                     float newHeight = startHeight - i * nodeH;
                     sliceHeightList.Add(newHeight);

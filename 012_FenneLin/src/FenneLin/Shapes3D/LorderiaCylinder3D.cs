@@ -46,15 +46,15 @@ namespace FenneLin.Shapes3D
         {
             GlobalPoints3D = new List<PointF3D>();
             // 150 boundary angles give 149 segments, so each cap has 149 triangles.
-            int num = 150;//希望切分的块
+            int segmentCount = 150;//希望切分的块
             // Example: 0° to 180° gives 180 / 149 ≈ 1.208° per segment. Equal start and end angles
             // give zero-area triangles.
-            float anglePass = (EndAngle - StartAngle) / (num - 1);//顶角度
+            float anglePass = (EndAngle - StartAngle) / (segmentCount - 1);//顶角度
             int i = 0;
 
             // Bottom cap as a fan: center, rim at angle, rim at angle + anglePass, all at Y =
             // Offset.Y - Length / 2. No vertex is shared, so this adds 149 * 3 = 447 points.
-            for (; i < num - 1; i++)
+            for (; i < segmentCount - 1; i++)
             {
                 float angle = StartAngle + i * anglePass;
                 PointF3D p0 = new PointF3D();
@@ -78,7 +78,7 @@ namespace FenneLin.Shapes3D
             i = 0;
             // Same layout at +Length / 2, so point k of the bottom cap and point 447 + k of the
             // top cap lie one Length apart. The side wall depends on this matching order.
-            for (; i < num - 1; i++)
+            for (; i < segmentCount - 1; i++)
             {
                 float angle = StartAngle + i * anglePass;
                 PointF3D p0 = new PointF3D();
