@@ -90,10 +90,9 @@ namespace FenneLin.DialogForm
         /// </summary>
         private bool valueStatus()
         {
-            NumericTextBox.NumericTextBox[] textBox1 = new NumericTextBox.NumericTextBox[6] { this.txt_scaleX, this.numericTextBox_scaleY, this.numericTextBox_scaleZ,
+            NumericTextBox.NumericTextBox[] textBoxes = new NumericTextBox.NumericTextBox[6] { this.txt_scaleX, this.numericTextBox_scaleY, this.numericTextBox_scaleZ,
                                                                                   this.numericTextBox_sizeX,this.numericTextBox_sizeY,this.numericTextBox_sizeZ};
-            bool Status = NumericTextBox.NumericTextBox.ValidateTextBoxesAndShowError(textBox1);
-            return Status;
+            return NumericTextBox.NumericTextBox.ValidateTextBoxesAndShowError(textBoxes);
         }
 
         private void buttonX_apply_Click(object sender, EventArgs e)

@@ -155,7 +155,7 @@ namespace FenneLin.Shapes3D
 
             for (int i = 0; i < step - 1; i++)
             {
-                float temp = startAngle + i * angle;
+                float segmentStart = startAngle + i * angle;
 
                 PointF3D ptf1 = new PointF3D();
                 ptf1.X = Offset.X;
@@ -165,21 +165,21 @@ namespace FenneLin.Shapes3D
 
                 PointF3D ptf2 = new PointF3D();
                 // The degree-to-radian conversion uses the float field PI, not Math.PI.
-                ptf2.X = Offset.X + (float)(radius1 * Math.Cos(temp * PI / 180));
+                ptf2.X = Offset.X + (float)(radius1 * Math.Cos(segmentStart * PI / 180));
                 ptf2.Y = Offset.Y - length / 2;
-                ptf2.Z = Offset.Z + (float)(radius1 * Math.Sin(temp * PI / 180));
+                ptf2.Z = Offset.Z + (float)(radius1 * Math.Sin(segmentStart * PI / 180));
                 GlobalPoints3D.Add(ptf2);
 
                 PointF3D ptf3 = new PointF3D();
-                ptf3.X = Offset.X + (float)(radius1 * Math.Cos((temp + angle) * PI / 180));
+                ptf3.X = Offset.X + (float)(radius1 * Math.Cos((segmentStart + angle) * PI / 180));
                 ptf3.Y = Offset.Y - length / 2;
-                ptf3.Z = Offset.Z + (float)(radius1 * Math.Sin((temp + angle) * PI / 180));
+                ptf3.Z = Offset.Z + (float)(radius1 * Math.Sin((segmentStart + angle) * PI / 180));
                 GlobalPoints3D.Add(ptf3);
             }
 
             for (int i = 0; i < step - 1; i++)
             {
-                float temp = startAngle + i * angle;
+                float segmentStart = startAngle + i * angle;
 
                 PointF3D ptf1 = new PointF3D();
                 ptf1.X = Offset.X;
@@ -188,15 +188,15 @@ namespace FenneLin.Shapes3D
                 GlobalPoints3D.Add(ptf1);
 
                 PointF3D ptf2 = new PointF3D();
-                ptf2.X = Offset.X + (float)(radius * Math.Cos(temp * PI / 180));
+                ptf2.X = Offset.X + (float)(radius * Math.Cos(segmentStart * PI / 180));
                 ptf2.Y = Offset.Y + length / 2;
-                ptf2.Z = Offset.Z + (float)(radius * Math.Sin(temp * PI / 180));
+                ptf2.Z = Offset.Z + (float)(radius * Math.Sin(segmentStart * PI / 180));
                 GlobalPoints3D.Add(ptf2);
 
                 PointF3D ptf3 = new PointF3D();
-                ptf3.X = Offset.X + (float)(radius * Math.Cos((temp + angle) * PI / 180));
+                ptf3.X = Offset.X + (float)(radius * Math.Cos((segmentStart + angle) * PI / 180));
                 ptf3.Y = Offset.Y + length / 2;
-                ptf3.Z = Offset.Z + (float)(radius * Math.Sin((temp + angle) * PI / 180));
+                ptf3.Z = Offset.Z + (float)(radius * Math.Sin((segmentStart + angle) * PI / 180));
                 GlobalPoints3D.Add(ptf3);
             }
         }
@@ -209,10 +209,10 @@ namespace FenneLin.Shapes3D
         {
             float angle = (endAngle - startAngle) / (step - 1);
 
-            // The segment count comes from a float accumulator, so it depends on rounding of temp.
+            // The segment count comes from a float accumulator, so it depends on rounding of segmentStart.
             // The pairing in InitData needs this loop and the next one to run the same number of
             // times, so both must keep identical bounds and step.
-            for (float temp = startAngle; temp < endAngle; temp += angle)
+            for (float segmentStart = startAngle; segmentStart < endAngle; segmentStart += angle)
             {
                 PointF3D ptf1 = new PointF3D();
                 ptf1.X = Offset.X;
@@ -221,19 +221,19 @@ namespace FenneLin.Shapes3D
                 GlobalPoints3D.Add(ptf1);
 
                 PointF3D ptf2 = new PointF3D();
-                ptf2.X = Offset.X + (float)(radius1 * Math.Cos(temp * PI / 180));
-                ptf2.Y = Offset.Y + (float)(radius1 * Math.Sin(temp * PI / 180));
+                ptf2.X = Offset.X + (float)(radius1 * Math.Cos(segmentStart * PI / 180));
+                ptf2.Y = Offset.Y + (float)(radius1 * Math.Sin(segmentStart * PI / 180));
                 ptf2.Z = Offset.Z;
                 GlobalPoints3D.Add(ptf2);
 
                 PointF3D ptf3 = new PointF3D();
-                ptf3.X = Offset.X + (float)(radius1 * Math.Cos((temp + angle) * PI / 180));
-                ptf3.Y = Offset.Y + (float)(radius1 * Math.Sin((temp + angle) * PI / 180));
+                ptf3.X = Offset.X + (float)(radius1 * Math.Cos((segmentStart + angle) * PI / 180));
+                ptf3.Y = Offset.Y + (float)(radius1 * Math.Sin((segmentStart + angle) * PI / 180));
                 ptf3.Z = Offset.Z;
                 GlobalPoints3D.Add(ptf3);
             }
 
-            for (float temp = startAngle; temp < endAngle; temp += angle)
+            for (float segmentStart = startAngle; segmentStart < endAngle; segmentStart += angle)
             {
                 PointF3D ptf1 = new PointF3D();
                 ptf1.X = Offset.X;
@@ -242,14 +242,14 @@ namespace FenneLin.Shapes3D
                 GlobalPoints3D.Add(ptf1);
 
                 PointF3D ptf2 = new PointF3D();
-                ptf2.X = Offset.X + (float)(radius * Math.Cos(temp * PI / 180));
-                ptf2.Y = Offset.Y + (float)(radius * Math.Sin(temp * PI / 180));
+                ptf2.X = Offset.X + (float)(radius * Math.Cos(segmentStart * PI / 180));
+                ptf2.Y = Offset.Y + (float)(radius * Math.Sin(segmentStart * PI / 180));
                 ptf2.Z = Offset.Z + length;
                 GlobalPoints3D.Add(ptf2);
 
                 PointF3D ptf3 = new PointF3D();
-                ptf3.X = Offset.X + (float)(radius * Math.Cos((temp + angle) * PI / 180));
-                ptf3.Y = Offset.Y + (float)(radius * Math.Sin((temp + angle) * PI / 180));
+                ptf3.X = Offset.X + (float)(radius * Math.Cos((segmentStart + angle) * PI / 180));
+                ptf3.Y = Offset.Y + (float)(radius * Math.Sin((segmentStart + angle) * PI / 180));
                 ptf3.Z = Offset.Z + length;
                 GlobalPoints3D.Add(ptf3);
             }

@@ -380,30 +380,30 @@ namespace FenneLin.Shapes3D
             {
                 Vector v = listPoint3D[i];
 
-                float temp = 0;
-                // Outside |Y| < Radius the circle has zero radius (temp = 0), so x / temp divides
+                float circleRadius = 0;
+                // Outside |Y| < Radius the circle has zero radius (circleRadius = 0), so x / circleRadius divides
                 // by zero there.
                 if (Math.Abs(v.Y) < this.Radius)
                 {
-                    temp = (float)Math.Sqrt(radius * radius - v.Y * v.Y);
+                    circleRadius = (float)Math.Sqrt(radius * radius - v.Y * v.Y);
                 }
 
                 float x = Math.Abs(v.X);
-                if (x <= temp * Math.PI / 2)
+                if (x <= circleRadius * Math.PI / 2)
                 {
                     double cos2;
                     double sin2;
                     if (v.X <= 0)
                     {
-                        cos2 = x / temp;
-                        v.X = (float)(temp * Math.Cos(cos2 + Math.PI / 2));
+                        cos2 = x / circleRadius;
+                        v.X = (float)(circleRadius * Math.Cos(cos2 + Math.PI / 2));
                     }
                     else
                     {
-                        sin2 = x / temp;
-                        v.X = (float)(temp * Math.Sin(sin2));
+                        sin2 = x / circleRadius;
+                        v.X = (float)(circleRadius * Math.Sin(sin2));
                     }
-                    v.Z = (float)Math.Sqrt(temp * temp - v.X * v.X) + Offset.Z;
+                    v.Z = (float)Math.Sqrt(circleRadius * circleRadius - v.X * v.X) + Offset.Z;
                     if (innerFlag)
                     {
                         v.Z = -v.Z;
@@ -412,7 +412,7 @@ namespace FenneLin.Shapes3D
                 }
                 else
                 {
-                    float radian = (float)(((temp * Math.PI) / 2) - temp);
+                    float radian = (float)(((circleRadius * Math.PI) / 2) - circleRadius);
 
                     if (v.X <= 0)
                     {
