@@ -1220,8 +1220,7 @@ namespace AxisControlLibrary
         {
             if (this.axisServer.Contains(axisKey))
             {
-                var iAxis = this.axisServer.ServeAxis(axisKey);
-                return iAxis;
+                return this.axisServer.ServeAxis(axisKey);
             }
 
             return null;

@@ -23,8 +23,7 @@ namespace TORMENEX
         /// </summary>
         public override XmlElementPlus GetXmlElement(XmlDataDocumentPlus xmlDocument, string name)
         {
-            XmlElementPlus node = base.GetXmlElement(xmlDocument, "");
-            return node;
+            return base.GetXmlElement(xmlDocument, "");
         }
 
         public override void SetXmlElement(XmlElementPlus xmlElement)

@@ -428,8 +428,7 @@ namespace TORMENEX
 		{
 			// A missing entry comes back as null and casts to a null string. A stored value that
 			// is not a string would throw InvalidCastException here.
-			string zRetval  = (string)resourceTable[zKey];
-			return zRetval;
+			return (string)resourceTable[zKey];
 		}
 
 	}

@@ -126,8 +126,7 @@ namespace TORMENEX
 			{
 				// The getter returns a shallow copy, so adding or removing through it leaves this
 				// object's list unchanged. The setter keeps the given list itself.
-				ArrayList a = (ArrayList)dateCodes.Clone();
-				return a;
+				return (ArrayList)dateCodes.Clone();
 			}
 			set{dateCodes = value;}
 		}
@@ -136,8 +135,7 @@ namespace TORMENEX
 		{
 			get
 			{
-				ArrayList a = (ArrayList)timeCodes.Clone();
-				return a;
+				return (ArrayList)timeCodes.Clone();
 			}
 			set{timeCodes = value;}
 		}

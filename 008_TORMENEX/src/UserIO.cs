@@ -44,8 +44,7 @@ namespace TORMENEX
                 else if (Name == "Error" || Name == "Shutter" || Name == "Warning")
                 {
                     // A new converter is created on every call.
-                    UserIOCollection usc = new UserIOCollection();
-                    return usc;
+                    return new UserIOCollection();
                 }
                 else
                     return m_oBasePropDescriptor.Converter;

@@ -97,8 +97,7 @@ namespace TORMENEX
 			matrix.TransformPoints(p); 
 			// The result is signed and in degrees, from -180 to 180, with its sign set by the side
 			// of BA on which C lies.
-			double Ang = -Math.Atan2(p[0].Y, p[0].X) * 180 / Math.PI; 
-			return Ang; 
+			return -Math.Atan2(p[0].Y, p[0].X) * 180 / Math.PI;
 		} 
 
 		/// <summary>

@@ -176,8 +176,7 @@ namespace TORMENEX
 		// variable
 		public virtual string GetPropertyAsString(CVariableManager VarManager, ref bool IsVariable)
 		{
-			string result="";
-			return result;
+			return "";
 		}
 
 		public override string ToString()

@@ -182,8 +182,7 @@ namespace HM_PropertyGridView.HM_PropertyGrid
         /// </summary>
         private string SetItemStr(AdvancePar adv)
         {
-            string itemStr = "POS=" + adv.strPos.ToString() + " LEN=" + adv.strLen.ToString() + " ID=" + adv.strUid.ToString();
-            return itemStr;
+            return "POS=" + adv.strPos.ToString() + " LEN=" + adv.strLen.ToString() + " ID=" + adv.strUid.ToString();
         }
 
         /// <summary>

@@ -58,8 +58,7 @@ namespace FenneLin.Action3D
         }
         public virtual LorderiaShape3D GetCurrentModelShape()
         {
-            LorderiaShape3D des = new LorderiaShape3D();       
-            return des;
+            return new LorderiaShape3D();
         }
         /// <summary>
         /// The ref output is replaced by a clone of the source, so the caller never shares the
@@ -79,16 +78,15 @@ namespace FenneLin.Action3D
         /// Deep-copies both list levels and each shape, so later edits to the caller's 2D shapes do
         /// not change this snapshot.
         /// </summary>
-        public virtual void SetShapeList2D(List<List<LorderiaShape>> m_ShapeList2D)
+        public virtual void SetShapeList2D(List<List<LorderiaShape>> shapeList2D)
         {
             ShapeList2D = new List<List<LorderiaShape>>();
-            foreach (var item in m_ShapeList2D)
+            foreach (var item in shapeList2D)
             {
                 List<LorderiaShape> tempList = new List<LorderiaShape>();
                 foreach (var item1 in item)
                 {
-                    LorderiaShape tempShape = item1.Clone();
-                    tempList.Add(tempShape);
+                    tempList.Add(item1.Clone());
                 }
                 ShapeList2D.Add(tempList);
             }
@@ -100,7 +98,7 @@ namespace FenneLin.Action3D
         /// </summary>
         public virtual List<List<LorderiaShape>> GetShapeList2D()
         {
-            List<List<LorderiaShape>> temp = new List<List<LorderiaShape>>();
+            List<List<LorderiaShape>> copy = new List<List<LorderiaShape>>();
 
        
             foreach (var item in ShapeList2D)
@@ -108,12 +106,11 @@ namespace FenneLin.Action3D
                 List<LorderiaShape> tempList = new List<LorderiaShape>();
                 foreach (var item1 in item)
                 {
-                    LorderiaShape tempshape = item1.Clone();
-                    tempList.Add(tempshape);                  
+                    tempList.Add(item1.Clone());
                 }
-                temp.Add(tempList);
+                copy.Add(tempList);
             }
-            return temp;
+            return copy;
         }
 
         /// <summary>
@@ -122,8 +119,7 @@ namespace FenneLin.Action3D
         /// </summary>
         public virtual ActionBase3D Clone()
         {
-            ActionBase3D temp = new ActionBase3D();          
-            return temp;
+            return new ActionBase3D();
         }
     }
 }

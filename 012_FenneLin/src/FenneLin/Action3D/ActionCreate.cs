@@ -74,11 +74,10 @@ namespace FenneLin.Action3D
         /// </summary>
         public override ActionBase3D Clone()
         {
-            ActionBase3D temp = new ActionCreate()
+            return new ActionCreate()
             {
                 m_globalData = m_globalData.Clone(),
             };
-            return temp;
         }
     }
             

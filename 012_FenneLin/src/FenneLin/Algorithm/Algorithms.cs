@@ -49,8 +49,7 @@ namespace FenneLin.Algorithm
             Vector[] allPoint3D = triangleAtLine(startPoint, endPoint, allPoints3D);
           for (int i = 0; i < listLinetPoint3D.Count; i++)
 	      {
-                 Vector temp = getZcoord(allPoint3D, listLinetPoint3D[i]);
-                 listLinetPoint3D[i] = temp;
+                 listLinetPoint3D[i] = getZcoord(allPoint3D, listLinetPoint3D[i]);
 	      }
         }
         /// <summary>
@@ -587,8 +586,7 @@ namespace FenneLin.Algorithm
             Vector normal = new Vector(A, B, C);
 
             float D = A * v0.X + B * v0.Y + C * v0.Z;
-            float z_n = (D - A * p.X - B * p.Y) / C;
-            return z_n;
+            return (D - A * p.X - B * p.Y) / C;
         }
         private float max_x(float x1, float x2, float x3)
         {

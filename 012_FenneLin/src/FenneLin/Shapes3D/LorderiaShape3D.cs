@@ -381,8 +381,7 @@ namespace FenneLin.Shapes3D
         {
             // The base version returns a new default shape without copying any data. Derived
             // shapes call BaseClone to copy the state.
-            LorderiaShape3D shape = new LorderiaShape3D();
-            return shape;
+            return new LorderiaShape3D();
         }
 
         /// <summary>
