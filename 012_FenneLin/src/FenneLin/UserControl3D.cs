@@ -1326,8 +1326,7 @@ namespace FenneLin
         /// </summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            Keys keyCode = keyData;
-            switch (keyCode)
+            switch (keyData)
             {
                 // X, Y and Z give the same views as the Right, Back and Top menu items, and the
                 // Shift variants match Left, Front and Bottom.
@@ -2251,8 +2250,7 @@ namespace FenneLin
                 }
                 else
                 {
-                    HatchPattern pattern = setHatchList[i].Clone();
-                    hateList.Add(pattern);
+                    hateList.Add(setHatchList[i].Clone());
                 }
             }
             return hateList;

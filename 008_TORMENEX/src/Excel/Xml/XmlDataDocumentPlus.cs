@@ -23,10 +23,9 @@ namespace Excel.Xml
         {
             get
             {
-                XmlNode RetVal = base.FirstChild;
                 // The cast throws InvalidCastException if the first child is not an
                 // XmlElementPlus, such as a declaration node.
-                return (XmlElementPlus)RetVal;
+                return (XmlElementPlus)base.FirstChild;
             }
         }
 
@@ -34,8 +33,7 @@ namespace Excel.Xml
         {
             get
             {
-                XmlNode RetVal = base.LastChild;
-                return (XmlElementPlus)RetVal;
+                return (XmlElementPlus)base.LastChild;
             }
         }
 

@@ -47,8 +47,7 @@ namespace FenneLin.Action3D
 
             foreach (LorderiaShape3D shape in m_modelShapeList)
             {
-                LorderiaShape3D shape_temp = shape.Clone();
-                global_thres.m_modelShapeList.Add(shape_temp);
+                global_thres.m_modelShapeList.Add(shape.Clone());
             }
             global_thres.b2dDataChange = b2dDataChange;
             return global_thres;
