@@ -140,7 +140,7 @@ using System.Globalization;
 				xmlElement.SetAttributeString("qrfmtappindicator", this.encodeData.szQRFmtAppIndicator);
 				
 				// New fields for version 3.2.0 used for logos
-				// in Micropdf417 and QRCode 2005 - GLOG 2209
+				// in Micropdf417 and QRCode 2005
 				if (xmlElement.Version >= 3)
 				{
 					// This gate and the one in SetXmlElement must use the same threshold. A field
@@ -184,7 +184,7 @@ using System.Globalization;
 						xmlElement.SetAttributeString("serialnumberoutvar", this.encodeData.szSerialNumberOutVar);
 				}
 
-				// New fields for version 4.3.0 used for indexed barcode data - GLOG 2298
+				// New fields for version 4.3.0 used for indexed barcode data
 				// These fields will only be present for files saved with ver 4 or later
 				if (xmlElement.Version >= 4)
 				{
@@ -307,7 +307,6 @@ using System.Globalization;
 				// paritybyte is written from an int and narrowed back to sbyte here. Only values
 				// in -128..127 come back unchanged after a save and load.
 				this.encodeData.nParityByte = (sbyte)xmlElement.GetAttributeInt("paritybyte");
-				//** GLOG 2127
 				this.encodeData.nSpare2 = xmlElement.GetAttributeInt("nspare2");
 				this.encodeData.nSpare3 = xmlElement.GetAttributeInt("nspare3");
 				this.encodeData.nSpare4 = xmlElement.GetAttributeInt("nspare4");
@@ -330,7 +329,7 @@ using System.Globalization;
 				this.encodeData.szQRFmtAppIndicator = xmlElement.GetAttributeString("qrfmtappindicator");
 
 				// New fields for version 3.2.0 used for logos
-				// in Micropdf417 and QRCode 2005 - GLOG 2209
+				// in Micropdf417 and QRCode 2005
 				// These fields will only be deserilaized for files saved with ver 3 or later
 				if (xmlElement.Version >= 3)
 				{
@@ -364,7 +363,7 @@ using System.Globalization;
 					this.encodeData.szSerialNumberOutVar = xmlElement.GetAttributeString("serialnumberoutvar");
 				}
 
-				// New fields for version 4.3.0 used for indexed barcode data - GLOG 2298
+				// New fields for version 4.3.0 used for indexed barcode data
 				// These fields will only be present for files saved with ver 4 or later
 				if (xmlElement.Version >= 4)
 				{

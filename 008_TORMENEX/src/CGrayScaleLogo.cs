@@ -252,7 +252,7 @@ namespace TORMENEX
 			xmlElement.AppendChild(this.Width.GetXmlElement(xmlDocument, "Width"));
 			xmlElement.AppendChild(this.Height.GetXmlElement(xmlDocument, "Height"));
 
-			//Save image to app folder to avoid prompting for missing file - GLOG 3335
+			//Save image to app folder to avoid prompting for missing file
 			if (Defaults.LMSDirectory != "")
 			{
 				// Extract file name from path
@@ -307,7 +307,7 @@ namespace TORMENEX
 
 			string[] stringElements = this.FileName.Value.Split('\\');
 			string sFile = stringElements[stringElements.GetUpperBound(0)];
-			// If App folder has been set, reset FileName to that location - Fix for GLOG 3335
+			// If App folder has been set, reset FileName to that location
 			if(Defaults.LMSDirectory!="")
 				FileName.Value = Defaults.LMSDirectory + "\\" +  sFile;
 		}
