@@ -77,8 +77,7 @@ namespace TORMENEX
 			
 			// The global copy is cloned from the shared table, so later edits to the table do not
 			// reach this pass until GetGlobal compares and refreshes it.
-			CLaser tmp			= CBase.NamedParams.GetByNamedParaIndex ( m_nNamedParam );
-			m_LaserG			= ((CLaserEx)tmp).Clone();
+			m_LaserG			= ((CLaserEx)CBase.NamedParams.GetByNamedParaIndex ( m_nNamedParam )).Clone();
 		}
 		
         public CLaserPass(string zName, int nNamedParaIdx, EPassType eType, CBase objSibling)
@@ -96,8 +95,7 @@ namespace TORMENEX
 			
 			m_Laser.Name			= "LOCAL";
 			
-			CLaser	tmp				= CBase.NamedParams.GetByNamedParaIndex ( m_nNamedParam );
-			m_LaserG				= ((CLaserEx)tmp).Clone();
+			m_LaserG				= ((CLaserEx)CBase.NamedParams.GetByNamedParaIndex ( m_nNamedParam )).Clone();
 			// Only non-border passes fill; Type's setter and SetXmlElement apply the same rule so
 			// the flag stays in step with the pass type.
 			m_Laser.EnableFill		= (m_ePassType != EPassType.Border);
