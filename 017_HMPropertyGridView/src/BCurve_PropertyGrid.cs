@@ -246,8 +246,8 @@ namespace HM_PropertyGridView
             {
                 if (((HM_BCurve)ety).EqualFlag)
                 {
-                    double d = ((HM_BCurve)ety).Width / ((HM_BCurve)ety).Height;
-                    numeric_Width.TextBoxValue = (float)(d * numeric_Height.TextBoxValue);
+                    double rate = ((HM_BCurve)ety).Width / ((HM_BCurve)ety).Height;
+                    numeric_Width.TextBoxValue = (float)(rate * numeric_Height.TextBoxValue);
                 }
             }
         }
@@ -258,8 +258,8 @@ namespace HM_PropertyGridView
             {
                 if (((HM_BCurve)ety).EqualFlag)
                 {
-                    double d = ((HM_BCurve)ety).Height / ((HM_BCurve)ety).Width;
-                    numeric_Height.TextBoxValue = (float)(d * numeric_Width.TextBoxValue);
+                    double rate = ((HM_BCurve)ety).Height / ((HM_BCurve)ety).Width;
+                    numeric_Height.TextBoxValue = (float)(rate * numeric_Width.TextBoxValue);
                 }
             }
         }

@@ -170,16 +170,16 @@ namespace HM_PropertyGridView
             {
                 dlgFill.PatternList.Add(oldPattern[indx]);
             }
-            int n = 1;
+            int result = 1;
             if (oldPattern.Count == 0)
             {
-                n = dlgFill.ShowDialog(1);
+                result = dlgFill.ShowDialog(1);
             }
             else
             {
-                n = dlgFill.ShowDialog(0);
+                result = dlgFill.ShowDialog(0);
             }
-            if (1 == n)
+            if (1 == result)
             {
                 return;
             }

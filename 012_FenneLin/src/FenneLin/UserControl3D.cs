@@ -661,7 +661,7 @@ namespace FenneLin
         /// </summary>
         private void refreshProjectGrid()
         {
-            float f = GlobalManager.HM_GlobalData._SystemParam.m_3DGridGap;
+            float gridGap = GlobalManager.HM_GlobalData._SystemParam.m_3DGridGap;
             List<PointF3D> list = new List<PointF3D>();
 
             foreach (LorderiaShape3D shape in globalData.m_modelShapeList)
@@ -677,7 +677,7 @@ namespace FenneLin
             }
 
 
-            projection.RefreshGrid(list, f);
+            projection.RefreshGrid(list, gridGap);
             System.GC.Collect();
         }
 

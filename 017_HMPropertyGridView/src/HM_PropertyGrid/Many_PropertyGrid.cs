@@ -312,10 +312,10 @@ namespace HM_PropertyGridView.HM_PropertyGrid
         {
             if (EqualFlag == true && m_WidthChange == false && m_HeightChange == true)
             {
-                // n is the current height/width ratio. With width 20 and height 10, n is 0.5, and
+                // rate is the current height/width ratio. With width 20 and height 10, rate is 0.5, and
                 // typing height 15 sets width to 30.
-                float n = m_Height / m_Width;
-                numericTextBox_Width.TextBoxValue = numericTextBox_Height.TextBoxValue / n;
+                float rate = m_Height / m_Width;
+                numericTextBox_Width.TextBoxValue = numericTextBox_Height.TextBoxValue / rate;
             }
         }
 
@@ -329,8 +329,8 @@ namespace HM_PropertyGridView.HM_PropertyGrid
         {
             if (EqualFlag == true && m_WidthChange == true && m_HeightChange == false)
             {
-                float n = m_Height / m_Width;
-                numericTextBox_Height.TextBoxValue = numericTextBox_Width.TextBoxValue * n;
+                float rate = m_Height / m_Width;
+                numericTextBox_Height.TextBoxValue = numericTextBox_Width.TextBoxValue * rate;
             }
         }
 
