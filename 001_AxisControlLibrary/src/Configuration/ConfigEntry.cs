@@ -13,35 +13,35 @@ namespace AxisControlLibrary.Configuration
         string key = string.Empty;
         string section = string.Empty;
         string filename = Application.StartupPath + "\\Axis\\AxisConfig.cfg";
-        T t = default;
+        T entryValue = default;
 
         #endregion
 
         #region Constructor
-        internal ConfigEntry( string key, string section, T t )
+        internal ConfigEntry( string key, string section, T entryValue )
         {
             this.key = key;
             this.section = section;
-            this.t = t;
+            this.entryValue = entryValue;
         }
 
         internal T Value
         {
             get
             {
-                return t;
+                return entryValue;
             }
 
             set
             {
-                t = value;
+                entryValue = value;
                 Write();
             }
         }
 
-        public static implicit operator T(ConfigEntry<T> t)
+        public static implicit operator T(ConfigEntry<T> entry)
         {
-            return t.Value;
+            return entry.Value;
         }
 
         #endregion
@@ -49,13 +49,13 @@ namespace AxisControlLibrary.Configuration
         #region Functions
         internal void Read()
         {
-            string val = IniReadValue( t.ToString() );
+            string val = IniReadValue( entryValue.ToString() );
             StringToT( val );
         }
 
         internal void Write()
         {
-            IniWriteValue( t.ToString() );
+            IniWriteValue( entryValue.ToString() );
         }
 
         internal bool IniDeleteSection()
@@ -70,11 +70,11 @@ namespace AxisControlLibrary.Configuration
 
         private string IniReadValue( string defaultData )
         {
-            var temp = new StringBuilder( 255 );
-            int i = SafeNativeMethods.GetPrivateProfileString( section, key, string.Empty, temp, 255, filename );
-            string val = temp.ToString( 0, i );
+            var buffer = new StringBuilder( 255 );
+            int length = SafeNativeMethods.GetPrivateProfileString( section, key, string.Empty, buffer, 255, filename );
+            string val = buffer.ToString( 0, length );
 
-            if ( i == 0 )
+            if ( length == 0 )
             {
                 SafeNativeMethods.WritePrivateProfileString( section, key, defaultData, filename );
                 val = defaultData;
@@ -84,30 +84,30 @@ namespace AxisControlLibrary.Configuration
 
         private void StringToT( string stringValue )
         {
-            if( t.GetType() == typeof( int ) )
+            if( entryValue.GetType() == typeof( int ) )
             {
                 if( int.TryParse( stringValue, out int i ) )
                 {
-                    t = (T) Convert.ChangeType( i, typeof( int ), CultureInfo.InvariantCulture );
+                    entryValue = (T) Convert.ChangeType( i, typeof( int ), CultureInfo.InvariantCulture );
                 }
             }
-            else if( t.GetType() == typeof( bool ) )
+            else if( entryValue.GetType() == typeof( bool ) )
             {
                 if( bool.TryParse( stringValue, out bool b ) )
                 {
-                    t = (T) Convert.ChangeType( b, typeof( bool ), CultureInfo.InvariantCulture );
+                    entryValue = (T) Convert.ChangeType( b, typeof( bool ), CultureInfo.InvariantCulture );
                 }
             }
-            else if( t.GetType() == typeof( double ) )
+            else if( entryValue.GetType() == typeof( double ) )
             {
                 if( double.TryParse( stringValue, out double d ) )
                 {
-                    t = (T) Convert.ChangeType( d, typeof( double ), CultureInfo.InvariantCulture );
+                    entryValue = (T) Convert.ChangeType( d, typeof( double ), CultureInfo.InvariantCulture );
                 }
             }
-            else if( t.GetType() == typeof( string ) )
+            else if( entryValue.GetType() == typeof( string ) )
             {
-                t = (T) Convert.ChangeType( stringValue, typeof( string ), CultureInfo.InvariantCulture );
+                entryValue = (T) Convert.ChangeType( stringValue, typeof( string ), CultureInfo.InvariantCulture );
             }
         }
 
