@@ -1178,19 +1178,19 @@ namespace TORMENEX
 			XmlWriter.WriteElementString(CAMERAORIENTATION,		m_CameraOrientation.ToString());
 			// Sizes are joined with single spaces, e.g. {1.0, 2.0, 3.0} gives "1 2 3". An empty
 			// array writes an empty string.
-			string tmp = "";
+			string visionRectValues = "";
 			for(int i= 0;i<m_visionRects.Length;i++)
 			{
-				if(tmp == "")
+				if(visionRectValues == "")
 				{
-					tmp = m_visionRects[i].ToString();
+					visionRectValues = m_visionRects[i].ToString();
 				}
 				else
 				{
-					tmp = tmp + " "  + m_visionRects[i].ToString();
+					visionRectValues = visionRectValues + " "  + m_visionRects[i].ToString();
 				}
 			}
-			XmlWriter.WriteElementString(VISION_RECTVALUES,		tmp);
+			XmlWriter.WriteElementString(VISION_RECTVALUES,		visionRectValues);
 			XmlWriter.WriteElementString(VISION_RECTINDEX,		m_lastselectedVisionRect.ToString());
 			XmlWriter.WriteElementString(CUSTOM_ERROR_CORRECTION_FLAG,m_bCustomErrorCorrection.ToString());
 			XmlWriter.WriteElementString(LASINGAREA_HEIGHT,		m_fLasingAreaHeight.ToString());

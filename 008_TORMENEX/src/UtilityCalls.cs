@@ -32,19 +32,17 @@ namespace TORMENEX
 		{
 			// The buffer holds 255 characters, so a longer stored value comes back cut short; a
 			// missing key or file returns an empty string.
-			StringBuilder temp = new StringBuilder( 255 );
-			int i = GetPrivateProfileString( section, key, "", temp, 255, configFile );
-			return temp.ToString();
+			StringBuilder buffer = new StringBuilder( 255 );
+			GetPrivateProfileString( section, key, "", buffer, 255, configFile );
+			return buffer.ToString();
 		}
 
 		public static bool WriteIni(string section, string key, string value, 
 			string configFile )
 		{
-			StringBuilder temp = new StringBuilder( 255 );
-			int i =  WritePrivateProfileString(section,key,value,configFile);
 			// WritePrivateProfileString returns zero on failure, so false means the value was not
 			// written.
-			return (i!=0);
+			return (WritePrivateProfileString(section,key,value,configFile)!=0);
 		}
 		/// <summary>
 		/// gets absolute path of file name.  Takes no action if name 
