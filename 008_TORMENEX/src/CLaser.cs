@@ -918,7 +918,6 @@ namespace TORMENEX
 			GST8.SetXmlElement(pXmlGSTs.SelectSingleNode("GST8"));
 
 			XmlElementPlus pNodeLaserList;
-			XmlElementPlus pNodeLaser;
 			CLaserEx pLaserEx;
 			if (xmlElement.Version > 5)
 			{

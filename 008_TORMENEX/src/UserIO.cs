@@ -560,7 +560,6 @@ namespace TORMENEX
 
         public override void AddPropertiesToMember(PropertyDescriptorCollection oPropDescriptorCol)
         {
-            PropertyDescriptor oPropDescriptor;
             // The first property found gets NumberofInputs rows and every later one gets
             // NumberofOutputs rows, so the listing order of properties decides which count
             // applies.

@@ -170,7 +170,6 @@ namespace HM_PropertyGridView
         public override void SetValue()
         {
             float fDx, fDy;
-            int i;
             // The mode is read from the button text, not from GlobalManager. In absolute mode the
             // offset is target minus current: current X 10, entered 25, fDx 15. In relative mode
             // the entered values are the offsets and are added: X 10 plus entered 5 gives 15, with
