@@ -1756,8 +1756,7 @@ namespace TORMENEX.CommandEditor
 
 		private void menuItemNew_Click_1( object sender, System.EventArgs e )
 		{
-			string szTempalte = GetTemplateFromList();
-			Add(IsEditorMaximized, szTempalte);
+			Add(IsEditorMaximized, GetTemplateFromList());
 		}
 
 		private void menuItemOpen_Click( object sender, System.EventArgs e )
@@ -2628,8 +2627,7 @@ namespace TORMENEX.CommandEditor
 		}
 		public void NewFile()
 		{
-			string szTempalte = GetTemplateFromList();
-			Add(IsEditorMaximized, szTempalte);
+			Add(IsEditorMaximized, GetTemplateFromList());
 		}
 		public void SaveAs()
 		{
