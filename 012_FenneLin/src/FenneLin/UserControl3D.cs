@@ -2239,21 +2239,21 @@ namespace FenneLin
         /// </summary>
         private List<HatchPattern> refreshHatchList(List<HatchPattern> setHatchList, float dhatchAngle)
         {
-            List<HatchPattern> hateList = new List<HatchPattern>();
+            List<HatchPattern> hatchList = new List<HatchPattern>();
             for (int i = 0; i < setHatchList.Count; i++)
             {
                 if (setHatchList[i].Style == HatchingStyle.Line)
                 {
                     HatchPatternLine patternLine = (HatchPatternLine)setHatchList[i].Clone();
                     patternLine.Angle += dhatchAngle;
-                    hateList.Add(patternLine);
+                    hatchList.Add(patternLine);
                 }
                 else
                 {
-                    hateList.Add(setHatchList[i].Clone());
+                    hatchList.Add(setHatchList[i].Clone());
                 }
             }
-            return hateList;
+            return hatchList;
         }
 
         #endregion

@@ -34,23 +34,23 @@ namespace FenneLin.Action3D
         /// </summary>
         public GlobalData3D Clone()
         {
-            GlobalData3D global_thres = new GlobalData3D();
+            GlobalData3D copy = new GlobalData3D();
             // When there is no current model, the copy keeps its defaults: an empty history list
             // and b2dDataChange false, even if this instance has shapes or the flag set.
             if (m_currentModelShape == null)
             {
-                return global_thres;
+                return copy;
             }
 
-            global_thres.m_currentModelShape = m_currentModelShape.Clone();
-            global_thres.m_modelShapeList = new List<LorderiaShape3D>();
+            copy.m_currentModelShape = m_currentModelShape.Clone();
+            copy.m_modelShapeList = new List<LorderiaShape3D>();
 
             foreach (LorderiaShape3D shape in m_modelShapeList)
             {
-                global_thres.m_modelShapeList.Add(shape.Clone());
+                copy.m_modelShapeList.Add(shape.Clone());
             }
-            global_thres.b2dDataChange = b2dDataChange;
-            return global_thres;
+            copy.b2dDataChange = b2dDataChange;
+            return copy;
         }
 
         /// <summary>

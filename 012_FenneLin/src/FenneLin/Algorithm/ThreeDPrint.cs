@@ -319,15 +319,15 @@ namespace FenneLin.Algorithm
         private void calHeightList_TwoPart(float modelMaxZ,float modelMinZ, float startHeight, float endHeight, ref List<float> sliceHeightList)
         {
             //分两部分计算
-            float modleCenter = (modelMaxZ+modelMinZ)/2;
+            float modelCenter = (modelMaxZ+modelMinZ)/2;
             //第一部分从上到中部
             float startHeight1 = startHeight;
             float endHeight1 = endHeight;
-            calHeightList(modelMaxZ, modleCenter, startHeight1, endHeight1, ref sliceHeightList);
+            calHeightList(modelMaxZ, modelCenter, startHeight1, endHeight1, ref sliceHeightList);
             //第二部分从中部到下
             float startHeight2 = endHeight;
             float endHeight2 = startHeight;
-            calHeightList(modleCenter, modelMinZ, startHeight2, endHeight2, ref sliceHeightList);
+            calHeightList(modelCenter, modelMinZ, startHeight2, endHeight2, ref sliceHeightList);
         }
         /// <summary>
         /// 按不同段的层厚计算每一层的高度值（此方法用于层厚按设置渐变厚度的情况下计算）
