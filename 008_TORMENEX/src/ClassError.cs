@@ -317,8 +317,8 @@ namespace TORMENEX
     public void AddPBVariable(string zVarName, string zType)
     {
       // The variable is flagged even when its DIM line already exists.
-      CVariable var  = VarManager.GetVariable(zVarName);
-      var.IsPBVariable = true;
+      CVariable variable  = VarManager.GetVariable(zVarName);
+      variable.IsPBVariable = true;
       if(VarPBDimCmdList.CmdList.LastIndexOf("DIM " +zVarName + " AS " + zType)    == -1){
         VarPBDimCmdList.WriteLine("DIM " +zVarName + " AS " + zType);
       }      
