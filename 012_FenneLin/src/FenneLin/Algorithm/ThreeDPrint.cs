@@ -80,12 +80,12 @@ namespace FenneLin.Algorithm
             //将所有点分配到新的存储空间中
             for (int i = 0; i < IndexList.Length; i+=3)
             {
-                float item3=modelPointList[IndexList[i]].Z;
-                float item2=modelPointList[IndexList[i+1]].Z;
-                float item1=modelPointList[IndexList[i+2]].Z;
+                float firstZ=modelPointList[IndexList[i]].Z;
+                float secondZ=modelPointList[IndexList[i+1]].Z;
+                float thirdZ=modelPointList[IndexList[i+2]].Z;
                 //三角形的最大高度和最小高度
-                float aTriMaxHeight = Math.Max(Math.Max(item1, item2), item3);
-                float aTriMinHeight = Math.Min(Math.Min(item1, item2), item3);
+                float aTriMaxHeight = Math.Max(Math.Max(thirdZ, secondZ), firstZ);
+                float aTriMinHeight = Math.Min(Math.Min(thirdZ, secondZ), firstZ);
                 //获取经过的高度层的范围,从最小的高度层开始
                 double minLayerIndex = (aTriMinHeight - modelMinHeight) / layerHeight;
                 double maxLayerIndex = (aTriMaxHeight - modelMinHeight) / layerHeight;
@@ -261,12 +261,12 @@ namespace FenneLin.Algorithm
             //将所有点分配到新的存储空间中
             for (int i = 0; i < IndexList.Length; i += 3)//IndexList所有点索引
             {
-                float item3 = modelPointList[IndexList[i]].Z;
-                float item2 = modelPointList[IndexList[i + 1]].Z;
-                float item1 = modelPointList[IndexList[i + 2]].Z;
+                float firstZ = modelPointList[IndexList[i]].Z;
+                float secondZ = modelPointList[IndexList[i + 1]].Z;
+                float thirdZ = modelPointList[IndexList[i + 2]].Z;
                 //三角形的最大高度和最小高度
-                float aTriMaxHeight = Math.Max(Math.Max(item1, item2), item3);
-                float aTriMinHeight = Math.Min(Math.Min(item1, item2), item3);
+                float aTriMaxHeight = Math.Max(Math.Max(thirdZ, secondZ), firstZ);
+                float aTriMinHeight = Math.Min(Math.Min(thirdZ, secondZ), firstZ);
                 List<int> item3LinesToLayerIndex = new List<int>();//线段通过的层
                 //获取经过的高度层的范围,从最小的高度层开始
                 for (int layerIndex = 0; layerIndex < layerNum; layerIndex++)
