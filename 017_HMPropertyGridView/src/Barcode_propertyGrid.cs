@@ -755,7 +755,7 @@ namespace HM_PropertyGridView
                 dRotateX = ((DrataTix.HM_Barcode)ety).NewLocationX;
                 dRotateY = ((DrataTix.HM_Barcode)ety).NewLocationY;
 
-                ((DrataTix.HM_Barcode)ety).Angle = (float)(numeric_Angle.TextBoxValue);
+                ((DrataTix.HM_Barcode)ety).Angle = numeric_Angle.TextBoxValue;
             }
             else
             {

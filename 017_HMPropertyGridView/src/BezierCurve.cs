@@ -128,8 +128,8 @@ namespace HM_PropertyGridView
                 ((HM_BezierCurve2D)ety).LocationY += numeric_Y.TextBoxValue;
             }
 
-            ((HM_BezierCurve2D)ety).Height = (float)(numeric_Height.TextBoxValue);
-            ((HM_BezierCurve2D)ety).Width = (float)(numeric_Width.TextBoxValue);
+            ((HM_BezierCurve2D)ety).Height = numeric_Height.TextBoxValue;
+            ((HM_BezierCurve2D)ety).Width = numeric_Width.TextBoxValue;
 
             // Relative boxes go back to 0 after applying, so applying again does not move the
             // shape a second time.
@@ -274,7 +274,7 @@ namespace HM_PropertyGridView
                     // and height 20 with height typed as 30 give width 60. A zero Height gives
                     // Infinity or NaN, not an exception.
                     double dx = ((HM_BezierCurve2D)ety).Width / ((HM_BezierCurve2D)ety).Height;
-                    numeric_Width.TextBoxValue = (float)dx * (float)(numeric_Height.TextBoxValue);
+                    numeric_Width.TextBoxValue = (float)dx * numeric_Height.TextBoxValue;
                 }
             }
         }
@@ -286,7 +286,7 @@ namespace HM_PropertyGridView
                 if (ety.EqualFlag)
                 {
                     double dy = ((HM_BezierCurve2D)ety).Height / ((HM_BezierCurve2D)ety).Width;
-                    numeric_Height.TextBoxValue = (float)dy * (float)(numeric_Width.TextBoxValue);
+                    numeric_Height.TextBoxValue = (float)dy * numeric_Width.TextBoxValue;
                 }
             }
         }

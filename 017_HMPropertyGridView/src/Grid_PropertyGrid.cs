@@ -171,8 +171,8 @@ namespace HM_PropertyGridView
                 float offsetX = (float)(numeric_X.TextBoxValue - ((HM_Grid)ety).LocationX);
                 float offsetY = (float)(numeric_Y.TextBoxValue - ((HM_Grid)ety).LocationY);
                 ((HM_Grid)ety).SetLocation(offsetX, offsetY);
-                ((HM_Grid)ety).LocationX = (float)numeric_X.TextBoxValue;
-                ((HM_Grid)ety).LocationY = (float)numeric_Y.TextBoxValue;
+                ((HM_Grid)ety).LocationX = numeric_X.TextBoxValue;
+                ((HM_Grid)ety).LocationY = numeric_Y.TextBoxValue;
             }
             else
             {

@@ -200,8 +200,8 @@ namespace HM_PropertyGridView
 
             ((DrataTix.HM_Text2D)TextProperty).setScaleXY(width * ((HM_Text2D)TextProperty).getTTFInfo().scaleX, height * ((HM_Text2D)TextProperty).getTTFInfo().scaleY);
 
-            ((HM_Text2D)TextProperty).Hight = (float)numeric_Height.TextBoxValue;
-            ((HM_Text2D)TextProperty).Width = (float)numeric_Width.TextBoxValue;
+            ((HM_Text2D)TextProperty).Hight = numeric_Height.TextBoxValue;
+            ((HM_Text2D)TextProperty).Width = numeric_Width.TextBoxValue;
 
             ((HM_Text2D)TextProperty).IsJumpNumber = this.checkBox_jumpNum.Checked;
             refreshText();
