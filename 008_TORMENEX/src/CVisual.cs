@@ -192,15 +192,15 @@ TORMENEX
 
             // This reads the old layout in a fixed order: angle, X, Y, mode, one skipped element,
             // then scale X and Y.
-            string s = XmlReader.ReadElementString();
-            Mode = (EModes)System.Enum.Parse( Mode.GetType(), s );
+            string elementText = XmlReader.ReadElementString();
+            Mode = (EModes)System.Enum.Parse( Mode.GetType(), elementText );
 
-            s = XmlReader.ReadElementString();
+            elementText = XmlReader.ReadElementString();
             // The element after mode is read and discarded.
-            s = XmlReader.ReadElementString();
-            ScaleX = System.Convert.ToDouble( s );
-            s = XmlReader.ReadElementString();
-            ScaleY = System.Convert.ToDouble( s );
+            elementText = XmlReader.ReadElementString();
+            ScaleX = System.Convert.ToDouble( elementText );
+            elementText = XmlReader.ReadElementString();
+            ScaleY = System.Convert.ToDouble( elementText );
         }
 
         public  void    WriteVisualParameters( CCmdArg CmdArg )

@@ -361,10 +361,10 @@ namespace TORMENEX
 
 		public override void ReadXmlFile(ref XmlTextReader XmlReader)
 		{
-			string temp = XmlReader.ReadElementString();
+			string elementText = XmlReader.ReadElementString();
 			// Goes through the Value setter, so a value read this way is clamped; the element text
 			// is parsed with the current culture.
-			Value = Convert.ToDouble(temp);
+			Value = Convert.ToDouble(elementText);
 			// The variable name is the element that follows the value element.
 			Variable = XmlReader.ReadElementString(); // not ReadString()
 		}
@@ -490,8 +490,8 @@ namespace TORMENEX
 
 		public override void ReadXmlFile(ref XmlTextReader XmlReader)
 		{
-			string temp = XmlReader.ReadElementString();
-			Value = Convert.ToInt32(temp);
+			string elementText = XmlReader.ReadElementString();
+			Value = Convert.ToInt32(elementText);
 			Variable = XmlReader.ReadElementString(); // not ReadString()
 		}
 		#endregion READ/WRITE XML
@@ -719,8 +719,8 @@ namespace TORMENEX
 
 		public override void ReadXmlFile(ref XmlTextReader XmlReader)
 		{
-			string temp = XmlReader.ReadElementString();
-			Value = Convert.ToBoolean(temp);
+			string elementText = XmlReader.ReadElementString();
+			Value = Convert.ToBoolean(elementText);
 			Variable = XmlReader.ReadElementString();
 		}
 		#endregion READ/WRITE XML
