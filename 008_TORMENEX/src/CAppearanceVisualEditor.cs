@@ -802,17 +802,17 @@ namespace TORMENEX
             XmlWriter.WriteElementString(ENABLE_SNOPREVIEW, Defaults.EnableSNOPreview.ToString());
 
             //Write FontFolderList
-            string str = "";
+            string fontFolderList = "";
             for (int Index = 0; Index < Defaults.FontFolders.Count; Index++)
             {
-                if (str == "")
-                    str = (string)Defaults.FontFolders[Index];
+                if (fontFolderList == "")
+                    fontFolderList = (string)Defaults.FontFolders[Index];
                 else
-                    str = str + ";" + (string)Defaults.FontFolders[Index];
+                    fontFolderList = fontFolderList + ";" + (string)Defaults.FontFolders[Index];
             }
             // This element is always written, even when it is empty, so a later read clears the
             // list and then adds one empty entry.
-            XmlWriter.WriteElementString(FONT_FOLDERLIST, str);
+            XmlWriter.WriteElementString(FONT_FOLDERLIST, fontFolderList);
 
             XmlWriter.WriteElementString(SIMULATOR_CROSSHAIR_COLOR, WriteColor(simulatorCrosshairColor));
             XmlWriter.WriteElementString(SIMULATOR_CROSSHAIR_COLOR, WriteColor(simulatorCrosshairColor));

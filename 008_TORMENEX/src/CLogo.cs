@@ -308,8 +308,7 @@ namespace TORMENEX
             node.AppendChild(Height.GetXmlElement(xmlDocument, "Height"));
             // The bare file name is the text after the last backslash; a path with no backslash is
             // used whole.
-            string str = FileName.Value;
-            string[] fileInfo = str.Split('\\');
+            string[] fileInfo = FileName.Value.Split('\\');
             string file = fileInfo[fileInfo.GetUpperBound(0)];
             if (Defaults.LMSDirectory != "")
             {
@@ -395,8 +394,7 @@ namespace TORMENEX
             FileName.SetXmlElement(xmlElement.SelectSingleNode("FileName"));
             if (xmlElement.Version > 7)
             {
-                string str = FileName.Value;
-                string[] fileInfo = str.Split('\\');
+                string[] fileInfo = FileName.Value.Split('\\');
                 string file = fileInfo[fileInfo.GetUpperBound(0)];
                 // The saved folder is replaced by the current shared folder, keeping only the file
                 // name.

@@ -620,12 +620,12 @@ namespace TORMENEX
         txtToolOutVarName = xmlNodeTextTypes.GetAttributeString( "txtoutvarname" );
       if (xmlElement.Version > 9)
       {
-        string str = xmlElement.GetAttributeString("fontPath");
+        string fontPath = xmlElement.GetAttributeString("fontPath");
         // A stored font folder that no longer exists is ignored. The object then keeps the
         // StartupPath\Fonts default.
-        if (Directory.Exists(str))
+        if (Directory.Exists(fontPath))
         {
-          m_zFontPath = str;
+          m_zFontPath = fontPath;
         }
        }
     
