@@ -305,14 +305,14 @@ namespace TORMENEX
 			// exception on the way leaves it set.
 			Thread.CurrentThread.CurrentCulture = new CultureInfo("en-us", true);
 
-			string str = sr.ReadToEnd();
+			string buffer = sr.ReadToEnd();
 			sr.Close();
 
-			modifyBuffer(OptionsFile, ref str, zName,zValue);
+			modifyBuffer(OptionsFile, ref buffer, zName,zValue);
 			
 			// Writes with the system ANSI code page, overwriting the whole file.
 			StreamWriter sw = new StreamWriter(OptionsFile,false, System.Text.Encoding.Default);
-			sw.Write( str );
+			sw.Write( buffer );
 			sw.Close();
 			
 			Thread.CurrentThread.CurrentCulture = prevCulture;
