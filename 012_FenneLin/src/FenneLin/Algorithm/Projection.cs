@@ -715,20 +715,20 @@ namespace FenneLin.Algorithm
                         if (c < c2)
                         {
                             //往右边走
-                            float tmpx = 0;
+                            float walkedLength = 0;
                             //如果采样点在x方向的左边
-                            for (int tmp = c2; tmp > 0; tmp--)
+                            for (int col = c2; col > 0; col--)
                             {
                                 // Reaching column 1 without using up the distance, the point is
                                 // shifted by what was walked minus the flat distance to the edge;
                                 // the walk never examines the step from column 1 to column 0.
-                                if (tmp - 1 == 0)
+                                if (col - 1 == 0)
                                 {
-                                    point.X += tmpx - Math.Abs(gridPoint[r][0].X - xCenter);
+                                    point.X += walkedLength - Math.Abs(gridPoint[r][0].X - xCenter);
                                     break;
                                 }
-                                float x_sub = Math.Abs(gridPoint[r][tmp].X - gridPoint[r][tmp - 1].X);
-                                float z_sub = Math.Abs(gridPoint[r][tmp].Z - gridPoint[r][tmp - 1].Z);
+                                float x_sub = Math.Abs(gridPoint[r][col].X - gridPoint[r][col - 1].X);
+                                float z_sub = Math.Abs(gridPoint[r][col].Z - gridPoint[r][col - 1].Z);
                                 //点区别两个相邻点较远的情况
                                 float newLen = (float)Math.Sqrt(x_sub * x_sub + z_sub * z_sub);
                                 // Where the surface rises more than ten times faster than it moves
@@ -739,13 +739,13 @@ namespace FenneLin.Algorithm
                                 {
                                     newLen = x_sub;
                                 }
-                                tmpx += newLen;
-                                // E.g. x_dis 5 with surface steps of 2, 2, 2: tmpx hits 6 on the
+                                walkedLength += newLen;
+                                // E.g. x_dis 5 with surface steps of 2, 2, 2: walkedLength hits 6 on the
                                 // third step, 1 past the target, so the point lands at (2 - 1) / 2
                                 // = half of that step.
-                                if (tmpx >= x_dis)
+                                if (walkedLength >= x_dis)
                                 {
-                                    point.X = (newLen - (tmpx - x_dis)) / newLen * (gridPoint[r][tmp - 1].X - gridPoint[r][tmp].X) + gridPoint[r][tmp].X;
+                                    point.X = (newLen - (walkedLength - x_dis)) / newLen * (gridPoint[r][col - 1].X - gridPoint[r][col].X) + gridPoint[r][col].X;
                                     break;
                                 }
                             }
@@ -753,30 +753,30 @@ namespace FenneLin.Algorithm
                         else
                         {
                             //往左边走
-                            float tmpx = 0;
+                            float walkedLength = 0;
                             //如果采样点在X方向的右边
-                            for (int tmp = c2; tmp < colNum; tmp++)
+                            for (int col = c2; col < colNum; col++)
                             {
                                 // The right-hand walk stops one step before the last grid column;
                                 // the part beyond is handled by the shift below instead of by
                                 // surface length.
-                                if (tmp + 1 == colNum - 1)
+                                if (col + 1 == colNum - 1)
                                 {
-                                    point.X -= tmpx - Math.Abs(gridPoint[r][colNum - 1].X - xCenter);
+                                    point.X -= walkedLength - Math.Abs(gridPoint[r][colNum - 1].X - xCenter);
                                     break;
                                 }
-                                float x_sub = Math.Abs(gridPoint[r][tmp + 1].X - gridPoint[r][tmp].X);
-                                float z_sub = Math.Abs(gridPoint[r][tmp + 1].Z - gridPoint[r][tmp].Z);
+                                float x_sub = Math.Abs(gridPoint[r][col + 1].X - gridPoint[r][col].X);
+                                float z_sub = Math.Abs(gridPoint[r][col + 1].Z - gridPoint[r][col].Z);
                                 //点区别两个相邻点较远的情况
                                 float newLen = (float)Math.Sqrt(x_sub * x_sub + z_sub * z_sub);
                                 if (Math.Abs(z_sub / x_sub) > stepMaxDistance)
                                 {
                                     newLen = x_sub;
                                 }
-                                tmpx += newLen;
-                                if (tmpx >= x_dis)
+                                walkedLength += newLen;
+                                if (walkedLength >= x_dis)
                                 {
-                                    point.X = (tmpx - x_dis) / newLen * (gridPoint[r][tmp].X - gridPoint[r][tmp + 1].X) + gridPoint[r][tmp + 1].X;
+                                    point.X = (walkedLength - x_dis) / newLen * (gridPoint[r][col].X - gridPoint[r][col + 1].X) + gridPoint[r][col + 1].X;
                                     break;
                                 }
                             }
@@ -800,27 +800,27 @@ namespace FenneLin.Algorithm
                         if (r < r2)
                         {
                             //往上边走
-                            float tmpy = 0;
+                            float walkedLength = 0;
                             //如果采样点在y方向的左边
-                            for (int tmp = r2; tmp > 0; tmp--)
+                            for (int row = r2; row > 0; row--)
                             {
-                                if (tmp - 1 == 0)
+                                if (row - 1 == 0)
                                 {
-                                    point.Y += tmpy - Math.Abs(gridPoint[0][c].Y - yCenter);
+                                    point.Y += walkedLength - Math.Abs(gridPoint[0][c].Y - yCenter);
                                     break;
                                 }
-                                float y_sub = gridPoint[tmp][c].Y - gridPoint[tmp - 1][c].Y;
-                                float z_sub = gridPoint[tmp][c].Z - gridPoint[tmp - 1][c].Z;
+                                float y_sub = gridPoint[row][c].Y - gridPoint[row - 1][c].Y;
+                                float z_sub = gridPoint[row][c].Z - gridPoint[row - 1][c].Z;
                                 //点区别两个相邻点较远的情况
                                 float newLen = (float)Math.Sqrt(y_sub * y_sub + z_sub * z_sub);
                                 if (Math.Abs(z_sub / y_sub) > stepMaxDistance)
                                 {
                                     newLen = y_sub;
                                 }
-                                tmpy += newLen;
-                                if (tmpy >= y_dis)
+                                walkedLength += newLen;
+                                if (walkedLength >= y_dis)
                                 {
-                                    point.Y = (tmpy - y_dis) / newLen * (gridPoint[tmp][c].Y - gridPoint[tmp - 1][c].Y) + gridPoint[tmp - 1][c].Y;
+                                    point.Y = (walkedLength - y_dis) / newLen * (gridPoint[row][c].Y - gridPoint[row - 1][c].Y) + gridPoint[row - 1][c].Y;
                                     break;
                                 }
                             }
@@ -828,27 +828,27 @@ namespace FenneLin.Algorithm
                         else
                         {
                             //往下边走
-                            float tmpy = 0;
+                            float walkedLength = 0;
                             //如果采样点在y方向的右边
-                            for (int tmp = r2; tmp < rowNum; tmp++)
+                            for (int row = r2; row < rowNum; row++)
                             {
-                                if (tmp + 1 == rowNum - 1)
+                                if (row + 1 == rowNum - 1)
                                 {
-                                    point.Y -= tmpy - Math.Abs(gridPoint[rowNum - 1][c].Y - yCenter);
+                                    point.Y -= walkedLength - Math.Abs(gridPoint[rowNum - 1][c].Y - yCenter);
                                     break;
                                 }
-                                float y_sub = gridPoint[tmp + 1][c].Y - gridPoint[tmp][c].Y;
-                                float z_sub = gridPoint[tmp + 1][c].Z - gridPoint[tmp][c].Z;
+                                float y_sub = gridPoint[row + 1][c].Y - gridPoint[row][c].Y;
+                                float z_sub = gridPoint[row + 1][c].Z - gridPoint[row][c].Z;
                                 //点区别两个相邻点较远的情况
                                 float newLen = (float)Math.Sqrt(y_sub * y_sub + z_sub * z_sub);
                                 if (Math.Abs(z_sub / y_sub) > stepMaxDistance)
                                 {
                                     newLen = y_sub;
                                 }
-                                tmpy += newLen;
-                                if (tmpy >= y_dis)
+                                walkedLength += newLen;
+                                if (walkedLength >= y_dis)
                                 {
-                                    point.Y = (tmpy - y_dis) / newLen * (gridPoint[tmp][c].Y - gridPoint[tmp + 1][c].Y) + gridPoint[tmp + 1][c].Y;
+                                    point.Y = (walkedLength - y_dis) / newLen * (gridPoint[row][c].Y - gridPoint[row + 1][c].Y) + gridPoint[row + 1][c].Y;
                                     break;
                                 }
                             }
@@ -898,26 +898,26 @@ namespace FenneLin.Algorithm
                     if (c < c2)
                     {
                         //往右边走
-                        float tmpx = 0;
-                        for (int tmp = c2; tmp > 0; tmp--)
+                        float walkedLength = 0;
+                        for (int col = c2; col > 0; col--)
                         {
-                            if (tmp - 1 == 0)
+                            if (col - 1 == 0)
                             {
-                                point.X += tmpx - Math.Abs(gridPoint[r][0].X - xCenter);
+                                point.X += walkedLength - Math.Abs(gridPoint[r][0].X - xCenter);
                                 break;
                             }
-                            float x_sub = Math.Abs(gridPoint[r][tmp].X - gridPoint[r][tmp - 1].X);
-                            float z_sub = Math.Abs(gridPoint[r][tmp].Z - gridPoint[r][tmp - 1].Z);
+                            float x_sub = Math.Abs(gridPoint[r][col].X - gridPoint[r][col - 1].X);
+                            float z_sub = Math.Abs(gridPoint[r][col].Z - gridPoint[r][col - 1].Z);
                             //点区别两个相邻点较远的情况
                             float newLen = (float)Math.Sqrt(x_sub * x_sub + z_sub * z_sub);
                             if (z_sub / x_sub > pasteStep)
                             {
                                 newLen = x_sub;
                             }
-                            tmpx += newLen;
-                            if (tmpx >= x_dis)
+                            walkedLength += newLen;
+                            if (walkedLength >= x_dis)
                             {
-                                point.X = (newLen - (tmpx - x_dis)) / newLen * (gridPoint[r][tmp - 1].X - gridPoint[r][tmp].X) + gridPoint[r][tmp].X;
+                                point.X = (newLen - (walkedLength - x_dis)) / newLen * (gridPoint[r][col - 1].X - gridPoint[r][col].X) + gridPoint[r][col].X;
                                 break;
                             }
                         }
@@ -925,26 +925,26 @@ namespace FenneLin.Algorithm
                     else
                     {
                         //往左边走
-                        float tmpx = 0;
-                        for (int tmp = c2; tmp < colNum; tmp++)
+                        float walkedLength = 0;
+                        for (int col = c2; col < colNum; col++)
                         {
-                            if (tmp + 1 == colNum - 1)
+                            if (col + 1 == colNum - 1)
                             {
-                                point.X -= tmpx - Math.Abs(gridPoint[r][colNum - 1].X - xCenter);
+                                point.X -= walkedLength - Math.Abs(gridPoint[r][colNum - 1].X - xCenter);
                                 break;
                             }
-                            float x_sub = Math.Abs(gridPoint[r][tmp + 1].X - gridPoint[r][tmp].X);
-                            float z_sub = Math.Abs(gridPoint[r][tmp + 1].Z - gridPoint[r][tmp].Z);
+                            float x_sub = Math.Abs(gridPoint[r][col + 1].X - gridPoint[r][col].X);
+                            float z_sub = Math.Abs(gridPoint[r][col + 1].Z - gridPoint[r][col].Z);
                             //点区别两个相邻点较远的情况
                             float newLen = (float)Math.Sqrt(x_sub * x_sub + z_sub * z_sub);
                             if (z_sub / x_sub > pasteStep)
                             {
                                 newLen = x_sub;
                             }
-                            tmpx += newLen;
-                            if (tmpx >= x_dis)
+                            walkedLength += newLen;
+                            if (walkedLength >= x_dis)
                             {
-                                point.X = (tmpx - x_dis) / newLen * (gridPoint[r][tmp].X - gridPoint[r][tmp + 1].X) + gridPoint[r][tmp + 1].X;
+                                point.X = (walkedLength - x_dis) / newLen * (gridPoint[r][col].X - gridPoint[r][col + 1].X) + gridPoint[r][col + 1].X;
                                 break;
                             }
                         }
@@ -961,26 +961,26 @@ namespace FenneLin.Algorithm
                     if (r < r2)
                     {
                         //往上边走
-                        float tmpx = 0;
-                        for (int tmp = r2; tmp > 0; tmp--)
+                        float walkedLength = 0;
+                        for (int row = r2; row > 0; row--)
                         {
-                            if (tmp - 1 == 0)
+                            if (row - 1 == 0)
                             {
-                                point.Y += tmpx - Math.Abs(gridPoint[0][c].Y - yCenter);
+                                point.Y += walkedLength - Math.Abs(gridPoint[0][c].Y - yCenter);
                                 break;
                             }
-                            float y_sub = gridPoint[tmp][c].Y - gridPoint[tmp - 1][c].Y;
-                            float z_sub = gridPoint[tmp][c].Z - gridPoint[tmp - 1][c].Z;
+                            float y_sub = gridPoint[row][c].Y - gridPoint[row - 1][c].Y;
+                            float z_sub = gridPoint[row][c].Z - gridPoint[row - 1][c].Z;
                             //点区别两个相邻点较远的情况
                             float newLen = (float)Math.Sqrt(y_sub * y_sub + z_sub * z_sub);
                             if (z_sub / y_sub > pasteStep)
                             {
                                 newLen = y_sub;
                             }
-                            tmpx += newLen;
-                            if (tmpx >= y_dis)
+                            walkedLength += newLen;
+                            if (walkedLength >= y_dis)
                             {
-                                point.Y = (tmpx - y_dis) / newLen * (gridPoint[tmp][c].Y - gridPoint[tmp - 1][c].Y) + gridPoint[tmp - 1][c].Y;
+                                point.Y = (walkedLength - y_dis) / newLen * (gridPoint[row][c].Y - gridPoint[row - 1][c].Y) + gridPoint[row - 1][c].Y;
                                 break;
                             }
                         }
@@ -988,26 +988,26 @@ namespace FenneLin.Algorithm
                     else
                     {
                         //往下边走
-                        float tmpx = 0;
-                        for (int tmp = r2; tmp < rowNum; tmp++)
+                        float walkedLength = 0;
+                        for (int row = r2; row < rowNum; row++)
                         {
-                            if (tmp + 1 == rowNum - 1)
+                            if (row + 1 == rowNum - 1)
                             {
-                                point.Y -= tmpx - Math.Abs(gridPoint[rowNum - 1][c].Y - yCenter);
+                                point.Y -= walkedLength - Math.Abs(gridPoint[rowNum - 1][c].Y - yCenter);
                                 break;
                             }
-                            float y_sub = gridPoint[tmp + 1][c].Y - gridPoint[tmp][c].Y;
-                            float z_sub = gridPoint[tmp + 1][c].Z - gridPoint[tmp][c].Z;
+                            float y_sub = gridPoint[row + 1][c].Y - gridPoint[row][c].Y;
+                            float z_sub = gridPoint[row + 1][c].Z - gridPoint[row][c].Z;
                             //点区别两个相邻点较远的情况
                             float newLen = (float)Math.Sqrt(y_sub * y_sub + z_sub * z_sub);
                             if (z_sub / y_sub > pasteStep)
                             {
                                 newLen = y_sub;
                             }
-                            tmpx += newLen;
-                            if (tmpx >= y_dis)
+                            walkedLength += newLen;
+                            if (walkedLength >= y_dis)
                             {
-                                point.Y = (tmpx - y_dis) / newLen * (gridPoint[tmp][c].Y - gridPoint[tmp + 1][c].Y) + gridPoint[tmp + 1][c].Y;
+                                point.Y = (walkedLength - y_dis) / newLen * (gridPoint[row][c].Y - gridPoint[row + 1][c].Y) + gridPoint[row + 1][c].Y;
                                 break;
                             }
                         }
