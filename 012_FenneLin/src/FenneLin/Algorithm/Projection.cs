@@ -256,7 +256,7 @@ namespace FenneLin.Algorithm
 
                 foreach (List<List<System.Drawing.PointF>> layer in layerPoint2D)
                 {
-                    List<List<PointF3D>> tmp3D = new List<List<PointF3D>>();
+                    List<List<PointF3D>> layerPolylines3D = new List<List<PointF3D>>();
 
                     #region 构造分层数据结构
 
@@ -326,12 +326,12 @@ namespace FenneLin.Algorithm
                         #region 构造分层数据结构
                         shape.AddPolylines(shapePolyline);
 
-                        tmp3D.AddRange(shapePolyline);
+                        layerPolylines3D.AddRange(shapePolyline);
 
                         newLayer.AddShape(shape);
                         #endregion
                     }
-                    resLayerPoint3D.Add(tmp3D);
+                    resLayerPoint3D.Add(layerPolylines3D);
 
                     #region 构造分层数据结构
                     layerList.Add(newLayer);
@@ -365,7 +365,7 @@ namespace FenneLin.Algorithm
                 //循环每一个层切数据
                 foreach (List<System.Drawing.PointF> layer in listPoint2D)
                 {
-                    List<List<PointF3D>> tmp3D = new List<List<PointF3D>>();
+                    List<List<PointF3D>> layerPolylines3D = new List<List<PointF3D>>();
 
                     //循环每一个线
                     for (int i = 0; i < layer.Count; i++)
@@ -386,9 +386,9 @@ namespace FenneLin.Algorithm
                             twoToThreeData(ref pointList, gridPoint);
                         }
                         //将完成投影转换的polygyon添加到列表中
-                        tmp3D.Add(pointList);
+                        layerPolylines3D.Add(pointList);
                     }
-                    resLayerPoint3D.Add(tmp3D);
+                    resLayerPoint3D.Add(layerPolylines3D);
                 }
             }
             catch (Exception ex)
