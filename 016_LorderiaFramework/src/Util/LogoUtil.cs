@@ -39,51 +39,51 @@ namespace Lorderia.Framework.Util
             // centre to end is end minus centre. Example: current (0,0), centre (0,1), end (1,1)
             // gives start vector (0,-1) and end vector (1,0), which ArcDirection reports as
             // Counterclockwise.
-            LogoArcDirection direction = ArcDirection((float) -relativeCenterX, (float) -relativeCenterY, (float) (relativeEndX - relativeCenterX), (float) (relativeEndY - relativeCenterY));
+            LogoArcDirection direction = ArcDirection(-relativeCenterX, -relativeCenterY, (float) (relativeEndX - relativeCenterX), (float) (relativeEndY - relativeCenterY));
             if ((direction == LogoArcDirection.Clockwise) || (direction == LogoArcDirection.Counterclockwise))
             {
                 arc = (Lorderia.Framework.Shapes.LorderiaEllipticalArc) ShapeFactory.CreateShape(Lorderia.Framework.Shapes.LorderiaShapeType.EllipticalArc);
                 arc.CenterPoint.Copy((float) (currentX + relativeCenterX), (float) (currentY + relativeCenterY));
                 // The radius is the distance from the start point to the centre; the end point is
                 // never used for it. Example: centre offset (0,1) gives MajorLength 1.
-                arc.MajorLength = (float) Math.Sqrt((double) ((relativeCenterX * relativeCenterX) + (relativeCenterY * relativeCenterY)));
+                arc.MajorLength = (float) Math.Sqrt((relativeCenterX * relativeCenterX) + (relativeCenterY * relativeCenterY));
                 arc.AxisAngle = 0f;
                 arc.RatioMinorMajor = 1f;
-                float x;
+                float endAngle;
                 switch (direction)
                 {
                     case LogoArcDirection.Clockwise:
                         // Clockwise arcs get a sweep in (-2π, 0]. The two loops first lift the end
                         // angle above the start, then step it down until it is at or below the
                         // start.
-                        arc.StartAngle = (float) Math.Atan2((float) -relativeCenterY, (float) -relativeCenterX);
-                        x = (float) Math.Atan2((float) (relativeEndY - relativeCenterY), (float) (relativeEndX - relativeCenterX));
-                        while (x < arc.StartAngle)
+                        arc.StartAngle = (float) Math.Atan2(-relativeCenterY, -relativeCenterX);
+                        endAngle = (float) Math.Atan2((float) (relativeEndY - relativeCenterY), (float) (relativeEndX - relativeCenterX));
+                        while (endAngle < arc.StartAngle)
                         {
-                            x += 6.2831855f;
+                            endAngle += 6.2831855f;
                         }
-                        while (x > arc.StartAngle)
+                        while (endAngle > arc.StartAngle)
                         {
-                            x -= 6.2831855f;
+                            endAngle -= 6.2831855f;
                         }
-                        arc.SweepAngle = x - arc.StartAngle;
+                        arc.SweepAngle = endAngle - arc.StartAngle;
                         break;
 
                     case LogoArcDirection.Counterclockwise:
                         // Counterclockwise arcs get a sweep in [0, 2π). Example: start atan2(-1,0)
                         // = -π/2, end atan2(0,1) = 0. The first loop gives -2π, the second brings
                         // it back to 0, so the sweep is π/2.
-                        arc.StartAngle = (float) Math.Atan2((float) -relativeCenterY, (float) -relativeCenterX);
-                        x = (float) Math.Atan2((float) (relativeEndY - relativeCenterY), (float) (relativeEndX - relativeCenterX));
-                        while (x > arc.StartAngle)
+                        arc.StartAngle = (float) Math.Atan2(-relativeCenterY, -relativeCenterX);
+                        endAngle = (float) Math.Atan2((float) (relativeEndY - relativeCenterY), (float) (relativeEndX - relativeCenterX));
+                        while (endAngle > arc.StartAngle)
                         {
-                            x -= 6.2831855f;
+                            endAngle -= 6.2831855f;
                         }
-                        while (x < arc.StartAngle)
+                        while (endAngle < arc.StartAngle)
                         {
-                            x += 6.2831855f;
+                            endAngle += 6.2831855f;
                         }
-                        arc.SweepAngle = x - arc.StartAngle;
+                        arc.SweepAngle = endAngle - arc.StartAngle;
                         break;
                 }
             }
@@ -98,60 +98,60 @@ namespace Lorderia.Framework.Util
         /// </summary>
         public static LogoArcDirection ArcDirection(double startX, double startY, double endX, double endY)
         {
-            LogoArcDirection error = LogoArcDirection.Error;
+            LogoArcDirection direction = LogoArcDirection.Error;
             // Both vectors are on the left side (x <= 0, with at least one x strictly negative). A
             // falling y means counterclockwise here.
             if (((startX <= 0.0) && (endX < 0.0)) || ((startX < 0.0) && (endX <= 0.0)))
             {
                 if (startY > endY)
                 {
-                    error = LogoArcDirection.Counterclockwise;
+                    direction = LogoArcDirection.Counterclockwise;
                 }
                 else if (startY < endY)
                 {
-                    error = LogoArcDirection.Clockwise;
+                    direction = LogoArcDirection.Clockwise;
                 }
                 else if (startX < endX)
                 {
                     if (startY > 0.0)
                     {
-                        error = LogoArcDirection.Clockwise;
+                        direction = LogoArcDirection.Clockwise;
                     }
                     else if (startY < 0.0)
                     {
-                        error = LogoArcDirection.Counterclockwise;
+                        direction = LogoArcDirection.Counterclockwise;
                     }
                     else
                     {
-                        error = LogoArcDirection.Error;
+                        direction = LogoArcDirection.Error;
                     }
                 }
                 else if (startX > endX)
                 {
                     if (startY > 0.0)
                     {
-                        error = LogoArcDirection.Counterclockwise;
+                        direction = LogoArcDirection.Counterclockwise;
                     }
                     else if (startY < 0.0)
                     {
-                        error = LogoArcDirection.Clockwise;
+                        direction = LogoArcDirection.Clockwise;
                     }
                     else
                     {
-                        error = LogoArcDirection.Error;
+                        direction = LogoArcDirection.Error;
                     }
                 }
                 else if (startX == endX)
                 {
                     // Identical start and end vectors are reported as Circle rather than as an arc
                     // direction.
-                    error = LogoArcDirection.Circle;
+                    direction = LogoArcDirection.Circle;
                 }
                 else
                 {
-                    error = LogoArcDirection.Error;
+                    direction = LogoArcDirection.Error;
                 }
-                return error;
+                return direction;
             }
             // Both vectors are on the right side. Here a falling y means clockwise, the mirror of
             // the left-side block.
@@ -159,51 +159,51 @@ namespace Lorderia.Framework.Util
             {
                 if (startY > endY)
                 {
-                    error = LogoArcDirection.Clockwise;
+                    direction = LogoArcDirection.Clockwise;
                 }
                 else if (startY < endY)
                 {
-                    error = LogoArcDirection.Counterclockwise;
+                    direction = LogoArcDirection.Counterclockwise;
                 }
                 else if (startX < endX)
                 {
                     if (startY > 0.0)
                     {
-                        error = LogoArcDirection.Clockwise;
+                        direction = LogoArcDirection.Clockwise;
                     }
                     else if (startY < 0.0)
                     {
-                        error = LogoArcDirection.Counterclockwise;
+                        direction = LogoArcDirection.Counterclockwise;
                     }
                     else
                     {
-                        error = LogoArcDirection.Error;
+                        direction = LogoArcDirection.Error;
                     }
                 }
                 else if (startX > endX)
                 {
                     if (startY > 0.0)
                     {
-                        error = LogoArcDirection.Counterclockwise;
+                        direction = LogoArcDirection.Counterclockwise;
                     }
                     else if (startY < 0.0)
                     {
-                        error = LogoArcDirection.Clockwise;
+                        direction = LogoArcDirection.Clockwise;
                     }
                     else
                     {
-                        error = LogoArcDirection.Error;
+                        direction = LogoArcDirection.Error;
                     }
                 }
                 else if (startX == endX)
                 {
-                    error = LogoArcDirection.Circle;
+                    direction = LogoArcDirection.Circle;
                 }
                 else
                 {
-                    error = LogoArcDirection.Error;
+                    direction = LogoArcDirection.Error;
                 }
-                return error;
+                return direction;
             }
             // Only reached when the vectors straddle the y axis. In the upper half-plane, a
             // shrinking x means counterclockwise.
@@ -211,144 +211,144 @@ namespace Lorderia.Framework.Util
             {
                 if (startX > endX)
                 {
-                    error = LogoArcDirection.Counterclockwise;
+                    direction = LogoArcDirection.Counterclockwise;
                 }
                 else if (startX < endX)
                 {
-                    error = LogoArcDirection.Clockwise;
+                    direction = LogoArcDirection.Clockwise;
                 }
                 else if (startY < endY)
                 {
                     if (startX > 0.0)
                     {
-                        error = LogoArcDirection.Counterclockwise;
+                        direction = LogoArcDirection.Counterclockwise;
                     }
                     else if (startX < 0.0)
                     {
-                        error = LogoArcDirection.Clockwise;
+                        direction = LogoArcDirection.Clockwise;
                     }
                     else
                     {
-                        error = LogoArcDirection.Error;
+                        direction = LogoArcDirection.Error;
                     }
                 }
                 else if (startY > endY)
                 {
                     if (startX > 0.0)
                     {
-                        error = LogoArcDirection.Clockwise;
+                        direction = LogoArcDirection.Clockwise;
                     }
                     else if (startX < 0.0)
                     {
-                        error = LogoArcDirection.Counterclockwise;
+                        direction = LogoArcDirection.Counterclockwise;
                     }
                     else
                     {
-                        error = LogoArcDirection.Error;
+                        direction = LogoArcDirection.Error;
                     }
                 }
                 else if (startY == endY)
                 {
-                    error = LogoArcDirection.Circle;
+                    direction = LogoArcDirection.Circle;
                 }
                 else
                 {
-                    error = LogoArcDirection.Error;
+                    direction = LogoArcDirection.Error;
                 }
-                return error;
+                return direction;
             }
             // The lower half-plane mirrors the upper one: a shrinking x means clockwise.
             if (((startY <= 0.0) && (endY < 0.0)) || ((startY < 0.0) && (endY <= 0.0)))
             {
                 if (startX > endX)
                 {
-                    error = LogoArcDirection.Clockwise;
+                    direction = LogoArcDirection.Clockwise;
                 }
                 else if (startX < endX)
                 {
-                    error = LogoArcDirection.Counterclockwise;
+                    direction = LogoArcDirection.Counterclockwise;
                 }
                 else if (startY < endY)
                 {
                     if (startX > 0.0)
                     {
-                        error = LogoArcDirection.Counterclockwise;
+                        direction = LogoArcDirection.Counterclockwise;
                     }
                     else if (startX < 0.0)
                     {
-                        error = LogoArcDirection.Clockwise;
+                        direction = LogoArcDirection.Clockwise;
                     }
                     else
                     {
-                        error = LogoArcDirection.Error;
+                        direction = LogoArcDirection.Error;
                     }
                 }
                 else if (startY > endY)
                 {
                     if (startX > 0.0)
                     {
-                        error = LogoArcDirection.Clockwise;
+                        direction = LogoArcDirection.Clockwise;
                     }
                     else if (startX < 0.0)
                     {
-                        error = LogoArcDirection.Counterclockwise;
+                        direction = LogoArcDirection.Counterclockwise;
                     }
                     else
                     {
-                        error = LogoArcDirection.Error;
+                        direction = LogoArcDirection.Error;
                     }
                 }
                 else if (startY == endY)
                 {
-                    error = LogoArcDirection.Circle;
+                    direction = LogoArcDirection.Circle;
                 }
                 else
                 {
-                    error = LogoArcDirection.Error;
+                    direction = LogoArcDirection.Error;
                 }
-                return error;
+                return direction;
             }
             // The vectors lie in opposite quadrants. Signs are taken per coordinate, with zero
             // counted as its own sign.
-            int num = 0;
+            int startXSign = 0;
             if (startX < 0.0)
             {
-                num = -1;
+                startXSign = -1;
             }
             else if (startX > 0.0)
             {
-                num = 1;
+                startXSign = 1;
             }
-            int num2 = 0;
+            int endXSign = 0;
             if (endX < 0.0)
             {
-                num2 = -1;
+                endXSign = -1;
             }
             else if (endX > 0.0)
             {
-                num2 = 1;
+                endXSign = 1;
             }
-            int num3 = 0;
+            int startYSign = 0;
             if (startY < 0.0)
             {
-                num3 = -1;
+                startYSign = -1;
             }
             else if (startY > 0.0)
             {
-                num3 = 1;
+                startYSign = 1;
             }
-            int num4 = 0;
+            int endYSign = 0;
             if (endY < 0.0)
             {
-                num4 = -1;
+                endYSign = -1;
             }
             else if (endY > 0.0)
             {
-                num4 = 1;
+                endYSign = 1;
             }
             // Only a pair differing in both x sign and y sign is decided here. Any other leftover
             // pair falls through and returns Error.
-            if ((num != num2) && (num3 != num4))
+            if ((startXSign != endXSign) && (startYSign != endYSign))
             {
                 // The sign of the summed x (or y) tells which side of the centre the shorter way
                 // round passes, and that fixes the direction.
@@ -401,7 +401,7 @@ namespace Lorderia.Framework.Util
                     return LogoArcDirection.Error;
                 }
             }
-            return error;
+            return direction;
         }
 
         /// <summary>
