@@ -429,12 +429,12 @@ namespace Lorderia.Framework.Util
             {
                 switch (((int) cbnData[n]))
                 {
-                    case 40:
+                    case LogoMove:
                         x += cbnData[n + 1];
                         y += cbnData[n + 2];
                         break;
 
-                    case 0x29:
+                    case LogoDraw:
                         // Both ends of a draw are added, so a draw that follows a move still
                         // contributes its start point.
                         SortLLURPoint(x, y, llPoint, urPoint);
@@ -444,7 +444,7 @@ namespace Lorderia.Framework.Util
                         bPos = true;
                         break;
 
-                    case 0x2a:
+                    case LogoArc:
                     {
                         // A null arc adds nothing to the box, but the pen still moves to the arc's
                         // end point below.
@@ -504,12 +504,12 @@ namespace Lorderia.Framework.Util
             {
                 switch (cbnData[n])
                 {
-                    case 40:
+                    case LogoMove:
                         x += cbnData[n + 1];
                         y += cbnData[n + 2];
                         break;
 
-                    case 0x29:
+                    case LogoDraw:
                         SortLLURPoint(x, y, llPoint, urPoint);
                         x += cbnData[n + 1];
                         y += cbnData[n + 2];
@@ -517,7 +517,7 @@ namespace Lorderia.Framework.Util
                         bPos = true;
                         break;
 
-                    case 0x2a:
+                    case LogoArc:
                     {
                         Lorderia.Framework.Shapes.LorderiaEllipticalArc arc = ArcFromCbn(x, y, cbnData[n + 1], cbnData[n + 2], cbnData[n + 3], cbnData[n + 4]);
                         if (arc != null)
@@ -558,82 +558,82 @@ namespace Lorderia.Framework.Util
         /// </summary>
         public static void ConvertCbnToPoints(float[] cbnData, List<PointF> listPointF)
         {
-            double num = 0.0;
-            double num2 = 0.0;
+            double penX = 0.0;
+            double penY = 0.0;
             listPointF.Clear();
-            PointF item = new PointF(0f, 0f);
-            int num3 = cbnData.Length;
-            int num4 = 3;
-            float[] numArray = new float[5];
+            PointF point = new PointF(0f, 0f);
+            int dataLength = cbnData.Length;
+            int recordLength = 3;
+            float[] record = new float[5];
             int index = 0;
             // Stops one value short of the end. A negative record code ends the conversion early
             // and keeps the points added so far.
-            while (index < (num3 - 1))
+            while (index < (dataLength - 1))
             {
-                numArray[0] = cbnData[index];
-                if (numArray[0] < 0f)
+                record[0] = cbnData[index];
+                if (record[0] < 0f)
                 {
                     return;
                 }
-                numArray[1] = cbnData[index + 1];
-                numArray[2] = cbnData[index + 2];
-                switch (((int) numArray[0]))
+                record[1] = cbnData[index + 1];
+                record[2] = cbnData[index + 2];
+                switch (((int) record[0]))
                 {
-                    case 40:
-                    case 0x1d2:
-                        num += numArray[1];
-                        num2 += numArray[2];
-                        num4 = 3;
+                    case LogoMove:
+                    case LogoPoint:
+                        penX += record[1];
+                        penY += record[2];
+                        recordLength = 3;
                         break;
 
-                    case 0x29:
-                        item.X = (float) num;
-                        item.Y = (float) num2;
-                        listPointF.Add(item);
-                        item.X = ((float) num) + numArray[1];
-                        item.Y = ((float) num2) + numArray[2];
-                        listPointF.Add(item);
-                        num += numArray[1];
-                        num2 += numArray[2];
-                        num4 = 3;
+                    case LogoDraw:
+                        point.X = (float) penX;
+                        point.Y = (float) penY;
+                        listPointF.Add(point);
+                        point.X = ((float) penX) + record[1];
+                        point.Y = ((float) penY) + record[2];
+                        listPointF.Add(point);
+                        penX += record[1];
+                        penY += record[2];
+                        recordLength = 3;
                         break;
 
-                    case 0x2a:
+                    case LogoArc:
                     {
-                        numArray[3] = cbnData[index + 3];
-                        numArray[4] = cbnData[index + 4];
-                        Lorderia.Framework.Shapes.LorderiaEllipticalArc arc = ArcFromCbn((float) num, (float) num2, cbnData[index + 1], cbnData[index + 2], cbnData[index + 3], cbnData[index + 4]);
-                        num += cbnData[index + 1];
-                        num2 += cbnData[index + 2];
+                        record[3] = cbnData[index + 3];
+                        record[4] = cbnData[index + 4];
+                        Lorderia.Framework.Shapes.LorderiaEllipticalArc arc = ArcFromCbn((float) penX, (float) penY, cbnData[index + 1], cbnData[index + 2], cbnData[index + 3], cbnData[index + 4]);
+                        penX += cbnData[index + 1];
+                        penY += cbnData[index + 2];
                         if (arc != null)
                         {
                             // Segment count grows with the swept angle: (ceil(|sweep|/π * 12) + 1)
                             // * 6. Example: a sweep of π/2 gives (6 + 1) * 6 = 42 segments (84
                             // points), and a full turn gives 150.
-                            int num5 = (((int) Math.Ceiling((double) (Math.Abs((double) (arc.SweepAngle / Math.PI)) * 12.0))) + 1) * 6;
-                            for (int i = 0; i < num5; i++)
+                            int segmentCount = (((int) Math.Ceiling(Math.Abs(arc.SweepAngle / Math.PI) * 12.0)) + 1) * 6;
+                            for (int i = 0; i < segmentCount; i++)
                             {
                                 // Each segment stores both of its end points, so adjacent segments
                                 // repeat their shared point, in the same way the draw records do.
-                                float num7 = arc.CenterPoint.X + (arc.MajorLength * ((float) Math.Cos((double) (arc.StartAngle + ((arc.SweepAngle * i) / num5)))));
-                                float num8 = arc.CenterPoint.Y + ((arc.MajorLength * arc.RatioMinorMajor) * ((float) Math.Sin((double) (arc.StartAngle + ((arc.SweepAngle * i) / num5)))));
-                                item.X = num7;
-                                item.Y = num8;
-                                listPointF.Add(item);
-                                num7 = arc.CenterPoint.X + (arc.MajorLength * ((float) Math.Cos((double) (arc.StartAngle + ((arc.SweepAngle * (i + 1)) / num5)))));
-                                num8 = arc.CenterPoint.Y + ((arc.MajorLength * arc.RatioMinorMajor) * ((float) Math.Sin((double) (arc.StartAngle + ((arc.SweepAngle * (i + 1)) / num5)))));
-                                item.X = num7;
-                                item.Y = num8;
-                                listPointF.Add(item);
+                                float arcX = arc.CenterPoint.X + (arc.MajorLength * ((float) Math.Cos(arc.StartAngle + ((arc.SweepAngle * i) / segmentCount))));
+                                float arcY = arc.CenterPoint.Y + ((arc.MajorLength * arc.RatioMinorMajor) * ((float) Math.Sin(arc.StartAngle + ((arc.SweepAngle * i) / segmentCount))));
+                                point.X = arcX;
+                                point.Y = arcY;
+                                listPointF.Add(point);
+                                arcX = arc.CenterPoint.X + (arc.MajorLength * ((float) Math.Cos(arc.StartAngle + ((arc.SweepAngle * (i + 1)) / segmentCount))));
+                                arcY = arc.CenterPoint.Y + ((arc.MajorLength * arc.RatioMinorMajor) * ((float) Math.Sin(arc.StartAngle + ((arc.SweepAngle * (i + 1)) / segmentCount))));
+                                point.X = arcX;
+                                point.Y = arcY;
+                                listPointF.Add(point);
                             }
                         }
                         // Arc records are five values long, so the stride grows to 5 for this
                         // record only.
-                        num4 = 5;
+                        recordLength = 5;
                         break;
                     }
                 }
-                index += num4;
+                index += recordLength;
             }
         }
 
