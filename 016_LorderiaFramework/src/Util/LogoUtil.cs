@@ -645,74 +645,74 @@ namespace Lorderia.Framework.Util
         public static void ConvertCbnToPoints(float[] cbnData, Matrix matrix, out PointF[] dotsArray, out int nPointNum)
         {
             nPointNum = 0;
-            float f = 0f;
-            float num2 = 0f;
+            float penX = 0f;
+            float penY = 0f;
             // Elements holds m11, m12, m21, m22, dx, dy in that order, so a point maps to x' =
             // x*m11 + y*m21 + dx and y' = x*m12 + y*m22 + dy.
-            float num3 = matrix.Elements[0];
-            float num4 = matrix.Elements[1];
-            float num5 = matrix.Elements[2];
-            float num6 = matrix.Elements[3];
-            float num7 = matrix.Elements[4];
-            float num8 = matrix.Elements[5];
-            List<PointF> list = new List<PointF>();
-            List<PointF> list2 = new List<PointF>();
+            float m11 = matrix.Elements[0];
+            float m12 = matrix.Elements[1];
+            float m21 = matrix.Elements[2];
+            float m22 = matrix.Elements[3];
+            float dx = matrix.Elements[4];
+            float dy = matrix.Elements[5];
+            List<PointF> pointList = new List<PointF>();
+            List<PointF> dotList = new List<PointF>();
             for (int i = 0; i < cbnData.Length; i += 3)
             {
                 // Codes are compared as exact floats: 41 draw, 40 move, 466 point, 42 arc. Any
                 // other value is skipped as a three-value record.
-                if (cbnData[i] == 41f)
+                if (cbnData[i] == LogoDraw)
                 {
-                    float x = ((f * num3) + (num2 * num5)) + num7;
-                    float y = ((f * num4) + (num2 * num6)) + num8;
-                    list.Add(new PointF(x, y));
+                    float x = ((penX * m11) + (penY * m21)) + dx;
+                    float y = ((penX * m12) + (penY * m22)) + dy;
+                    pointList.Add(new PointF(x, y));
                     nPointNum++;
-                    f += cbnData[i + 1];
-                    num2 += cbnData[i + 2];
-                    x = ((f * num3) + (num2 * num5)) + num7;
-                    y = ((f * num4) + (num2 * num6)) + num8;
-                    list.Add(new PointF(x, y));
-                    nPointNum++;
-                }
-                else if (cbnData[i] == 40f)
-                {
-                    f += cbnData[i + 1];
-                    num2 += cbnData[i + 2];
-                    list.Add(new PointF(float.NegativeInfinity, float.NegativeInfinity));
+                    penX += cbnData[i + 1];
+                    penY += cbnData[i + 2];
+                    x = ((penX * m11) + (penY * m21)) + dx;
+                    y = ((penX * m12) + (penY * m22)) + dy;
+                    pointList.Add(new PointF(x, y));
                     nPointNum++;
                 }
-                else if (cbnData[i] == 466f)
+                else if (cbnData[i] == LogoMove)
                 {
-                    f += cbnData[i + 1];
-                    num2 += cbnData[i + 2];
-                    float num11 = ((f * num3) + (num2 * num5)) + num7;
-                    float num12 = ((f * num4) + (num2 * num6)) + num8;
-                    list2.Add(new PointF(num11, num12));
+                    penX += cbnData[i + 1];
+                    penY += cbnData[i + 2];
+                    pointList.Add(new PointF(float.NegativeInfinity, float.NegativeInfinity));
+                    nPointNum++;
                 }
-                else if (cbnData[i] == 42f)
+                else if (cbnData[i] == LogoPoint)
                 {
-                    Lorderia.Framework.Shapes.LorderiaEllipticalArc arc = ArcFromCbn(f, num2, cbnData[i + 1], cbnData[i + 2], cbnData[i + 3], cbnData[i + 4]);
-                    f += cbnData[i + 1];
-                    num2 += cbnData[i + 2];
+                    penX += cbnData[i + 1];
+                    penY += cbnData[i + 2];
+                    float dotX = ((penX * m11) + (penY * m21)) + dx;
+                    float dotY = ((penX * m12) + (penY * m22)) + dy;
+                    dotList.Add(new PointF(dotX, dotY));
+                }
+                else if (cbnData[i] == LogoArc)
+                {
+                    Lorderia.Framework.Shapes.LorderiaEllipticalArc arc = ArcFromCbn(penX, penY, cbnData[i + 1], cbnData[i + 2], cbnData[i + 3], cbnData[i + 4]);
+                    penX += cbnData[i + 1];
+                    penY += cbnData[i + 2];
                     if (arc != null)
                     {
                         // Uses the same segment count as the untransformed version. Arc points are
                         // computed in logo space and only then transformed, so any shear or scale
                         // in the matrix applies to the arc as well.
-                        int num13 = (((int) Math.Ceiling((double) (Math.Abs((double) (arc.SweepAngle / Math.PI)) * 12.0))) + 1) * 6;
-                        for (int j = 0; j < num13; j++)
+                        int segmentCount = (((int) Math.Ceiling(Math.Abs(arc.SweepAngle / Math.PI) * 12.0)) + 1) * 6;
+                        for (int j = 0; j < segmentCount; j++)
                         {
-                            float num14 = arc.CenterPoint.X + (arc.MajorLength * ((float) Math.Cos((double) (arc.StartAngle + ((arc.SweepAngle * j) / num13)))));
-                            float num15 = arc.CenterPoint.Y + ((arc.MajorLength * arc.RatioMinorMajor) * ((float) Math.Sin((double) (arc.StartAngle + ((arc.SweepAngle * j) / num13)))));
-                            float num16 = ((num14 * num3) + (num15 * num5)) + num7;
-                            float num17 = ((num14 * num4) + (num15 * num6)) + num8;
-                            list.Add(new PointF(num16, num17));
+                            float arcX = arc.CenterPoint.X + (arc.MajorLength * ((float) Math.Cos(arc.StartAngle + ((arc.SweepAngle * j) / segmentCount))));
+                            float arcY = arc.CenterPoint.Y + ((arc.MajorLength * arc.RatioMinorMajor) * ((float) Math.Sin(arc.StartAngle + ((arc.SweepAngle * j) / segmentCount))));
+                            float x = ((arcX * m11) + (arcY * m21)) + dx;
+                            float y = ((arcX * m12) + (arcY * m22)) + dy;
+                            pointList.Add(new PointF(x, y));
                             nPointNum++;
-                            num14 = arc.CenterPoint.X + (arc.MajorLength * ((float) Math.Cos((double) (arc.StartAngle + ((arc.SweepAngle * (j + 1)) / num13)))));
-                            num15 = arc.CenterPoint.Y + ((arc.MajorLength * arc.RatioMinorMajor) * ((float) Math.Sin((double) (arc.StartAngle + ((arc.SweepAngle * (j + 1)) / num13)))));
-                            num16 = ((num14 * num3) + (num15 * num5)) + num7;
-                            num17 = ((num14 * num4) + (num15 * num6)) + num8;
-                            list.Add(new PointF(num16, num17));
+                            arcX = arc.CenterPoint.X + (arc.MajorLength * ((float) Math.Cos(arc.StartAngle + ((arc.SweepAngle * (j + 1)) / segmentCount))));
+                            arcY = arc.CenterPoint.Y + ((arc.MajorLength * arc.RatioMinorMajor) * ((float) Math.Sin(arc.StartAngle + ((arc.SweepAngle * (j + 1)) / segmentCount))));
+                            x = ((arcX * m11) + (arcY * m21)) + dx;
+                            y = ((arcX * m12) + (arcY * m22)) + dy;
+                            pointList.Add(new PointF(x, y));
                             nPointNum++;
                         }
                     }
@@ -721,7 +721,7 @@ namespace Lorderia.Framework.Util
                     i += 2;
                 }
             }
-            dotsArray = list.ToArray();
+            dotsArray = pointList.ToArray();
         }
 
         /// <summary>
@@ -732,74 +732,74 @@ namespace Lorderia.Framework.Util
         {
             nArcPointNum = 0;
             nLinePointNum = 0;
-            float f = 0f;
-            float num2 = 0f;
-            float num3 = matrix.Elements[0];
-            float num4 = matrix.Elements[1];
-            float num5 = matrix.Elements[2];
-            float num6 = matrix.Elements[3];
-            float num7 = matrix.Elements[4];
-            float num8 = matrix.Elements[5];
-            List<PointF> list = new List<PointF>();
-            List<PointF> list2 = new List<PointF>();
-            List<PointF> list3 = new List<PointF>();
+            float penX = 0f;
+            float penY = 0f;
+            float m11 = matrix.Elements[0];
+            float m12 = matrix.Elements[1];
+            float m21 = matrix.Elements[2];
+            float m22 = matrix.Elements[3];
+            float dx = matrix.Elements[4];
+            float dy = matrix.Elements[5];
+            List<PointF> lineList = new List<PointF>();
+            List<PointF> arcList = new List<PointF>();
+            List<PointF> dotList = new List<PointF>();
             for (int i = 0; i < cbnData.Length; i += 3)
             {
-                if (cbnData[i] == 41f)
+                if (cbnData[i] == LogoDraw)
                 {
-                    float x = ((f * num3) + (num2 * num5)) + num7;
-                    float y = ((f * num4) + (num2 * num6)) + num8;
-                    list.Add(new PointF(x, y));
+                    float x = ((penX * m11) + (penY * m21)) + dx;
+                    float y = ((penX * m12) + (penY * m22)) + dy;
+                    lineList.Add(new PointF(x, y));
                     nLinePointNum++;
-                    f += cbnData[i + 1];
-                    num2 += cbnData[i + 2];
-                    x = ((f * num3) + (num2 * num5)) + num7;
-                    y = ((f * num4) + (num2 * num6)) + num8;
-                    list.Add(new PointF(x, y));
+                    penX += cbnData[i + 1];
+                    penY += cbnData[i + 2];
+                    x = ((penX * m11) + (penY * m21)) + dx;
+                    y = ((penX * m12) + (penY * m22)) + dy;
+                    lineList.Add(new PointF(x, y));
                     nLinePointNum++;
                 }
-                else if (cbnData[i] == 40f)
+                else if (cbnData[i] == LogoMove)
                 {
-                    f += cbnData[i + 1];
-                    num2 += cbnData[i + 2];
+                    penX += cbnData[i + 1];
+                    penY += cbnData[i + 2];
                 }
-                else if (cbnData[i] == 466f)
+                else if (cbnData[i] == LogoPoint)
                 {
-                    f += cbnData[i + 1];
-                    num2 += cbnData[i + 2];
-                    float num11 = ((f * num3) + (num2 * num5)) + num7;
-                    float num12 = ((f * num4) + (num2 * num6)) + num8;
-                    list3.Add(new PointF(num11, num12));
+                    penX += cbnData[i + 1];
+                    penY += cbnData[i + 2];
+                    float dotX = ((penX * m11) + (penY * m21)) + dx;
+                    float dotY = ((penX * m12) + (penY * m22)) + dy;
+                    dotList.Add(new PointF(dotX, dotY));
                 }
-                else if (cbnData[i] == 42f)
+                else if (cbnData[i] == LogoArc)
                 {
-                    Lorderia.Framework.Shapes.LorderiaEllipticalArc arc = ArcFromCbn(f, num2, cbnData[i + 1], cbnData[i + 2], cbnData[i + 3], cbnData[i + 4]);
-                    f += cbnData[i + 1];
-                    num2 += cbnData[i + 2];
+                    Lorderia.Framework.Shapes.LorderiaEllipticalArc arc = ArcFromCbn(penX, penY, cbnData[i + 1], cbnData[i + 2], cbnData[i + 3], cbnData[i + 4]);
+                    penX += cbnData[i + 1];
+                    penY += cbnData[i + 2];
                     if (arc != null)
                     {
-                        int num13 = (((int) Math.Ceiling((double) (Math.Abs((double) (arc.SweepAngle / Math.PI)) * 12.0))) + 1) * 6;
-                        for (int j = 0; j < num13; j++)
+                        int segmentCount = (((int) Math.Ceiling(Math.Abs(arc.SweepAngle / Math.PI) * 12.0)) + 1) * 6;
+                        for (int j = 0; j < segmentCount; j++)
                         {
-                            float num14 = arc.CenterPoint.X + (arc.MajorLength * ((float) Math.Cos((double) (arc.StartAngle + ((arc.SweepAngle * j) / num13)))));
-                            float num15 = arc.CenterPoint.Y + ((arc.MajorLength * arc.RatioMinorMajor) * ((float) Math.Sin((double) (arc.StartAngle + ((arc.SweepAngle * j) / num13)))));
-                            float num16 = ((num14 * num3) + (num15 * num5)) + num7;
-                            float num17 = ((num14 * num4) + (num15 * num6)) + num8;
-                            list2.Add(new PointF(num16, num17));
+                            float arcX = arc.CenterPoint.X + (arc.MajorLength * ((float) Math.Cos(arc.StartAngle + ((arc.SweepAngle * j) / segmentCount))));
+                            float arcY = arc.CenterPoint.Y + ((arc.MajorLength * arc.RatioMinorMajor) * ((float) Math.Sin(arc.StartAngle + ((arc.SweepAngle * j) / segmentCount))));
+                            float x = ((arcX * m11) + (arcY * m21)) + dx;
+                            float y = ((arcX * m12) + (arcY * m22)) + dy;
+                            arcList.Add(new PointF(x, y));
                             nArcPointNum++;
-                            num14 = arc.CenterPoint.X + (arc.MajorLength * ((float) Math.Cos((double) (arc.StartAngle + ((arc.SweepAngle * (j + 1)) / num13)))));
-                            num15 = arc.CenterPoint.Y + ((arc.MajorLength * arc.RatioMinorMajor) * ((float) Math.Sin((double) (arc.StartAngle + ((arc.SweepAngle * (j + 1)) / num13)))));
-                            num16 = ((num14 * num3) + (num15 * num5)) + num7;
-                            num17 = ((num14 * num4) + (num15 * num6)) + num8;
-                            list2.Add(new PointF(num16, num17));
+                            arcX = arc.CenterPoint.X + (arc.MajorLength * ((float) Math.Cos(arc.StartAngle + ((arc.SweepAngle * (j + 1)) / segmentCount))));
+                            arcY = arc.CenterPoint.Y + ((arc.MajorLength * arc.RatioMinorMajor) * ((float) Math.Sin(arc.StartAngle + ((arc.SweepAngle * (j + 1)) / segmentCount))));
+                            x = ((arcX * m11) + (arcY * m21)) + dx;
+                            y = ((arcX * m12) + (arcY * m22)) + dy;
+                            arcList.Add(new PointF(x, y));
                             nArcPointNum++;
                         }
                     }
                     i += 2;
                 }
             }
-            Linedots = list.ToArray();
-            Arcdots = list2.ToArray();
+            Linedots = lineList.ToArray();
+            Arcdots = arcList.ToArray();
         }
 
         /// <summary>
