@@ -808,48 +808,48 @@ namespace Lorderia.Framework.Util
         /// </summary>
         public static PointF[] ConvertCbnToPoints(int[] cbnData, Matrix matrix, out PointF[] dots)
         {
-            float f = 0f;
-            float num2 = 0f;
-            float num3 = matrix.Elements[0];
-            float num4 = matrix.Elements[1];
-            float num5 = matrix.Elements[2];
-            float num6 = matrix.Elements[3];
-            float num7 = matrix.Elements[4];
-            float num8 = matrix.Elements[5];
-            List<PointF> list = new List<PointF>();
-            List<PointF> list2 = new List<PointF>();
+            float penX = 0f;
+            float penY = 0f;
+            float m11 = matrix.Elements[0];
+            float m12 = matrix.Elements[1];
+            float m21 = matrix.Elements[2];
+            float m22 = matrix.Elements[3];
+            float dx = matrix.Elements[4];
+            float dy = matrix.Elements[5];
+            List<PointF> pointList = new List<PointF>();
+            List<PointF> dotList = new List<PointF>();
             int index = 0;
             while (index < cbnData.Length)
             {
                 if (cbnData[index] == LogoDraw)
                 {
-                    float x = ((f * num3) + (num2 * num5)) + num7;
-                    float y = ((f * num4) + (num2 * num6)) + num8;
-                    list.Add(new PointF(x, y));
-                    f += cbnData[index + 1];
-                    num2 += cbnData[index + 2];
-                    x = ((f * num3) + (num2 * num5)) + num7;
-                    y = ((f * num4) + (num2 * num6)) + num8;
-                    list.Add(new PointF(x, y));
+                    float x = ((penX * m11) + (penY * m21)) + dx;
+                    float y = ((penX * m12) + (penY * m22)) + dy;
+                    pointList.Add(new PointF(x, y));
+                    penX += cbnData[index + 1];
+                    penY += cbnData[index + 2];
+                    x = ((penX * m11) + (penY * m21)) + dx;
+                    y = ((penX * m12) + (penY * m22)) + dy;
+                    pointList.Add(new PointF(x, y));
                 }
                 else if (cbnData[index] == LogoMove)
                 {
-                    f += cbnData[index + 1];
-                    num2 += cbnData[index + 2];
+                    penX += cbnData[index + 1];
+                    penY += cbnData[index + 2];
                 }
                 else if (cbnData[index] == LogoPoint)
                 {
-                    f += cbnData[index + 1];
-                    num2 += cbnData[index + 2];
-                    float num11 = ((f * num3) + (num2 * num5)) + num7;
-                    float num12 = ((f * num4) + (num2 * num6)) + num8;
-                    list2.Add(new PointF(num11, num12));
+                    penX += cbnData[index + 1];
+                    penY += cbnData[index + 2];
+                    float dotX = ((penX * m11) + (penY * m21)) + dx;
+                    float dotY = ((penX * m12) + (penY * m22)) + dy;
+                    dotList.Add(new PointF(dotX, dotY));
                 }
                 else if (cbnData[index] == LogoArc)
                 {
-                    Lorderia.Framework.Shapes.LorderiaEllipticalArc arc = ArcFromCbn(f, num2, cbnData[index + 1], cbnData[index + 2], cbnData[index + 3], cbnData[index + 4]);
-                    f += cbnData[index + 1];
-                    num2 += cbnData[index + 2];
+                    Lorderia.Framework.Shapes.LorderiaEllipticalArc arc = ArcFromCbn(penX, penY, cbnData[index + 1], cbnData[index + 2], cbnData[index + 3], cbnData[index + 4]);
+                    penX += cbnData[index + 1];
+                    penY += cbnData[index + 2];
                     if (arc != null)
                     {
                         // The arc is split into polylines with a chord limit of 1% of its radius.
@@ -857,7 +857,7 @@ namespace Lorderia.Framework.Util
                         float maxLen = arc.MajorLength * 0.01f;
                         maxLen = (maxLen == 0f) ? 0.001f : maxLen;
                         ShapeExplodeResult result = ShapeExploder.ExplodeShapes(arc, Lorderia.Framework.Algorithms.ExplodeOption.Polylines, false, maxLen);
-                        List<LorderiaPoint> list3 = new List<LorderiaPoint>();
+                        List<LorderiaPoint> arcVertices = new List<LorderiaPoint>();
                         for (int i = 0; i < result.ResultShapes.Count; i++)
                         {
                             if (result.ResultShapes[i].ShapeType == Lorderia.Framework.Shapes.LorderiaShapeType.Polyline)
@@ -865,19 +865,19 @@ namespace Lorderia.Framework.Util
                                 Lorderia.Framework.Shapes.LorderiaPolyline polyline = (Lorderia.Framework.Shapes.LorderiaPolyline) result.ResultShapes[i];
                                 // Vertices of all resulting polylines are joined into one chain
                                 // before being turned into segment pairs.
-                                list3.AddRange(polyline.Vertices);
+                                arcVertices.AddRange(polyline.Vertices);
                             }
                         }
                         // Each consecutive pair of vertices becomes one segment. A chain with
                         // fewer than two vertices adds nothing.
-                        for (int j = 1; j < list3.Count; j++)
+                        for (int j = 1; j < arcVertices.Count; j++)
                         {
-                            float num16 = ((list3[j - 1].X * num3) + (list3[j - 1].Y * num5)) + num7;
-                            float num17 = ((list3[j - 1].X * num4) + (list3[j - 1].Y * num6)) + num8;
-                            list.Add(new PointF(num16, num17));
-                            num16 = ((list3[j].X * num3) + (list3[j].Y * num5)) + num7;
-                            num17 = ((list3[j].X * num4) + (list3[j].Y * num6)) + num8;
-                            list.Add(new PointF(num16, num17));
+                            float x = ((arcVertices[j - 1].X * m11) + (arcVertices[j - 1].Y * m21)) + dx;
+                            float y = ((arcVertices[j - 1].X * m12) + (arcVertices[j - 1].Y * m22)) + dy;
+                            pointList.Add(new PointF(x, y));
+                            x = ((arcVertices[j].X * m11) + (arcVertices[j].Y * m21)) + dx;
+                            y = ((arcVertices[j].X * m12) + (arcVertices[j].Y * m22)) + dy;
+                            pointList.Add(new PointF(x, y));
                         }
                     }
                     // Arc records are five values long, so two extra are skipped before the common
@@ -886,9 +886,9 @@ namespace Lorderia.Framework.Util
                 }
                 index += 3;
             }
-            PointF[] tfArray = list.ToArray();
-            dots = list2.ToArray();
-            return tfArray;
+            PointF[] segmentPoints = pointList.ToArray();
+            dots = dotList.ToArray();
+            return segmentPoints;
         }
 
         /// <summary>
@@ -900,18 +900,18 @@ namespace Lorderia.Framework.Util
         {
             float x = 0f;
             float y = 0f;
-            float num3 = matrix.Elements[0];
-            float num4 = matrix.Elements[1];
-            float num5 = matrix.Elements[2];
-            float num6 = matrix.Elements[3];
-            float num7 = matrix.Elements[4];
-            float num8 = matrix.Elements[5];
+            float m11 = matrix.Elements[0];
+            float m12 = matrix.Elements[1];
+            float m21 = matrix.Elements[2];
+            float m22 = matrix.Elements[3];
+            float dx = matrix.Elements[4];
+            float dy = matrix.Elements[5];
             List<Lorderia.Framework.Shapes.LorderiaShape> resultShapes = new List<Lorderia.Framework.Shapes.LorderiaShape>();
             Lorderia.Framework.Shapes.LorderiaPolyline shape = null;
             for (int i = 0; i < cbnData.Length; i += 3)
             {
-                float num11;
-                float num12;
+                float transformedX;
+                float transformedY;
                 if (cbnData[i] == LogoDraw)
                 {
                     // A new polyline is started only after a move, arc or point (or at the very
@@ -920,15 +920,15 @@ namespace Lorderia.Framework.Util
                     {
                         shape = (Lorderia.Framework.Shapes.LorderiaPolyline) ShapeFactory.CreateShape(Lorderia.Framework.Shapes.LorderiaShapeType.Polyline);
                         resultShapes.Add(shape);
-                        num11 = ((x * num3) + (y * num5)) + num7;
-                        num12 = ((x * num4) + (y * num6)) + num8;
-                        shape.Vertices.Add(new LorderiaPoint(num11, num12));
+                        transformedX = ((x * m11) + (y * m21)) + dx;
+                        transformedY = ((x * m12) + (y * m22)) + dy;
+                        shape.Vertices.Add(new LorderiaPoint(transformedX, transformedY));
                     }
                     x += cbnData[i + 1];
                     y += cbnData[i + 2];
-                    num11 = ((x * num3) + (y * num5)) + num7;
-                    num12 = ((x * num4) + (y * num6)) + num8;
-                    shape.Vertices.Add(new LorderiaPoint(num11, num12));
+                    transformedX = ((x * m11) + (y * m21)) + dx;
+                    transformedY = ((x * m12) + (y * m22)) + dy;
+                    shape.Vertices.Add(new LorderiaPoint(transformedX, transformedY));
                 }
                 else if (cbnData[i] == LogoMove)
                 {
@@ -948,8 +948,7 @@ namespace Lorderia.Framework.Util
                     {
                         // The arc shape is transformed as a whole rather than flattened. The pen
                         // still advances when the arc is null.
-                        Lorderia.Framework.Shapes.LorderiaShape item = arc.Transform(num3, num5, num4, num6, num7, num8);
-                        resultShapes.Add(item);
+                        resultShapes.Add(arc.Transform(m11, m21, m12, m22, dx, dy));
                     }
                     i += 2;
                 }
@@ -959,10 +958,10 @@ namespace Lorderia.Framework.Util
                     x += cbnData[i + 1];
                     y += cbnData[i + 2];
                     Lorderia.Framework.Shapes.LorderiaDot dot = (Lorderia.Framework.Shapes.LorderiaDot) ShapeFactory.CreateShape(Lorderia.Framework.Shapes.LorderiaShapeType.Dot);
-                    num11 = ((x * num3) + (y * num5)) + num7;
-                    num12 = ((x * num4) + (y * num6)) + num8;
-                    dot.X = num11;
-                    dot.Y = num12;
+                    transformedX = ((x * m11) + (y * m21)) + dx;
+                    transformedY = ((x * m12) + (y * m22)) + dy;
+                    dot.X = transformedX;
+                    dot.Y = transformedY;
                     resultShapes.Add(dot);
                 }
             }
