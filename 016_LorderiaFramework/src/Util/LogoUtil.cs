@@ -1042,24 +1042,23 @@ namespace Lorderia.Framework.Util
         {
             Lorderia.Framework.Shapes.LorderiaEllipticalArc arc = (Lorderia.Framework.Shapes.LorderiaEllipticalArc) ShapeFactory.CreateShape(Lorderia.Framework.Shapes.LorderiaShapeType.EllipticalArc);
             arc.Manipulator = ShapeFactory.GetManipulator(Lorderia.Framework.Shapes.Manipulator.LorderiaManipulatorType.CircularArc);
-            float num = Convert.ToSingle(aCmds[1], CultureInfo.CurrentCulture);
-            float num2 = Convert.ToSingle(aCmds[2], CultureInfo.CurrentCulture);
-            float x = Convert.ToSingle(aCmds[3], CultureInfo.CurrentCulture);
-            float y = Convert.ToSingle(aCmds[4], CultureInfo.CurrentCulture);
-            LorderiaPoint point = new LorderiaPoint(startPos.X + x, startPos.Y + y);
-            arc.CenterPoint = point;
-            arc.MajorLength = (float) Math.Sqrt(Math.Pow((double) x, 2.0) + Math.Pow((double) y, 2.0));
+            float relativeEndX = Convert.ToSingle(aCmds[1], CultureInfo.CurrentCulture);
+            float relativeEndY = Convert.ToSingle(aCmds[2], CultureInfo.CurrentCulture);
+            float relativeCenterX = Convert.ToSingle(aCmds[3], CultureInfo.CurrentCulture);
+            float relativeCenterY = Convert.ToSingle(aCmds[4], CultureInfo.CurrentCulture);
+            arc.CenterPoint = new LorderiaPoint(startPos.X + relativeCenterX, startPos.Y + relativeCenterY);
+            arc.MajorLength = (float) Math.Sqrt(Math.Pow(relativeCenterX, 2.0) + Math.Pow(relativeCenterY, 2.0));
             double startAngle;
             double endAngle;
-            switch (ArcDirection((double) -x, (double) -y, (double) (num - x), (double) (num2 - y)))
+            switch (ArcDirection(-relativeCenterX, -relativeCenterY, relativeEndX - relativeCenterX, relativeEndY - relativeCenterY))
             {
                 case LogoArcDirection.Clockwise:
-                    startAngle = Math.Atan2((double) -y, (double) -x);
+                    startAngle = Math.Atan2(-relativeCenterY, -relativeCenterX);
                     while (startAngle < 0.0)
                     {
                         startAngle += 2.0 * Math.PI;
                     }
-                    endAngle = Math.Atan2((double) (num2 - y), (double) (num - x));
+                    endAngle = Math.Atan2(relativeEndY - relativeCenterY, relativeEndX - relativeCenterX);
                     // Clockwise arcs get a sweep in (-2π, 0]: raise the end above the start, then
                     // lower it to at or below the start.
                     while (startAngle > endAngle)
@@ -1075,12 +1074,12 @@ namespace Lorderia.Framework.Util
                     break;
 
                 case LogoArcDirection.Counterclockwise:
-                    startAngle = Math.Atan2((double) -y, (double) -x);
+                    startAngle = Math.Atan2(-relativeCenterY, -relativeCenterX);
                     while (startAngle < 0.0)
                     {
                         startAngle += 2.0 * Math.PI;
                     }
-                    endAngle = Math.Atan2((double) (num2 - y), (double) (num - x));
+                    endAngle = Math.Atan2(relativeEndY - relativeCenterY, relativeEndX - relativeCenterX);
                     // Counterclockwise arcs get a sweep in [0, 2π).
                     while (endAngle < startAngle)
                     {
@@ -1091,17 +1090,17 @@ namespace Lorderia.Framework.Util
                     break;
 
                 case LogoArcDirection.Circle:
-                    startPos.X += num;
-                    startPos.Y += num2;
+                    startPos.X += relativeEndX;
+                    startPos.Y += relativeEndY;
                     return null;
 
                 case LogoArcDirection.Error:
-                    startPos.X += num;
-                    startPos.Y += num2;
+                    startPos.X += relativeEndX;
+                    startPos.Y += relativeEndY;
                     return null;
             }
-            startPos.X += num;
-            startPos.Y += num2;
+            startPos.X += relativeEndX;
+            startPos.Y += relativeEndY;
             return arc;
         }
 
@@ -1113,18 +1112,18 @@ namespace Lorderia.Framework.Util
         /// </summary>
         private static void GetVectorImageCmds(string cmdStr, string[] aCmds)
         {
-            char[] chArray = new char[] { ',', ' ', '\t' };
-            int index = 0;
+            char[] separators = new char[] { ',', ' ', '\t' };
+            int cmdCount = 0;
             if ((cmdStr.Length > 0) && (cmdStr[0] != '!'))
             {
                 aCmds[0] = string.Empty;
-                string[] strArray = cmdStr.Split(chArray);
-                for (int i = 0; i < strArray.Length; i++)
+                string[] tokens = cmdStr.Split(separators);
+                for (int i = 0; i < tokens.Length; i++)
                 {
-                    if (!string.IsNullOrEmpty(strArray[i]))
+                    if (!string.IsNullOrEmpty(tokens[i]))
                     {
-                        aCmds[index] = strArray[i];
-                        index++;
+                        aCmds[cmdCount] = tokens[i];
+                        cmdCount++;
                     }
                 }
             }
@@ -1136,12 +1135,12 @@ namespace Lorderia.Framework.Util
 
         private static string ReadTrimmedLine(StreamReader reader)
         {
-            string str = reader.ReadLine();
-            if (str != null)
+            string line = reader.ReadLine();
+            if (line != null)
             {
-                str = str.Trim();
+                line = line.Trim();
             }
-            return str;
+            return line;
         }
 
         /// <summary>
