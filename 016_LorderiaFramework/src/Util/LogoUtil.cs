@@ -1153,104 +1153,103 @@ namespace Lorderia.Framework.Util
         {
             nLength = 0;
             bool bimage = true;
-            LorderiaPoint point = boundary.LowerLeftPoint;
-            LorderiaPoint point2 = boundary.UpperRightPoint;
+            LorderiaPoint lowerLeft = boundary.LowerLeftPoint;
+            LorderiaPoint upperRight = boundary.UpperRightPoint;
             // The box corners start at +/- infinity. If nothing is drawn, they stay that way when
             // the method returns.
-            point.X = float.PositiveInfinity;
-            point.Y = float.PositiveInfinity;
-            point2.X = float.NegativeInfinity;
-            point2.Y = float.NegativeInfinity;
-            Lorderia.Framework.Shapes.LorderiaRectangle boundary2 = new Lorderia.Framework.Shapes.LorderiaRectangle();
-            string str = string.Empty;
+            lowerLeft.X = float.PositiveInfinity;
+            lowerLeft.Y = float.PositiveInfinity;
+            upperRight.X = float.NegativeInfinity;
+            upperRight.Y = float.NegativeInfinity;
+            Lorderia.Framework.Shapes.LorderiaRectangle arcBoundary = new Lorderia.Framework.Shapes.LorderiaRectangle();
+            string line = string.Empty;
             string[] aCmds = new string[] { string.Empty, string.Empty, string.Empty, string.Empty, string.Empty };
             LorderiaPoint startPos = new LorderiaPoint();
-            List<float> list = new List<float>();
-            while ((str = ReadTrimmedLine(reader)) != null)
+            List<float> records = new List<float>();
+            while ((line = ReadTrimmedLine(reader)) != null)
             {
-                GetVectorImageCmds(str, aCmds);
-                bool flag2 = CheckCmds(aCmds);
+                GetVectorImageCmds(line, aCmds);
                 // A line failing CheckCmds stops reading at once. Records parsed before it are
                 // still returned, with a false result.
-                if (!flag2)
+                if (!CheckCmds(aCmds))
                 {
                     bimage = false;
                     break;
                 }
-                float num2;
-                float num3;
+                float relativeX;
+                float relativeY;
                 switch (aCmds[0].ToUpper(CultureInfo.CurrentCulture))
                 {
                     case "MOVE":
-                        list.Add(40f);
-                        num2 = Convert.ToSingle(aCmds[1], CultureInfo.CurrentCulture);
-                        num3 = Convert.ToSingle(aCmds[2], CultureInfo.CurrentCulture);
-                        list.Add(num2);
-                        list.Add(num3);
-                        startPos.X += num2;
-                        startPos.Y += num3;
+                        records.Add(LogoMove);
+                        relativeX = Convert.ToSingle(aCmds[1], CultureInfo.CurrentCulture);
+                        relativeY = Convert.ToSingle(aCmds[2], CultureInfo.CurrentCulture);
+                        records.Add(relativeX);
+                        records.Add(relativeY);
+                        startPos.X += relativeX;
+                        startPos.Y += relativeY;
                         nLength++;
                         break;
 
                     case "DRAW":
                         // The start point is added too, so a draw right after a move puts its
                         // origin into the box.
-                        SortLLURPoint(startPos, point, point2);
-                        list.Add(41f);
-                        num2 = Convert.ToSingle(aCmds[1], CultureInfo.CurrentCulture);
-                        num3 = Convert.ToSingle(aCmds[2], CultureInfo.CurrentCulture);
-                        list.Add(num2);
-                        list.Add(num3);
-                        startPos.X += num2;
-                        startPos.Y += num3;
-                        SortLLURPoint(startPos, point, point2);
+                        SortLLURPoint(startPos, lowerLeft, upperRight);
+                        records.Add(LogoDraw);
+                        relativeX = Convert.ToSingle(aCmds[1], CultureInfo.CurrentCulture);
+                        relativeY = Convert.ToSingle(aCmds[2], CultureInfo.CurrentCulture);
+                        records.Add(relativeX);
+                        records.Add(relativeY);
+                        startPos.X += relativeX;
+                        startPos.Y += relativeY;
+                        SortLLURPoint(startPos, lowerLeft, upperRight);
                         nLength++;
                         break;
 
                     case "ARC":
                     {
-                        list.Add(42f);
-                        num2 = Convert.ToSingle(aCmds[1], CultureInfo.CurrentCulture);
-                        num3 = Convert.ToSingle(aCmds[2], CultureInfo.CurrentCulture);
-                        float num4 = Convert.ToSingle(aCmds[3], CultureInfo.CurrentCulture);
-                        float num5 = Convert.ToSingle(aCmds[4], CultureInfo.CurrentCulture);
-                        list.Add(num2);
-                        list.Add(num3);
-                        list.Add(num4);
-                        list.Add(num5);
+                        records.Add(LogoArc);
+                        relativeX = Convert.ToSingle(aCmds[1], CultureInfo.CurrentCulture);
+                        relativeY = Convert.ToSingle(aCmds[2], CultureInfo.CurrentCulture);
+                        float relativeCenterX = Convert.ToSingle(aCmds[3], CultureInfo.CurrentCulture);
+                        float relativeCenterY = Convert.ToSingle(aCmds[4], CultureInfo.CurrentCulture);
+                        records.Add(relativeX);
+                        records.Add(relativeY);
+                        records.Add(relativeCenterX);
+                        records.Add(relativeCenterY);
                         // The arc used for the box does not use the two values just parsed. It
                         // re-reads aCmds and also advances startPos itself, which is why this case
                         // does not add to startPos.
                         Lorderia.Framework.Shapes.LorderiaShape shape = GetEllipticalArc(aCmds, startPos);
                         if (shape != null)
                         {
-                            shape.Boundary(boundary2);
-                            SortLLURPoint(boundary2.LowerLeftPoint, point, point2);
-                            SortLLURPoint(boundary2.UpperRightPoint, point, point2);
+                            shape.Boundary(arcBoundary);
+                            SortLLURPoint(arcBoundary.LowerLeftPoint, lowerLeft, upperRight);
+                            SortLLURPoint(arcBoundary.UpperRightPoint, lowerLeft, upperRight);
                         }
                         nLength++;
                         break;
                     }
 
                     case "POINT":
-                        list.Add(466f);
-                        num2 = Convert.ToSingle(aCmds[1], CultureInfo.CurrentCulture);
-                        num3 = Convert.ToSingle(aCmds[2], CultureInfo.CurrentCulture);
-                        list.Add(num2);
-                        list.Add(num3);
-                        startPos.X += num2;
-                        startPos.Y += num3;
-                        SortLLURPoint(startPos, point, point2);
+                        records.Add(LogoPoint);
+                        relativeX = Convert.ToSingle(aCmds[1], CultureInfo.CurrentCulture);
+                        relativeY = Convert.ToSingle(aCmds[2], CultureInfo.CurrentCulture);
+                        records.Add(relativeX);
+                        records.Add(relativeY);
+                        startPos.X += relativeX;
+                        startPos.Y += relativeY;
+                        SortLLURPoint(startPos, lowerLeft, upperRight);
                         nLength++;
                         break;
                 }
             }
-            cbnLineData = list.ToArray();
-            list.Clear();
+            cbnLineData = records.ToArray();
+            records.Clear();
             Array.Clear(aCmds, 0, aCmds.Length);
             aCmds = null;
-            list = null;
-            boundary2 = null;
+            records = null;
+            arcBoundary = null;
             // GetTotalMemory(true) forces a full garbage collection every time a file is read.
             Console.WriteLine("After Clear List is {0} KBs.", GC.GetTotalMemory(true) / 0x400L);
             return bimage;
