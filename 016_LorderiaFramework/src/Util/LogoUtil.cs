@@ -1261,7 +1261,7 @@ namespace Lorderia.Framework.Util
         /// </summary>
         private static bool CheckCmds(string[] aCmds)
         {
-            bool flag = true;
+            bool valid = true;
             string str = null;
             string str2 = null;
             string str3 = null;
@@ -1270,16 +1270,16 @@ namespace Lorderia.Framework.Util
             {
                 if ((aCmds[index].Length > 1) && (aCmds[index][1] > 'A'))
                 {
-                    string strB = aCmds[index].ToUpper(CultureInfo.CurrentCulture);
-                    if (((string.Compare(strB, str, StringComparison.CurrentCulture) == 0) || (string.Compare(strB, str2, StringComparison.CurrentCulture) == 0)) || (string.Compare(strB, str3, StringComparison.CurrentCulture) == 0))
+                    string token = aCmds[index].ToUpper(CultureInfo.CurrentCulture);
+                    if (((string.Compare(token, str, StringComparison.CurrentCulture) == 0) || (string.Compare(token, str2, StringComparison.CurrentCulture) == 0)) || (string.Compare(token, str3, StringComparison.CurrentCulture) == 0))
                     {
-                        flag = false;
+                        valid = false;
                         break;
                     }
                 }
                 index++;
             }
-            return flag;
+            return valid;
         }
 
         /// <summary>
@@ -1292,7 +1292,7 @@ namespace Lorderia.Framework.Util
         {
             StreamReader reader = null;
             nLength = 0;
-            bool flag = false;
+            bool success = false;
             try
             {
                 if (!string.IsNullOrEmpty(fileName) && File.Exists(fileName))
@@ -1305,18 +1305,18 @@ namespace Lorderia.Framework.Util
                     Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
                     GetVectorImageData(reader, out cbnData, out nLength, boundary);
                     Thread.CurrentThread.CurrentCulture = currentCulture;
-                    flag = true;
+                    success = true;
                 }
                 else
                 {
                     cbnData = new float[0];
-                    flag = false;
+                    success = false;
                 }
             }
             catch (IOException)
             {
                 cbnData = new float[0];
-                flag = false;
+                success = false;
             }
             finally
             {
@@ -1325,7 +1325,7 @@ namespace Lorderia.Framework.Util
                     reader.Close();
                 }
             }
-            return flag;
+            return success;
         }
 
         private sealed class CLogo
