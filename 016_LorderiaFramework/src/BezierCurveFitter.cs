@@ -15,27 +15,27 @@ internal sealed class BezierCurveFitter
     /// </summary>
     private static Lorderia.Framework.Shapes.LorderiaPoint CalLorderiaPoint(float t, Lorderia.Framework.Shapes.LorderiaPolyline controlPolyline)
     {
-        float[] numArray = new float[controlPolyline.Vertices.Count];
-        float[] numArray2 = new float[controlPolyline.Vertices.Count];
+        float[] xs = new float[controlPolyline.Vertices.Count];
+        float[] ys = new float[controlPolyline.Vertices.Count];
         for (int i = 0; i < controlPolyline.Vertices.Count; i++)
         {
             Lorderia.Framework.Shapes.LorderiaPoint point = controlPolyline.Vertices[i];
-            numArray[i] = point.X;
-            numArray2[i] = point.Y;
+            xs[i] = point.X;
+            ys[i] = point.Y;
         }
-        int num2 = controlPolyline.Vertices.Count;
-        for (int j = 1; j < num2; j++)
+        int vertexCount = controlPolyline.Vertices.Count;
+        for (int j = 1; j < vertexCount; j++)
         {
-            for (int k = 0; k < (num2 - j); k++)
+            for (int k = 0; k < (vertexCount - j); k++)
             {
-                // Overwriting numArray[k] is fine because index k+1 is read before it is
+                // Overwriting xs[k] is fine because index k+1 is read before it is
                 // overwritten on the next step of the same pass.
-                numArray[k] = ((1f - t) * numArray[k]) + (t * numArray[k + 1]);
-                numArray2[k] = ((1f - t) * numArray2[k]) + (t * numArray2[k + 1]);
+                xs[k] = ((1f - t) * xs[k]) + (t * xs[k + 1]);
+                ys[k] = ((1f - t) * ys[k]) + (t * ys[k + 1]);
             }
         }
-        float x = numArray[0];
-        float y = numArray2[0];
+        float x = xs[0];
+        float y = ys[0];
         return new Lorderia.Framework.Shapes.LorderiaPoint(x, y);
     }
 
@@ -49,12 +49,12 @@ internal sealed class BezierCurveFitter
         {
             return new Lorderia.Framework.Shapes.LorderiaPoint(0f, 0f);
         }
-        float num = Bernstein0(t);
-        float num2 = Bernstein1(t);
-        float num3 = Bernstein2(t);
-        float num4 = Bernstein3(t);
-        float x = (((num * bezier.Vertices[0].X) + (num2 * bezier.Vertices[1].X)) + (num3 * bezier.Vertices[2].X)) + (num4 * bezier.Vertices[3].X);
-        float y = (((num * bezier.Vertices[0].Y) + (num2 * bezier.Vertices[1].Y)) + (num3 * bezier.Vertices[2].Y)) + (num4 * bezier.Vertices[3].Y);
+        float weight0 = Bernstein0(t);
+        float weight1 = Bernstein1(t);
+        float weight2 = Bernstein2(t);
+        float weight3 = Bernstein3(t);
+        float x = (((weight0 * bezier.Vertices[0].X) + (weight1 * bezier.Vertices[1].X)) + (weight2 * bezier.Vertices[2].X)) + (weight3 * bezier.Vertices[3].X);
+        float y = (((weight0 * bezier.Vertices[0].Y) + (weight1 * bezier.Vertices[1].Y)) + (weight2 * bezier.Vertices[2].Y)) + (weight3 * bezier.Vertices[3].Y);
         return new Lorderia.Framework.Shapes.LorderiaPoint(x, y);
     }
 
@@ -65,31 +65,31 @@ internal sealed class BezierCurveFitter
     /// </summary>
     private static Lorderia.Framework.Shapes.LorderiaPoint CalLorderiaPoint4(Lorderia.Framework.Shapes.LorderiaPolyline bezier, float t)
     {
-        float num = -bezier.Vertices[0].X;
-        float num2 = 3f * bezier.Vertices[1].X;
-        float num3 = -3f * bezier.Vertices[2].X;
-        float x = ((num + num2) + num3) + bezier.Vertices[3].X;
-        float num5 = -bezier.Vertices[0].Y;
-        float num6 = 3f * bezier.Vertices[1].Y;
-        float num7 = -3f * bezier.Vertices[2].Y;
-        float y = ((num5 + num6) + num7) + bezier.Vertices[3].Y;
-        float num9 = 3f * bezier.Vertices[0].X;
-        float num10 = -6f * bezier.Vertices[1].X;
-        float num11 = 3f * bezier.Vertices[2].X;
-        float num12 = (num9 + num10) + num11;
-        float num13 = 3f * bezier.Vertices[0].Y;
-        float num14 = -6f * bezier.Vertices[1].Y;
-        float num15 = 3f * bezier.Vertices[2].Y;
-        float num16 = (num13 + num14) + num15;
-        float num17 = -3f * bezier.Vertices[0].X;
-        float num18 = 3f * bezier.Vertices[1].X;
-        float num19 = num17 + num18;
-        float num20 = -3f * bezier.Vertices[0].Y;
-        float num21 = 3f * bezier.Vertices[1].Y;
-        float num22 = num20 + num21;
-        float num23 = ((((3f * x) * t) * t) + ((2f * num12) * t)) + num19;
-        float num24 = ((((3f * y) * t) * t) + ((2f * num16) * t)) + num22;
-        return new Lorderia.Framework.Shapes.LorderiaPoint(num23, num24);
+        float ax0 = -bezier.Vertices[0].X;
+        float ax1 = 3f * bezier.Vertices[1].X;
+        float ax2 = -3f * bezier.Vertices[2].X;
+        float ax = ((ax0 + ax1) + ax2) + bezier.Vertices[3].X;
+        float ay0 = -bezier.Vertices[0].Y;
+        float ay1 = 3f * bezier.Vertices[1].Y;
+        float ay2 = -3f * bezier.Vertices[2].Y;
+        float ay = ((ay0 + ay1) + ay2) + bezier.Vertices[3].Y;
+        float bx0 = 3f * bezier.Vertices[0].X;
+        float bx1 = -6f * bezier.Vertices[1].X;
+        float bx2 = 3f * bezier.Vertices[2].X;
+        float bx = (bx0 + bx1) + bx2;
+        float by0 = 3f * bezier.Vertices[0].Y;
+        float by1 = -6f * bezier.Vertices[1].Y;
+        float by2 = 3f * bezier.Vertices[2].Y;
+        float by = (by0 + by1) + by2;
+        float cx0 = -3f * bezier.Vertices[0].X;
+        float cx1 = 3f * bezier.Vertices[1].X;
+        float cx = cx0 + cx1;
+        float cy0 = -3f * bezier.Vertices[0].Y;
+        float cy1 = 3f * bezier.Vertices[1].Y;
+        float cy = cy0 + cy1;
+        float dx = ((((3f * ax) * t) * t) + ((2f * bx) * t)) + cx;
+        float dy = ((((3f * ay) * t) * t) + ((2f * by) * t)) + cy;
+        return new Lorderia.Framework.Shapes.LorderiaPoint(dx, dy);
     }
 
     /// <summary>
@@ -97,29 +97,29 @@ internal sealed class BezierCurveFitter
     /// </summary>
     private static Lorderia.Framework.Shapes.LorderiaPoint CalLorderiaPoint3(Lorderia.Framework.Shapes.LorderiaPolyline bezier, float t)
     {
-        float num = -bezier.Vertices[0].X;
-        float num2 = 3f * bezier.Vertices[1].X;
-        float num3 = -3f * bezier.Vertices[2].X;
-        float x = ((num + num2) + num3) + bezier.Vertices[3].X;
-        float num5 = -bezier.Vertices[0].Y;
-        float num6 = 3f * bezier.Vertices[1].Y;
-        float num7 = -3f * bezier.Vertices[2].Y;
-        float y = ((num5 + num6) + num7) + bezier.Vertices[3].Y;
-        float num9 = 3f * bezier.Vertices[0].X;
-        float num10 = -6f * bezier.Vertices[1].X;
-        float num11 = 3f * bezier.Vertices[2].X;
-        float num12 = (num9 + num10) + num11;
-        float num13 = 3f * bezier.Vertices[0].Y;
-        float num14 = -6f * bezier.Vertices[1].Y;
-        float num15 = 3f * bezier.Vertices[2].Y;
-        float num16 = (num13 + num14) + num15;
-        float num17 = (6f * x) * t;
-        float num18 = 2f * num12;
-        float num19 = num17 + num18;
-        float num20 = (6f * y) * t;
-        float num21 = 2f * num16;
-        float num22 = num20 + num21;
-        return new Lorderia.Framework.Shapes.LorderiaPoint(num19, num22);
+        float ax0 = -bezier.Vertices[0].X;
+        float ax1 = 3f * bezier.Vertices[1].X;
+        float ax2 = -3f * bezier.Vertices[2].X;
+        float ax = ((ax0 + ax1) + ax2) + bezier.Vertices[3].X;
+        float ay0 = -bezier.Vertices[0].Y;
+        float ay1 = 3f * bezier.Vertices[1].Y;
+        float ay2 = -3f * bezier.Vertices[2].Y;
+        float ay = ((ay0 + ay1) + ay2) + bezier.Vertices[3].Y;
+        float bx0 = 3f * bezier.Vertices[0].X;
+        float bx1 = -6f * bezier.Vertices[1].X;
+        float bx2 = 3f * bezier.Vertices[2].X;
+        float bx = (bx0 + bx1) + bx2;
+        float by0 = 3f * bezier.Vertices[0].Y;
+        float by1 = -6f * bezier.Vertices[1].Y;
+        float by2 = 3f * bezier.Vertices[2].Y;
+        float by = (by0 + by1) + by2;
+        float ddxLinear = (6f * ax) * t;
+        float ddxConstant = 2f * bx;
+        float ddx = ddxLinear + ddxConstant;
+        float ddyLinear = (6f * ay) * t;
+        float ddyConstant = 2f * by;
+        float ddy = ddyLinear + ddyConstant;
+        return new Lorderia.Framework.Shapes.LorderiaPoint(ddx, ddy);
     }
 
     /// <summary>
@@ -129,14 +129,14 @@ internal sealed class BezierCurveFitter
     /// </summary>
     private static float NewtonRaphsonRootFind(Lorderia.Framework.Shapes.LorderiaPolyline bezier, Lorderia.Framework.Shapes.LorderiaPoint target, float t)
     {
-        Lorderia.Framework.Shapes.LorderiaPoint point = CalLorderiaPoint2(bezier, t);
-        Lorderia.Framework.Shapes.LorderiaPoint point2 = CalLorderiaPoint4(bezier, t);
-        Lorderia.Framework.Shapes.LorderiaPoint point3 = CalLorderiaPoint3(bezier, t);
-        float num = ((point.X - target.X) * point2.X) + ((point.Y - target.Y) * point2.Y);
-        float num2 = (((point3.X * (point.X - target.X)) + (point2.X * point2.X)) + (point3.Y * (point.Y - target.Y))) + (point2.Y * point2.Y);
-        if (num2 != 0f)
+        Lorderia.Framework.Shapes.LorderiaPoint curvePoint = CalLorderiaPoint2(bezier, t);
+        Lorderia.Framework.Shapes.LorderiaPoint firstDerivative = CalLorderiaPoint4(bezier, t);
+        Lorderia.Framework.Shapes.LorderiaPoint secondDerivative = CalLorderiaPoint3(bezier, t);
+        float numerator = ((curvePoint.X - target.X) * firstDerivative.X) + ((curvePoint.Y - target.Y) * firstDerivative.Y);
+        float denominator = (((secondDerivative.X * (curvePoint.X - target.X)) + (firstDerivative.X * firstDerivative.X)) + (secondDerivative.Y * (curvePoint.Y - target.Y))) + (firstDerivative.Y * firstDerivative.Y);
+        if (denominator != 0f)
         {
-            t -= num / num2;
+            t -= numerator / denominator;
         }
         return t;
     }
@@ -147,20 +147,20 @@ internal sealed class BezierCurveFitter
     /// </summary>
     public static float Bernstein0(float t)
     {
-        float num = 1f - t;
-        return ((num * num) * num);
+        float oneMinusT = 1f - t;
+        return ((oneMinusT * oneMinusT) * oneMinusT);
     }
 
     public static float Bernstein1(float t)
     {
-        float num = 1f - t;
-        return ((3f * t) * (num * num));
+        float oneMinusT = 1f - t;
+        return ((3f * t) * (oneMinusT * oneMinusT));
     }
 
     public static float Bernstein2(float t)
     {
-        float num = 1f - t;
-        return (((3f * t) * t) * num);
+        float oneMinusT = 1f - t;
+        return (((3f * t) * t) * oneMinusT);
     }
 
     public static float Bernstein3(float t)
@@ -184,7 +184,7 @@ internal sealed class BezierCurveFitter
         }
         if ((point1 != null) && (point2 != null))
         {
-            return (float) System.Math.Sqrt(System.Math.Pow((double) (point1.X - point2.X), 2.0) + System.Math.Pow((double) (point1.Y - point2.Y), 2.0));
+            return (float) System.Math.Sqrt(System.Math.Pow(point1.X - point2.X, 2.0) + System.Math.Pow(point1.Y - point2.Y, 2.0));
         }
         return 0f;
     }
@@ -197,38 +197,38 @@ internal sealed class BezierCurveFitter
     /// </summary>
     public static System.Collections.Generic.IList<float> ChordLengthParameterize(Lorderia.Framework.Shapes.LorderiaPolyline polyline, int first, int last)
     {
-        System.Collections.Generic.IList<float> list = new System.Collections.Generic.List<float>();
-        float num = 0f;
+        System.Collections.Generic.IList<float> parameters = new System.Collections.Generic.List<float>();
+        float totalLength = 0f;
         // A negative first or an empty range leaves the total at 0, and then every inner parameter
         // falls back to 0.
         if ((first + 1) <= last)
         {
             if (first >= 0)
             {
-                int num2 = first + 1;
-                while (num2 <= last)
+                int vertexIndex = first + 1;
+                while (vertexIndex <= last)
                 {
-                    num += Distance(polyline.Vertices[num2 - 1], polyline.Vertices[num2]);
-                    num2++;
+                    totalLength += Distance(polyline.Vertices[vertexIndex - 1], polyline.Vertices[vertexIndex]);
+                    vertexIndex++;
                 }
             }
         }
-        list.Add(0f);
-        float num3 = 0f;
+        parameters.Add(0f);
+        float runningLength = 0f;
         for (int i = first + 1; i < last; i++)
         {
-            num3 += Distance(polyline.Vertices[i - 1], polyline.Vertices[i]);
-            if (num != 0f)
+            runningLength += Distance(polyline.Vertices[i - 1], polyline.Vertices[i]);
+            if (totalLength != 0f)
             {
-                list.Add(num3 / num);
+                parameters.Add(runningLength / totalLength);
             }
             else
             {
-                list.Add(0f);
+                parameters.Add(0f);
             }
         }
-        list.Add(1f);
-        return list;
+        parameters.Add(1f);
+        return parameters;
     }
 
     /// <summary>
@@ -240,13 +240,13 @@ internal sealed class BezierCurveFitter
     {
         float num = Distance(t_lorderiaPolyline.Vertices[0], t_lorderiaPolyline.Vertices[1]);
         Lorderia.Framework.Shapes.LorderiaPolyline line = new Lorderia.Framework.Shapes.LorderiaPolyline();
-        Lorderia.Framework.Shapes.LorderiaPoint item = new Lorderia.Framework.Shapes.LorderiaPoint((t_lorderiaPolyline.Vertices[1].X - t_lorderiaPolyline.Vertices[0].X) / num, (t_lorderiaPolyline.Vertices[1].Y - t_lorderiaPolyline.Vertices[0].Y) / num);
+        Lorderia.Framework.Shapes.LorderiaPoint direction = new Lorderia.Framework.Shapes.LorderiaPoint((t_lorderiaPolyline.Vertices[1].X - t_lorderiaPolyline.Vertices[0].X) / num, (t_lorderiaPolyline.Vertices[1].Y - t_lorderiaPolyline.Vertices[0].Y) / num);
         line.Vertices.Add(t_lorderiaPolyline.Vertices[0]);
         num /= 3f;
-        Lorderia.Framework.Shapes.LorderiaPoint item2 = new Lorderia.Framework.Shapes.LorderiaPoint(t_lorderiaPolyline.Vertices[0].X + (item.X * num), t_lorderiaPolyline.Vertices[0].Y + (item.Y * num));
-        line.Vertices.Add(item2);
-        Lorderia.Framework.Shapes.LorderiaPoint point2 = new Lorderia.Framework.Shapes.LorderiaPoint(t_lorderiaPolyline.Vertices[0].X + ((2f * item.X) * num), t_lorderiaPolyline.Vertices[0].Y + ((2f * item.Y) * num));
-        line.Vertices.Add(point2);
+        Lorderia.Framework.Shapes.LorderiaPoint oneThird = new Lorderia.Framework.Shapes.LorderiaPoint(t_lorderiaPolyline.Vertices[0].X + (direction.X * num), t_lorderiaPolyline.Vertices[0].Y + (direction.Y * num));
+        line.Vertices.Add(oneThird);
+        Lorderia.Framework.Shapes.LorderiaPoint twoThirds = new Lorderia.Framework.Shapes.LorderiaPoint(t_lorderiaPolyline.Vertices[0].X + ((2f * direction.X) * num), t_lorderiaPolyline.Vertices[0].Y + ((2f * direction.Y) * num));
+        line.Vertices.Add(twoThirds);
         // The end vertex is cloned but the start vertex is shared, so changing the start of the
         // result also changes the input.
         line.Vertices.Add(t_lorderiaPolyline.Vertices[1].Clone());
@@ -268,10 +268,10 @@ internal sealed class BezierCurveFitter
             while (index < last)
             {
                 Lorderia.Framework.Shapes.LorderiaPoint point = CalLorderiaPoint(parameters[index - first], bezier);
-                float num2 = Distance(points.Vertices[index], point);
-                if (maxError <= num2)
+                float error = Distance(points.Vertices[index], point);
+                if (maxError <= error)
                 {
-                    maxError = num2;
+                    maxError = error;
                     splitPoint = index;
                 }
                 index++;
@@ -291,20 +291,20 @@ internal sealed class BezierCurveFitter
     /// </summary>
     public static System.Collections.Generic.IList<float> Reparameterize(Lorderia.Framework.Shapes.LorderiaPolyline points, int first, int last, System.Collections.Generic.IList<float> parameters, Lorderia.Framework.Shapes.LorderiaPolyline bezier)
     {
-        System.Collections.Generic.List<float> list = new System.Collections.Generic.List<float>();
+        System.Collections.Generic.List<float> reparameterized = new System.Collections.Generic.List<float>();
         for (int i = first; i <= last; i++)
         {
-            float num3 = NewtonRaphsonRootFind(bezier, points.Vertices[i], parameters[i - first]);
-            if (num3 < 0f)
+            float parameter = NewtonRaphsonRootFind(bezier, points.Vertices[i], parameters[i - first]);
+            if (parameter < 0f)
             {
-                num3 = 0f;
+                parameter = 0f;
             }
-            if (num3 > 1f)
+            if (parameter > 1f)
             {
-                num3 = 1f;
+                parameter = 1f;
             }
-            list.Add(num3);
+            reparameterized.Add(parameter);
         }
-        return list;
+        return reparameterized;
     }
 }
