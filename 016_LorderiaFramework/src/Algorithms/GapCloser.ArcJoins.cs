@@ -26,7 +26,7 @@ namespace Lorderia.Framework.Algorithms
 			arcStartPoint = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
 			arcEndPoint = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
 			LorderiaPath lorderiaPath = null;
-			List<LorderiaPoint> list = new List<LorderiaPoint>();
+			List<LorderiaPoint> bridgePoints = new List<LorderiaPoint>();
 			// An empty path has neither a start nor an end point, so nothing is joined and null is
 			// returned.
 			if (_lorderiaPath.SubpathList.Count > 0)
@@ -35,23 +35,23 @@ namespace Lorderia.Framework.Algorithms
 				var pEnd = _lorderiaPath.SubpathList[_lorderiaPath.SubpathList.Count - 1].SubpathEndPoint;
 				// Edits go into clones so that SetShape and Insert never touch the caller's
 				// subpath list.
-				List<Subpath> list3 = new List<Subpath>();
+				List<Subpath> subpaths = new List<Subpath>();
 				for (int i = 0; i < _lorderiaPath.SubpathList.Count; i++)
 				{
-					list3.Add(_lorderiaPath.SubpathList[i].Clone());
+					subpaths.Add(_lorderiaPath.SubpathList[i].Clone());
 				}
-				float pdist1 = arcStartPoint.DistanceTo(pStart);
-				float pdist2 = arcStartPoint.DistanceTo(pEnd);
-				float p7 = arcEndPoint.DistanceTo(pStart);
-				float p9 = arcEndPoint.DistanceTo(pEnd);
+				float startStartDistance = arcStartPoint.DistanceTo(pStart);
+				float startEndDistance = arcStartPoint.DistanceTo(pEnd);
+				float endStartDistance = arcEndPoint.DistanceTo(pStart);
+				float endEndDistance = arcEndPoint.DistanceTo(pEnd);
 				// The smallest of the four distances picks the pairing. The checks below run in a
-				// fixed order, so on a tie the earlier pairing wins. For example, with pdist1 = 2
-				// and p9 = 2, the arc-start to path-start case is used.
-				float val = (float)Math.Min(Math.Min(Math.Min(pdist1, pdist2), p7), p9);
+				// fixed order, so on a tie the earlier pairing wins. For example, with startStartDistance = 2
+				// and endEndDistance = 2, the arc-start to path-start case is used.
+				float minDistance = Math.Min(Math.Min(Math.Min(startStartDistance, startEndDistance), endStartDistance), endEndDistance);
 				// In this case the arc start meets the path start, so the arc is placed first. The
 				// new path begins at the arc's end point and runs back along the arc to meet the
 				// path.
-				if (val == pdist1)
+				if (minDistance == startStartDistance)
 				{
 					// TrimArcAndPath may yield null. When it does, the checks below fall back to
 					// building the path directly from the same end points.
@@ -62,52 +62,52 @@ namespace Lorderia.Framework.Algorithms
 					if (((_closeoption == ClosingOption.ShiftOneEnd) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim))) && (_lorderiaPath.SubpathList[0].SubpathType == SubpathType.Polyline))
 					{
 						lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
-						LorderiaEllipticalArc shape = ReverseArc(_lorderiaEllipticalArc);
-						EllipticalArcSubpath item = new EllipticalArcSubpath(shape);
-						LorderiaPolyline shape2 = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, 0);
+						LorderiaEllipticalArc reversedArc = ReverseArc(_lorderiaEllipticalArc);
+						EllipticalArcSubpath arcSubpath = new EllipticalArcSubpath(reversedArc);
+						LorderiaPolyline polyline = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, 0);
 						// Replacing the first vertex moves the polyline's end onto the arc point
 						// instead of adding a connecting segment.
-						shape2.Vertices.RemoveAt(0);
-						shape2.Vertices.Insert(0, arcStartPoint.Clone2D());
-						list3[0].SetShape(shape2);
-						list3.Insert(0, item);
+						polyline.Vertices.RemoveAt(0);
+						polyline.Vertices.Insert(0, arcStartPoint.Clone2D());
+						subpaths[0].SetShape(polyline);
+						subpaths.Insert(0, arcSubpath);
 						// The start point must be the arc end opposite the joined end, so the arc
 						// runs into the path.
 						lorderiaPath.StartPointOfPath = (arcEndPoint.Clone2D());
-						lorderiaPath.AddSubpaths(list3);
+						lorderiaPath.AddSubpaths(subpaths);
 					}
 					if ((_closeoption == ClosingOption.JoinWithLine) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ShiftOneEnd)) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim)))
 					{
 						lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
-						LorderiaEllipticalArc shape = ReverseArc(_lorderiaEllipticalArc);
-						EllipticalArcSubpath item = new EllipticalArcSubpath(shape);
+						LorderiaEllipticalArc reversedArc = ReverseArc(_lorderiaEllipticalArc);
+						EllipticalArcSubpath arcSubpath = new EllipticalArcSubpath(reversedArc);
 						if (_lorderiaPath.SubpathList[0].SubpathType == SubpathType.Polyline)
 						{
-							LorderiaPolyline shape2 = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, 0);
-							shape2.Vertices.Insert(0, arcStartPoint.Clone2D());
-							list3[0].SetShape(shape2);
-							list3.Insert(0, item);
+							LorderiaPolyline polyline = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, 0);
+							polyline.Vertices.Insert(0, arcStartPoint.Clone2D());
+							subpaths[0].SetShape(polyline);
+							subpaths.Insert(0, arcSubpath);
 						}
 						else
 						{
 							// If the first subpath is not a polyline, a two-point polyline bridges
 							// the gap. It is inserted before the existing subpaths, and the arc is
 							// inserted in front of it.
-							list.Add(arcStartPoint.Clone2D());
-							list.Add(pStart.Clone2D());
-							PolylineSubpath polylineSubpath = new PolylineSubpath(list);
-							list3.Insert(0, polylineSubpath);
-							list3.Insert(0, item);
+							bridgePoints.Add(arcStartPoint.Clone2D());
+							bridgePoints.Add(pStart.Clone2D());
+							PolylineSubpath polylineSubpath = new PolylineSubpath(bridgePoints);
+							subpaths.Insert(0, polylineSubpath);
+							subpaths.Insert(0, arcSubpath);
 						}
 						lorderiaPath.StartPointOfPath = (arcEndPoint.Clone2D());
-						lorderiaPath.AddSubpaths(list3);
+						lorderiaPath.AddSubpaths(subpaths);
 					}
 				}
 				else
 				{
 					// In this case the arc start meets the path end, so the path keeps its own
 					// start point and the arc is appended after it.
-					if (val == pdist2)
+					if (minDistance == startEndDistance)
 					{
 						if (_closeoption == ClosingOption.ExtendOrTrim)
 						{
@@ -116,45 +116,45 @@ namespace Lorderia.Framework.Algorithms
 						if (((_closeoption == ClosingOption.ShiftOneEnd) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim))) && (_lorderiaPath.SubpathList[_lorderiaPath.SubpathList.Count - 1].SubpathType == SubpathType.Polyline))
 						{
 							lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
-							EllipticalArcSubpath item = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
-							LorderiaPolyline shape2 = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, _lorderiaPath.SubpathList.Count - 1);
+							EllipticalArcSubpath arcSubpath = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
+							LorderiaPolyline polyline = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, _lorderiaPath.SubpathList.Count - 1);
 							// The last polyline vertex is swapped for the arc start, which removes
 							// the gap without adding a segment.
-							shape2.Vertices.RemoveAt(shape2.Vertices.Count - 1);
-							shape2.Vertices.Add(arcStartPoint.Clone2D());
-							list3[list3.Count - 1].SetShape(shape2);
-							list3.Add(item);
+							polyline.Vertices.RemoveAt(polyline.Vertices.Count - 1);
+							polyline.Vertices.Add(arcStartPoint.Clone2D());
+							subpaths[subpaths.Count - 1].SetShape(polyline);
+							subpaths.Add(arcSubpath);
 							lorderiaPath.StartPointOfPath = (pStart.Clone2D());
-							lorderiaPath.AddSubpaths(list3);
+							lorderiaPath.AddSubpaths(subpaths);
 						}
 						if ((_closeoption == ClosingOption.JoinWithLine) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ShiftOneEnd)) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim)))
 						{
 							lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
-							EllipticalArcSubpath item = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
+							EllipticalArcSubpath arcSubpath = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
 							if (_lorderiaPath.SubpathList[_lorderiaPath.SubpathList.Count - 1].SubpathType == SubpathType.Polyline)
 							{
-								LorderiaPolyline shape2 = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, _lorderiaPath.SubpathList.Count - 1);
-								shape2.Vertices.Add(arcStartPoint.Clone2D());
-								list3[list3.Count - 1].SetShape(shape2);
-								list3.Add(item);
+								LorderiaPolyline polyline = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, _lorderiaPath.SubpathList.Count - 1);
+								polyline.Vertices.Add(arcStartPoint.Clone2D());
+								subpaths[subpaths.Count - 1].SetShape(polyline);
+								subpaths.Add(arcSubpath);
 							}
 							else
 							{
-								list.Add(pEnd.Clone2D());
-								list.Add(arcStartPoint.Clone2D());
-								PolylineSubpath polylineSubpath = new PolylineSubpath(list);
-								list3.Add(polylineSubpath);
-								list3.Add(item);
+								bridgePoints.Add(pEnd.Clone2D());
+								bridgePoints.Add(arcStartPoint.Clone2D());
+								PolylineSubpath polylineSubpath = new PolylineSubpath(bridgePoints);
+								subpaths.Add(polylineSubpath);
+								subpaths.Add(arcSubpath);
 							}
 							lorderiaPath.StartPointOfPath = (pStart.Clone2D());
-							lorderiaPath.AddSubpaths(list3);
+							lorderiaPath.AddSubpaths(subpaths);
 						}
 					}
 					else
 					{
 						// In this case the arc end meets the path start, so the arc comes first
 						// and runs forward from its start point.
-						if (val == p7)
+						if (minDistance == endStartDistance)
 						{
 							if (_closeoption == ClosingOption.ExtendOrTrim)
 							{
@@ -163,45 +163,45 @@ namespace Lorderia.Framework.Algorithms
 							if (((_closeoption == ClosingOption.ShiftOneEnd) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim))) && (_lorderiaPath.SubpathList[0].SubpathType == SubpathType.Polyline))
 							{
 								lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
-								EllipticalArcSubpath item = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
-								LorderiaPolyline shape2 = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, 0);
-								shape2.Vertices.RemoveAt(0);
-								shape2.Vertices.Insert(0, arcEndPoint.Clone2D());
-								list3[0].SetShape(shape2);
-								list3.Insert(0, item);
+								EllipticalArcSubpath arcSubpath = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
+								LorderiaPolyline polyline = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, 0);
+								polyline.Vertices.RemoveAt(0);
+								polyline.Vertices.Insert(0, arcEndPoint.Clone2D());
+								subpaths[0].SetShape(polyline);
+								subpaths.Insert(0, arcSubpath);
 								// The start point is the arc start because the arc's end is the
 								// one now touching the path.
 								lorderiaPath.StartPointOfPath = (arcStartPoint.Clone2D());
-								lorderiaPath.AddSubpaths(list3);
+								lorderiaPath.AddSubpaths(subpaths);
 							}
 							if ((_closeoption == ClosingOption.JoinWithLine) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ShiftOneEnd)) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim)))
 							{
 								lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
-								EllipticalArcSubpath item = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
+								EllipticalArcSubpath arcSubpath = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
 								if (_lorderiaPath.SubpathList[0].SubpathType == SubpathType.Polyline)
 								{
-									LorderiaPolyline shape2 = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, 0);
-									shape2.Vertices.Insert(0, arcEndPoint.Clone2D());
-									list3[0].SetShape(shape2);
-									list3.Insert(0, item);
+									LorderiaPolyline polyline = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, 0);
+									polyline.Vertices.Insert(0, arcEndPoint.Clone2D());
+									subpaths[0].SetShape(polyline);
+									subpaths.Insert(0, arcSubpath);
 								}
 								else
 								{
-									list.Add(arcEndPoint.Clone2D());
-									list.Add(pStart.Clone2D());
-									PolylineSubpath polylineSubpath = new PolylineSubpath(list);
-									list3.Insert(0, polylineSubpath);
-									list3.Insert(0, item);
+									bridgePoints.Add(arcEndPoint.Clone2D());
+									bridgePoints.Add(pStart.Clone2D());
+									PolylineSubpath polylineSubpath = new PolylineSubpath(bridgePoints);
+									subpaths.Insert(0, polylineSubpath);
+									subpaths.Insert(0, arcSubpath);
 								}
 								lorderiaPath.StartPointOfPath = (arcStartPoint.Clone2D());
-								lorderiaPath.AddSubpaths(list3);
+								lorderiaPath.AddSubpaths(subpaths);
 							}
 						}
 						else
 						{
 							// In this case the arc end meets the path end, so the arc is appended
 							// after the path, which keeps its original start.
-							if (val == p9)
+							if (minDistance == endEndDistance)
 							{
 								if (_closeoption == ClosingOption.ExtendOrTrim)
 								{
@@ -210,38 +210,38 @@ namespace Lorderia.Framework.Algorithms
 								if (((_closeoption == ClosingOption.ShiftOneEnd) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim))) && (_lorderiaPath.SubpathList[_lorderiaPath.SubpathList.Count - 1].SubpathType == SubpathType.Polyline))
 								{
 									lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
-									LorderiaEllipticalArc shape = ReverseArc(_lorderiaEllipticalArc);
-									EllipticalArcSubpath item = new EllipticalArcSubpath(shape);
-									LorderiaPolyline shape2 = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, _lorderiaPath.SubpathList.Count - 1);
-									shape2.Vertices.RemoveAt(shape2.Vertices.Count - 1);
-									shape2.Vertices.Add(arcEndPoint.Clone2D());
-									list3[list3.Count - 1].SetShape(shape2);
-									list3.Add(item);
+									LorderiaEllipticalArc reversedArc = ReverseArc(_lorderiaEllipticalArc);
+									EllipticalArcSubpath arcSubpath = new EllipticalArcSubpath(reversedArc);
+									LorderiaPolyline polyline = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, _lorderiaPath.SubpathList.Count - 1);
+									polyline.Vertices.RemoveAt(polyline.Vertices.Count - 1);
+									polyline.Vertices.Add(arcEndPoint.Clone2D());
+									subpaths[subpaths.Count - 1].SetShape(polyline);
+									subpaths.Add(arcSubpath);
 									lorderiaPath.StartPointOfPath = (pStart.Clone2D());
-									lorderiaPath.AddSubpaths(list3);
+									lorderiaPath.AddSubpaths(subpaths);
 								}
 								if ((_closeoption == ClosingOption.JoinWithLine) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ShiftOneEnd)) || ((lorderiaPath == null) && (_closeoption == ClosingOption.ExtendOrTrim)))
 								{
 									lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
-									LorderiaEllipticalArc shape = ReverseArc(_lorderiaEllipticalArc);
-									EllipticalArcSubpath item = new EllipticalArcSubpath(shape);
+									LorderiaEllipticalArc reversedArc = ReverseArc(_lorderiaEllipticalArc);
+									EllipticalArcSubpath arcSubpath = new EllipticalArcSubpath(reversedArc);
 									if (_lorderiaPath.SubpathList[_lorderiaPath.SubpathList.Count - 1].SubpathType == SubpathType.Polyline)
 									{
-										LorderiaPolyline shape2 = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, _lorderiaPath.SubpathList.Count - 1);
-										shape2.Vertices.Add(arcEndPoint.Clone2D());
-										list3[list3.Count - 1].SetShape(shape2);
-										list3.Add(item);
+										LorderiaPolyline polyline = (LorderiaPolyline)GetSubpathShape(_lorderiaPath, _lorderiaPath.SubpathList.Count - 1);
+										polyline.Vertices.Add(arcEndPoint.Clone2D());
+										subpaths[subpaths.Count - 1].SetShape(polyline);
+										subpaths.Add(arcSubpath);
 									}
 									else
 									{
-										list.Add(pEnd.Clone2D());
-										list.Add(arcEndPoint.Clone2D());
-										PolylineSubpath polylineSubpath = new PolylineSubpath(list);
-										list3.Add(polylineSubpath);
-										list3.Add(item);
+										bridgePoints.Add(pEnd.Clone2D());
+										bridgePoints.Add(arcEndPoint.Clone2D());
+										PolylineSubpath polylineSubpath = new PolylineSubpath(bridgePoints);
+										subpaths.Add(polylineSubpath);
+										subpaths.Add(arcSubpath);
 									}
 									lorderiaPath.StartPointOfPath = (pStart.Clone2D());
-									lorderiaPath.AddSubpaths(list3);
+									lorderiaPath.AddSubpaths(subpaths);
 								}
 							}
 						}
@@ -261,20 +261,20 @@ namespace Lorderia.Framework.Algorithms
 		{
 			LorderiaPath lorderiaPath = null;
 			IList<LorderiaPoint> controlPoints = _lorderiaBezierPath.ControlPoints;
-			LorderiaPoint point = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
-			LorderiaPoint point2 = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
+			LorderiaPoint arcStartPoint = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
+			LorderiaPoint arcEndPoint = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
 			// With zero control points there are no end points to measure, so the result is null.
 			if (controlPoints.Count > 0)
 			{
-				var val1 = point.DistanceTo(controlPoints[0]);
-				var val2 = point.DistanceTo(controlPoints[controlPoints.Count - 1]);
-				var val3 = point2.DistanceTo(controlPoints[0]);
-				var val4 = point2.DistanceTo(controlPoints[controlPoints.Count - 1]);
-				// Ties resolve in check order, val1 first and val4 last.
-				var val5 = (float)Math.Min(
-					Math.Min(Math.Min(val1, val2), val3), val4);
-				List<LorderiaPoint> list = new List<LorderiaPoint>();
-				if (val5 == val1)
+				var startStartDistance = arcStartPoint.DistanceTo(controlPoints[0]);
+				var startEndDistance = arcStartPoint.DistanceTo(controlPoints[controlPoints.Count - 1]);
+				var endStartDistance = arcEndPoint.DistanceTo(controlPoints[0]);
+				var endEndDistance = arcEndPoint.DistanceTo(controlPoints[controlPoints.Count - 1]);
+				// Ties resolve in check order, startStartDistance first and endEndDistance last.
+				var minDistance = Math.Min(
+					Math.Min(Math.Min(startStartDistance, startEndDistance), endStartDistance), endEndDistance);
+				List<LorderiaPoint> bridgePoints = new List<LorderiaPoint>();
+				if (minDistance == startStartDistance)
 				{
 					if ((_closeoption == ClosingOption.JoinWithLine) || (_closeoption == ClosingOption.ExtendOrTrim) || 
 						(_closeoption == ClosingOption.ShiftOneEnd))
@@ -282,57 +282,57 @@ namespace Lorderia.Framework.Algorithms
 						lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
 						// The control points are cloned so that reversing them does not reorder
 						// the caller's list.
-						var list2 = PointUtil.CreateClone(controlPoints);
-						list2.Reverse();
+						var clonedControlPoints = PointUtil.CreateClone(controlPoints);
+						clonedControlPoints.Reverse();
 						// Control points are read as cubic segments that share end points, taking
 						// four at a time and stepping by three. For example, 7 points give
 						// segments 0-3 and 3-6. With fewer than 4 points no Bezier segment is
 						// added, and trailing points beyond the last full segment are ignored.
-						for (int i = 0; i < list2.Count - 3; i = i + 3)
+						for (int i = 0; i < clonedControlPoints.Count - 3; i = i + 3)
 						{
-							BezierSubpath bezierSubpath = new BezierSubpath(list2[i], list2[i + 1], list2[i + 2], list2[i + 3]);
+							BezierSubpath bezierSubpath = new BezierSubpath(clonedControlPoints[i], clonedControlPoints[i + 1], clonedControlPoints[i + 2], clonedControlPoints[i + 3]);
 							lorderiaPath.SubpathList.Add(bezierSubpath);
 						}
 						// After the reverse, the path starts at the original last control point
 						// and ends at the original first one, which is the point nearest the arc
 						// start.
-						lorderiaPath.StartPointOfPath = (list2[0].Clone2D());
-						// The index uses controlPoints.Count, which equals list2.Count because
-						// list2 is a clone of the same points.
-						list.Add(list2[controlPoints.Count - 1].Clone2D());
-						list.Add(point.Clone2D());
-						PolylineSubpath polylineSubpath = new PolylineSubpath(list);
+						lorderiaPath.StartPointOfPath = (clonedControlPoints[0].Clone2D());
+						// The index uses controlPoints.Count, which equals clonedControlPoints.Count because
+						// clonedControlPoints is a clone of the same points.
+						bridgePoints.Add(clonedControlPoints[controlPoints.Count - 1].Clone2D());
+						bridgePoints.Add(arcStartPoint.Clone2D());
+						PolylineSubpath polylineSubpath = new PolylineSubpath(bridgePoints);
 						lorderiaPath.SubpathList.Add(polylineSubpath);
-						EllipticalArcSubpath item = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
-						lorderiaPath.SubpathList.Add(item);
+						EllipticalArcSubpath arcSubpath = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
+						lorderiaPath.SubpathList.Add(arcSubpath);
 					}
 				}
 				else
 				{
-					if (val5 == val2)
+					if (minDistance == startEndDistance)
 					{
 						if ((_closeoption == ClosingOption.JoinWithLine) || (_closeoption == ClosingOption.ExtendOrTrim) || 
 							(_closeoption == ClosingOption.ShiftOneEnd))
 						{
 							lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
-							var list2 = PointUtil.CreateClone(controlPoints);
-							for (int i = 0; i < list2.Count - 3; i = i + 3)
+							var clonedControlPoints = PointUtil.CreateClone(controlPoints);
+							for (int i = 0; i < clonedControlPoints.Count - 3; i = i + 3)
 							{
-								BezierSubpath bezierSubpath = new BezierSubpath(list2[i], list2[i + 1], list2[i + 2], list2[i + 3]);
+								BezierSubpath bezierSubpath = new BezierSubpath(clonedControlPoints[i], clonedControlPoints[i + 1], clonedControlPoints[i + 2], clonedControlPoints[i + 3]);
 								lorderiaPath.SubpathList.Add(bezierSubpath);
 							}
-							lorderiaPath.StartPointOfPath = (list2[0].Clone2D());
-							list.Add(list2[controlPoints.Count - 1].Clone2D());
-							list.Add(point.Clone2D());
-							PolylineSubpath polylineSubpath = new PolylineSubpath(list);
+							lorderiaPath.StartPointOfPath = (clonedControlPoints[0].Clone2D());
+							bridgePoints.Add(clonedControlPoints[controlPoints.Count - 1].Clone2D());
+							bridgePoints.Add(arcStartPoint.Clone2D());
+							PolylineSubpath polylineSubpath = new PolylineSubpath(bridgePoints);
 							lorderiaPath.SubpathList.Add(polylineSubpath);
-							EllipticalArcSubpath item = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
-							lorderiaPath.SubpathList.Add(item);
+							EllipticalArcSubpath arcSubpath = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
+							lorderiaPath.SubpathList.Add(arcSubpath);
 						}
 					}
 					else
 					{
-						if (val5 == val3)
+						if (minDistance == endStartDistance)
 						{
 							if ((_closeoption == ClosingOption.JoinWithLine) || (_closeoption == ClosingOption.ExtendOrTrim) || 
 								(_closeoption == ClosingOption.ShiftOneEnd))
@@ -340,44 +340,44 @@ namespace Lorderia.Framework.Algorithms
 								lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
 								// When the arc comes first, the path starts at the arc start. The
 								// arc end is then bridged by a line to the first Bezier point.
-								lorderiaPath.StartPointOfPath = (point.Clone2D());
-								EllipticalArcSubpath item = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
-								lorderiaPath.SubpathList.Add(item);
-								var list2 = PointUtil.CreateClone(controlPoints);
-								list.Add(point2.Clone2D());
-								list.Add(list2[0].Clone2D());
-								PolylineSubpath polylineSubpath = new PolylineSubpath(list);
+								lorderiaPath.StartPointOfPath = (arcStartPoint.Clone2D());
+								EllipticalArcSubpath arcSubpath = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
+								lorderiaPath.SubpathList.Add(arcSubpath);
+								var clonedControlPoints = PointUtil.CreateClone(controlPoints);
+								bridgePoints.Add(arcEndPoint.Clone2D());
+								bridgePoints.Add(clonedControlPoints[0].Clone2D());
+								PolylineSubpath polylineSubpath = new PolylineSubpath(bridgePoints);
 								lorderiaPath.SubpathList.Add(polylineSubpath);
-								for (int i = 0; i < list2.Count - 3; i = i + 3)
+								for (int i = 0; i < clonedControlPoints.Count - 3; i = i + 3)
 								{
-									BezierSubpath bezierSubpath = new BezierSubpath(list2[i], list2[i + 1], list2[i + 2], list2[i + 3]);
+									BezierSubpath bezierSubpath = new BezierSubpath(clonedControlPoints[i], clonedControlPoints[i + 1], clonedControlPoints[i + 2], clonedControlPoints[i + 3]);
 									lorderiaPath.SubpathList.Add(bezierSubpath);
 								}
 							}
 						}
 						else
 						{
-							if (val5 == val4)
+							if (minDistance == endEndDistance)
 							{
 								if ((_closeoption == ClosingOption.JoinWithLine) || (_closeoption == ClosingOption.ExtendOrTrim) || 
 									(_closeoption == ClosingOption.ShiftOneEnd))
 								{
 									lorderiaPath = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
-									lorderiaPath.StartPointOfPath = (point.Clone2D());
-									EllipticalArcSubpath item = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
-									lorderiaPath.SubpathList.Add(item);
-									var list2 = PointUtil.CreateClone(controlPoints);
+									lorderiaPath.StartPointOfPath = (arcStartPoint.Clone2D());
+									EllipticalArcSubpath arcSubpath = new EllipticalArcSubpath((LorderiaEllipticalArc)_lorderiaEllipticalArc.Clone());
+									lorderiaPath.SubpathList.Add(arcSubpath);
+									var clonedControlPoints = PointUtil.CreateClone(controlPoints);
 									// Reversing here makes the original last control point the
 									// first one, so the line from the arc end meets the Bezier end
 									// that was nearest to it.
-									list2.Reverse();
-									list.Add(point2.Clone2D());
-									list.Add(list2[0].Clone2D());
-									PolylineSubpath polylineSubpath = new PolylineSubpath(list);
+									clonedControlPoints.Reverse();
+									bridgePoints.Add(arcEndPoint.Clone2D());
+									bridgePoints.Add(clonedControlPoints[0].Clone2D());
+									PolylineSubpath polylineSubpath = new PolylineSubpath(bridgePoints);
 									lorderiaPath.SubpathList.Add(polylineSubpath);
-									for (int i = 0; i < list2.Count - 3; i = i + 3)
+									for (int i = 0; i < clonedControlPoints.Count - 3; i = i + 3)
 									{
-										BezierSubpath bezierSubpath = new BezierSubpath(list2[i], list2[i + 1], list2[i + 2], list2[i + 3]);
+										BezierSubpath bezierSubpath = new BezierSubpath(clonedControlPoints[i], clonedControlPoints[i + 1], clonedControlPoints[i + 2], clonedControlPoints[i + 3]);
 										lorderiaPath.SubpathList.Add(bezierSubpath);
 									}
 								}
