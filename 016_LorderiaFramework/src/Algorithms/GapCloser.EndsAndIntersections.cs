@@ -252,22 +252,22 @@ namespace Lorderia.Framework.Algorithms
         private static LorderiaBezierPath ReverseBezierPath(LorderiaBezierPath _lorderiaBezierPath)
         {
             LorderiaBezierPath bezier = (LorderiaBezierPath)_lorderiaBezierPath.Clone();
-            List<LorderiaPoint> list1 = new List<LorderiaPoint>();
+            List<LorderiaPoint> controlPoints = new List<LorderiaPoint>();
             // The control points are copied out first, because the list is cleared and refilled in
             // place.
-            list1.AddRange(bezier.ControlPoints);
+            controlPoints.AddRange(bezier.ControlPoints);
             bezier.ControlPoints.Clear();
-            for (int i = list1.Count - 1; i >= 0; i--)
+            for (int i = controlPoints.Count - 1; i >= 0; i--)
             {
-                bezier.ControlPoints.Add(list1[i]);
+                bezier.ControlPoints.Add(controlPoints[i]);
             }
             // Connection modes are reversed as well, so each one stays with the same joint after
             // the control points flip.
-            IList<BezierConnectionMode> list2 = new List<BezierConnectionMode>(bezier.ConnectionModes);
+            IList<BezierConnectionMode> connectionModes = new List<BezierConnectionMode>(bezier.ConnectionModes);
             bezier.ConnectionModes.Clear();
-            for (int i = list2.Count - 1; i >= 0; i--)
+            for (int i = connectionModes.Count - 1; i >= 0; i--)
             {
-                bezier.ConnectionModes.Add(list2[i]);
+                bezier.ConnectionModes.Add(connectionModes[i]);
             }
             return bezier;
         }
@@ -283,38 +283,38 @@ namespace Lorderia.Framework.Algorithms
         private static LorderiaPath ReversePath(LorderiaPath _lorderiaPath)
         {
             LorderiaPath path = (LorderiaPath)_lorderiaPath.Clone();
-            IList<Subpath> list1 = _lorderiaPath.SubpathList;
-            List<Subpath> list2 = new List<Subpath>();
+            IList<Subpath> subpaths = _lorderiaPath.SubpathList;
+            List<Subpath> reversedSubpaths = new List<Subpath>();
             // Subpaths are visited last to first, and each is reversed, so the new path runs the
             // old one backwards.
-            for (int i = list1.Count - 1; i >= 0; i--)
+            for (int i = subpaths.Count - 1; i >= 0; i--)
             {
                 LorderiaShape shape = GetSubpathShape(_lorderiaPath, i);
-                LorderiaShape temp;
-                switch (list1[i].SubpathType)
+                LorderiaShape reversedShape;
+                switch (subpaths[i].SubpathType)
                 {
                     case SubpathType.Polyline:
-                        temp = ReversePolyline((LorderiaPolyline)shape);
-                        PolylineSubpath subpath1 = new PolylineSubpath((LorderiaPolyline)temp);
-                        list2.Add(subpath1);
+                        reversedShape = ReversePolyline((LorderiaPolyline)shape);
+                        PolylineSubpath polylineSubpath = new PolylineSubpath((LorderiaPolyline)reversedShape);
+                        reversedSubpaths.Add(polylineSubpath);
                         break;
                     case SubpathType.EllipticalArc:
-                        temp = ReverseArc((LorderiaEllipticalArc)shape);
-                        EllipticalArcSubpath subpath2 = new EllipticalArcSubpath((LorderiaEllipticalArc)temp);
-                        list2.Add(subpath2);
+                        reversedShape = ReverseArc((LorderiaEllipticalArc)shape);
+                        EllipticalArcSubpath arcSubpath = new EllipticalArcSubpath((LorderiaEllipticalArc)reversedShape);
+                        reversedSubpaths.Add(arcSubpath);
                         break;
                     case SubpathType.BezierPath:
-                        temp = ReverseBezierPath((LorderiaBezierPath)shape);
-                        BezierSubpath subpath3 = new BezierSubpath((LorderiaBezierPath)temp);
-                        list2.Add(subpath3);
+                        reversedShape = ReverseBezierPath((LorderiaBezierPath)shape);
+                        BezierSubpath bezierSubpath = new BezierSubpath((LorderiaBezierPath)reversedShape);
+                        reversedSubpaths.Add(bezierSubpath);
                         break;
                 }
             }
             // The reversed path starts at the old last end point. An empty subpath list throws
             // here.
-            path.StartPointOfPath = list1[list1.Count - 1].SubpathEndPoint.Clone2D();
+            path.StartPointOfPath = subpaths[subpaths.Count - 1].SubpathEndPoint.Clone2D();
             path.SubpathList.Clear();
-            path.AddSubpaths(list2);
+            path.AddSubpaths(reversedSubpaths);
             return path;
         }
 
@@ -372,10 +372,10 @@ namespace Lorderia.Framework.Algorithms
         private static bool GetArcEndPoints(LorderiaEllipticalArc _lorderiaEllipticalArc, LorderiaPoint _lorderiaPoint1, LorderiaPoint _lorderiaPoint2)
         {
             // The arc's end points are taken at StartAngle and at StartAngle plus SweepAngle.
-            LorderiaPoint point1 = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
-            LorderiaPoint point2 = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
-            _lorderiaPoint1.Copy(point1);
-            _lorderiaPoint2.Copy(point2);
+            LorderiaPoint arcStartPoint = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle);
+            LorderiaPoint arcEndPoint = GetPointOnArc(_lorderiaEllipticalArc, _lorderiaEllipticalArc.StartAngle + _lorderiaEllipticalArc.SweepAngle);
+            _lorderiaPoint1.Copy(arcStartPoint);
+            _lorderiaPoint2.Copy(arcEndPoint);
             return true;
         }
 
@@ -487,14 +487,14 @@ namespace Lorderia.Framework.Algorithms
 
         private static LorderiaShape ClosePath(LorderiaPath _lorderiaPath, float _tolerance, ClosingOption _closeOption)
         {
-            IList<Subpath> list = _lorderiaPath.SubpathList;
+            IList<Subpath> subpaths = _lorderiaPath.SubpathList;
             LorderiaPath path = null;
-            LorderiaPoint point1 = _lorderiaPath.StartPointOfPath;
+            LorderiaPoint pathStartPoint = _lorderiaPath.StartPointOfPath;
             // This reads the last subpath before the count check, so an empty path throws.
-            LorderiaPoint point2 = _lorderiaPath.SubpathList[_lorderiaPath.SubpathList.Count - 1].SubpathEndPoint;
-            if (list.Count > 1)
+            LorderiaPoint pathEndPoint = _lorderiaPath.SubpathList[_lorderiaPath.SubpathList.Count - 1].SubpathEndPoint;
+            if (subpaths.Count > 1)
             {
-                if (point1.DistanceTo(point2) < _tolerance)
+                if (pathStartPoint.DistanceTo(pathEndPoint) < _tolerance)
                 {
                     if (_closeOption == ClosingOption.ExtendOrTrim)
                     {
@@ -509,7 +509,7 @@ namespace Lorderia.Framework.Algorithms
                     if (_closeOption == ClosingOption.JoinWithLine || (path == null && (_closeOption == ClosingOption.ExtendOrTrim || _closeOption == ClosingOption.ShiftOneEnd)))
                     {
                         LorderiaPoint startPoint = _lorderiaPath.StartPointOfPath;
-                        LorderiaPoint endPoint = list[list.Count - 1].SubpathEndPoint;
+                        LorderiaPoint endPoint = subpaths[subpaths.Count - 1].SubpathEndPoint;
                         float distance = startPoint.DistanceTo(endPoint);
                         if (distance < _tolerance)
                         {
@@ -520,7 +520,7 @@ namespace Lorderia.Framework.Algorithms
                     return path;
                 }
             }
-            else if (list.Count == 1)
+            else if (subpaths.Count == 1)
             {
                 if (_closeOption == ClosingOption.ExtendOrTrim)
                 {
@@ -535,17 +535,17 @@ namespace Lorderia.Framework.Algorithms
                             line.EndPoint.Copy(polyline.Vertices[polyline.Vertices.Count - 1]);
                             polyline.Vertices.RemoveRange(polyline.Vertices.Count - 1, 1);
 
-                            LorderiaPolyline polyline2 = TrimLineAndPolyline(line, polyline, _tolerance, Gap_Struct.ExtendBoth);
-                            if (polyline2 != null && polyline2.Vertices.Count > 1)
+                            LorderiaPolyline trimmedPolyline = TrimLineAndPolyline(line, polyline, _tolerance, Gap_Struct.ExtendBoth);
+                            if (trimmedPolyline != null && trimmedPolyline.Vertices.Count > 1)
                             {
                                 // The first vertex becomes the path start point. The last vertex
                                 // is removed because the closed path's join covers it.
-                                LorderiaPoint point = polyline2.Vertices[0].Clone();
-                                polyline2.Closed = false;
-                                polyline2.Vertices.RemoveAt(polyline2.Vertices.Count - 1);
-                                Subpath subpath1 = new PolylineSubpath(polyline2);
+                                LorderiaPoint point = trimmedPolyline.Vertices[0].Clone();
+                                trimmedPolyline.Closed = false;
+                                trimmedPolyline.Vertices.RemoveAt(trimmedPolyline.Vertices.Count - 1);
+                                Subpath polylineSubpath = new PolylineSubpath(trimmedPolyline);
                                 path = (LorderiaPath)ShapeFactory.CreateShape(LorderiaShapeType.Path);
-                                path.SubpathList.Add(subpath1);
+                                path.SubpathList.Add(polylineSubpath);
                                 path.StartPointOfPath = point;
                                 path.Closed = true;
                             }
