@@ -663,18 +663,18 @@ namespace Lorderia.Framework.Algorithms
                             {
                                 // The arc is split into 50 equal parts; the end point is added
                                 // separately, which gives 51 vertices.
-                                float num = comLibArc2D.SweepAngle / 50f;
+                                float angleStep = comLibArc2D.SweepAngle / 50f;
                                 List<LorderiaPoint> points = new List<LorderiaPoint>();
                                 for (int j = 0; j < 50; j++)
                                 {
-                                    double num3 =   (double)comLibArc2D.CenterPoint.X + (double)comLibArc2D.MajorLength * 
-                                        Math.Cos((double)(comLibArc2D.StartAngle + (float)j * num));
-                                    double num4 = (double)comLibArc2D.CenterPoint.Y + (double)comLibArc2D.MajorLength * Math.Sin((double)(comLibArc2D.StartAngle + (float)j * num));
-                                    points.Add(new LorderiaPoint((float)num3, (float)num4));
+                                    double x = comLibArc2D.CenterPoint.X + comLibArc2D.MajorLength * 
+                                        Math.Cos(comLibArc2D.StartAngle + j * angleStep);
+                                    double y = comLibArc2D.CenterPoint.Y + comLibArc2D.MajorLength * Math.Sin(comLibArc2D.StartAngle + j * angleStep);
+                                    points.Add(new LorderiaPoint((float)x, (float)y));
                                 }
-                                double num5 = (double)comLibArc2D.CenterPoint.X + (double)comLibArc2D.MajorLength * Math.Cos((double)(comLibArc2D.StartAngle + comLibArc2D.SweepAngle));
-                                double num6 = (double)comLibArc2D.CenterPoint.Y + (double)comLibArc2D.MajorLength * Math.Sin((double)(comLibArc2D.StartAngle + comLibArc2D.SweepAngle));
-                                points.Add(new LorderiaPoint((float)num5, (float)num6));
+                                double endX = comLibArc2D.CenterPoint.X + comLibArc2D.MajorLength * Math.Cos(comLibArc2D.StartAngle + comLibArc2D.SweepAngle);
+                                double endY = comLibArc2D.CenterPoint.Y + comLibArc2D.MajorLength * Math.Sin(comLibArc2D.StartAngle + comLibArc2D.SweepAngle);
+                                points.Add(new LorderiaPoint((float)endX, (float)endY));
                                 comLibPoly2D = (LorderiaPolyline)ShapeFactory.CreateShape(LorderiaShapeType.Polyline);
                                 comLibPoly2D.Vertices = points;
                                 listLorderiaShape.Add(comLibPoly2D);
