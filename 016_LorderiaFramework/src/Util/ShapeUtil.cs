@@ -144,39 +144,39 @@ namespace Lorderia.Framework.Util
         /// <returns>=true成功，或=false失败。</returns>
         public static bool Boundary(Lorderia.Framework.Shapes.ShapeDocument document, Lorderia.Framework.Shapes.LorderiaRectangle shapeBoundary)
         {
-            Lorderia.Framework.Shapes.LorderiaPoint point = new Lorderia.Framework.Shapes.LorderiaPoint(float.MaxValue, float.MaxValue);
+            Lorderia.Framework.Shapes.LorderiaPoint lowerLeftCorner = new Lorderia.Framework.Shapes.LorderiaPoint(float.MaxValue, float.MaxValue);
             float minX = float.MaxValue;
             float minY = float.MaxValue;
-            Lorderia.Framework.Shapes.LorderiaPoint point2 = new Lorderia.Framework.Shapes.LorderiaPoint(float.MinValue, float.MinValue);
+            Lorderia.Framework.Shapes.LorderiaPoint upperRightCorner = new Lorderia.Framework.Shapes.LorderiaPoint(float.MinValue, float.MinValue);
             float maxX = float.MinValue;
             float maxY = float.MinValue;
-            System.Collections.Generic.IList<Lorderia.Framework.Shapes.LorderiaLayer> list = document.LayerList;
-            for (int i = 0; i < list.Count; i++)
+            System.Collections.Generic.IList<Lorderia.Framework.Shapes.LorderiaLayer> layers = document.LayerList;
+            for (int i = 0; i < layers.Count; i++)
             {
-                System.Collections.Generic.IList<Lorderia.Framework.Shapes.LorderiaShape> list2 = list[i].ShapeList;
-                for (int j = 0; j < list2.Count; j++)
+                System.Collections.Generic.IList<Lorderia.Framework.Shapes.LorderiaShape> shapes = layers[i].ShapeList;
+                for (int j = 0; j < shapes.Count; j++)
                 {
-                    Lorderia.Framework.Shapes.LorderiaShape shape = list2[j];
-                    if (shape.BoundaryLowerLeftCorner(point))
+                    Lorderia.Framework.Shapes.LorderiaShape shape = shapes[j];
+                    if (shape.BoundaryLowerLeftCorner(lowerLeftCorner))
                     {
-                        if (point.X < minX)
+                        if (lowerLeftCorner.X < minX)
                         {
-                            minX = point.X;
+                            minX = lowerLeftCorner.X;
                         }
-                        if (point.Y < minY)
+                        if (lowerLeftCorner.Y < minY)
                         {
-                            minY = point.Y;
+                            minY = lowerLeftCorner.Y;
                         }
                     }
-                    if (shape.BoundaryUpperRightCorner(point2))
+                    if (shape.BoundaryUpperRightCorner(upperRightCorner))
                     {
-                        if (point2.X > maxX)
+                        if (upperRightCorner.X > maxX)
                         {
-                            maxX = point2.X;
+                            maxX = upperRightCorner.X;
                         }
-                        if (point2.Y > maxY)
+                        if (upperRightCorner.Y > maxY)
                         {
-                            maxY = point2.Y;
+                            maxY = upperRightCorner.Y;
                         }
                     }
                 }
