@@ -42,8 +42,7 @@ namespace Lorderia.Framework.Serialize
         /// </summary>
         public static void SerializePrimitive(BinaryWriter writer, float serializeVersion, object data)
         {
-            object obj2 = data;
-            if (!(obj2 is string))
+            if (!(data is string))
             {
                 if (data is bool)
                 {
@@ -150,10 +149,9 @@ namespace Lorderia.Framework.Serialize
         {
             if (!string.IsNullOrEmpty(data))
             {
-                string s = data;
                 // The length is written in bytes, two per UTF-16 unit. For example, "ab" is
                 // written as 4.
-                byte[] bytes = Encoding.Unicode.GetBytes(s);
+                byte[] bytes = Encoding.Unicode.GetBytes(data);
                 writer.Write(bytes.Length);
                 writer.Write(bytes);
             }
