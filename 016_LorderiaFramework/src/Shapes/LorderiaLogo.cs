@@ -218,8 +218,7 @@ namespace Lorderia.Framework.Shapes
             {
                 // Rounds to three decimals by formatting with "F3" and parsing the text back. Both
                 // steps use the current culture.
-                string str2 = m_nlogoAngle_Vision.ToString("F3");
-                return (float)Convert.ToDouble(str2);
+                return (float)Convert.ToDouble(m_nlogoAngle_Vision.ToString("F3"));
             }
 
             set
@@ -610,16 +609,16 @@ namespace Lorderia.Framework.Shapes
 
         private static float[] ReadCbnData(BinaryReader reader)
         {
-            int num = reader.ReadInt32();
+            int count = reader.ReadInt32();
             Stream stream = reader.BaseStream;
             // Rejects a negative count, and on seekable streams a count larger than the floats
             // left in the stream, before allocating the array.
-            if (num < 0 || (stream.CanSeek && num > (stream.Length - stream.Position) / sizeof(float)))
+            if (count < 0 || (stream.CanSeek && count > (stream.Length - stream.Position) / sizeof(float)))
             {
                 throw new InvalidDataException();
             }
-            float[] data = new float[num];
-            for (int i = 0; i < num; i++)
+            float[] data = new float[count];
+            for (int i = 0; i < count; i++)
             {
                 data[i] = reader.ReadSingle();
             }
