@@ -198,7 +198,7 @@ namespace LORDERIA.ObjectLibrary
             poly.SetLineCapType(entity.GetLineCapType());
             poly.SetLineJoinType(entity.GetLineJoinType());
             LORDERIAPointEx[] controlPoints = ((LORDERIADeg3Bezier)entity).ControlPoints;
-            double num3 = 0.15;
+            double parameterStep = 0.15;
             LORDERIAVertex v = new LORDERIAVertex {
                 Vertex = { 
                     X = controlPoints[0].X,
@@ -221,7 +221,7 @@ namespace LORDERIA.ObjectLibrary
             else
             {
                 LORDERIAPointEx o = new LORDERIAPointEx();
-                for (double j = 0.0; j <= 1.0; j += num3)
+                for (double j = 0.0; j <= 1.0; j += parameterStep)
                 {
                     o = LORDERIAUtility.BezierCurveFunc(controlPoints, j, 3);
                     v = new LORDERIAVertex {
