@@ -2354,31 +2354,31 @@ namespace LORDERIA.ObjectLibrary
         public static void ExtractBezierFromSplineOld(LORDERIASpline spline, ArrayList curves)
         {
             int p = 3;
-            int num2 = p + 1;
-            double num3 = spline.Knots[num2];
-            int num4 = 1;
-            bool flag = false;
-            // num4 counts how many times knots[p+1] repeats. Equal to p+1 means the first piece is
+            int splitKnotIndex = p + 1;
+            double splitKnot = spline.Knots[splitKnotIndex];
+            int multiplicity = 1;
+            bool foundDifferentKnot = false;
+            // multiplicity counts how many times knots[p+1] repeats. Equal to p+1 means the first piece is
             // already a Bezier.
-            while ((num2 + num4) < spline.Knots.Length)
+            while ((splitKnotIndex + multiplicity) < spline.Knots.Length)
             {
-                if (flag)
+                if (foundDifferentKnot)
                 {
                     break;
                 }
-                if (spline.Knots[(num2 + num4) - 1] != spline.Knots[num2 + num4])
+                if (spline.Knots[(splitKnotIndex + multiplicity) - 1] != spline.Knots[splitKnotIndex + multiplicity])
                 {
-                    flag = true;
+                    foundDifferentKnot = true;
                 }
                 else
                 {
-                    num4++;
+                    multiplicity++;
                 }
             }
-            if (num4 == num2)
+            if (multiplicity == splitKnotIndex)
             {
                 LORDERIAPointEx[] qSplinePts = new LORDERIAPointEx[4];
-                for (int i = 0; i < num2; i++)
+                for (int i = 0; i < splitKnotIndex; i++)
                 {
                     qSplinePts[i] = new LORDERIAPointEx {
                         X = spline.ControlPoints[i].X,
@@ -2389,7 +2389,7 @@ namespace LORDERIA.ObjectLibrary
                 curves.Add(new LORDERIADeg3Bezier(qSplinePts));
                 if (spline.ControlPoints.Length > 5)
                 {
-                    LORDERIASpline spline2 = new LORDERIASpline();
+                    LORDERIASpline remainingSpline = new LORDERIASpline();
                     LORDERIAPointEx[] controlPoints = new LORDERIAPointEx[(spline.ControlPoints.Length - p) - 1];
                     for (int j = p + 1; j < spline.ControlPoints.Length; j++)
                     {
@@ -2404,146 +2404,144 @@ namespace LORDERIA.ObjectLibrary
                     {
                         knots[k] = spline.Knots[k + 4];
                     }
-                    spline2.ControlPoints = controlPoints;
-                    spline2.Knots = knots;
-                    ExtractBezierFromSpline(spline2, curves);
+                    remainingSpline.ControlPoints = controlPoints;
+                    remainingSpline.Knots = knots;
+                    ExtractBezierFromSpline(remainingSpline, curves);
                 }
                 else if (spline.ControlPoints.Length == 5)
                 {
-                    LORDERIAPointEx[] pointExArray5 = new LORDERIAPointEx[4];
+                    LORDERIAPointEx[] piecePoints = new LORDERIAPointEx[4];
                     for (int m = 0; m < (p + 1); m++)
                     {
-                        pointExArray5[m] = new LORDERIAPointEx {
+                        piecePoints[m] = new LORDERIAPointEx {
                             X = spline.ControlPoints[m].X,
                             Y = spline.ControlPoints[m].Y,
                             W = spline.ControlPoints[m].W
                         };
                     }
-                    curves.Add(new LORDERIADeg3Bezier(pointExArray5));
+                    curves.Add(new LORDERIADeg3Bezier(piecePoints));
                 }
             }
-            else if (num4 < num2)
+            else if (multiplicity < splitKnotIndex)
             {
-                ArrayList list = new ArrayList();
-                ArrayList list2 = new ArrayList();
-                ArrayList list3 = new ArrayList();
-                ArrayList list4 = new ArrayList();
+                ArrayList oldPoints = new ArrayList();
+                ArrayList leftEdgePoints = new ArrayList();
+                ArrayList newPoints = new ArrayList();
+                ArrayList rightEdgePoints = new ArrayList();
                 // Multiplicity below p+1: the knot is inserted until full, collecting the new left
-                // edge in list2 and the new right edge in list4.
-                for (int n = num2 - p; n <= (num2 - num4); n++)
+                // edge in leftEdgePoints and the new right edge in rightEdgePoints.
+                for (int n = splitKnotIndex - p; n <= (splitKnotIndex - multiplicity); n++)
                 {
                     LORDERIAPointEx item = new LORDERIAPointEx {
                         X = spline.ControlPoints[n].X,
                         Y = spline.ControlPoints[n].Y,
                         W = spline.ControlPoints[n].W
                     };
-                    list.Add(item);
+                    oldPoints.Add(item);
                 }
-                for (int num7 = 0; num7 < 2; num7++)
+                for (int i = 0; i < 2; i++)
                 {
                     LORDERIAPointEx leftEdgePoint = new LORDERIAPointEx {
-                        X = spline.ControlPoints[num7].X,
-                        Y = spline.ControlPoints[num7].Y,
-                        W = spline.ControlPoints[num7].W
+                        X = spline.ControlPoints[i].X,
+                        Y = spline.ControlPoints[i].Y,
+                        W = spline.ControlPoints[i].W
                     };
-                    list2.Add(leftEdgePoint);
+                    leftEdgePoints.Add(leftEdgePoint);
                 }
-                for (int num8 = 0; num8 <= num4; num8++)
+                for (int offset = 0; offset <= multiplicity; offset++)
                 {
                     LORDERIAPointEx rightEdgePoint = new LORDERIAPointEx {
-                        X = spline.ControlPoints[num2 - num8].X,
-                        Y = spline.ControlPoints[num2 - num8].Y,
-                        W = spline.ControlPoints[num2 - num8].W
+                        X = spline.ControlPoints[splitKnotIndex - offset].X,
+                        Y = spline.ControlPoints[splitKnotIndex - offset].Y,
+                        W = spline.ControlPoints[splitKnotIndex - offset].W
                     };
-                    list4.Add(rightEdgePoint);
+                    rightEdgePoints.Add(rightEdgePoint);
                 }
-                for (int num9 = 1; num9 < ((p - num4) + 1); num9++)
+                for (int pass = 1; pass < ((p - multiplicity) + 1); pass++)
                 {
-                    list3.Clear();
-                    for (int num10 = (num2 - p) + num9; num10 < ((num2 - num4) + 1); num10++)
+                    newPoints.Clear();
+                    for (int pointIndex = (splitKnotIndex - p) + pass; pointIndex < ((splitKnotIndex - multiplicity) + 1); pointIndex++)
                     {
-                        double num11 = (num3 - spline.Knots[num10]) / (spline.Knots[(num10 + p) - num9 + 1] - spline.Knots[num10]);
+                        double alpha = (splitKnot - spline.Knots[pointIndex]) / (spline.Knots[(pointIndex + p) - pass + 1] - spline.Knots[pointIndex]);
                         LORDERIAPointEx item = new LORDERIAPointEx();
-                        LORDERIAPointEx ex13 = (LORDERIAPointEx) list[num10 - num2 + p - num9];
-                        LORDERIAPointEx ex14 = (LORDERIAPointEx) list[(num10 - num2 + p - num9) + 1];
-                        item.W = ((1.0 - num11) * ex13.W) + (num11 * ex14.W);
-                        item.X = ((1.0 - num11) * ex13.X * ex13.W) + (num11 * ex14.X * ex14.W);
+                        LORDERIAPointEx previousPoint = (LORDERIAPointEx) oldPoints[pointIndex - splitKnotIndex + p - pass];
+                        LORDERIAPointEx nextPoint = (LORDERIAPointEx) oldPoints[(pointIndex - splitKnotIndex + p - pass) + 1];
+                        item.W = ((1.0 - alpha) * previousPoint.W) + (alpha * nextPoint.W);
+                        item.X = ((1.0 - alpha) * previousPoint.X * previousPoint.W) + (alpha * nextPoint.X * nextPoint.W);
                         item.X /= item.W;
-                        item.Y = ((1.0 - num11) * ex13.Y * ex13.W) + (num11 * ex14.Y * ex14.W);
+                        item.Y = ((1.0 - alpha) * previousPoint.Y * previousPoint.W) + (alpha * nextPoint.Y * nextPoint.W);
                         item.Y /= item.W;
-                        list3.Add(item);
+                        newPoints.Add(item);
                     }
-                    LORDERIAPointEx ex15 = new LORDERIAPointEx();
-                    ex15.W = ((LORDERIAPointEx) list3[0]).W;
-                    ex15.X = ((LORDERIAPointEx) list3[0]).X;
-                    ex15.Y = ((LORDERIAPointEx) list3[0]).Y;
-                    LORDERIAPointEx ex16 = ex15;
-                    list2.Add(ex16);
-                    LORDERIAPointEx ex17 = new LORDERIAPointEx();
-                    ex17.W = ((LORDERIAPointEx) list3[list3.Count - 1]).W;
-                    ex17.X = ((LORDERIAPointEx) list3[list3.Count - 1]).X;
-                    ex17.Y = ((LORDERIAPointEx) list3[list3.Count - 1]).Y;
-                    LORDERIAPointEx ex18 = ex17;
-                    list4.Add(ex18);
-                    list.Clear();
-                    list = (ArrayList) list3.Clone();
+                    LORDERIAPointEx leftPoint = new LORDERIAPointEx();
+                    leftPoint.W = ((LORDERIAPointEx) newPoints[0]).W;
+                    leftPoint.X = ((LORDERIAPointEx) newPoints[0]).X;
+                    leftPoint.Y = ((LORDERIAPointEx) newPoints[0]).Y;
+                    leftEdgePoints.Add(leftPoint);
+                    LORDERIAPointEx rightPoint = new LORDERIAPointEx();
+                    rightPoint.W = ((LORDERIAPointEx) newPoints[newPoints.Count - 1]).W;
+                    rightPoint.X = ((LORDERIAPointEx) newPoints[newPoints.Count - 1]).X;
+                    rightPoint.Y = ((LORDERIAPointEx) newPoints[newPoints.Count - 1]).Y;
+                    rightEdgePoints.Add(rightPoint);
+                    oldPoints.Clear();
+                    oldPoints = (ArrayList) newPoints.Clone();
                 }
-                LORDERIAPointEx[] pointExArray6 = new LORDERIAPointEx[list2.Count];
-                for (int num12 = 0; num12 <= (list2.Count - 1); num12++)
+                LORDERIAPointEx[] leftPiecePoints = new LORDERIAPointEx[leftEdgePoints.Count];
+                for (int i = 0; i <= (leftEdgePoints.Count - 1); i++)
                 {
-                    pointExArray6[num12] = new LORDERIAPointEx {
-                        X = ((LORDERIAPointEx) list2[num12]).X,
-                        Y = ((LORDERIAPointEx) list2[num12]).Y,
-                        W = ((LORDERIAPointEx) list2[num12]).W
+                    leftPiecePoints[i] = new LORDERIAPointEx {
+                        X = ((LORDERIAPointEx) leftEdgePoints[i]).X,
+                        Y = ((LORDERIAPointEx) leftEdgePoints[i]).Y,
+                        W = ((LORDERIAPointEx) leftEdgePoints[i]).W
                     };
                 }
-                curves.Add(new LORDERIADeg3Bezier(pointExArray6));
-                list4.Reverse();
+                curves.Add(new LORDERIADeg3Bezier(leftPiecePoints));
+                rightEdgePoints.Reverse();
                 if (spline.ControlPoints.Length > 5)
                 {
-                    LORDERIASpline spline3 = new LORDERIASpline();
+                    LORDERIASpline remainingSpline = new LORDERIASpline();
                     LORDERIAPointEx[] controlPoints = new LORDERIAPointEx[spline.ControlPoints.Length - 1];
-                    for (int num13 = 0; num13 < list4.Count; num13++)
+                    for (int i = 0; i < rightEdgePoints.Count; i++)
                     {
-                        controlPoints[num13] = new LORDERIAPointEx {
-                            X = ((LORDERIAPointEx) list4[num13]).X,
-                            Y = ((LORDERIAPointEx) list4[num13]).Y,
-                            W = ((LORDERIAPointEx) list4[num13]).W
+                        controlPoints[i] = new LORDERIAPointEx {
+                            X = ((LORDERIAPointEx) rightEdgePoints[i]).X,
+                            Y = ((LORDERIAPointEx) rightEdgePoints[i]).Y,
+                            W = ((LORDERIAPointEx) rightEdgePoints[i]).W
                         };
                     }
-                    for (int num14 = list4.Count + 1; num14 < spline.ControlPoints.Length; num14++)
+                    for (int pointIndex = rightEdgePoints.Count + 1; pointIndex < spline.ControlPoints.Length; pointIndex++)
                     {
-                        controlPoints[num14 - 1] = new LORDERIAPointEx {
-                            X = spline.ControlPoints[num14].X,
-                            Y = spline.ControlPoints[num14].Y,
-                            W = spline.ControlPoints[num14].W
+                        controlPoints[pointIndex - 1] = new LORDERIAPointEx {
+                            X = spline.ControlPoints[pointIndex].X,
+                            Y = spline.ControlPoints[pointIndex].Y,
+                            W = spline.ControlPoints[pointIndex].W
                         };
                     }
                     double[] knots = new double[spline.Knots.Length - 1];
-                    for (int num15 = 0; num15 <= p; num15++)
+                    for (int i = 0; i <= p; i++)
                     {
-                        knots[num15] = spline.Knots[num2];
+                        knots[i] = spline.Knots[splitKnotIndex];
                     }
-                    for (int num16 = p + 2; num16 < spline.Knots.Length; num16++)
+                    for (int knotIndex = p + 2; knotIndex < spline.Knots.Length; knotIndex++)
                     {
-                        knots[num16 - 1] = spline.Knots[num16];
+                        knots[knotIndex - 1] = spline.Knots[knotIndex];
                     }
-                    spline3.ControlPoints = controlPoints;
-                    spline3.Knots = knots;
-                    ExtractBezierFromSpline(spline3, curves);
+                    remainingSpline.ControlPoints = controlPoints;
+                    remainingSpline.Knots = knots;
+                    ExtractBezierFromSpline(remainingSpline, curves);
                 }
                 else if (spline.ControlPoints.Length == 5)
                 {
-                    LORDERIAPointEx[] pointExArray11 = new LORDERIAPointEx[list4.Count];
-                    for (int num17 = 0; num17 < list4.Count; num17++)
+                    LORDERIAPointEx[] rightPiecePoints = new LORDERIAPointEx[rightEdgePoints.Count];
+                    for (int i = 0; i < rightEdgePoints.Count; i++)
                     {
-                        pointExArray11[num17] = new LORDERIAPointEx {
-                            X = ((LORDERIAPointEx) list4[num17]).X,
-                            Y = ((LORDERIAPointEx) list4[num17]).Y,
-                            W = ((LORDERIAPointEx) list4[num17]).W
+                        rightPiecePoints[i] = new LORDERIAPointEx {
+                            X = ((LORDERIAPointEx) rightEdgePoints[i]).X,
+                            Y = ((LORDERIAPointEx) rightEdgePoints[i]).Y,
+                            W = ((LORDERIAPointEx) rightEdgePoints[i]).W
                         };
                     }
-                    curves.Add(new LORDERIADeg3Bezier(pointExArray11));
+                    curves.Add(new LORDERIADeg3Bezier(rightPiecePoints));
                 }
             }
         }
