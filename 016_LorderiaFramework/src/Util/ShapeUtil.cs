@@ -29,21 +29,21 @@ namespace Lorderia.Framework.Util
         {
             // The probe points are reused across shapes, so each shape's corner call overwrites
             // them.
-            Lorderia.Framework.Shapes.LorderiaPoint point = new Lorderia.Framework.Shapes.LorderiaPoint(float.MaxValue, float.MaxValue);
+            Lorderia.Framework.Shapes.LorderiaPoint lowerLeftCorner = new Lorderia.Framework.Shapes.LorderiaPoint(float.MaxValue, float.MaxValue);
             float minX = float.MaxValue;
-            Lorderia.Framework.Shapes.LorderiaPoint point2 = new Lorderia.Framework.Shapes.LorderiaPoint(float.MinValue, float.MinValue);
+            Lorderia.Framework.Shapes.LorderiaPoint upperRightCorner = new Lorderia.Framework.Shapes.LorderiaPoint(float.MinValue, float.MinValue);
             float maxX = float.MinValue;
             foreach (Lorderia.Framework.Shapes.LorderiaShape shape in shapeList)
             {
                 // Shapes whose corner query returns false are skipped. If no shape reports a
                 // corner, width is left untouched and false is returned.
-                if (shape.BoundaryLowerLeftCorner(point) && (point.X < minX))
+                if (shape.BoundaryLowerLeftCorner(lowerLeftCorner) && (lowerLeftCorner.X < minX))
                 {
-                    minX = point.X;
+                    minX = lowerLeftCorner.X;
                 }
-                if (shape.BoundaryUpperRightCorner(point2) && (point2.X > maxX))
+                if (shape.BoundaryUpperRightCorner(upperRightCorner) && (upperRightCorner.X > maxX))
                 {
-                    maxX = point2.X;
+                    maxX = upperRightCorner.X;
                 }
             }
             // The sentinels double as "nothing found". A shape whose real corner equals
@@ -61,21 +61,21 @@ namespace Lorderia.Framework.Util
         /// </summary>
         public static bool BoundaryHeight(System.Collections.Generic.IEnumerable<Lorderia.Framework.Shapes.LorderiaShape> shapeList, ref float height)
         {
-            Lorderia.Framework.Shapes.LorderiaPoint point = new Lorderia.Framework.Shapes.LorderiaPoint(float.MaxValue, float.MaxValue);
+            Lorderia.Framework.Shapes.LorderiaPoint lowerLeftCorner = new Lorderia.Framework.Shapes.LorderiaPoint(float.MaxValue, float.MaxValue);
             float minY = float.MaxValue;
-            Lorderia.Framework.Shapes.LorderiaPoint point2 = new Lorderia.Framework.Shapes.LorderiaPoint(float.MinValue, float.MinValue);
+            Lorderia.Framework.Shapes.LorderiaPoint upperRightCorner = new Lorderia.Framework.Shapes.LorderiaPoint(float.MinValue, float.MinValue);
             float maxY = float.MinValue;
             foreach (Lorderia.Framework.Shapes.LorderiaShape shape in shapeList)
             {
                 // Mirrors BoundaryWidth on the Y axis, with the same skip and untouched-output
                 // rules.
-                if (shape.BoundaryLowerLeftCorner(point) && (point.Y < minY))
+                if (shape.BoundaryLowerLeftCorner(lowerLeftCorner) && (lowerLeftCorner.Y < minY))
                 {
-                    minY = point.Y;
+                    minY = lowerLeftCorner.Y;
                 }
-                if (shape.BoundaryUpperRightCorner(point2) && (point2.Y > maxY))
+                if (shape.BoundaryUpperRightCorner(upperRightCorner) && (upperRightCorner.Y > maxY))
                 {
-                    maxY = point2.Y;
+                    maxY = upperRightCorner.Y;
                 }
             }
             if ((minY != float.MaxValue) && (maxY != float.MinValue))
@@ -94,34 +94,34 @@ namespace Lorderia.Framework.Util
         /// <returns>=true成功，或=false失败。</returns>
         public static bool Boundary(System.Collections.Generic.IEnumerable<Lorderia.Framework.Shapes.LorderiaShape> shapeList, Lorderia.Framework.Shapes.LorderiaRectangle shapeBoundary)
         {
-            Lorderia.Framework.Shapes.LorderiaPoint point = new Lorderia.Framework.Shapes.LorderiaPoint(float.MaxValue, float.MaxValue);
+            Lorderia.Framework.Shapes.LorderiaPoint lowerLeftCorner = new Lorderia.Framework.Shapes.LorderiaPoint(float.MaxValue, float.MaxValue);
             float minX = float.MaxValue;
             float minY = float.MaxValue;
-            Lorderia.Framework.Shapes.LorderiaPoint point2 = new Lorderia.Framework.Shapes.LorderiaPoint(float.MinValue, float.MinValue);
+            Lorderia.Framework.Shapes.LorderiaPoint upperRightCorner = new Lorderia.Framework.Shapes.LorderiaPoint(float.MinValue, float.MinValue);
             float maxX = float.MinValue;
             float maxY = float.MinValue;
             foreach (Lorderia.Framework.Shapes.LorderiaShape shape in shapeList)
             {
-                if (shape.BoundaryLowerLeftCorner(point))
+                if (shape.BoundaryLowerLeftCorner(lowerLeftCorner))
                 {
-                    if (point.X < minX)
+                    if (lowerLeftCorner.X < minX)
                     {
-                        minX = point.X;
+                        minX = lowerLeftCorner.X;
                     }
-                    if (point.Y < minY)
+                    if (lowerLeftCorner.Y < minY)
                     {
-                        minY = point.Y;
+                        minY = lowerLeftCorner.Y;
                     }
                 }
-                if (shape.BoundaryUpperRightCorner(point2))
+                if (shape.BoundaryUpperRightCorner(upperRightCorner))
                 {
-                    if (point2.X > maxX)
+                    if (upperRightCorner.X > maxX)
                     {
-                        maxX = point2.X;
+                        maxX = upperRightCorner.X;
                     }
-                    if (point2.Y > maxY)
+                    if (upperRightCorner.Y > maxY)
                     {
-                        maxY = point2.Y;
+                        maxY = upperRightCorner.Y;
                     }
                 }
             }
