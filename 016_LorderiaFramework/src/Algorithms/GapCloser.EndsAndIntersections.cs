@@ -320,7 +320,7 @@ namespace Lorderia.Framework.Algorithms
 
         private static List<Subpath> SubpathsFromControlPoints(LorderiaBezierPath _lorderiaBezierPath)
         {
-            List<Subpath> list = new List<Subpath>();
+            List<Subpath> subpaths = new List<Subpath>();
             IList<LorderiaPoint> pointList = _lorderiaBezierPath.ControlPoints;
             // The loop steps by 3 because neighbouring cubic segments share an end control point.
             // E.g. 7 points give segments 0–3 and 3–6. Leftover points that do not fill a segment
@@ -333,10 +333,10 @@ namespace Lorderia.Framework.Algorithms
                 LorderiaPoint p3 = pointList[i + 3];
 
                 BezierSubpath bezier = new BezierSubpath(p0, p1, p2, p3);
-                list.Add(bezier);
+                subpaths.Add(bezier);
             }
 
-            return list;
+            return subpaths;
         }
 
         /// <summary>
