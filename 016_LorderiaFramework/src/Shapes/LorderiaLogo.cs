@@ -571,10 +571,10 @@ namespace Lorderia.Framework.Shapes
                     // The count is written before the values, and ReadCbnData reads it in the same
                     // order.
                     binaryWriter.Write(m_dataArray.Length);
-                    float[] numArray = m_dataArray;
-                    for (int i = 0; i < numArray.Length; i++)
+                    float[] values = m_dataArray;
+                    for (int i = 0; i < values.Length; i++)
                     {
-                        binaryWriter.Write(numArray[i]);
+                        binaryWriter.Write(values[i]);
                     }
                 }
                 if (m_LocalPoint == null)
@@ -704,10 +704,10 @@ namespace Lorderia.Framework.Shapes
                 {
                     writer.Write(true);
                     writer.Write(m_dataArray.Length);
-                    float[] numArray = m_dataArray;
-                    for (int i = 0; i < numArray.Length; i++)
+                    float[] values = m_dataArray;
+                    for (int i = 0; i < values.Length; i++)
                     {
-                        writer.Write(numArray[i]);
+                        writer.Write(values[i]);
                     }
                 }
                 if (m_LocalPoint == null)
