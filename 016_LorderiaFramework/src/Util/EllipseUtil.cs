@@ -135,15 +135,13 @@ namespace Lorderia.Framework.Util
         /// </summary>
         private static double comp_weight(LorderiaPoint o1, LorderiaPoint p1, double eta1, LorderiaPoint o3, LorderiaPoint p3, LorderiaPoint o, LorderiaPoint p)
         {
-            double temp;
             LorderiaPoint o2 = p3;
             double w1 = eta1;
             o2.Copy(((float)((o1.X + w1 * p1.X) / (1.0 + w1))), (float)((o1.Y + w1 * p1.Y) / (1.0 + w1)));
             p.Copy((float)((o3.X + w1 * p1.X) / (1.0 + w1)), ((float)((o3.Y + w1 * p1.Y) / (1.0 + w1))));
             o.Copy((float)((o2.X + p.X) / 2.0), (float)((o2.Y + p.Y) / 2.0));
 
-            temp = Math.Sqrt((1.0 + w1) / 2.0);
-            return temp;
+            return Math.Sqrt((1.0 + w1) / 2.0);
         }
 
         /// <summary>
@@ -396,20 +394,20 @@ namespace Lorderia.Framework.Util
         /// </summary>
         private static LorderiaPoint mirror(LorderiaPoint P1, LorderiaPoint P2, double rem, double ealpha)
         {
-            LorderiaPoint temp = new LorderiaPoint();
+            LorderiaPoint controlPoint = new LorderiaPoint();
             if (rem > ealpha)
             {
-                temp.X = 2 * P1.X - P2.X;
-                temp.Y = 2 * P1.Y - P2.Y;
+                controlPoint.X = 2 * P1.X - P2.X;
+                controlPoint.Y = 2 * P1.Y - P2.Y;
             }
             else
             {
                 double scale = rem / ealpha;
-                temp.X = (float)((1.0f + scale) * P1.X) - (float)(scale * P2.X);
-                temp.Y = (float)((1.0f + scale) * P1.Y) - (float)(scale * P2.Y);
+                controlPoint.X = (float)((1.0f + scale) * P1.X) - (float)(scale * P2.X);
+                controlPoint.Y = (float)((1.0f + scale) * P1.Y) - (float)(scale * P2.Y);
             }
 
-            return temp;
+            return controlPoint;
         }
 
         /// <summary>
