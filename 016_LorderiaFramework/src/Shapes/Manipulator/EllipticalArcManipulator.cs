@@ -107,17 +107,17 @@ namespace Lorderia.Framework.Shapes.Manipulator
             double axisAngle1 = (H == 0.0 && G == 0.0 ? 0.0 : Math.Atan(H / G) / 2.0);
 
             // New axis lengths
-            double tmp1 = Math.Cos(axisAngle1) * Math.Cos(arcAxisAngle);
-            double tmp2 = Math.Sin(axisAngle1) * Math.Sin(arcAxisAngle);
-            double tmp3 = Math.Cos(axisAngle1) * Math.Sin(arcAxisAngle);
-            double tmp4 = Math.Sin(axisAngle1) * Math.Cos(arcAxisAngle);
+            double cosParamCosAxis = Math.Cos(axisAngle1) * Math.Cos(arcAxisAngle);
+            double sinParamSinAxis = Math.Sin(axisAngle1) * Math.Sin(arcAxisAngle);
+            double cosParamSinAxis = Math.Cos(axisAngle1) * Math.Sin(arcAxisAngle);
+            double sinParamCosAxis = Math.Sin(axisAngle1) * Math.Cos(arcAxisAngle);
 
             // (A1, B1) is the scaled point at parameter axisAngle1, measured from the centre. Its
             // length is the new major length and its direction is the new AxisAngle. Example:
             // major 2, minor 1, axis 0, scaleX 3, scaleY 1 gives axisAngle1 = 0, A1 = 6, B1 = 0,
             // so the new major length is 6.
-            double A1 = (arcMajorLen * tmp1 - arcMinorLen * tmp2) * scaleX;
-            double B1 = (arcMajorLen * tmp3 + arcMinorLen * tmp4) * scaleY;
+            double A1 = (arcMajorLen * cosParamCosAxis - arcMinorLen * sinParamSinAxis) * scaleX;
+            double B1 = (arcMajorLen * cosParamSinAxis + arcMinorLen * sinParamCosAxis) * scaleY;
             double newMajorLen = Math.Sqrt(A1 * A1 + B1 * B1);
             // (A2, B2) is the scaled point a quarter turn later in parameter space, at axisAngle1
             // + PI/2. Its length is the new minor length.
@@ -185,13 +185,13 @@ namespace Lorderia.Framework.Shapes.Manipulator
             double axisAngle1 = (H == 0.0 && G == 0.0 ? 0.0 : Math.Atan(H / G) / 2.0);
 
             // New axis lengths
-            double tmp1 = Math.Cos(axisAngle1) * Math.Cos(arcAxisAngle);
-            double tmp2 = Math.Sin(axisAngle1) * Math.Sin(arcAxisAngle);
-            double tmp3 = Math.Cos(axisAngle1) * Math.Sin(arcAxisAngle);
-            double tmp4 = Math.Sin(axisAngle1) * Math.Cos(arcAxisAngle);
+            double cosParamCosAxis = Math.Cos(axisAngle1) * Math.Cos(arcAxisAngle);
+            double sinParamSinAxis = Math.Sin(axisAngle1) * Math.Sin(arcAxisAngle);
+            double cosParamSinAxis = Math.Cos(axisAngle1) * Math.Sin(arcAxisAngle);
+            double sinParamCosAxis = Math.Sin(axisAngle1) * Math.Cos(arcAxisAngle);
 
-            double A1 = (arcMajorLen * tmp1 - arcMinorLen * tmp2) * scaleX;
-            double B1 = (arcMajorLen * tmp3 + arcMinorLen * tmp4) * scaleY;
+            double A1 = (arcMajorLen * cosParamCosAxis - arcMinorLen * sinParamSinAxis) * scaleX;
+            double B1 = (arcMajorLen * cosParamSinAxis + arcMinorLen * sinParamCosAxis) * scaleY;
             double newMajorLen = Math.Sqrt(A1 * A1 + B1 * B1);
             double A2 = (arcMajorLen * Math.Cos(axisAngle1 + Math.PI / 2) * Math.Cos(arcAxisAngle) - arcMinorLen * Math.Sin(axisAngle1 + Math.PI / 2) * Math.Sin(arcAxisAngle)) * scaleX;
             double B2 = (arcMajorLen * Math.Cos(axisAngle1 + Math.PI / 2) * Math.Sin(arcAxisAngle) + arcMinorLen * Math.Sin(axisAngle1 + Math.PI / 2) * Math.Cos(arcAxisAngle)) * scaleY;
