@@ -1515,17 +1515,17 @@ namespace Lorderia.Framework.Shapes
             }
 
             theUDM.Gen_Irmove(0x7C620000u, 128);
-            int temp1 = 55 << 24;
+            int wordAddress = 55 << 24;
             // Q_Period is already in hundredths, so the first pulse width and its increment are
             // scaled factors of the scaled period.
-            int temp = (int)(Q_Period * HM_GlobalData._SystemParam.FirstPulseWidth);
-            int temp2 = temp1 + temp;
-            theUDM.Gen_Immove((uint)(temp2), 0);
+            int wordValue = (int)(Q_Period * HM_GlobalData._SystemParam.FirstPulseWidth);
+            int laserWord = wordAddress + wordValue;
+            theUDM.Gen_Immove((uint)(laserWord), 0);
 
-            temp1 = 56 << 24;
-            temp = (int)(Q_Period * HM_GlobalData._SystemParam.FirstPulseWidthIncrement);
-            temp2 = temp1 + temp;
-            theUDM.Gen_Immove((uint)(temp2), 0);
+            wordAddress = 56 << 24;
+            wordValue = (int)(Q_Period * HM_GlobalData._SystemParam.FirstPulseWidthIncrement);
+            laserWord = wordAddress + wordValue;
+            theUDM.Gen_Immove((uint)(laserWord), 0);
 
         }
         /// <summary>
