@@ -985,9 +985,7 @@ namespace Lorderia.Framework.Shapes
 
 				// The bounding box comes from the outline data. If no bounds are found, both
 				// corners become null, which the corner properties then pass on as null.
-				bool flag = LogoUtil.Boundary( m_numArray, t_etlpoint1, t_etlpoint2 );
-
-				if ( flag )
+				if ( LogoUtil.Boundary( m_numArray, t_etlpoint1, t_etlpoint2 ) )
 				{
 					m_lorderiaPoint2 = t_etlpoint1;
 					m_lorderiaPoint3 = t_etlpoint2;
