@@ -435,8 +435,7 @@ namespace CalvaLio.Hatch
 
             foreach (var tempPoint in tempHatchDataList)
             {
-                PointF temp = tempPoint;
-                HatchDataList.Add(temp);
+                HatchDataList.Add(tempPoint);
             }
 
             tempHatchDataList.Clear();
@@ -448,8 +447,7 @@ namespace CalvaLio.Hatch
 
             foreach (var tempPoint in tempHatchDataList)
             {
-                PointF temp = tempPoint;
-                HatchDataList.Add(temp);
+                HatchDataList.Add(tempPoint);
             }
 
         }
@@ -463,8 +461,7 @@ namespace CalvaLio.Hatch
 
             foreach (var tempPoint in tempHatchDataList)
             {
-                PointF temp = tempPoint;
-                HatchDataList.Add(temp);
+                HatchDataList.Add(tempPoint);
             }
 
             tempHatchDataList.Clear();
@@ -476,8 +473,7 @@ namespace CalvaLio.Hatch
 
             foreach (var tempPoint in tempHatchDataList)
             {
-                PointF temp = tempPoint;
-                HatchDataList.Add(temp);
+                HatchDataList.Add(tempPoint);
             }
 
             tempHatchDataList.Clear();
@@ -487,8 +483,7 @@ namespace CalvaLio.Hatch
 
             foreach (var tempPoint in tempHatchDataList)
             {
-                PointF temp = tempPoint;
-                HatchDataList.Add(temp);
+                HatchDataList.Add(tempPoint);
             }
 
         }
@@ -2263,7 +2258,6 @@ namespace CalvaLio.Hatch
             //1 剔除非偶数扫描线。 2 去掉连接线端部在轮廓模块顶部等
 
             List<LorderiaPoint> allPoints = new List<LorderiaPoint>();
-            List<LorderiaPoint> temp1 = new List<LorderiaPoint>();
 
             int lineCount = allPointList.Count;
 
@@ -2561,7 +2555,6 @@ namespace CalvaLio.Hatch
             //1 剔除非偶数扫描线。 2 去掉连接线端部在轮廓模块顶部等
 
             List<LorderiaPoint> allPoints = new List<LorderiaPoint>();
-            List<LorderiaPoint> temp1 = new List<LorderiaPoint>();
 
             int lineCount = allPointList.Count;
 
@@ -3103,7 +3096,7 @@ namespace CalvaLio.Hatch
         {
             // The slope is computed before the vertical check. For vertical edges it can be
             // infinite or NaN, and the first branch never uses it.
-            double temp = (p2.Y - p1.Y) / (p2.X - p1.X) * (p.X - p1.X) + p1.Y;
+            double yOnLine = (p2.Y - p1.Y) / (p2.X - p1.X) * (p.X - p1.X) + p1.Y;
 
             if (IsEqual(p1.X, p2.X))
             {
@@ -3129,7 +3122,7 @@ namespace CalvaLio.Hatch
             }
             else
             {
-                if (IsEqual(p.Y, temp) &&
+                if (IsEqual(p.Y, yOnLine) &&
                 IsSmallerAndEqual(p.X, Math.Max(p1.X, p2.X)) && IsBiggerAndEqual(p.X, Math.Min(p1.X, p2.X)) &&
                 IsSmallerAndEqual(p.Y, Math.Max(p1.Y, p2.Y)) && IsBiggerAndEqual(p.Y, Math.Min(p1.Y, p2.Y)))
                 {
