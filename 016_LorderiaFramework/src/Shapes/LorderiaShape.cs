@@ -291,7 +291,7 @@ namespace Lorderia.Framework.Shapes
             shapeID = reader.ReadInt32();
             LorderiaManipulatorType manipulatorType = (LorderiaManipulatorType)reader.ReadInt32();
             this.Manipulator = ShapeFactory.GetManipulator(manipulatorType);
-            bool temp = reader.ReadBoolean();
+            reader.ReadBoolean();
         }
         #endregion
         #region serialization & de-serialization & copy
@@ -2167,10 +2167,10 @@ namespace Lorderia.Framework.Shapes
                         index2 = index1 + 1;
                         // The two meeting ends are snapped to their midpoint, so the joined chain
                         // is continuous.
-                        LorderiaPoint temp = new LorderiaPoint((LineNodes[index1].bEnd.X + LineNodes[index2].bStart.X) / 2.0f,
+                        LorderiaPoint jointMidpoint = new LorderiaPoint((LineNodes[index1].bEnd.X + LineNodes[index2].bStart.X) / 2.0f,
                             (LineNodes[index1].bEnd.Y + LineNodes[index2].bStart.Y) / 2.0f);
-                        LineNodes[index1].bEnd = temp;
-                        LineNodes[index2].bStart = temp;
+                        LineNodes[index1].bEnd = jointMidpoint;
+                        LineNodes[index2].bStart = jointMidpoint;
                     }
                     else if (LineNodes[index2].bEnd.EqualXY(p2) == true)
                     {
@@ -2213,10 +2213,10 @@ namespace Lorderia.Framework.Shapes
                         LineNodes.RemoveRange(index2, count2 + 1);
                         LineNodes.InsertRange(index1 + 1, rangeNode);
                         index2 = index1 + 1;
-                        LorderiaPoint temp = new LorderiaPoint((LineNodes[index1].bEnd.X + LineNodes[index2].bStart.X) / 2.0f,
+                        LorderiaPoint jointMidpoint = new LorderiaPoint((LineNodes[index1].bEnd.X + LineNodes[index2].bStart.X) / 2.0f,
                             (LineNodes[index1].bEnd.Y + LineNodes[index2].bStart.Y) / 2.0f);
-                        LineNodes[index1].bEnd = temp;
-                        LineNodes[index2].bStart = temp;
+                        LineNodes[index1].bEnd = jointMidpoint;
+                        LineNodes[index2].bStart = jointMidpoint;
                     }
                     else if (LineNodes[index2].bEnd.EqualXY(p2))
                     {
@@ -2250,10 +2250,10 @@ namespace Lorderia.Framework.Shapes
                         LineNodes.RemoveRange(index2, count2 + 1);
                         LineNodes.InsertRange(index1 + 1, rangeNode);
                         index2 = index1 + 1;
-                        LorderiaPoint temp = new LorderiaPoint((LineNodes[index1].bEnd.X + LineNodes[index2].bStart.X) / 2.0f,
+                        LorderiaPoint jointMidpoint = new LorderiaPoint((LineNodes[index1].bEnd.X + LineNodes[index2].bStart.X) / 2.0f,
                             (LineNodes[index1].bEnd.Y + LineNodes[index2].bStart.Y) / 2.0f);
-                        LineNodes[index1].bEnd = temp;
-                        LineNodes[index2].bStart = temp;
+                        LineNodes[index1].bEnd = jointMidpoint;
+                        LineNodes[index2].bStart = jointMidpoint;
                     }
                 }
             }
@@ -2296,10 +2296,10 @@ namespace Lorderia.Framework.Shapes
             {
                 if (LineNodes[index2].bEnd.EqualXY(p)) //在第二条线段的开头连接
                 {
-                    LorderiaPoint temp = new LorderiaPoint(p.X, p.Y);
+                    LorderiaPoint jointPoint = new LorderiaPoint(p.X, p.Y);
                     LineNodes[index1].bCheckNode = false;
                     LineNodes[index2].bCheckNode = false;
-                    LineNodes[index1].bStart = temp;
+                    LineNodes[index1].bStart = jointPoint;
                 }
                 else // 在其他位置,不用考虑，暂时
                 {
@@ -2309,10 +2309,10 @@ namespace Lorderia.Framework.Shapes
             {
                 if (LineNodes[index2].bStart.EqualXY(p)) //在第二条线段的尾端
                 {
-                    LorderiaPoint temp = new LorderiaPoint(p.X, p.Y);
+                    LorderiaPoint jointPoint = new LorderiaPoint(p.X, p.Y);
                     LineNodes[index1].bCheckNode = false;
                     LineNodes[index2].bCheckNode = false;
-                    LineNodes[index2].bStart = temp;
+                    LineNodes[index2].bStart = jointPoint;
                 }
                 else // 在其他位置
                 {
