@@ -332,7 +332,7 @@ namespace JalraNex
             PointF pInsert;
             double dis = Math.Sqrt(Math.Pow((double)(startPoint.X - endPoint.X), 2) + Math.Pow((startPoint.Y - endPoint.Y), 2));
             // Pieces are at most offseValue long, and there is always at least one. Example:
-            // length 50 with 20 gives num = 3 and a step of 16.67. Points go at 0, 16.67 and
+            // length 50 with 20 gives stepCount = 3 and a step of 16.67. Points go at 0, 16.67 and
             // 33.33, plus the end point appended below, so 3 pieces. A zero-length line gives its
             // start and end, the same point twice.
             int stepCount = (int)(dis / offseValue) + 1;

@@ -626,7 +626,7 @@ namespace JalraNex
                 }
             }
             mulLineList.Clear();
-            // toRight is never set in this method, so num = i × width + j is used: j picks a
+            // toRight is never set in this method, so blockIndex = i × width + j is used: j picks a
             // column and i walks down or up it according to the parity of numCount.
             bool toRight = false;//true 从左往右循环,false 从右往左循环
             int numCount = 0;

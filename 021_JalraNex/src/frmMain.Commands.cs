@@ -522,7 +522,7 @@ namespace JalraNex
                     if (GetCurrentDoc().GetMarkEntityCount() > 0)
                     {
                         if (!OpenDialogMarkWin()) return;
-                        // QuickMarkForm is kept in the form field while open and cleared after
+                        // QuickMarkForm is kept in the quickMarkForm field while open and cleared after
                         // Dispose, just as BoundPreview does with its own form.
                         quickMarkForm = new QuickMarkForm(GetCurrentDoc());
                         quickMarkForm.bChoiceMarkEnable = false;
