@@ -7,6 +7,7 @@ internal sealed class CmapTable
   private int[ , ] m_cidFontcmap0;
   private int[] m_cmapFormat;
   private int[] m_platformId;
+  private int[] m_encodingIds;
 
   private int[] m_endCount;
   private int[] m_startCount;
@@ -35,7 +36,7 @@ internal sealed class CmapTable
       int[] offsets = new int[ nbTable ];
       m_platformId = new int[ nbTable ];
 
-      int[] encodingIds = new int[ nbTable ];
+      m_encodingIds = new int[ nbTable ];
       m_cmapFormat = new int[ nbTable ];
 
       m_cidFontcmap0 = new int[ nbTable , 256 ];
@@ -43,7 +44,7 @@ internal sealed class CmapTable
       for ( int i = 0; i < nbTable; i++ )
       {
         m_platformId[ i ] = reader.ReadUInt16( );
-        encodingIds[ i ] = reader.ReadUInt16( );
+        m_encodingIds[ i ] = reader.ReadUInt16( );
         offsets[ i ] = reader.ReadUInt32( );
       }
 
@@ -331,7 +332,7 @@ internal sealed class CmapTable
 
     for ( int i = 0; i < max; i++ )
     {
-      if ( m_platformId[ i ] == 3 && m_cmapFormat[ i ] == 1 )
+      if ( m_platformId[ i ] == 3 && m_encodingIds[ i ] == 1 )
       {
         iCmapIndex = i;
         break;
