@@ -33,7 +33,7 @@ namespace Ixtador.Conversion.Files.Misc
             {
                 // Only a name ending in .ttf is opened; any other name is returned unchanged. An
                 // exception while loading the file is passed on to the caller.
-                if (Path.GetExtension(fontFaceName).ToUpperInvariant() == ".TTF")
+                if (Path.GetExtension(fontFileName).ToUpperInvariant() == ".TTF")
                 {
                     using (PrivateFontCollection privateFont = new PrivateFontCollection())
                     {
