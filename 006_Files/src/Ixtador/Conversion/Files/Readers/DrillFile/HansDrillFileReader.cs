@@ -812,7 +812,7 @@ namespace Ixtador.Conversion.Files.Readers.DrillFile
             {
                 // Existing layers are cleared, so the document receives only the layers of the
                 // file being read.
-                this.document.Units = new Unit(UnitType.mil);
+                this.document.Units = new Unit(UnitType.Millimeters);
                 this.document.LayerList.Clear();
             }
         }
