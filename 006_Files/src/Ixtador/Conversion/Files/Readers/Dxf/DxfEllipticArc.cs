@@ -88,14 +88,22 @@ namespace Ixtador.Conversion.Files.Readers.Dxf {
 			float xFactor = factors[0];
 			float yFactor = factors[1];
 
-			// Arcs and unrotated ellipses stay exact curves, and only the centre is scaled. A
-			// rotated ellipse cannot be mirrored by moving its centre, so it is exploded into a
-			// polyline instead.
+			// Arcs and unrotated ellipses stay exact curves: the centre is scaled, and a negative
+			// factor mirrors the start angle and reverses the sweep. A rotated ellipse cannot be
+			// mirrored this way, so it is exploded into a polyline instead.
 			if (ellipticArc.Manipulator.ManipulatorType == IxtadorManipulatorType.Arc ||
 				( ( ellipticArc.Manipulator.ManipulatorType == IxtadorManipulatorType.SimpleEllipse ) && ( arc.AxisAngle == 0.0f ) )) {
 				// This changes the given shape in place and returns the same object.
 				arc.CenterPoint.X *= xFactor;
 				arc.CenterPoint.Y *= yFactor;
+				if (xFactor < 0f) {
+					arc.StartAngle = (float)System.Math.PI - arc.StartAngle;
+					arc.SweepAngle = -arc.SweepAngle;
+				}
+				if (yFactor < 0f) {
+					arc.StartAngle = -arc.StartAngle;
+					arc.SweepAngle = -arc.SweepAngle;
+				}
 				return arc;
 			}
 			else {
