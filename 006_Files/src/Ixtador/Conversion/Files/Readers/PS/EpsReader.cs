@@ -380,8 +380,8 @@ namespace Ixtador.Conversion.Files.Readers.PS
         /// </summary>
         private void ReadHeaderComments()
         {
-            // Reads comment lines up to "%%EndComments". If the stream ends first, ReadLine
-            // returns null and the TrimEnd call throws.
+            // Reads comment lines up to "%%EndComments", or up to the end of the stream when the
+            // marker is missing.
             var commandValue = string.Empty;
             var version = string.Empty;
             var subHeaderCommand = string.Empty;
@@ -392,6 +392,11 @@ namespace Ixtador.Conversion.Files.Readers.PS
             while (!headerFinished)
             {
                 commandValue = ReadLine();
+                if (commandValue == null)
+                {
+                    return;
+                }
+
                 commandValue = commandValue.TrimEnd();
                 var colPos = commandValue.IndexOf(':');
                 if (colPos > 0)
