@@ -147,13 +147,13 @@ namespace Ixtador.Conversion.Files.Readers.PS.Pdf.Fonts
             switch (filter)
             {
                 case "FlateDecode":
-                    dFilter = new Ascii85Decoder();
+                    dFilter = new DeflateDecompressor();
                     break;
                 case "LZWDecode":
                     dFilter = new LzwDecodeFilter();
                     break;
                 case "ASCIIHexDecode":
-                    dFilter = new DeflateDecompressor();
+                    dFilter = new UnsupportedStreamFilter();
                     break;
                 case "CCITTFaxDecode":
                     dFilter = new CcittDecodeFilter();
