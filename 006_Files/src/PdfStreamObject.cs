@@ -428,10 +428,10 @@ internal sealed class PdfStreamObject
                 f = new Ascii85Decoder();
                 break;
             case "/FlateDecode":
-                f = new LzwDecodeFilter();
+                f = new DeflateDecompressor();
                 break;
             case "/LZWDecode":
-                f = new DeflateDecompressor();
+                f = new LzwDecodeFilter();
                 break;
             default:
                 break;
