@@ -22,7 +22,7 @@ namespace Ixtador.Conversion.Files.Readers
 
 		private IxtadorPoint pointTopLeft;
 		private IxtadorPoint pointBottomRight;
-		private FileStream fs;
+		private Stream fs;
 
 		/// <summary>
 		/// File information to get information about the file after read.
@@ -1013,7 +1013,7 @@ namespace Ixtador.Conversion.Files.Readers
 				fs.Close();
 			}
 
-			fs = (FileStream) stream;
+			fs = stream;
 
 			returnVal = Process();
 			fs.Close();
