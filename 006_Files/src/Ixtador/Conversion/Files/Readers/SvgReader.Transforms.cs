@@ -473,9 +473,9 @@ namespace Ixtador.Conversion.Files.Readers
                     isTransformHappened = false;
                 }
 
-                // Rotation angle of the first column, in degrees, passed to Rotate when nonzero.
+                // Rotation angle of the first column, in radians, passed to Rotate when nonzero.
                 tempC = (float)Math.Atan2(c, a);
-                translationy = (float)(tempC * 180 / Math.PI);
+                translationy = tempC;
 
                 isNeedToRotate = true;
                 if (needToShear && isTransformHappened != false)
