@@ -237,10 +237,10 @@ namespace Ixtador.Conversion.Files.Readers
                     characterInfo.FontStyle = FontStyle.Regular;
                     break;
                 case "underline": // underline
-                    characterInfo.FontStyle = FontStyle.Strikeout;
+                    characterInfo.FontStyle = FontStyle.Underline;
                     break;
                 case "strike": // strike
-                    characterInfo.FontStyle = FontStyle.Underline;
+                    characterInfo.FontStyle = FontStyle.Strikeout;
                     break;
             }
         }
