@@ -599,14 +599,14 @@ namespace Ixtador.Conversion.Files.Writers
                 mWriter.WriteLine(LocalizedStrings.ResourceString13(),
                     (ixtadorRectangle.LowerLeftPoint.X * mScale).ToString("F" + mAccuracy, CultureInfo.InvariantCulture),
                     (ixtadorRectangle.LowerLeftPoint.Y * mScale).ToString("F" + mAccuracy, CultureInfo.InvariantCulture));
+
+                // Writing Graphic Height and Graphic Width; the unit follows in any case.
+                mWriter.WriteLine(LocalizedStrings.ResourceString17(),
+                                  (ixtadorRectangle.Height * mScale).ToString("F" + mAccuracy, CultureInfo.InvariantCulture));
+
+                mWriter.WriteLine(LocalizedStrings.ResourceString22(),
+                                  (ixtadorRectangle.Width * mScale).ToString("F" + mAccuracy, CultureInfo.InvariantCulture));
             }
-
-            // Writing Graphic Height, Graphic Width, Graphic Unit.
-            mWriter.WriteLine(LocalizedStrings.ResourceString17(),
-                              (ixtadorRectangle.Height * mScale).ToString("F" + mAccuracy, CultureInfo.InvariantCulture));
-
-            mWriter.WriteLine(LocalizedStrings.ResourceString22(),
-                              (ixtadorRectangle.Width * mScale).ToString("F" + mAccuracy, CultureInfo.InvariantCulture));
 
             mWriter.WriteLine(LocalizedStrings.ResourceString21(), mWritingUnitType);
             mWriter.WriteLine(LocalizedStrings.ResourceString18());
