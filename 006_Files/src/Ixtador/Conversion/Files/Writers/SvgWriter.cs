@@ -1237,10 +1237,10 @@ namespace Ixtador.Conversion.Files.Writers
 
 
             IxtadorPoint tempTranslatePoint = new IxtadorPoint(0, 0);
-            // Flipping and scaling the origin yields the viewBox min-x/min-y. Example: height 100
-            // and numScale 2 give (0, 100), then (0, 200) after scaling.
-            WriteCoordinate(tempTranslatePoint);
+            // Scaling the origin, then flipping it and flipping it back, yields the viewBox
+            // min-x/min-y. Example: height 100 and numScale 2 give (0, 200), then (0, 0).
             tempTranslatePoint.Scale(numScale);
+            WriteCoordinate(tempTranslatePoint);
             WriteCoordinate(tempTranslatePoint);
 
             //Create svgDocumentAttribute
