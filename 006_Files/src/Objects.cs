@@ -700,7 +700,7 @@ internal sealed class InsertShape : LorderiaDxfShape
     }
 
     /// <summary>
-    /// Places the block in the drawing. It scales about the base point, then rotates, then moves so
+    /// Places the block in the drawing. It scales and then rotates about the base point, then moves so
     /// that the base point lands on the insertion point. Scaling has to happen before rotating, or
     /// non-uniform scale factors would skew the rotated block. An empty or unset block is left
     /// untouched.
@@ -714,7 +714,7 @@ internal sealed class InsertShape : LorderiaDxfShape
         blockGroup.Move(-baseReferencePoint.X, -baseReferencePoint.Y);
         blockGroup.Scale(GetScaleX(), GetScaleY());
         blockGroup.Move(baseReferencePoint.X, baseReferencePoint.Y);
-        blockGroup.Rotate(GetRotation());
+        blockGroup.Rotate(GetRotation(), baseReferencePoint);
         blockGroup.Move(GetInsertionPoint().X - baseReferencePoint.X, GetInsertionPoint().Y - baseReferencePoint.Y);
     }
 
