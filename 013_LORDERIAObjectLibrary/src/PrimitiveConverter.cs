@@ -902,16 +902,18 @@ namespace LORDERIA.ObjectLibrary
                                 for (int i = nestedStart; i < nestedEnd; i++)
                                 {
                                     LORDERIAEntity nestedEntity = (LORDERIAEntity) insArray[i];
+                                    nestedEntity.SetNewPos(block.BasePoint, new LORDERIAPointEx());
                                     nestedEntity.SetNewScaleFac(entity.ScaleFactorX, entity.ScaleFactorY);
                                     nestedEntity.SetNewAngle(entity.RotationAngle);
-                                    nestedEntity.SetNewPos(block.BasePoint, entity.InsertionPoint);
+                                    nestedEntity.SetNewPos(new LORDERIAPointEx(), entity.InsertionPoint);
                                 }
                             }
                             else
                             {
+                                copy.SetNewPos(block.BasePoint, new LORDERIAPointEx());
                                 copy.SetNewScaleFac(entity.ScaleFactorX, entity.ScaleFactorY);
                                 copy.SetNewAngle(entity.RotationAngle);
-                                copy.SetNewPos(block.BasePoint, entity.InsertionPoint);
+                                copy.SetNewPos(new LORDERIAPointEx(), entity.InsertionPoint);
                                 insArray.Add(copy);
                             }
                         }

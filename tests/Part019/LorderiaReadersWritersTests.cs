@@ -79,6 +79,27 @@ namespace Tests.Part019
             Assert.Equal("B", ((LORDERIAInsert)entities[1]).BlockEty.Name);
         }
 
+        // a block turned by its insert turns about its base point, which lands on the insertion point
+        [Fact]
+        public void DxfInsertTurnsItsBlockAboutTheBasePoint()
+        {
+            byte[] dxf = Encoding.ASCII.GetBytes(
+                "0\nSECTION\n2\nBLOCKS\n0\nBLOCK\n8\n0\n2\nB\n10\n10\n20\n0\n0\nLINE\n8\n0\n10\n10\n20\n0\n11\n20\n21\n0\n0\nENDBLK\n0\nENDSEC\n" +
+                "0\nSECTION\n2\nENTITIES\n0\nINSERT\n8\nCUT\n2\nB\n10\n0\n20\n0\n50\n90\n0\nENDSEC\n0\nEOF\n");
+            EntityDocument doc;
+            Read(new LORDERIA.Reader.DXF.DXFReader(), "part019-turn.dxf", dxf, out doc);
+            new PrimitiveConverter().ConvertToPrmitives(doc);
+            Assert.Equal(new double[] { 0, 0, 0, 10 }, Ends(Assert.Single(doc.GetObjectList(EN_ListType.LAYER).Cast<LORDERIALayer>().SelectMany(l => l.EntityList.Cast<object>()))).Select(v => Math.Round(v, 6)));
+
+            Read(new LORDERIA.Reader.DXF.DXFReader(), "part019-turn.dxf", dxf, out doc);
+            ((IEntityDocumentAccess)doc).GetHeader().ScaleFactor = 1;
+            string path = TempFile("part019-turn.cmd");
+            LORDERIA.Writer.CMD.CMDWriter writer = new LORDERIA.Writer.CMD.CMDWriter();
+            writer.SetDocumentInterface(doc);
+            Assert.True(writer.ExportFile(path, false));
+            Assert.StartsWith("draw ", Assert.Single(Commands(path)));   // no move: the line starts at the pen
+        }
+
         // the font's last character is kept, and a width factor widens its bounds, not its height
         [Fact]
         public void FntFontKeepsItsLastCharacterAtItsWidth()

@@ -1768,16 +1768,18 @@ namespace LORDERIA.Conversion.Primitive
 								for ( int z=x; z<y; z++ )
 								{
 									LORDERIAEntity newEnt = (LORDERIAEntity) insArray[z];
+									newEnt.SetNewPos( insBlock.BasePoint, new LORDERIAPointEx() );
 									newEnt.SetNewScaleFac( entity.ScaleFactorX, entity.ScaleFactorY );
                                     newEnt.SetNewAngle(entity.RotationAngle);
-                                    newEnt.SetNewPos(insBlock.BasePoint, entity.InsertionPoint);
+                                    newEnt.SetNewPos(new LORDERIAPointEx(), entity.InsertionPoint);
 								}
 							}
 							else
 							{
+                                ety.SetNewPos(insBlock.BasePoint, new LORDERIAPointEx());
                                 ety.SetNewScaleFac(entity.ScaleFactorX, entity.ScaleFactorY);
                                 ety.SetNewAngle(entity.RotationAngle);
-								ety.SetNewPos( insBlock.BasePoint, entity.InsertionPoint ); 
+								ety.SetNewPos( new LORDERIAPointEx(), entity.InsertionPoint ); 
 								insArray.Add( ety );
 							}
 						}

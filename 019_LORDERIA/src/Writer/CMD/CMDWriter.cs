@@ -2076,18 +2076,20 @@ namespace LORDERIA.Writer.CMD
 								for (int j = pos; j < end; j++)
 								{
 									LORDERIAEntity tempEty = (LORDERIAEntity)insArray[j];
+									tempEty.SetNewPos(block.BasePoint, new LORDERIAPointEx());
 									tempEty.SetNewScaleFac(entity.ScaleFactorX, entity.ScaleFactorY);
 
 									tempEty.SetNewAngle(entity.RotationAngle);
-									tempEty.SetNewPos(block.BasePoint, entity.InsertionPoint);
+									tempEty.SetNewPos(new LORDERIAPointEx(), entity.InsertionPoint);
 								}
 							}
 							else
 							{
+								ety.SetNewPos(block.BasePoint, new LORDERIAPointEx());
 								ety.SetNewScaleFac(entity.ScaleFactorX, entity.ScaleFactorY);
 
 								ety.SetNewAngle(entity.RotationAngle);
-								ety.SetNewPos(block.BasePoint, entity.InsertionPoint);
+								ety.SetNewPos(new LORDERIAPointEx(), entity.InsertionPoint);
 
 								insArray.Add(ety);
 							}

@@ -2165,11 +2165,12 @@ namespace LORDERIA.Writer.DIG
                                 for (int i = prevSize; i < curSize; i++)
                                 {
                                     LORDERIAEntity insertComp = (LORDERIAEntity)insArray[i];
-                                    // The scale is applied first, then the rotation, then the move
-                                    // from the block base point to the insertion point.
+                                    // With the block base point moved to the origin, the scale is
+                                    // applied, then the rotation, then the move to the insertion point.
+                                    insertComp.SetNewPos(block.BasePoint, new LORDERIAPointEx());
                                     insertComp.SetNewScaleFac(entity.ScaleFactorX, entity.ScaleFactorY);
                                     insertComp.SetNewAngle(entity.RotationAngle);
-                                    insertComp.SetNewPos(block.BasePoint, entity.InsertionPoint);
+                                    insertComp.SetNewPos(new LORDERIAPointEx(), entity.InsertionPoint);
                                 }
                             }
                             else
@@ -2178,9 +2179,10 @@ namespace LORDERIA.Writer.DIG
                                 // 컨버터에는 영향이 없는 변환(위치, 각도)은 공용함수를 호출하여 
                                 // 블록을 구성하는 각각의 엔티티에 적용시킨다.
                                 //
+                                ety.SetNewPos(block.BasePoint, new LORDERIAPointEx());
                                 ety.SetNewScaleFac(entity.ScaleFactorX, entity.ScaleFactorY);
                                 ety.SetNewAngle(entity.RotationAngle);
-                                ety.SetNewPos(block.BasePoint, entity.InsertionPoint);
+                                ety.SetNewPos(new LORDERIAPointEx(), entity.InsertionPoint);
                                 insArray.Add(ety);
                             }
                         }

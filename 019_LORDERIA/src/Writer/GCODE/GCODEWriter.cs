@@ -2501,12 +2501,12 @@ namespace LORDERIA.Writer.GCODE
 								{
 									LORDERIAEntity temp = (LORDERIAEntity)insArray[i];
 									LORDERIAPointEx trans1 = new LORDERIAPointEx();
-									// The mapping order is: move to the block base, scale, move
-									// back, rotate, then place at the insertion point.
+									// The mapping order is: move to the block base, scale, rotate,
+									// move back, then place at the insertion point.
 									temp.SetNewPos(blockRef.BasePoint,trans1);
 									temp.SetNewScaleFac(entity.ScaleFactorX,entity.ScaleFactorY);
-									temp.SetNewPos(trans1,blockRef.BasePoint);
 									temp.SetNewAngle(entity.RotationAngle);
+									temp.SetNewPos(trans1,blockRef.BasePoint);
 									temp.SetNewPos(blockRef.BasePoint,entity.InsertionPoint);
 								}
 							}
@@ -2515,8 +2515,8 @@ namespace LORDERIA.Writer.GCODE
 								LORDERIAPointEx trans1 = new LORDERIAPointEx();
 								copyEty.SetNewPos(blockRef.BasePoint,trans1);
 								copyEty.SetNewScaleFac(entity.ScaleFactorX,entity.ScaleFactorY);
-								copyEty.SetNewPos(trans1,blockRef.BasePoint);
 								copyEty.SetNewAngle(entity.RotationAngle);
+								copyEty.SetNewPos(trans1,blockRef.BasePoint);
 								copyEty.SetNewPos(blockRef.BasePoint,entity.InsertionPoint);
 								insArray.Add(copyEty);
 							}

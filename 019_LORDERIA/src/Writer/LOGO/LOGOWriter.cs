@@ -3532,7 +3532,7 @@ namespace LORDERIA.Writer.LOGO
 
 		/// <summary>
 		/// Flattens a block reference into copies of its entities in drawing coordinates. Each copy
-		/// is moved so the block base is at the origin, scaled, moved back, rotated, and then moved
+		/// is moved so the block base is at the origin, scaled, rotated, moved back, and then moved
 		/// from the base point to the insertion point. The order matters: scaling and rotating
 		/// before the first move would turn the result about the wrong point.
 		/// </summary>
@@ -3563,8 +3563,8 @@ namespace LORDERIA.Writer.LOGO
 								LORDERIAPointEx tempPt=new LORDERIAPointEx();
 								insEty.SetNewPos(blkEty.BasePoint, tempPt);
 								insEty.SetNewScaleFac(entity.ScaleFactorX, entity.ScaleFactorY);
-								insEty.SetNewPos(tempPt, blkEty.BasePoint);
 								insEty.SetNewAngle(entity.RotationAngle);
+								insEty.SetNewPos(tempPt, blkEty.BasePoint);
 								insEty.SetNewPos(blkEty.BasePoint, entity.InsertionPoint);
 							}
 						}
@@ -3573,8 +3573,8 @@ namespace LORDERIA.Writer.LOGO
 							LORDERIAPointEx tempPt=new LORDERIAPointEx();
 							tmpEty.SetNewPos(blkEty.BasePoint, tempPt);
 							tmpEty.SetNewScaleFac(entity.ScaleFactorX, entity.ScaleFactorY);
-							tmpEty.SetNewPos(tempPt, blkEty.BasePoint);
 							tmpEty.SetNewAngle(entity.RotationAngle);
+							tmpEty.SetNewPos(tempPt, blkEty.BasePoint);
 							tmpEty.SetNewPos(blkEty.BasePoint, entity.InsertionPoint);
 
 							insArray.Add(tmpEty);

@@ -1947,17 +1947,19 @@ namespace LORDERIA.Writer.LOGOInt
 								for(int i=count ; i < count1 ; i++)
 								{
 									LORDERIAEntity tempEty = (LORDERIAEntity)insArray[i];
+									tempEty.SetNewPos(blockEty.BasePoint,new LORDERIAPointEx());
 									tempEty.SetNewScaleFac(entity.ScaleFactorX,entity.ScaleFactorY);
 									tempEty.SetNewAngle(entity.RotationAngle);
-									tempEty.SetNewPos(blockEty.BasePoint,entity.InsertionPoint);
+									tempEty.SetNewPos(new LORDERIAPointEx(),entity.InsertionPoint);
 								}
 							}
 							else
 							{
 
+								newTempEty.SetNewPos(blockEty.BasePoint,new LORDERIAPointEx());
 								newTempEty.SetNewScaleFac(entity.ScaleFactorX,entity.ScaleFactorY);
 								newTempEty.SetNewAngle(entity.RotationAngle);
-								newTempEty.SetNewPos(blockEty.BasePoint,entity.InsertionPoint);
+								newTempEty.SetNewPos(new LORDERIAPointEx(),entity.InsertionPoint);
 
 								insArray.Add(newTempEty);
 							}
