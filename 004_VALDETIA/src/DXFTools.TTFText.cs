@@ -216,8 +216,6 @@ namespace VALDETIA
                 set
                 {
                     kerning = value;
-                    // The assigned value is overwritten, so kerning always stays true.
-                    kerning = true;
                 }
             }
 

@@ -79,5 +79,18 @@ namespace Tests.Part004
             Assert.Equal(7, logo[0].Min(p => p.Y), 2);
             Assert.Equal(27, logo[0].Max(p => p.Y), 2);
         }
+
+        [Fact]
+        public void DxfTextWithAutoKerningOffKeepsTheFullAdvance()
+        {
+            // The font's pair for "AV" pulls the 'V' left, unless AutoKerning is turned off.
+            double[] leftOfV = new[] { true, false }.Select(kerning =>
+            {
+                VALDETIA.DXFTools.TTFText text = new VALDETIA.DXFTools.TTFText("DejaVu Sans", FontStyle.Regular, "AV", 10);
+                text.AutoKerning = kerning;
+                return ((VALDETIA.DXFTools.LORDERIAPolyDraw)text.GetOutlines()[1]).PointList.Cast<VALDETIA.DXFTools.LORDERIAPointEx>().Min(p => p.X);
+            }).ToArray();
+            Assert.True(leftOfV[1] > leftOfV[0]);
+        }
     }
 }

@@ -20,5 +20,18 @@ namespace Tests.Part019
             Assert.Equal(2, points.Count(p => p.PointType == EN_PointType.POINT));
             Assert.All(points, p => Assert.InRange(p.Y, -0.5, 12));
         }
+
+        [Fact]
+        public void TextWithAutoKerningOffKeepsTheFullAdvance()
+        {
+            // The font's pair for "AV" pulls the 'V' left, unless AutoKerning is turned off.
+            double[] leftOfV = new[] { true, false }.Select(kerning =>
+            {
+                TTFText text = new TTFText("DejaVu Sans", FontStyle.Regular, "AV", 10);
+                text.AutoKerning = kerning;
+                return ((LORDERIAPolyDraw)text.GetOutlines()[1]).PointList.Cast<LORDERIAPointEx>().Min(p => p.X);
+            }).ToArray();
+            Assert.True(leftOfV[1] > leftOfV[0]);
+        }
     }
 }

@@ -48,7 +48,7 @@ namespace LORDERIA.TTF
 		public bool AutoKerning
 		{
 			get{ return kerning;}
-			set{ kerning = value; kerning = true;}
+			set{ kerning = value;}
 		}
 
 		//Variables for Bounding Box
