@@ -332,7 +332,7 @@ namespace VALDETIA
 
 			/// <summary>
 			/// Maps GDI character-set numbers to Windows code pages; unknown sets, including ANSI,
-			/// return 0. Both 186 and 204 map to 1251 here.
+			/// return 0.
 			/// </summary>
 			public static int CharSet2CodePage(int charSet)
 			{
@@ -364,6 +364,8 @@ namespace VALDETIA
 						codePage = 1256;
 						break;
 					case 186:
+						codePage = 1257;
+						break;
 					case 204:
 						codePage = 1251;
 						break;

@@ -92,5 +92,11 @@ namespace Tests.Part004
             }).ToArray();
             Assert.True(leftOfV[1] > leftOfV[0]);
         }
+
+        [Fact]
+        public void BalticTextIsDecodedWithTheBalticCodePage()
+        {
+            Assert.Equal(1257, VALDETIA.DXFTools.TTFUtil.CharSet2CodePage(186));
+        }
     }
 }
