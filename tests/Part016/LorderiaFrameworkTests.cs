@@ -251,5 +251,21 @@ namespace Tests.Part016
             byte[] program = File.ReadAllBytes(path);
             Assert.True(program.Length > 0);
         }
+
+        [Fact]
+        public void AnEllipticalArcAsNurbsEndsAtTheArcsEnd()
+        {
+            // A quarter of an ellipse 2 by 1 is one quadratic piece: its start, corner and end.
+            LorderiaEllipticalArc arc = (LorderiaEllipticalArc)ShapeFactory.CreateShape(LorderiaShapeType.EllipticalArc);
+            arc.MajorLength = 2f;
+            arc.RatioMinorMajor = 0.5f;
+            arc.SweepAngle = (float)(Math.PI / 2);
+            List<LorderiaPointW> controlPoints = new List<LorderiaPointW>();
+            EllipseUtil.EllipseToNurbs(arc, controlPoints, new List<float>());
+
+            Assert.Equal(3, controlPoints.Count);
+            Assert.Equal(0f, controlPoints[2].X, 3);
+            Assert.Equal(1f, controlPoints[2].Y, 3);
+        }
     }
 }

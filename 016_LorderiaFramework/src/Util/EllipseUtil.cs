@@ -509,7 +509,7 @@ namespace Lorderia.Framework.Util
 
             int nump = 0;
             parametrize_arc(arc, p1, p1p, p2, p2p, mp, ref nump, kv, cp);
-            for (int i = 0; i < nump; i++)
+            for (int i = 0; i <= nump; i++)
                 controlPoints.Add(new LorderiaPointW(cp[i]));
             for (int i = 0; i < kv.Length; i++)
                 knotVector.Add((float)kv[i]);
