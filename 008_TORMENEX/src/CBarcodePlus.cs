@@ -252,7 +252,7 @@ namespace TORMENEX
 			EncodeData encData = bcEncodeData.GetEncodeData();
 			string[] strPath = new string[0];
 
-			bcGenerator.Initialize(encData,eBarcodeUnits.BCD_ENGLISH,strPath);
+			bcGenerator.Initialize(encData,eBarcodeUnits.BCD_METRIC,strPath);
 			bcGenerator.SwitchUnits(ref encData, eBarcodeUnits.BCD_ENGLISH);
 			bcEncodeData.SetEncodeData(encData);
 

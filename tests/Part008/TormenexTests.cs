@@ -192,5 +192,24 @@ namespace Tests.Part008
                 CBase.NamedParams.List.Remove(colour);
             }
         }
+
+        private class PlusBarcode : CBarcodePlus
+        {
+        }
+
+        [Fact]
+        public void ABarcodeTurnedToInchesTurnsItsBarWidthsWithItsSize()
+        {
+            CBarcodePlus barcode = new PlusBarcode();
+            Dradefen.Barcodes.EncodeData data = barcode.GetEncodeData();
+            data.dNarrowBarWidth = 0.254;
+            barcode.SetEncodeData(data);
+            barcode.Width = new CmpDouble(25.4);
+
+            barcode.ToInch();
+
+            Assert.Equal(1, barcode.Width.Value, 6);
+            Assert.Equal(0.01, barcode.GetEncodeData().dNarrowBarWidth, 6);
+        }
     }
 }
