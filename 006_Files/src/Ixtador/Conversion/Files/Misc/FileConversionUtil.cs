@@ -114,7 +114,7 @@ namespace Ixtador.Conversion.Files.Misc
                     break;
 
                 case (int)MSCharacterSet.CHARACTER_SET_BALTIC:
-                    codePage = 1251; 
+                    codePage = 1257; // Baltic
                     break;
 
                 case (int)MSCharacterSet.CHARACTER_SET_THAI:
