@@ -535,17 +535,17 @@ namespace Ixtador.Framework.Algorithms
                     staticEInit = true;
                     break;
             }
-            BatchAddEntranceFlag(this, dynamicEInit);
-            BatchAddEntranceFlag(StaticCopy, staticEInit);
+            BatchAddEntranceFlag(this, StaticCopy, dynamicEInit);
+            BatchAddEntranceFlag(StaticCopy, this, staticEInit);
         }
 
 	    /// <summary>
 	    /// Along the boundary, crossings alternate between entering and leaving the other polygon.
 	    /// The starting flag is inverted when this polygon's first vertex lies inside the other.
 	    /// </summary>
-	    private void BatchAddEntranceFlag(Polygon testPolygon,bool bEntry)
+	    private void BatchAddEntranceFlag(Polygon testPolygon,Polygon otherPolygon,bool bEntry)
         {
-            if (InPoint(testPolygon.firstNode))
+            if (otherPolygon.InPoint(testPolygon.firstNode))
                 bEntry = !bEntry;
             Node nodeCurrent = testPolygon.firstNode;
             do
