@@ -83,13 +83,15 @@ namespace Ixtador.Framework.Shapes.Associations
         }
 
         /// <summary>
-        /// Casts the associated shape to IxtadorHatch, so this handler must only be registered with
-        /// a hatch as its associated shape, or the cast throws.
+        /// Only a hatch as the associated shape loses its associativity and keeps detached boundary
+        /// copies; an associated line is left as it stands.
         /// </summary>
         public IList<ICommand> ShapeDeleted(int undoRedoDocumentTargetId)
         {
             //제거된 Hatch를 Delete키 등으로 제거할 경우에만 Association이 일어난다
             //Shape이 모두 지워진 상태에서 Undo가 일어난 경우에는 Association이 일어나지 않는다
+            if (!(mShapeAssociated is IxtadorHatch))
+                return new List<ICommand>();
             ((IxtadorHatch)mShapeAssociated).Associativity = false;
             ((IxtadorHatch)mShapeAssociated).ClearBoundaryShapes();
             ((IxtadorHatch)mShapeAssociated).AddBoundaryShapes(ShapeUtil.CreateDeepClone(((IxtadorHatch)mShapeAssociated).BoundaryShapeList));
