@@ -156,13 +156,17 @@ namespace Ixtador.Framework.Shapes
                 writer.Write(flipHorizontally);
                 writer.Write(flipVertically);
                 writer.Write((double)angle);
-                // In the old layout, a null location writes nothing, so the stream has no marker
-                // for it. A reader that holds a location would then read the settings bytes as
-                // coordinates.
+                // The old layout has no marker for a null location, so one is written as the
+                // origin that a new barcode holds, and the reader always finds the coordinates.
                 if (location != null)
                 {
                     writer.Write((double)location.X);
                     writer.Write((double)location.Y);
+                }
+                else
+                {
+                    writer.Write((double)0);
+                    writer.Write((double)0);
                 }
                 if (barcodeSetting != null)
                 {
@@ -217,8 +221,7 @@ namespace Ixtador.Framework.Shapes
                 flipHorizontally = reader.ReadBoolean();
                 this.FlipVertically = reader.ReadBoolean();
                 this.angle = (float)reader.ReadDouble();
-                // The old layout has no location flag. The two doubles are consumed only when this
-                // instance already holds a location, which keeps it in step with the writer side.
+                // The old layout has no location flag; the writer always puts the two doubles.
                 if (location != null)
                 {
                     this.location.X = (float)reader.ReadDouble();
