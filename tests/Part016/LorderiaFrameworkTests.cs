@@ -7,6 +7,7 @@ using HatchAlgorithms = CalvaLio.Hatch.HatchAlgorithms;
 using GlobalManager;
 using LORDERIA.ObjectLibrary;
 using Lorderia.Framework.Algorithms;
+using Lorderia.Framework.Barcode;
 using Lorderia.Framework.Factory;
 using Lorderia.Framework.Hatch;
 using Lorderia.Framework.Shapes;
@@ -75,6 +76,22 @@ namespace Tests.Part016
             // a loaded line is edited through its manipulator again
             line.Move(1f, 1f);
             Assert.Equal(2f, line.StartPoint.X);
+        }
+
+        [Fact]
+        public void BarcodeWithoutLocationIsLoadedBackWithItsSettings()
+        {
+            LorderiaBarcode barcode = new LorderiaBarcode();
+            barcode.BarcodeSettings = new QRCodeSettings();
+            barcode.Location = null;
+            MemoryStream stream = new MemoryStream();
+            barcode.Serialize(new BinaryWriter(stream), 1f);
+            stream.Position = 0;
+            LorderiaBarcode loaded = new LorderiaBarcode();
+            loaded.Deserialize(new BinaryReader(stream), 1f);
+
+            Assert.Equal(stream.Length, stream.Position);
+            Assert.IsType<QRCodeSettings>(loaded.BarcodeSettings);
         }
 
         [Fact]

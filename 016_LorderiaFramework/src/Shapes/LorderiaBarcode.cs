@@ -125,6 +125,12 @@ namespace Lorderia.Framework.Shapes
                 writer.Write((double)this.m_lorderiaPoint.X);
                 writer.Write((double)this.m_lorderiaPoint.Y);
             }
+            else
+            {
+                // No marker tells of a null location, so the origin a new barcode holds is written.
+                writer.Write((double)0);
+                writer.Write((double)0);
+            }
 
             if (m_Barcode != null)
             {
