@@ -739,12 +739,56 @@ namespace JalraNex
             }
         }
 
+        /// <summary>
+        /// Limits which types BinaryFormatter may create when a document file is read: the types of
+        /// the program's own assemblies, and from mscorlib, System and System.Drawing only value
+        /// types, strings, ArrayList, Bitmap and arrays and generic collections of permitted types.
+        /// Any other type throws SerializationException.
+        /// </summary>
+        private sealed class DocumentBinder : System.Runtime.Serialization.SerializationBinder
+        {
+            private static readonly string[] OwnAssemblies = { "JalraNex", "DrataTix", "FenneLin", "GlobalManager", "Lorderia.Framework", "LORDERIA.ObjectLibrary", "EvdeVio", "Dradefen.Barcodes", "VALDETIA" };
+
+            private static bool IsPermitted(Type type)
+            {
+                if (type.HasElementType)
+                {
+                    return IsPermitted(type.GetElementType());
+                }
+                string name = type.Assembly.GetName().Name;
+                if (Array.IndexOf(OwnAssemblies, name) >= 0)
+                {
+                    return true;
+                }
+                if (name != "mscorlib" && name != "System" && name != "System.Drawing")
+                {
+                    return false;
+                }
+                if (type.IsGenericType)
+                {
+                    return Array.TrueForAll(type.GetGenericArguments(), IsPermitted);
+                }
+                return type.IsValueType || type == typeof(string) || type == typeof(ArrayList) || type == typeof(Bitmap);
+            }
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
+                if (type == null || !IsPermitted(type))
+                {
+                    throw new System.Runtime.Serialization.SerializationException("Type not allowed: " + typeName);
+                }
+                return type;
+            }
+        }
+
         private void Open_DocumentNew(string file)
         {
             try
             {
                 FileStream fs = new FileStream(file, FileMode.Open, FileAccess.Read);
                 BinaryFormatter formatter = new BinaryFormatter();
+                formatter.Binder = new DocumentBinder();
                 frmCadDoc newDoc = new frmCadDoc(ref m_clsDeviceManager);
                 frmCadDoc doc = (frmCadDoc)formatter.Deserialize(fs);
                 fs.Close();

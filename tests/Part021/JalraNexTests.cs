@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using DrataTix;
 using FenneLin;
@@ -103,6 +104,26 @@ namespace Tests.Part021
                 Assert.Equal(5, read.Radius, 6);
                 Assert.Equal(3, read.CenterPoint.X, 6);
                 Assert.Equal(4, read.CenterPoint.Y, 6);
+
+                // a file that holds another object than a document is refused by its type
+                string other = Path.Combine(Base, "part021_other.hsd");
+                using (FileStream fs = File.Create(other))
+                    new BinaryFormatter().Serialize(fs, new System.Collections.Hashtable());
+                string shown = null;
+                Timer answer = new Timer { Interval = 100 };
+                answer.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(o => o.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        shown = (string)Get(box, "msgbox_text");
+                        box.Close();
+                    }
+                };
+                answer.Start();
+                Call(second, "Open_DocumentNew", other);
+                answer.Stop();
+                Assert.Contains("Type not allowed: System.Collections.Hashtable", shown);
+                Assert.Single(second.GetDocmomentList());
             }
             finally
             {
