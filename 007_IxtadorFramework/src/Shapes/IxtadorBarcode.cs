@@ -221,7 +221,8 @@ namespace Ixtador.Framework.Shapes
                 flipHorizontally = reader.ReadBoolean();
                 this.FlipVertically = reader.ReadBoolean();
                 this.angle = (float)reader.ReadDouble();
-                // The old layout has no location flag; the writer always puts the two doubles.
+                // The old layout has no location flag; the writer always puts the two doubles, and
+                // the constructor always creates the location, so they are normally read.
                 if (location != null)
                 {
                     this.location.X = (float)reader.ReadDouble();
