@@ -291,6 +291,25 @@ namespace Tests.Part011
             Assert.Equal(new double[7], table.m_parameterArray);
         }
 
+        // A 3D calibration exported and imported again: the base Z is the motor position measured at the base focal distance.
+        [Fact]
+        public void ImportedThreeDCalibrationTakesTheBaseZAtTheBaseFocalDistance()
+        {
+            string path = Path.Combine(Base, "part011_base.crt3");
+            using (OblaTia.form.Adjust_3D dialog = new OblaTia.form.Adjust_3D())
+            {
+                foreach (DataGridViewRow row in ((DataGridView)Get(dialog, "dataGridViewX1")).Rows)
+                    row.Cells[1].Value = 289.3 + float.Parse(row.Cells[0].Value.ToString());
+                Call(dialog, "exportCalibrate", path);
+            }
+            using (OblaTia.form.Adjust_3D dialog = new OblaTia.form.Adjust_3D())
+            {
+                Call(dialog, "importCalibrate", path);
+                Assert.Equal(1f, dialog.m_BaseZ);
+            }
+            File.Delete(path);
+        }
+
         // The supervision-code database dialog: OK builds the connection string that DataBase opens (SQL Server).
         [Fact]
         public void DataBaseSetBuildsTheConnectionStringDataBaseOpens()

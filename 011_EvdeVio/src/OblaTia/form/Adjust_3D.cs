@@ -1452,11 +1452,11 @@ namespace OblaTia.form
                     this.dataGridViewX1.Rows[i].HeaderCell.Value = i.ToString();
                     this.dataGridViewX1.Rows[i].Cells[0].Value = lineData[i].x;
                     this.dataGridViewX1.Rows[i].Cells[1].Value = lineData[i].y;
-                    // m_BaseZ is taken from the row whose motor position is within 0.001 of the
-                    // base focal distance. If no row matches, it keeps its previous value.
-                    if (Math.Abs(parameterCalibrate3D.m_BaseFocalDistance -lineData[i].x)<0.001)
+                    // m_BaseZ is the motor position of the row whose focal distance is within 0.001
+                    // of the base focal distance. If no row matches, it keeps its previous value.
+                    if (Math.Abs(parameterCalibrate3D.m_BaseFocalDistance -lineData[i].y)<0.001)
                     {
-                        m_BaseZ = lineData[i].y;
+                        m_BaseZ = lineData[i].x;
                     }
                     
                 }
