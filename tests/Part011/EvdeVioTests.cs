@@ -136,7 +136,8 @@ namespace Tests.Part011
             }
         }
 
-        // Copy again as the canvas opens it: OK gives the offsets the boxes hold, Z starting at 0.
+        // Copy again as the canvas opens it: OK gives the offsets the boxes hold, Z starting at 0; an empty box
+        // keeps the dialog from closing as OK.
         [Fact]
         public void CopyAgainOkGivesTheTypedOffsets()
         {
@@ -148,6 +149,12 @@ namespace Tests.Part011
                 Assert.Equal(DialogResult.OK, form.DialogResult);
                 Assert.Equal(5f, form.locationX);
                 Assert.Equal(0f, form.locationZ);
+            }
+            using (OblaTia.form.CopyAgain form = new OblaTia.form.CopyAgain())
+            {
+                ((Control)Get(form, "textBoxX_LocationX")).Text = "";
+                Assert.Throws<TargetInvocationException>(() => Call(form, "buttonX_OK_Click", form, EventArgs.Empty));
+                Assert.NotEqual(DialogResult.OK, form.DialogResult);
             }
         }
 

@@ -40,12 +40,12 @@ namespace OblaTia.form
 
         private void buttonX_OK_Click(object sender, EventArgs e)
         {
-            this.DialogResult = DialogResult.OK;
             // Convert.ToSingle parses with the current culture and throws FormatException on empty
             // or non-numeric text.
             locationX = System.Convert.ToSingle(textBoxX_LocationX.Text);
             locationY = System.Convert.ToSingle(textBoxX_LocationY.Text);
             locationZ = System.Convert.ToSingle(textBoxX_LocationZ.Text);
+            this.DialogResult = DialogResult.OK;
 
             if (radioButton_Abs.Checked)
                 IsAbs = true;
