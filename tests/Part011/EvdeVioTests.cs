@@ -338,6 +338,20 @@ namespace Tests.Part011
             Assert.Equal("marker", connection.UserID);
         }
 
+        // Data manage: OK takes the typed record count; pasted text that is no number leaves the stored count.
+        [Fact]
+        public void DataManageOkTakesTheRecordCountAndKeepsItForTextThatIsNoNumber()
+        {
+            foreach (string typed in new[] { "40", "4O" })
+                using (OblaTia.form.DataBaseManage dialog = new OblaTia.form.DataBaseManage())
+                {
+                    dialog.Show();
+                    ((TextBox)Get(dialog, "textBoxX_ReadRecordNum")).Text = typed;
+                    Call(dialog, "buttonX_OK_Click", dialog, EventArgs.Empty);
+                    Assert.Equal(40, GlobalManager.ElectronicSupervisionCodeMark.nReadRecordNum);
+                }
+        }
+
         // Electronic supervision code settings: written to DataBaseSet.xml and read back.
         [Fact]
         public void SupervisionCodeSettingsAreWrittenAndReadBack()

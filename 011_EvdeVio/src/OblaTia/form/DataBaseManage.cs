@@ -63,10 +63,11 @@ namespace OblaTia.form
 
         private void buttonX_OK_Click(object sender, EventArgs e)
         {
-            // An empty field leaves the stored record count unchanged.
-            if (textBoxX_ReadRecordNum.Text != string.Empty)
+            int nReadRecordNum;
+            // An empty field, or text that does not parse, leaves the stored record count unchanged.
+            if (int.TryParse(textBoxX_ReadRecordNum.Text, out nReadRecordNum))
             {
-                GlobalManager.ElectronicSupervisionCodeMark.nReadRecordNum = int.Parse(textBoxX_ReadRecordNum.Text);
+                GlobalManager.ElectronicSupervisionCodeMark.nReadRecordNum = nReadRecordNum;
             }
 
             GlobalManager.ElectronicSupervisionCodeMark.stCurrectProductCode = textBoxX_CurrectProductCode.Text;
