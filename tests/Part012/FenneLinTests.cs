@@ -115,6 +115,16 @@ namespace Tests.Part012
             Assert.Equal(5f, sphere.GlobalPoints3D.Max(p => p.Z), 3);
         }
 
+        // Wrap onto a sphere marked on its inside: the point over the centre goes to the bottom, below the centre.
+        [Fact]
+        public void InsideSphereWrapPutsThePointBelowTheCentre()
+        {
+            LorderiaSphere3D sphere = new LorderiaSphere3D { Radius = 5, InnerFlag = true, Offset = new PointF3D(0, 0, 10) };
+            List<FenneLin.Vector> points = new List<FenneLin.Vector> { new FenneLin.Vector(0, 0, 0) };
+            sphere.GetProjectPoints(ref points);
+            Assert.Equal(5f, points[0].Z, 3);
+        }
+
         static UserControl3D ViewWith(LorderiaShape3D model)
         {
             HmCadCore core = null;

@@ -337,13 +337,14 @@ namespace FenneLin.Shapes3D
                         v.X = (float)(radius * Math.Sin(sin2));
                     }
                     // Height on a circle of radius `radius`, so sqrt is never taken of a negative
-                    // because |v.X| <= radius after the sine wrap. Offset.Z is added before any
-                    // InnerFlag sign flip, so the flip also negates it.
-                    v.Z = (float)Math.Sqrt(radius * radius - v.X * v.X) + Offset.Z;
+                    // because |v.X| <= radius after the sine wrap. Offset.Z is added after any
+                    // InnerFlag sign flip, so inner points lie below the centre.
+                    v.Z = (float)Math.Sqrt(radius * radius - v.X * v.X);
                     if (innerFlag)
                     {
                         v.Z = -v.Z;
                     }
+                    v.Z += Offset.Z;
 
                 }
                 else
