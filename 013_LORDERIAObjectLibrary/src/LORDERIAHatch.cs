@@ -126,10 +126,14 @@ namespace LORDERIA.ObjectLibrary
             clone.solidFillFlag = solidFillFlag;
             clone.associativityFlag = associativityFlag;
             clone.boundaryPathsCount = boundaryPathsCount;
-            // Array Clone is shallow. The new array holds the same boundary objects, so rotating,
-            // moving or scaling the clone also changes the original's boundaries. The same sharing
-            // applies to patLines and seedPts unless their element types are value types.
+            // Each boundary is cloned, so rotating, moving or scaling the clone leaves the
+            // original's boundaries alone. patLines and seedPts are shared; no transform changes them.
             clone.hatchBoundaryPaths = (LORDERIAHatchBoundary[])hatchBoundaryPaths.Clone();
+            for (int i = 0; i < hatchBoundaryPaths.Length; i++)
+            {
+                if (hatchBoundaryPaths[i] != null)
+                    clone.hatchBoundaryPaths[i] = (LORDERIAHatchBoundary)hatchBoundaryPaths[i].Clone();
+            }
             clone.hatchStyleVal = hatchStyleVal;
             clone.HatchPatType = HatchPatType;
             clone.patAngle = patAngle;

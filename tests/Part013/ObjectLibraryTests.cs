@@ -189,6 +189,21 @@ namespace Tests.Part013
             Assert.Equal(0, ((LORDERIALine)shape.ShapeEntityList[0]).StartPoint.X);
         }
 
+        [Fact]
+        public void ClonedHatchMovesWithoutItsOriginalsBoundary()
+        {
+            LORDERIAHatchBoundary boundary = new LORDERIAHatchBoundary();
+            boundary.Edges = new LORDERIAEntity[] { new LORDERIALine(0, 0, 6, 0) };
+            LORDERIAHatch hatch = new LORDERIAHatch();
+            hatch.BoundaryPaths = new[] { boundary };
+
+            LORDERIAHatch copy = (LORDERIAHatch)hatch.Clone();
+            copy.SetNewPos(new LORDERIAPointEx(0, 0), new LORDERIAPointEx(1, 1));
+
+            Assert.Equal(1, ((LORDERIALine)copy.BoundaryPaths[0].Edges[0]).StartPoint.X);
+            Assert.Equal(0, ((LORDERIALine)hatch.BoundaryPaths[0].Edges[0]).StartPoint.X);
+        }
+
         // The PLT outline job strokes a straight three-point run with mitred joins: the outline's parts cover both stretches.
         [Fact]
         public void ThickStraightPolylineHasPartsAlongItsWholeLength()
