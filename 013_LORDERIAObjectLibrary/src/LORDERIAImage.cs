@@ -209,8 +209,8 @@ namespace LORDERIA.ObjectLibrary
 		public override bool FindExtents(LORDERIAPointEx entityLowerLeftPt, LORDERIAPointEx entityUpperRightPt)
 		{
             LORDERIAPointEx endPtAfterRot = (LORDERIAPointEx)secondPt.Clone();
-            // ImageAngle is multiplied by 180/π before being passed to SetNewAngle.
-            endPtAfterRot.SetNewAngle(ImageAngle * 180 / Math.PI, insertPt);
+            // ImageAngle is in degrees, as SetNewAngle takes it.
+            endPtAfterRot.SetNewAngle(ImageAngle, insertPt);
 			if(insertPt.X<endPtAfterRot.X)
 			{
 				entityLowerLeftPt.X=insertPt.X;

@@ -204,6 +204,21 @@ namespace Tests.Part013
             Assert.Equal(0, ((LORDERIALine)hatch.BoundaryPaths[0].Edges[0]).StartPoint.X);
         }
 
+        // The image angle is in degrees: turned by 90, a flat image stands upright.
+        [Fact]
+        public void ImageTurnedByNinetyDegreesHasUprightExtents()
+        {
+            LORDERIAImage image = new LORDERIAImage();
+            image.SecondPoint = new LORDERIAPointEx(10, 0);
+            image.ImageAngle = 90;
+            LORDERIAPointEx lowerLeft = new LORDERIAPointEx(), upperRight = new LORDERIAPointEx();
+
+            image.FindExtents(lowerLeft, upperRight);
+
+            Assert.Equal(new[] { 0.0, 0.0, 0.0, 10.0 },
+                new[] { lowerLeft.X, lowerLeft.Y, upperRight.X, upperRight.Y }, new Near());
+        }
+
         // The PLT outline job strokes a straight three-point run with mitred joins: the outline's parts cover both stretches.
         [Fact]
         public void ThickStraightPolylineHasPartsAlongItsWholeLength()
