@@ -176,9 +176,14 @@ namespace VALDETIA
 			{
 				LORDERIAPolyDraw polyDraw = new LORDERIAPolyDraw();
 				this.CopyEntityFields(polyDraw);
-				// The point list is shared, not copied, so transforming the clone also moves the
-				// points of this entity.
-				polyDraw.ptList = this.ptList;
+				// Each point is cloned, so transforming the clone leaves the points of this entity
+				// alone; the point's Clone drops its type, which is copied here.
+				foreach (LORDERIAPointEx point in this.ptList)
+				{
+					LORDERIAPointEx newPoint = (LORDERIAPointEx)point.Clone();
+					newPoint.PointType = point.PointType;
+					polyDraw.ptList.Add(newPoint);
+				}
 				return polyDraw;
 			}
 

@@ -106,9 +106,14 @@ namespace LORDERIA.ObjectLibrary
         {
             LORDERIAPolyDraw clone=new LORDERIAPolyDraw();
             this.CopyEntityFields(clone);  
-            // The copy shares the same point list, so moving or scaling the clone also changes the
-            // original's points.
-            clone.ptList=this.ptList;            
+            // Each point is cloned, so moving or scaling the clone leaves the original's points
+            // alone; the point's Clone drops its type, which is copied here.
+            foreach (LORDERIAPointEx p in this.ptList)
+            {
+                LORDERIAPointEx point = (LORDERIAPointEx)p.Clone();
+                point.PointType = p.PointType;
+                clone.ptList.Add(point);
+            }
             return clone;
         } 
 

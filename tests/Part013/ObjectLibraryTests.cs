@@ -204,6 +204,22 @@ namespace Tests.Part013
             Assert.Equal(0, ((LORDERIALine)hatch.BoundaryPaths[0].Edges[0]).StartPoint.X);
         }
 
+        [Fact]
+        public void ClonedPolyDrawMovesWithoutItsOriginalAndKeepsItsPointTypes()
+        {
+            LORDERIAPolyDraw poly = new LORDERIAPolyDraw();
+            poly.PointList.Add(new LORDERIAPointEx(0, 0));
+            LORDERIAPointEx lineTo = new LORDERIAPointEx(6, 0);
+            lineTo.PointType = EN_PointType.LINETO;
+            poly.PointList.Add(lineTo);
+
+            LORDERIAPolyDraw copy = (LORDERIAPolyDraw)poly.Clone();
+            copy.SetNewPos(new LORDERIAPointEx(0, 0), new LORDERIAPointEx(1, 1));
+
+            Assert.Equal(new[] { 1.0, 0.0 }, new[] { copy[0].X, poly[0].X });
+            Assert.Equal(EN_PointType.LINETO, copy[1].PointType);
+        }
+
         // The image angle is in degrees: turned by 90, a flat image stands upright.
         [Fact]
         public void ImageTurnedByNinetyDegreesHasUprightExtents()
