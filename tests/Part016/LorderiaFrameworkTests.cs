@@ -92,6 +92,15 @@ namespace Tests.Part016
 
             Assert.Equal(stream.Length, stream.Position);
             Assert.IsType<QRCodeSettings>(loaded.BarcodeSettings);
+
+            // A QR code is made from its own text and height, which stay as they were given.
+            QRCodeSettings qrCode = new QRCodeSettings();
+            qrCode.HatchPattern = new LineBarcodeHatchPattern();
+            qrCode.Text = "HELLO";
+            qrCode.Height = 5f;
+            Assert.NotEmpty(qrCode.GetBarcodeData().FilledData);
+            Assert.Equal("HELLO", qrCode.Text);
+            Assert.Equal(5f, qrCode.Height);
         }
 
         [Fact]

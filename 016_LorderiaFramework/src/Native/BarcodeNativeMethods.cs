@@ -161,13 +161,6 @@ namespace Lorderia.Framework.Native
             {
                 QRCodeSettings qrCodeSetting = barcodeSettings as QRCodeSettings;
 
-                (qrCodeSetting.HatchPattern as LineBarcodeHatchPattern).LineSpace = 0.254f;
-                qrCodeSetting.Height = 12.7f;
-                qrCodeSetting.Text = "12";
-                qrCodeSetting.QuietZone = true;
-                qrCodeSetting.InvertImage = true;
-                qrCodeSetting.BorderWidth = 2f;
-                qrCodeSetting.QuietZoneWidth = 0.05f;
                 InitBarcode(1000d);
 
                 QRCodeInfo qrCodeInfo = new QRCodeInfo();
@@ -402,8 +395,7 @@ namespace Lorderia.Framework.Native
         /// <param name="t_QRCodeInfo">快速响应码信息</param>
         private static void Get_Pattern_Info(QRCodeSettings t_QRCodeSet, QRCodeInfo t_QRCodeInfo)
         {
-            // Same mapping as the other overloads. For QR codes the caller has already forced
-            // LineSpace on the pattern, so that value is the one copied into LineGap.
+            // Same mapping as the other overloads.
             switch (t_QRCodeSet.HatchPattern.BarcodeHatchPatternType)
             {
                 case BarcodeHatchPatternType.Line:
