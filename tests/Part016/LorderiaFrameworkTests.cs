@@ -172,6 +172,12 @@ namespace Tests.Part016
             Assert.All(result.ResultShapes.Skip(1), s => Assert.Equal(2, ((LorderiaPolyline)s).Vertices.Count));
             Assert.Equal(2f, ((LorderiaPolyline)result.ResultShapes[2]).Vertices[1].Y);
 
+            // A group read back, as a saved document is, keeps its shapes.
+            DrataTix.HM_Group saved = new DrataTix.HM_Group(null);
+            saved.AddShapes(new LorderiaShape[] { Polyline(false, 0, 1, 1, 1, 1, 2) });
+            LorderiaGroup loaded = (LorderiaGroup)saved.CloneObject();
+            Assert.Equal(2, ShapeExploder.ExplodeShapes(loaded, ExplodeOption.Lines, false, 0.01f).ResultShapes.Count);
+
             // The segments keep the height of the polyline's vertices.
             LorderiaPolyline raised = Polyline(false, 0, 0, 1, 0, 1, 1);
             raised.Vertices.ForEach(p => p.Z = 3f);

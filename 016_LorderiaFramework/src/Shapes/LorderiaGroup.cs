@@ -52,6 +52,7 @@ namespace Lorderia.Framework.Shapes
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
+            info.AddValue("m_ListShape", m_ListShape);
         }
 
         protected bool m_EqualFlag = true;
@@ -63,7 +64,15 @@ namespace Lorderia.Framework.Shapes
 
         protected LorderiaGroup(SerializationInfo info, StreamingContext context) : base(info, context)
         {
-            info.AddValue("m_ListShape", m_ListShape);
+            // Files saved before the list was written lack the key; their groups start empty.
+            try
+            {
+                m_ListShape = (List<LorderiaShape>)info.GetValue("m_ListShape", typeof(List<LorderiaShape>));
+            }
+            catch (SerializationException)
+            {
+                m_ListShape = new List<LorderiaShape>();
+            }
         }
 
         protected override void CopyShape(LorderiaShape sourceShape)
