@@ -257,6 +257,9 @@ namespace Tests.Part016
 
             string[] lines = System.Text.Encoding.UTF8.GetString(output.ToArray()).Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
             Assert.Equal(new[] { "PU20,40;PD60,40;", "LT;" }, lines);
+            // of the hatch line's ends, the one below the diagonal lies inside the outline
+            Assert.True(shape.IsPointInsidePolygon(new LORDERIAPointEx(1.5, 1)));
+            Assert.False(shape.IsPointInsidePolygon(new LORDERIAPointEx(0.5, 1)));
         }
 
         [Fact]

@@ -237,6 +237,10 @@ namespace Lorderia.Framework.Shapes
         {
 
             ArrayList polygon = new ArrayList();
+            foreach (LorderiaPoint vertex in Vertices)
+            {
+                polygon.Add(new LORDERIAVertex(vertex.X, vertex.Y));
+            }
 
             int nCrossCounts = 0;
 
