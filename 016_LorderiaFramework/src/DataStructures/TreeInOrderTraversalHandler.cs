@@ -1,8 +1,8 @@
 namespace Lorderia.Framework.DataStructures
 {
     /// <summary>
-    /// Returns true to keep walking and false to stop. argument is passed through to each call
-    /// unchanged.
+    /// Returns true to stop the walk and false to keep walking. argument is passed through to
+    /// each call unchanged.
     /// </summary>
     public delegate bool TreeInOrderTraversalHandler(ITwoDTreeElement element,
         object argument);
