@@ -79,6 +79,17 @@ namespace Tests.Part016
         }
 
         [Fact]
+        public void ALinesStartAndMidpointAreOnItAndPointsBesideOrBeyondItAreNot()
+        {
+            LorderiaLine line = Line(0.1f, 0.1f, 0.7f, 0.3f);
+            Assert.True(line.IsPointOnTheShape(new LorderiaPoint(0.1f, 0.1f, 0f)));
+            Assert.True(line.IsPointOnTheShape(new LorderiaPoint(0.4f, 0.2f, 0f)));
+            Assert.False(line.IsPointOnTheShape(new LorderiaPoint(0.4f, 0.3f, 0f)));
+            Assert.False(line.IsPointOnTheShape(new LorderiaPoint(-0.2f, 0f, 0f)));
+            Assert.True(Polyline(false, 0.1f, 0.1f, 0.7f, 0.3f, 1f, 1f).IsPointOnTheShape(new LorderiaPoint(0.1f, 0.1f, 0f)));
+        }
+
+        [Fact]
         public void BarcodeWithoutLocationIsLoadedBackWithItsSettings()
         {
             LorderiaBarcode barcode = new LorderiaBarcode();

@@ -190,11 +190,13 @@ namespace Ixtador.Framework.Shapes.Manipulator
             double aAngle = System.Math.Atan2(line.EndPoint.Y - line.StartPoint.Y, line.EndPoint.X - line.StartPoint.X);
             double bAngle = System.Math.Atan2(point.Y - line.StartPoint.Y, point.X - line.StartPoint.X);
 
-            // Both angles are measured from the start point, so equal angles mean the point lies
-            // on the ray from the start through the end. The comparison is exact, with no
-            // tolerance. For example, with start (0,0), end (4,2) and point (2,1), Atan2(2,4)
-            // equals Atan2(1,2).
-            if (aAngle == bAngle)
+            // Both angles are measured from the start point. The point lies on the ray from the
+            // start through the end when it is the start itself, or when it lies on the end's side
+            // and its distance from the line (its distance from the start times the sine of the
+            // angle between) is at most 1e-3. For example, with start (0,0), end (4,2) and point
+            // (2,1), Atan2(2,4) equals Atan2(1,2).
+            double bDistance = point.DistanceTo(line.StartPoint);
+            if (bDistance == 0 || System.Math.Abs(System.Math.Sin(aAngle - bAngle)) * bDistance <= 1e-3 && System.Math.Cos(aAngle - bAngle) > 0)
             {
                 // check whether the point is within the line segment
                 if ((line.EndPoint.Y - line.StartPoint.Y != 0.0 && ((double)(point.Y - line.StartPoint.Y) / (double)(line.EndPoint.Y - line.StartPoint.Y)) <= 1.0) ||

@@ -139,9 +139,9 @@ namespace Ixtador.Framework.Shapes.Manipulator
 				double dY = line.Vertices[endIndex].Y - line.Vertices[startIndex].Y;
 				double dYa = point.Y - line.Vertices[startIndex].Y ;
 
-				// Exact float comparison of the direction angles, so a point that is only nearly
-				// collinear does not count as on the segment.
-				if (Math.Atan2(dY, dX) == Math.Atan2(dYa, dXa))
+				// The point is within 1e-3 of the segment's line, on the side of the start vertex
+				// where the end vertex is; the start vertex itself counts.
+				if (Math.Abs(dY * dXa - dX * dYa) <= 1e-3 * Math.Sqrt(dX * dX + dY * dY) && dX * dXa + dY * dYa >= 0)
 				{
 					// Since the direction already matches, a ratio of at most 1 puts the point no
 					// farther out than the end vertex. Example: segment (0,0)-(4,0) and point

@@ -93,12 +93,12 @@ namespace Lorderia.Framework.Shapes.Manipulator
             double verticalNearby = point.Y - line.StartPoint.Y;
             double horizon = line.EndPoint.X - line.StartPoint.X;
             double horizonNearby = point.X - line.StartPoint.X;
-            // Two tests must both hold: the point lies in the same direction from StartPoint as
-            // EndPoint does, and its offset along a non-zero axis is at most the line's extent on
-            // that axis. The angles are compared exactly, so a point only slightly off the line
-            // fails. A point equal to StartPoint gives Atan2(0,0) = 0 and a ratio of 0, so it
-            // passes only when the line's own angle is 0.
-            return Math.Atan2(vertical, horizon) == Math.Atan2(verticalNearby, horizonNearby) 
+            // Three tests must all hold: the point lies within 1e-3 of the line through StartPoint
+            // and EndPoint, as a circle's points do, on the side of StartPoint where EndPoint is
+            // (StartPoint itself included), and its offset along a non-zero axis is at most the
+            // line's extent on that axis.
+            return Math.Abs(vertical * horizonNearby - horizon * verticalNearby) <= 1e-3 * Math.Sqrt(vertical * vertical + horizon * horizon)
+                && vertical * verticalNearby + horizon * horizonNearby >= 0
                 && (vertical != 0 && verticalNearby / vertical <= 1 || horizon != 0 && horizonNearby / horizon <= 1);
         }
 

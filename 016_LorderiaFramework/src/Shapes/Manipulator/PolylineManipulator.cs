@@ -125,17 +125,16 @@ namespace Lorderia.Framework.Shapes.Manipulator
             while (j < p.Vertices.Count)
             {
                 double dx1, dx2, dy1, dy2;  // Just intermediate calc variables
-                double a1, a2;              // Angle value used to find if the point is on the edge or not
+                double a1, a2;              // Cross and dot products used to find if the point is on the edge or not
                 dx1 = p.Vertices[j].X - p.Vertices[i].X;
                 dx2 = point.X - p.Vertices[i].X;
                 dy1 = p.Vertices[j].Y - p.Vertices[i].Y;
                 dy2 = point.Y - p.Vertices[i].Y;
-                // The point lies on the edge's ray only when both angles from vertex i are exactly
-                // equal. Because float values are compared exactly, only points precisely on the
-                // line match.
-                a1 = Math.Atan2(dy1, dx1);
-                a2 = Math.Atan2(dy2, dx2);
-                if (a1 == a2)
+                // The point lies on the edge's ray when it is within 1e-3 of the edge's line, on
+                // the side of vertex i where vertex j is; vertex i itself counts.
+                a1 = dy1 * dx2 - dx1 * dy2;
+                a2 = dx1 * dx2 + dy1 * dy2;
+                if (Math.Abs(a1) <= 1e-3 * Math.Sqrt(dx1 * dx1 + dy1 * dy1) && a2 >= 0)
                 {
                     // Below statement checks whether the point between the beginning and ending
                     // points of the line. This check is required when the line segment is zero 
