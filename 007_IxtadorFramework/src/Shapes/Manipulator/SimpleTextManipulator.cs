@@ -263,8 +263,8 @@ namespace Ixtador.Framework.Shapes.Manipulator
         }
 
         /// <summary>
-        /// Counts as inside when any single segment lies in the rectangle, or any marker polygon
-        /// vertex does. This is not a test that the whole text is enclosed.
+        /// Counts as inside only when every segment and every marker polygon vertex lies in the
+        /// rectangle, so the whole text is enclosed.
         /// </summary>
         public bool InsideRectangle(IxtadorShape shape, IxtadorRectangle rect)
         {
@@ -286,26 +286,28 @@ namespace Ixtador.Framework.Shapes.Manipulator
             PointF[] lines = LogoUtil.ConvertCbnToPoints(dataBuffer, convMatrix, out qMarkPolygon);
             convMatrix.Dispose();
 
+            // Returns false as soon as any one segment or point lies outside, so the whole text
+            // has to be inside; empty text is not inside.
             for (int i = 0; i < lines.Length; i += 2)
             {
                 PointF p1 = lines[i];
                 PointF p2 = lines[i + 1];
-                if (RectangleUtil.InsideRectangle(p1.X, p1.Y, p2.X, p2.Y, rect))
+                if (!RectangleUtil.InsideRectangle(p1.X, p1.Y, p2.X, p2.Y, rect))
                 {
-                    return true;
+                    return false;
                 }
             }
 
-            // In case the mark is completely enclosed inside the polygon, none of the lines will get deleted
+            // Isolated points have no segment, so they are checked as single points.
             for (int i = 0; i < qMarkPolygon.Length; ++i)
             {
-                if (rect.PointIsInside(qMarkPolygon[i].X, qMarkPolygon[i].Y))
+                if (!rect.PointIsInside(qMarkPolygon[i].X, qMarkPolygon[i].Y))
                 {
-                    return true;
+                    return false;
                 }
             }
 
-            return false;
+            return lines.Length > 0 || qMarkPolygon.Length > 0;
         }
 
         /// <summary>
