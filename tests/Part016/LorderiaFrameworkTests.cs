@@ -90,6 +90,17 @@ namespace Tests.Part016
         }
 
         [Fact]
+        public void TextIsLaidOutWithItsOptions()
+        {
+            LorderiaSimpleText text = new LorderiaSimpleText();
+            text.TextString = "L";
+            text.TextHeight = 5f;
+            int[] forward = (int[])text.GetLoadedData().Clone();
+            text.CharacterBackward = true;
+            Assert.NotEqual(forward, text.GetLoadedData());
+        }
+
+        [Fact]
         public void BarcodeWithoutLocationIsLoadedBackWithItsSettings()
         {
             LorderiaBarcode barcode = new LorderiaBarcode();

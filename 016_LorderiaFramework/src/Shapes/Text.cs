@@ -534,9 +534,19 @@ namespace Lorderia.Framework.Shapes
             TextNativeMethods.SetTextVerticalAlign(TextVerticalAlign.Top);
             TextNativeMethods.SetFontFace(m_fontFaceName);
             TextNativeMethods.SetFontStyle((TtfFontStyle)m_FontStyle);
+            TextNativeMethods.IncludeBorder(m_includeCharacterBorder);
+            TextNativeMethods.SetAutoKern(m_CharacterAutoKern);
             TextNativeMethods.SetCharacterAngle(m_characterAngle);
             TextNativeMethods.SetCharacterScale(m_CharacterScaleX, m_characterScaleY);
             TextNativeMethods.SetHorizontalCharGap(m_interCharacterSpacing);
+            if (m_characterBackward)
+                TextNativeMethods.SetModeCharacterBackward();
+            else
+                TextNativeMethods.SetModeCharacterForward();
+            if (m_characterUpsideDown)
+                TextNativeMethods.SetModeCharacterUpsideDown();
+            else
+                TextNativeMethods.SetModeCharacterUpside();
             TextNativeMethods.SetObliqueAngle(m_obliqueAngle);
             TextNativeMethods.SetTextHeight(m_textHeight);
 

@@ -1,10 +1,10 @@
 /* Stand-in for ETLTTF.dll, the TrueType text engine of 016 TextNativeMethods/TextUtil and 019
  * TTFImporter: the text is laid out from the settings (face, style, height of the capitals, gaps,
- * angles, scale, backward characters, lines in a box with alignment and word wrap, or along a
- * polyline), its glyph outlines (../include/fontlib.h, FreeType) and their hatch
- * (../include/hatchcore.h) come back as (op, dx, dy) integer records from the origin in units of
- * 1/InitializeTTF's scale (40 move, 41 draw), and the caret positions as CursorPosition records.
- * Angles are in radians. */
+ * angles, scale, backward and upside-down characters, lines in a box with alignment and word wrap,
+ * or along a polyline; auto kerning and the border switch are taken and change nothing), its glyph
+ * outlines (../include/fontlib.h, FreeType) and their hatch (../include/hatchcore.h) come back as
+ * (op, dx, dy) integer records from the origin in units of 1/InitializeTTF's scale (40 move, 41
+ * draw), and the caret positions as CursorPosition records. Angles are in radians. */
 #include "../include/fontlib.h"
 #include "../include/hatchcore.h"
 #include <string>
@@ -16,7 +16,7 @@ struct CursorPosition { float startX, startY, endX, endY, baselineY; int startOf
 
 static double intScale = 10000;
 static std::string face;
-static int fontStyle, mode, backward, hAlign, vAlign, wordWrap, lineStyle, pathAlign, pathFlip, pathDeform;
+static int fontStyle, mode, backward, upsideDown, hAlign, vAlign, wordWrap, lineStyle, pathAlign, pathFlip, pathDeform;
 static double height, hGap, charAngle, oblique, scaleX, scaleY, lineSpacing, boxWidth, boxHeight, pathSpacing, pathStart;
 static std::u32string text;
 static std::vector<hatch::Pattern> patterns;
@@ -24,7 +24,7 @@ static Path path;
 
 static void defaults()
 {
-    face.clear(); fontStyle = mode = backward = hAlign = vAlign = wordWrap = lineStyle = pathAlign = pathFlip = pathDeform = 0;
+    face.clear(); fontStyle = mode = backward = upsideDown = hAlign = vAlign = wordWrap = lineStyle = pathAlign = pathFlip = pathDeform = 0;
     height = 1; hGap = charAngle = oblique = boxWidth = boxHeight = pathSpacing = pathStart = 0;
     scaleX = scaleY = lineSpacing = 1;
     path.clear();
@@ -112,6 +112,7 @@ static Glyph glyph(FT_Face f, char32_t ch, double s)
         for (size_t j = 0; j < c.size(); j++) {
             double x = c[j].x * s * scaleX, y = c[j].y * s * scaleY;
             if (backward) x = g.advance - x;
+            if (upsideDown) y = 2 * cy - y;
             x += y * sh;
             double dx = x - cx, dy = y - cy;
             c[j].x = cx + dx * ca - dy * sa;
@@ -287,6 +288,11 @@ int SetObliqueAngle(float angle) { oblique = angle; return 1; }
 int SetCharacterScale(float x, float y) { scaleX = x; scaleY = y; return 1; }
 int SetModeHorizontal() { mode = 0; backward = 0; return 1; }
 int SetModeCharacterBackward() { backward = 1; return 1; }
+int SetModeCharacterForward() { backward = 0; return 1; }
+int SetModeCharacterUpsideDown() { upsideDown = 1; return 1; }
+int SetModeCharacterUpside() { upsideDown = 0; return 1; }
+int SetAutoKern(int on) { return 1; }
+int IncludeBorder(int on) { return 1; }
 int SetModePathText() { mode = 2; return 1; }
 int SetLineSpacing(float s) { lineSpacing = s; return 1; }
 int SetLineSpacingStyle(int style) { lineStyle = style; return 1; }
@@ -353,8 +359,8 @@ int AppendCharactersEx(const char16_t* s)
     return 1;
 }
 
-/* Ends the current text: the characters go, and the layout is horizontal and forward again. */
-int FinishText() { text.clear(); mode = 0; backward = 0; return 1; }
+/* Ends the current text: the characters go, and the layout is horizontal, forward and upright again. */
+int FinishText() { text.clear(); mode = 0; backward = 0; upsideDown = 0; return 1; }
 
 /* charPosition -1 takes every character; the box gets the four corners of the outlines. */
 int GetOutLinesEx(int charPosition, int returnType, int** buffer, float* boundingBox) { return outlines(charPosition, returnType, buffer, boundingBox); }
