@@ -90,7 +90,7 @@ namespace Tests.Part016
         }
 
         [Fact]
-        public void TextIsLaidOutWithItsOptions()
+        public void TextIsLaidOutWithItsOptionsAndABoxTextWithItsCharacters()
         {
             LorderiaSimpleText text = new LorderiaSimpleText();
             text.TextString = "L";
@@ -98,6 +98,10 @@ namespace Tests.Part016
             int[] forward = (int[])text.GetLoadedData().Clone();
             text.CharacterBackward = true;
             Assert.NotEqual(forward, text.GetLoadedData());
+
+            LorderiaText box = new LorderiaText();
+            box.Text = "AB";
+            Assert.NotEmpty(box.GetLoadedData());
         }
 
         [Fact]

@@ -132,8 +132,9 @@ namespace Lorderia.Framework.Util
 
         /// <summary>
         /// Order matters: patterns are cleared, the text is finished, horizontal mode is selected,
-        /// and only then are box size, alignment, wrap and spacing set before the outlines are
-        /// fetched. Every setting is engine state, so each call sets all of them again.
+        /// and only then are box size, alignment, wrap and spacing set and the text appended
+        /// before the outlines are fetched. Every setting is engine state, so each call sets all
+        /// of them again.
         /// </summary>
         public static int[] GetTextData(string rtfText, float width, float height, TextHorizontalAlign horizontalAlign,
             TextVerticalAlign verticalAlign, bool wordWrap, float lineSpace, TextLineSpaceStyle lineSpacingStyle, float[] bounding,
@@ -152,6 +153,7 @@ namespace Lorderia.Framework.Util
             TextNativeMethods.SetModeWordWrap(wordWrap);
             TextNativeMethods.SetLineSpacing(lineSpace);
             TextNativeMethods.SetLineSpacingStyle(lineSpacingStyle);
+            TextNativeMethods.AppendCharacters(rtfText);
 
             IntPtr pResult = IntPtr.Zero;
             int geomList = TextNativeMethods.GetMultilineOutLines(-1, returnType, ref pResult, bounding);
@@ -186,6 +188,7 @@ namespace Lorderia.Framework.Util
                 // The count passed is the number of floats in the array, not a number of points.
                 TextNativeMethods.SetNurbPathPolyline(pPoints, pathShapePointList.Length, startOffset);
             }
+            TextNativeMethods.AppendCharacters(rtfText);
 
             IntPtr pResult = IntPtr.Zero;
             int geomList = TextNativeMethods.GetMultilineOutLines(-1, returnType, ref pResult, bounding);
