@@ -136,141 +136,45 @@ namespace HM_PropertyGridView
                 }
             }
 
-            // Boxes are only switched on here, never off. A bit that is 0 leaves its box in
-            // whatever state it already has. Setting Checked raises CheckedChanged, and that
-            // handler ORs the same bit back into the field, so the field does not change. For a
-            // valid box the handler also enables the matching input box.
-            if (str_valid[0] == '1')
-            {
-                this.checkBoxX_valid0.Checked = true;
-            }
-            if (str_valid[1] == '1')
-            {
-                this.checkBoxX_valid1.Checked = true;
-            }
-            if (str_valid[2] == '1')
-            {
-                this.checkBoxX_valid2.Checked = true;
-            }
-            if (str_valid[3] == '1')
-            {
-                this.checkBoxX_valid3.Checked = true;
-            }
-            if (str_valid[4] == '1')
-            {
-                this.checkBoxX_valid4.Checked = true;
-            }
-            if (str_valid[5] == '1')
-            {
-                this.checkBoxX_valid5.Checked = true;
-            }
-            if (str_valid[6] == '1')
-            {
-                this.checkBoxX_valid6.Checked = true;
-            }
-            if (str_valid[7] == '1')
-            {
-                this.checkBoxX_valid7.Checked = true;
-            }
-            if (str_valid[8] == '1')
-            {
-                this.checkBoxX_valid8.Checked = true;
-            }
-            if (str_valid[9] == '1')
-            {
-                this.checkBoxX_valid9.Checked = true;
-            }
-            if (str_valid[10] == '1')
-            {
-                this.checkBoxX_valid10.Checked = true;
-            }
-            if (str_valid[11] == '1')
-            {
-                this.checkBoxX_valid11.Checked = true;
-            }
-            if (str_valid[12] == '1')
-            {
-                this.checkBoxX_valid12.Checked = true;
-            }
-            if (str_valid[13] == '1')
-            {
-                this.checkBoxX_valid13.Checked = true;
-            }
-            if (str_valid[14] == '1')
-            {
-                this.checkBoxX_valid14.Checked = true;
-            }
-            if (str_valid[15] == '1')
-            {
-                this.checkBoxX_valid15.Checked = true;
-            }
+            // Each box takes the state of its bit, so a grid given a second element drops the
+            // ticks of the first. Setting Checked raises CheckedChanged on a change, and that
+            // handler sets or clears the same bit, so the field does not change. For a valid box
+            // the handler also enables or disables the matching input box.
+            this.checkBoxX_valid0.Checked = str_valid[0] == '1';
+            this.checkBoxX_valid1.Checked = str_valid[1] == '1';
+            this.checkBoxX_valid2.Checked = str_valid[2] == '1';
+            this.checkBoxX_valid3.Checked = str_valid[3] == '1';
+            this.checkBoxX_valid4.Checked = str_valid[4] == '1';
+            this.checkBoxX_valid5.Checked = str_valid[5] == '1';
+            this.checkBoxX_valid6.Checked = str_valid[6] == '1';
+            this.checkBoxX_valid7.Checked = str_valid[7] == '1';
+            this.checkBoxX_valid8.Checked = str_valid[8] == '1';
+            this.checkBoxX_valid9.Checked = str_valid[9] == '1';
+            this.checkBoxX_valid10.Checked = str_valid[10] == '1';
+            this.checkBoxX_valid11.Checked = str_valid[11] == '1';
+            this.checkBoxX_valid12.Checked = str_valid[12] == '1';
+            this.checkBoxX_valid13.Checked = str_valid[13] == '1';
+            this.checkBoxX_valid14.Checked = str_valid[14] == '1';
+            this.checkBoxX_valid15.Checked = str_valid[15] == '1';
 
             // 设置输入控件选中状态
-            if (str_input[0] == '1')
-            {
-                this.checkBoxX_Set0.Checked = true;
-            }
-            if (str_input[1] == '1')
-            {
-                this.checkBoxX_Set1.Checked = true;
-            }
-            if (str_input[2] == '1')  
-            {
-                this.checkBoxX_Set2.Checked = true;
-            }
+            this.checkBoxX_Set0.Checked = str_input[0] == '1';
+            this.checkBoxX_Set1.Checked = str_input[1] == '1';
+            this.checkBoxX_Set2.Checked = str_input[2] == '1';
 
-            if (str_input[3] == '1')  
-            {
-                this.checkBoxX_Set3.Checked = true;
-            }
-            if (str_input[4] == '1')
-            {
-                this.checkBoxX_Set4.Checked = true;
-            }
-            if (str_input[5] == '1')
-            {
-                this.checkBoxX_Set5.Checked = true;
-            }
-            if (str_input[6] == '1')
-            {
-                this.checkBoxX_Set6.Checked = true;
-            }
-            if (str_input[7] == '1')
-            {
-                this.checkBoxX_Set7.Checked = true;
-            }
-            if (str_input[8] == '1')
-            {
-                this.checkBoxX_Set8.Checked = true;
-            }
-            if (str_input[9] == '1')
-            {
-                this.checkBoxX_Set9.Checked = true;
-            }
-            if (str_input[10] == '1')
-            {
-                this.checkBoxX_Set10.Checked = true;
-            }
-            if (str_input[11] == '1')
-            {
-                this.checkBoxX_Set11.Checked = true;
-            }
-            if (str_input[12] == '1')
-            {
-                this.checkBoxX_Set12.Checked = true;
-            }
-            if (str_input[13] == '1')
-            {
-                this.checkBoxX_Set13.Checked = true;
-            }
-            if (str_input[14] == '1')
-            {
-                this.checkBoxX_Set14.Checked = true;
-            }
-            if (str_input[15] == '1')
-            {
-                this.checkBoxX_Set15.Checked = true;
-            }
+            this.checkBoxX_Set3.Checked = str_input[3] == '1';
+            this.checkBoxX_Set4.Checked = str_input[4] == '1';
+            this.checkBoxX_Set5.Checked = str_input[5] == '1';
+            this.checkBoxX_Set6.Checked = str_input[6] == '1';
+            this.checkBoxX_Set7.Checked = str_input[7] == '1';
+            this.checkBoxX_Set8.Checked = str_input[8] == '1';
+            this.checkBoxX_Set9.Checked = str_input[9] == '1';
+            this.checkBoxX_Set10.Checked = str_input[10] == '1';
+            this.checkBoxX_Set11.Checked = str_input[11] == '1';
+            this.checkBoxX_Set12.Checked = str_input[12] == '1';
+            this.checkBoxX_Set13.Checked = str_input[13] == '1';
+            this.checkBoxX_Set14.Checked = str_input[14] == '1';
+            this.checkBoxX_Set15.Checked = str_input[15] == '1';
         }
 
 

@@ -239,6 +239,24 @@ namespace Tests.Part017
             Assert.Equal(y + 1, box("numericTextBox_Y").TextBoxValue, 3);
         }
 
+        // The IO input panel given a second element shows that element's masks, not the ticks
+        // left from the first.
+        [Fact]
+        public void IoInputPanelShowsTheMasksOfEachElementItIsGiven()
+        {
+            UserControl_ZoomView view = OpenView();
+            HM_IO_Input first = new HM_IO_Input(view);
+            first.Temp_Valid_IO_Value = 1;
+            first.Temp_IO_Input_Value = 1;
+            IO_Input_PropertyGird panel = new IO_Input_PropertyGird();
+            panel.setobject(first);
+            panel.setobject(new HM_IO_Input(view));
+
+            Assert.False(Field<CheckBox>(panel, "checkBoxX_valid0").Checked);
+            Assert.False(Field<CheckBox>(panel, "checkBoxX_Set0").Checked);
+            Assert.False(Field<CheckBox>(panel, "checkBoxX_Set0").Enabled);
+        }
+
         // A shape's vision templates in its panel, as the document builds it: the shape first,
         // then the camera and matcher. Checking a template and clicking the list's empty space,
         // which clears the selection, keeps that template chosen on Apply.
