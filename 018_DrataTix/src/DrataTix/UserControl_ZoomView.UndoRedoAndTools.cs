@@ -597,8 +597,8 @@ namespace DrataTix
                         PropertyEventArgs propertyArgs = new PropertyEventArgs(newShapeList, true, true);
                         objectSelected(this, propertyArgs);
                         if (m_curEntity.ShapeType == LorderiaShapeType.UNKNOWN
-                        && m_curEntity.ShapeType == LorderiaShapeType.UNKNOWN
-                          && m_curEntity.ShapeType == LorderiaShapeType.UNKNOWN)
+                        || m_curEntity.ShapeType == LorderiaShapeType.UNKNOWN
+                          || m_curEntity.ShapeType == LorderiaShapeType.UNKNOWN)
                         {
                             this.m_SelectionManager.SelectedEntityListClear();
                         }
