@@ -404,11 +404,12 @@ namespace FenneLin.Shapes3D
                         sin2 = x / circleRadius;
                         v.X = (float)(circleRadius * Math.Sin(sin2));
                     }
-                    v.Z = (float)Math.Sqrt(circleRadius * circleRadius - v.X * v.X) + Offset.Z;
+                    v.Z = (float)Math.Sqrt(circleRadius * circleRadius - v.X * v.X);
                     if (innerFlag)
                     {
                         v.Z = -v.Z;
                     }
+                    v.Z += Offset.Z;
 
                 }
                 else
