@@ -186,6 +186,41 @@ namespace Tests.Part011
             }
         }
 
+        // Add Level refused because the last box is 10: a cell edited afterwards is still taken into the level.
+        [Fact]
+        public void CellEditAfterARefusedAddLevelIsTaken()
+        {
+            clsDeviceManager card = new clsDeviceManager();
+            card.HM_CommInit(IntPtr.Zero, 0);
+            card.HM_Connect(0);
+            string crt = Path.Combine(Base, "part011_add.crt");
+            using (AdjustSetForm form = new AdjustSetForm())
+            {
+                Set(form, "m_adjustList", LevelWithNegativeRatioYHalved());
+                Set(form, "dRegionSize", 256.0);
+                Set(form, "dMarkArea", 110.0);
+                Assert.True(form._generateCorrection_new(crt));
+                Assert.Equal(0, card.HM_StreamDownloadStart_DDR_Correction(crt, IntPtr.Zero, 0));
+                form.SetDeviceManager(card);
+                form.Show();
+                DataGridView grid = (DataGridView)Get(form, "dataGridViewX1");
+                int last = grid.Columns.Count - 1;
+                foreach (var edit in new[] { Tuple.Create(0, "10"), Tuple.Create(1, "105") })
+                {
+                    grid.CurrentCell = grid.Rows[edit.Item1].Cells[last];
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = edit.Item2;
+                    Assert.True(grid.EndEdit());
+                    if (edit.Item1 == 0)
+                        Call(form, "buttonX_AddGrade_Click", form, EventArgs.Empty);
+                }
+
+                Assert.Equal(last + 1, grid.Columns.Count);
+                Assert.Equal(1.05f, ((List<AdjustParameterStruct>)Get(form, "m_adjustList"))[last].m_ScalsX, 3);
+                form.Close();
+            }
+        }
+
         // Read from card with the current cell on the grid's new-row line, where Enter in the last row leaves it:
         // every parameter row is filled again, the last one (negative ratio Y) too.
         [Fact]

@@ -343,9 +343,8 @@ namespace EvdeVio.Object.Dialog
                 item.m_PositiveScaleX = 1f;
                 item.m_PositiveScaleY = 1f;
                 // A new level starts 10 below the box size of the current last column. A last
-                // level of 100 gives 90. When the last level is 10 or less, nothing is added. The
-                // return leaves m_bUserChange set to true, so later user edits are ignored until
-                // something resets it.
+                // level of 100 gives 90. When the last level is 10 or less, nothing is added, and
+                // later cell edits count as user changes again.
                 float befortBoxArea = Convert.ToSingle(this.dataGridViewX1.Rows[0].Cells[this.m_TotaladjustGrade - 1].Value);
                 if (befortBoxArea > 10)
                 {
@@ -353,6 +352,7 @@ namespace EvdeVio.Object.Dialog
                 }
                 else
                 {
+                    this.m_bUserChange = false;
                     return;
                 }
                 // Cloning the last column copies its settings. Sorting is turned off so row order,
