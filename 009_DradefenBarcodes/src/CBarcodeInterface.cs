@@ -45,7 +45,6 @@ namespace Dradefen.Barcodes
             int errorLen;
             zError = BC_GetLastError(out zName, out errorLen);
             err = Marshal.PtrToStringAnsi(zName, errorLen);
-            err = "";
             return err;
         }
 
