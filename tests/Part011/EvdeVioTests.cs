@@ -190,20 +190,10 @@ namespace Tests.Part011
         [Fact]
         public void CellEditAfterARefusedAddLevelIsTaken()
         {
-            clsDeviceManager card = new clsDeviceManager();
-            card.HM_CommInit(IntPtr.Zero, 0);
-            card.HM_Connect(0);
-            string crt = Path.Combine(Base, "part011_add.crt");
             using (AdjustSetForm form = new AdjustSetForm())
             {
-                Set(form, "m_adjustList", LevelWithNegativeRatioYHalved());
-                Set(form, "dRegionSize", 256.0);
                 Set(form, "dMarkArea", 110.0);
-                Assert.True(form._generateCorrection_new(crt));
-                Assert.Equal(0, card.HM_StreamDownloadStart_DDR_Correction(crt, IntPtr.Zero, 0));
-                form.SetDeviceManager(card);
-                form.Show();
-                DataGridView grid = (DataGridView)Get(form, "dataGridViewX1");
+                DataGridView grid = ShowWithTheCardsLevel(form, "part011_add.crt");
                 int last = grid.Columns.Count - 1;
                 foreach (var edit in new[] { Tuple.Create(0, "10"), Tuple.Create(1, "105") })
                 {
@@ -226,19 +216,9 @@ namespace Tests.Part011
         [Fact]
         public void ReadFromCardFillsEveryRowOfTheLevelGridWhateverCellIsCurrent()
         {
-            clsDeviceManager card = new clsDeviceManager();
-            Assert.Equal(0, card.HM_CommInit(IntPtr.Zero, 0));
-            Assert.Equal(0, card.HM_Connect(0));
-            string crt = Path.Combine(Base, "part011_read.crt");
             using (AdjustSetForm form = new AdjustSetForm())
             {
-                Set(form, "m_adjustList", LevelWithNegativeRatioYHalved());
-                Set(form, "dRegionSize", 256.0);
-                Assert.True(form._generateCorrection_new(crt));
-                Assert.Equal(0, card.HM_StreamDownloadStart_DDR_Correction(crt, IntPtr.Zero, 0));
-                form.SetDeviceManager(card);
-                form.Show();
-                DataGridView grid = (DataGridView)Get(form, "dataGridViewX1");
+                DataGridView grid = ShowWithTheCardsLevel(form, "part011_read.crt");
                 grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells[0];
 
                 Call(form, "button_ReadPara_Click", form, EventArgs.Empty);
@@ -247,6 +227,22 @@ namespace Tests.Part011
                 Assert.True(grid.Rows[13].IsNewRow);
                 form.Close();
             }
+        }
+
+        // Shows the level dialog against the card stand-in, which holds the table of the dialog's own level.
+        static DataGridView ShowWithTheCardsLevel(AdjustSetForm form, string crtName)
+        {
+            clsDeviceManager card = new clsDeviceManager();
+            Assert.Equal(0, card.HM_CommInit(IntPtr.Zero, 0));
+            Assert.Equal(0, card.HM_Connect(0));
+            string crt = Path.Combine(Base, crtName);
+            Set(form, "m_adjustList", LevelWithNegativeRatioYHalved());
+            Set(form, "dRegionSize", 256.0);
+            Assert.True(form._generateCorrection_new(crt));
+            Assert.Equal(0, card.HM_StreamDownloadStart_DDR_Correction(crt, IntPtr.Zero, 0));
+            form.SetDeviceManager(card);
+            form.Show();
+            return (DataGridView)Get(form, "dataGridViewX1");
         }
 
         // Opens the fill editor as the canvas does and presses its OK; closes it (Cancel) when OK is refused.
