@@ -164,15 +164,18 @@ namespace LORDERIA.ObjectLibrary
         }
         #region ICloneable Members
 
-        /// <summary>
-        /// The clone shares the same point list, so moving, scaling or rotating either object also
-        /// changes the other.
-        /// </summary>
         public override object Clone()
         {
             LORDERIAPolyDraw clone = new LORDERIAPolyDraw();
             CopyEntityFields(clone);
-            clone.ptList = this.ptList;
+            // Each point is cloned, so moving or scaling the clone leaves the original's points
+            // alone; the point's Clone drops its type, which is copied here.
+            foreach (LORDERIAPointEx p in this.ptList)
+            {
+                LORDERIAPointEx point = (LORDERIAPointEx)p.Clone();
+                point.PointType = p.PointType;
+                clone.ptList.Add(point);
+            }
             return clone;
         }
 
