@@ -216,6 +216,20 @@ namespace Tests.Part019
             Assert.Equal(new double[] { 10, 0, 10, 5 }, Ends(entities[1]));
         }
 
+        // a disk metafile whose text record gives 20 characters but holds 2: the read fails
+        [Fact]
+        public void WmfRecordRunningPastItsBufferFailsTheRead()
+        {
+            byte[] wmf = new byte[] { 1, 0, 9, 0 }.Concat(new byte[14])
+                .Concat(new byte[] { 7, 0, 0, 0, 0x21, 0x05, 20, 0, (byte)'A', (byte)'B', 0, 0, 0, 0 })
+                .Concat(new byte[] { 3, 0, 0, 0, 0, 0 }).ToArray();
+            string path = TempFile("part019.wmf");
+            File.WriteAllBytes(path, wmf);
+            LORDERIA.Reader.WMF.WMFReader reader = new LORDERIA.Reader.WMF.WMFReader();
+            reader.SetDocumentInterface(new EntityDocument());
+            Assert.False(reader.Read(path));
+        }
+
         // A binary STL slope turned into a height-map image; the size dialog is accepted as proposed
         [Fact]
         public void StlModelBecomesAHeightMapImage()

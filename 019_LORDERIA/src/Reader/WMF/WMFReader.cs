@@ -79,6 +79,7 @@ namespace LORDERIA.Reader.WMF
             catch (Exception e)
             {
                 Console.Write("Error reading the file !!! " + e.Message + e.StackTrace);
+                throw;
             }
         }
         //************************FUNCTION DECLERATION*************************
@@ -370,6 +371,7 @@ namespace LORDERIA.Reader.WMF
             catch (Exception e)
             {
                 Console.WriteLine("WMFReader.ReadRecords() : " + e.Message);
+                throw;
             }
         }
 
@@ -1021,7 +1023,8 @@ namespace LORDERIA.Reader.WMF
                         lorderiaHeader.ImportFileName = fileName;
                         this.ReadWMFFile();
                         // ReadComplete closes the stream and finishes the document even when
-                        // reading stopped early.
+                        // reading stopped early at a record that does not fit; a record that
+                        // throws ends in the catch below, and the read reports failure.
                         this.ReadComplete();
                         bSuccess = true;
                     }
