@@ -33,5 +33,25 @@ namespace Tests.Part019
             }).ToArray();
             Assert.True(leftOfV[1] > leftOfV[0]);
         }
+
+        [Fact]
+        public void WritersTakeTheTopOfAnMAsTheFirstGlyphsOrigin()
+        {
+            // 'M' stands on the baseline, so the y of its glyph origin is the whole height asked for.
+            Font font = new Font("DejaVu Sans", 100);
+            ArrayList polys = new ArrayList();
+            LORDERIAPointEx corner;
+            double start, originY;
+            new LORDERIA.Writer.CMD.CMDWriter().ExplodeTtfString("M", font, 10, 0, ref polys, out corner, out start, out originY);
+            Assert.InRange(originY, 9.5, 10.0);
+            new LORDERIA.Writer.LOGO.LOGOWriter().ExplodeTtfString("M", font, 10, 0, ref polys, out corner, out start, out originY);
+            Assert.InRange(originY, 9.5, 10.0);
+            new LORDERIA.Writer.DIG.DIGWriter().ExplodeTtfString("M", font, 10, 0, ref polys, out corner, out start, out originY);
+            Assert.InRange(originY, 9.5, 10.0);
+            new LORDERIA.Writer.GCODE.GCODEWriter().ExplodeTtfString("M", font, 10, 0, ref polys, out corner, out start, out originY);
+            Assert.InRange(originY, 9.5, 10.0);
+            new LORDERIA.Writer.LOGOInt.LOGOWriterInt().ExplodeTtfString("M", font, 10, 0, ref polys, out corner, out start, out originY);
+            Assert.InRange(originY, 9.5, 10.0);
+        }
     }
 }

@@ -1520,7 +1520,7 @@ namespace LORDERIA.Conversion.Primitive
                     if (j == 0)
                     {
                         startOffset = ABCwidth.abcA * factor;
-                        originY = gm.gmptGlyphOrigin.y.val * factor;
+                        originY = gm.gmptGlyphOrigin.y.fract * factor;
                     }
 
                     upperRightConer.X = upperRightConer.X + (gm.gmCellIncX * factor);

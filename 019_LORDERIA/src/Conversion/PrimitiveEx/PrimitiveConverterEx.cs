@@ -791,7 +791,7 @@ namespace LORDERIA.Conversion.PrimitiveEx
                     if (ti == 0)
                     {
                         startOffset = abcArray.abcA * stretchfac;
-                        originY = gm.gmptGlyphOrigin.y.val * stretchfac;
+                        originY = gm.gmptGlyphOrigin.y.fract * stretchfac;
                     }
                     // upperRightConer.X accumulates cell advances, and Y keeps the tallest black
                     // box seen. The caller uses this as the extent of the whole run.

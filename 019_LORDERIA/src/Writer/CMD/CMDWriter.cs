@@ -1718,7 +1718,7 @@ namespace LORDERIA.Writer.CMD
                     if (i == 0)
                     {
                         startOffset = abc.abcA * scale;
-                        originY = gm.gmptGlyphOrigin.y.value * scale;
+                        originY = gm.gmptGlyphOrigin.y * scale;
                     }
 
 					upperRightConer.X += (gm.gmCellIncX )* scale;

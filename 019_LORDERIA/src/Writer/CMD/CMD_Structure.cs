@@ -28,7 +28,7 @@ namespace LORDERIA.Writer.CMD
 		public int		gmBlackBoxY;	
 		
         [MarshalAs (UnmanagedType.Struct)]
-        public POINTFX	gmptGlyphOrigin;	
+        public LORDERIA.TTF.TTFDataStructures.POINT	gmptGlyphOrigin;	
 		
 		public short	gmCellIncX;		
 		

@@ -1821,7 +1821,7 @@ namespace LORDERIA.Writer.DIG
                     if (i == 0)
                     {
                         startOffset = abc.abcA * fitHeight;
-                        originY = gm.gmptGlyphOrigin.y.value * fitHeight;
+                        originY = gm.gmptGlyphOrigin.y * fitHeight;
                     }
                     upperRightConer.X += gm.gmCellIncX * fitHeight;
                     upperRightConer.Y = (upperRightConer.Y < (gm.gmBlackBoxY * fitHeight)) ? (gm.gmBlackBoxY * fitHeight) : upperRightConer.Y;

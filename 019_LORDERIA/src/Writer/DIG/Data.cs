@@ -23,7 +23,7 @@ namespace LORDERIA.Writer.DIG
 		public int		gmBlackBoxY;	
 		
         [MarshalAs (UnmanagedType.Struct)]
-        public POINTFX	gmptGlyphOrigin;	
+        public LORDERIA.TTF.TTFDataStructures.POINT	gmptGlyphOrigin;	
 		
 		public short	gmCellIncX;		
 		

@@ -2171,7 +2171,7 @@ namespace LORDERIA.Writer.GCODE
 					if(i==0)
 					{
 						startOffset = abc.abcA*scale;
-						originY = gm.gmptGlyphOrigin.y.value*scale;
+						originY = gm.gmptGlyphOrigin.y*scale;
 					}
 					upperRightConer.X += (gm.gmCellIncX)*scale;
 					upperRightConer.Y = upperRightConer.Y < (gm.gmBlackBoxY)*scale ? (gm.gmBlackBoxY)*scale : upperRightConer.Y;

@@ -2629,7 +2629,7 @@ namespace LORDERIA.Writer.LOGO
 					if(i==0)
 					{
 						startOffset=abc.abcA * ttfHeightScaleFac;
-						originY=gm.gmptGlyphOrigin.y.value*ttfHeightScaleFac;
+						originY=gm.gmptGlyphOrigin.y*ttfHeightScaleFac;
 					}
 
 					upperRightConer.X+=(gm.gmCellIncX * ttfHeightScaleFac);

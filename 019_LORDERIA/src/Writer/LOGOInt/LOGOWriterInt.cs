@@ -1578,7 +1578,7 @@ namespace LORDERIA.Writer.LOGOInt
 					if(count == 0)
 					{
 						startOffset = charWidth.abcA * byResh;
-						originY = gm.gmptGlyphOrigin.y.value*byResh;
+						originY = gm.gmptGlyphOrigin.y*byResh;
 					}
 
 
