@@ -80,7 +80,7 @@ namespace LORDERIA.Writer.CMD
     /// {fract 16384, value 2} is 2.25.
     /// </summary>
     public struct FIXED {
-        public short  fract; 
+        public ushort  fract; 
         
         public short  value; 
     };

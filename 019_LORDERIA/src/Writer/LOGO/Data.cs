@@ -63,7 +63,7 @@ namespace LORDERIA.Writer.LOGO
     /// fract comes before value, and the number is value + fract/65536.
     /// </summary>
     public struct FIXED {
-        public short  fract; 
+        public ushort  fract; 
         
         public short  value; 
     };
