@@ -268,15 +268,17 @@ namespace Tests.Part019
             Assert.InRange(Convert.ToDouble(header.DynamicProperties.GetProperty("maxHeight")), 0.9, 1.0);
         }
 
-        static string Write(FileWriter writer, string name, EN_UnitType units = EN_UnitType.UNITLESS)
+        static string Write(FileWriter writer, string name, EN_UnitType units = EN_UnitType.UNITLESS, params LORDERIAEntity[] entities)
         {
             string path = TempFile(name);
             EntityDocument doc = new EntityDocument();
             ((IEntityDocumentAccess)doc).GetHeader().ScaleFactor = 1;
             ((IEntityDocumentAccess)doc).GetHeader().Units = units;
-            LORDERIAEntity first = new LORDERIALine(0, 0, 10, 0), second = new LORDERIALine(10, 0, 10, 5);
-            doc.AddToList(ref first);
-            doc.AddToList(ref second);
+            foreach (LORDERIAEntity entity in entities.Length > 0 ? entities : new LORDERIAEntity[] { new LORDERIALine(0, 0, 10, 0), new LORDERIALine(10, 0, 10, 5) })
+            {
+                LORDERIAEntity added = entity;
+                doc.AddToList(ref added);
+            }
             writer.SetDocumentInterface(doc);
             Assert.True(writer.ExportFile(path, false));
             return path;
@@ -298,6 +300,13 @@ namespace Tests.Part019
         {
             string[] commands = Commands(Write(new LORDERIA.Writer.LOGO.LOGOWriter(), "part019w.logo"));
             Assert.Equal(new[] { "draw 10.000000000000, 0.000000000000", "draw 0.000000000000, 5.000000000000" }, commands);
+
+            // a lightweight polyline's line that starts apart from the one before is written too
+            ETLLWPolyLine polyline = new ETLLWPolyLine();
+            polyline.EntityList.Add(new LORDERIALine(0, 0, 10, 0));
+            polyline.EntityList.Add(new LORDERIALine(20, 0, 20, 5));
+            commands = Commands(Write(new LORDERIA.Writer.LOGO.LOGOWriter(), "part019lw.logo", EN_UnitType.UNITLESS, polyline));
+            Assert.Equal("draw 0.000000000000, 5.000000000000", commands.Last());
         }
 
         // The written DIG file reads back as the drawing

@@ -470,7 +470,7 @@ namespace LORDERIA.Writer.LOGO
 						else
 						{
 							// The run is flushed when a line does not connect to it. The
-							// non-connecting line itself is not added to the next run.
+							// non-connecting line starts the next run.
 							if (applySmoothing) 
 							{
 								WritePointListAfterSmoothing(pointsHolder, tolerance, CurrentPos, scale);
@@ -479,7 +479,9 @@ namespace LORDERIA.Writer.LOGO
 							{
 								WritePointList(pointsHolder, CurrentPos, scale);
 							}
-							pointsArrayIsEmpty=true;
+							tempPoint = (LORDERIAPointEx)((LORDERIALine)ety).EndPoint.Clone();
+							pointsHolder.Add((LORDERIAPointEx)((LORDERIALine)ety).StartPoint.Clone());
+							pointsHolder.Add(tempPoint);
 						}
 					}
 					else
