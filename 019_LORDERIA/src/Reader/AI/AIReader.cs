@@ -1891,9 +1891,7 @@ namespace LORDERIA.Reader.AI
 
             int read = fs.ReadByte();
             string str = "";
-            // ReadByte returns -1 at end of file, which is not 0, so a file without a terminator
-            // loops forever.
-            while( read != 0 )
+            while( read > 0 )
             {
                 str += ((char)read).ToString();
                 read = fs.ReadByte();
@@ -1905,7 +1903,7 @@ namespace LORDERIA.Reader.AI
             read = fs.ReadByte();
             
             str = "";
-            while( read != 0 )
+            while( read > 0 )
             {
                 str += ((char)read).ToString();
                 read = fs.ReadByte();

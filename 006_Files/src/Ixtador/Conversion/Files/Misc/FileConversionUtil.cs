@@ -1329,7 +1329,7 @@ namespace Ixtador.Conversion.Files.Misc
                 fstream.Seek(210, SeekOrigin.Begin);
                 ii = fstream.ReadByte();
 
-                while (ii != 0)
+                while (ii > 0)
                 {
                     strData = strData + ((char)ii).ToString();
                     ii = fstream.ReadByte();
@@ -1342,7 +1342,7 @@ namespace Ixtador.Conversion.Files.Misc
 
                 ii = fstream.ReadByte();
                 strData = string.Empty;
-                while (ii != 0)
+                while (ii > 0)
                 {
                     strData = strData + ((char)ii).ToString();
                     ii = fstream.ReadByte();
@@ -1523,7 +1523,7 @@ namespace Ixtador.Conversion.Files.Misc
                 fstream.Seek(210, SeekOrigin.Begin);
                 ii = fstream.ReadByte();
                 strData = string.Empty;
-                while (ii != 0)
+                while (ii > 0)
                 {
                     strData = strData + ((char)ii).ToString();
                     ii = fstream.ReadByte();
@@ -1534,7 +1534,7 @@ namespace Ixtador.Conversion.Files.Misc
 
                 ii = fstream.ReadByte();
                 strData = string.Empty;
-                while (ii != 0)
+                while (ii > 0)
                 {
                     strData = strData + ((char)ii).ToString();
                     ii = fstream.ReadByte();
