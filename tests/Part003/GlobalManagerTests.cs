@@ -58,5 +58,16 @@ namespace Tests.Part003
 
             Assert.Contains("a line of the day", File.ReadAllText(file));
         }
+
+        [Fact]
+        public void FolderWithFilesIsDeleted()
+        {
+            string dir = Path.Combine(Base, "FolderToDelete");
+            Directory.CreateDirectory(Path.Combine(dir, "sub"));
+            File.WriteAllText(Path.Combine(dir, "sub", "a.txt"), "a");
+            FileProcess.DeleteFloder(dir);
+
+            Assert.False(Directory.Exists(dir));
+        }
     }
 }

@@ -48,9 +48,7 @@ namespace GlobalManager
         {
             if (Directory.Exists(stFloaderName))
             {
-                // Without the recursive flag, Directory.Delete throws if the folder still holds
-                // anything.
-                Directory.Delete(stFloaderName);
+                Directory.Delete(stFloaderName, true);
             }
         }
 
