@@ -399,11 +399,11 @@ namespace Ixtador.Conversion.Files.Misc
                         }
                         else if (italic)
                         {
-                            matchedFont.Style = FontStyle.Bold;
+                            matchedFont.Style = FontStyle.Italic;
                         }
                         else if (heavy)
                         {
-                            matchedFont.Style = FontStyle.Italic;
+                            matchedFont.Style = FontStyle.Bold;
                         }
                     }
 
