@@ -49,6 +49,10 @@ namespace Tests.Part004
             Assert.True(logo[0].Count > 4);
             Assert.InRange(logo[0].Max(p => p.Y), 74.5 * 25.4 / 72, 75 * 25.4 / 72);
             Assert.Equal(60 * 25.4 / 72, logo[0].Max(p => p.X), 3);
+            // a bounding box deferred to the trailer still lets the paths come in
+            logo = Import("part004_atend.ai",
+                "%!PS-Adobe-3.0\n%%BoundingBox: (atend)\n%%EndComments\n%AI5_BeginLayer\n1 1 0 1 0 0 1 0 79 128 255 0 50 Lb\n(Layer 1) Ln\n0 0 m\n50 0 L\nS\n%AI5_EndLayer--\n%%Trailer\n%%BoundingBox: 0 0 50 0\n%%EOF\n");
+            Assert.Single(logo);
         }
 
         // collinear points on a polyline are smoothed away; a line on another layer is its own list

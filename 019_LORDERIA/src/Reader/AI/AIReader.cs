@@ -480,10 +480,14 @@ namespace LORDERIA.Reader.AI
                             hiresolutionBBoxFound = true;
 
                             sWords = stmp.Split(splitterChar);
-                            hr.ExtMin.X = Convert.ToDouble(sWords[1]);
-                            hr.ExtMin.Y = Convert.ToDouble(sWords[2]);
-                            hr.ExtMax.X = Convert.ToDouble(sWords[3]);
-                            hr.ExtMax.Y = Convert.ToDouble(sWords[4]);
+                            // "(atend)" defers the box to the trailer: the extents stay unset
+                            if (sWords.Length >= 5)
+                            {
+                                hr.ExtMin.X = Convert.ToDouble(sWords[1]);
+                                hr.ExtMin.Y = Convert.ToDouble(sWords[2]);
+                                hr.ExtMax.X = Convert.ToDouble(sWords[3]);
+                                hr.ExtMax.Y = Convert.ToDouble(sWords[4]);
+                            }
                         }
                         break;
 
@@ -494,10 +498,13 @@ namespace LORDERIA.Reader.AI
                             if (! hiresolutionBBoxFound)
                             {
                                 sWords = stmp.Split(splitterChar);
-                                hr.ExtMin.X = Convert.ToDouble(sWords[1]);
-                                hr.ExtMin.Y = Convert.ToDouble(sWords[2]);
-                                hr.ExtMax.X = Convert.ToDouble(sWords[3]);
-                                hr.ExtMax.Y = Convert.ToDouble(sWords[4]);
+                                if (sWords.Length >= 5)
+                                {
+                                    hr.ExtMin.X = Convert.ToDouble(sWords[1]);
+                                    hr.ExtMin.Y = Convert.ToDouble(sWords[2]);
+                                    hr.ExtMax.X = Convert.ToDouble(sWords[3]);
+                                    hr.ExtMax.Y = Convert.ToDouble(sWords[4]);
+                                }
                             }
                         }
                         break;

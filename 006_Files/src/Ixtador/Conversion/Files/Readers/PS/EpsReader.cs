@@ -422,14 +422,17 @@ namespace Ixtador.Conversion.Files.Readers.PS
                         // overwritten by the high-resolution values.
                         if (!hiResBoundingBOx)
                         {
-                            // Four numbers are expected: min X, min Y, max X, max Y. Fewer than
-                            // four throws ArgumentOutOfRangeException.
+                            // Four numbers are expected: min X, min Y, max X, max Y. A box that
+                            // defers them to the trailer ("(atend)") leaves the boundary unset.
                             hiResBoundingBoxValues.AddRange(data.Split(
                             new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
-                            fileInformation.BoundaryMinPoint = new IxtadorPoint(
-                                ConvertToFloat(hiResBoundingBoxValues[0]), ConvertToFloat(hiResBoundingBoxValues[1]));
-                            fileInformation.BoundaryMaxPoint = new IxtadorPoint(
-                                ConvertToFloat(hiResBoundingBoxValues[2]), ConvertToFloat(hiResBoundingBoxValues[3]));
+                            if (hiResBoundingBoxValues.Count >= 4)
+                            {
+                                fileInformation.BoundaryMinPoint = new IxtadorPoint(
+                                    ConvertToFloat(hiResBoundingBoxValues[0]), ConvertToFloat(hiResBoundingBoxValues[1]));
+                                fileInformation.BoundaryMaxPoint = new IxtadorPoint(
+                                    ConvertToFloat(hiResBoundingBoxValues[2]), ConvertToFloat(hiResBoundingBoxValues[3]));
+                            }
                         }
                         break;
 
@@ -437,10 +440,13 @@ namespace Ixtador.Conversion.Files.Readers.PS
                         hiResBoundingBOx = true;
                         hiResBoundingBoxValues.AddRange(data.Split(
                             new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
-                        fileInformation.BoundaryMinPoint = new IxtadorPoint(
-                            ConvertToFloat(hiResBoundingBoxValues[0]), ConvertToFloat(hiResBoundingBoxValues[1]));
-                        fileInformation.BoundaryMaxPoint = new IxtadorPoint(
-                            ConvertToFloat(hiResBoundingBoxValues[2]), ConvertToFloat(hiResBoundingBoxValues[3]));
+                        if (hiResBoundingBoxValues.Count >= 4)
+                        {
+                            fileInformation.BoundaryMinPoint = new IxtadorPoint(
+                                ConvertToFloat(hiResBoundingBoxValues[0]), ConvertToFloat(hiResBoundingBoxValues[1]));
+                            fileInformation.BoundaryMaxPoint = new IxtadorPoint(
+                                ConvertToFloat(hiResBoundingBoxValues[2]), ConvertToFloat(hiResBoundingBoxValues[3]));
+                        }
                         break;
 
                     case "%AI5_RulerUnits":

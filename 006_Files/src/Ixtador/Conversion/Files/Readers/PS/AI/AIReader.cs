@@ -230,8 +230,11 @@ namespace Ixtador.Conversion.Files.Readers.PS.AI
                         if (false == hiBoundingBoxSet)
                         {
                             commands.AddRange(commentData.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
-                            this.fileInformation.BoundaryMinPoint = new IxtadorPoint(AIReader.ConvertToFloat(commands[0]), AIReader.ConvertToFloat(commands[1]));
-                            this.fileInformation.BoundaryMaxPoint = new IxtadorPoint(AIReader.ConvertToFloat(commands[2]), AIReader.ConvertToFloat(commands[3]));
+                            if (commands.Count >= 4)
+                            {
+                                this.fileInformation.BoundaryMinPoint = new IxtadorPoint(AIReader.ConvertToFloat(commands[0]), AIReader.ConvertToFloat(commands[1]));
+                                this.fileInformation.BoundaryMaxPoint = new IxtadorPoint(AIReader.ConvertToFloat(commands[2]), AIReader.ConvertToFloat(commands[3]));
+                            }
                         }
                         break;
 
@@ -311,8 +314,11 @@ namespace Ixtador.Conversion.Files.Readers.PS.AI
                     case "%%HiResBoundingBox":
                         hiBoundingBoxSet = true;
                         commands.AddRange(commentData.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
-                        this.fileInformation.BoundaryMinPoint = new IxtadorPoint(AIReader.ConvertToFloat(commands[0]), AIReader.ConvertToFloat(commands[1]));
-                        this.fileInformation.BoundaryMaxPoint = new IxtadorPoint(AIReader.ConvertToFloat(commands[2]), AIReader.ConvertToFloat(commands[3]));
+                        if (commands.Count >= 4)
+                        {
+                            this.fileInformation.BoundaryMinPoint = new IxtadorPoint(AIReader.ConvertToFloat(commands[0]), AIReader.ConvertToFloat(commands[1]));
+                            this.fileInformation.BoundaryMaxPoint = new IxtadorPoint(AIReader.ConvertToFloat(commands[2]), AIReader.ConvertToFloat(commands[3]));
+                        }
                         break;
 
                     case "%AI5_RulerUnits":
