@@ -61,7 +61,7 @@ namespace Ixtador.Conversion.Files.Readers.PS.Pdf.Fonts
             }
 
             setList = flow.Substring(0, setPos);
-            imgList = flow.Substring(setPos + 2, imgPos - (setPos + 2)).TrimStart();
+            imgList = flow.Substring(setPos + "BeginImageData".Length, imgPos - (setPos + "BeginImageData".Length)).TrimStart();
             imgByte = new byte[imgList.Length];
             foreach (char c in imgList)
             {
