@@ -820,10 +820,10 @@ namespace Ixtador.Conversion.Files.Readers
 			string firstLine = reader.ReadLine();
 			string middleLine = reader.ReadLine();
 
-			if (string.IsNullOrEmpty(firstLine) || string.IsNullOrEmpty(middleLine)) return false;
+			if (string.IsNullOrEmpty(firstLine) || middleLine == null) return false;
 
 			// skip empty lines
-			while (string.IsNullOrEmpty(middleLine.Trim())) middleLine = reader.ReadLine();
+			while (string.IsNullOrEmpty(middleLine.Trim()) && !reader.EndOfStream) middleLine = reader.ReadLine();
 
 
 
