@@ -138,7 +138,7 @@ namespace Ixtador.Conversion.Files.Readers
 				                newValue = newValue * 0.28222224f;
 				                break;
 				            case "M":
-				                newValue = newValue * 1;
+				                newValue = newValue * 0.011111111f;
 				                break;
 				            case "FT":
 				                newValue = newValue * 0.06666667f;
@@ -178,7 +178,7 @@ namespace Ixtador.Conversion.Files.Readers
 				                newValue = newValue * 0.35277778f;
 				                break;
 				            case "M":
-				                newValue = newValue * 1;
+				                newValue = newValue * 0.013888889f;
 				                break;
 				            case "IN":
 				                newValue = newValue * 1.25f;
