@@ -1203,11 +1203,9 @@ namespace Ixtador.Conversion.Files.Writers
                         + tempDocBoundingBox.LowerLeftPoint.Y * numScale
                         + Resource.Note_File_Brief_ForEndKuoHao);
 
+                svgDoc.WriteComment(Resource.Note_File_Global_Height + tempDocBoundingBox.Height * numScale);
+                svgDoc.WriteComment(Resource.Note_File_Global_Width + tempDocBoundingBox.Width * numScale);
             }
-
-            // These two lines sit outside the null check, so a null bounding box would throw here.
-            svgDoc.WriteComment(Resource.Note_File_Global_Height + tempDocBoundingBox.Height * numScale);
-            svgDoc.WriteComment(Resource.Note_File_Global_Width + tempDocBoundingBox.Width * numScale);
 
             #endregion
         }
