@@ -424,8 +424,11 @@ internal sealed class PdfStreamObject
             case "/ASCIIHexDecode":
                 f = new UnsupportedStreamFilter();
                 break;
-            case "/CCITTFaxDecode":
+            case "/ASCII85Decode":
                 f = new Ascii85Decoder();
+                break;
+            case "/CCITTFaxDecode":
+                f = new CcittDecodeFilter();
                 break;
             case "/FlateDecode":
                 f = new DeflateDecompressor();
