@@ -126,7 +126,7 @@ internal static class ShapeShearer
         }
 
         a = 1.0;
-        b = 1.0 / coef;
+        b = coef;
         c = 1.0 + b * b;
         f = -s_arc.MajorLength * s_arc.MajorLength;
 
@@ -143,13 +143,13 @@ internal static class ShapeShearer
         d_arc.RatioMinorMajor = (float)(minor / major);
 
         p = s_arc.MajorLength * Math.Sin(s_arc.StartAngle);
-        x = p / coef;
+        x = p * coef;
         y = s_arc.MajorLength * Math.Cos(s_arc.StartAngle) + x;
 
         start = Math.Atan2(p, y);
 
         p = s_arc.MajorLength * Math.Sin(s_arc.StartAngle + s_arc.SweepAngle);
-        x = p / coef;
+        x = p * coef;
         y = s_arc.MajorLength * Math.Cos(s_arc.StartAngle + s_arc.SweepAngle) + x;
 
         end = Math.Atan2(p, y);
@@ -180,7 +180,7 @@ internal static class ShapeShearer
             d_arc.Manipulator = ShapeFactory.GetManipulator(Ixtador.Framework.Shapes.Manipulator.IxtadorManipulatorType.EllipticalArcFullManipulatorType);
         }
 
-        d_arc.Move((float)(s_arc.CenterPoint.X + s_arc.CenterPoint.Y / coef), s_arc.CenterPoint.Y);
+        d_arc.Move((float)(s_arc.CenterPoint.X + s_arc.CenterPoint.Y * coef), s_arc.CenterPoint.Y);
         return d_arc;
 
     }

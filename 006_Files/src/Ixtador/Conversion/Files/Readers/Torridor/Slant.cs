@@ -93,9 +93,9 @@ namespace Ixtador.Conversion.Files.Readers.Torridor
             // Add the extra angle to the start angle for the temporary calculations.
             if (ellipticalArc.AxisAngle != 0.0f)
                 ellipticalArc.StartAngle += ellipticalArc.AxisAngle;
-            // Works in the circle's centred frame with k the inverse shear; the terms give the
-            // sheared ellipse's tilt and both axis lengths. A zero angle makes k infinite.
-            double a = 1, k = 1 / shearFactor, B = 1 + k * k, C = -ellipticalArc.MajorLength * ellipticalArc.MajorLength;
+            // Works in the circle's centred frame with k the shear; the terms give the sheared
+            // ellipse's tilt and both axis lengths. A zero angle leaves the tilt at 0 / 0.
+            double a = 1, k = shearFactor, B = 1 + k * k, C = -ellipticalArc.MajorLength * ellipticalArc.MajorLength;
             double tilt = Math.Atan(2 * k / (B - a)) / 2;
             double majorLength1 = Math.Sqrt((2 * (C * k * k - a * B * C)) / ((k * k - a * B) * ((B - a) * Math.Sqrt(1 + (4 * k * k) / ((a - B) * (a - B))) - B - a)));
             double majorLength2 = Math.Sqrt((2 * (C * k * k - a * B * C)) / ((k * k - a * B) * ((a - B) * Math.Sqrt(1 + (4 * k * k) / ((a - B) * (a - B))) - B - a)));
@@ -104,10 +104,10 @@ namespace Ixtador.Conversion.Files.Readers.Torridor
             newCircularArc.RatioMinorMajor = (float)(majorLength2 / majorLength1);
             // Get the start point and end point of ellipse.
             double yCoord = (ellipticalArc.MajorLength * Math.Sin(ellipticalArc.StartAngle)), xCoord, startPointAngle, endPointAngle;
-            xCoord = yCoord / shearFactor + ellipticalArc.MajorLength * Math.Cos(ellipticalArc.StartAngle);
+            xCoord = yCoord * shearFactor + ellipticalArc.MajorLength * Math.Cos(ellipticalArc.StartAngle);
             startPointAngle = Math.Atan2(yCoord, xCoord);
             yCoord = ellipticalArc.MajorLength * Math.Sin(ellipticalArc.StartAngle + ellipticalArc.SweepAngle);
-            xCoord = yCoord / shearFactor + ellipticalArc.MajorLength * Math.Cos(ellipticalArc.StartAngle + ellipticalArc.SweepAngle);
+            xCoord = yCoord * shearFactor + ellipticalArc.MajorLength * Math.Cos(ellipticalArc.StartAngle + ellipticalArc.SweepAngle);
             endPointAngle = Math.Atan2(yCoord, xCoord);
             // Check for third and fourth quadrant angles.
             startPointAngle = startPointAngle < 0 ? (startPointAngle + 2 * Math.PI) : startPointAngle;
@@ -133,7 +133,7 @@ namespace Ixtador.Conversion.Files.Readers.Torridor
                 newCircularArc.Manipulator = ShapeFactory.GetManipulator(IxtadorManipulatorType.ELLIPSE);
             }
             // The new arc was built about the origin and is then moved to the sheared centre.
-            newCircularArc.Move((float)(ellipticalArc.CenterPoint.X + ellipticalArc.CenterPoint.Y / shearFactor), ellipticalArc.CenterPoint.Y);
+            newCircularArc.Move((float)(ellipticalArc.CenterPoint.X + ellipticalArc.CenterPoint.Y * shearFactor), ellipticalArc.CenterPoint.Y);
             return newCircularArc;
         }
 
