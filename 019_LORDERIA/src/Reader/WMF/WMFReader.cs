@@ -1037,6 +1037,10 @@ namespace LORDERIA.Reader.WMF
             catch (Exception ex)
             {
                 Console.WriteLine("WMFReader.Read(string fName) : " + ex.Message);
+                if (fileStreamReader != null)
+                {
+                    fileStreamReader.Close();
+                }
                 bSuccess = false;
             }
             return bSuccess;
