@@ -585,6 +585,12 @@ namespace JalraNex {
             }
         }
         
+        internal static string _122 {
+            get {
+                return ResourceManager.GetString("_122", resourceCulture);
+            }
+        }
+        
         internal static string _123 {
             get {
                 return ResourceManager.GetString("_123", resourceCulture);

@@ -584,9 +584,9 @@ namespace JalraNex
                 freeTime = Convert.ToInt64(amount) * 60;
 
             }
-            else if (freeTimeText.Contains(EvdeVioResource._121))
+            else if (freeTimeText.Contains(EvdeVioResource._122))
             {
-                string amount = freeTimeText.Replace(EvdeVioResource._121, "");
+                string amount = freeTimeText.Replace(EvdeVioResource._122, "");
                 freeTime = Convert.ToInt64(amount) * 60 * 60;
 
             }
