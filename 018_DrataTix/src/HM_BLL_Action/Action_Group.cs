@@ -195,7 +195,7 @@ namespace HM_BLL_Action
                 {
                     foreach (LorderiaLayer layer in m_view.GetCore().Get_Layers())
                     {
-                        foreach (LorderiaShape shape2 in layer.shapeList)
+                        foreach (LorderiaShape shape2 in new List<LorderiaShape>(layer.shapeList))
                         {
                             if (shape.GetID() == shape2.GetID())
                             {
