@@ -33,15 +33,18 @@ namespace HM_BLL_Action
         private List<LorderiaShape> m_lstEntities = new List<LorderiaShape>();
 
         /// <summary>
-        /// There is one EncodeData per side, not one per shape. Each barcode seen while
-        /// snapshotting overwrites every field here, so with several barcodes the last one in the
-        /// list wins.
+        /// Scratch copy of one barcode's encoding settings. Each barcode seen while snapshotting
+        /// overwrites every field here, and the copy is then kept in m_dicOldData under the
+        /// barcode's index in the snapshot list.
         /// </summary>
         private EncodeData m_oldData = new EncodeData();
         /// <summary>
-        /// Same single-slot rule as m_oldData, filled from the state after the edit.
+        /// Same scratch rule as m_oldData, filled from the state after the edit and kept in
+        /// m_dicNewData.
         /// </summary>
         private EncodeData m_newData = new EncodeData();
+        private Dictionary<int, EncodeData> m_dicOldData = new Dictionary<int, EncodeData>();
+        private Dictionary<int, EncodeData> m_dicNewData = new Dictionary<int, EncodeData>();
 
         public Action_Reset()
         {
@@ -68,6 +71,7 @@ namespace HM_BLL_Action
                 {
                     // The cast holds because ShapeType was just checked to be HM_BARCODE.
                     m_oldDataDeepClone((HM_Barcode)arrShape[i]);
+                    m_dicOldData[m_arrShapeContextInfoPre.Count] = m_oldData;
                 }
                 m_arrShapeContextInfoPre.Add(structInfo);
             }
@@ -351,6 +355,7 @@ namespace HM_BLL_Action
                 if (arrShape[i].ShapeType == LorderiaShapeType.Barcode)    // Undo Redo를 위해 barcode encodedata 저장
                 {
                     m_newDataDeepClone((HM_Barcode)arrShape[i]);
+                    m_dicNewData[m_arrShapeContextInfoThis.Count] = m_newData;
                 }
 
                 m_arrShapeContextInfoThis.Add(structInfo);
@@ -374,10 +379,10 @@ namespace HM_BLL_Action
                 if (m_arrShapeContextInfoThis[i].theShape.ShapeType == LorderiaShapeType.Barcode)
                 {                                   // 여기서 barcode Redo() 알고리즘을 수행한다.
                     HM_Barcode theShape = (HM_Barcode)m_arrShapeContextInfoThis[i].theShape;
-                    // Every barcode in the list receives the same m_newData, and CreateBarcode
-                    // then regenerates the symbol from it. Setting the data without rebuilding
+                    // Each barcode receives its own settings after the edit, and CreateBarcode
+                    // then regenerates the symbol from them. Setting the data without rebuilding
                     // would leave the old drawn bars.
-                    theShape.SetEncodeData(m_newData);
+                    theShape.SetEncodeData(m_dicNewData[i]);
                     theShape.CreateBarcode();
                 }
                 else if (m_arrShapeContextInfoThis[i].theShape.ShapeType == LorderiaShapeType.Text)
@@ -417,9 +422,9 @@ namespace HM_BLL_Action
                 if (m_arrShapeContextInfoPre[i].theShape.ShapeType == LorderiaShapeType.Barcode)
                 {                                   // 여기서 barcode Undo() 알고리즘을 수행한다.
                     HM_Barcode theShape = (HM_Barcode)m_arrShapeContextInfoPre[i].theShape;
-                    // Every barcode in the list receives the same m_oldData, then it is
+                    // Each barcode receives its own settings before the edit, then it is
                     // regenerated.
-                    theShape.SetEncodeData(m_oldData);
+                    theShape.SetEncodeData(m_dicOldData[i]);
                     theShape.CreateBarcode();
                 }
                 else if (m_arrShapeContextInfoPre[i].theShape.ShapeType == LorderiaShapeType.Text)
