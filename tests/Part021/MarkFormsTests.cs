@@ -591,5 +591,39 @@ namespace Tests.Part021
                 form.Dispose();
             }
         }
+
+        // RTC5 mark: Mark runs the job on a thread of its own, and the form's controls are set
+        // on the window's thread, so a form that checks cross-thread calls marks and counts it.
+        [Fact]
+        public void RTC5MarkSetsItsControlsOnTheWindowsThread()
+        {
+            frmMain main = JalraNexTests.StartMainWindow();
+            bool check = Control.CheckForIllegalCrossThreadCalls;
+            try
+            {
+                AddDrawing(main.GetCurrentDoc());
+                using (JalraNex.FunctionForm.RTC5Mark form = new JalraNex.FunctionForm.RTC5Mark())
+                {
+                    form.setDoc(main.GetCurrentDoc());
+                    form.Show();
+                    Control.CheckForIllegalCrossThreadCalls = true;
+                    Exception error = null;
+                    System.Threading.Thread mark = new System.Threading.Thread(() =>
+                    {
+                        try { Call(form, "startMark"); }
+                        catch (Exception e) { error = e; }
+                    });
+                    mark.Start();
+                    Pump(() => !mark.IsAlive, 20);
+                    Assert.Null(error);
+                    Assert.Equal(1, (int)Field(form, "markCount"));
+                }
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = check;
+                main.Dispose();
+            }
+        }
     }
 }

@@ -904,8 +904,16 @@ namespace JalraNex.FunctionForm
         {
             // Cleared at every start so a previous stop does not end this run.
             stopMarkEnable = false;
-            button_Mark.Enabled = false;
-            showInfo("正在打标...", Color.Lime);
+            // The form's controls are set on the window's thread, unless a stop handled there
+            // first has already set them back.
+            this.Invoke(new EventHandler(delegate(object a, EventArgs c)
+            {
+                if (!stopMarkEnable)
+                {
+                    button_Mark.Enabled = false;
+                    showInfo("正在打标...", Color.Lime);
+                }
+            }));
             starkMarkTime = DateTime.Now;
             List<LorderiaLayer> layerList = m_CurrectMarkDoc.m_core.GetEntityDocument().GetObjectList(LORDERIA.ObjectLibrary.EN_ListType.LAYER);
             foreach (LorderiaLayer layer in layerList)
@@ -949,7 +957,10 @@ namespace JalraNex.FunctionForm
                     break;
                 }
             }
-            markOver();
+            this.Invoke(new EventHandler(delegate(object a, EventArgs c)
+            {
+                markOver();
+            }));
         }
         bool stopMarkEnable = false;
 
