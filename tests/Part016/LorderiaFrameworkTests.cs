@@ -79,7 +79,7 @@ namespace Tests.Part016
         }
 
         [Fact]
-        public void ALinesStartAndMidpointAreOnItAndPointsBesideOrBeyondItAreNot()
+        public void PointsOnALineOrCircularArcAreOnItAndPointsBesideOrBeyondItAreNot()
         {
             LorderiaLine line = Line(0.1f, 0.1f, 0.7f, 0.3f);
             Assert.True(line.IsPointOnTheShape(new LorderiaPoint(0.1f, 0.1f, 0f)));
@@ -87,6 +87,17 @@ namespace Tests.Part016
             Assert.False(line.IsPointOnTheShape(new LorderiaPoint(0.4f, 0.3f, 0f)));
             Assert.False(line.IsPointOnTheShape(new LorderiaPoint(-0.2f, 0f, 0f)));
             Assert.True(Polyline(false, 0.1f, 0.1f, 0.7f, 0.3f, 1f, 1f).IsPointOnTheShape(new LorderiaPoint(0.1f, 0.1f, 0f)));
+
+            LorderiaEllipticalArc arc = (LorderiaEllipticalArc)ShapeFactory.CreateShape(LorderiaShapeType.EllipticalArc);
+            arc.Manipulator = ShapeFactory.GetManipulator(Lorderia.Framework.Shapes.Manipulator.LorderiaManipulatorType.CircularArc);
+            arc.CenterPoint = new LorderiaPoint(5f, 6f, 0f);
+            arc.MajorLength = 3f;
+            arc.RatioMinorMajor = 1f;
+            arc.StartAngle = 0f;
+            arc.SweepAngle = 1.5f;
+            Assert.True(arc.IsPointOnTheShape(new LorderiaPoint(5f + 3f * (float)Math.Cos(0.3), 6f + 3f * (float)Math.Sin(0.3), 0f)));
+            Assert.False(arc.IsPointOnTheShape(new LorderiaPoint(5f + 3f * (float)Math.Cos(0.3), 6.5f, 0f)));
+            Assert.False(arc.IsPointOnTheShape(new LorderiaPoint(5f + 3f * (float)Math.Cos(0.3), 6f - 3f * (float)Math.Sin(0.3), 0f)));
         }
 
         [Fact]

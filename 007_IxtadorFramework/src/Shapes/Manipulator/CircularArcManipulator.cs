@@ -384,8 +384,8 @@ namespace Ixtador.Framework.Shapes.Manipulator
             if (MathUtil.AngleInsideRange(angle - theta, startAngle, sweepAngle))
             {
                 float check = cY + b * (float)Math.Sin(angle);
-                // The computed y must equal point.Y exactly in float, with no tolerance.
-                if (check == point.Y)
+                // The computed y must lie within 1e-3 of point.Y, as a circle's points do.
+                if (Math.Abs(check - point.Y) <= 1e-3)
                     return true;
             }
 
@@ -394,7 +394,7 @@ namespace Ixtador.Framework.Shapes.Manipulator
             if (MathUtil.AngleInsideRange(angle - theta, startAngle, sweepAngle))
             {
                 float check = cY + b * (float)Math.Sin(angle);
-                if (check == point.Y)
+                if (Math.Abs(check - point.Y) <= 1e-3)
                     return true;
             }
 

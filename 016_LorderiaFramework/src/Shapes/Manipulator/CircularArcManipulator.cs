@@ -251,8 +251,8 @@ namespace Lorderia.Framework.Shapes.Manipulator
             if (MathUtil.AngleInsideRange((φ1 - angle), StartAngle, SweepAngle))   //角度在椭圆弧上
             {
                 float r_y1 = r_cy + B * (float)Math.Sin(φ1);   //y1= ry +B*sin(φ1)     //椭圆上的点经变换后的Y轴坐标，椭圆变换公式示意图中有推导过程
-                // The Y value has to match exactly in float arithmetic for this to return true.
-                if ((r_y1 == point.Y))                                    //满足这两个式子意味着椭圆点P位于椭圆上
+                // The Y value has to lie within 1e-3 of the point's, as a circle's points do.
+                if (Math.Abs(r_y1 - point.Y) <= 1e-3)                                    //满足这两个式子意味着椭圆点P位于椭圆上
                 {
                     return true;
                 }
@@ -260,7 +260,7 @@ namespace Lorderia.Framework.Shapes.Manipulator
             if (MathUtil.AngleInsideRange((φ3 - angle), StartAngle, SweepAngle))   //角度在椭圆弧上
             {
                 float r_y3 = ellipticalArc.CenterPoint.Y + B * (float)Math.Sin(φ3);   //y3= ry +B*sin(φ3)     //椭圆上的点经变换后的Y轴坐标，椭圆变换公式示意图中有推导过程
-                if ((r_y3 == point.Y))                                    //满足这两个式子意味着椭圆点P位于椭圆上
+                if (Math.Abs(r_y3 - point.Y) <= 1e-3)                                    //满足这两个式子意味着椭圆点P位于椭圆上
                 {
                     return true;
                 }
