@@ -126,8 +126,8 @@ namespace Ixtador.Framework.Shapes.Manipulator
 		}
 
 		/// <summary>
-		/// True as soon as any exploded shape lies inside the rectangle, so the whole array need
-		/// not fit in it.
+		/// True only when every exploded shape lies inside the rectangle, so the whole array has
+		/// to fit in it; an array with no shapes is not inside.
 		/// </summary>
 		public	bool	InsideRectangle(IxtadorShape shape, IxtadorRectangle rect)
 		{
@@ -138,11 +138,12 @@ namespace Ixtador.Framework.Shapes.Manipulator
 
 			foreach (IxtadorShape sh in shs)
 			{
-				if (sh.InsideRectangle(rect) == true)
+				if (sh.InsideRectangle(rect) == false)
 				{
-					inside = true;
+					inside = false;
 					break;
 				}
+				inside = true;
 			}
 			return(inside);
 		}
