@@ -405,6 +405,8 @@ namespace Ixtador.Framework.Logging
       this.listener.Append = true;
       this.listener.FileName = name;
       this.listener.FlushImmediately = this.FlushImmediately;
+      // The inner listener writes the extra fields that LogManager fills in for this one.
+      this.listener.FieldsToUpdate = this.FieldsToUpdate;
     }
 
     /// <summary>
