@@ -265,12 +265,15 @@ namespace TORMENEX
 				{
 					if (!Directory.Exists(Defaults.LMSDirectory))
 						Directory.CreateDirectory(Defaults.LMSDirectory);
-					// An existing file of the same name in the folder is never overwritten, yet
-					// FileName is still pointed at it below.
-					if(!System.IO.File.Exists(Defaults.LMSDirectory + "\\" + sFile) && System.IO.File.Exists(this.FileName.Value))
+					// An existing file of the same name in the folder is never overwritten; the
+					// image is copied under the first free numbered name instead, as CLogo does,
+					// e.g. a1.bmp, and FileName is pointed at that copy below.
+					if(System.IO.File.Exists(this.FileName.Value))
 					{
 						// The copy is skipped when the source file does not exist, so the save
 						// goes on.
+						for (int i = 1; System.IO.File.Exists(Defaults.LMSDirectory + "\\" + sFile); i++)
+							sFile = Path.GetFileNameWithoutExtension(stringElements[stringElements.GetUpperBound(0)]) + i + Path.GetExtension(stringElements[stringElements.GetUpperBound(0)]);
 						System.IO.File.Copy(this.FileName.Value, Defaults.LMSDirectory + "\\" + sFile); 
 					}
 					// Saving changes FileName on this object itself, not only in the written XML.
