@@ -186,7 +186,8 @@ namespace Tests.Part011
             }
         }
 
-        // Add Level refused because the last box is 10: a cell edited afterwards is still taken into the level.
+        // Add Level refused because the last box is 10: a cell edited afterwards is still taken into the level;
+        // a first level's box beside a fractional second level is taken too.
         [Fact]
         public void CellEditAfterARefusedAddLevelIsTaken()
         {
@@ -207,6 +208,18 @@ namespace Tests.Part011
 
                 Assert.Equal(last + 1, grid.Columns.Count);
                 Assert.Equal(1.05f, ((List<AdjustParameterStruct>)Get(form, "m_adjustList"))[last].m_ScalsX, 3);
+
+                foreach (string box in new[] { "50.5", "60" })
+                {
+                    grid.CurrentCell = grid.Rows[0].Cells[0];
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = box;
+                    Assert.True(grid.EndEdit());
+                    if (box == "50.5")
+                        Call(form, "buttonX_AddGrade_Click", form, EventArgs.Empty);
+                }
+                Assert.Equal("40.5", grid.Rows[0].Cells[1].Value);
+                Assert.Equal(60f, ((List<AdjustParameterStruct>)Get(form, "m_adjustList"))[0].m_boxArea);
                 form.Close();
             }
         }

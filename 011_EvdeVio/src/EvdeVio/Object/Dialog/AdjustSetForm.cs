@@ -491,14 +491,14 @@ namespace EvdeVio.Object.Dialog
                             int maxBoxArea = (int)this.dMarkArea;
                             if (0 == view.SelectedCells[0].ColumnIndex)
                             {
-                                int nextBoxArea = 0;
+                                float nextBoxArea = 0;
                                 if (view.Columns.Count > 1)
                                 {
-                                    nextBoxArea = Convert.ToInt32(view.Rows[0].Cells[1].Value);
+                                    nextBoxArea = Convert.ToSingle(view.Rows[0].Cells[1].Value);
                                 }
-                                // The right-hand neighbour is read as an integer while the new
-                                // value is a float. A first level of 50.5 next to a second level
-                                // of 50 is therefore accepted.
+                                // The right-hand neighbour is read as a float, as the new value
+                                // is. A first level of 50.5 next to a second level of 50 is
+                                // accepted, next to one of 50.7 refused.
                                 if ((nextBoxArea >= boxArea) || (boxArea >= maxBoxArea))
                                 {
                                     MessageBox.Show(DialogResource.OutOfNumber);
@@ -518,10 +518,10 @@ namespace EvdeVio.Object.Dialog
                             }
                             else
                             {
-                                int nextBoxArea = 0;
+                                float nextBoxArea = 0;
                                 if (view.Columns.Count > (view.SelectedCells[0].ColumnIndex + 1))
                                 {
-                                    nextBoxArea = Convert.ToInt32(view.Rows[0].Cells[view.SelectedCells[0].ColumnIndex + 1].Value);
+                                    nextBoxArea = Convert.ToSingle(view.Rows[0].Cells[view.SelectedCells[0].ColumnIndex + 1].Value);
                                 }
                                 // The lower bound is the next column's cell, or 0 when this is the
                                 // last level. The upper bound is the stored box size of the level
