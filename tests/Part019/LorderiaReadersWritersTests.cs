@@ -79,7 +79,8 @@ namespace Tests.Part019
             Assert.Equal("B", ((LORDERIAInsert)entities[1]).BlockEty.Name);
         }
 
-        // a block turned by its insert turns about its base point, which lands on the insertion point
+        // a block turned by its insert turns about its base point, which lands on the insertion point;
+        // read as it stands, a drawing whose extents have no height is written at the header's own scale
         [Fact]
         public void DxfInsertTurnsItsBlockAboutTheBasePoint()
         {
@@ -92,7 +93,6 @@ namespace Tests.Part019
             Assert.Equal(new double[] { 0, 0, 0, 10 }, Ends(Assert.Single(doc.GetObjectList(EN_ListType.LAYER).Cast<LORDERIALayer>().SelectMany(l => l.EntityList.Cast<object>()))).Select(v => Math.Round(v, 6)));
 
             Read(new LORDERIA.Reader.DXF.DXFReader(), "part019-turn.dxf", dxf, out doc);
-            ((IEntityDocumentAccess)doc).GetHeader().ScaleFactor = 1;
             string path = TempFile("part019-turn.cmd");
             LORDERIA.Writer.CMD.CMDWriter writer = new LORDERIA.Writer.CMD.CMDWriter();
             writer.SetDocumentInterface(doc);

@@ -450,8 +450,9 @@ namespace LORDERIA.ObjectDocument
             // Runs after all data is read. Block links are set first, then the scale is taken from
             // the header extents as they stand, since UpdateExtents is not called here. The scale
             // maps the drawing height onto 10 units: with ExtMin.Y = 0 and ExtMax.Y = 50 it is 10
-            // / 50 = 0.2.
-            headerInfo.ScaleFactor = 10 / (headerInfo.ExtMax.Y - headerInfo.ExtMin.Y);
+            // / 50 = 0.2. A drawing of no height keeps the scale the header has.
+            if (headerInfo.ExtMax.Y != headerInfo.ExtMin.Y)
+                headerInfo.ScaleFactor = 10 / (headerInfo.ExtMax.Y - headerInfo.ExtMin.Y);
         }
         /// <summary>
         /// ヘッダー情報の取得

@@ -514,13 +514,14 @@ namespace LORDERIA.ObjectDocument
         }
         /// <summary>
         /// Block references must be resolved before scaling. ScaleFactor is 10 divided by the
-        /// extents height, so a height of 5 gives 2. When ExtMax.Y equals ExtMin.Y the result is
-        /// infinity.
+        /// extents height, so a height of 5 gives 2. When ExtMax.Y equals ExtMin.Y the header
+        /// keeps the scale it has.
         /// </summary>
         public void ReadComplete()
         {
             SetBlockReference();
-            headerInfo.ScaleFactor = 10 / (headerInfo.ExtMax.Y - headerInfo.ExtMin.Y); /*LogoCAD ScaleFactor for proportional painting*/
+            if (headerInfo.ExtMax.Y != headerInfo.ExtMin.Y)
+                headerInfo.ScaleFactor = 10 / (headerInfo.ExtMax.Y - headerInfo.ExtMin.Y); /*LogoCAD ScaleFactor for proportional painting*/
         }
 
 
