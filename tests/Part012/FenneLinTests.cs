@@ -138,7 +138,7 @@ namespace Tests.Part012
         }
 
         // Project: a 2D line across a lying cylinder follows its surface, on both sides of the axis; the
-        // polylines that 021 marks are the projected ones.
+        // polylines that 021 marks are the projected ones. Cut with no model grid, a shape keeps its polyline.
         [Fact]
         public void LineIsProjectedOntoCylinderSurfaceForMarking()
         {
@@ -155,6 +155,14 @@ namespace Tests.Part012
             Polyline3D projected = Assert.Single(Assert.Single(marked).PolylineList);
             Assert.Equal(18, projected.Vertices.Count);
             Assert.All(projected.Vertices, p => Assert.InRange(p.Z - Math.Sqrt(100 - p.X * p.X), -0.2, 0.2));
+
+            ShapeDataOf3D shape = new ShapeDataOf3D();
+            shape.AddPolyline(projected);
+            Layer3D layer = new Layer3D();
+            layer.AddShape(shape);
+            List<Layer3D> layers = new List<Layer3D> { layer };
+            new Projection().GetProjectionDataNewCut(ref layers);
+            Assert.Same(projected, Assert.Single(shape.PolylineList));
         }
 
         // Slice with hatch: the fill editor, opened from the Slice Setting dialog as the user first meets it,

@@ -214,6 +214,11 @@ namespace FenneLin.Algorithm
                                 pl.Vertices = null;
                                 resPolylineList.AddRange(tmpPolylineList);
                             }
+                            else
+                            {
+                                // With no grid to cut against, the polyline stays as it is.
+                                resPolylineList.Add(pl);
+                            }
                         }
 
                         //去掉原有的多段线，添加新的Polylines
