@@ -338,6 +338,14 @@ namespace Tests.Part016
             Assert.Equal(3, controlPoints.Count);
             Assert.Equal(0f, controlPoints[2].X, 3);
             Assert.Equal(1f, controlPoints[2].Y, 3);
+
+            // A whole turn is the eight corner and mid-side points of its box, closed by the first.
+            arc.SweepAngle = (float)(2 * Math.PI);
+            controlPoints.Clear();
+            EllipseUtil.EllipseToNurbs(arc, controlPoints, new List<float>());
+            Assert.Equal(9, controlPoints.Count);
+            Assert.Equal(2f, controlPoints[8].X, 3);
+            Assert.Equal(-1f, controlPoints[6].Y, 3);
         }
     }
 }

@@ -164,8 +164,8 @@ namespace Lorderia.Framework.Util
             LorderiaPoint o1 = new LorderiaPoint();
 
             // A full turn cannot be built from the two end tangents, because the ends coincide, so
-            // it gets the fixed eight corner and mid-side points of the bounding box instead. It
-            // returns before nump or kv are set.
+            // it gets the eight corner and mid-side points of the bounding box, closed by the first
+            // point again, with the four-piece knots.
             if (arc.SweepAngle >= 2.0f * (float)Math.PI)
             {
                 cp[0].Copy(arc.MajorLength, 0.0f);
@@ -176,6 +176,9 @@ namespace Lorderia.Framework.Util
                 cp[5].Copy(cp[4].X, cp[4].Y - arc.MajorLength * arc.RatioMinorMajor);
                 cp[6].Copy(0.0f, -arc.MajorLength * arc.RatioMinorMajor);
                 cp[7].Copy(arc.MajorLength, cp[6].Y);
+                cp[8].Copy(cp[0]);
+                nump = 8;
+                new double[] { 0.0, 0.0, 0.0, 0.25, 0.25, 0.5, 0.5, 0.75, 0.75, 1.0, 1.0, 1.0 }.CopyTo(kv, 0);
 
                 return 1;
             }
