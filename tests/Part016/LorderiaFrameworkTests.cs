@@ -325,6 +325,19 @@ namespace Tests.Part016
         }
 
         [Fact]
+        public void APolylineWithinHalfABeamOfAnotherIsTakenOutAsItsOverlap()
+        {
+            // 0.3 apart with a beam 1 wide: the second lies outside the first's flat bounding box
+            // but inside its band.
+            List<LorderiaShape> overlap = new List<LorderiaShape>();
+            List<LorderiaShape> kept = ShapeIntersectionRemoving.RemoveIntersection(
+                new List<LorderiaShape> { Polyline(false, 0, 0, 10, 0), Polyline(false, 0, 0.3f, 10, 0.3f) }, 1f, 0.01f, overlap, false);
+
+            Assert.Equal(0f, ((LorderiaPolyline)Assert.Single(kept)).Vertices[0].Y);
+            Assert.Equal(0.3f, ((LorderiaPolyline)Assert.Single(overlap)).Vertices[0].Y, 3);
+        }
+
+        [Fact]
         public void AnEllipticalArcAsNurbsEndsAtTheArcsEnd()
         {
             // A quarter of an ellipse 2 by 1 is one quadratic piece: its start, corner and end.

@@ -2039,11 +2039,12 @@ namespace Lorderia.Framework.Algorithms
 				bool hasBoundary = currentShapes[0].Boundary(boundaryRect);
 				if (hasBoundary)
 				{
+					// Widened by half a beam width on each side, the band that splitting removes.
+					boundaryRect.Copy(boundaryRect.LowerLeftPoint.X - beamWidth / 2f, boundaryRect.LowerLeftPoint.Y - beamWidth / 2f, boundaryRect.UpperRightPoint.X + beamWidth / 2f, boundaryRect.UpperRightPoint.Y + beamWidth / 2f);
 					for (int i = 0; i < pendingShapes.Count; i++)
 					{
 						// The bounding rectangle is only a fast pre-filter. Shapes that fail it
-						// are copied unchanged, so a shape just outside the reference's box but
-						// within half a beam width of it is not split.
+						// are copied unchanged.
 						if (pendingShapes[i].CrossesOrInsideRectangle(boundaryRect))
 						{
 							switch (pendingShapes[i].ShapeType)
