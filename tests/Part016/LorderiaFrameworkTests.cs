@@ -192,6 +192,26 @@ namespace Tests.Part016
                 y += joined[i + 2];
             }
             Assert.Equal(new float[] { 0, 0, 10, 40, 10, 40, 15, 40, 1, 1, 3, 1 }, lines);
+
+            // A 3D pattern kept 3 from the top of a box 10 high, its outline given as polyline or
+            // as lines, stops at 7; the plain pattern after it still hatches the whole box.
+            HatchPattern[] patterns = { new HatchPatternLine { Spacing = 1, Mark3DStyle = true, FillTimes = 1, FirstLineOffset = 3 }, new HatchPatternLine { Spacing = 1 } };
+            foreach (LorderiaShape[] box in new[] { new LorderiaShape[] { Polyline(true, 0, 0, 10, 0, 10, 10, 0, 10) },
+                new LorderiaShape[] { Line(0, 0, 10, 0), Line(10, 0, 10, 10), Line(10, 10, 0, 10), Line(0, 10, 0, 0) } })
+            {
+                for (int count = 1; count <= 2; count++)
+                {
+                    joined = HatchUtil.GetHatchedData(box, patterns.Take(count));
+                    y = 0;
+                    float top = 0;
+                    for (int i = 0; i < joined.Length && joined[i] >= 0; i += 3)
+                    {
+                        y += joined[i + 2];
+                        top = Math.Max(top, y);
+                    }
+                    Assert.Equal(count == 1 ? 7f : 10f, top, 3);
+                }
+            }
         }
 
         [Fact]

@@ -301,14 +301,15 @@ namespace Lorderia.Framework.Util
                     {
                         #region
                         //1,生成单斜线的数据,根据上下起始偏移量修正单斜线的数据
+                        List<LorderiaShape> patternShapeList = loc_listLorderiaShape;
                         if ((((HatchPatternLine)loc_pattern).FirstLineOffset > 0) || (((HatchPatternLine)loc_pattern).EndLineOffset > 0))
                         {
-                            loc_listLorderiaShape = firstAndEndLineOffset(loc_listLorderiaShape, ((HatchPatternLine)loc_pattern).FirstLineOffset, ((HatchPatternLine)loc_pattern).EndLineOffset);
+                            patternShapeList = firstAndEndLineOffset(ShapeUtil.CreateDeepClone(loc_listLorderiaShape), ((HatchPatternLine)loc_pattern).FirstLineOffset, ((HatchPatternLine)loc_pattern).EndLineOffset);
                         }
-                        float[] tempLine = loc_pattern.getHatchData(loc_listLorderiaShape);
+                        float[] tempLine = loc_pattern.getHatchData(patternShapeList);
                         hatvhDataList.Add(tempLine);
                         //2,生成数据偏移图形的数据
-                        List<LorderiaShape> FirstOffsetList = loc_listLorderiaShape;
+                        List<LorderiaShape> FirstOffsetList = patternShapeList;
                         // The first pass's border gap is applied as a real inward offset, so every
                         // later pass starts from the shrunken outline.
                         if (((HatchPatternLine)loc_pattern).BorderGap > 0)
@@ -443,6 +444,14 @@ namespace Lorderia.Framework.Util
                         if (((LorderiaLine)loc_listLorderiaShape[i]).StartPoint.Y < (minPoint.Y + endOffset))
                         {
                             ((LorderiaLine)loc_listLorderiaShape[i]).StartPoint.Y = minPoint.Y + endOffset;
+                        }
+                        if (((LorderiaLine)loc_listLorderiaShape[i]).EndPoint.Y > (maxPoint.Y - firstOffset))
+                        {
+                            ((LorderiaLine)loc_listLorderiaShape[i]).EndPoint.Y = maxPoint.Y - firstOffset;
+                        }
+                        if (((LorderiaLine)loc_listLorderiaShape[i]).EndPoint.Y < (minPoint.Y + endOffset))
+                        {
+                            ((LorderiaLine)loc_listLorderiaShape[i]).EndPoint.Y = minPoint.Y + endOffset;
                         }
                         loc_new_listLorderiaShape.Add(loc_listLorderiaShape[i]);
                         break;
