@@ -119,7 +119,7 @@ namespace Tests.Part016
         public void BarcodeWithoutLocationIsLoadedBackWithItsSettings()
         {
             LorderiaBarcode barcode = new LorderiaBarcode();
-            barcode.BarcodeSettings = new QRCodeSettings();
+            barcode.BarcodeSettings = new QRCodeSettings { HatchPattern = new DotBarcodeHatchPattern() };
             barcode.Location = null;
             MemoryStream stream = new MemoryStream();
             barcode.Serialize(new BinaryWriter(stream), 1f);
@@ -128,7 +128,7 @@ namespace Tests.Part016
             loaded.Deserialize(new BinaryReader(stream), 1f);
 
             Assert.Equal(stream.Length, stream.Position);
-            Assert.IsType<QRCodeSettings>(loaded.BarcodeSettings);
+            Assert.IsType<DotBarcodeHatchPattern>(Assert.IsType<QRCodeSettings>(loaded.BarcodeSettings).HatchPattern);
 
             // A QR code is made from its own text and height, which stay as they were given.
             QRCodeSettings qrCode = new QRCodeSettings();

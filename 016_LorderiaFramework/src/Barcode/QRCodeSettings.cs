@@ -347,11 +347,22 @@ namespace Lorderia.Framework.Barcode
             this.m_fVal1 = reader.ReadSingle();
             this.m_bool2 = reader.ReadBoolean();
             this.m_bool3 = reader.ReadBoolean();
-            // The hatch type short is read only to move past it; the existing hatch object then
-            // reads its own body from the stream.
+            // The hatch type short picks the hatch object, which then reads its own body from the
+            // stream.
             if (reader.ReadBoolean() == true)
             {
-                reader.ReadInt16();
+                switch (reader.ReadInt16())
+                {
+                    case 0:
+                        m_BarHatchPattern = new LineBarcodeHatchPattern();
+                        break;
+                    case 1:
+                        m_BarHatchPattern = new HelixBarcodeHatchPattern();
+                        break;
+                    case 2:
+                        m_BarHatchPattern = new DotBarcodeHatchPattern();
+                        break;
+                }
                 m_BarHatchPattern.Deserialize(reader, deserializeVersion);
             }
             else
