@@ -69,6 +69,11 @@ namespace Tests.Part016
             Assert.Equal(new float[] { 1, 2, 3, 4 }, new[] { line.StartPoint.X, line.StartPoint.Y, line.EndPoint.X, line.EndPoint.Y });
             LorderiaEllipticalArc loadedArc = Assert.IsType<LorderiaEllipticalArc>(shapes[1]);
             Assert.Equal(new float[] { 5, 6, 3, 0.5f, 2 }, new[] { loadedArc.CenterPoint.X, loadedArc.CenterPoint.Y, loadedArc.MajorLength, loadedArc.StartAngle, loadedArc.SweepAngle });
+            // A copy through the formatter keeps the sweep and direction too.
+            arc.Direction = EN_EllipseDirection.CW;
+            LorderiaEllipticalArc copied = (LorderiaEllipticalArc)arc.CloneObject();
+            Assert.Equal(2f, copied.SweepAngle);
+            Assert.Equal(EN_EllipseDirection.CW, copied.Direction);
             LorderiaPolyline polyline = Assert.IsType<LorderiaPolyline>(shapes[2]);
             Assert.True(polyline.Closed);
             Assert.Equal(new float[] { 0, 10, 10 }, polyline.Vertices.Select(p => p.X));

@@ -122,6 +122,16 @@ namespace Lorderia.Framework.Shapes
             MajorLength = (Single)info.GetDouble(@"ellipseMajorLength");
             RatioMinorMajor = (Single)info.GetDouble(@"ellipseMinorbyMajor");
             startAngle = (Single)info.GetDouble(@"ellipsestartAngle");
+            // Files saved before the sweep and direction were written lack these keys; their arcs
+            // keep a zero sweep and the default direction.
+            try
+            {
+                sweepAngle = (Single)info.GetDouble(@"ellipseSweepAngle");
+                direction = (EN_EllipseDirection)info.GetValue(@"ellipseDirection", typeof(EN_EllipseDirection));
+            }
+            catch (SerializationException)
+            {
+            }
         }
 
 
@@ -137,6 +147,8 @@ namespace Lorderia.Framework.Shapes
             info.AddValue(@"ellipseMajorLength",MajorLength);
             info.AddValue(@"ellipseMinorbyMajor",RatioMinorMajor);
             info.AddValue(@"ellipsestartAngle",startAngle);
+            info.AddValue(@"ellipseSweepAngle",sweepAngle);
+            info.AddValue(@"ellipseDirection",direction);
             base.GetObjectData(info,context);
         }
        
