@@ -331,6 +331,27 @@ namespace Tests.Part018
             Assert.IsType<HM_Group>(Shapes(view)[0]);
         }
 
+        // A text QW34 changed to WWWWWWWW through the double-click dialog, then Undo: the outline
+        // it is marked with is QW34's again.
+        [Fact]
+        public void UndoOfATextEditGivesBackTheOldOutline()
+        {
+            UserControl_ZoomView view = OpenView(new List<EActionType>());
+            HM_Text2D text = Tests.Part021.JalraNexTests.MakeText(view, "QW34", 0, 0);
+            Add(view, text, true);
+            Tests.Part017.PropertyGridViewTests.WhenShown<EditTextForm>(form =>
+            {
+                ((System.Windows.Forms.TextBox)typeof(EditTextForm).GetField("textBoxX_Input", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form)).Text = "WWWWWWWW";
+                typeof(EditTextForm).GetMethod("buttonX_Ok_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
+            });
+            typeof(UserControl_ZoomView).GetMethod("pictureBox_Canvas_DoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(view, new object[] { view, EventArgs.Empty });
+            Assert.Equal("WWWWWWWW", text.getTTFInfo().strEdit);
+
+            view.UnDo();
+            Assert.Equal("QW34", text.getTTFInfo().strEdit);
+            Assert.Equal(text.Vertices.Select(p => (p.X, p.Y)), text.Vertices_Vision.Select(p => (p.X, p.Y)));
+        }
+
         [Fact]
         public void CircleIsArrayedRoundTheSelectionCentre()
         {

@@ -411,8 +411,8 @@ namespace HM_BLL_Action
             }
         }
         /// <summary>
-        /// Restores the state before the edit. The order here differs from ReDo: the barcode and
-        /// text rebuild runs first, and the stored parameters are applied after it.
+        /// Restores the state before the edit. Unlike ReDo, the barcode rebuild runs first and the
+        /// stored parameters are applied after it; a text gets its parameters before its rebuild too.
         /// </summary>
         public override void UnDo()
         {
@@ -429,8 +429,9 @@ namespace HM_BLL_Action
                 }
                 else if (m_arrShapeContextInfoPre[i].theShape.ShapeType == LorderiaShapeType.Text)
                 {
-                    // The TrueType fill is rebuilt from the TTF info the shape holds at this
-                    // point, before its saved parameters are pushed back.
+                    // The saved parameters are pushed back first, as in ReDo, so the TrueType fill
+                    // is rebuilt from the text and position before the edit.
+                    m_arrShapeContextInfoPre[i].theShape.HM_SetObjectParam(m_arrShapeContextInfoPre[i].theParam);
                     HM_Text2D theShape = (HM_Text2D)m_arrShapeContextInfoPre[i].theShape;
 
                     HM_TTF ttf = new HM_TTF(m_view);
