@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using LORDERIA.Hatching;
 using LORDERIA.ObjectLibrary;
 using Xunit;
@@ -23,6 +24,25 @@ namespace Tests.Part019
             Assert.Equal(1, arc.CenterPoint.Y, 6);
             Assert.Equal(2 * Math.PI - Math.Atan2(1, 0.75), arc.StartParam, 6);
             Assert.Equal(Math.Atan2(1, 0.75), arc.EndParam, 6);
+        }
+
+        // An offset pattern offsets the whole outline, a 10 square, by 0.1 outward
+        [Fact]
+        public void AnOffsetPatternGivesTheOutlineOffset()
+        {
+            LORDERIAPolyLine square = new LORDERIAPolyLine();
+            square.Flag = 1;
+            foreach (double[] p in new[] { new double[] { 0, 0 }, new double[] { 10, 0 }, new double[] { 10, 10 }, new double[] { 0, 10 } })
+            {
+                LORDERIAVertex vertex = new LORDERIAVertex(p[0], p[1]);
+                square.AddVertex(ref vertex);
+            }
+            HatchPatternList patterns = new HatchPatternList();
+            patterns.PatternList.Add(new HatchPatternOffset());
+            LORDERIAPolyLine offset = Assert.IsType<LORDERIAPolyLine>(Assert.Single(new Hatch(new ArrayList { square }, patterns).FillAll()));
+            LORDERIAPointEx[] points = offset.VerticesAray.Cast<LORDERIAVertex>().Select(v => v.Vertex).ToArray();
+            Assert.Equal(new double[] { -0.1, -0.1, 10.1, 10.1 },
+                new[] { points.Min(p => p.X), points.Min(p => p.Y), points.Max(p => p.X), points.Max(p => p.Y) }.Select(v => Math.Round(v, 6)));
         }
     }
 }

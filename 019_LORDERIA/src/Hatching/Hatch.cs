@@ -497,10 +497,10 @@ namespace LORDERIA.Hatching {
         }
         #endregion Convert to Basic Types
         #region Process Pattern
-        private ArrayList ProcessPatternOffset(ArrayList basicEleList) {
+        private ArrayList ProcessPatternOffset(ArrayList polyList) {
 
-            for (int i = 0; i < basicEleList.Count; i++) {
-                LORDERIAPolyLine polyTemp = (LORDERIAPolyLine)basicEleList[i];
+            for (int i = 0; i < polyList.Count; i++) {
+                LORDERIAPolyLine polyTemp = (LORDERIAPolyLine)polyList[i];
                 for (int j = 1; j < 2; j++) {
                     object tempPolyEntity;
                     // Only one pass runs (j = 1), giving a single 0.1 inward or outward copy of
@@ -524,8 +524,11 @@ namespace LORDERIA.Hatching {
                 case EN_HatchPattern.HELIX:
                     break;
                 case EN_HatchPattern.OFFSET:
-                    //Process offset pattern
-                    ProcessPatternOffset(basicEleList);
+                    //Process offset pattern on the whole outlines, as the safety margin does;
+                    //the basic list holds only their lines and arcs
+                    ArrayList polyList = new ArrayList();
+                    ConvertToPolyLines(entityList, polyList);
+                    ProcessPatternOffset(polyList);
                     break;
                 case EN_HatchPattern.LOGO:
                     //Process Logo pattern.
