@@ -185,11 +185,11 @@ namespace Tests.Part019
             Assert.Equal(new double[] { 60, 60, 20, 40, 60, 40, 60, 40 }, curves[1]);
         }
 
-        // #BOX height,width about the pen: 8 high, 4 wide
+        // #BOX height,width about the pen: 8 high, 4 wide; "!" ends a line's values
         [Fact]
         public void TorridorBoxIsAsHighAndAsWideAsGiven()
         {
-            ArrayList entities = Read(new LORDERIA.Reader.TORRIDOR.TORRIDORReader(), "part019.cmd", "PA 10,20\n#BOX 8,4\n");
+            ArrayList entities = Read(new LORDERIA.Reader.TORRIDOR.TORRIDORReader(), "part019.cmd", "PA 10,20!pen\n#BOX 8,4\n");
             Assert.Equal(new double[] { 8, 16, 12, 16, 12, 24, 8, 24 }, Vertices(Assert.Single(entities)));
         }
 

@@ -53,7 +53,7 @@ namespace LORDERIA.Reader.TORRIDOR
 				// "!" starts a trailing comment. At column 0 the whole line is ignored.
 				int nFind	= sLine.IndexOf("!" , 0 , sLine.Length);
 				if (nFind == 0) continue;
-				if (nFind > 0 )sLine = sLine.Substring(0, (nFind-1));
+				if (nFind > 0 )sLine = sLine.Substring(0, nFind);
 
 				sLine = sLine.TrimStart();
 				sLine = sLine.TrimEnd();
