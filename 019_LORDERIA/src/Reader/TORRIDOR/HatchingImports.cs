@@ -185,13 +185,13 @@ namespace LORDERIA.Reader.TORRIDOR
            int future2);
 
         /// <summary>
-        /// pointList is declared here as a single float, not an array, so it cannot carry a point
-        /// list the way AddPolyLine does.
+        /// pointList points at the polyline's floats, x then y for each point; length is the
+        /// number of floats, as for the object library's AddPolyLineEx.
         /// </summary>
         [DllImport("LORDERIAHatching.dll", EntryPoint = "AddPolyLineEx", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
         public static extern void AddPolyLineEx(
             EN_PolyLineFlag flag,
-            float pointList,
+            IntPtr pointList,
             int length);
 
         #endregion
